@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Common;
+
+namespace Web.API.Model.Transactions
+{
+    public class TablesRS
+    {
+        public List<Table> Tables;       // List of tables
+
+        public TablesFilter Filter;       // filter setup
+    }
+    /// <summary>
+    /// Single-table response.
+    /// </summary>
+    public class TableRS
+    {
+        public Table Table;
+
+    }
+}

@@ -1,0 +1,34 @@
+namespace Web.LanriVik
+{
+    public partial class DocumentsOpen
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+        protected global::System.Web.UI.WebControls.Label lblEntityCode;
+        protected global::System.Web.UI.WebControls.TextBox txtEntityCode;
+        protected global::Web.WebUserControls.wucHelpList wucHLEntityCode;
+        protected global::System.Web.UI.WebControls.RangeValidator rvEntity;
+        protected global::System.Web.UI.WebControls.Label lblEntityName;
+        protected global::System.Web.UI.WebControls.Label lblDocumentType;
+        protected global::System.Web.UI.WebControls.TextBox txtDocumentTypeCode;
+        protected global::Web.WebUserControls.wucHelpList wucHLDocumentType;
+        protected global::System.Web.UI.WebControls.CustomValidator cvDocumentTypeCode;
+        protected global::System.Web.UI.WebControls.Label lblDocumentTypeDesignation;
+        protected global::System.Web.UI.WebControls.Label lblDocumentSerial;
+        protected global::System.Web.UI.WebControls.DropDownList ddlDocumentSerial;
+        protected global::System.Web.UI.WebControls.CustomValidator cvDocumentSerial;
+        protected global::System.Web.UI.HtmlControls.HtmlTableRow TRYear;
+        protected global::System.Web.UI.WebControls.Label lblDocumentYear;
+        protected global::System.Web.UI.WebControls.TextBox txtDocumentYear;
+        protected global::System.Web.UI.WebControls.CustomValidator cvDocumentYear;
+        protected global::System.Web.UI.WebControls.Label lblDocumentNumber;
+        protected global::System.Web.UI.WebControls.TextBox txtDocumentNumber;
+        protected global::System.Web.UI.WebControls.CustomValidator cvDocumentNumber;
+        protected global::Web.WebUserControls.wucButton wucButtonConfirm;
+        protected global::Web.WebUserControls.wucButton wucButtonCancel;
+        protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+        protected global::System.Web.UI.WebControls.LinkButton lbConfirmDocumentOpen;
+    }
+}

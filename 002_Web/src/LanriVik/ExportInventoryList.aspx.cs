@@ -1,0 +1,149 @@
+using DorneTia;
+using System;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using WebService.Models.Download;
+using Resources;
+using System.Threading;
+using System.Web.Routing;
+using System.Web.Security;
+using System.Web.SessionState;
+
+namespace Web.LanriVik
+{
+  public partial class ExportInventoryList : WebUIBasePage
+  {
+    /// <summary>
+    /// Position of the download column in the grid, with the hidden ID column counted. The AddField
+    /// calls put Filename at index 9, so adding or reordering fields means updating this value.
+    /// </summary>
+    private enum eColumn
+    {
+      InventoryFileDownload = 9
+    }
+
+    #region Properties
+    public override string PageOptionID
+    {
+      get { return "utilsExportInventoryLog"; }
+    }
+    #endregion
+    #region EventHandling
+    protected override void OnInit (EventArgs e)
+    {
+      base.OnInit (e);
+      // Subscribed after base.OnInit so the list control has been set up before the handler is
+      // attached.
+      this.wucFileList1.OnCommand += new Func<WebUserControls.wucFileList.eCommandType, string, bool> (this.wucFileList1_ControlCommand);
+    }
+
+    protected void Page_Load (object sender, EventArgs e)
+    {
+      if (!this.IsPostBack)
+      {
+        // The delete button is added only for users who can delete; the command handler checks the
+        // same right again.
+        if (this.PageOptionAccess.CanDelete)
+        {
+          this.wucFileList1.AddExtraButton (Resource.GetString ("MenuUtilsExportInventoryLogDelete"), "ExportInventoryLogDelete", new Unit (110, UnitType.Pixel), 1, WebUserControls.wucFileList.eExtraButtonAlign.Left);
+        }
+
+        // Filename is drawn by RowDataBound as a download link and is not bound directly, so it is
+        // unsortable and left out of the filter.
+        WebUserControls.cListField field10 = new WebUserControls.cListField { HeaderText = "", DataField = "Filename", Sortable = false, CellDrawEvent = true, FieldType = typeof(string), Bounded = false, InFilter = false, HAlign = HorizontalAlign.Center, Width = new Unit (20, UnitType.Pixel) };
+        WebUserControls.cListField field4 = new WebUserControls.cListField { DataField = "ExportFormat", HeaderText = Resource.GetString ("InventoryExportFormat"), Sortable = false, FieldType = typeof (byte), InFilter = true, Width = new Unit (60, UnitType.Pixel), Visible = true, EnumItems = new ListItemCollection { new ListItem (Resource.GetString ("InventoryExportFormatXML"), ((byte) eDataExportFormat.XML).ToString ()), new ListItem (Resource.GetString ("InventoryExportFormatCSV"), ((byte) eDataExportFormat.CSV).ToString ()) } };
+        WebUserControls.cListField field5 = new WebUserControls.cListField { DataField = "ExportResult", HeaderText = Resource.GetString ("InventoryExportResult"), Sortable = false, FieldType = typeof (byte), InFilter = true, Width = Unit.Empty, Visible = true, EnumItems = new ListItemCollection { new ListItem (Resource.GetString("InventoryExportResultUndefined"), ((byte)CSVParser.ExportResultElementResult.Undefined).ToString()), new ListItem (Resource.GetString ("InventoryExportResultAllOk"), ((byte) CSVParser.ExportResultElementResult.AllOk).ToString ()), new ListItem (Resource.GetString ("InventoryExportResultErrorCreatingExportDirectory"), ((byte) CSVParser.ExportResultElementResult.ErrorCreatingExportDirectory).ToString ()), new ListItem (Resource.GetString ("InventoryExportResultErrorCreatingFile"), ((byte) CSVParser.ExportResultElementResult.ErrorCreatingFile).ToString ()), new ListItem (Resource.GetString ("InventoryExportResultErrorValidatingAgainstSchema"), ((byte) CSVParser.ExportResultElementResult.ErrorValidatingAgainstSchema).ToString ()), new ListItem (Resource.GetString ("InventoryExportResultCanceledByUser"), ((byte) CSVParser.ExportResultElementResult.CanceledByUser).ToString ()), new ListItem (Resource.GetString ("InventoryExportResultException"), ((byte) CSVParser.ExportResultElementResult.Exception).ToString ()) } };
+        this.wucFileList1.AddField (new WebUserControls.cListField { DataField = "ID", Visible = false, FieldType = typeof (int) });
+        this.wucFileList1.AddField ("ApplicationDate", Resource.GetString ("InventoryExportLogApplicationDate"), true, new Unit (125, UnitType.Pixel), HorizontalAlign.Center, "", "", true, typeof (DateTime), true);
+        this.wucFileList1.AddField ("FiscalYear", Resource.GetString ("InventoryExportFiscalYear"), true, new Unit (65, UnitType.Pixel), HorizontalAlign.Center, "", "", true, typeof (int), true);
+        this.wucFileList1.AddField ("EndDate", Resource.GetString ("InventoryExportEndDate"), true, new Unit (70, UnitType.Pixel), HorizontalAlign.Center, "{0:" + Thread.CurrentThread.CurrentCulture.DateTimeFormat.ShortDatePattern + "}", "", true, typeof (DateTime), true);
+        this.wucFileList1.AddField ("WarehouseFromCode", Resource.GetString ("InventoryExportLogWarehouseFromCode"), true, new Unit (75, UnitType.Pixel), HorizontalAlign.Center, "", "", true, typeof (int), true);
+        this.wucFileList1.AddField ("WarehouseToCode", Resource.GetString ("InventoryExportLogWarehouseToCode"), true, new Unit (75, UnitType.Pixel), HorizontalAlign.Center, "", "", true, typeof (int), true);
+        this.wucFileList1.AddField (field4);
+        this.wucFileList1.AddField (field5);
+        this.wucFileList1.AddField (field10);
+        this.wucFileList1.AddField ("UserLogin", Resource.GetString ("InventoryExportLogUserLogin"), true, new Unit (100, UnitType.Pixel), HorizontalAlign.Center, "", "", true, typeof (string), true);
+        this.wucFileList1.AddField ("TerminalConfigurationCode", Resource.GetString ("InventoryExportLogTerminalConfigurationCode"), true, new Unit (60, UnitType.Pixel), HorizontalAlign.Center, "", "", true, typeof (int), true);
+        this.wucFileList1.InitList ("viewInventoryExportLogs", "ApplicationDate", "ID", false, false, false, null, 10, new Unit (100, UnitType.Percentage), false, true);
+      }
+
+      // Subscribed on every request, postbacks included, so rows rebound after a postback still
+      // get their download links.
+      this.wucFileList1.OnRowDataBound += new Action<object, GridViewRowEventArgs> (RowDataBound);
+    }
+
+    /// <summary>
+    /// Shows a download link when the file recorded for the row is still on disk. If the file is
+    /// gone, the row is marked unavailable once, so later binds skip the disk check.
+    /// </summary>
+    private void RowDataBound (object sender, GridViewRowEventArgs e)
+    {
+      // Reloads the full log row by its ID so that IsFileAvailable can be written back. This is
+      // one query per displayed row.
+      InventoryExportLog item = CompanyDatabase.InventoryExportLogs.Where (iel => iel.ID == Convert.ToUInt32 (DataBinder.Eval (e.Row.DataItem, "ID"))).First ();
+
+      if (!string.IsNullOrEmpty (item.Filename) && item.IsFileAvailable)
+      {
+        // Files are stored under a folder named by the fiscal year padded to four digits, e.g.
+        // 2023 -> "2023" and 987 -> "0987".
+        if (File.Exists (PathTools.GetDynamicContentDiskPath (PathTools.eContentType.ExportsStock, CurrentSession.Company.Number, new string[] { string.Format ("{0:0000}", item.FiscalYear) }, item.Filename, true)))
+        {
+          e.Row.Cells[(int)eColumn.InventoryFileDownload].Text = string.Format ("<a href='{0}' target='_blank' title='{2}'><img src='{1}download.png' border='0' /></a>",
+          string.Format ("{0}?type={1}&ID={2}", this.CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadContentIdentifier.InventoryExport, item.ID), this.CurrentSession.Style.ImagesPath, item.Filename);
+        }
+        else
+        {
+          // Saved at once, so a missing file shows no link from now on, even if it later returns
+          // to disk.
+          item.IsFileAvailable = false;
+          CompanyDatabase.SubmitChanges();
+        }
+      }
+    }      
+
+    private bool wucFileList1_ControlCommand (WebUserControls.wucFileList.eCommandType command, string ItemID)
+    {
+      switch (command)
+      {
+        case WebUserControls.wucFileList.eCommandType.Select:
+          // Opening the event log entry requires edit rights. Rows without an EventLogID open
+          // nothing.
+          if (this.PageOptionAccess.CanEdit)
+          {
+            InventoryExportLog iel = this.CompanyDatabase.InventoryExportLogs.Where (l => l.ID == Convert.ToInt32(ItemID)).FirstOrDefault (); 
+            // case where milenex_logs don't have what the export file contains
+            if (iel != null && iel.EventLogID != null)
+            {
+              this.Window.Open ("EventViewerEdit", "|EventLogEditTitle", "LanriVik/EventLogEdit.aspx?id=" + iel.EventLogID, 600, 400);
+            }
+          }
+          break;
+
+        case WebUserControls.wucFileList.eCommandType.ExtraButton:
+          if (ItemID == "ExportInventoryLogDelete")
+          {
+            if (this.PageOptionAccess.CanDelete)
+            {
+              // Passes this page's operation parameters on to the delete dialog, which sets its
+              // own option ID separately.
+              this.Window.Open ("ExportInventoryLogDelete", "|MenuUtilsExportInventoryLogDeleteTitle", string.Format("{0}ExportInventoryDelete.aspx{1}", this.CurrentSession.Path.HTTP.LanriVik, this.GetPageOperationURLParameters ("?")), 350, 160, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
+            }
+          }
+
+          // The list is refreshed after any extra button, whether or not a dialog opened.
+          this.wucFileList1.UpdateFileList (false);
+          break;
+
+        default:
+          this.wucMessagePanel1.ClearMessage ();
+          break;
+      }
+      // Always returns true, whichever command arrived.
+      return true;
+    }
+    #endregion
+  }
+}

@@ -1,0 +1,19 @@
+namespace Web.LanriVik
+{
+    public partial class GenerateSEPAFileTotalBySupplierList
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::Web.WebUserControls.wucFileList wucFileList1;
+
+        protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden hiddenContent;
+
+        protected global::System.Web.UI.WebControls.LinkButton lbChangeBankDetail;
+
+        protected global::System.Web.UI.WebControls.LinkButton lbGenerateSEPAFileAskConfirmation;
+    }
+}

@@ -1,0 +1,13 @@
+namespace Web.LanriVik
+{
+    public partial class Notifications
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+        protected global::Web.WebUserControls.wucFileList wucFileList1;
+        protected global::System.Web.UI.WebControls.HiddenField hfMarkAsRead;
+        protected global::System.Web.UI.WebControls.LinkButton lbMarkAsRead;
+    }
+}

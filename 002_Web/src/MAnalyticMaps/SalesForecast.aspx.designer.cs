@@ -1,0 +1,8 @@
+namespace Web.MAnalyticMaps
+{
+    public partial class SalesForecast
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,21 @@
+namespace Web.MFiles
+{
+    public partial class DimensionAttributeEdit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+        protected global::System.Web.UI.WebControls.Label lblIsActive;
+        protected global::System.Web.UI.WebControls.CheckBox cbIsActive;
+        protected global::System.Web.UI.WebControls.Label lblCode;
+        protected global::System.Web.UI.WebControls.TextBox txtCode;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvCode;
+        protected global::System.Web.UI.WebControls.RangeValidator rvCode;
+        protected global::System.Web.UI.WebControls.Label lblDesignation;
+        protected global::System.Web.UI.WebControls.TextBox txtDesignation;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;
+        protected global::Web.WebUserControls.wucButton wucButtonConfirm;
+        protected global::Web.WebUserControls.wucButton wucButtonCancel;
+        protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+    }
+}

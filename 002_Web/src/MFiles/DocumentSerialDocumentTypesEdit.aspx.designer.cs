@@ -1,0 +1,10 @@
+namespace Web.MFiles
+{
+    public partial class DocumentSerialDocumentTypesEdit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+        protected global::Web.WebUserControls.wucFileList wucFileList1;
+        protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+    }
+}

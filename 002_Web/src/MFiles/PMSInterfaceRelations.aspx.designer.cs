@@ -1,0 +1,17 @@
+namespace Web.MFiles
+{
+    public partial class PMSInterfaceRelations
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::Web.WebUserControls.wucFileList wucFileList1;
+
+        protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfContent;
+
+        protected global::System.Web.UI.WebControls.LinkButton lbChangedSelection;
+    }
+}

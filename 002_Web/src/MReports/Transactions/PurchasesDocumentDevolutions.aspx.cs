@@ -1,0 +1,254 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Data;
+using System.Data.OleDb;
+using System.Threading;
+using System.Text;
+using System.IO;
+using DataDynamics.ActiveReports.Export.Pdf;
+using Web;
+using Web.ReportTools;
+using Web.WebUserControls;
+
+namespace Web.MReports.Transactions
+{
+    public partial class PurchasesDocumentDevolutions : WebUIBasePage
+    {
+        private DataDynamics.ActiveReports.ActiveReport rpt = new DataDynamics.ActiveReports.ActiveReport();
+        private ReportMethods ReportMethod = new ReportMethods();
+        private string report = "PurchasesDocumentDevolutions";
+
+        private HttpRequest PageRequest;
+
+        private string year = "";
+        private string articleFromCode = "";
+        private string articleToCode = "";
+        private string warehouseFromCode = "";
+        private string warehouseToCode = "";
+        private string issueNumberFromCode = "";
+        private string issueNumberToCode = "";
+        private string issueNumberFromYear = "";
+        private string issueNumberToYear = "";
+        private string issueNumberFromWeek = "";
+        private string issueNumberToWeek = "";
+        private string entityFromCode = "";
+        private string entityToCode = "";
+
+        public override string PageOptionID
+        {
+            get { return "reportTransactionsPurchasesDocumentDevolutions"; }
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            wucButtonConfirm.OnButtonClick += new wucButton.ButtonClickEvent(wucButton_OnCommand);
+            ProgressBox.ProgressMessageBoxJavascriptFunction(this, Resource.GetString("ProgressBoxTitle"), "", "Confirm");
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                BindReport();
+                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.OnClick = Window.GetCloseScript();
+
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)(eReportSendTo.Screen)).ToString()));
+
+                // Printing is not offered in the SaaS working model.
+                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
+                {
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)(eReportSendTo.Printer)).ToString()));
+                }
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)(eReportSendTo.File)).ToString()));
+
+                ddlSendTo.SelectedValue = ((byte)(eReportSendTo.Screen)).ToString();
+                ViewState["purchasesDocumentDevolutionsWindowID"] = 0;
+
+                DateTime currentDateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
+                txtYear.Text = currentDateTime.Year.ToString();
+                txtArticleIssueNumberFromYear.Text = currentDateTime.Year.ToString();
+                txtArticleIssueNumberToYear.Text = currentDateTime.Year.ToString();
+
+                // Selects the custom layout by default when the company has its own version of
+                // this report; otherwise the row is hidden and the standard layout is used.
+                if (PathTools.HasCustomVersionOfFile(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report))
+                {
+                    customReportRow.Visible = true;
+                    ddlCustomReport.SelectedIndex = 1;
+                }
+                else
+                {
+                    customReportRow.Visible = false;
+                    ddlCustomReport.SelectedIndex = 0;
+                }
+
+                HtmlImage updateProgressImage1 = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");
+                if (updateProgressImage1 != null)
+                {
+                    updateProgressImage1.Src = String.Format("{0}ajaxload2.gif", CurrentSession.Style.ImagesPath);
+                }
+
+                // Called with null arguments to size the window and set the document type row for
+                // the default Screen destination.
+                ddlSendTo_SelectedIndexChanged(null, null);
+            }
+
+            // Registered on every request, not only the first, so the help lists stay linked after
+            // postbacks.
+            RegisterTextboxHelp(txtArticleFromCode, wucArticleHelpListFromCode);
+            RegisterTextboxHelp(txtArticleToCode, wucArticleHelpListToCode);
+            RegisterTextboxHelp(txtWarehouseFromCode, wucWarehouseHelpListFromCode);
+            RegisterTextboxHelp(txtWarehouseToCode, wucWarehouseHelpListToCode);
+            RegisterTextboxHelp(txtEntityFromCode, wucEntityHelpListFromCode);
+            RegisterTextboxHelp(txtEntityToCode, wucEntityHelpListToCode);
+
+            OverrideFormKeyEscape(Window.GetCloseScript());
+        }
+
+        private void wucButton_OnCommand(string command, string argument)
+        {
+            if (command == "Confirm")
+            {
+                ScriptManager.RegisterStartupScript(this, GetType(), "ProgressBox", String.Format(ProgressBox.GetMessageBoxProgressScript(this, ""), command), true);
+                // The request is captured here because ProcessReport runs on another thread and
+                // uses it only to format exceptions for the log.
+                PageRequest = this.Page.Request;
+                Global.CallMethodInANewThread(new ThreadStart(ProcessReport));
+            }
+        }
+
+        /// <summary>
+        /// Runs on a background thread, reading form controls and ViewState of the page instance
+        /// that handled the click. Progress steps are reported as 0, 1 and 2 of 2.
+        /// </summary>
+        private void ProcessReport()
+        {
+            string closeScript = "";
+            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("ReportProgressBoxPreparing"), false, true); //preparing
+
+            /* Read form data */
+            year = txtYear.Text;
+            articleFromCode = txtArticleFromCode.Text;
+            articleToCode = txtArticleToCode.Text;
+            warehouseFromCode = txtWarehouseFromCode.Text;
+            warehouseToCode = txtWarehouseToCode.Text;
+            issueNumberFromCode = txtArticleIssueNumberFrom.Text;
+            issueNumberToCode = txtArticleIssueNumberTo.Text;
+            issueNumberFromYear = txtArticleIssueNumberFromYear.Text;
+            issueNumberToYear = txtArticleIssueNumberToYear.Text;
+            issueNumberFromWeek = txtArticleIssueNumberFromWeek.Text;
+            issueNumberToWeek = txtArticleIssueNumberToWeek.Text;
+            entityFromCode = txtEntityFromCode.Text;
+            entityToCode = txtEntityToCode.Text;
+            // Increments on every confirm so each run gets its own report window name and export
+            // id; Page_Load seeds it with 0, so the cast to int relies on that first GET.
+            ViewState["purchasesDocumentDevolutionsWindowID"] = (int)ViewState["purchasesDocumentDevolutionsWindowID"] + 1;
+
+            // Throws if txtYear is empty or not a number; the exception is raised before the try
+            // block, so it is not reported through the progress box.
+            DateTime endOfYear = new DateTime(Convert.ToInt32(year), 12, 31);
+            DateTime application = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
+            // When the chosen year is the current working year, the database snapshot is taken as
+            // of the day before the working date instead of 31 December. Example: year 2024 with
+            // working date 15 March 2024 gives 14 March 2024. Past years keep 31 December.
+            if ((endOfYear > application) && (endOfYear.Year == application.Year)) {
+                endOfYear = application.AddDays(-1);
+            }
+            var db = GetReadOnlyDatabase(endOfYear);
+
+            // A failure inside runRpt is held rather than rethrown, so the progress box still
+            // moves to the printing step before showing the error.
+            Exception ex = null;
+            try
+            {
+                runRpt(db);
+            }
+            catch (Exception e)
+            {
+                ex = e;
+            }
+            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), false, true); //printing
+            if (ex == null)
+            {
+                Exception exportEx = null;
+                // Printer output only goes through printRpt; screen and file both go through
+                // exportRpt with the selected document type.
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)(eReportSendTo.Printer)))
+                {
+                    exportEx = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
+                }
+                else
+                {
+                    exportEx = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)(Convert.ToByte(ddlSendTo.SelectedValue)), (eDocumentFormat)(Convert.ToByte(ddlDocType.SelectedValue)), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)ViewState["purchasesDocumentDevolutionsWindowID"]);
+                
+                    // Only a successful export yields a script to open the report window; printing
+                    // leaves closeScript empty and the box simply closes.
+                    if (exportEx == null)
+                        closeScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + report + ViewState["purchasesDocumentDevolutionsWindowID"], "|PurchasesDocumentDevolutionsReport", ReportMethod.FullHTTPExportFilename, false));
+
+                }
+                // The report and helper are released before the error check, so after this point
+                // neither can be reused on this page instance, even on failure.
+                rpt.Dispose();
+                rpt = null;
+                ReportMethod = null;
+
+                if (exportEx != null)
+                {
+                    LogTools.Add(Web.LogTools.eType.FatalError, exportEx.Message, Global.GetFormatedException(exportEx, PageRequest));
+                    // The message depends on the destination: printing errors and export errors
+                    // use different resource strings.
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)(eReportSendTo.Printer)) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                    return;
+                }
+            }
+            else
+            {
+                LogTools.Add(Web.LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, PageRequest));
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning") /*Running*/, false, false);
+                return;
+            }
+
+            if (!String.IsNullOrEmpty(closeScript))
+            {
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, closeScript);
+            }
+            else
+            {
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
+            }
+        }
+
+        protected void ddlSendTo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ReportMethods.SetReportsFormWindowSize(590, 280, this, PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), ref exportRow, ref ddlDocType, ReportMethod, panelFormFields);
+        }
+
+        /// <summary>
+        /// Defaults span the whole range of each filter so an untouched form returns everything: an
+        /// empty lower bound with a run of Z characters as the upper bound for text codes, 0 to an
+        /// all-nines value for numeric codes, and weeks 0 to 99.
+        /// </summary>
+        private void BindReport()
+        {
+            txtWarehouseFromCode.Text = "0";
+            txtWarehouseToCode.Text = "9999";
+            txtEntityFromCode.Text = "0";
+            txtEntityToCode.Text = "9999999";
+            txtArticleFromCode.Text = "";
+            txtArticleToCode.Text = "ZZZZZZZZZZZZZZZZZZZZZ";
+            txtArticleIssueNumberFrom.Text = "";
+            txtArticleIssueNumberTo.Text = "ZZZZZZZZZZZZZZZ";
+            txtArticleIssueNumberFromYear.Text = "0";
+            txtArticleIssueNumberToYear.Text = "9999";
+            txtArticleIssueNumberFromWeek.Text = "0";
+            txtArticleIssueNumberToWeek.Text = "99";
+        }
+    }
+}

@@ -1,0 +1,383 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Web.BusinessFunctions;
+using Web.ReportTools;
+using Web.ReportObjects;
+
+namespace Web.MReports.Transactions
+{
+	public partial class SalesArticleMovements : WebUIBasePage
+	{
+		private BFReports bfReports;
+        private DateTime fromDate;
+        private DateTime toDate;
+        private eCurrencyToUse currencyToUse;
+        private eArticlesShow articlesShow;
+        private eArticlesOfTypeMenu articlesOfTypeMenu;
+        /// <summary>
+        /// The request is captured when the page object is created, from the current HTTP context.
+        /// </summary>
+        private HttpRequest PageRequest = HttpContext.Current.Request;
+        private string report;
+
+        #region Controls
+
+        protected HtmlHead Head1;
+        protected HtmlForm form1;
+        protected ScriptManager ScriptManager1;
+        protected UpdateProgress UpdateProgress1;
+        protected Panel panelFormFields;
+        protected UpdatePanel UpdatePanel1;
+        protected Label lblFromDate;
+        protected TextBox txtFromDate;
+        protected Web.WebUserControls.wucCalendar wucCalendar1;
+        protected CompareValidator CompareValidator1;
+        protected Label lblToDate;
+        protected TextBox txtToDate;
+        protected Web.WebUserControls.wucCalendar wucCalendar2;
+        protected CompareValidator CompareValidator2;
+        protected Label lblFromFamilyCode;
+        protected TextBox txtFromFamilyCode;
+        protected Web.WebUserControls.wucHelpList wucHLFromFamilyCode;
+        protected RegularExpressionValidator RegularExpressionValidator1;
+        protected Label lblToFamilyCode;
+        protected TextBox txtToFamilyCode;
+        protected Web.WebUserControls.wucHelpList wucHLToFamilyCode;
+        protected RegularExpressionValidator RegularExpressionValidator2;
+        protected Label lblFromSubFamilyCode;
+        protected TextBox txtFromSubFamilyCode;
+        protected Web.WebUserControls.wucHelpList wucHelpListFromSubFamilyCode;
+        protected RegularExpressionValidator RegularExpressionValidator3;
+        protected Label lblToSubFamilyCode;
+        protected TextBox txtToSubFamilyCode;
+        protected Web.WebUserControls.wucHelpList wucHelpListToSubFamilyCode;
+        protected RegularExpressionValidator RegularExpressionValidator4;
+        protected Label lblFromSubSubFamilyCode;
+        protected TextBox txtFromSubSubFamilyCode;
+        protected Web.WebUserControls.wucHelpList wucHelpListFromSubSubFamilyCode;
+        protected RegularExpressionValidator RegularExpressionValidator5;
+        protected Label lblToSubSubFamilyCode;
+        protected TextBox txtToSubSubFamilyCode;
+        protected Web.WebUserControls.wucHelpList wucHelpListToSubSubFamilyCode;
+        protected RegularExpressionValidator RegularExpressionValidator6;
+        protected Label lblFromArticleCode;
+        protected TextBox txtArticleFromCode;
+        protected Web.WebUserControls.wucHelpList wucArticleHelpListFromCode;
+        protected Label lblToArticle;
+        protected TextBox txtArticleToCode;
+        protected Web.WebUserControls.wucHelpList wucArticleHelpListToCode;
+        protected Label lblWarehouseFromCode;
+        protected TextBox txtWarehouseFromCode;
+        protected Web.WebUserControls.wucHelpList wucWarehouseHelpListFromCode;
+        protected RangeValidator rvWarehouseFromCode;
+        protected Label lblTo;
+        protected TextBox txtWarehouseToCode;
+        protected Web.WebUserControls.wucHelpList wucWarehouseHelpListToCode;
+        protected RangeValidator rvWarehouseToCode;
+        protected Label lblFromCustomerCode;
+        protected TextBox txtCustomerFromCode;
+        protected Web.WebUserControls.wucHelpList wucCustomerHelpListFromCode;
+        protected RangeValidator rvCustomerFromCode;
+        protected Label lblToCustomerCode;
+        protected TextBox txtCustomerToCode;
+        protected Web.WebUserControls.wucHelpList wucCustomerHelpListToCode;
+        protected RangeValidator rvCustomerToCode;
+        protected Label lblDocumentTypes;
+        protected HtmlSelect ddlDocumentType;
+        protected CustomValidator cvDocumentTypes;
+        protected Label lblTerminalFromCode;
+        protected TextBox txtTerminalFromCode;
+        protected Web.WebUserControls.wucNumericUpDown wucNUDTerminalFromCode;
+        protected RangeValidator rvTerminalFromCode;
+        protected Label lblTerminalToCode;
+        protected TextBox txtTerminalToCode;
+        protected Web.WebUserControls.wucNumericUpDown wucNUDTerminalToCode;
+        protected RangeValidator rvTerminalToCode;
+        protected Label lblUserFrom;
+        protected TextBox txtUserFrom;
+        protected Web.WebUserControls.wucHelpList wucUserHelpListFrom;
+        protected Label lblUserTo;
+        protected TextBox txtUserTo;
+        protected Web.WebUserControls.wucHelpList wucUserHelpListTo;
+        protected HtmlTableRow TRSalesPerson;
+        protected Label lblFromSalesPersonCode;
+        protected TextBox txtSalesPersonFromCode;
+        protected Web.WebUserControls.wucHelpList wucSalesPersonHelpListFromCode;
+        protected Label lblSalesPersonTo;
+        protected TextBox txtSalesPersonToCode;
+        protected Web.WebUserControls.wucHelpList wucSalesPersonHelpListToCode;
+        protected Label shippingTypesLabel;
+        protected HtmlSelect ddlShippingTypes;
+        protected CustomValidator cvShippingTypes;
+        protected HtmlTableRow TRCurrencyCode;
+        protected Label CurrenciesLabels;
+        protected HtmlSelect ddlCurrencies;
+        protected CustomValidator cvCurrencies;
+        protected HtmlTableRow TRCurrencyToUse;
+        protected Label lblCurrencyToUse;
+        protected DropDownList ddlCurrencyToUse;
+        protected HtmlTableRow TRCurrency;
+        protected Label lblCurrency;
+        protected TextBox txtCurrencyCode;
+        protected Web.WebUserControls.wucHelpList wucCurrencyHelpListCode;
+        protected HtmlTableRow TRArticlesShow;
+        protected Label lblArticlesShow;
+        protected DropDownList ddlArticlesShow;
+        protected HtmlTableRow TRArticleMenu;
+        protected Label lblArticlesOfTypeMenu;
+        protected DropDownList ddlArticlesOfTypeMenu;
+        protected Label lblShow;
+        protected DropDownList ddlShow;
+        protected Label lblGroupedByFamily;
+        protected CheckBox cbGroupedByFamily;
+        protected HtmlTableRow TRShowBatches;
+        protected Label lblShowBatches;
+        protected CheckBox cbShowBatches;
+        protected HtmlTableRow TRShowSerialNumbers;
+        protected Label lblShowSerialNumbers;
+        protected CheckBox cbShowSerialNumbers;
+        protected HtmlTableRow TRShowTaxes;
+        protected Label lblShowTaxes;
+        protected CheckBox cbShowTaxes;
+        protected Label lblOrderBy;
+        protected DropDownList ddlOrder;
+        protected Label lblSendTo;
+        protected DropDownList ddlSendTo;
+        protected HtmlTableRow exportRow;
+        protected Label lblDocType;
+        protected DropDownList ddlDocType;
+        protected HtmlTableRow customReportRow;
+        protected Label lblCustomReport;
+        protected DropDownList ddlCustomReport;
+        protected UpdatePanel UpdatePanel2;
+        protected Web.WebUserControls.wucButton wucButtonConfirm;
+        protected Web.WebUserControls.wucButton wucButtonCancel;
+        protected Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+
+        #endregion
+
+        #region Overrides
+
+        public override string PageOptionID
+        {
+            get { return "reportTransactionsSalesArticleMovements"; }
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            // The multi-select stylesheet and script must be on the page for the startup scripts
+            // registered at the end of Page_Load, which turn the document type, currency and
+            // shipping type selects into multi-selects.
+            AddCSS(CurrentSession.Style.jQueryMultiSelect);
+            AddJS(CurrentSession.Script.JQueryMultiSelect, null);
+			// The confirm handler is attached during init so it is in place before postback events
+			// are raised; attaching it later would drop the click.
+			wucButtonConfirm.OnButtonClick += new Web.WebUserControls.wucButton.ButtonClickEvent(wucButton_OnCommand);
+            ProgressBox.ProgressMessageBoxJavascriptFunction(this, Resource.GetString("ProgressBoxTitle"), "", "Confirm");
+        }
+
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // A page instance lives for one request only, so the reports helper is built again on
+            // every request, postbacks included, before any handler uses it.
+            bfReports = new BFReports(CompanyDatabase, Resource);
+            if (!IsPostBack)
+            {
+                BindReport();
+
+                // botões inferiores
+                wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.OnClick = Window.GetCloseScript();
+
+                // These rows are shown only when the matching license option is present. A row
+                // with Visible set to false is not rendered at all.
+                TRSalesPerson.Visible = CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionSalesPerson);
+                TRArticlesShow.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition);
+                TRArticleMenu.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticleQuestions);
+                // Caso a licença de opção de ArtigosEmMoedas, não esteja disponivel então as opções referentes a mesma são ocultadas.
+                if (!CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+                {
+                    TRCurrencyCode.Visible = false;
+                    TRCurrencyToUse.Visible = false;
+                    TRCurrency.Visible = false;
+                }
+
+                // show numbers and batches
+                cbShowBatches.Checked = false;
+                // Batches and serial numbers share one license option. Both boxes start unchecked
+                // whether or not their rows are shown.
+                TRShowBatches.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches);
+                cbShowSerialNumbers.Checked = false;
+                TRShowSerialNumbers.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches);
+
+                // show taxes
+                TRShowTaxes.Visible = (CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.CapeVerde);
+
+                // enviar para
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eSendToType.Screen).ToString()));
+                // The printer choice is left out in the SaaS working model, so only screen and
+                // file are offered there.
+                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eSendToType.Printer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eSendToType.File).ToString()));
+                // Screen is the default, and it is always in the list.
+                ddlSendTo.SelectedValue = ((byte)eSendToType.Screen).ToString();
+
+                //Mostra artigos do stock/associados ou apenas o menu
+                ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowMenu"), ((Byte)eArticlesOfTypeMenu.Menu).ToString()));
+                ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowComponents"), ((Byte)eArticlesOfTypeMenu.Component).ToString()));
+                // Seleciona o valor da configuração inserida nas confirurações gerais
+                Global.SetSafeDropdownValue(ref ddlArticlesOfTypeMenu, (int)generalConfiguration.ReportPrintArticleMenuContent);
+                txtFromDate.Focus();
+
+                // window identicator
+                ViewState["salesArticleMovementsWindowID"] = 0;
+
+                Session.Remove("FamilyReport.wucHelpListFromSubSubFamilyCode.CustomQuery");
+                Session.Remove("FamilyReport.wucHelpListFromSubSubFamilyCode.TitleOrResourceID");
+                Session.Remove("FamilyReport.wucHelpListToSubSubFamilyCode.CustomQuery");
+                Session.Remove("FamilyReport.wucHelpListToSubSubFamilyCode.TitleOrResourceID");
+
+                Session.Remove("FamilyReport.wucHelpListFromSubSubFamilyCode.CustomQuery");
+                Session.Remove("FamilyReport.wucHelpListFromSubSubFamilyCode.TitleOrResourceID");
+                Session.Remove("FamilyReport.wucHelpListToSubSubFamilyCode.CustomQuery");
+                Session.Remove("FamilyReport.wucHelpListToSubSubFamilyCode.TitleOrResourceID");
+              
+                bfReports.FillShippingTypesSelectOptions(ddlShippingTypes);
+                List<eEntityType> entityTypeDocuments = new List<eEntityType> { eEntityType.Customer };
+                bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, CurrentSession.CompanyCertificationCountry, entityTypeDocuments, true, true);
+                bfReports.FillCurrencySelectOptions(ddlCurrencies);
+                DateTime localDateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
+                // The from date is the first of January of the working date's year. The to date is
+                // the working date itself, taken from the company and terminal configuration
+                // rather than the server clock.
+                txtFromDate.Text = new DateTime(localDateTime.Year, 1, 1).ToShortDateString();
+                txtToDate.Text = localDateTime.ToShortDateString();
+
+                // mostrar documentos
+                ddlShow.Items.Add(new ListItem(Resource.GetString("ReportShowAllDocuments"), ((byte)eListState.All).ToString()));
+                ddlShow.Items.Add(new ListItem(Resource.GetString("ReportShowOnlyDeletedDocuments"), ((byte)eListState.OnlyDeleted).ToString()));
+                ddlShow.Items.Add(new ListItem(Resource.GetString("ReportExcludeDeletedDocuments"), ((byte)eListState.ExcludeDeleted).ToString()));
+                // Deleted documents are excluded by default.
+                ddlShow.SelectedValue = ((byte)eListState.ExcludeDeleted).ToString();
+
+                // mostrar ordenação por código/designação
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)eArticlesOrder.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)eArticlesOrder.Designation).ToString()));
+
+                // alterar imagem da ajax progress de acordo com o tema
+                HtmlImage progressImage = (System.Web.UI.HtmlControls.HtmlImage)UpdateProgress1.FindControl("AjaxProgress");
+                // The progress image is swapped only when the UpdateProgress template contains a
+                // control with the ID AjaxProgress.
+                if (progressImage != null) { progressImage.Src = string.Format("{0}ajaxload2.gif", CurrentSession.Style.ImagesPath); }
+                //Código da moeda local, utilizado quando não se usa a moeda do documento
+                ViewState["CurrencyCode"] = new BFCurrency(CompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID).CurrencyCode;
+                // Both handlers are called directly with null arguments to set the starting state
+                // on first load. The first sets the report name and the custom report row, and the
+                // second applies the initial send-to choice. Neither one may read sender or e.
+                cbShowTaxes_CheckedChanged(null, null);
+                ddlSendTo_SelectedIndexChanged(null, null);
+            }
+
+			// Help list bindings and the family filters are not kept between requests, so they are
+			// applied again on every request, postbacks included.
+			RegisterTextboxHelp(txtFromFamilyCode, wucHLFromFamilyCode);
+			RegisterTextboxHelp(txtToFamilyCode, wucHLToFamilyCode);
+			RegisterTextboxHelp(txtFromSubFamilyCode, wucHelpListFromSubFamilyCode);
+			RegisterTextboxHelp(txtToSubFamilyCode, wucHelpListToSubFamilyCode);
+			RegisterTextboxHelp(txtFromSubSubFamilyCode, wucHelpListFromSubSubFamilyCode);
+			RegisterTextboxHelp(txtToSubSubFamilyCode, wucHelpListToSubSubFamilyCode);
+			RegisterTextboxHelp(txtArticleFromCode, wucArticleHelpListFromCode);
+			RegisterTextboxHelp(txtArticleToCode, wucArticleHelpListToCode);
+			RegisterTextboxHelp(txtWarehouseFromCode, wucWarehouseHelpListFromCode);
+			RegisterTextboxHelp(txtWarehouseToCode, wucWarehouseHelpListToCode);
+			RegisterTextboxHelp(txtCustomerFromCode, wucCustomerHelpListFromCode);
+			RegisterTextboxHelp(txtCustomerToCode, wucCustomerHelpListToCode);
+			RegisterTextboxHelp(txtUserFrom, wucUserHelpListFrom);
+			RegisterTextboxHelp(txtUserTo, wucUserHelpListTo);
+			RegisterTextboxHelp(txtSalesPersonFromCode, wucSalesPersonHelpListFromCode);
+			RegisterTextboxHelp(txtSalesPersonToCode, wucSalesPersonHelpListToCode);
+			RegisterTextboxHelp(txtCurrencyCode, wucCurrencyHelpListCode);
+			// The sub-family filter is applied before the sub-sub-family filter, keeping the same
+			// order as the family levels.
+			ApplySubFamilyFilter();
+			ApplySubSubFamilyFilter();
+            // Verificação da seleção caso não seja a moeda do sistema, ativa apenas o helpList
+            if (Convert.ToByte(ddlCurrencyToUse.SelectedValue) == (Byte)CurrencyTools.eCurrencyToUse.CurrencyDocument)
+            {
+                txtCurrencyCode.Enabled = true;
+                wucCurrencyHelpListCode.Visible = true;
+            }
+            else
+            {
+                // The local currency code comes from ViewState, which keeps the page from querying
+                // currency info again on each postback.
+                txtCurrencyCode.Text = ViewState["CurrencyCode"].ToString();
+                txtCurrencyCode.Enabled = false;
+                wucCurrencyHelpListCode.Visible = false;
+            }
+            OverrideFormKeyEscape(Window.GetCloseScript());
+            // The startup scripts are registered on every request through ScriptManager, so they
+            // also run after partial postbacks, when the selects are rendered again. Each one uses
+            // its own key, because a repeated key with the same type registers only once.
+            string sClientScript1 = bfReports.GetDropdownListClientScript(ddlDocumentType);
+            ScriptManager.RegisterStartupScript(this, this.GetType(), "documentTypesDropdownInitScript", sClientScript1, true);
+
+            string sClientScript2 = bfReports.GetDropdownListClientScript(ddlCurrencies);
+            ScriptManager.RegisterStartupScript(this, this.GetType(), "currenciesDropdownInitScript", sClientScript2, true);
+            
+            string sClientScript3 = bfReports.GetDropdownListClientScript(ddlShippingTypes);
+            ScriptManager.RegisterStartupScript(this, GetType(), "shippingTypesDropdownInitScript", sClientScript3, true);
+		}
+
+		#endregion
+
+        #region EventHandlers
+
+        /// <summary>
+        /// This picks the report file for the taxes option and shows the custom report row only
+        /// when a company-specific version of that file exists.
+        /// </summary>
+        protected void cbShowTaxes_CheckedChanged(object sender, EventArgs e)
+        {
+            UpdateReportName();
+
+            // The report name must be updated first, because the custom file lookup is keyed by
+            // that name for the current company.
+            if (PathTools.HasCustomVersionOfFile(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report))
+            {
+                customReportRow.Visible = true;
+                // This relies on ddlCustomReport already holding at least two items. Index 1 is
+                // picked when a custom version of the report file exists, and index 0 when it does
+                // not.
+                ddlCustomReport.SelectedIndex = 1;
+            }
+            else
+            {
+                customReportRow.Visible = false;
+                ddlCustomReport.SelectedIndex = 0;
+            }
+        }
+        #endregion 
+
+        /// <summary>
+        /// The report name depends only on the taxes box. It must be refreshed before any check
+        /// that uses the name.
+        /// </summary>
+        private void UpdateReportName()
+        {
+            if(cbShowTaxes.Checked)
+                report = "SalesArticleMovementsWithTaxes";
+            else
+                report = "SalesArticleMovements";
+        }
+    }
+}

@@ -1,0 +1,43 @@
+namespace Web.MTransactions
+{
+    public partial class DocumentIssueImportDocumentsGroup
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::System.Web.UI.UpdateProgress UpdateProgress1;
+
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+
+        protected global::System.Web.UI.WebControls.Panel panelImportDocuments;
+
+        protected global::System.Web.UI.HtmlControls.HtmlTable TABLEImportDocuments;
+
+        protected global::System.Web.UI.WebControls.ImageButton btnFirst;
+
+        protected global::System.Web.UI.WebControls.ImageButton btnPrev;
+
+        protected global::System.Web.UI.WebControls.Image imgActual;
+
+        protected global::System.Web.UI.WebControls.Label lblPageCount;
+
+        protected global::System.Web.UI.WebControls.ImageButton btnNext;
+
+        protected global::System.Web.UI.WebControls.ImageButton btnLast;
+
+        protected global::Web.WebUserControls.wucButton wucButtonCheckAll;
+
+        protected global::Web.WebUserControls.wucButton wucButtonUncheckAll;
+
+        protected global::Web.WebUserControls.wucButton wucButtonConfirm;
+
+        protected global::Web.WebUserControls.wucButton wucButtonCancel;
+
+        protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+
+        protected global::System.Web.UI.WebControls.LinkButton lbRefreshList;
+    }
+}

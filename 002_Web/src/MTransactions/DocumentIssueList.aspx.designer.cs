@@ -1,0 +1,15 @@
+namespace Web.MTransactions
+{
+    public partial class DocumentIssueList
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::Web.WebUserControls.wucFileList wucFileList1;
+
+        protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+
+        protected global::System.Web.UI.WebControls.LinkButton lbShowServiceZone;
+    }
+}

@@ -1,0 +1,58 @@
+namespace Web.MTransactions
+{
+    public partial class InventoryEditInsertArticles
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+        protected global::System.Web.UI.UpdateProgress UpdateProgress1;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+        protected global::System.Web.UI.WebControls.Label lblFromArticleCode;
+        protected global::System.Web.UI.WebControls.TextBox txtFromArticleCode;
+        protected global::Web.WebUserControls.wucHelpList wucHLFromArticleCode;
+        protected global::System.Web.UI.WebControls.Label lblToArticleCode;
+        protected global::System.Web.UI.WebControls.TextBox txtToArticleCode;
+        protected global::Web.WebUserControls.wucHelpList wucHLToArticleCode;
+        protected global::System.Web.UI.WebControls.Label lblFromFamily;
+        protected global::System.Web.UI.WebControls.TextBox txtFromFamilyCode;
+        protected global::Web.WebUserControls.wucHelpList wucHLFromFamilyCode;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator revFromFamilyCode;
+        protected global::System.Web.UI.WebControls.Label lblToFamily;
+        protected global::System.Web.UI.WebControls.TextBox txtToFamilyCode;
+        protected global::Web.WebUserControls.wucHelpList wucHLToFamilyCode;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator revToFamilyCode;
+        protected global::System.Web.UI.HtmlControls.HtmlTableRow TRSubFamily;
+        protected global::System.Web.UI.WebControls.Label lblFromSubFamilyCode;
+        protected global::System.Web.UI.WebControls.TextBox txtFromSubFamilyCode;
+        protected global::Web.WebUserControls.wucHelpList wucHelpListFromSubFamilyCode;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator3;
+        protected global::System.Web.UI.WebControls.Label lblToSubFamilyCode;
+        protected global::System.Web.UI.WebControls.TextBox txtToSubFamilyCode;
+        protected global::Web.WebUserControls.wucHelpList wucHelpListToSubFamilyCode;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator1;
+        protected global::System.Web.UI.HtmlControls.HtmlTableRow TRSubSubFamily;
+        protected global::System.Web.UI.WebControls.Label lblFromSubSubFamilyCode;
+        protected global::System.Web.UI.WebControls.TextBox txtFromSubSubFamilyCode;
+        protected global::Web.WebUserControls.wucHelpList wucHelpListFromSubSubFamilyCode;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator2;
+        protected global::System.Web.UI.WebControls.Label lblToSubSubFamilyCode;
+        protected global::System.Web.UI.WebControls.TextBox txtToSubSubFamilyCode;
+        protected global::Web.WebUserControls.wucHelpList wucHelpListToSubSubFamilyCode;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator4;
+        protected global::System.Web.UI.HtmlControls.HtmlTableRow TRSubSubSubFamily;
+        protected global::System.Web.UI.WebControls.Label lblFromSubSubSubFamilyCode;
+        protected global::System.Web.UI.WebControls.TextBox txtFromSubSubSubFamilyCode;
+        protected global::Web.WebUserControls.wucHelpList wucHelpListFromSubSubSubFamilyCode;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator5;
+        protected global::System.Web.UI.WebControls.Label lblToSubSubSubFamilyCode;
+        protected global::System.Web.UI.WebControls.TextBox txtToSubSubSubFamilyCode;
+        protected global::Web.WebUserControls.wucHelpList wucHelpListToSubSubSubFamilyCode;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator6;
+        protected global::System.Web.UI.WebControls.Label lblIncludeWarehouseArticlesOnly;
+        protected global::System.Web.UI.WebControls.CheckBox chkIncludeWarehouseArticlesOnly;
+        protected global::System.Web.UI.WebControls.Label lblIncludeInactiveArticles;
+        protected global::System.Web.UI.WebControls.CheckBox chkIncludeInactiveArticles;
+        protected global::Web.WebUserControls.wucButton wucButtonConfirm;
+        protected global::Web.WebUserControls.wucButton wucButtonCancel;
+        protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+    }
+}

@@ -1,0 +1,13 @@
+namespace Web.MTransactions
+{
+    public partial class InventoryList
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::Web.WebUserControls.wucFileList wucFileList1;
+
+        protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
+    }
+}

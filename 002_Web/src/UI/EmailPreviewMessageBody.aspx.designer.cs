@@ -1,0 +1,7 @@
+namespace Web.UI
+{
+    public partial class EmailPreviewMessageBody
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

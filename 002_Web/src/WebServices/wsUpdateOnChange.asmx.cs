@@ -1,0 +1,460 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Services;
+using WebUIBaseDefinitions;
+using DorneTia;
+using Web.ReportTools;
+
+namespace Web.WebServices
+{
+    /// <summary>
+    /// Descrição resumida de wsUpdateOnChange
+    /// </summary>
+    [WebService(Namespace = "winmax4")]
+    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
+    [System.ComponentModel.ToolboxItem(false)]
+    // Para permitir que esse serviço da web seja chamado a partir do script, usando ASP.NET AJAX, remova os comentários da linha a seguir. 
+    [System.Web.Script.Services.ScriptService]
+    public class wsUpdateOnChange : System.Web.Services.WebService
+    {
+        private DorneTiaDataContext CompanyDatabase()
+        {
+            cCurrentSession CurrentSession = GetCurrentSession();
+
+            if (CurrentSession != null)
+            {
+                return new DorneTiaDataContext(DatabaseTools.GetCompanyDatabaseConnectionString(CurrentSession.Company));
+            }
+            else
+            {
+                throw new Exception();
+            }
+        }
+
+        private Boolean HasValidSession()
+        {
+            try
+            {
+                cCurrentSession currentSession = (cCurrentSession)HttpContext.Current.Session["CurrentSession"];
+                return currentSession.UserAccount != null;
+            }
+            catch { };
+
+            return false;
+        }
+
+        private cCurrentSession GetCurrentSession()
+        {
+            if (HasValidSession())
+            {
+                return (cCurrentSession)HttpContext.Current.Session["CurrentSession"];
+            }
+
+            return null;
+        }
+
+        
+        [WebMethod(EnableSession = true)]
+        public string GetServiceZoneDesignationFromCode(int Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var serviceZones = DB.ServiceZones.Where(sz => sz.Code == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    serviceZones = serviceZones.Where(CustomQuery);
+                }
+
+                if (serviceZones.Any())
+                {
+                    return serviceZones.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetCurrencyDesignationFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                if (!string.IsNullOrEmpty(Code))
+                {
+                    var DB = CompanyDatabase();
+
+                    var currencies = DB.Currencies.Where(c => c.CurrencyCode == Code);
+
+                    if (!string.IsNullOrEmpty(CustomQuery))
+                    {
+                        currencies = currencies.Where(CustomQuery);
+                    }
+
+                    if (currencies.Any())
+                    {
+                        return currencies.First().Designation;
+                    }
+                }
+                return "";
+            }
+            throw new Exception();
+        }
+
+        
+        [WebMethod(EnableSession = true)]
+        public string GetPaymentConditionDesignationFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var paymentConditions = DB.PaymentConditions.Where(pc => pc.PaymentConditionCode == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    paymentConditions = paymentConditions.Where(CustomQuery);
+                }
+
+                if (paymentConditions.Any())
+                {
+                    return paymentConditions.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetDocumentTypeDesignationFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var documentTypes = DB.DocumentTypes.Where(dc => dc.Code == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    documentTypes = documentTypes.Where(CustomQuery);
+                }
+
+                if (documentTypes.Any())
+                {
+                    return documentTypes.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetWarehouseDesignationFromCode(int Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var warehouses = DB.Warehouses.Where(w => w.WarehouseCode == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    warehouses = warehouses.Where(CustomQuery);
+                }
+
+                if (warehouses.Any())
+                {
+                    return warehouses.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetUnitDesignationFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var units = DB.Units.Where(u => u.UnitCode == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    units = units.Where(CustomQuery);
+                }
+
+                if (units.Any())
+                {
+                    return units.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetSalesPersonNameFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var salesPersons = DB.SalesPersons.Where(sp => sp.SalesPersonCode == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    salesPersons = salesPersons.Where(CustomQuery);
+                }
+
+                if (salesPersons.Any())
+                {
+                    return salesPersons.First().Name;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetShippingTypeDesignationFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var shippingTypes = DB.ShippingTypes.Where(st => st.ShippingTypeCode == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    shippingTypes = shippingTypes.Where(CustomQuery);
+                }
+
+                if (shippingTypes.Any())
+                {
+                    return shippingTypes.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+ 
+        
+        [WebMethod(EnableSession = true)]
+        public string GetAreaDesignationFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var Areas = DB.Areas.Where(a => a.AreaCode == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    Areas = Areas.Where(CustomQuery);
+                }
+
+                if (Areas.Any())
+                {
+                    return Areas.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetFamilyDesignationFromCode(int Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var families = DB.Families.Where(f => f.FamilyCode == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    families = families.Where(CustomQuery);
+                }
+
+                if (families.Any())
+                {
+                    return families.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetSubFamilyDesignationFromCode(int Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var subFamilies = DB.SubFamilies.Where(sf => sf.Code == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    subFamilies = subFamilies.Where(CustomQuery);
+                }
+
+                if (subFamilies.Any())
+                {
+                    return subFamilies.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+        
+        [WebMethod(EnableSession = true)]
+        public string GetSubSubFamilyDesignationFromCode(int Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var subSubFamilies = DB.SubSubFamilies.Where(ssf => ssf.Code == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    subSubFamilies = subSubFamilies.Where(CustomQuery);
+                }
+
+                if (subSubFamilies.Any())
+                {
+                    return subSubFamilies.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+        [WebMethod(EnableSession = true)]
+        public string GetArticleDesignationFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var articles = DB.Articles.Where(a => a.ArticleCode == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    articles = articles.Where(CustomQuery);
+                }
+
+                if (articles.Any())
+                {
+                    return articles.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+        [WebMethod(EnableSession = true)]
+        public string GetEntityNameFromCode(int Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                if (Code != 0)
+                {
+                    var DB = CompanyDatabase();
+
+                    var entities = DB.Entities.Where(e => e.Code == Code);
+
+                    if (!string.IsNullOrEmpty(CustomQuery))
+                    {
+                        entities = entities.Where(CustomQuery);
+                    }
+
+                    if (entities.Any())
+                    {
+                        return entities.First().Name;
+                    }
+                }
+                else
+                {
+                    return "";
+                }
+
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetCountryDesignationFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var countries = DB.Countries.Where(c => c.Code == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    countries = countries.Where(CustomQuery);
+                }
+
+                if (countries.Any())
+                {
+                    return countries.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetSettlementDesignationFromCode(string Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var settlements = DB.Settlements.Where(s => s.Code == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    settlements = settlements.Where(CustomQuery);
+                }
+
+                if (settlements.Any())
+                {
+                    return settlements.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+        [WebMethod(EnableSession = true)]
+        public string GetTerminalConfigurationDesignationFromCode(int Code, string CustomQuery)
+        {
+            if (HasValidSession())
+            {
+                var DB = CompanyDatabase();
+
+                var terminalConfigurations = DB.TerminalConfigurations.Where(tc => tc.Code == Code);
+
+                if (!string.IsNullOrEmpty(CustomQuery))
+                {
+                    terminalConfigurations = terminalConfigurations.Where(CustomQuery);
+                }
+
+                if (terminalConfigurations.Any())
+                {
+                    return terminalConfigurations.First().Designation;
+                }
+            }
+            throw new Exception();
+        }
+
+
+    }
+}

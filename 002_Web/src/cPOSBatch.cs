@@ -1,0 +1,9 @@
+namespace Web
+{
+    /*Classes needed to generate JSON*/
+    public class cPOSBatch
+    {
+        public string ID;
+        public string quantity;
+    }
+}
