@@ -568,10 +568,29 @@ namespace Databases.Properties {
             }
         }
         
+        /// <summary>
+        /// Each connection string comes from the running program's configuration (the site's
+        /// web.config, section connectionStrings) under the setting's full name, e.g.
+        /// Databases.Properties.Settings.default_Peltetor4; the value above is used only when
+        /// that entry is missing.
+        /// </summary>
+        public override object this[string propertyName] {
+            get {
+                global::System.Configuration.ConnectionStringSettings connectionString = global::System.Configuration.ConfigurationManager.ConnectionStrings["Databases.Properties.Settings." + propertyName];
+                if ((connectionString != null)) {
+                    return connectionString.ConnectionString;
+                }
+                return base[propertyName];
+            }
+            set {
+                base[propertyName] = value;
+            }
+        }
+        
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=203.0.113.10,4004;Initial Catalog=default_Peltetor4;Persist Security Info" +
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=127.0.0.1,1433;Initial Catalog=default_Peltetor4;Persist Security Info" +
             "=True;User ID=db_user;Password=\"YOUR_PASSWORD\"")]
         public string default_Peltetor4 {
             get {
@@ -584,7 +603,7 @@ namespace Databases.Properties {
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=203.0.113.10,4004;Initial Catalog=default_Peltetor4_0001;Persist Secur" +
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=127.0.0.1,1433;Initial Catalog=default_Peltetor4_0001;Persist Secur" +
             "ity Info=True;User ID=db_user;Password=\"YOUR_PASSWORD\"")]
         public string default_Peltetor4_001 {
             get {
@@ -595,7 +614,7 @@ namespace Databases.Properties {
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=203.0.113.10,4004;Initial Catalog=default_Peltetor4_0001;Persist Secur" +
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=127.0.0.1,1433;Initial Catalog=default_Peltetor4_0001;Persist Secur" +
             "ity Info=True;User ID=db_user")]
         public string default_Peltetor4_0001ConnectionString {
             get {
@@ -608,7 +627,7 @@ namespace Databases.Properties {
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=203.0.113.10,4004;Initial Catalog=default_Peltetor4_0001;Persist Secur" +
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=127.0.0.1,1433;Initial Catalog=default_Peltetor4_0001;Persist Secur" +
             "ity Info=True;User ID=db_user;Password=\"YOUR_PASSWORD\"")]
         public string default_Peltetor4_0001ConnectionString1 {
             get {

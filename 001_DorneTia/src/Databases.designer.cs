@@ -260,7 +260,7 @@ namespace DorneTia
 	}
 	
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.SAFTExportLog")]
-	public class SAFTExportLog : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class SAFTExportLog : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);

@@ -15,7 +15,7 @@ namespace DorneTia {
 	/// given. Whoever changes a price or quantity must set the dependent totals too.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.DocumentDetail")]
-	public class DocumentDetail : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class DocumentDetail : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		/// <summary>
 		/// One shared instance is passed with every PropertyChanging notice. A handler cannot learn

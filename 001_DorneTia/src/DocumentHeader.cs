@@ -14,7 +14,7 @@ namespace DorneTia {
 	/// rests on DBTimeStamp alone.
 	/// </summary>
 	[Table(Name="dbo.DocumentHeader")]
-	public class DocumentHeader : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class DocumentHeader : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		/// <summary>
 		/// A single instance with an empty property name serves every PropertyChanging call. The

@@ -14,7 +14,7 @@ namespace DorneTia
 	/// point to it. Property changes are reported so LINQ to SQL can track them.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.PaymentType")]
-	public class PaymentType : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class PaymentType : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		
 		/// <summary>

@@ -350,7 +350,7 @@ namespace DorneTia
 	/// part in the update's conflict check.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.ElectronicDocumentsConfiguration")]
-	public class ElectronicDocumentsConfiguration : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class ElectronicDocumentsConfiguration : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);

@@ -22,7 +22,7 @@ namespace DorneTia
 		/// connection, not here.
 		/// </summary>
 		public DorneTiaDataContext() :
-			base(Settings.Default.default_Winmax4_0001ConnectionString1, mappingSource)
+			base(Settings.Default.default_Peltetor4_0001ConnectionString1, mappingSource)
 		{
 		}
 
@@ -94,6 +94,14 @@ namespace DorneTia
 			get
 			{
 				return this.GetTable<AccountingInterface>();
+			}
+		}
+
+		public System.Data.Linq.Table<APIToken> APITokens
+		{
+			get
+			{
+				return this.GetTable<APIToken>();
 			}
 		}
 
@@ -463,6 +471,14 @@ namespace DorneTia
 			get
 			{
 				return this.GetTable<Dashboard>();
+			}
+		}
+
+		public System.Data.Linq.Table<DigitalArchive> DigitalArchives
+		{
+			get
+			{
+				return this.GetTable<DigitalArchive>();
 			}
 		}
 
@@ -1138,11 +1154,11 @@ namespace DorneTia
 			}
 		}
 
-		public System.Data.Linq.Table<MWIWinmaxDocumentRelation> MWIWinmaxDocumentRelations
+		public System.Data.Linq.Table<MWIPeltetorDocumentRelation> MWIPeltetorDocumentRelations
 		{
 			get
 			{
-				return this.GetTable<MWIWinmaxDocumentRelation>();
+				return this.GetTable<MWIPeltetorDocumentRelation>();
 			}
 		}
 
@@ -1755,6 +1771,62 @@ namespace DorneTia
 			}
 		}
 
+		public System.Data.Linq.Table<viewDigitalArchiveAccountingExport> viewDigitalArchiveAccountingExports
+		{
+			get
+			{
+				return this.GetTable<viewDigitalArchiveAccountingExport>();
+			}
+		}
+
+		public System.Data.Linq.Table<viewDigitalArchiveCustomTemplate> viewDigitalArchiveCustomTemplates
+		{
+			get
+			{
+				return this.GetTable<viewDigitalArchiveCustomTemplate>();
+			}
+		}
+
+		public System.Data.Linq.Table<viewDigitalArchiveDocument> viewDigitalArchiveDocuments
+		{
+			get
+			{
+				return this.GetTable<viewDigitalArchiveDocument>();
+			}
+		}
+
+		public System.Data.Linq.Table<viewDigitalArchiveElectronicDocument> viewDigitalArchiveElectronicDocuments
+		{
+			get
+			{
+				return this.GetTable<viewDigitalArchiveElectronicDocument>();
+			}
+		}
+
+		public System.Data.Linq.Table<viewDigitalArchiveEntity> viewDigitalArchiveEntities
+		{
+			get
+			{
+				return this.GetTable<viewDigitalArchiveEntity>();
+			}
+		}
+
+		public System.Data.Linq.Table<viewDigitalArchiveInventoryExport> viewDigitalArchiveInventoryExports
+		{
+			get
+			{
+				return this.GetTable<viewDigitalArchiveInventoryExport>();
+			}
+		}
+
+		public System.Data.Linq.Table<viewDigitalArchiveSAFTExport> viewDigitalArchiveSAFTExports
+		{
+			get
+			{
+				return this.GetTable<viewDigitalArchiveSAFTExport>();
+			}
+		}
+
 		public System.Data.Linq.Table<viewEntityList> viewEntityLists
 		{
 			get
@@ -1848,6 +1920,33 @@ namespace DorneTia
 			get
 			{
 				return this.GetTable<ViewTADocumentsCommunicationQueue>();
+			}
+		}
+
+		/// <summary>
+		/// Submits the pending changes; rows that another writer changed meanwhile keep this
+		/// context's values (RefreshMode.KeepChanges) and are submitted again.
+		/// </summary>
+		public void SubmitChangesResolveConflict()
+		{
+			for (int attempt = 0; ; attempt++)
+			{
+				try
+				{
+					this.SubmitChanges(ConflictMode.ContinueOnConflict);
+					return;
+				}
+				catch (ChangeConflictException)
+				{
+					if (attempt >= 3)
+					{
+						throw;
+					}
+					foreach (ObjectChangeConflict conflict in this.ChangeConflicts)
+					{
+						conflict.Resolve(RefreshMode.KeepChanges);
+					}
+				}
 			}
 		}
 
@@ -2622,6 +2721,13 @@ namespace DorneTia
 		/// Writes only. It takes warehouse codes, not IDs, unlike procSetArticleStock.
 		/// affectOrdersContent has no Name, so its C# name is the SQL parameter name.
 		/// </summary>
+		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.procRefreshDigitalArchiveUsedSpace")]
+		public int procRefreshDigitalArchiveUsedSpace()
+		{
+			IExecuteResult result = this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())));
+			return ((int)(result.ReturnValue));
+		}
+
 		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.procResetArticleStock")]
 		public int procResetArticleStock([global::System.Data.Linq.Mapping.ParameterAttribute(Name="ArticleID", DbType="Int")] System.Nullable<int> articleID, [global::System.Data.Linq.Mapping.ParameterAttribute(Name="FromWarehouseCode", DbType="Int")] System.Nullable<int> fromWarehouseCode, [global::System.Data.Linq.Mapping.ParameterAttribute(Name="ToWarehouseCode", DbType="Int")] System.Nullable<int> toWarehouseCode, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Bit")] System.Nullable<bool> affectOrdersContent)
 		{

@@ -13,7 +13,7 @@ namespace DorneTia
 	/// deletes detect concurrent edits through DBTimeStamp alone.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.FamilyTaxFee")]
-	public class FamilyTaxFee : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class FamilyTaxFee : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);

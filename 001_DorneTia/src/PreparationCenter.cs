@@ -11,7 +11,7 @@ namespace DorneTia
 	using System;
 
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.PreparationCenter")]
-	public class PreparationCenter : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class PreparationCenter : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		
 		/// <summary>

@@ -10,7 +10,7 @@ namespace DorneTia
 	using System;
 
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.PrinterDriver")]
-	public class PrinterDriver : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class PrinterDriver : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		
 		/// <summary>

@@ -16,7 +16,7 @@ namespace DorneTia
 	/// so a DataContext tracking this object can record the old values before they are lost.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.TaxFee")]
-	public class TaxFee : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class TaxFee : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		
 		/// <summary>

@@ -13,7 +13,7 @@ namespace DorneTia
 	/// another unit as its base through BaseUnitID.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Unit")]
-	public class Unit : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class Unit : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		/// <summary>
 		/// One shared instance serves every PropertyChanging event, since the name it carries is

@@ -8,7 +8,7 @@ namespace DorneTia
 	/// it only.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.ViewReportDocumentDetailComposition")]
-	public class ViewReportDocumentDetailComposition
+	public partial class ViewReportDocumentDetailComposition
 	{
 		private int _ID;
 		

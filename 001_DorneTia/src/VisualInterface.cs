@@ -12,7 +12,7 @@ namespace DorneTia
 	/// edits through events instead of keeping a full copy of each loaded profile.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.VisualInterface")]
-	public class VisualInterface : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class VisualInterface : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		/// <summary>
 		/// One shared args instance with an empty property name serves every change. LINQ to SQL's

@@ -184,7 +184,7 @@ namespace DorneTia
 	}
 	
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.EventLog")]
-	public class EventLog : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class EventLog : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);

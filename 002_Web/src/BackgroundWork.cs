@@ -169,7 +169,7 @@ namespace Web
             {
                 if (Winmax4DatabaseIsValid(ApplicationVersion))
                 {
-                    using (ValleBex.Winmax4DatabaseDataContext Database = new ValleBex.Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString()))
+                    using (ValleBex.ValleBexDataContext Database = new ValleBex.ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString()))
                     {
                         if (Database.DatabaseExists())
                         {
@@ -541,7 +541,7 @@ namespace Web
             try
             {
                 ValleBex.Company Company = null;
-                var Database = new ValleBex.Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+                var Database = new ValleBex.ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
                 using (Database)
                 {
                     // The company row is read again here, so a company deactivated or marked to
@@ -581,7 +581,7 @@ namespace Web
             companyBackgroundWork.EndWorking();
         }
 
-        private static void SetCompanyStatus(ValleBex.Winmax4DatabaseDataContext database, int companyID, eCompanyBackgroundWorkStatus status, bool ending)
+        private static void SetCompanyStatus(ValleBex.ValleBexDataContext database, int companyID, eCompanyBackgroundWorkStatus status, bool ending)
         {
             // Status updates swallow their errors, so failing to record progress never stops the
             // processes themselves.
@@ -651,13 +651,13 @@ namespace Web
             return (Global.CompareVersions(DatabaseVersion, ApplicationVersion) >= 0);
         }
 
-        private static ValleBex.Winmax4DatabaseDataContext GetDatabase(string ApplicationVersion)
+        private static ValleBex.ValleBexDataContext GetDatabase(string ApplicationVersion)
         {
             try
             {
                 if (Winmax4DatabaseIsValid(ApplicationVersion))
                 {
-                    ValleBex.Winmax4DatabaseDataContext WINMAX4Database = new ValleBex.Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+                    ValleBex.ValleBexDataContext WINMAX4Database = new ValleBex.ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
                     if (WINMAX4Database.DatabaseExists())
                     {
                         return WINMAX4Database;

@@ -15,8 +15,7 @@ namespace Web
     using System.Web.UI.WebControls.WebParts;
     using System.Web.Profile;
     using Web.WebUserControls;
-    using Peltetor4;
-    using Peltetor4Database;
+    using ValleBex;
 
     /// <summary>
     /// Seleção da Empresa de Trabalho
@@ -114,7 +113,7 @@ namespace Web
             }
 
             //Preencher a lista das Empresas
-            foreach (Peltetor4Database.Company company in Database.Companies.Where(c => c.IsActive || c.Number == 0).OrderBy(c => c.Number))
+            foreach (ValleBex.Company company in Database.Companies.Where(c => c.IsActive || c.Number == 0).OrderBy(c => c.Number))
             {
                 // The text pads the number to four digits, so Number 7 shows as "0007 - " plus the
                 // designation. The item value is the company ID, not the number.
@@ -176,7 +175,7 @@ namespace Web
         {
             Web.BusinessFunctions.BFCompany currentBusinessFunction = new BusinessFunctions.BFCompany(this, this.Database);
             string message = "";
-            Peltetor4Database.Company company = null;
+            ValleBex.Company company = null;
             Exception exception = null;
 
             //Verificar se existe alguma Empresa selecionada
@@ -217,7 +216,7 @@ namespace Web
             eCompanySelectResponse response = currentBusinessFunction.Select(company, this.TerminalNumber, true, out message, out exception);
             switch (response)
             {
-                case eCompanySelectResponse.Success:
+                case eCompanySelectResponse.AllOk:
                     break;
                 case eCompanySelectResponse.WarningRequiresUpgrade:
                     DatabaseTools.OpenUpgradeWindow(this);
@@ -246,7 +245,7 @@ namespace Web
             // Only Success continues. The upgrade case has already closed this window, and the
             // other cases leave it open with a message, so none of them may update LastAccessDate
             // or the session.
-            if (response != eCompanySelectResponse.Success)
+            if (response != eCompanySelectResponse.AllOk)
             {
                 return false;
             }
@@ -313,7 +312,7 @@ namespace Web
             var companies = Database.Companies.Where(c => c.ID == Convert.ToInt32(this.lbCompany.SelectedValue));
             if (companies.Any())
             {
-                Peltetor4Database.Company company = companies.First();
+                ValleBex.Company company = companies.First();
 
                 //Server Address
                 //Authentication type

@@ -1,9 +1,9 @@
 using System;
 using System.Data.Linq;
 using System.Linq;
-using ResourceTools;
+using static Web.ResourceTools;
 using DorneTia;
-using CertificationTools;
+using static Web.CertificationTools;
 
 namespace Web
 {

@@ -1,5 +1,4 @@
 using DorneTia;
-using Winmax4GlobalDatabase;
 using System.Data;
 using System.Data.Common;
 using System.Data.Linq;

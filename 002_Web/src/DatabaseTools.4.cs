@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Web;
-using Winmax4BaseDatabase;
 using DorneTia;
 
 namespace Web

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Web;
 using DorneTia;
 using System.Data.Linq;
-using Winmax4MasterDatabase;
 
 namespace Web
 {

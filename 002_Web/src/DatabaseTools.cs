@@ -15,7 +15,7 @@ namespace Web
     public partial class DatabaseTools
     {
         private LogTools LogTools = null;
-        private Peltetor4Database.Peltetor4DatabaseDataContext Database = null;
+        private ValleBex.ValleBexDataContext Database = null;
         private DorneTia.DorneTiaDataContext CompanyDatabase = null;
 
         // Última Exceção validada no metodo: ExecuteUpgradeScript
@@ -24,18 +24,18 @@ namespace Web
         private DatabaseTools.UpgradeProgressionDelegate UpgradeProgression = null;
 
         private ResourceTools.cResource Resource = null;
-        private Peltetor4Database.Company Company = null;
+        private ValleBex.Company Company = null;
         private CertificationTools.eCertificationCountry CompanyCertificationCountry;
 
         #region CONSTRUTORES
-        public DatabaseTools(ResourceTools.cResource Resource, LogTools LogTools, Peltetor4Database.Peltetor4DatabaseDataContext Database)
+        public DatabaseTools(ResourceTools.cResource Resource, LogTools LogTools, ValleBex.ValleBexDataContext Database)
         {
             this.Resource = Resource;
             this.LogTools = LogTools;
             this.Database = Database;
         }
 
-        public DatabaseTools(ResourceTools.cResource Resource, LogTools LogTools, Peltetor4Database.Company Company, DorneTia.DorneTiaDataContext CompanyDatabase)
+        public DatabaseTools(ResourceTools.cResource Resource, LogTools LogTools, ValleBex.Company Company, DorneTia.DorneTiaDataContext CompanyDatabase)
         {
             this.Resource = Resource;
             this.LogTools = LogTools;
@@ -69,12 +69,12 @@ namespace Web
         private const string CONSTRAINT_ERROR_DROP_COMMAND = "ALTER TABLE {0} DROP CONSTRAINT {1}";
 
 
-        public bool RequiresUpgrade(Peltetor4Database.Company Company, string ApplicationVersion)
+        public bool RequiresUpgrade(ValleBex.Company Company, string ApplicationVersion)
         {
             return Global.CompareVersions(GetCurrentVersion(Company), ApplicationVersion) < 0;
         }
 
-        private string GetCurrentVersion(Peltetor4Database.Company Company)
+        private string GetCurrentVersion(ValleBex.Company Company)
         {
             string CurrentVersion = "0.0";
 
@@ -605,7 +605,7 @@ namespace Web
             return string.Format(GetConnectionStringFormat(ServerAuthenticationType, !string.IsNullOrEmpty(DatabaseName)), ServerAddress, DatabaseName, ServerUsername, ServerPassword);
         }
 
-        public static string GetCompanyDatabaseConnectionString(Peltetor4Database.Company company)
+        public static string GetCompanyDatabaseConnectionString(ValleBex.Company company)
         {
             return GetCompanyDatabaseConnectionString(company, true, false);
         }
@@ -615,7 +615,7 @@ namespace Web
         /// consider UseExternalAccess. Otherwise the external address replaces the normal one only
         /// when it is requested and not empty.
         /// </summary>
-        public static string GetCompanyDatabaseConnectionString(Peltetor4Database.Company company, bool SelectDatabase, bool ReadOnly, bool UseExternalAccess = false)
+        public static string GetCompanyDatabaseConnectionString(ValleBex.Company company, bool SelectDatabase, bool ReadOnly, bool UseExternalAccess = false)
         {
             string ConnectionString = "";
 

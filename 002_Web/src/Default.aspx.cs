@@ -1,6 +1,6 @@
 using System;
 using System.Web;
-using ResourceTools;
+using static Web.ResourceTools;
 
 namespace Web
 {

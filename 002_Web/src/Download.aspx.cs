@@ -214,7 +214,7 @@ namespace Web
                         {
                             if (innerCompanyDatabase == null)
                             {
-                                innerCompanyDatabase = Global.GetDatabaseFromCompanyNumber(new ValleBex.Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString()), companyNumber);
+                                innerCompanyDatabase = Global.GetDatabaseFromCompanyNumber(new ValleBex.ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString()), companyNumber);
                             }
                         }
 
@@ -239,7 +239,7 @@ namespace Web
                     {
                         if (CompanyDatabase == null)
                         {
-                            var db = new ValleBex.Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+                            var db = new ValleBex.ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
                             CompanyDatabase = Global.GetDatabaseFromCompanyCode(db, companyNumber.ToString());
                         }
 
@@ -261,7 +261,7 @@ namespace Web
                     {
                         if (CompanyDatabase == null)
                         {
-                            var db = new ValleBex.Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+                            var db = new ValleBex.ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
                             CompanyDatabase = Global.GetDatabaseFromCompanyCode(db, companyNumber.ToString());
                         }
 
@@ -287,7 +287,7 @@ namespace Web
                     {
                         if (CompanyDatabase == null)
                         {
-                            var db = new ValleBex.Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+                            var db = new ValleBex.ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
                             CompanyDatabase = Global.GetDatabaseFromCompanyCode(db, companyNumber.ToString());
                         }
 

@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DorneTia;
-using Peltetor4Database;
+using ValleBex;
 
 namespace Web
 {
@@ -27,7 +27,7 @@ namespace Web
             Enum.TryParse(this.Request.QueryString["Type"], out imageType);
             Int32.TryParse(this.Request.QueryString["ID"], out id);
 
-            Peltetor4Database.Peltetor4DatabaseDataContext MainDatabase = new Peltetor4Database.Peltetor4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+            ValleBex.ValleBexDataContext MainDatabase = new ValleBex.ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
             DorneTiaDataContext CompanyDatabase = Global.GetDatabaseFromCompanyCode(MainDatabase, code);
 
             if (CompanyDatabase != null && imageType != eImageType.NotDefined && id > 0)

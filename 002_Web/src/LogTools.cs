@@ -83,7 +83,7 @@ namespace Web
         /// <param name="Body">Corpo ou detalhe do EventLog. Pode ser NULL</param>
         /// <param name="EmailID">Número do EmailLog que poderá estar eventualmente associado</param>
         /// <returns>EventLog Criado</returns>
-        public DorneTia.EventLog Add(eType Type, string Subject, string Body, int? EmailID)
+        public DorneTia.EventLog Add(eType Type, string Subject, string Body = null, int? EmailID = null)
         {
             // With no session or no logged-in user, the entry is written with a null
             // UserAccountID.

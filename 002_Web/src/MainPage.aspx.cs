@@ -16,8 +16,7 @@ using System.Web.Security;
 using System.Xml;
 using System.Xml.XPath;
 using DorneTia;
-using ExtensionsNamespace;
-using Web.UI.Toolbox;
+using Web.WebUserControls;
 using Web.BusinessFunctions;
 using ValleBex;
 using System.Data.Linq;
@@ -336,7 +335,7 @@ namespace Web
             {
                 //Invoca o utilizador a alterar a password caso esteja com flag activa ou na certificação nunca tenha alterado a password
                 // e a chamada não seja feita por um utilizador do tipo Client
-                if ((CurrentSession.AccessType == BFUser.eAccessType.Standard && (CurrentSession.UserAccount.ChangePasswordInNextLogin == true || (CurrentSession.UserAccount.ChangePasswordInNextLogin == null && CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && CurrentSession.UserAccount.UserPassword.Length == 0))))
+                if ((CurrentSession.AccessType == eAccessType.Normal && (CurrentSession.UserAccount.ChangePasswordInNextLogin == true || (CurrentSession.UserAccount.ChangePasswordInNextLogin == null && CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && CurrentSession.UserAccount.UserPassword.Length == 0))))
                 {
                     //Obtem imagem
                     string iconUrlChangePassword = "";

@@ -1,6 +1,6 @@
 namespace Web
 {
-    using Web.AppsMenu;
+    using Web.WebUserControls;
     using Web.BusinessFunctions;
     using Web.LanriVik;
     using System;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web
 {
@@ -213,6 +214,11 @@ namespace Web
 		#endregion
 
 		#region Public Functions
+
+		public static string Show( WebUIBaseDefinitions page, string Name, string TitleOrResourceID, string Text, string ExtendedText = "", eButtons Buttons = eButtons.OK, eIcon Icon = eIcon.Error, bool AllowToSendToitBase = false )
+		{
+			return Show( page, Name, TitleOrResourceID, Text, ExtendedText, Buttons, Icon, AllowToSendToitBase, "" );
+		}
 
 		public static string Show( WebUIBaseDefinitions page, string Name, string TitleOrResourceID, string Text, string ExtendedText, eButtons Buttons, eIcon Icon, bool AllowToSendToitBase, string JSFunctionToExecuteOnParent, bool openExtended = false, bool allowCloseExtended = true, int width = 0, int height = 0  )
 		{

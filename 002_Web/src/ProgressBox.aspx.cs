@@ -1,5 +1,5 @@
 using DataAccessCommon;
-using InternalReports;
+using static Web.InternalReports;
 using System;
 using System.Data;
 using System.Drawing;

@@ -52,11 +52,11 @@ namespace Web
                         UpdateTooltip(label);
                     }
                 }
-                else if (control is Image)
+                else if (control is System.Web.UI.WebControls.Image)
                 {
                     // Image text is not translated here; only its tooltip is turned into script
                     // attributes.
-                    Image image = (Image)control;
+                    System.Web.UI.WebControls.Image image = (System.Web.UI.WebControls.Image)control;
                     if (image.ToolTip.Length > 0)
                     {
                         UpdateTooltip(image);
@@ -555,7 +555,7 @@ namespace Web
             }
         }
 
-        public static void SetResource(cResource Resource, InternalReports.Peltetor4Report Report)
+        public static void SetResource(cResource Resource, InternalReports.Winmax4Report Report)
         {
             SetResource(Resource, Report.Root);
         }
@@ -563,19 +563,19 @@ namespace Web
         /// <summary>
         /// Recurses into children first, then translates the node itself if it is a label.
         /// </summary>
-        private static void SetResource(cResource Resource, InternalReports.cPeltetor4ReportControl Peltetor4ReportControl)
+        private static void SetResource(cResource Resource, InternalReports.cWinmax4ReportControl Peltetor4ReportControl)
         {
             if (Peltetor4ReportControl.ChildControls.Any())
             {
-                foreach (InternalReports.cPeltetor4ReportControl ReportObject in Peltetor4ReportControl.ChildControls)
+                foreach (InternalReports.cWinmax4ReportControl ReportObject in Peltetor4ReportControl.ChildControls)
                 {
                     SetResource(Resource, ReportObject);
                 }
             }
 
-            if (Peltetor4ReportControl is InternalReports.cPeltetor4ReportLabel)
+            if (Peltetor4ReportControl is InternalReports.cWinmax4ReportLabel)
             {
-                InternalReports.cPeltetor4ReportLabel label = (InternalReports.cPeltetor4ReportLabel)Peltetor4ReportControl;
+                InternalReports.cWinmax4ReportLabel label = (InternalReports.cWinmax4ReportLabel)Peltetor4ReportControl;
                 label.Text = Resource.GetString(label.Text, true);
             }
         }

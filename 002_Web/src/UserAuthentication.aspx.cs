@@ -222,6 +222,63 @@ namespace Web
 
         #region Funções Auxilires
         /// <summary>
+        /// Authenticates the user on this terminal and opens the session: an unknown login, a wrong
+        /// password, a blocked user or access outside the group's schedule are refused with a
+        /// message; a valid login is recorded as the user's active login.
+        /// </summary>
+        private bool ConfirmForm()
+        {
+            string userLogin = txtUserLogin.Text.Trim();
+            DorneTia.UserAccount userAccount = CompanyDatabase.UserAccounts.FirstOrDefault(ua => ua.UserLogin == userLogin && ua.IsActive);
+            BusinessFunctions.BFUser bfUser = new BusinessFunctions.BFUser(CompanyDatabase);
+            DateTime currentDateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
+
+            BusinessFunctions.BFUser.eAuthenticationResult result = userAccount == null ? BusinessFunctions.BFUser.eAuthenticationResult.InvalidPassword
+                : bfUser.Authenticate(userAccount, txtUserPassword.Text, CurrentSession.TerminalConfiguration.ServiceZoneID);
+            if (result == BusinessFunctions.BFUser.eAuthenticationResult.Ok)
+            {
+                result = bfUser.ValidateGroupSchedule(userAccount.UserGroup, currentDateTime);
+            }
+            if (result != BusinessFunctions.BFUser.eAuthenticationResult.Ok)
+            {
+                bool schedule = result == BusinessFunctions.BFUser.eAuthenticationResult.CantAccessHour || result == BusinessFunctions.BFUser.eAuthenticationResult.CantAccessDayOfWeek;
+                wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"),
+                    Resource.GetString(schedule ? "UserAuthenticationDeniedSchedule" : "UserAuthenticationErrorInvalidUserLoginOrPassword"), false);
+                txtUserPassword.Focus();
+                return false;
+            }
+
+            string ipAddress = Encryption.GenericEncryptWithKey(Global.GetCurrentIPAddress(Request));
+            userAccount.LastLoginIP = ipAddress;
+            CompanyDatabase.ActiveLogins.DeleteAllOnSubmit(CompanyDatabase.ActiveLogins.Where(al => al.UserAccountID == userAccount.ID && al.TerminalID == CurrentSession.TerminalConfiguration.ID));
+            CompanyDatabase.ActiveLogins.InsertOnSubmit(new DorneTia.ActiveLogin
+            {
+                UserAccountID = userAccount.ID,
+                TerminalID = CurrentSession.TerminalConfiguration.ID,
+                LoginDate = DateTime.Now,
+                LastActivityDate = DateTime.Now,
+                IPAddress = ipAddress
+            });
+            CompanyDatabase.UserAccountAccessLogs.InsertOnSubmit(new DorneTia.UserAccountAccessLog
+            {
+                UserAccountID = userAccount.ID,
+                TerminalConfigurationID = CurrentSession.TerminalConfiguration.ID,
+                AccessDateTime = DateTime.Now,
+                IsSupervisor = false,
+                IPAddress = ipAddress,
+                POSStatusDate = currentDateTime,
+                POSStatus = 0,
+                AccessType = (byte)eAccessType.Normal
+            });
+            CompanyDatabase.SubmitChanges();
+
+            CurrentSession.UserAccount = userAccount;
+            CurrentSession.AccessType = eAccessType.Normal;
+            CurrentSession.FirstLoadAfterLogin = true;
+            return true;
+        }
+
+        /// <summary>
         /// The named mutex serialises the check per database across processes. Any failure reads as
         /// not read-only.
         /// </summary>

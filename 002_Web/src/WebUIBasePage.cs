@@ -10,7 +10,7 @@ using System.Web.UI.HtmlControls;
 using DevExpress.Web;
 using Web.BusinessFunctions;
 using DorneTia;
-using ResourceTools;
+using static Web.ResourceTools;
 
 namespace Web
 {

@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 
 using System.Runtime.InteropServices;
 
-using ResourceTools;
+using static Web.ResourceTools;
 
 namespace Web
 {

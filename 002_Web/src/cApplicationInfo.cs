@@ -6,7 +6,7 @@ using ValleBex;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Web;
-using CertificationTools;
+using static Web.CertificationTools;
 
 namespace Web
 {
@@ -2129,7 +2129,7 @@ namespace Web
             {
                 Clear();
 
-                Winmax4DatabaseDataContext db = new Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+                ValleBexDataContext db = new ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
                 // First throws if no company has this ID.
                 Company company = db.Companies.Where(c => c.ID == _CompanyID).First();
 
@@ -2214,7 +2214,7 @@ namespace Web
             /// </summary>
             private Company Save()
             {
-                Winmax4DatabaseDataContext db = new Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+                ValleBexDataContext db = new ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
                 Company company = null;
 
                 var query = from c in db.Companies

@@ -82,5 +82,32 @@ namespace ValleBex
 				return this.GetTable<GeneralConfiguration>();
 			}
 		}
+
+		/// <summary>
+		/// Submits the pending changes; rows that another writer changed meanwhile keep this
+		/// context's values (RefreshMode.KeepChanges) and are submitted again.
+		/// </summary>
+		public void SubmitChangesResolveConflict()
+		{
+			for (int attempt = 0; ; attempt++)
+			{
+				try
+				{
+					this.SubmitChanges(ConflictMode.ContinueOnConflict);
+					return;
+				}
+				catch (ChangeConflictException)
+				{
+					if (attempt >= 3)
+					{
+						throw;
+					}
+					foreach (ObjectChangeConflict conflict in this.ChangeConflicts)
+					{
+						conflict.Resolve(RefreshMode.KeepChanges);
+					}
+				}
+			}
+		}
 	}
 }

@@ -7,7 +7,7 @@ using Web.BusinessFunctions;
 using DorneTia;
 using DevExpress.Data.Linq.Helpers;
 using Microsoft.IdentityModel.Tokens;
-using ResourceTools;
+using static Web.ResourceTools;
 using static Web.Global;
 using static Web.cApplicationInfo;
 using System.Web.UI.WebControls;
@@ -60,7 +60,7 @@ namespace Web.BackgroundWorks
             return result;
         }
 
-        public void Start(cResource Resource, DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, Peltetor4Database.Company Company, GeneralConfiguration generalConfiguration, Action<eCompanyBackgroundWorkStatus> updateStatus, Action<string> log)
+        public void Start(cResource Resource, DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, ValleBex.Company Company, GeneralConfiguration generalConfiguration, Action<eCompanyBackgroundWorkStatus> updateStatus, Action<string> log)
         {
             // Start repeats the HasWork checks except the period test, so calling it directly
             // sends regardless of the schedule.

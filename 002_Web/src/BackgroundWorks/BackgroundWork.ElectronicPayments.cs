@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-using ResourceTools;
+using static Web.ResourceTools;
 
 using Web.BusinessFunctions;
 
@@ -28,7 +28,7 @@ namespace Web.BackgroundWorks
             return result;
         }
 
-        public void Start(cResource Resource, DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, Peltetor4Database.Company Company, GeneralConfiguration generalConfiguration, Action<eCompanyBackgroundWorkStatus> updateStatus, Action<string> log)
+        public void Start(cResource Resource, DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, ValleBex.Company Company, GeneralConfiguration generalConfiguration, Action<eCompanyBackgroundWorkStatus> updateStatus, Action<string> log)
         {
             if (BFElectronicPayment.IsAvailable(CompanyDatabase, ApplicationInfo))
             {

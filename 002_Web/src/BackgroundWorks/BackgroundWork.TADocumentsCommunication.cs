@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using ResourceTools;
+using static Web.ResourceTools;
 
 using Web.BusinessFunctions;
 
@@ -35,7 +35,7 @@ namespace Web.BackgroundWorks
             return result;
         }
 
-        public void Start(cResource Resource, DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, Peltetor4Database.Company Company, GeneralConfiguration generalConfiguration, Action<eCompanyBackgroundWorkStatus> updateStatus, Action<string> log)
+        public void Start(cResource Resource, DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, ValleBex.Company Company, GeneralConfiguration generalConfiguration, Action<eCompanyBackgroundWorkStatus> updateStatus, Action<string> log)
         {
             // Start also needs transport credentials, which HasWork does not check, so HasWork can
             // report work that Start then skips.

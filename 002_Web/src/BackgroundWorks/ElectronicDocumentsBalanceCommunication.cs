@@ -44,7 +44,7 @@ namespace Web.BackgroundWorks
         /// Start does not update LastBalanceCommunication, so the 7-day interval depends on that
         /// date being set elsewhere.
         /// </summary>
-        public void Start(ResourceTools.cResource Resource, DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, Peltetor4Database.Company Company, GeneralConfiguration generalConfiguration, System.Action<eCompanyBackgroundWorkStatus> updateStatus, System.Action<string> log)
+        public void Start(ResourceTools.cResource Resource, DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, ValleBex.Company Company, GeneralConfiguration generalConfiguration, System.Action<eCompanyBackgroundWorkStatus> updateStatus, System.Action<string> log)
         {
             if (Communication.IsValid(ApplicationInfo, CompanyDatabase))
             {

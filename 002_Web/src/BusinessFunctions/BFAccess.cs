@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Web;
-using Web.DorneTia;
+using DorneTia;
 
 namespace Web.BusinessFunctions
 {

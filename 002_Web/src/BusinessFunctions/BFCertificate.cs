@@ -2,7 +2,7 @@ namespace Web.BusinessFunctions
 {
     using System;
     using System.Linq;
-    using CertificationTools;
+    using static Web.CertificationTools;
     using DorneTia;
     using System.Data.Linq;
 

@@ -6,10 +6,10 @@ namespace Web.BusinessFunctions
 
     public class BFCompany
     {
-        private ValleBex.Winmax4DatabaseDataContext Database;
+        private ValleBex.ValleBexDataContext Database;
         private WebUIBaseDefinitions Page;
 
-        public BFCompany(WebUIBaseDefinitions Page, ValleBex.Winmax4DatabaseDataContext Database)
+        public BFCompany(WebUIBaseDefinitions Page, ValleBex.ValleBexDataContext Database)
         {
             this.Page = Page;
             this.Database = Database;

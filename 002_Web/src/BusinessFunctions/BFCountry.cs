@@ -1,7 +1,7 @@
 namespace Web.BusinessFunctions
 {
     using System.Linq;
-    using CertificationTools;
+    using static Web.CertificationTools;
     using DorneTia;
     using System.Data.Linq;
 

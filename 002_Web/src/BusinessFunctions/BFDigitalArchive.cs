@@ -16,7 +16,7 @@ namespace Web.BusinessFunctions
 			CompanyDatabase = Database;
 		}
 
-		public bool CanAddMoreContent(ValleBex.Winmax4DatabaseDataContext database, cRegistration registration)
+		public bool CanAddMoreContent(ValleBex.ValleBexDataContext database, cRegistration registration)
 		{
 			decimal totalLicensed = GetTotalLicensed(database, registration, eMemorySizeUnit.GBytes);
 			// A licensed total of zero means no quota applies (not SaaS, or validation turned
@@ -35,7 +35,7 @@ namespace Web.BusinessFunctions
 			return true;
 		}
 
-		public decimal GetTotalLicensed(ValleBex.Winmax4DatabaseDataContext database, cRegistration registration, eMemorySizeUnit unit = eMemorySizeUnit.Bytes)
+		public decimal GetTotalLicensed(ValleBex.ValleBexDataContext database, cRegistration registration, eMemorySizeUnit unit = eMemorySizeUnit.Bytes)
 		{
 			if (ShouldControlUsedSpace(database))
 			{
@@ -44,7 +44,7 @@ namespace Web.BusinessFunctions
 			return decimal.Zero;
 		}
 
-		private decimal GetCurrentAvailableSpaceGB(ValleBex.Winmax4DatabaseDataContext database, cRegistration registration)
+		private decimal GetCurrentAvailableSpaceGB(ValleBex.ValleBexDataContext database, cRegistration registration)
 		{
 			decimal currentAvailableSpace;
 			if (registration.IsLicenseOptionAvailable(eLicenseOptionType.DigitalArchive))
@@ -788,7 +788,7 @@ namespace Web.BusinessFunctions
 			return false;
 		}
 
-		public static bool ShouldControlUsedSpace(ValleBex.Winmax4DatabaseDataContext database)
+		public static bool ShouldControlUsedSpace(ValleBex.ValleBexDataContext database)
 		{
 			if (Global.ApplicationWorkingModel == eApplicationWorkingModel.SaaS)
 			{
@@ -802,7 +802,7 @@ namespace Web.BusinessFunctions
 			return false;
 		}
 
-		internal float GetCurrentUsedPercentage(ValleBex.Winmax4DatabaseDataContext database, cRegistration registration)
+		internal float GetCurrentUsedPercentage(ValleBex.ValleBexDataContext database, cRegistration registration)
 		{
 			float currentPercentage = 0;
 			if (ShouldControlUsedSpace(database))
@@ -821,7 +821,7 @@ namespace Web.BusinessFunctions
 			return currentPercentage;
 		}
 
-		internal static DateTime GetDateToBlockIfNotLicensed(ValleBex.Winmax4DatabaseDataContext database)
+		internal static DateTime GetDateToBlockIfNotLicensed(ValleBex.ValleBexDataContext database)
 		{
 			DateTime? blockDate = database.GeneralConfigurations.SingleOrDefault()?.DigitalArchiveBlockDate;
 			// When no block date is configured, the global default date is used.
@@ -831,14 +831,14 @@ namespace Web.BusinessFunctions
 			return blockDate.Value;
 		}
 
-		internal static decimal GetSpaceForEachQuantity(ValleBex.Winmax4DatabaseDataContext database)
+		internal static decimal GetSpaceForEachQuantity(ValleBex.ValleBexDataContext database)
 		{
 			decimal? quantityGB = database.GeneralConfigurations.SingleOrDefault()?.DigitalArchiveEachLincensedSpaceInGB;
 			// When nothing is configured, each licensed quantity is worth 0.5 GB.
 			return quantityGB ?? (decimal)0.5;
 		}
 
-		internal static bool ValidUsedPercentage(ValleBex.Winmax4DatabaseDataContext database, float percentage)
+		internal static bool ValidUsedPercentage(ValleBex.ValleBexDataContext database, float percentage)
 		{
 			DateTime dateToBlockIfNotLicensed = GetDateToBlockIfNotLicensed(database);
 			// Usage of 100% or more is refused only once the block date has been reached; before

@@ -4,13 +4,12 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Xml;
 using DorneTia;
-using Winmax4GeneralDatabase;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.IO;
 using System.Data.SqlTypes;
-using CertificationTools;
+using static Web.CertificationTools;
 
 namespace Web.BusinessFunctions
 {

@@ -14,7 +14,7 @@ using DorneTia;
 using Web.API.Controller;
 using Web.API.Model;
 using Web.General;
-using WebUIBaseDefinitions;
+using static Web.WebUIBaseDefinitions;
 using WebUIBasePage;
 using WebUIPageHeaderElements;
 using WebUIPageInternalContainers;

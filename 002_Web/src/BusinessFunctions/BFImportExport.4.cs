@@ -8,7 +8,6 @@ using System.Transactions;
 using System.Xml;
 using DorneTia;
 using DorneTia.WEB;
-using Peltetor4GlobalDatabase;
 using Resource = ResourceTools.cResource;
 
 namespace Web.BusinessFunctions

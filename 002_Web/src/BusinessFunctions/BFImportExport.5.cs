@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using ResourceTools;
+using static Web.ResourceTools;
 using DorneTia;
 using System.IO;
 using System.Xml;
@@ -198,7 +198,7 @@ namespace Web.BusinessFunctions
         }
 
 
-        public eExportDocumentToXMLDocumentResult ExportDocumentToXMLFile_CIUS_PT(cResource Resource, Peltetor4Database.Company company, DocumentHeader documentHeader, string filename, out string errorMessage)
+        public eExportDocumentToXMLDocumentResult ExportDocumentToXMLFile_CIUS_PT(cResource Resource, ValleBex.Company company, DocumentHeader documentHeader, string filename, out string errorMessage)
         {
             eExportDocumentToXMLDocumentResult result = eExportDocumentToXMLDocumentResult.NotDefined;
             // The file is created or overwritten before the export runs, and is written even when

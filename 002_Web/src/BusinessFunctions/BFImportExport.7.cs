@@ -1,4 +1,4 @@
-using ResourceTools;
+using static Web.ResourceTools;
 using System;
 using System.Collections.Generic;
 using System.Data;

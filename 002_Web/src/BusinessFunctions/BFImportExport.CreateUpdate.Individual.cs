@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Xml;
-using Peltetor4Database;
+using ValleBex;
 using DorneTia;
 using System.Threading;
 

@@ -51,6 +51,22 @@ namespace Web.BusinessFunctions
             this.CertificationCountry = certificationCountry;
         }
 
+        /// <summary>
+        /// True when the period holds closed documents of SAF-T document types and no successful
+        /// SAF-T export covers the whole period yet.
+        /// </summary>
+        public bool HasDocumentsToExportToSAFT(DateTime StartDate, DateTime EndDate)
+        {
+            DateTime startDate = StartDate.Date;
+            DateTime endDate = EndDate.Date.AddDays(1);
+
+            bool alreadyExported = CompanyDatabase.SAFTExportLogs.Any(sel => sel.ExportResult == (byte)SAFTExportLog.eResult.AllOk && sel.StartDate <= startDate && sel.EndDate >= EndDate.Date);
+            if (alreadyExported)
+                return false;
+
+            return CompanyDatabase.DocumentHeaders.Any(dh => dh.IsClosed && dh.DocumentDate >= startDate && dh.DocumentDate < endDate && dh.DocumentTypeSAFTCode != null && dh.DocumentTypeSAFTCode != "");
+        }
+
         public static bool IsValidInventoryImportFileName(string Filename)
         {
             return IsValidInventoryImportFileType(Global.Global.GetFileType(Filename));

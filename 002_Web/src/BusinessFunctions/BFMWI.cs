@@ -569,7 +569,7 @@ namespace Web.BusinessFunctions
         public const string ReasonCodeForVoucherDiscount = "Voucher_Discount";
         public const string ReasonCodeForServiceDiscount = "Dev. Serviço";
 
-        public BFMWI(Peltetor4Database.Peltetor4DatabaseDataContext Database, DorneTia.DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, DorneTia.GeneralConfiguration generalConfiguration)
+        public BFMWI(ValleBex.ValleBexDataContext Database, DorneTia.DorneTiaDataContext CompanyDatabase, cApplicationInfo ApplicationInfo, DorneTia.GeneralConfiguration generalConfiguration)
         {
             this.CompanyDatabase = CompanyDatabase;
             this.ApplicationInfo = ApplicationInfo;

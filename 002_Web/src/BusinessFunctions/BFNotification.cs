@@ -45,6 +45,52 @@ namespace Web.BusinessFunctions
          return result;
       }
 
+      /// <summary>
+      /// Live notifications visible to the terminal, user and group (a null scope column means
+      /// everyone), newest first, each flagged Read when this user has read it. Read ones are
+      /// left out unless IncludeRead; types whose option the delegate refuses are left out.
+      /// </summary>
+      public List<cNotificationExtended> GetNewNotificationsForUser(int? TerminalConfigurationID, int UserAccountID, int? UserGroupID, bool IncludeRead, HasAccess? DelegateHasAccess)
+      {
+         List<cNotificationExtended> result = new List<cNotificationExtended>();
+
+         var notifications = from n in CompanyDatabase.Notifications
+                             where !n.Outdated
+                                && (n.VisibleToTerminalConfigurationID == null || n.VisibleToTerminalConfigurationID == TerminalConfigurationID)
+                                && (n.VisibleToUserAccountID == null || n.VisibleToUserAccountID == UserAccountID)
+                                && (n.VisibleToUserGroupID == null || n.VisibleToUserGroupID == UserGroupID)
+                             orderby n.CreationDate descending
+                             select new
+                             {
+                                Notification = n,
+                                Read = n.NotificationUserAccounts.Any(nua => nua.UserAccountID == UserAccountID && nua.Read)
+                             };
+
+         foreach(var item in notifications)
+         {
+            if(item.Read && !IncludeRead)
+               continue;
+
+            string requiredOptionID = GetNotificationPropertiesFromType((eNotificationType)item.Notification.Type).RequiresAccessToOptionID;
+            if(DelegateHasAccess != null && !string.IsNullOrEmpty(requiredOptionID) && !DelegateHasAccess(requiredOptionID))
+               continue;
+
+            result.Add(new cNotificationExtended
+            {
+               ID = item.Notification.ID,
+               Type = item.Notification.Type,
+               CreationDate = item.Notification.CreationDate,
+               VisibleToUserAccountID = item.Notification.VisibleToUserAccountID,
+               VisibleToUserGroupID = item.Notification.VisibleToUserGroupID,
+               VisibleToTerminalConfigurationID = item.Notification.VisibleToTerminalConfigurationID,
+               Outdated = item.Notification.Outdated,
+               Read = item.Read
+            });
+         }
+
+         return result;
+      }
+
       public cNotificationProperties GetNotificationPropertiesFromType(eNotificationType Type)
       {
          cNotificationProperties result = new cNotificationProperties(Type);
@@ -126,7 +172,7 @@ namespace Web.BusinessFunctions
          }
       }
 
-      public void MarkAsOutdated(eNotificationType NType, int? TerminalConfigurationID)
+      public void MarkAsOutdated(eNotificationType NType, int? TerminalConfigurationID = null)
       {
          IQueryable<Notification> notificationsToMarkAsOutdated = CompanyDatabase.Notifications.Where(n => n.Type == (int)NType && n.Outdated == false);
          // A null or zero terminal applies no scope filter, so every live row of this type is

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
 using System.Text;
-using Web.CV.Middleware;
+using static Web.CV.Middleware;
 using DorneTia;
 using static Web.BusinessFunctions.BFTax;
 

@@ -1,6 +1,6 @@
 namespace Web.BusinessFunctions {
     using ActiveReportsLib;
-    using CertificationTools;
+    using static Web.CertificationTools;
     using DevExpress.Web;
     using Infraestructure.Util.Printing;
     using HtmlWorkerLib;
@@ -8,7 +8,7 @@ namespace Web.BusinessFunctions {
     using Newtonsoft.Json.Linq;
     using System;
     using System.Data.Linq;
-    using WebUIBaseDefinitions;
+    using static Web.WebUIBaseDefinitions;
     
     
     public partial class BFPrint {

@@ -11,12 +11,12 @@ using System.Linq;
 using System.Transactions;
 using System.Web.UI;
 using DorneTia;
-using ResourceTools;
+using static Web.ResourceTools;
 using CommonDatabaseUtils;
 using CommonConstants;
 using PeltetorService;
 using System.Web;
-using CertificationTools;
+using static Web.CertificationTools;
 using System.Data.Common;
 using System.Web.UI.WebControls;
 

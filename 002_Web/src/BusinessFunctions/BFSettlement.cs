@@ -4,7 +4,7 @@ using System.Data;
 using System.Web;
 using DorneTia;
 using System.Web.UI.WebControls;
-using DevExpress.Data.Linq;
+using System.Linq;
 
 namespace Web.BusinessFunctions
 {
@@ -233,6 +233,63 @@ namespace Web.BusinessFunctions
             }
 
             return Designation;
+        }
+
+        /// <summary>
+        /// Entity settlements of active settlements whose next date is due on the given date and
+        /// still inside the entity's begin/end period.
+        /// </summary>
+        private IQueryable<SettlementEntity> GetDueSettlementEntities(DateTime ProcessDate)
+        {
+            return CompanyDatabase.SettlementEntities.Where(se => se.Settlement.IsActive && se.DateNext != null && se.DateNext <= ProcessDate
+                                                                && (se.DateBegin == null || se.DateNext >= se.DateBegin)
+                                                                && (se.DateEnd == null || se.DateNext <= se.DateEnd));
+        }
+
+        public bool HasSettlementsToProcess(DateTime ProcessDate)
+        {
+            return GetDueSettlementEntities(ProcessDate).Any() || CompanyDatabase.SettlementPostPones.Any(spp => spp.ProcessDate <= ProcessDate && spp.SettlementEntity.Settlement.IsActive);
+        }
+
+        /// <summary>
+        /// Lists every period due up to ProcessDate: the postponed ones first (proposed as postponed
+        /// again), then each period from the entity's next date on (proposed for processing).
+        /// </summary>
+        public cSettlementsToProcess GetSettlementsToProcess(WebUIBaseDefinitions Page, DateTime ProcessDate)
+        {
+            cSettlementsToProcess settlementsToProcess = new cSettlementsToProcess();
+
+            foreach (SettlementPostPone postPone in CompanyDatabase.SettlementPostPones.Where(spp => spp.ProcessDate <= ProcessDate && spp.SettlementEntity.Settlement.IsActive).OrderBy(spp => spp.ProcessDate))
+            {
+                AddSettlementToProcess(Page, settlementsToProcess, postPone.SettlementEntity, postPone.ProcessDate, eSettlementProcessStatus.PostPone);
+            }
+
+            foreach (SettlementEntity settlementEntity in GetDueSettlementEntities(ProcessDate).OrderBy(se => se.DateNext).ToList())
+            {
+                Settlement settlement = settlementEntity.Settlement;
+                DateTime date = settlementEntity.DateNext.Value;
+                while (date <= ProcessDate && (settlementEntity.DateEnd == null || date <= settlementEntity.DateEnd))
+                {
+                    AddSettlementToProcess(Page, settlementsToProcess, settlementEntity, date, eSettlementProcessStatus.Process);
+                    DateTime nextDate = AddPeriodicity(date, (eSettlementPeriodicity)settlement.Periodicity, settlement.Days ?? 0);
+                    // A periodicity that does not move the date forward is listed once only.
+                    if (nextDate <= date)
+                        break;
+                    date = nextDate;
+                }
+            }
+
+            return settlementsToProcess;
+        }
+
+        private void AddSettlementToProcess(WebUIBaseDefinitions Page, cSettlementsToProcess SettlementsToProcess, SettlementEntity SettlementEntity, DateTime ProcessDate, eSettlementProcessStatus ProcessStatus)
+        {
+            Settlement settlement = SettlementEntity.Settlement;
+            DocumentHeader baseDocumentHeader = settlement.DocumentHeader;
+            Currency baseDocumentCurrency = CompanyDatabase.Currencies.Single(c => c.ID == baseDocumentHeader.DocumentCurrencyID);
+            EntityAddress entityUnloadAddress = SettlementEntity.EntityUnloadAddressID.HasValue ? CompanyDatabase.EntityAddresses.SingleOrDefault(ea => ea.ID == SettlementEntity.EntityUnloadAddressID) : null;
+
+            SettlementsToProcess.Add(Page, SettlementEntity, SettlementEntity.EntityAddress, entityUnloadAddress, SettlementEntity.Entity, ProcessDate, settlement, baseDocumentHeader, baseDocumentHeader.DocumentType, baseDocumentCurrency, ProcessStatus);
         }
     }
 

@@ -1,6 +1,6 @@
 using DatabaseEntities;
 using GenericQRCode;
-using ResourceTools;
+using static Web.ResourceTools;
 using Resources;
 using System;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DorneTia;
-using Peltetor4Database;
+using ValleBex;
 using ZXing;
 using ZXing.QrCode;
 using static CertificationTools;

@@ -7,7 +7,6 @@ using System.Text;
 using System.Web;
 using System.Web.UI;
 using DorneTia;
-using Peltetor4GlobalDatabase;
 
 namespace Web.BusinessFunctions
 {

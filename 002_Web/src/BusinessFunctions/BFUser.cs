@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using DorneTia;
-using Peltetor4GlobalDatabase;
 
 namespace Web.BusinessFunctions
 {

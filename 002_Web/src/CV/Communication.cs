@@ -111,7 +111,7 @@ namespace Web.CV
         private DorneTia.DorneTiaDataContext CompanyDatabase;
         private ResourceTools.cResource Resource;
         private cApplicationInfo ApplicationInfo;
-        private Peltetor4Database.Company Company;
+        private ValleBex.Company Company;
         private DorneTia.CapeVerdeConfiguration capeVerdeConfiguration;
         private Middleware CVMiddlware;
         private Exception lastException = null;
@@ -136,7 +136,7 @@ namespace Web.CV
         /// the Middleware is built, because Middleware receives it here.
         /// </summary>
         public Communication(
-            DorneTia.DorneTiaDataContext companyDatabase, ResourceTools.cResource resource, cApplicationInfo applicationInfo, Peltetor4Database.Company company,
+            DorneTia.DorneTiaDataContext companyDatabase, ResourceTools.cResource resource, cApplicationInfo applicationInfo, ValleBex.Company company,
             cDocument document,
             int? userAccountID,
             bool automatic = false, bool skipNumberOfRetriesCheck = false

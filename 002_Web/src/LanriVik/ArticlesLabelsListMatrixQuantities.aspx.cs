@@ -26,7 +26,6 @@ using WinmaxEnums = Winmax4.Main.Resources.Enums;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
-using Winmax4MainDatabase;
 
 #endregion
 

@@ -6,7 +6,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
-using Web.CV.Middleware;
+using static Web.CV.Middleware;
 using Web.WebUserControls;
 using DorneTia;
 

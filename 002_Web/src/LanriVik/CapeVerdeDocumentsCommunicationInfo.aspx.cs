@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Web.UI.WebControls;
-using Web.CV.Middleware;
+using static Web.CV.Middleware;
 
 namespace Web.LanriVik
 {

@@ -6,9 +6,9 @@ using System.Web.Services;
 using System.Web.Script.Services;
 using System.Web.Script.Serialization;
 using System.Text;
-using WebUIBaseDefinitions;
+using static Web.WebUIBaseDefinitions;
 using BusinessFunctions = Web.BusinessFunctions;
-using ResourceTools;
+using static Web.ResourceTools;
 using System.Web.UI;
 
 namespace Web.LanriVik

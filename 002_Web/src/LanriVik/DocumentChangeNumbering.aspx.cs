@@ -12,7 +12,7 @@ using ZXing.Common;
 
 
 using DorneTia;
-using CertificationTools;
+using static Web.CertificationTools;
 
 namespace Web.LanriVik
 {

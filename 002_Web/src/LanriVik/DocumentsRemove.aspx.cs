@@ -10,7 +10,7 @@ using System.Text;
 using DorneTia;
 using Web;
 using Web.BusinessFunctions;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 
 namespace Web.LanriVik

@@ -73,7 +73,7 @@ namespace Web.LanriVik
                     int? terminalConfigurationID = null;
                     // With a Global end-of-day type, open tables on every terminal block the
                     // closing; otherwise only the current terminal's tables count.
-                    if (generalConfiguration.EndOfDayType != Winmax4GlobalDatabase.EndOfDayType.Global)
+                    if (generalConfiguration.EndOfDayType != (byte)eGeneralConfigurationEndOfDayType.ManualGeneral)
                     {
                         terminalConfigurationID = CurrentSession.TerminalConfiguration.ID;
                     }

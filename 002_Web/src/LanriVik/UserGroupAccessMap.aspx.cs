@@ -2,7 +2,7 @@ using Web.BusinessFunctions;
 using Web.CompanyDatabase;
 using Web.CSI2Utils;
 using Web.DataBaseStructure;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.WebUserControls;
 using DorneTia;
 using System;

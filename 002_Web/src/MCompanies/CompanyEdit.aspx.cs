@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using Web.BusinessFunctions;
-using Peltetor4Database;
+using ValleBex;
 using DorneTia;
 using Web.WebUserControls;
-using ResourceTools;
+using static Web.ResourceTools;
 using MessageBox = Web.WebUserControls.MessageBox;
 using eMessageBoxButtons = Web.WebUserControls.MessageBox.eButtons;
 using eMessageBoxIcon = Web.WebUserControls.MessageBox.eIcon;
@@ -21,7 +21,7 @@ namespace Web.MCompanies
     {
         public override string PageOptionID { get { return "companyFiles"; } }
 
-        private Peltetor4Database.Company company = new Peltetor4Database.Company();
+        private ValleBex.Company company = new ValleBex.Company();
 
         #region Tabs
         private enum eTab
@@ -70,7 +70,7 @@ namespace Web.MCompanies
                     // Only numbered, active companies whose decrypted licence is fully registered
                     // or in demonstration can act as the licence company for company 0. A status
                     // that cannot be decrypted stays NotDefined, so that company is left out.
-                    foreach (Peltetor4Database.Company optCompany in Database.Companies.Where(c => c.Number != 0 && c.IsActive).OrderBy(c => c.Number))
+                    foreach (ValleBex.Company optCompany in Database.Companies.Where(c => c.Number != 0 && c.IsActive).OrderBy(c => c.Number))
                     {
                         cApplicationInfo.eStatus AppStatus = cApplicationInfo.eStatus.NotDefined;
                         try { AppStatus = (cApplicationInfo.eStatus)Convert.ToByte(Encryption.GenericDecryptWithKey(optCompany.LicenseStatus)); }
@@ -488,7 +488,7 @@ namespace Web.MCompanies
                 }
                 else
                 {
-                    Peltetor4Database.CertificationTools.eCertificationCountry CompanyCertificationCountry = CertificationTools.GetCertificationCountry(CompanyCountry.Code);
+                    CertificationTools.eCertificationCountry CompanyCertificationCountry = CertificationTools.GetCertificationCountry(CompanyCountry.Code);
 
                     // Commercial registration, zip code and tax payer ID are validated only for
                     // countries with SAF-T. Checks run in this order and stop at the first
@@ -627,7 +627,7 @@ namespace Web.MCompanies
                 // the source is carried over explicitly.
                 if (PageOperation == ePageOperation.Clone)
                 {
-                    company = new Peltetor4Database.Company();
+                    company = new ValleBex.Company();
                     company.ServerPassword = ServerPassword;
                 }
 

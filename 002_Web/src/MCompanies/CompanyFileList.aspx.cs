@@ -56,7 +56,7 @@ namespace Web.MCompanies
                 wucFileList1.AddField( "ComercialDesignation", Resource.GetString( "CompanyComercialDesignation" ), true, new Unit( 200, UnitType.Pixel ), HorizontalAlign.Left, "", "", true, typeof( string ) );
                 wucFileList1.AddField( "TaxPayerID", Resource.GetString( "CompanyTaxPayerID" ), true, new Unit( 140, UnitType.Pixel ), HorizontalAlign.Center, "", "", true, typeof( string ) );
                 //
-                wucFileList1.strContextTypeName = typeof( ValleBex.Winmax4DatabaseDataContext ).FullName;
+                wucFileList1.strContextTypeName = typeof( ValleBex.ValleBexDataContext ).FullName;
                 wucFileList1.SetExtraFilter( Resource.GetString( "FileListOnlyActiveCompanies" ), "FileListOnlyActiveCompanies", "IsActive=true", true );
                 // Delete needs no prompt from the list because Removecompany opens CompanyRemove,
                 // which asks for its own confirmation.

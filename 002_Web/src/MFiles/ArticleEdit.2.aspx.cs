@@ -13,7 +13,7 @@ using Databases.Utility;
 using DevExpress.Data;
 using DevExpress.Web;
 using Web.BusinessFunctions;
-using Web.BusinessFunctions.BFArticle;
+using static Web.BusinessFunctions.BFArticle;
 using Web.WebControls.Component;
 using Web.WebUserControls;
 using System.Web.Script.Serialization;

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DorneTia;
-using Winmax4GeneralDatabase;
 using System.Data.Linq;
 
 

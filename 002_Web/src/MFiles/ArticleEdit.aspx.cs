@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DevExpress.Web;
 using DorneTia;
-using Winmax4UnicomDatabase;
 using Winmax.CompanyData;
 using System.Data.SqlClient;
 using Winmax;

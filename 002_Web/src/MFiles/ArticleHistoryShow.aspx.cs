@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
-using Winmax4DatabaseClass;
 
 namespace Web.MFiles
 {

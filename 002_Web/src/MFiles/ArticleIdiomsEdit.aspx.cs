@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Web.WebUserControls;
-using Winmax4DatabaseClass;
 using System.Collections.Generic;
 using System.Linq;
 using DorneTia;

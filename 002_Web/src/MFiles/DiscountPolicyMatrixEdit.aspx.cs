@@ -12,8 +12,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DorneTia;
-using DorneTiaLINQDataContext;
-using ResourceTools;
+using static Web.ResourceTools;
 using ParametersTools;
 
 #endregion

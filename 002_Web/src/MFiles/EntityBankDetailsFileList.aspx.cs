@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using WebUIBaseDefinitions;
+using static Web.WebUIBaseDefinitions;
 using Web.WebUserControls;
 
 namespace Web.MFiles

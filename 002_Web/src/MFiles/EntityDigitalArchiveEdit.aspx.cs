@@ -10,7 +10,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Winmax4GlobalDatabase;
 using DorneTia;
 using Web.WebUserControls;
 using Web.BusinessFunctions;

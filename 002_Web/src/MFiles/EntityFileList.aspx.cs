@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 
 using Web.WebUserControls;
 using Web.BusinessFunctions;
-using Winmax4SystemDatabase;
 using DorneTia;
 
 namespace Web.MFiles

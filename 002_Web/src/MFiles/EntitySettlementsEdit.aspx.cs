@@ -7,7 +7,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using Winmax4SystemDatabase;
 using DorneTia;
 
 using Web.BusinessFunctions;

@@ -19,7 +19,7 @@ using Resources;
 using Web.BusinessFunctions;
 using Peltetor4.Update;
 using DorneTia;
-using Peltetor4Database;
+using ValleBex;
 using RENBEBEXWebSite;
 using Page = System.Web.UI.Page;
 

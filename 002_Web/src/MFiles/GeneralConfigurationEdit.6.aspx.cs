@@ -7,7 +7,6 @@ using Winmax4DataAccessHelper;
 using Winmax4GlobalVariables;
 using Winmax4BusinessLogic;
 using DorneTia;
-using Winmax4MasterDatabase;
 using Winmax4.Cache;
 
 namespace Web.MFiles

@@ -360,7 +360,7 @@ namespace Web.MFiles
 
                 // Atualizar os dados
 
-                Peltetor4Database.Company currentCompany = null;
+                ValleBex.Company currentCompany = null;
                 // Stays 0 outside SaaS, which suppresses the country-change log entry further
                 // down.
                 int PreviousCountryID = 0;

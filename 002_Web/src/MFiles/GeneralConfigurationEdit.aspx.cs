@@ -9,13 +9,11 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DorneTia;
-using Peltetor4ConfigurationDatabase;
 using Peltetor4GlobalRepository;
 using System.Net.Mail;
 using WebUIBase;
 using System.Web.Services;
 using System.Collections.Generic;
-using Peltetor4GenericConfigurationDatabase;
 using Web.WebUserControls;
 
 

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using Web.WebUserControls;
 using DorneTia;
 using Web.BusinessFunctions;
-using Web.LogTools;
+using static Web.LogTools;
 using static Web.WebUIBaseDefinitions;
 
 namespace Web.MFiles

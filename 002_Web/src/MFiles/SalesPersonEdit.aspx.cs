@@ -12,7 +12,6 @@ using Newtonsoft.Json.Linq;
 using Web.WebUserControls;
 using Win.Progress;
 using DorneTia;
-using DorneTiaClasses;
 using Misc;
 using Web.BusinessFunctions;
 

@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Net.Mail;
 using System.Net.Mime;
 using DorneTia;
-using Winmax4MainDatabase;
 
 namespace Web.MFiles
 {

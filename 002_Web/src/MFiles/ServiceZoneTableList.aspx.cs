@@ -1,5 +1,5 @@
 using Globals;
-using ResourceTools;
+using static Web.ResourceTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Web.UI.WebControls;
 using DorneTia;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using Web.ReportTools;

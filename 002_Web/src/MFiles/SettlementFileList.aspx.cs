@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using DorneTia;
 using Web.WebUserControls;
-using LogTools;
+using static Web.LogTools;
 
 namespace Web.MFiles
 {

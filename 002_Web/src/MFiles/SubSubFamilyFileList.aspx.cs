@@ -10,7 +10,6 @@ using System.Data.Linq;
 using DorneTia;
 using Web;
 using Web.WebUserControls;
-using Winmax4GlobalDatabase;
 
 
 namespace Web.MFiles

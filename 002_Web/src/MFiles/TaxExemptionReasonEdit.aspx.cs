@@ -4,7 +4,6 @@ using System.Web.UI;
 using DorneTia;
 using Web.WebUserControls;
 using Web;
-using Winmax4GlobalDatabase;
 
 namespace Web.MFiles
 {

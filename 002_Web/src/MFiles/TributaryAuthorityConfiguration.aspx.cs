@@ -1,7 +1,6 @@
 using Peltetor4BusinessFunctions;
 using Peltetor4BusinessFunctionsConfiguration;
 using DorneTia;
-using Peltetor4DataBase;
 using Peltetor4GlobalBasic;
 using System;
 using System.Collections.Generic;

@@ -18,7 +18,7 @@ using DevExpress.Data;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using OpenPOS;
-using Web.LogTools;
+using static Web.LogTools;
 
 #endregion
 

@@ -17,7 +17,7 @@ using System.Data.SqlClient;
 using W4CWebAPI;
 using W4CWebAPI.Models.CAEventLog;
 using DorneTia;
-using Peltetor4Database;
+using ValleBex;
 using BankingModuleApplication;
 using DevExpress.Xpo.DB;
 using Newtonsoft.Json;

@@ -11,7 +11,7 @@ using Switch.Utilities.Extensions;
 using DorneTia;
 using Web.BusinessFunctions;
 using Web.Financial;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.MServices;
 using static Web.BusinessFunctions.BFArticle;
 using static Web.BusinessFunctions.BFCompany;

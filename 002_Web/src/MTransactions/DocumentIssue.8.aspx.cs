@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Peltetor4Database;
+using ValleBex;
 using WebApiDefinitions;
 using Web.BusinessFunctions;
 using SELRERO_DataFiles;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Web.UI;
 using Web.WebUserControls;
-using Peltetor4ApplicationDatabase;
 using DorneTia;
 
 namespace Web.MTransactions

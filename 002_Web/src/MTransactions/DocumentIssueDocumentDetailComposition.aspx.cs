@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
-using Web.MFiles.ArticleCompositionList;
+using static Web.MFiles.ArticleCompositionList;
 using Web.WebUserControls;
 using DorneTia;
 

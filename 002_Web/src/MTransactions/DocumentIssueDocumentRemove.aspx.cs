@@ -1,7 +1,7 @@
 using DorneTia;
 using System;
 using System.Linq;
-using CertificationTools;
+using static Web.CertificationTools;
 
 namespace Web.MTransactions
 {

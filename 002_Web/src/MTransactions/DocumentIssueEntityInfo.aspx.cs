@@ -1,5 +1,5 @@
 using DorneTia;
-using CertificationTools;
+using static Web.CertificationTools;
 using System;
 using System.Linq;
 using System.Web;

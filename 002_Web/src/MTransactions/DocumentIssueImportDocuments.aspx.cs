@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
-using Web.BusinessFunctions.BFImportExport;
+using static Web.BusinessFunctions.BFImportExport;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;

@@ -1,4 +1,4 @@
-using CertificationTools;
+using static Web.CertificationTools;
 using CustomContentTools;
 using Microsoft.VisualBasic.CompilerServices;
 using System;

@@ -7,12 +7,12 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Web.ControlsTools;
 using Web.UIFunctions;
-using ResourceTools;
+using static Web.ResourceTools;
 using VatDocuments;
 using ATDocuments;
 using Web.VATFunctions;
 using Web.BusinessFunctions.MasterTables;
-using CertificationTools;
+using static Web.CertificationTools;
 using UCTSecureCommunication;
 
 namespace Web.MTransactions

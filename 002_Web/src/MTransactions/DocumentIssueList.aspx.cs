@@ -9,7 +9,6 @@ using Web.ReportTools;
 using System.Web.UI.HtmlControls;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Winmax4TerminalDatabase;
 
 namespace Web.MTransactions
 {

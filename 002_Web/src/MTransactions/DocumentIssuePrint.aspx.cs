@@ -11,7 +11,7 @@ using Winmax3.ReportTools;
 using DorneTia;
 using Web.BusinessFunctions;
 using Web.ReportTools;
-using Web.LogTools;
+using static Web.LogTools;
 using Winmax3.PeripheralTools;
 
 namespace Web.MTransactions

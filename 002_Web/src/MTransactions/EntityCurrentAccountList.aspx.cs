@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Winmax4Framework;
 using DorneTia;
-using Winmax4GeneralDatabase;
 using Web.WebUserControls;
 using System.Linq;
 using System.ServiceModel.Channels;

@@ -6,7 +6,6 @@ using Winmax4.Business;
 using Winmax4.BusinessEntitys;
 using DorneTia;
 using InternalRequisitionsToProcess;
-using Winmax4GeneralDatabase;
 using ctlLibrary;
 using System.Transactions;
 using Resources;

@@ -7,7 +7,7 @@ using Microsoft.VisualBasic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using InternalReports;
+using static Web.InternalReports;
 
 namespace Web.MTransactions
 {

@@ -18,7 +18,6 @@ using System.Transactions;
 using System.Web.Script.Serialization;
 
 using DorneTia;
-using Peltetor4ApplicationDatabase;
 using DevExpress.Web;
 using System.Web.UI.WebControls;
 using Newtonsoft.Json;

@@ -9,7 +9,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using DorneTia;
-using Winmax4CompanyDataModel;
 
 using Web.BusinessFunctions;
 

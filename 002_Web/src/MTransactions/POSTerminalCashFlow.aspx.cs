@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Web.BusinessFunctions.BFEndOfDay;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using DorneTia;
 

@@ -1,4 +1,4 @@
-using Web.BusinessFunctions.BFSettlement;
+using static Web.BusinessFunctions.BFSettlement;
 using Web.WebUserControls;
 using static Web.Global;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
 using System.Web.UI.WebControls;
-using Web.BusinessFunctions.BFSettlement;
+using static Web.BusinessFunctions.BFSettlement;
 using Web.WebUserControls;
 using static Web.Global;
 

@@ -14,10 +14,10 @@ using System.Web.Script.Services;
 using System.Web.Services;
 
 using ValleBex;
-using WebUIBaseDefinitions;
+using static Web.WebUIBaseDefinitions;
 using WebUIBaseDefinitions.cDataGridColumns;
 using WebUIBaseDefinitions.cDataGridColumns.cTable;
-using ResourceTools;
+using static Web.ResourceTools;
 using Web;
 using Global = Web.Global;
 using Global2 = WebUIBaseDefinitions.Global;
@@ -29,7 +29,7 @@ using Web.POSPayment;
 using cRequestNotPrintedReason = Web.BusinessFunctions.BFPrint.cRequestNotPrintedReason;
 
 using ResultsTools = BusinessFunctionsResults.ResultsTools;
-using InternalReports;
+using static Web.InternalReports;
 using System.Data.SqlClient;
 using System.Data.Linq;
 using static Web.BusinessFunctions.BFPrint;

@@ -19,7 +19,6 @@ using System.Web.UI.WebControls.WebParts;
 using Web.BusinessFunctions;
 using Web.ComunicationWithTheHardware;
 using DorneTia;
-using Peltetor4LocalDatabase;
 using Peltetor4ResourcesText.DocumentTypeHeaders;
 using Peltetor4Translations.ClientCommunications;
 

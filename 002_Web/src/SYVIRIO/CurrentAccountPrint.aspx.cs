@@ -7,11 +7,11 @@ using System.Text;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Peltetor4Database;
+using ValleBex;
 
 using DorneTia;
 using Web.BusinessFunctions;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 
@@ -408,7 +408,7 @@ namespace Web.SYVIRIO
                 // the end.
                 if (companyID != null)
                 {
-                    Peltetor4Database.Company company = Database.Companies.Where(c => c.ID == companyID).SingleOrDefault();
+                    ValleBex.Company company = Database.Companies.Where(c => c.ID == companyID).SingleOrDefault();
                     conn = new DorneTiaDataContext(DatabaseTools.GetCompanyDatabaseConnectionString(company));
                 }
 

@@ -20,7 +20,7 @@ using Winmax4.Global;
 using Winmax4.Global.Print;
 using DorneTia;
 using Web.BusinessFunctions;
-using Web.BusinessFunctions.BFMWI;
+using static Web.BusinessFunctions.BFMWI;
 
 namespace Web.SYVIRIO
 {

@@ -14,7 +14,7 @@ using System.Transactions;
 using Web.Settings;
 using Web.Reports;
 using Peltetor4DatawarehouseDatabase;
-using Peltetor4Database;
+using ValleBex;
 using System.Data.OleDb;
 using System.Data;
 

@@ -1,4 +1,4 @@
-using Peltetor4.DorneTia;
+using DorneTia;
 using System;
 using System.Data.Linq;
 using System.Linq;

@@ -534,7 +534,7 @@ namespace Web.WebServices
                 try
                 {
                     BFUser bfUser = new BFUser(companyDatabase);
-                    DorneTia.Company company = Global.GetCompanyFromCode(Database, CompanyCode);
+                    ValleBex.Company company = Global.GetCompanyFromCode(Database, CompanyCode);
                     // minimum security check - is the user group allowed to use this method?
                     if (!bfUser.HasAccessToWebserviceMethod(userAccount.UserGroupID, eWebserviceMethod.AuthenticateUser))
                     {

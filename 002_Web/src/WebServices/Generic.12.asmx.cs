@@ -17,7 +17,7 @@ namespace Web.WebServices
     {
         #region "Atributos"
 
-        public ValleBex.Winmax4DatabaseDataContext Database = new ValleBex.Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+        public ValleBex.ValleBexDataContext Database = new ValleBex.ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
 
         #endregion
 

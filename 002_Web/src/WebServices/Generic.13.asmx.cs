@@ -22,7 +22,7 @@ using PAMSCertification;
 using Web.DocumentsCommunicatedElectronically;
 using Web.CommandProcessorFramework;
 using Web.Commands;
-using WebUIBaseDefinitions;
+using static Web.WebUIBaseDefinitions;
 using static WebUIBaseDefinitions.cElectronicDocument;
 using static WebUIBaseDefinitions.cBaseCommand;
 using Web.PAMSCertification.SAFTPT2022;

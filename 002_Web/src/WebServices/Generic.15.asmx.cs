@@ -4,7 +4,7 @@ using System.Web.Services;
 using DorneTia;
 using System.Linq;
 using System.Web;
-using Peltetor4Database;
+using ValleBex;
 using System.Text;
 
 

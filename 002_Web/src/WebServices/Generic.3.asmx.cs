@@ -27,8 +27,8 @@ using Web.EDI;
 using Web.Databases;
 
 using Dashboard.Controllers;
-using CertificationTools;
-using ResourceTools;
+using static Web.CertificationTools;
+using static Web.ResourceTools;
 using Web.WebServices.HumanResources;
 using static Web.BusinessFunctions.BFPrint;
 

@@ -11,7 +11,7 @@ namespace Web.WebServices {
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [System.ComponentModel.ToolboxItem(false)]
     public partial class Generic : System.Web.Services.WebService {
-        public ValleBex.Winmax4DatabaseDataContext Database = new ValleBex.Winmax4DatabaseDataContext();
+        public ValleBex.ValleBexDataContext Database = new ValleBex.ValleBexDataContext();
 
         private w4WebService<T> WebserviceInit<T>(string CompanyCode, string UserLogin, string UserPassword, string XML) where T : cBaseResult, new() {
             w4WebService<T> ws = new w4WebService<T>();

@@ -1,4 +1,4 @@
-using Peltetor4Database;
+using ValleBex;
 using DorneTia;
 using Web.BusinessFunctions;
 using System;

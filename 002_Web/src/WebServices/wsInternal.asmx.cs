@@ -7,8 +7,8 @@ using System.Web;
 using System.Web.Services;
 using System.Transactions;
 
-using ResourceTools;
-using WebUIBaseDefinitions;
+using static Web.ResourceTools;
+using static Web.WebUIBaseDefinitions;
 using System.Net;
 using System.Web.Services.Protocols;
 using System.Web.Script.Services;
@@ -20,7 +20,7 @@ using System.Data.Linq;
 using System.Web.UI;
 using DorneTia;
 using Web.BusinessFunctions;
-using Web.MTransactions.POS;
+using static Web.MTransactions.POS;
 
 namespace Web.WebServices
 {
@@ -113,7 +113,7 @@ namespace Web.WebServices
 
                         bool hasValidSession = false;
 
-                        if (CurrentSession.AccessType == cCurrentSession.tAccessType.WinMax)
+                        if (CurrentSession.AccessType == eAccessType.Normal)
                         {
                             CheckSession(CurrentSession);
                             hasValidSession = DB.ActiveLogins.Where(al => al.UserAccountID == CurrentSession.UserAccount.ID &&

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Web.Services;
-using WebUIBaseDefinitions;
+using static Web.WebUIBaseDefinitions;
 using DorneTia;
 using Web.ReportTools;
 

@@ -1685,7 +1685,7 @@ namespace Web.WebUserControls
                 }
                 else
                 {
-                    if (strContextTypeName == typeof(ValleBex.Winmax4DatabaseDataContext).FullName)
+                    if (strContextTypeName == typeof(ValleBex.ValleBexDataContext).FullName)
                     {
                         e.ObjectInstance = ((WebUIBasePage)Page).Database;
                     }

@@ -15,11 +15,9 @@ using System.Web.Http;
 using System.Web.Http.Controllers;
 using System.Web.Http.Filters;
 using Microsoft.IdentityModel.Tokens;
-using Peltetor4Database;
+using ValleBex;
 using DorneTia;
-using DefinitionFiles;
-using Global;
-using WebUIBaseDefinitions;
+using static Web.WebUIBaseDefinitions;
 using System.Web.UI.WebControls;
 
 namespace Web.API.Helper
@@ -86,7 +84,7 @@ namespace Web.API.Helper
         public int TerminalID;
         public int exp;
         public Exception LastException;
-        public Peltetor4DatabaseDataContext Database;
+        public ValleBexDataContext Database;
         public DorneTiaDataContext CompanyDatabase;
         public Company Company;
         public cApplicationInfo ApplicationInfo;
@@ -272,7 +270,7 @@ namespace Web.API.Helper
         {
             try
             {
-                this.Database = new Peltetor4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString());
+                this.Database = new ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString());
 
                 this.Company = Database.Companies.Single(c => c.ID == this.CompanyID);
                 this.CompanyDatabase = new DorneTiaDataContext(DatabaseTools.GetCompanyDatabaseConnectionString(this.Company));
@@ -498,9 +496,9 @@ namespace Web.API.Helper
         }
 
 
-        public static DefinitionFiles.cApplicationInfo GetApplicationInfo(Peltetor4Database.Company company)
+        public static cApplicationInfo GetApplicationInfo(ValleBex.Company company)
         {
-            DefinitionFiles.cApplicationInfo applicationInfo = null;
+            cApplicationInfo applicationInfo = null;
 
             if (company.Number == 0 && company.LicenseCompanyID != null)
             {

@@ -112,7 +112,7 @@ namespace Web.API.Model
                 { ReturnCode.TableNotAvailableForUser,                              "Table not available for user" },
                 { ReturnCode.InvalidDocument,                                       "Invalid document" },
                 { ReturnCode.RequestAlreadyExist,                                   "Request already exist" },
-                { ReturnCode.WinmaxDateAndPMSDateDoNotMatch,                        "Winmax date and PMS date do not match" },
+                { ReturnCode.WorkingDateAndPMSDateDoNotMatch,                        "Winmax date and PMS date do not match" },
                 { ReturnCode.ArticleWithPromotionOfferCheapestNeedUnitaryQuantity,	"Article need unitary price to apply offer cheapeast promotion" },
                 { ReturnCode.ArticleCantHaveQuantityZero,                           "Article cant have 0 quantity" },
                 { ReturnCode.ArticleDoesNotExist,                                   "Article code does not exist" },

@@ -5,9 +5,9 @@ using System.Web;
 
 namespace Web.API.Services
 {
-    public class Filter
+    public static class Filter
     {
-        public static IQueryable<T> Apply<T>(IQueryable<T> query, BaseFilter filter)
+        public static IQueryable<T> Apply<T>(this IQueryable<T> query, BaseFilter filter)
         {
             decimal count = query.Count();
             // Decimal division keeps the remainder, so a partial last page can be detected; with

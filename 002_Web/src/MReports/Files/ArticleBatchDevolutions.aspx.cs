@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DataDynamics.ActiveReports;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.WebUserControls;
 using Web.ReportTools;
 

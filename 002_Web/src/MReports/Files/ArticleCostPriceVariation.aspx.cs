@@ -12,7 +12,7 @@ using Web;
 using Web.BusinessFunctions;
 using DorneTia;
 using Web.WebUserControls;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 
 using DataDynamics.ActiveReports;

@@ -7,7 +7,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using Web.WebUserControls;
 using DorneTia;
-using Winmax4GlobalDatabase;
 
 namespace Web.MReports.Files
 {

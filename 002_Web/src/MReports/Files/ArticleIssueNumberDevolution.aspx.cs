@@ -14,7 +14,7 @@ using Web.VirtualOffice;
 using Web.QRCodeClasses;
 using Web.BarcodeTools.XtraReports.StockMovements;
 using Web.DFETools;
-using Web.LogTools;
+using static Web.LogTools;
 
 namespace Web.MReports.Files
 {

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Main.Country;
 using DorneTia;
-using Winmax4GlobalDatabase;
 using Web.ReportTools;
 using Web.WebUserControls;
 using CompanyConfiguration;

@@ -15,7 +15,7 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Export.Pdf;
 
 using Web.UIServerTools;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Web.App_Tools;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 using System.Web.UI;

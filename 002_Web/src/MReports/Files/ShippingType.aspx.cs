@@ -110,7 +110,7 @@ namespace Web.MReports.Files {
       OverrideFormKeyEscape(Window.GetCloseScript());
     }
 
-    private void runRpt(Web.DorneTia.DorneTiaDataContext reportCompanyDatabase) {
+    private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase) {
       // Order By
       String orderBy = "";
       String orderTitle = "";
@@ -141,7 +141,7 @@ namespace Web.MReports.Files {
       //
       // Query
       //
-      IQueryable<Web.DorneTia.ShippingType> shippingTypes = from shippingtype in reportCompanyDatabase.ShippingTypes select shippingtype;
+      IQueryable<DorneTia.ShippingType> shippingTypes = from shippingtype in reportCompanyDatabase.ShippingTypes select shippingtype;
 
       //Filter
       if (shippingTypeFromCode != "" || shippingTypeToCode != "ZZZ") { shippingTypes = shippingTypes.Where(ds => String.Compare(ds.ShippingTypeCode, shippingTypeFromCode) >= 0 && String.Compare(ds.ShippingTypeCode, shippingTypeToCode) <= 0); }
@@ -165,14 +165,14 @@ namespace Web.MReports.Files {
       rpt.Document.Printer.PrinterName = "";
       // ToList runs the query here, while the data context passed in is still in use. The report
       // then reads only the materialized list.
-      rpt.DataSource = shippingTypes.ToList<Web.DorneTia.ShippingType>();
+      rpt.DataSource = shippingTypes.ToList<DorneTia.ShippingType>();
       rpt.Restart();
 
       // Resources are applied after the layout is loaded, because LoadLayout replaces the report
       // controls that the resources label.
       ResourceTools.SetResource(Resource, rpt);
 
-      Web.DorneTia.Currency localCurrencyInfo = new BusinessFunctions.BFCurrency(reportCompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+      DorneTia.Currency localCurrencyInfo = new BusinessFunctions.BFCurrency(reportCompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
 
       // Report Labels
       ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
@@ -242,7 +242,7 @@ namespace Web.MReports.Files {
       this.ViewState["shippingTypeWindowID"] = (int)this.ViewState["shippingTypeWindowID"] + 1;
 
       // Run Report
-      Web.DorneTia.DorneTiaDataContext reportCompanyDB = GetReadOnlyDatabase(Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1));
+      DorneTia.DorneTiaDataContext reportCompanyDB = GetReadOnlyDatabase(Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1));
 
       // The exception is kept rather than rethrown, so a failure on the background thread is
       // logged and shown in the progress box instead of being lost.

@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using InternalReports;
+using static Web.InternalReports;
 using Web.BusinessFunctions.BFEndOfDay;
 using Web.CertificationService;
 using Web.ReportTools;

@@ -3,10 +3,9 @@ using System;
 using System.Linq;
 using DorneTia;
 using System.IO;
-using Peltetor4ApplicationDatabase;
 using Web.ReportTools;
 using Web.BusinessFunctions;
-using InternalReports;
+using static Web.InternalReports;
 
 namespace Web.MReports.POS
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using InternalReports;
+using static Web.InternalReports;
 using Web.BusinessFunctions;
 using Web.BusinessFunctions.BFEndOfDay;
 using Web.ReportTools;

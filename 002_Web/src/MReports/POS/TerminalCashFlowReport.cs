@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using InternalReports;
+using static Web.InternalReports;
 using Web.BusinessFunctions;
 using Web.BusinessFunctions.BFEndOfDay;
 using Web.ReportTools;

@@ -2,7 +2,7 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions.BFEndOfDay;
-using Web.InternalReports;
+using static Web.InternalReports;
 using Web.ReportTools;
 using Web.WebUserControls;
 using System.Linq;

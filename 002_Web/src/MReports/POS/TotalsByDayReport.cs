@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Web.ReportTools;
-using Web.LogTools;
+using static Web.LogTools;
 using System.IO;
 using Web.CoreTools;
 using Web.BusinessFunctions.BFEndOfDay;
 using Web.ApplicationResources;
 using DorneTia;
-using Web.InternalReports;
+using static Web.InternalReports;
 using System.Text;
 using System.Transactions;
 

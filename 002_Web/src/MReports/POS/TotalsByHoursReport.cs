@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using InternalReports;
+using static Web.InternalReports;
 using InternalReports.FieldContent;
 using CompanyDataset;
 using Web.ReportTools;

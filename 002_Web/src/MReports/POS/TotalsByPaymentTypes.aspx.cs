@@ -1,5 +1,5 @@
 using CompanyDataset;
-using InternalReports;
+using static Web.InternalReports;
 using System;
 using System.Linq;
 using System.Linq.Dynamic;

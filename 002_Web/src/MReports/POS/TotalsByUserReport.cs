@@ -1,4 +1,4 @@
-using InternalReports;
+using static Web.InternalReports;
 
 using System;
 using System.Collections.Generic;

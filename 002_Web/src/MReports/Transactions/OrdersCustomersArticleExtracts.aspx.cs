@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DorneTia;
 using Web.BusinessFunctions;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 using BusinessFunctions;

@@ -11,7 +11,7 @@ using Web.ReportTools;
 using Web.WebUserControls;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using Web.LogTools;
+using static Web.LogTools;
 using System.Threading;
 using System.Text;
 using Web.ReportDataProcessOptions;

@@ -13,7 +13,6 @@ using Web.ReportTools;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
-using Winmax4GeneralDatabase;
 using System.Linq.Expressions;
 namespace Web.MReports.Transactions
 {

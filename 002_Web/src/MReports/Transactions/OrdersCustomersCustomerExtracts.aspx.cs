@@ -12,12 +12,11 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Export.Pdf;
 using Exports.Pdf;
 using Web.ReportTools;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
 using DorneTia;
 
-using Winmax4GeneralDatabase;
 using Winmax4Terminal;
 using Winmax4Declarations;
 using Web;

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using DataDynamics.ActiveReports;
 using Web.ReportTools;
-using Web.LogTools;
+using static Web.LogTools;
 using DorneTia;
 using System.Data.Linq;
 using System.Data.SqlTypes;

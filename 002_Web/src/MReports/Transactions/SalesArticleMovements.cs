@@ -11,8 +11,6 @@ namespace Web.MReports.Transactions {
     using System.Linq.Expressions;
     using GraphDataLayer;
     using DorneTia;
-    using Peltetor4GlobalDatabase;
-    using Peltetor4SkyDatabase;
     using WM_Security;
     using WM_Security.WM_Security;
     using WM_Security.WM_Security.Entities;

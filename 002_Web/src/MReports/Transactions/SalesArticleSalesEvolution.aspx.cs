@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Linq;
 using DorneTia;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using Web.BusinessFunctions;
 using Web.WebUserControls;

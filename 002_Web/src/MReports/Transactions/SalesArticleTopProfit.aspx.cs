@@ -12,7 +12,7 @@ using System.Web.UI.WebControls;
 using System.IO;
 using DorneTia;
 using Web.BusinessFunctions;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 using System.Data;

@@ -14,7 +14,7 @@ using System.Xml.Linq;
 using Web.WebUserControls;
 using System.Collections.Generic;
 using Web.ReportTools;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.BusinessFunctions;
 using DorneTia;
 using System.Threading;

@@ -13,7 +13,7 @@ using Web.WebUserControls;
 using Web.Tools;
 using Web.BusinessFunctions;
 using DorneTia;
-using ResourceTools;
+using static Web.ResourceTools;
 
 namespace Web.MReports.Transactions
 {

@@ -7,12 +7,12 @@ using System.Web.Http;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using Web.BusinessFunctions;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
 using Status;
-using CertificationTools;
+using static Web.CertificationTools;
 using System.Web.UI.WebControls;
 namespace Web.MReports.Transactions
 {

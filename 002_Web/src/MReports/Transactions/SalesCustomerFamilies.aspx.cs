@@ -14,7 +14,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Web;
 using Web.BusinessFunctions;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using Web.SessionTools;
 using Web.WebUserControls;

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using DataDynamics.ActiveReports.Export.Pdf;
 
 using DorneTia;
-using Winmax4SystemDatabase;
 using ResourceManagement;
 
 using Web.WebControlTools;

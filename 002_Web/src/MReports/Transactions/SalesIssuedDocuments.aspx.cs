@@ -13,7 +13,7 @@ using Web.ReportTools;
 using Web.WebUserControls;
 using Web.WebCustomControls;
 using DorneTia;
-using Web.LogTools;
+using static Web.LogTools;
 using DevExpress.Data.Filtering.Helpers;
 
 namespace Web.MReports.Transactions

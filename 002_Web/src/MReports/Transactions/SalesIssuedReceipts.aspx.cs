@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 

@@ -14,7 +14,7 @@ using DataDynamics.ActiveReports;
 using DorneTia;
 using Web.ReportTools;
 using Web.WebUserControls;
-using Web.LogTools;
+using static Web.LogTools;
 using WebTools;
 using WebServices.Providers;
 

@@ -8,7 +8,7 @@ using Web.BusinessFunctions;
 using Web.MReports.Transactions.Reports;
 using Web.ReportTools;
 using Web.WebUserControls;
-using Web.DorneTia;
+using DorneTia;
 using Winmax4.Web.BaseObjects;
 
 namespace Web.MReports.Transactions

@@ -11,7 +11,7 @@ using DataDynamics.ActiveReports;
 using Web.ReportTools;
 using System.Data.Linq.SqlClient;
 using Web.BusinessFunctions;
-using Web.LogTools;
+using static Web.LogTools;
 using Web.WebUserControls;
 using Web.WebUserControls.Listings;
 using DorneTia;

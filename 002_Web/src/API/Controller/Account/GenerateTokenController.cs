@@ -49,7 +49,7 @@ namespace Web.API.Controller.Account
 					return Response();
 
 				// The company is looked up in the main database; an unknown company gives 401.
-				Company company = CompanyServices.Get(new Winmax4DatabaseDataContext(DatabaseTools.GetDatabaseConnectionString()), info.Company);
+				Company company = CompanyServices.Get(new ValleBexDataContext(DatabaseTools.GetDatabaseConnectionString()), info.Company);
 
 				if (company == null)
 					return Response();

@@ -1,7 +1,6 @@
 using Web.API.Docs;
 using Web.API.Helper;
 using Web.API.Model;
-using Web.API.Reports;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using Web.API.Extensions;
 using Web.API.Helper;
 using Web.API.Model;
 using Web.API.Model.Reports;
-using Web.API.Reports;
 using Web.API.Services.Reports;
 using System;
 using System.Collections.Generic;

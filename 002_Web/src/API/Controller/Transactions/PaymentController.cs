@@ -44,7 +44,7 @@ namespace Web.API.Controller.Transactions
                         SetResult(ReturnCode.AtLeastOneFieldIsRequired, resultFields: requiredFields.ToArray(), statusCode: HttpStatusCode.BadRequest);
                     else
                     {
-                        var serviceResult = Payment.Create(session.CompanyDatabase!, session.Company!, session.TerminalID, session.LoggedUserAccountID!.Value, session.GetResource()!, session.ApplicationInfo!, session.Path, session.ApplicationInfo!.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.FoodAndBeverage), paymentRQ);
+                        var serviceResult = Services.Transactions.Payment.Create(session.CompanyDatabase!, session.Company!, session.TerminalID, session.LoggedUserAccountID!.Value, session.GetResource()!, session.ApplicationInfo!, session.Path, session.ApplicationInfo!.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.FoodAndBeverage), paymentRQ);
                         SetResult(serviceResult);
                     }
                 }

@@ -1,7 +1,7 @@
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web.Http;
-using Peltetor4Database;
+using ValleBex;
 using Newtonsoft.Json;
 using Web.API.Docs;
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Web.API.Model.Files;
-using Global;
 using DorneTia;
-using static Web.API.Helper.Paginatorcs;
 using Web.API.Docs;
 using Newtonsoft.Json;
 

@@ -41,6 +41,16 @@ namespace Web.API.Model.Reports
         CashFlowType,
 
         [Description("CASHFLOWTYPE_VATNUMBER")]
-        CashFlowType_VatNumber
+        CashFlowType_VatNumber,
+
+        /// <summary>
+        /// The values of the token's terminal (the default)
+        /// </summary>
+        Terminal,
+
+        /// <summary>
+        /// The values of all terminals of the token's terminal service zone
+        /// </summary>
+        ServiceZone
     }
 }

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Collections.Generic;
-using Common;
 using Web.API.Docs;
 
 namespace Web.API.Model.Transactions

@@ -3,20 +3,19 @@ using System.Linq;
 using System.Web;
 using DorneTia;
 using System.Net;
-using Peltetor4Database;
+using ValleBex;
 using Web.API.Docs;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Web.API.Model;
 using System.Net.Http.Headers;
-using Peltetor4Database.Partner;
 
 namespace Web.API.Services.Account
 {
     public class Login
     {
-        public static Boolean EndSession(int sessionID, DorneTiaDataContext CompanyDatabase, Peltetor4Database.Company company, int? userID, int terminalConfigurationID)
+        public static Boolean EndSession(int sessionID, DorneTiaDataContext CompanyDatabase, ValleBex.Company company, int? userID, int terminalConfigurationID)
         {
             if (userID != null && userID > 0)
             {

@@ -4,7 +4,7 @@ using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
 using DorneTia;
-using Peltetor4Database;
+using ValleBex;
 
 namespace Web.API.Services.Account
 {
@@ -13,7 +13,7 @@ namespace Web.API.Services.Account
         /// <summary>
         /// Creates a new Authentication Token
         /// </summary>
-        public static (Web.API.Model.Account.Token AccessToken, Web.API.Model.Account.Token RefreshToken) New(DorneTiaDataContext CompanyDatabase, Peltetor4Database.Company company, int userAccountID, int terminalConfigurationID)
+        public static (Web.API.Model.Account.Token AccessToken, Web.API.Model.Account.Token RefreshToken) New(DorneTiaDataContext CompanyDatabase, ValleBex.Company company, int userAccountID, int terminalConfigurationID)
         {
             var currentDatabaseVersion = CompanyDatabase.GeneralConfigurations.Single().DatabaseVersion;
 

@@ -27,7 +27,7 @@ namespace Web.API.Services.Files
         {
             // The currency filter is an IQueryable, so it is run again against the database on
             // every pass of the article loop below.
-            IQueryable<Currency> currentCurrencies = CompanyDatabase.Currencies.Where(c => c.IsActive && priceCurrencyCode.Contains(c.CurrencyCode));
+            IQueryable<DorneTia.Currency> currentCurrencies = CompanyDatabase.Currencies.Where(c => c.IsActive && priceCurrencyCode.Contains(c.CurrencyCode));
             // Single throws unless exactly one general configuration row exists.
             GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
 
@@ -103,7 +103,7 @@ namespace Web.API.Services.Files
         {
             // As with currencies, this query is re-run for every article, and an article with no
             // stock row in a warehouse gets an entry with only the warehouse code.
-            IQueryable<Warehouse> currentWarehouses = CompanyDatabase.Warehouses.Where(w => w.IsActive && stockWarehouseCode.Contains((int)w.WarehouseCode));
+            IQueryable<DorneTia.Warehouse> currentWarehouses = CompanyDatabase.Warehouses.Where(w => w.IsActive && stockWarehouseCode.Contains((int)w.WarehouseCode));
 
             foreach (Article article in articlesList)
             {

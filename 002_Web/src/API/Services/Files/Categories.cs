@@ -16,11 +16,11 @@ namespace Web.API.Services.Files
 		/// <param name="CompanyDatabase">Database in which to search.</param>
 		/// <param name="filter">Filtering options to search on the database.</param>
 		/// <returns></returns>
-		public static List<Category> Get( DorneTiaDataContext CompanyDatabase, CategoriesFilter filter )
+		public static List<Web.API.Model.Files.Category> Get( DorneTiaDataContext CompanyDatabase, CategoriesFilter filter )
 		{
 			// The projection is built first so every filter below runs on the API model fields,
 			// and all of it is composed into one query that only executes at ToList.
-			IQueryable<Category> values = CompanyDatabase.Categories.Select( c => new Web.API.Model.Files.Category
+			IQueryable<Web.API.Model.Files.Category> values = CompanyDatabase.Categories.Select( c => new Web.API.Model.Files.Category
 			{
 				ID = c.ID,
 				Code = c.Code,
@@ -62,10 +62,10 @@ namespace Web.API.Services.Files
 
 			return valuesApplyingFilters;
 		}
-		private static void AddSubCategories( DorneTiaDataContext CompanyDatabase, ref List<Category> categoriesList )
+		private static void AddSubCategories( DorneTiaDataContext CompanyDatabase, ref List<Web.API.Model.Files.Category> categoriesList )
 		{
 			// adicionar as sub-categorias
-			foreach( Category category in categoriesList )
+			foreach( Web.API.Model.Files.Category category in categoriesList )
 			{
 				var subCats = CompanyDatabase.SubCategories.Where( sc => sc.CategoryID == category.ID ).Select( sc => new Web.API.Model.Files.SubCategory
 				{

@@ -14,7 +14,7 @@ namespace Web.API.Services.Files
 		/// Returns null when no company matches, and in License mode also when the code is not an
 		/// integer.
 		/// </summary>
-		public static ValleBex.Company Get( Winmax4DatabaseDataContext Database, string companyCode )
+		public static ValleBex.Company Get( ValleBexDataContext Database, string companyCode )
 		{
 			// This application has in it's parameters the indication if it will be used for SaaS or not.
 			eApplicationWorkingModel applicationWorkingModel = eApplicationWorkingModel.License;

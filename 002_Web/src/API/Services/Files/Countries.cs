@@ -14,7 +14,7 @@ namespace Web.API.Services.Files
 		/// <param name="CompanyDatabase">Database in which to search.</param>
 		/// <param name="filter">Filtering options to search on the database.</param>
 		/// <returns></returns>
-		public static IQueryable<Country> Get( DorneTiaDataContext CompanyDatabase, CountriesFilter filter )
+		public static IQueryable<Web.API.Model.Files.Country> Get( DorneTiaDataContext CompanyDatabase, CountriesFilter filter )
 		{
 			// Filters are added to a deferred query, and the result is returned unexecuted so the
 			// caller decides when it runs.

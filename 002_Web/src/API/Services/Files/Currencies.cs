@@ -14,7 +14,7 @@ namespace Web.API.Services.Files
 		/// <param name="CompanyDatabase">Database in which to search.</param>
 		/// <param name="filter">Filtering options to search on the database.</param>
 		/// <returns></returns>
-		public static IQueryable<Currency> Get( DorneTiaDataContext CompanyDatabase, CurrenciesFilter filter )
+		public static IQueryable<Web.API.Model.Files.Currency> Get( DorneTiaDataContext CompanyDatabase, CurrenciesFilter filter )
 		{
 			// The public Code field comes from the CurrencyCode column, so filtering on Code
 			// compares against that column.

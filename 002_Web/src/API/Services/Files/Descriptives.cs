@@ -13,7 +13,7 @@ namespace Web.API.Services.Files
 		/// <param name="CompanyDatabase">Database in which to search.</param>
 		/// <param name="filter">Filtering options to search on the database.</param>
 		/// <returns></returns>
-		public static IQueryable<Descriptive> Get( DorneTiaDataContext CompanyDatabase, DescriptivesFilter filter )
+		public static IQueryable<Web.API.Model.Files.Descriptive> Get( DorneTiaDataContext CompanyDatabase, DescriptivesFilter filter )
 		{
 			// The query is returned unexecuted, so each filter below narrows the same database
 			// query.

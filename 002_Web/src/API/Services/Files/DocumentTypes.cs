@@ -23,8 +23,8 @@ namespace Web.API.Services.Files
 				Code = dt.Code,
 				Designation = dt.Designation,
 				IsActive = dt.IsActive,
-				TransactionType = GetTransactionType( (DorneTia.eTransactionType) dt.TransactionType ),
-				EntityType = GetEntityType( (DorneTia.eEntityType) dt.EntityType ),
+				TransactionType = GetTransactionType( (eTransactionType) dt.TransactionType ),
+				EntityType = GetEntityType( (eEntityType) dt.EntityType ),
 			} );
 
 			// Only ID, Designation and IsActive filter here; no other filter field is used in this
@@ -56,23 +56,23 @@ namespace Web.API.Services.Files
 		/// Maps the database transaction type to the API type; any value not listed falls back to
 		/// Standard.
 		/// </summary>
-		private static Web.API.Model.Files.TransactionType GetTransactionType( DorneTia.eTransactionType transactionType )
+		private static Web.API.Model.Files.TransactionType GetTransactionType( eTransactionType transactionType )
 		{
 			switch( transactionType )
 			{
-				case DorneTia.eTransactionType.Standard:
+				case eTransactionType.Standard:
 					return Web.API.Model.Files.TransactionType.Standard;
 
-				case DorneTia.eTransactionType.Order:
+				case eTransactionType.Order:
 					return Web.API.Model.Files.TransactionType.Order;
 
-				case DorneTia.eTransactionType.StockTransfer:
+				case eTransactionType.StockTransfer:
 					return Web.API.Model.Files.TransactionType.StockTransfer;
 
-				case DorneTia.eTransactionType.Fabrication:
+				case eTransactionType.Fabrication:
 					return Web.API.Model.Files.TransactionType.Fabrication;
 
-				case DorneTia.eTransactionType.Budgeting:
+				case eTransactionType.Budgeting:
 					return Web.API.Model.Files.TransactionType.Budgeting;
 
 				default:
@@ -84,17 +84,17 @@ namespace Web.API.Services.Files
 		/// Maps the database entity type to the API type; any value not listed, including
 		/// CustomerAndSupplier, comes back as Customer.
 		/// </summary>
-		private static Web.API.Model.Files.EntityType GetEntityType( DorneTia.eEntityType entityType )
+		private static Web.API.Model.Files.EntityType GetEntityType( eEntityType entityType )
 		{
 			switch( entityType )
 			{
-				case DorneTia.eEntityType.Customer:
+				case eEntityType.Customer:
 					return Web.API.Model.Files.EntityType.Customer;
 
-				case DorneTia.eEntityType.Supplier:
+				case eEntityType.Supplier:
 					return Web.API.Model.Files.EntityType.Supplier;
 
-				case DorneTia.eEntityType.Other:
+				case eEntityType.Other:
 					return Web.API.Model.Files.EntityType.Other;
 
 				default:

@@ -19,7 +19,7 @@ namespace Web.API.Services.Files
 		/// <param name="CompanyDatabase">Database in which to search.</param>
 		/// <param name="filter">Filtering options to search on the database.</param>
 		/// <returns></returns>
-		public static IQueryable<Entity> Get( DorneTiaDataContext CompanyDatabase, EntitiesFilter filter )
+		public static IQueryable<Web.API.Model.Files.Entity> Get( DorneTiaDataContext CompanyDatabase, EntitiesFilter filter )
 		{
 			// The inner join drops entities whose CountryID has no matching country, so such rows
 			// are never listed, updated through Get or reported by Delete.

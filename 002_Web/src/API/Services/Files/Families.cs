@@ -13,10 +13,10 @@ namespace Web.API.Services.Files
         /// Filter.Apply, then loads it. A null filter is replaced with a default one so
         /// Filter.Apply and the sub-family check below always get a non-null filter.
         /// </summary>
-        public static List<Family> Get(DorneTiaDataContext CompanyDatabase, FamiliesFilter filter)
+        public static List<Web.API.Model.Files.Family> Get(DorneTiaDataContext CompanyDatabase, FamiliesFilter filter)
         {
             var query = from f in CompanyDatabase.Families
-                        select new Family
+                        select new Web.API.Model.Files.Family
                         {
                             ID = f.ID,
                             Code = f.FamilyCode,
@@ -77,7 +77,7 @@ namespace Web.API.Services.Files
         /// but sub-sub-sub-families are not. Each node costs one query, so the number of round
         /// trips grows with the size of the tree.
         /// </summary>
-        private static void AddSubFamilies(DorneTiaDataContext CompanyDatabase, ref List<Family> familiesList)
+        private static void AddSubFamilies(DorneTiaDataContext CompanyDatabase, ref List<Web.API.Model.Files.Family> familiesList)
         {
             // Single throws unless there is exactly one GeneralConfigurations row, so a missing or
             // duplicated configuration fails the whole request.
@@ -92,7 +92,7 @@ namespace Web.API.Services.Files
                 {
                     var subFamilies = from sf in CompanyDatabase.SubFamilies
                                       where sf.FamilyID == family.ID
-                                      select new SubFamily
+                                      select new Web.API.Model.Files.SubFamily
                                       {
                                           ID = sf.ID,
                                           Code = sf.Code,
@@ -112,7 +112,7 @@ namespace Web.API.Services.Files
                             {
                                 var subSubFamilies = from ssf in CompanyDatabase.SubSubFamilies
                                                      where ssf.SubFamilyID == subFamily.ID
-                                                     select new SubSubFamily
+                                                     select new Web.API.Model.Files.SubSubFamily
                                                      {
                                                          ID = ssf.ID,
                                                          Code = ssf.Code,
@@ -131,7 +131,7 @@ namespace Web.API.Services.Files
                                         {
                                             var subSubSubFamilies = from sssf in CompanyDatabase.SubSubSubFamilies
                                                                     where sssf.SubSubFamilyID == subSubFamily.ID
-                                                                    select new SubSubSubFamily
+                                                                    select new Web.API.Model.Files.SubSubSubFamily
                                                                     {
                                                                         ID = sssf.ID,
                                                                         Code = sssf.Code,

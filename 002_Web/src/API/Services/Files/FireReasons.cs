@@ -12,10 +12,10 @@ namespace Web.API.Services.Files
         /// then gets its active service zones and, under each zone, its preparation centres. A null
         /// filter is replaced with a default one.
         /// </summary>
-        public static List<FireReason> Get(DorneTiaDataContext CompanyDatabase, FireReasonsFilter filter)
+        public static List<Web.API.Model.Files.FireReason> Get(DorneTiaDataContext CompanyDatabase, FireReasonsFilter filter)
         {
             var query = from ter in CompanyDatabase.FireReasons
-                        select new FireReason
+                        select new Web.API.Model.Files.FireReason
                         {
                             ID = ter.ID,
                             Designation = ter.Designation,
@@ -67,7 +67,7 @@ namespace Web.API.Services.Files
         /// <summary>
         /// Runs one query per reason for its zones, plus one query per zone for its centres.
         /// </summary>
-        private static void AddPreparationCenters(DorneTiaDataContext CompanyDatabase, ref List<FireReason> fireReasonsList)
+        private static void AddPreparationCenters(DorneTiaDataContext CompanyDatabase, ref List<Web.API.Model.Files.FireReason> fireReasonsList)
         {
             foreach (var fireReason in fireReasonsList)
             {
@@ -94,7 +94,7 @@ namespace Web.API.Services.Files
                         // zone's IsActive again. The zone was already filtered as active above.
                         var preparationCenters = from frpc in CompanyDatabase.FireReasonPreparationCenters
                                                  where frpc.FireReasonID == serviceZone.FireReasonID && frpc.ServiceZoneID == serviceZone.ServiceZoneID
-                                                 select new FireReasonPreparationCenter
+                                                 select new Web.API.Model.Files.FireReasonPreparationCenter
                                                  {
                                                      ID = frpc.PreparationCenterID
                                                  };

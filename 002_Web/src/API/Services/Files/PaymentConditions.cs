@@ -11,10 +11,10 @@ namespace Web.API.Services.Files
         /// context must still be alive at that point. A null filter is replaced with a default one
         /// before Filter.Apply.
         /// </summary>
-        public static IQueryable<PaymentCondition> Get(DorneTiaDataContext CompanyDatabase, PaymentConditionsFilter filter)
+        public static IQueryable<Web.API.Model.Files.PaymentCondition> Get(DorneTiaDataContext CompanyDatabase, PaymentConditionsFilter filter)
         {
             var query = from pc in CompanyDatabase.PaymentConditions
-                        select new PaymentCondition
+                        select new Web.API.Model.Files.PaymentCondition
                         {
                             ID = pc.ID,
                             Code = pc.PaymentConditionCode,

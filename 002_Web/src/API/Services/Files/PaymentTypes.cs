@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using static WebUIBaseDefinitions.cCurrentSession;
+using static Web.WebUIBaseDefinitions.cCurrentSession;
 
 namespace Web.API.Services.Files
 {
@@ -21,7 +21,7 @@ namespace Web.API.Services.Files
                 ImageURL = null,
                 AllowExchange = pt.AllowExchange,
                 AskRemarks = pt.AskRemarks,
-                ElectronicPaymentType = GetElectronicPaymentType(pt.ElectronicPaymentType)
+                ElectronicPaymentType = GetElectronicPaymentType((ePaymentTypeElectronicPaymentType?)pt.ElectronicPaymentType)
             });
 
             if (filter != null)

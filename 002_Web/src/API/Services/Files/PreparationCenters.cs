@@ -10,10 +10,10 @@ namespace Web.API.Services.Files
         /// Returns a deferred query. It runs only when the caller enumerates it, and it needs the
         /// data context to still be open then.
         /// </summary>
-        public static IQueryable<PreparationCenter> Get(DorneTiaDataContext CompanyDatabase, PreparationCentersFilter filter)
+        public static IQueryable<Web.API.Model.Files.PreparationCenter> Get(DorneTiaDataContext CompanyDatabase, PreparationCentersFilter filter)
         {
             var query = from ter in CompanyDatabase.PreparationCenters
-                        select new PreparationCenter
+                        select new Web.API.Model.Files.PreparationCenter
                         {
                             ID = ter.ID,
                             Designation = ter.Designation,

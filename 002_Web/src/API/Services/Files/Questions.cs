@@ -10,10 +10,10 @@ namespace Web.API.Services.Files
         /// Returns a deferred query that runs against the open data context when enumerated. All
         /// filter fields are optional, and a null filter means no conditions.
         /// </summary>
-        public static IQueryable<Question> Get(DorneTiaDataContext CompanyDatabase, QuestionsFilter filter)
+        public static IQueryable<Web.API.Model.Files.Question> Get(DorneTiaDataContext CompanyDatabase, QuestionsFilter filter)
         {
             var query = from i in CompanyDatabase.Questions
-                        select new Question
+                        select new Web.API.Model.Files.Question
                         {
                             ID = i.ID,
                             Designation = i.Designation,

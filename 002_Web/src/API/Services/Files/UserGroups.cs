@@ -4,10 +4,9 @@ using System.Linq;
 using System.Collections.Generic;
 
 using ValleBex;
-using Mappings = MappingsWA;
 using CompanyDatabase = DorneTia;
 using Model = Web.API.Model;
-using WebUIBaseDefinitions;
+using static Web.WebUIBaseDefinitions;
 using Web.BusinessFunctions;
 
 namespace Web.API.Services.Files

@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 using System.Web.Http;
 using System.Net.Http.Headers;
 using DorneTia;
-using System.Web.Http.Cors;
 using Newtonsoft.Json;
 
 namespace Web.API.Services.Files
@@ -48,7 +47,7 @@ namespace Web.API.Services.Files
             return null;
         }
 
-        public static List<Web.API.Model.Files.UserAccount> Get(DorneTia.DorneTiaDataContext CompanyDatabase, Model.Files.UserAccountsFilter filter, Peltetor4Database.Company company, int terminalConfigurationID)
+        public static List<Web.API.Model.Files.UserAccount> Get(DorneTia.DorneTiaDataContext CompanyDatabase, Model.Files.UserAccountsFilter filter, ValleBex.Company company, int terminalConfigurationID)
         {
             var _result = (from ua in CompanyDatabase.UserAccounts
                            join ug in CompanyDatabase.UserGroups on ua.UserGroupID equals ug.ID

@@ -2,9 +2,9 @@ using System;
 using System.Linq;
 using Web.API.Model;
 using Web.API.Model.Reports;
-using Peltetor4Database;
+using ValleBex;
 using DorneTia;
-using Web.BusinessFunctions.BFEndOfDay;
+using static Web.BusinessFunctions.BFEndOfDay;
 
 namespace Web.API.Services.Reports
 {
@@ -96,9 +96,9 @@ namespace Web.API.Services.Reports
             {
                 Date = filter.Date,
                 ReportSource = ReportTools.eReportSource.Application,
-                ReportSendTo = format == ReportFormat.PDF ? eReportSendTo.View : eReportSendTo.HTTP,
+                ReportSendTo = format == ReportFormat.PDF ? eReportSendTo.Screen : eReportSendTo.File,
                 DocumentFormat = ReportTools.eDocumentFormat.Pdf,
-                ReportType = filter.ValuesFrom == null || filter.ValuesFrom == ValuesFrom.Terminal ? eEndOfDayReportType.POSTerminal : eEndOfDayReportType.ServiceZone,
+                ReportType = filter.ValuesFrom == null || filter.ValuesFrom == ValuesFrom.Terminal ? eEndOfDayReportType.Terminal : eEndOfDayReportType.ServiceZone,
             };
 
             var print = new MReports.POS.TerminalCashFlowReport(reportSource, report);

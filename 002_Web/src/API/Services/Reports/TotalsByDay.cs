@@ -2,10 +2,11 @@ using System;
 using System.Linq;
 using Web.API.Model;
 using Web.API.Model.Reports;
-using Peltetor4Database;
+using ValleBex;
 using DorneTia;
-using Web.BusinessFunctions.BFEndOfDay;
+using static Web.BusinessFunctions.BFEndOfDay;
 using System.Data.Linq;
+using Web.API.Extensions;
 
 namespace Web.API.Services.Reports
 {
@@ -35,9 +36,9 @@ namespace Web.API.Services.Reports
                 FromHour = filter.Date.SetTime(filter.FromHour, "00:00:00"),
                 ToHour = filter.Date.SetTime(filter.ToHour, "23:59:59"),
                 ReportSource = ReportTools.eReportSource.Application,
-                ReportSendTo = format == ReportFormat.PDF ? eReportSendTo.View : eReportSendTo.HTTP,
+                ReportSendTo = format == ReportFormat.PDF ? eReportSendTo.Screen : eReportSendTo.File,
                 DocumentFormat = ReportTools.eDocumentFormat.Pdf,
-                ReportType = filter.ValuesFrom == null || filter.ValuesFrom == ValuesFrom.Terminal ? eEndOfDayReportType.POSTerminal : eEndOfDayReportType.ServiceZone,
+                ReportType = filter.ValuesFrom == null || filter.ValuesFrom == ValuesFrom.Terminal ? eEndOfDayReportType.Terminal : eEndOfDayReportType.ServiceZone,
             };
 
             var print = new MReports.POS.TotalsByDayReport(reportSource, report);

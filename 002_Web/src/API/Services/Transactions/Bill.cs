@@ -7,10 +7,8 @@ using System.Web;
 using Web.API.Model;
 using Web.API.Model.Transactions;
 
-using Web.API.Model.Others;
 using System.Xml.Serialization;
 using Web.BusinessFunctions;
-using Web.BusinessFunctions.Base;
 
 namespace Web.API.Services.Transactions
 {

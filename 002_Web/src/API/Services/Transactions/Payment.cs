@@ -8,12 +8,9 @@ using System.Data;
 using System.Data.Linq;
 
 using DorneTia;
-using Peltetor4Database;
+using ValleBex;
 using Web.BusinessFunctions;
 
-using Application = WebUIBaseDefinitions.cCurrentSession;
-using Web.API.Model.Common;
-using Web.API.Helpers;
 using Web.API.Model;
 using Web.API.Model.Transactions;
 

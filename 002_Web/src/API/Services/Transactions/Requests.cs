@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
-using ResourceTools;
+using static Web.ResourceTools;
 using Web.API.Model;
 using Web.API.Model.Transactions;
 using Web.BusinessFunctions;
@@ -20,7 +20,7 @@ namespace Web.API.Services.Transactions
             UserAccount userAccountToIssue = null;
 
             BFDocument BFDocument = new BFDocument(CompanyDatabase, null);
-            GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
+            DorneTia.GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
             TerminalConfiguration terminalConfiguration = CompanyDatabase.TerminalConfigurations.Single(tc => tc.ID == terminalConfigurationID);
             Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company);
 
@@ -245,7 +245,7 @@ namespace Web.API.Services.Transactions
                     ListExtras = extras,
                     ListHolds = holds,
                     ListAnswers = requestRelatedArticles,
-                    InternalType = requestRelatedArticles.Any() ? eDocumentDetailInternalType.MenuArticle : eDocumentDetailInternalType.Normal,
+                    InternalType = requestRelatedArticles.Any() ? eDocumentDetailInternalType.MenuArticle : eDocumentDetailInternalType.Standard,
                     Remarks = request.Remarks
                 };
 
@@ -341,7 +341,7 @@ namespace Web.API.Services.Transactions
                 return new ServiceResult() { ReturnCode = ReturnCode.ModuleFBNotLicensed, StatusCode = System.Net.HttpStatusCode.BadRequest };
 
 
-            GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
+            DorneTia.GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
             // set working date 
             TerminalConfiguration terminalConfiguration = CompanyDatabase.TerminalConfigurations.Single(tc => tc.ID == terminalConfigurationID);
             UserAccount userAccount = CompanyDatabase.UserAccounts.Where(u => u.ID == userAccountID).FirstOrDefault();
@@ -358,7 +358,7 @@ namespace Web.API.Services.Transactions
             if (!hasFoodAndBeverageLicensed)
                 return new ServiceResult() { ReturnCode = ReturnCode.ModuleFBNotLicensed, StatusCode = System.Net.HttpStatusCode.BadRequest };
 
-            GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
+            DorneTia.GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
             // set working date 
             TerminalConfiguration terminalConfiguration = CompanyDatabase.TerminalConfigurations.Single(tc => tc.ID == terminalConfigurationID);
             Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company);
@@ -388,7 +388,7 @@ namespace Web.API.Services.Transactions
         }
 
         //**************************************************************************************************************//
-        static (ReturnCode, string, List<Descriptive>, List<string>) GetDescriptives(DorneTiaDataContext CompanyDatabase, TerminalConfiguration terminalConfiguration, GeneralConfiguration generalConfiguration, DorneTia.Article article, List<RequestDescriptive> descriptivesRQ)
+        static (ReturnCode, string, List<Descriptive>, List<string>) GetDescriptives(DorneTiaDataContext CompanyDatabase, TerminalConfiguration terminalConfiguration, DorneTia.GeneralConfiguration generalConfiguration, DorneTia.Article article, List<RequestDescriptive> descriptivesRQ)
         {
             string retmsg = "";
             List<string> invalidDescriptives = new List<string>();
@@ -454,7 +454,7 @@ namespace Web.API.Services.Transactions
         }
 
         //**************************************************************************************************************//
-        static (ReturnCode, string, List<BFPOS.cRequestRelatedArticle>, List<string>) GetExtras(DorneTiaDataContext CompanyDatabase, TerminalConfiguration terminalConfiguration, GeneralConfiguration generalConfiguration, Article article, List<RequestExtra> extrasRQ)
+        static (ReturnCode, string, List<BFPOS.cRequestRelatedArticle>, List<string>) GetExtras(DorneTiaDataContext CompanyDatabase, TerminalConfiguration terminalConfiguration, DorneTia.GeneralConfiguration generalConfiguration, Article article, List<RequestExtra> extrasRQ)
         {
             string retmsg = "";
 
@@ -534,7 +534,7 @@ namespace Web.API.Services.Transactions
         }
 
         //**************************************************************************************************************//
-        static (ReturnCode, string, List<BFPOS.cRequestRelatedArticle>, List<string>) GetHolds(DorneTiaDataContext CompanyDatabase, TerminalConfiguration terminalConfiguration, GeneralConfiguration generalConfiguration, Article article, List<RequestHold> holdsRQ)
+        static (ReturnCode, string, List<BFPOS.cRequestRelatedArticle>, List<string>) GetHolds(DorneTiaDataContext CompanyDatabase, TerminalConfiguration terminalConfiguration, DorneTia.GeneralConfiguration generalConfiguration, Article article, List<RequestHold> holdsRQ)
         {
             string retmsg = "";
 
@@ -613,7 +613,7 @@ namespace Web.API.Services.Transactions
         }
 
         //**************************************************************************************************************//
-        static (ReturnCode, string, List<BFPOS.cRequestRelatedArticle>, List<string>) GetAnswers(DorneTiaDataContext CompanyDatabase, TerminalConfiguration terminalConfiguration, GeneralConfiguration generalConfiguration, Article article, List<RequestAnswer> menuItemsRQ)
+        static (ReturnCode, string, List<BFPOS.cRequestRelatedArticle>, List<string>) GetAnswers(DorneTiaDataContext CompanyDatabase, TerminalConfiguration terminalConfiguration, DorneTia.GeneralConfiguration generalConfiguration, Article article, List<RequestAnswer> menuItemsRQ)
         {
             string retmsg = "";
 
@@ -707,7 +707,7 @@ namespace Web.API.Services.Transactions
         //**************************************************************************************************************//
         static (ReturnCode, List<BFPOS.cRequest>, string) AddRequests(DorneTiaDataContext CompanyDatabase, Company company, int terminalConfigurationID, int userAccountID, cResource resource, cApplicationInfo applicationInfo, WebUIBaseDefinitions.cCurrentSession.cPath sessionPath, RequestsRQ requestsRQ, List<BFPOS.cRequest> listRequests)
         {
-            GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
+            DorneTia.GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
             // set working date 
             TerminalConfiguration terminalConfiguration = CompanyDatabase.TerminalConfigurations.Single(tc => tc.ID == terminalConfigurationID);
             DateTime currentWorkingDateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company);
@@ -762,9 +762,9 @@ namespace Web.API.Services.Transactions
                         {
                             // Only a date mismatch blocks the request; any other result from the
                             // validation lets it go on.
-                            if (new BFPMS(CompanyDatabase).ValidateWorkingDate(pmsInterface.ID, currentWorkingDateTime) == BFPMS.eErrorNumber.ErrorWinmaxDateAndPMSDateDoNotMatch)
+                            if (new BFPMS(CompanyDatabase).ValidateWorkingDate(pmsInterface.ID, currentWorkingDateTime) == BFPMS.eErrorNumber.ErrorPeltetorDateAndPMSDateDoNotMatch)
                             {
-                                return (ReturnCode.WinmaxDateAndPMSDateDoNotMatch, null, "");
+                                return (ReturnCode.WorkingDateAndPMSDateDoNotMatch, null, "");
                             }
                         }
                     }
@@ -923,7 +923,7 @@ namespace Web.API.Services.Transactions
         //**************************************************************************************************************//
         private static void SendRequests(DorneTiaDataContext CompanyDatabase, Company company, int terminalConfigurationID, int userAccountID, cResource resource, cApplicationInfo applicationInfo, WebUIBaseDefinitions.cCurrentSession.cPath sessionPath, RequestsRQ requestsRQ, DorneTia.DocumentHeader documentHeader, List<int> documentDetailIDs)
         {
-            GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
+            DorneTia.GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
             // set working date 
             TerminalConfiguration terminalConfiguration = CompanyDatabase.TerminalConfigurations.Single(tc => tc.ID == terminalConfigurationID);
             Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company);
@@ -964,7 +964,7 @@ namespace Web.API.Services.Transactions
         //**************************************************************************************************************//
         private static ServiceResult CancelRequests(DorneTiaDataContext CompanyDatabase, Company company, TerminalConfiguration terminalConfiguration, UserAccount userAccount, cResource resource, cApplicationInfo applicationInfo, WebUIBaseDefinitions.cCurrentSession.cPath sessionPath, RequestsCancelRQ requestsRQ)
         {
-            GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
+            DorneTia.GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
             // set working date 
             Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company);
 
@@ -1032,7 +1032,7 @@ namespace Web.API.Services.Transactions
         //**************************************************************************************************************//
         private static ServiceResult UpdateRequest(DorneTiaDataContext CompanyDatabase, Company company, int detailID, TerminalConfiguration terminalConfiguration, UserAccount userAccount, cResource resource, cApplicationInfo applicationInfo, WebUIBaseDefinitions.cCurrentSession.cPath sessionPath, bool hasFoodAndBeverageLicensed, RequestUpdateRQ requestsRQ)
         {
-            GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
+            DorneTia.GeneralConfiguration generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
             // set working date 
             Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company);
 

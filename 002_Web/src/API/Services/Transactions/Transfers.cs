@@ -7,7 +7,6 @@ using System.Web.UI;
 using ValleBex;
 using System.Collections.Concurrent;
 using Web.BusinessFunctions;
-using DocumentElectronicToolsWR;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System.Web.Configuration;
@@ -16,9 +15,7 @@ using System.Data.SqlClient;
 using Web.API.Model;
 using Web.API.Model.Transactions;
 using Web.API.Services;
-using Web.API.Services.Configuration;
 using System.Net.Http.Headers;
-using Web.API.Model.Documents;
 
 namespace Web.API.Services.Transactions
 {
@@ -298,7 +295,7 @@ namespace Web.API.Services.Transactions
             // The source table is exited whether or not the transfer succeeded.
             cPOS.ExitTable(rs);
 
-            if (result == eDocumentPrintResult.OK)
+            if (result == eDocumentPrintResult.Success)
             {
                 return new ServiceResult
                 {

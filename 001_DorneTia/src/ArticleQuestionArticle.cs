@@ -1,0 +1,204 @@
+namespace DorneTia
+{
+	using System.Data.Linq;
+	using System.Data.Linq.Mapping;
+	using System.Data;
+	using System.Collections.Generic;
+	using System.Reflection;
+	using System.Linq;
+	using System.Linq.Expressions;
+	using System.ComponentModel;
+	using System;
+	
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.ArticleQuestionArticle")]
+	public partial class ArticleQuestionArticle : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private int _ID;
+		
+		private int _ArticleID;
+		
+		private int _ArticleQuestionID;
+		
+		private EntityRef<Article> _Article;
+		
+		private EntityRef<ArticleQuestion> _ArticleQuestion;
+		
+	#region Extensibility Method Definitions
+	partial void OnLoaded();
+	partial void OnValidate(System.Data.Linq.ChangeAction action);
+	partial void OnCreated();
+	partial void OnIDChanging(int value);
+	partial void OnIDChanged();
+	partial void OnArticleIDChanging(int value);
+	partial void OnArticleIDChanged();
+	partial void OnArticleQuestionIDChanging(int value);
+	partial void OnArticleQuestionIDChanged();
+	#endregion
+		
+		public ArticleQuestionArticle()
+		{
+			this._Article = default(EntityRef<Article>);
+			this._ArticleQuestion = default(EntityRef<ArticleQuestion>);
+			OnCreated();
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int ID
+		{
+			get
+			{
+				return this._ID;
+			}
+			set
+			{
+				if ((this._ID != value))
+				{
+					this.OnIDChanging(value);
+					this.SendPropertyChanging();
+					this._ID = value;
+					this.SendPropertyChanged("ID");
+					this.OnIDChanged();
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ArticleID", DbType="Int NOT NULL")]
+		public int ArticleID
+		{
+			get
+			{
+				return this._ArticleID;
+			}
+			set
+			{
+				if ((this._ArticleID != value))
+				{
+					if (this._Article.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.OnArticleIDChanging(value);
+					this.SendPropertyChanging();
+					this._ArticleID = value;
+					this.SendPropertyChanged("ArticleID");
+					this.OnArticleIDChanged();
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ArticleQuestionID", DbType="Int NOT NULL")]
+		public int ArticleQuestionID
+		{
+			get
+			{
+				return this._ArticleQuestionID;
+			}
+			set
+			{
+				if ((this._ArticleQuestionID != value))
+				{
+					if (this._ArticleQuestion.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.OnArticleQuestionIDChanging(value);
+					this.SendPropertyChanging();
+					this._ArticleQuestionID = value;
+					this.SendPropertyChanged("ArticleQuestionID");
+					this.OnArticleQuestionIDChanged();
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Article_ArticleQuestionArticle", Storage="_Article", ThisKey="ArticleID", OtherKey="ID", IsForeignKey=true)]
+		public Article Article
+		{
+			get
+			{
+				return this._Article.Entity;
+			}
+			set
+			{
+				Article previousValue = this._Article.Entity;
+				if (((previousValue != value) 
+							|| (this._Article.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._Article.Entity = null;
+						previousValue.ArticleQuestionArticles.Remove(this);
+					}
+					this._Article.Entity = value;
+					if ((value != null))
+					{
+						value.ArticleQuestionArticles.Add(this);
+						this._ArticleID = value.ID;
+					}
+					else
+					{
+						this._ArticleID = default(int);
+					}
+					this.SendPropertyChanged("Article");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="ArticleQuestion_ArticleQuestionArticle", Storage="_ArticleQuestion", ThisKey="ArticleQuestionID", OtherKey="ID", IsForeignKey=true)]
+		public ArticleQuestion ArticleQuestion
+		{
+			get
+			{
+				return this._ArticleQuestion.Entity;
+			}
+			set
+			{
+				ArticleQuestion previousValue = this._ArticleQuestion.Entity;
+				if (((previousValue != value) 
+							|| (this._ArticleQuestion.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._ArticleQuestion.Entity = null;
+						previousValue.ArticleQuestionArticles.Remove(this);
+					}
+					this._ArticleQuestion.Entity = value;
+					if ((value != null))
+					{
+						value.ArticleQuestionArticles.Add(this);
+						this._ArticleQuestionID = value.ID;
+					}
+					else
+					{
+						this._ArticleQuestionID = default(int);
+					}
+					this.SendPropertyChanged("ArticleQuestion");
+				}
+			}
+		}
+		
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}

@@ -1,0 +1,204 @@
+namespace DorneTia
+{
+	using System.Data.Linq;
+	using System.Data.Linq.Mapping;
+	using System.Data;
+	using System.Collections.Generic;
+	using System.Reflection;
+	using System.Linq;
+	using System.Linq.Expressions;
+	using System.ComponentModel;
+	using System;
+	
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.UserAccountPaymentType")]
+	public partial class UserAccountPaymentType : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private int _ID;
+		
+		private int _UserAccountID;
+		
+		private int _PaymentTypeID;
+		
+		private EntityRef<PaymentType> _PaymentType;
+		
+		private EntityRef<UserAccount> _UserAccount;
+		
+	#region Extensibility Method Definitions
+	partial void OnLoaded();
+	partial void OnValidate(System.Data.Linq.ChangeAction action);
+	partial void OnCreated();
+	partial void OnIDChanging(int value);
+	partial void OnIDChanged();
+	partial void OnUserAccountIDChanging(int value);
+	partial void OnUserAccountIDChanged();
+	partial void OnPaymentTypeIDChanging(int value);
+	partial void OnPaymentTypeIDChanged();
+	#endregion
+		
+		public UserAccountPaymentType()
+		{
+			this._PaymentType = default(EntityRef<PaymentType>);
+			this._UserAccount = default(EntityRef<UserAccount>);
+			OnCreated();
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int ID
+		{
+			get
+			{
+				return this._ID;
+			}
+			set
+			{
+				if ((this._ID != value))
+				{
+					this.OnIDChanging(value);
+					this.SendPropertyChanging();
+					this._ID = value;
+					this.SendPropertyChanged("ID");
+					this.OnIDChanged();
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UserAccountID", DbType="Int NOT NULL")]
+		public int UserAccountID
+		{
+			get
+			{
+				return this._UserAccountID;
+			}
+			set
+			{
+				if ((this._UserAccountID != value))
+				{
+					if (this._UserAccount.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.OnUserAccountIDChanging(value);
+					this.SendPropertyChanging();
+					this._UserAccountID = value;
+					this.SendPropertyChanged("UserAccountID");
+					this.OnUserAccountIDChanged();
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PaymentTypeID", DbType="Int NOT NULL")]
+		public int PaymentTypeID
+		{
+			get
+			{
+				return this._PaymentTypeID;
+			}
+			set
+			{
+				if ((this._PaymentTypeID != value))
+				{
+					if (this._PaymentType.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.OnPaymentTypeIDChanging(value);
+					this.SendPropertyChanging();
+					this._PaymentTypeID = value;
+					this.SendPropertyChanged("PaymentTypeID");
+					this.OnPaymentTypeIDChanged();
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="PaymentType_UserAccountPaymentType", Storage="_PaymentType", ThisKey="PaymentTypeID", OtherKey="ID", IsForeignKey=true)]
+		public PaymentType PaymentType
+		{
+			get
+			{
+				return this._PaymentType.Entity;
+			}
+			set
+			{
+				PaymentType previousValue = this._PaymentType.Entity;
+				if (((previousValue != value) 
+							|| (this._PaymentType.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._PaymentType.Entity = null;
+						previousValue.UserAccountPaymentTypes.Remove(this);
+					}
+					this._PaymentType.Entity = value;
+					if ((value != null))
+					{
+						value.UserAccountPaymentTypes.Add(this);
+						this._PaymentTypeID = value.ID;
+					}
+					else
+					{
+						this._PaymentTypeID = default(int);
+					}
+					this.SendPropertyChanged("PaymentType");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="UserAccount_UserAccountPaymentType", Storage="_UserAccount", ThisKey="UserAccountID", OtherKey="ID", IsForeignKey=true)]
+		public UserAccount UserAccount
+		{
+			get
+			{
+				return this._UserAccount.Entity;
+			}
+			set
+			{
+				UserAccount previousValue = this._UserAccount.Entity;
+				if (((previousValue != value) 
+							|| (this._UserAccount.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._UserAccount.Entity = null;
+						previousValue.UserAccountPaymentTypes.Remove(this);
+					}
+					this._UserAccount.Entity = value;
+					if ((value != null))
+					{
+						value.UserAccountPaymentTypes.Add(this);
+						this._UserAccountID = value.ID;
+					}
+					else
+					{
+						this._UserAccountID = default(int);
+					}
+					this.SendPropertyChanged("UserAccount");
+				}
+			}
+		}
+		
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Web
+{
+    public class Global : System.Web.HttpApplication
+    {
+    }
+}

@@ -1,0 +1,130 @@
+// The windows of the main page: every screen opens in a window (a frame over the desktop) that
+// these functions open, stack, move, resize and close. The server writes the calls (cWindow).
+var Windows = {};
+var WindowZIndex = 100;
+var WindowProperty = { Draggable: 1, Resizable: 2, VisibleHeader: 4, ShowClose: 8, Center: 128, Modal: 256, Dialog: 512, MustBeUnique: 2048, Minimized: 4096, Maximized: 8192 };
+
+function WindowAddParameters(url, id, parentId) {
+    return url + (url.indexOf('?') < 0 ? '?' : '&') + 'WindowID=' + encodeURIComponent(id) + '&ParentWindowID=' + encodeURIComponent(parentId || '');
+}
+
+function WindowOpen(id, title, url, width, height, properties, notification, icon, parentId, closeMenu) {
+    if (closeMenu && document.activeElement) document.activeElement.blur();
+    var existing = Windows[id];
+    if (existing) {
+        WindowToFront(id);
+        if (!(properties & WindowProperty.MustBeUnique)) existing.frame.src = WindowAddParameters(url, id, parentId);
+        return;
+    }
+    var w = { id: id, parentId: parentId, properties: properties };
+    if (properties & WindowProperty.Modal) {
+        w.overlay = document.createElement('div');
+        w.overlay.className = 'cWindowOverlay';
+        w.overlay.style.zIndex = ++WindowZIndex;
+        document.body.appendChild(w.overlay);
+    }
+    var div = document.createElement('div');
+    div.className = 'cWindow';
+    div.id = 'Window_' + id;
+    div.style.width = (width > 0 ? width : 640) + 'px';
+    var header = document.createElement('div');
+    header.className = 'cWindowHeader';
+    if (icon) {
+        var img = document.createElement('img');
+        img.src = icon;
+        header.appendChild(img);
+    }
+    var span = document.createElement('span');
+    span.className = 'cWindowTitle';
+    span.textContent = title;
+    header.appendChild(span);
+    var close = document.createElement('a');
+    close.className = 'cWindowClose';
+    close.href = '#';
+    close.textContent = 'x';
+    close.onclick = function () { WindowClose(id); return false; };
+    header.appendChild(close);
+    div.appendChild(header);
+    var frame = document.createElement('iframe');
+    frame.name = id;
+    frame.className = 'cWindowFrame';
+    frame.style.height = (height > 0 ? height : 420) + 'px';
+    frame.src = WindowAddParameters(url, id, parentId);
+    div.appendChild(frame);
+    div.onmousedown = function () { WindowToFront(id); };
+    w.div = div;
+    w.frame = frame;
+    w.title = span;
+    Windows[id] = w;
+    document.body.appendChild(div);
+    WindowDraggable(w, header);
+    if (properties & WindowProperty.Maximized) {
+        div.style.left = '0px';
+        div.style.top = '0px';
+        div.style.width = window.innerWidth + 'px';
+        frame.style.height = (window.innerHeight - header.offsetHeight) + 'px';
+    } else {
+        WindowCenter(w);
+    }
+    WindowToFront(id);
+}
+
+function WindowCenter(w) {
+    w.div.style.left = Math.max(0, (window.innerWidth - w.div.offsetWidth) / 2) + 'px';
+    w.div.style.top = Math.max(0, (window.innerHeight - w.div.offsetHeight) / 2) + 'px';
+}
+
+function WindowDraggable(w, header) {
+    header.onmousedown = function (e) {
+        var dx = e.clientX - w.div.offsetLeft, dy = e.clientY - w.div.offsetTop;
+        document.onmousemove = function (m) { w.div.style.left = (m.clientX - dx) + 'px'; w.div.style.top = (m.clientY - dy) + 'px'; };
+        document.onmouseup = function () { document.onmousemove = null; document.onmouseup = null; };
+    };
+}
+
+function WindowToFront(id) {
+    var w = Windows[id];
+    if (w) w.div.style.zIndex = ++WindowZIndex;
+}
+
+function WindowClose(id) {
+    var w = Windows[id];
+    if (!w) return;
+    w.div.parentNode.removeChild(w.div);
+    if (w.overlay) w.overlay.parentNode.removeChild(w.overlay);
+    delete Windows[id];
+}
+
+function WindowCloseAll() {
+    for (var id in Windows) WindowClose(id);
+}
+
+function WindowResize(id, width, height, center) {
+    var w = Windows[id];
+    if (!w) return;
+    w.div.style.width = width + 'px';
+    w.frame.style.height = height + 'px';
+    if (center) WindowCenter(w);
+}
+
+function WindowSetTitle(id, title) {
+    var w = Windows[id];
+    if (w) w.title.textContent = title;
+}
+
+function WindowRefresh(id) {
+    var w = Windows[id];
+    if (w) w.frame.contentWindow.location.reload();
+    else if (!id) window.location.reload();
+}
+
+function WindowRefreshMain(showProgress) {
+    if (showProgress) document.body.className += ' cWaiting';
+    window.location.href = window.location.href;
+}
+
+// Runs a script in a window's page ('' is the main page).
+function WindowExecute(id, script, callerId) {
+    var target = id ? (Windows[id] ? Windows[id].frame.contentWindow : null) : window;
+    if (target) target.eval(script);
+}
