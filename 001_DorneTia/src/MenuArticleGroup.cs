@@ -186,7 +186,7 @@ namespace DorneTia
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Menu_MenuArticleGroup", Storage="_Menu", ThisKey="MenuID", OtherKey="ID", IsForeignKey=true, DeleteRule="CASCADE")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Menu_MenuArticleGroup", Storage="_Menu", ThisKey="MenuID", OtherKey="ID", IsForeignKey=true)]
 		public Menu Menu
 		{
 			get

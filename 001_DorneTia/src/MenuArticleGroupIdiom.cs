@@ -171,7 +171,7 @@ namespace DorneTia
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="MenuArticleGroup_MenuArticleGroupIdiom", Storage="_MenuArticleGroup", ThisKey="MenuArticleGroupID", OtherKey="ID", IsForeignKey=true, DeleteRule="CASCADE")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="MenuArticleGroup_MenuArticleGroupIdiom", Storage="_MenuArticleGroup", ThisKey="MenuArticleGroupID", OtherKey="ID", IsForeignKey=true)]
 		public MenuArticleGroup MenuArticleGroup
 		{
 			get

@@ -147,7 +147,7 @@ namespace DorneTia
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Promotion_PromotionArticle", Storage="_Promotion", ThisKey="PromotionID", OtherKey="ID", IsForeignKey=true, DeleteRule="CASCADE")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Promotion_PromotionArticle", Storage="_Promotion", ThisKey="PromotionID", OtherKey="ID", IsForeignKey=true)]
 		public Promotion Promotion
 		{
 			get

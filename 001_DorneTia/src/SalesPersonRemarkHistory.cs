@@ -195,7 +195,7 @@ namespace DorneTia
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="SalesPerson_SalesPersonRemarkHistory", Storage="_SalesPerson", ThisKey="SalesPersonID", OtherKey="ID", IsForeignKey=true, DeleteRule="CASCADE")]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="SalesPerson_SalesPersonRemarkHistory", Storage="_SalesPerson", ThisKey="SalesPersonID", OtherKey="ID", IsForeignKey=true)]
 		public SalesPerson SalesPerson
 		{
 			get

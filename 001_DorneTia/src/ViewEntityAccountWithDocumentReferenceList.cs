@@ -3,18 +3,14 @@ namespace DorneTia
 	using System.Data.Linq;
 	using System.Data.Linq.Mapping;
 	using System.Data;
-	using System.Collections.Generic;
-	using System.Reflection;
-	using System.Linq;
-	using System.Linq.Expressions;
-	using System.ComponentModel;
 	using System;
 	
+	/// <summary>
+	/// Maps the view dbo.ViewEntityAccountWithDocumentReferenceList; with no primary key member, rows are read-only results.
+	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.ViewEntityAccountWithDocumentReferenceList")]
-	public partial class ViewEntityAccountWithDocumentReferenceList : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class ViewEntityAccountWithDocumentReferenceList
 	{
-		
-		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
 		private int _ID;
 		
@@ -32,31 +28,8 @@ namespace DorneTia
 		
 		private string _DocumentReference;
 		
-	#region Extensibility Method Definitions
-	partial void OnLoaded();
-	partial void OnValidate(System.Data.Linq.ChangeAction action);
-	partial void OnCreated();
-	partial void OnIDChanging(int value);
-	partial void OnIDChanged();
-	partial void OnEntityIDChanging(int value);
-	partial void OnEntityIDChanged();
-	partial void OnDocumentHeaderIDChanging(System.Nullable<int> value);
-	partial void OnDocumentHeaderIDChanged();
-	partial void OnValueDateChanging(System.DateTime value);
-	partial void OnValueDateChanged();
-	partial void OnDescriptionChanging(string value);
-	partial void OnDescriptionChanged();
-	partial void OnDebitChanging(decimal value);
-	partial void OnDebitChanged();
-	partial void OnCreditChanging(decimal value);
-	partial void OnCreditChanged();
-	partial void OnDocumentReferenceChanging(string value);
-	partial void OnDocumentReferenceChanged();
-	#endregion
-		
 		public ViewEntityAccountWithDocumentReferenceList()
 		{
-			OnCreated();
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int NOT NULL")]
@@ -70,11 +43,7 @@ namespace DorneTia
 			{
 				if ((this._ID != value))
 				{
-					this.OnIDChanging(value);
-					this.SendPropertyChanging();
 					this._ID = value;
-					this.SendPropertyChanged("ID");
-					this.OnIDChanged();
 				}
 			}
 		}
@@ -90,11 +59,7 @@ namespace DorneTia
 			{
 				if ((this._EntityID != value))
 				{
-					this.OnEntityIDChanging(value);
-					this.SendPropertyChanging();
 					this._EntityID = value;
-					this.SendPropertyChanged("EntityID");
-					this.OnEntityIDChanged();
 				}
 			}
 		}
@@ -110,11 +75,7 @@ namespace DorneTia
 			{
 				if ((this._DocumentHeaderID != value))
 				{
-					this.OnDocumentHeaderIDChanging(value);
-					this.SendPropertyChanging();
 					this._DocumentHeaderID = value;
-					this.SendPropertyChanged("DocumentHeaderID");
-					this.OnDocumentHeaderIDChanged();
 				}
 			}
 		}
@@ -130,11 +91,7 @@ namespace DorneTia
 			{
 				if ((this._ValueDate != value))
 				{
-					this.OnValueDateChanging(value);
-					this.SendPropertyChanging();
 					this._ValueDate = value;
-					this.SendPropertyChanged("ValueDate");
-					this.OnValueDateChanged();
 				}
 			}
 		}
@@ -150,11 +107,7 @@ namespace DorneTia
 			{
 				if ((this._Description != value))
 				{
-					this.OnDescriptionChanging(value);
-					this.SendPropertyChanging();
 					this._Description = value;
-					this.SendPropertyChanged("Description");
-					this.OnDescriptionChanged();
 				}
 			}
 		}
@@ -170,11 +123,7 @@ namespace DorneTia
 			{
 				if ((this._Debit != value))
 				{
-					this.OnDebitChanging(value);
-					this.SendPropertyChanging();
 					this._Debit = value;
-					this.SendPropertyChanged("Debit");
-					this.OnDebitChanged();
 				}
 			}
 		}
@@ -190,11 +139,7 @@ namespace DorneTia
 			{
 				if ((this._Credit != value))
 				{
-					this.OnCreditChanging(value);
-					this.SendPropertyChanging();
 					this._Credit = value;
-					this.SendPropertyChanged("Credit");
-					this.OnCreditChanged();
 				}
 			}
 		}
@@ -210,32 +155,8 @@ namespace DorneTia
 			{
 				if ((this._DocumentReference != value))
 				{
-					this.OnDocumentReferenceChanging(value);
-					this.SendPropertyChanging();
 					this._DocumentReference = value;
-					this.SendPropertyChanged("DocumentReference");
-					this.OnDocumentReferenceChanged();
 				}
-			}
-		}
-		
-		public event PropertyChangingEventHandler PropertyChanging;
-		
-		public event PropertyChangedEventHandler PropertyChanged;
-		
-		protected virtual void SendPropertyChanging()
-		{
-			if ((this.PropertyChanging != null))
-			{
-				this.PropertyChanging(this, emptyChangingEventArgs);
-			}
-		}
-		
-		protected virtual void SendPropertyChanged(String propertyName)
-		{
-			if ((this.PropertyChanged != null))
-			{
-				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 			}
 		}
 	}

@@ -3,18 +3,14 @@ namespace DorneTia
 	using System.Data.Linq;
 	using System.Data.Linq.Mapping;
 	using System.Data;
-	using System.Collections.Generic;
-	using System.Reflection;
-	using System.Linq;
-	using System.Linq.Expressions;
-	using System.ComponentModel;
 	using System;
 	
+	/// <summary>
+	/// Maps the view dbo.viewDigitalArchiveCustomTemplates; with no primary key member, rows are read-only results.
+	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.viewDigitalArchiveCustomTemplates")]
-	public partial class viewDigitalArchiveCustomTemplate : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class viewDigitalArchiveCustomTemplate
 	{
-		
-		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
 		private System.Nullable<int> _ID;
 		
@@ -30,29 +26,8 @@ namespace DorneTia
 		
 		private System.Nullable<long> _SizeInBytes;
 		
-	#region Extensibility Method Definitions
-	partial void OnLoaded();
-	partial void OnValidate(System.Data.Linq.ChangeAction action);
-	partial void OnCreated();
-	partial void OnIDChanging(System.Nullable<int> value);
-	partial void OnIDChanged();
-	partial void OnDateChanging(System.DateTime value);
-	partial void OnDateChanged();
-	partial void OnTypeChanging(byte value);
-	partial void OnTypeChanged();
-	partial void OnExtraIDChanging(string value);
-	partial void OnExtraIDChanged();
-	partial void OnInformationChanging(string value);
-	partial void OnInformationChanged();
-	partial void OnFilenameChanging(string value);
-	partial void OnFilenameChanged();
-	partial void OnSizeInBytesChanging(System.Nullable<long> value);
-	partial void OnSizeInBytesChanged();
-	#endregion
-		
 		public viewDigitalArchiveCustomTemplate()
 		{
-			OnCreated();
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int")]
@@ -66,11 +41,7 @@ namespace DorneTia
 			{
 				if ((this._ID != value))
 				{
-					this.OnIDChanging(value);
-					this.SendPropertyChanging();
 					this._ID = value;
-					this.SendPropertyChanged("ID");
-					this.OnIDChanged();
 				}
 			}
 		}
@@ -86,11 +57,7 @@ namespace DorneTia
 			{
 				if ((this._Date != value))
 				{
-					this.OnDateChanging(value);
-					this.SendPropertyChanging();
 					this._Date = value;
-					this.SendPropertyChanged("Date");
-					this.OnDateChanged();
 				}
 			}
 		}
@@ -106,11 +73,7 @@ namespace DorneTia
 			{
 				if ((this._Type != value))
 				{
-					this.OnTypeChanging(value);
-					this.SendPropertyChanging();
 					this._Type = value;
-					this.SendPropertyChanged("Type");
-					this.OnTypeChanged();
 				}
 			}
 		}
@@ -126,11 +89,7 @@ namespace DorneTia
 			{
 				if ((this._ExtraID != value))
 				{
-					this.OnExtraIDChanging(value);
-					this.SendPropertyChanging();
 					this._ExtraID = value;
-					this.SendPropertyChanged("ExtraID");
-					this.OnExtraIDChanged();
 				}
 			}
 		}
@@ -146,11 +105,7 @@ namespace DorneTia
 			{
 				if ((this._Information != value))
 				{
-					this.OnInformationChanging(value);
-					this.SendPropertyChanging();
 					this._Information = value;
-					this.SendPropertyChanged("Information");
-					this.OnInformationChanged();
 				}
 			}
 		}
@@ -166,11 +121,7 @@ namespace DorneTia
 			{
 				if ((this._Filename != value))
 				{
-					this.OnFilenameChanging(value);
-					this.SendPropertyChanging();
 					this._Filename = value;
-					this.SendPropertyChanged("Filename");
-					this.OnFilenameChanged();
 				}
 			}
 		}
@@ -186,32 +137,8 @@ namespace DorneTia
 			{
 				if ((this._SizeInBytes != value))
 				{
-					this.OnSizeInBytesChanging(value);
-					this.SendPropertyChanging();
 					this._SizeInBytes = value;
-					this.SendPropertyChanged("SizeInBytes");
-					this.OnSizeInBytesChanged();
 				}
-			}
-		}
-		
-		public event PropertyChangingEventHandler PropertyChanging;
-		
-		public event PropertyChangedEventHandler PropertyChanged;
-		
-		protected virtual void SendPropertyChanging()
-		{
-			if ((this.PropertyChanging != null))
-			{
-				this.PropertyChanging(this, emptyChangingEventArgs);
-			}
-		}
-		
-		protected virtual void SendPropertyChanged(String propertyName)
-		{
-			if ((this.PropertyChanged != null))
-			{
-				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 			}
 		}
 	}

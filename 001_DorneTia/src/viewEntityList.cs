@@ -3,18 +3,14 @@ namespace DorneTia
 	using System.Data.Linq;
 	using System.Data.Linq.Mapping;
 	using System.Data;
-	using System.Collections.Generic;
-	using System.Reflection;
-	using System.Linq;
-	using System.Linq.Expressions;
-	using System.ComponentModel;
 	using System;
 	
+	/// <summary>
+	/// Maps the view dbo.viewEntityList; with no primary key member, rows are read-only results.
+	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.viewEntityList")]
-	public partial class viewEntityList : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class viewEntityList
 	{
-		
-		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
 		private int _ID;
 		
@@ -32,31 +28,8 @@ namespace DorneTia
 		
 		private bool _IsActive;
 		
-	#region Extensibility Method Definitions
-	partial void OnLoaded();
-	partial void OnValidate(System.Data.Linq.ChangeAction action);
-	partial void OnCreated();
-	partial void OnIDChanging(int value);
-	partial void OnIDChanged();
-	partial void OnCodeChanging(int value);
-	partial void OnCodeChanged();
-	partial void OnNameChanging(string value);
-	partial void OnNameChanged();
-	partial void OnEntityTypeChanging(byte value);
-	partial void OnEntityTypeChanged();
-	partial void OnTaxPayerIDChanging(string value);
-	partial void OnTaxPayerIDChanged();
-	partial void OnPhoneSearchChanging(string value);
-	partial void OnPhoneSearchChanged();
-	partial void OnMobilePhoneChanging(string value);
-	partial void OnMobilePhoneChanged();
-	partial void OnIsActiveChanging(bool value);
-	partial void OnIsActiveChanged();
-	#endregion
-		
 		public viewEntityList()
 		{
-			OnCreated();
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int NOT NULL")]
@@ -70,11 +43,7 @@ namespace DorneTia
 			{
 				if ((this._ID != value))
 				{
-					this.OnIDChanging(value);
-					this.SendPropertyChanging();
 					this._ID = value;
-					this.SendPropertyChanged("ID");
-					this.OnIDChanged();
 				}
 			}
 		}
@@ -90,11 +59,7 @@ namespace DorneTia
 			{
 				if ((this._Code != value))
 				{
-					this.OnCodeChanging(value);
-					this.SendPropertyChanging();
 					this._Code = value;
-					this.SendPropertyChanged("Code");
-					this.OnCodeChanged();
 				}
 			}
 		}
@@ -110,11 +75,7 @@ namespace DorneTia
 			{
 				if ((this._Name != value))
 				{
-					this.OnNameChanging(value);
-					this.SendPropertyChanging();
 					this._Name = value;
-					this.SendPropertyChanged("Name");
-					this.OnNameChanged();
 				}
 			}
 		}
@@ -130,11 +91,7 @@ namespace DorneTia
 			{
 				if ((this._EntityType != value))
 				{
-					this.OnEntityTypeChanging(value);
-					this.SendPropertyChanging();
 					this._EntityType = value;
-					this.SendPropertyChanged("EntityType");
-					this.OnEntityTypeChanged();
 				}
 			}
 		}
@@ -150,11 +107,7 @@ namespace DorneTia
 			{
 				if ((this._TaxPayerID != value))
 				{
-					this.OnTaxPayerIDChanging(value);
-					this.SendPropertyChanging();
 					this._TaxPayerID = value;
-					this.SendPropertyChanged("TaxPayerID");
-					this.OnTaxPayerIDChanged();
 				}
 			}
 		}
@@ -170,11 +123,7 @@ namespace DorneTia
 			{
 				if ((this._PhoneSearch != value))
 				{
-					this.OnPhoneSearchChanging(value);
-					this.SendPropertyChanging();
 					this._PhoneSearch = value;
-					this.SendPropertyChanged("PhoneSearch");
-					this.OnPhoneSearchChanged();
 				}
 			}
 		}
@@ -190,11 +139,7 @@ namespace DorneTia
 			{
 				if ((this._MobilePhone != value))
 				{
-					this.OnMobilePhoneChanging(value);
-					this.SendPropertyChanging();
 					this._MobilePhone = value;
-					this.SendPropertyChanged("MobilePhone");
-					this.OnMobilePhoneChanged();
 				}
 			}
 		}
@@ -210,32 +155,8 @@ namespace DorneTia
 			{
 				if ((this._IsActive != value))
 				{
-					this.OnIsActiveChanging(value);
-					this.SendPropertyChanging();
 					this._IsActive = value;
-					this.SendPropertyChanged("IsActive");
-					this.OnIsActiveChanged();
 				}
-			}
-		}
-		
-		public event PropertyChangingEventHandler PropertyChanging;
-		
-		public event PropertyChangedEventHandler PropertyChanged;
-		
-		protected virtual void SendPropertyChanging()
-		{
-			if ((this.PropertyChanging != null))
-			{
-				this.PropertyChanging(this, emptyChangingEventArgs);
-			}
-		}
-		
-		protected virtual void SendPropertyChanged(String propertyName)
-		{
-			if ((this.PropertyChanged != null))
-			{
-				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 			}
 		}
 	}

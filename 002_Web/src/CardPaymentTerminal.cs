@@ -1,4 +1,3 @@
-using Global.Scripts.Data;
 using System;
 using System.Collections.Generic;
 using System.IO;

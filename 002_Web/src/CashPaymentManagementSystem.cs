@@ -14,7 +14,6 @@ using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 
 
-using Functions;
 using DorneTia;
 
 namespace Web 

@@ -252,6 +252,17 @@ namespace Web
             return GetSAFTDocuments(certificationCountry).FirstOrDefault(SAFTDocument => SAFTDocument.Code == Code);
         }
 
+        /// <summary>
+        /// The bill of a service zone is the table consultation document; null where the country
+        /// has no such document.
+        /// </summary>
+        public static string GetBillSAFTDocumentCode(eCertificationCountry certificationCountry)
+        {
+            cSAFTDocument SAFTDocument = GetSAFTDocumentFromCode(certificationCountry, eDocumentTypeSAFTCode.ConsultaMesa);
+
+            return SAFTDocument != null ? SAFTDocument.Code : null;
+        }
+
         public static string GetSAFTDocumentExportCode(eCertificationCountry certificationCountry, DateTime Date, string Code)
         {
             cSAFTDocument SAFTDocument = GetSAFTDocumentFromCode(certificationCountry, Code);
@@ -536,7 +547,42 @@ namespace Web
             // 80-character blocks, so the constant is never usable as stored. The constant must be
             // at least 240 characters long, or Substring throws. Changing the block order or
             // length makes FromXmlString fail in GenerateHash.
-            return PRIVATE_KEY.Substring(0, 80) + PRIVATE_KEY.Substring(160, 80) + PRIVATE_KEY.Substring(80, 80) + PRIVATE_KEY.Substring(240);
+            if (PRIVATE_KEY.Length >= 240)
+                return PRIVATE_KEY.Substring(0, 80) + PRIVATE_KEY.Substring(160, 80) + PRIVATE_KEY.Substring(80, 80) + PRIVATE_KEY.Substring(240);
+
+            return GetKeptPrivateKEY();
+        }
+
+        private static readonly object PrivateKeyLock = new object();
+        private static string KeptPrivateKey;
+
+        /// <summary>
+        /// Without a stored key, the RSA-1024 key pair of this installation is used: generated on
+        /// first use and kept in App_Data, so every later hash is signed with the same key.
+        /// </summary>
+        private static string GetKeptPrivateKEY()
+        {
+            lock (PrivateKeyLock)
+            {
+                if (KeptPrivateKey == null)
+                {
+                    string keyFilename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "SigningKey.xml");
+
+                    if (!File.Exists(keyFilename))
+                    {
+                        Directory.CreateDirectory(Path.GetDirectoryName(keyFilename));
+
+                        using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024))
+                        {
+                            File.WriteAllText(keyFilename, rsa.ToXmlString(true));
+                        }
+                    }
+
+                    KeptPrivateKey = File.ReadAllText(keyFilename);
+                }
+
+                return KeptPrivateKey;
+            }
         }
 
 		#region ValidaÁıes dos Interlocutores (Cliente, Fornecedor, Transportador, Colaborador)
@@ -1436,6 +1482,23 @@ namespace Web
             Portugal,
             Angola,
             CapeVerde
+        }
+
+        /// <summary>
+        /// Stamp tax code of a tax in Cape Verde; the number is the code shown beside its name.
+        /// </summary>
+        public enum eTaxFeeCVStampTaxCode
+        {
+            NotDefined = 0,
+            CreditOperations = 1,
+            InterestPremiumsCommissionsConsideration = 2,
+            Warranties = 3,
+            Insurance = 4,
+            LettersPromissoryNotesBondsMoneyOrders = 5,
+            CorporateTransactions = 6,
+            NotaryRegistrationProceduralActs = 7,
+            AdministrativeActs = 8,
+            ContractWritings = 9
         }
 
         public static eCertificationCountry GetCertificationCountry(string countryCode)

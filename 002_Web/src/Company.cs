@@ -5,9 +5,7 @@ using System.Web.UI.WebControls;
 using System.Web.Services;
 using Web.WebUserControls;
 
-using Web.Winmax4WebServices;
 using DorneTia;
-using WebServicesTools;
 
 namespace Web
 {

@@ -128,7 +128,7 @@ namespace Web {
                                 case eCustomContentEDIType.FittingNumber:
                                 case eCustomContentEDIType.AccountingCost: {
                                         txtField.MaxLength = 20;
-                                        txtField.Width = new Unit(150, UnitType.Pixel);
+                                        txtField.Width = new System.Web.UI.WebControls.Unit(150, UnitType.Pixel);
 
                                         cvField.Enabled = false;
                                         revField.Enabled = false;
@@ -137,7 +137,7 @@ namespace Web {
 
                                 case eCustomContentEDIType.OrderReference: {
                                         txtField.MaxLength = 20;
-                                        txtField.Width = new Unit(150, UnitType.Pixel);
+                                        txtField.Width = new System.Web.UI.WebControls.Unit(150, UnitType.Pixel);
 
                                         // This reference must be a whole number. The compare
                                         // validator only checks the type, with no bound.
@@ -149,7 +149,7 @@ namespace Web {
 
                                 default: {
                                         txtField.MaxLength = 50;
-                                        txtField.Width = new Unit(350, UnitType.Pixel);
+                                        txtField.Width = new System.Web.UI.WebControls.Unit(350, UnitType.Pixel);
 
                                         cvField.Enabled = false;
                                         revField.Enabled = false;
@@ -163,7 +163,7 @@ namespace Web {
 
                     case eCustomContentValueType.Decimal: {
                             txtField.CssClass = "cFormNumericTextBox";
-                            txtField.Width = new Unit(120, UnitType.Pixel);
+                            txtField.Width = new System.Web.UI.WebControls.Unit(120, UnitType.Pixel);
                             txtField.MaxLength = 16;
 
                             cvField.Enabled = false;
@@ -178,7 +178,7 @@ namespace Web {
 
                     case eCustomContentValueType.Date: {
                             txtField.CssClass = "cFormGenericTextBox";
-                            txtField.Width = new Unit(70, UnitType.Pixel);
+                            txtField.Width = new System.Web.UI.WebControls.Unit(70, UnitType.Pixel);
                             txtField.MaxLength = 10;
 
                             revField.Enabled = false;

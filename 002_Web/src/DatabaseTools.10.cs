@@ -89,9 +89,9 @@ namespace Web
 
             // A value of 0 is excluded, so a configuration that stores 0 is never raised.
             // Retention is enforced only for countries where HasSAFT is true.
-            if (generalConfiguration != null && CertificationTools.CertificationTools.HasSAFT(this.CompanyCertificationCountry) && generalConfiguration.MonthsToKeepDocuments > 0)
+            if (generalConfiguration != null && CertificationTools.HasSAFT(this.CompanyCertificationCountry) && generalConfiguration.MonthsToKeepDocuments > 0)
             {
-                short minimumMonths = CertificationTools.CertificationTools.GetMinimumMonthsToKeepDocuments(this.CompanyCertificationCountry);
+                short minimumMonths = CertificationTools.GetMinimumMonthsToKeepDocuments(this.CompanyCertificationCountry);
 
                 // The value is only ever raised to the country minimum, never lowered. For
                 // example, a stored 24 with a minimum of 120 becomes 120, while 150 stays 150.

@@ -18,15 +18,15 @@ namespace Web
                 // next query runs. Customer invoices get NE and customer or cash-register credits
                 // get OR before the service-zone pass, so those types are no longer empty when it
                 // looks for empty codes.
-                IEnumerable<DocumentType> DocumentTypeDefs = CompanyDatabase.DocumentTypes.Where(dc => dc.EntityType == (byte)Peltetor4BasicTypes.cConstant.EntityType.Customer &&
-                    dc.TransactionType == (byte)Global.eTransactionType.Invoices && dc.SAFTCode == "");
+                IEnumerable<DocumentType> DocumentTypeDefs = CompanyDatabase.DocumentTypes.Where(dc => dc.EntityType == (byte)eEntityType.Customer &&
+                    dc.TransactionType == (byte)eTransactionType.Order && dc.SAFTCode == "");
                 foreach (DocumentType Def in DocumentTypeDefs)
                 {
                     Def.SAFTCode = "NE";
                 }
                 CompanyDatabase.SubmitChanges();
 
-                DocumentTypeDefs = CompanyDatabase.DocumentTypes.Where(dc => (dc.EntityType == (byte)Peltetor4BasicTypes.cConstant.EntityType.Customer || dc.EntityType == (byte)Peltetor4BasicTypes.cConstant.EntityType.CashRegister) && dc.TransactionType == (byte)Global.eTransactionType.Credit && dc.SAFTCode == "");
+                DocumentTypeDefs = CompanyDatabase.DocumentTypes.Where(dc => dc.EntityType == (byte)eEntityType.Customer && dc.TransactionType == (byte)eTransactionType.Budgeting && dc.SAFTCode == "");
                 foreach (DocumentType Def in DocumentTypeDefs)
                 {
                     Def.SAFTCode = "OR";
@@ -228,7 +228,7 @@ namespace Web
                 IEnumerable<DocumentType> DocumentTypeDefs = CompanyDatabase.DocumentTypes.Where(dt => dt.AccountingDailyCode == null);
                 foreach (DocumentType Def in DocumentTypeDefs)
                 {
-                    if (Def.EntityType == (byte)Peltetor4BasicTypes.cConstant.EntityType.Supplier)
+                    if (Def.EntityType == (byte)eEntityType.Supplier)
                     {
                         Def.AccountingDailyCode = AccountingInterfaceDef.DailyCodePurchases;
                     }
@@ -277,7 +277,7 @@ namespace Web
 
             // 1150DEV-133: ÁREA CONFIGURAÇÕES – RECONSOLIDAÇÃO ACESSOS – 19.4.2023
 
-            GeneralConfigurationDef.StartupOperationFlags |= (int)Peltetor4BasicTypes.cConstant.StartupOperation.ReconsolidateUserAccesses;
+            GeneralConfigurationDef.StartupOperationFlags |= (int)eStartupOperation.ReconsolidateUserAccesses;
             CompanyDatabase.SubmitChanges();
 
             // 1150DEV-145: ÁREA CONFIGURAÇÕES – DESDOBRAMENTO DO ACESSO "REMOVER DOCUMENTOS EMITIDOS APENAS DO DIA" – 24.4.2023
@@ -303,7 +303,7 @@ namespace Web
 
             // 1150DEV-168: ÁREA CONFIGURAÇÕES – NOVO CAMPO DOSES COMPOSIÇÃO DE FATOS – 30.6.2023
 
-            IEnumerable<DorneTia.Article> ArticleDefs = CompanyDatabase.Articles.Where(a => a.ArticleType == (byte)Global.eArticleType.ProductKit && a.CompositionDoses == null);
+            IEnumerable<DorneTia.Article> ArticleDefs = CompanyDatabase.Articles.Where(a => a.ArticleType == (byte)eArticleType.Composition && a.CompositionDoses == null);
             foreach (DorneTia.Article Def in ArticleDefs)
             {
                 // Kits without composition doses start with their minimum doses, converted to

@@ -301,9 +301,23 @@ namespace Web
 
         #region Auxiliary
 
-        private enum eDocumentNumberingType { YearlyNoSuffix = 0, Yearly1CharacterSuffix = 1, Yearly2CharactersSuffix = 2, Yearly3CharactersSuffix = 3, Yearly4CharactersSuffix = 4, YearlyTerminalNumberAsSuffix = 5, ContinuousNoSuffix = 10, Continuous1CharacterSuffix = 11, Continuous2CharactersSuffix = 12, Continuous3CharactersSuffix = 13, Continuous4CharactersSuffix = 14, ContinuousTerminalNumberAsSuffix = 15 }
+        private enum eDocumentNumberingType { YearlyNoSuffix = 0, Yearly1CharacterSuffix = 1, Yearly2CharactersSuffix = 2, Yearly3CharactersSuffix = 3, Yearly4CharactersSuffix = 4, YearlyTerminalNumberAsSuffix = 5, ContinuousNoSuffix = 10, Continuous1CharacterSuffix = 11, Continuous2CharactersSuffix = 12, Continuous3CharactersSuffix = 13, Continuous4CharactersSuffix = 14, ContinuousTerminalNumberAsSuffix = 15,
+                                             YearlyGeneral = 20, YearlyByWarehouse = 21, YearlyByWarehouseTerminal = 22, YearlyWarehouse = 23, YearlyWarehouseAsSuffix = 24,
+                                             ContinuousByWarehouse = 30, ContinuousByWarehouseTerminal = 31, ContinuousWarehouse = 32, ContinuousWarehouseAsSuffix = 33 }
 
-        private enum eDocumentNumberFormatType { NumberPlusSerial = 0, SerialSlashNumber = 1 }
+        private enum eDocumentNumberFormatType { NumberPlusSerial = 0, SerialSlashNumber = 1, SerialNumber = 2, OnlyNumber = 3 }
+
+        /// <summary>
+        /// Bits of GeneralConfiguration.StartupOperationFlags; bit 1 is the Angola tax check that
+        /// the main page runs.
+        /// </summary>
+        [Flags]
+        private enum eStartupOperation { ReconsolidateUserAccesses = 2 }
+
+        /// <summary>
+        /// Stored as a byte in the ServerAuthenticationType settings and columns.
+        /// </summary>
+        public enum eServerAuthenticationType : byte { Windows = 0, SQLServer = 1 }
 
         /// <summary>
         /// Numeric values may be stored or compared elsewhere, so existing values must not be

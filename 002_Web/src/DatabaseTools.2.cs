@@ -24,7 +24,7 @@ namespace Web
                 if (LogTools != null)
                     LogTools.Add(LogTools.eType.DefaultsInformation, Resource.GetFormatedString("DefaultSetInTable", new object[] { "GeneralConfiguration" }));
 
-                Database.GeneralConfigurations.InsertOnSubmit(new GeneralConfiguration
+                Database.GeneralConfigurations.InsertOnSubmit(new ValleBex.GeneralConfiguration
                 {
                     DatabaseVersion = String.Format("{0}.{1} ({2})", Assembly.GetExecutingAssembly().GetName().Version.Major, Assembly.GetExecutingAssembly().GetName().Version.Minor, Assembly.GetExecutingAssembly().GetName().Version.Build)
                 });

@@ -7,9 +7,7 @@ using System.Management;
 using System.Security.Cryptography;
 using System.DirectoryServices;
 using System.Web.Hosting;
-using DorneTia.Helper;
 using System.Linq;
-using ChinaDatabase;
 
 namespace Web
 {

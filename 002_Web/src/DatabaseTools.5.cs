@@ -223,7 +223,7 @@ namespace Web
                     {
                         Code = Resource.GetString("DefaultTaxFeeCode"),
                         Designation = Resource.GetString("DefaultTaxFeeDesignation"),
-                        Type = (byte)TaxTools.eTaxFeeType.Tax,
+                        Type = (byte)eTaxFeeType.Tax,
                         TaxablePercentageOfPrice = 100,
                         ApplyOrder = (byte)0,
                         IncludePreviousTaxesFees = true,
@@ -255,7 +255,7 @@ namespace Web
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = 0,
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Exempt
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Exempt
                     });
                     CompanyDatabase.SubmitChanges();
                 }
@@ -265,7 +265,7 @@ namespace Web
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = 5,
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Reduced
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Reduced
                     });
                     CompanyDatabase.SubmitChanges();
                 }
@@ -275,7 +275,7 @@ namespace Web
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = 14,
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Normal
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Normal
                     });
                     CompanyDatabase.SubmitChanges();
                 }
@@ -291,7 +291,7 @@ namespace Web
                     {
                         Code = Resource.GetString("DefaultTaxFeeCode"),
                         Designation = Resource.GetString("DefaultTaxFeeDesignation"),
-                        Type = (byte)TaxTools.eTaxFeeType.Tax,
+                        Type = (byte)eTaxFeeType.Tax,
                         TaxablePercentageOfPrice = 100,
                         ApplyOrder = (byte)0,
                         IncludePreviousTaxesFees = true,
@@ -321,7 +321,7 @@ namespace Web
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = 0,
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Exempt
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Exempt
                     });
                     CompanyDatabase.SubmitChanges();
                 }
@@ -331,7 +331,7 @@ namespace Web
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = 6,
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Reduced
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Reduced
                     });
                     CompanyDatabase.SubmitChanges();
                 }
@@ -341,7 +341,7 @@ namespace Web
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = 15,
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Normal
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Normal
                     });
                     CompanyDatabase.SubmitChanges();
                 }
@@ -364,7 +364,7 @@ namespace Web
                     {
                         Code = Resource.GetString("DefaultTaxFeeCode"),
                         Designation = Resource.GetString("DefaultTaxFeeDesignation"),
-                        Type = (byte)TaxTools.eTaxFeeType.Tax,
+                        Type = (byte)eTaxFeeType.Tax,
                         TaxablePercentageOfPrice = 100,
                         ApplyOrder = (byte)0,
                         IncludePreviousTaxesFees = true,
@@ -383,25 +383,25 @@ namespace Web
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = Resource.GetFloat("DefaultTaxFeeRatePercentageExempt"),
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Exempt
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Exempt
                     });
                     CompanyDatabase.TaxFeeRates.InsertOnSubmit(new TaxFeeRate()
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = Resource.GetFloat("DefaultTaxFeeRatePercentageReduced"),
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Reduced
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Reduced
                     });
                     CompanyDatabase.TaxFeeRates.InsertOnSubmit(new TaxFeeRate()
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = Resource.GetFloat("DefaultTaxFeeRatePercentageMiddle"),
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Middle
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Middle
                     });
                     TaxFeeRate TaxFeeRateNormal = new TaxFeeRate()
                     {
                         TaxFeeID = TaxFeeIVA.ID,
                         Percentage = Resource.GetFloat("DefaultTaxFeeRatePercentageNormal"),
-                        SAFTDesignationID = (byte)TaxTools.eTaxFeeRateDesignation.Normal
+                        SAFTDesignationID = (byte)eTaxFeeRateSAFTDesignation.Normal
                     };
                     CompanyDatabase.TaxFeeRates.InsertOnSubmit(TaxFeeRateNormal);
                     // The normal rate is saved here because both fees below link to its ID.
@@ -411,7 +411,7 @@ namespace Web
                     {
                         Code = Resource.GetString("DefaultTaxFeeEcoREEECode"),
                         Designation = Resource.GetString("DefaultTaxFeeEcoREEEDesignation"),
-                        Type = (byte)TaxTools.eTaxFeeType.Fee,
+                        Type = (byte)eTaxFeeType.Fee,
                         TaxablePercentageOfPrice = 100,
                         ApplyOrder = (byte)1,
                         IncludePreviousTaxesFees = true,
@@ -433,7 +433,7 @@ namespace Web
                     {
                         Code = Resource.GetString("DefaultTaxFeeEcoValorCode"),
                         Designation = Resource.GetString("DefaultTaxFeeEcoValorDesignation"),
-                        Type = (byte)TaxTools.eTaxFeeType.Fee,
+                        Type = (byte)eTaxFeeType.Fee,
                         TaxablePercentageOfPrice = 100,
                         ApplyOrder = (byte)2,
                         IncludePreviousTaxesFees = true,

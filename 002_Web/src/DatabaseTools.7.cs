@@ -13,6 +13,15 @@ namespace Web
     public partial class DatabaseTools
     {
         /// <summary>
+        /// Default document types for the company's certification country; they must exist before
+        /// the service zone and terminal defaults, which look them up by code.
+        /// </summary>
+        private void DocumentTypeDefaults()
+        {
+            new BFDocument(CompanyDatabase).CheckDocumentTypeDefaults(CompanyCertificationCountry);
+        }
+
+        /// <summary>
         /// Insere os valores defeito na tabela ServiceZone
         /// </summary>
         private void ServiceZoneDefaults()
@@ -84,7 +93,7 @@ namespace Web
                         // it must also have the expected SAF-T code; otherwise nothing is assigned
                         // and existing zones keep a null ID.
                         if (BillDocumentType.Designation != Resource.GetString("DefaultDocumentType24Designation") ||
-                            BillDocumentType.EntityType != (byte)BFDocumentType.eEntityType.Supplier ||
+                            BillDocumentType.EntityType != (byte)eEntityType.Supplier ||
                             (CertificationTools.HasSAFT(CompanyCertificationCountry) && BillDocumentType.SAFTCode != CertificationTools.GetBillSAFTDocumentCode(CompanyCertificationCountry)))
                         {
                             BillDocumentType = null;
@@ -97,7 +106,7 @@ namespace Web
                     {
                         if (InternalConsumptionDocumentType.Designation != Resource.GetString("DefaultDocumentType15Designation") ||
                             InternalConsumptionDocumentType.InternalConsumption == false ||
-                            InternalConsumptionDocumentType.EntityType != (byte)BFDocumentType.eEntityType.Supplier)
+                            InternalConsumptionDocumentType.EntityType != (byte)eEntityType.Supplier)
                         {
                             InternalConsumptionDocumentType = null;
                         }
@@ -109,7 +118,7 @@ namespace Web
                     if (CanceledDocumentType != null)
                     {
                         if (CanceledDocumentType.Designation != Resource.GetString("DefaultDocumentType25Designation") ||
-                            CanceledDocumentType.EntityType != (byte)BFDocumentType.eEntityType.Supplier ||
+                            CanceledDocumentType.EntityType != (byte)eEntityType.Supplier ||
                             !string.IsNullOrEmpty(CanceledDocumentType.SAFTCode))
                         {
                             CanceledDocumentType = null;
@@ -150,8 +159,8 @@ namespace Web
                     {
                         if (SupplierPaymentOrderDocumentType.Designation == Resource.GetString("DefaultDocumentType26Designation"))
                         {
-                            if (SupplierPaymentOrderDocumentType.EntityType == (byte)BFDocumentType.eEntityType.Supplier ||
-                                SupplierPaymentOrderDocumentType.EntityType == (byte)BFDocumentType.eEntityType.Customer)
+                            if (SupplierPaymentOrderDocumentType.EntityType == (byte)eEntityType.Supplier ||
+                                SupplierPaymentOrderDocumentType.EntityType == (byte)eEntityType.Customer)
                             {
                                 foreach (ServiceZone ServiceZone in CompanyDatabase.ServiceZones.Where(sz => sz.SupplierPaymentOrderDocumentTypeID == null))
                                 {
@@ -171,8 +180,8 @@ namespace Web
                         // Budget transaction type. If any one differs, no zone is changed, but
                         // SubmitChanges still runs.
                         if (BudgetingDocumentType.Designation == Resource.GetString("DefaultDocumentType27Designation") &&
-                            BudgetingDocumentType.EntityType == (byte)BFDocumentType.eEntityType.Budget &&
-                            BudgetingDocumentType.TransactionType == (byte)BFDocumentType.eTransactionType.Budget)
+                            BudgetingDocumentType.EntityType == (byte)eEntityType.Budget &&
+                            BudgetingDocumentType.TransactionType == (byte)eTransactionType.Budgeting)
                         {
                             foreach (ServiceZone ServiceZone in CompanyDatabase.ServiceZones.Where(sz => sz.BudgetingDocumentTypeID == null))
                             {
@@ -241,7 +250,7 @@ namespace Web
             if (BillDocumentType != null)
             {
                 if (BillDocumentType.Designation != Resource.GetString("DefaultDocumentType24Designation") || 
-                    BillDocumentType.EntityType != (byte)BFDocumentType.eEntityType.Supplier)
+                    BillDocumentType.EntityType != (byte)eEntityType.Supplier)
                 {
                     BillDocumentType = null;
                 }
@@ -261,7 +270,7 @@ namespace Web
             {
                 if (InternalConsumptionDocumentType.Designation != Resource.GetString("DefaultDocumentType15Designation") ||
                     InternalConsumptionDocumentType.InternalConsumption == false ||
-                    InternalConsumptionDocumentType.EntityType != (byte)BFDocumentType.eEntityType.Supplier)
+                    InternalConsumptionDocumentType.EntityType != (byte)eEntityType.Supplier)
                 {
                     InternalConsumptionDocumentType = null;
                 }
@@ -271,7 +280,7 @@ namespace Web
             if (CanceledDocumentType != null)
             {
                 if (CanceledDocumentType.Designation != Resource.GetString("DefaultDocumentType25Designation") ||
-                    CanceledDocumentType.EntityType != (byte)BFDocumentType.eEntityType.Supplier ||
+                    CanceledDocumentType.EntityType != (byte)eEntityType.Supplier ||
                     !string.IsNullOrEmpty(CanceledDocumentType.SAFTCode))
                 {
                     CanceledDocumentType = null;
@@ -286,8 +295,8 @@ namespace Web
             if (BudgetingDocumentType != null)
             {
                 if (BudgetingDocumentType.Designation != Resource.GetString("DefaultDocumentType27Designation") ||
-                    BudgetingDocumentType.EntityType != (byte)BFDocumentType.eEntityType.Budget ||
-                    BudgetingDocumentType.TransactionType != (byte)BFDocumentType.eTransactionType.Budget)
+                    BudgetingDocumentType.EntityType != (byte)eEntityType.Budget ||
+                    BudgetingDocumentType.TransactionType != (byte)eTransactionType.Budgeting)
                 {
                     BudgetingDocumentType = null;
                 }

@@ -8,7 +8,7 @@ using System.Reflection;
 using System.IO;
 using System.Text;
 using System.Web;
-using Validations;
+using Web.WebUserControls;
 
 namespace Web
 {

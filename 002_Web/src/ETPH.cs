@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Security;
 using System.Xml;
-using ExtensionMethods;
+
 
 namespace Web
 {

@@ -10,6 +10,7 @@ using System.Net;
 using System.IO;
 using System.Threading;
 using System.Data.Linq.SqlClient;
+using Web.WebUserControls;
 
 namespace Web
 {

@@ -1421,4 +1421,435 @@ namespace Web
 		public const string FicheiroCompleto = "F";
 		public const string Outros = "O";
 	}
+
+	/// <summary>
+	/// Cell alignments that HTMLTools.AddCell takes as text.
+	/// </summary>
+	public static class eAlign
+	{
+		public const string center = "center";
+		public const string left = "left";
+		public const string right = "right";
+	}
+
+	public enum eArticleTransactionType
+	{
+		Standard = 0,
+		DocumentDetail = 0,
+		DocumentDetailComposition = 1,
+		InventoryDetail = 2,
+		Inventory = 2
+	}
+
+	/// <summary>
+	/// The command argument of a detail property is the document detail ID; 0 inserts a new one.
+	/// </summary>
+	public enum eDetailPropertiesDialogAction
+	{
+		Insert = 0
+	}
+
+	public enum eDiscountType
+	{
+		DontChange = 0,
+		Percentage = 1,
+		FixedValue = 2,
+		Remove = 3
+	}
+
+	public enum eListState
+	{
+		All = 0,
+		OnlyDeleted = 1,
+		ExcludeDeleted = 2
+	}
+
+	public enum eSearchType
+	{
+		SerialNumber = 0,
+		Text = 1,
+		Batch = 2,
+		CustomContent = 3
+	}
+
+	public enum eSelectDocumentsToPayResult
+	{
+		SomeNotSelectedHaveRetemptionAtSource = 1
+	}
+
+	public enum eSettlementPeriodicity
+	{
+		Variable = 0,
+		Monthly = 1,
+		Every2Months = 2,
+		Every3Months = 3,
+		Every6Months = 4,
+		Anual = 5
+	}
+
+	public enum eSettlementProcessStatus
+	{
+		DontProcess = 0,
+		PostPone = 1,
+		Process = 2
+	}
+
+	public enum eShippingTypeServiceProvider
+	{
+		Emitter = 0,
+		Receiver = 1,
+		Other = 2
+	}
+
+	/// <summary>
+	/// Article.ShouldDoStockControl: 2 controls by batch, 3 by serial number. BySerialNumber is
+	/// the by batch option of the article editor.
+	/// </summary>
+	public enum eShouldDoStockControl
+	{
+		No = 0,
+		NoStockControl = 0,
+		Yes = 1,
+		Stock = 1,
+		YesByBatch = 2,
+		YesByLot = 2,
+		BatchControl = 2,
+		DoStockControlAndDoesControlByBatch = 2,
+		BySerialNumber = 2,
+		SupplyChain = 2,
+		YesBySerialNumber = 3,
+		BySerialNumber2 = 3,
+		ByArticleSerialNumber = 3,
+		StockSupplyChain = 3
+	}
+
+	public enum eSignDocumentsType
+	{
+		None = 0,
+		EDI = 1,
+		PDF = 2,
+		Both = 3
+	}
+
+	public enum eTableType
+	{
+		Table = 0,
+		Balcony = 1,
+		Delivery = 2
+	}
+
+	public enum eTACommunicationType
+	{
+		Imediat = 0,
+		Queue = 1,
+		ImediatAndQueue = 2
+	}
+
+	public enum eTaxAppliesTo
+	{
+		Both = 0,
+		SalesOnly = 1,
+		PurchasesOnly = 2
+	}
+
+	public enum eTaxBehavior
+	{
+		Applied = 0,
+		Normal = 0,
+		Exempted = 1,
+		Reverted = 2,
+		Informative = 3
+	}
+
+	public enum eTaxesApplicationRoundingMode
+	{
+		Nearest = 0,
+		ItemsByDefaultAndTaxesByExcess = 1
+	}
+
+	public enum eTaxFeeRateCalculationType
+	{
+		Fixed = 0,
+		MultiplyQuantity = 1
+	}
+
+	/// <summary>
+	/// Follows the order of eTaxFeeRateSAFTDesignation; S is the default rate code.
+	/// </summary>
+	public enum eTaxFeeRateEDICodeType
+	{
+		NotDefined = 0,
+		ISE = 1,
+		RED = 2,
+		INT = 3,
+		NOR = 4,
+		NA = 5,
+		OUT = 6,
+		S = 7
+	}
+
+	/// <summary>
+	/// The numbers are the keys TaxFeeRateSAFTDesignation0..6 and TaxFeeRateSAFTSmallDesignation1..6.
+	/// </summary>
+	public enum eTaxFeeRateSAFTDesignation
+	{
+		NotDefined = 0,
+		Exempt = 1,
+		ISE = 1,
+		Reduced = 2,
+		Middle = 3,
+		Normal = 4,
+		NotAffected = 5,
+		Other = 6
+	}
+
+	/// <summary>
+	/// TaxFee.Type, as DorneTia.TaxFee.eTaxFeeType.
+	/// </summary>
+	public enum eTaxFeeType
+	{
+		Percentage = 0,
+		Tax = 0,
+		TaxFee = 0,
+		IVA = 0,
+		IGV = 0,
+		TaxFeeExemption = 0,
+		PercentageByLineUnit = 0,
+		PercentageRatio = 0,
+		FixedAmount = 1,
+		FixedValue = 1,
+		Fixed = 1,
+		Fee = 1,
+		IRS = 1,
+		TaxFeeReversion = 1,
+		Informative = 2
+	}
+
+	public enum eTaxUse
+	{
+		Internal = 0,
+		AskUser = 0,
+		External = 1,
+		FixToUse = 1,
+		InformativeOnly = 2,
+		Information = 2
+	}
+
+	public enum eTextMacro
+	{
+		SerialFormatWarehouseSuffix = 0,
+		SerialFormatTerminalNumber = 1,
+		SerialFormatDocumentTypeCode = 2,
+		SerialFormatYear = 3,
+		SerialFormatDocumentTypeSAFTCode = 4,
+		DocumentTypeDesignation = 5,
+		DocumentNumber = 6,
+		DocumentYear = 7,
+		CompanyDesignation = 8,
+		CheckNumber = 9,
+		BankDesignation = 10,
+		CurrencyName = 11,
+		PaymentValue = 12,
+		PaymentTable = 13,
+		DocumentsNotLiquidatedTable = 14
+	}
+
+	public enum eTradeAgreementWarnUserForPastAgreements
+	{
+		Never = 0,
+		IfLessThan1Month = 1,
+		IfLessThan2Months = 2,
+		IfLessThan3Months = 3,
+		IfLessThan4Months = 4,
+		IfLessThan5Months = 5,
+		IfLessThan6Months = 6
+	}
+
+	/// <summary>
+	/// DocumentType.TransactionType and DocumentHeader.TransactionType: 2 is a transfer and 3 a
+	/// production, as the reports compare them.
+	/// </summary>
+	public enum eTransactionType
+	{
+		Standard = 0,
+		Normal = 0,
+		Document = 0,
+		DocumentTransaction = 0,
+		Sale = 0,
+		Sales = 0,
+		Invoice = 0,
+		InvoiceNotes = 0,
+		InvoiceReceipt = 0,
+		ConsignmentStockInvoice = 0,
+		Cash = 0,
+		Receipt = 0,
+		WorkingDocument = 0,
+		SupplierDocument = 0,
+		Customer = 0,
+		POS = 0,
+		None = 0,
+		Order = 1,
+		OrderTransaction = 1,
+		PurchaseOrder = 1,
+		Request = 1,
+		Draft = 1,
+		StockTransfer = 2,
+		Transfer = 2,
+		Transference = 2,
+		StockTransactionIN = 2,
+		Inventory = 2,
+		StockAdjustment = 2,
+		AdjustmentTransaction = 2,
+		Withdraw = 2,
+		Regulation = 2,
+		Exchange = 2,
+		Fabrication = 3,
+		IndustrialTransformation = 3,
+		Budgeting = 4,
+		Budget = 4,
+		FromBudget = 4
+	}
+
+	/// <summary>
+	/// Article.TypeOfSerialNumber.
+	/// </summary>
+	public enum eTypeOfControlOfSerialNumber
+	{
+		None = 0,
+		Ignore = 0,
+		DoesNotControl = 0,
+		Registration = 1,
+		FullRegisterInternal = 2,
+		FullRegisterExternal = 3,
+		InEntrance = 3
+	}
+
+	public enum eUniqueDocumentSerialResult
+	{
+		AllOk = 0,
+		NoDocumentSerialActive = 1,
+		MultipleDocumentSerialsActive = 2
+	}
+
+	/// <summary>
+	/// Unit.UnitType, as DorneTia.Unit.eType.
+	/// </summary>
+	public enum eUnitType
+	{
+		Amount = 0,
+		Units = 0,
+		Parcel = 0,
+		Length = 1,
+		Space = 2,
+		Volume = 3,
+		Weight = 4,
+		Time = 5
+	}
+
+	public enum eUserAccountValidationResult
+	{
+		Valid = 0,
+		IsValid = 0,
+		ValidUser = 0,
+		OK = 0,
+		AllOK = 0,
+		NoErrors = 0,
+		Success = 0,
+		UserAccountValidated = 0,
+		UserAuthenticated = 0,
+		NotFound = 1,
+		NotActive = 2,
+		InvalidPassword = 3,
+		PasswordExpired = 4,
+		InvalidGroupType = 5,
+		CantAccessSchedule = 6,
+		CantAccessSelectedWebservice = 7
+	}
+
+	/// <summary>
+	/// UserGroupAccess.OptionType.
+	/// </summary>
+	public enum eUserGroupAccessOptionType
+	{
+		Menu = 0,
+		WebserviceMethods = 1,
+		DocumentType = 2,
+		ServiceZone = 3,
+		PaymentType = 4,
+		StateByDocumentType = 5,
+		App = 6,
+		API = 7
+	}
+
+	public enum eUserGroupType
+	{
+		Standard = 0,
+		WebServices = 1
+	}
+
+	/// <summary>
+	/// 3 shows both the message box and the notification.
+	/// </summary>
+	public enum eWarningType
+	{
+		None = 0,
+		MessageBox = 1,
+		UseNotificationSystem = 2,
+		NotificationSystem = 2,
+		InformationAlert = 2,
+		UseMessageBoxAndNotificationSystem = 3,
+		MessageBoxAndNotificationSystem = 3,
+		DangerAlert = 3
+	}
+
+	/// <summary>
+	/// The number is the option ID of the method in UserGroupAccess.
+	/// </summary>
+	public enum eWebserviceMethod
+	{
+		AuthenticateUser = 1,
+		CreateArticles = 2,
+		CreateDocument = 3,
+		CreateEntity = 4,
+		DocumentDelete = 5,
+		DocumentInfo = 6,
+		DocumentPrint = 7,
+		GetArticles = 8,
+		GetDateOfFirstDocumentNotLiquidated = 9,
+		GetDocumentDetails = 10,
+		GetDocumentHeaders = 11,
+		GetEntities = 12,
+		GetEntitiesByName = 13,
+		GetEntityByCode = 14,
+		GetEntityByTaxPayerID = 15,
+		GetEntityCurrentAccount = 16,
+		GetEntityDocuments = 17,
+		GetFamilies = 18,
+		GetPaymentConditions = 19,
+		GetPaymentTypes = 20,
+		GetSalesPersons = 21,
+		GetServiceZones = 22,
+		GetShippingTypes = 23,
+		GetTaxes = 24,
+		GetTerminalConfigurations = 25,
+		GetTotalsPerTerminal = 26,
+		GetUserAccounts = 27,
+		GetUserGroups = 28,
+		GetWarehouses = 29,
+		MWIWayBill = 30,
+		PayDocuments = 31,
+		SignAndStorePDF = 32,
+		UpdateDocumentInfo = 33
+	}
+
+	public enum eXMLValidationContentType
+	{
+		XMLContent = 0,
+		XMLFilename = 1
+	}
+
+	public enum eYesNo
+	{
+		Yes = 1
+	}
 }

@@ -46,10 +46,10 @@ namespace Web
                         eUserAccountValidationResult UserAccountValidationResult = IsValidUser(Database, eUserGroupType.WebServices, UserLogin, UserPassword, out UserAccount);
                         if (UserAccountValidationResult == eUserAccountValidationResult.NoErrors)
                         {
-                            if (XMLTools.Validate(eXMLValidationContentType.XMLContent, RequestXML, Global.Path.Disk.XSD.Winmax4GetDateOfFirstDocumentNotLiquidatedRQ))
+                            if (XMLTools.Validate(eXMLValidationContentType.XMLContent, RequestXML, Global.Path.Disk.XSD.GetDateOfFirstDocumentNotLiquidatedRQ))
                             {
                                 ResourceTools.cResource Resource = new ResourceTools.cResource(UserAccount.Culture);
-                                GeneralConfiguration GeneralConfiguration = Database.GeneralConfigurations.First();
+                                DorneTia.GeneralConfiguration GeneralConfiguration = Database.GeneralConfigurations.First();
                                 try
                                 {
                                     // An unresolvable EntityCode leaves entity null, which is
@@ -57,7 +57,7 @@ namespace Web
                                     // an unknown warehouse takes precedence.
                                     cGetDateOfFirstDocumentNotLiquidatedWSRules WSRules = new cGetDateOfFirstDocumentNotLiquidatedWSRules();
                                     Company Company = Global.GetCompanyFromCode(this.Database, CompanyCode);
-                                    DorneTia.cApplicationInfo OwnerApplication = null;
+                                    cApplicationInfo OwnerApplication = null;
                                     // A company with Number 0 and a LicenseCompanyID checks the
                                     // license of that licence company; every other company checks
                                     // its own ID.
@@ -257,10 +257,10 @@ namespace Web
                         eUserAccountValidationResult UserAccountValidationResult = IsValidUser(oDatabase, eUserGroupType.WebServices, UserLogin, UserPassword, out oUserAccount);
                         if (UserAccountValidationResult == eUserAccountValidationResult.NoErrors)
                         {
-                            if (oXMLTools.Validate(eXMLValidationContentType.XMLContent, Winmax4DocumentInfoRQXML, Global.Path.Disk.XSD.Winmax4DocumentInfoRQ))
+                            if (oXMLTools.Validate(eXMLValidationContentType.XMLContent, Winmax4DocumentInfoRQXML, Global.Path.Disk.XSD.DocumentInfoRQ))
                             {
 
-                                GeneralConfiguration oGeneralConfiguration = oDatabase.GeneralConfigurations.First();
+                                DorneTia.GeneralConfiguration oGeneralConfiguration = oDatabase.GeneralConfigurations.First();
 
 
                                 try
@@ -421,7 +421,7 @@ namespace Web
                                             // The export runs only when the document type is NOT
                                             // in the list returned for eAccessType.Normal; a type
                                             // in that list is answered as access denied.
-                                            if (!(new BFDocumentType(oDatabase).GetListDocumentTypeIDsAccess(oUserAccount.UserGroupID, eAccessType.Normal, false).Contains(oDocumentHeader.DocumentTypeID)))
+                                            if (!(new BFDocumentType(oDatabase).GetListDocumentTypeIDsAccess(oUserAccount.UserGroupID, eAccessType.Normal, false, null, null, null).Contains(oDocumentHeader.DocumentTypeID)))
                                             {
                                                 XmlDocument oDocumentXmlDocument;
                                                 // ExceptionMessage is an out argument here, so on a
@@ -490,6 +490,16 @@ namespace Web
                 return oResult.GetXML();
             }
 
+            /// <summary>
+            /// The filters of GetDateOfFirstDocumentNotLiquidated; a null filter is not applied.
+            /// </summary>
+            private class cGetDateOfFirstDocumentNotLiquidatedWSRules
+            {
+                public Entity entity;
+                public eEntityType? entityType;
+                public Warehouse warehouse;
+                public string currentAccountTransactionType;
+            }
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Web
                 button.OnClick = "AddMacro('" + ControlID + "','" + Macro.GetFormattedCode() + "', " + MaxLength.ToString() + ", " + (UniqueMacros ? "true" : "false") + ", " + (FireOnChange ? "true" : "false") + ");" + "return(false);";
                 // The button width is estimated at 8 pixels per character of the caption, so a
                 // 12-character caption gives 96 pixels.
-                button.Width = new Unit(8 * button.Text.Length, UnitType.Pixel);
+                button.Width = new System.Web.UI.WebControls.Unit(8 * button.Text.Length, UnitType.Pixel);
                 button.CausesValidation = false;
                 panel.Controls.Add(button);
 

@@ -10,7 +10,6 @@ using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Drawing;
 
-using Winmax4Lib;
 
 namespace Web
 {

@@ -1,4 +1,3 @@
-using DataAccessCommon;
 using static Web.InternalReports;
 using System;
 using System.Data;

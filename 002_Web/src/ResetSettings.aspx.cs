@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using Winmax4Lib;
 using DorneTia;
 
 namespace Web

@@ -697,7 +697,7 @@ namespace Web
             public cCurrentSession(System.Web.HttpRequest Request)
             {
                 string root = Request.ApplicationPath.TrimEnd('/') + "/";
-                Path = new cPath(root);
+                Path = new cPath();
                 Style = new cStyle(root);
                 Script = new cScript(root);
             }
@@ -737,9 +737,28 @@ namespace Web
             {
                 public cHTTP HTTP;
 
-                public cPath(string Root)
+                public cPath() : this("")
                 {
-                    HTTP = new cHTTP(Root);
+                }
+
+                /// <summary>
+                /// The site's URLs, from any URL of the site: an absolute URL keeps its scheme and
+                /// host; the path is the application's.
+                /// </summary>
+                public cPath(string URL)
+                {
+                    Update(URL);
+                }
+
+                public void Update(string URL)
+                {
+                    string host = "";
+                    Uri uri;
+                    if (!string.IsNullOrEmpty(URL) && Uri.TryCreate(URL, UriKind.Absolute, out uri) && uri.Scheme.StartsWith("http"))
+                    {
+                        host = uri.GetLeftPart(UriPartial.Authority);
+                    }
+                    HTTP = new cHTTP(host + (System.Web.HttpRuntime.AppDomainAppVirtualPath ?? "/").TrimEnd('/') + "/");
                 }
 
                 public class cHTTP

@@ -47,7 +47,7 @@ namespace Web
         public static string Decompress(string sourceFullFilename, string destinationFilenameFormat, eFileType fileType = eFileType.NotDefined)
         {
             string filenameResult = string.Empty;
-            using (var archive = ValleBex.OpenRead(sourceFullFilename))
+            using (var archive = ZipFile.OpenRead(sourceFullFilename))
             {
                 foreach (var entry in archive.Entries)
                 {

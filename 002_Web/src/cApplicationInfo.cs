@@ -809,6 +809,11 @@ namespace Web
         #endregion
 
         #region Enumerations
+        public enum eDefaultPageOption
+        {
+            fileCancelReasons
+        }
+
         /// <summary>
         /// The values are persisted as numbers, so existing ones must not be renumbered.
         /// </summary>

@@ -157,3 +157,29 @@ BEGIN
 	NEW := jsonb_populate_record(NEW, jsonb_build_object(TG_ARGV[0], dbo.newrowversion()));
 	RETURN NEW;
 END $$;
+
+-- ALTER TABLE ... ALTER COLUMN: PostgreSQL will not change a column that views use, so they are dropped and made again
+CREATE OR REPLACE FUNCTION dbo.alter_column_type(tab text, col text, newtype text) RETURNS void LANGUAGE plpgsql AS $$
+DECLARE
+	rel regclass := format('dbo.%I', tab)::regclass;
+	views record;
+	definitions text[] := '{}';
+BEGIN
+	FOR views IN
+		WITH RECURSIVE deps(oid, depth) AS (
+			SELECT DISTINCT r.ev_class, 1 FROM pg_depend d JOIN pg_rewrite r ON r.oid = d.objid
+				JOIN pg_attribute a ON a.attrelid = d.refobjid AND a.attnum = d.refobjsubid
+				WHERE d.refobjid = rel AND a.attname = col AND r.ev_class <> rel
+			UNION
+			SELECT DISTINCT r.ev_class, deps.depth + 1 FROM deps JOIN pg_depend d ON d.refobjid = deps.oid
+				JOIN pg_rewrite r ON r.oid = d.objid WHERE r.ev_class <> deps.oid)
+		SELECT oid::regclass AS name, pg_get_viewdef(oid) AS body, max(depth) AS depth FROM deps GROUP BY oid ORDER BY max(depth) DESC
+	LOOP
+		definitions := format('CREATE VIEW %s AS %s', views.name, views.body) || definitions;
+		EXECUTE format('DROP VIEW %s', views.name);
+	END LOOP;
+	EXECUTE format('ALTER TABLE %s ALTER COLUMN %I TYPE %s USING %I::%s', rel, col, newtype, col, newtype);
+	FOR i IN 1 .. coalesce(array_length(definitions, 1), 0) LOOP
+		EXECUTE definitions[i];
+	END LOOP;
+END $$;

@@ -178,11 +178,12 @@ sealed class Catalog
 		var catalog = new Catalog();
 		const string sql = @"
 SELECT 'n', c.relname::text, NULL::text, 0::oid, 0::smallint FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace
-	WHERE n.nspname = 'dbo' AND c.relkind IN ('r', 'v', 'm', 'p')
+	WHERE n.nspname = 'dbo' AND c.relkind IN ('r', 'v', 'm', 'p') AND c.relname NOT IN ('sqlstandin_procedures', 'sysdatabases')
 UNION ALL SELECT CASE WHEN a.attidentity <> '' THEN 'i' WHEN a.atttypid = 'dbo.tinyint'::regtype THEN 't' ELSE 'c' END,
 	a.attname::text, c.relname::text, c.oid, a.attnum
 	FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid JOIN pg_namespace n ON n.oid = c.relnamespace
-	WHERE n.nspname = 'dbo' AND c.relkind IN ('r', 'v', 'm', 'p') AND a.attnum > 0 AND NOT a.attisdropped
+	WHERE n.nspname = 'dbo' AND c.relkind IN ('r', 'v', 'm', 'p') AND c.relname NOT IN ('sqlstandin_procedures', 'sysdatabases')
+		AND a.attnum > 0 AND NOT a.attisdropped
 UNION ALL SELECT 'p', name, definition, 0::oid, 0::smallint FROM dbo.sqlstandin_procedures";
 		using var cmd = new NpgsqlCommand(sql, c);
 		using var r = cmd.ExecuteReader();

@@ -204,7 +204,7 @@ sealed class Session : IRewriteContext
 		var error = e switch
 		{
 			SqlError s => s,
-			PostgresException p => Errors.Map(p, database),
+			PostgresException p => Errors.Map(p, database, currentLead),
 			OverflowException => new SqlError(8115, "Arithmetic overflow error converting expression to data type numeric."),
 			_ => new SqlError(50000, e.Message)
 		};
@@ -486,11 +486,12 @@ sealed class Session : IRewriteContext
 	}
 
 	readonly HashSet<string> savepoints = new(StringComparer.OrdinalIgnoreCase);
+	string currentLead = "";
 
 	/// <summary>A statement PostgreSQL runs after the rewrite; its rows go to the client.</summary>
 	void Statement(List<Tok> toks, Scope scope)
 	{
-		string lead = toks[0].Upper;
+		string lead = currentLead = toks[0].Upper;
 		bool ddl = lead is "CREATE" or "ALTER" or "DROP" or "TRUNCATE" || (lead == "SELECT" && toks.Any(t => t.Is("INTO")));
 		int curCmd = lead switch { "SELECT" or "WITH" => 0xC1, "INSERT" => 0xC3, "DELETE" => 0xC4, "UPDATE" => 0xC5, _ => 0 };
 		foreach (var statement in TSql.Rewrite(toks, this))
@@ -509,7 +510,6 @@ sealed class Session : IRewriteContext
 	/// <summary>Runs one rewritten statement with its variables as parameters.</summary>
 	void Query(PgStatement statement, Scope scope, int curCmd, Action<NpgsqlDataReader> read)
 	{
-		Program.Trace(spid, "pg", statement.Text);
 		using var cmd = new NpgsqlCommand(statement.Text, pg);
 		foreach (var name in statement.Variables)
 		{
@@ -517,6 +517,8 @@ sealed class Session : IRewriteContext
 				throw new SqlError(137, $"Must declare the scalar variable \"{name}\".", 15);
 			cmd.Parameters.Add(new NpgsqlParameter { Value = v.Value ?? DBNull.Value, NpgsqlDbType = v.Type.PgType });
 		}
+		if (Program.Log)
+			Program.Trace(spid, "pg", statement.Text + string.Concat(statement.Variables.Select((n, i) => $"{(i == 0 ? "  -- " : ", ")}${i + 1} {n} = {Convert.ToString(cmd.Parameters[i].Value, CultureInfo.InvariantCulture)}")));
 		using var reader = cmd.ExecuteReader();
 		if (statement.ReturnsIdentity)
 		{
@@ -939,14 +941,14 @@ sealed class Procedure
 /// <summary>PostgreSQL's errors as the SQL Server errors the program looks for.</summary>
 static class Errors
 {
-	public static SqlError Map(PostgresException e, string database)
+	public static SqlError Map(PostgresException e, string database, string statement)
 	{
 		string table = e.TableName ?? "", constraint = e.ConstraintName ?? "", column = e.ColumnName ?? "";
 		string key = "";
 		var m = System.Text.RegularExpressions.Regex.Match(e.Detail ?? "", @"\)=\((.*)\)");
 		if (m.Success) key = m.Groups[1].Value;
-		string Quoted(string pattern) { var q = System.Text.RegularExpressions.Regex.Match(e.MessageText, pattern); return q.Success ? q.Groups[1].Value : e.MessageText; }
-		string statement = e.BatchCommand?.CommandText is string sql ? sql.TrimStart().Split(' ')[0].ToUpperInvariant() : "INSERT";
+		string Quoted(string pattern) { var q = System.Text.RegularExpressions.Regex.Match(e.MessageText + " " + e.Detail, pattern); return q.Success ? q.Groups[1].Value : ""; }
+		if (statement is not ("INSERT" or "UPDATE" or "DELETE" or "MERGE")) statement = "INSERT";
 		switch (e.SqlState)
 		{
 			case "23505":
@@ -958,7 +960,7 @@ static class Errors
 			case "23503":
 				if ((e.Detail ?? "").Contains("still referenced"))
 					return new SqlError(547, $"The {statement} statement conflicted with the REFERENCE constraint \"{constraint}\". The conflict occurred in database \"{database}\", table \"dbo.{Quoted("from table \"([^\"]+)\"")}\".");
-				return new SqlError(547, $"The {statement} statement conflicted with the FOREIGN KEY constraint \"{constraint}\". The conflict occurred in database \"{database}\", table \"dbo.{Quoted("table \"([^\"]+)\"$")}\".");
+				return new SqlError(547, $"The {statement} statement conflicted with the FOREIGN KEY constraint \"{constraint}\". The conflict occurred in database \"{database}\", table \"dbo.{Quoted("present in table \"([^\"]+)\"")}\".");
 			case "23514":
 				return new SqlError(547, $"The {statement} statement conflicted with the CHECK constraint \"{constraint}\". The conflict occurred in database \"{database}\", table \"dbo.{table}\".");
 			case "23502":

@@ -271,12 +271,12 @@ static class TSql
 					if (lead == "INSERT") seenInsertSource = true;
 					continue;
 				case "INSERT": case "UPDATE": case "DELETE":
-					if (lead is "GRANT" or "DENY" or "REVOKE" || prev is "ON" or "," or "FOR" or "OF") continue;
+					if (lead is "GRANT" or "DENY" or "REVOKE" || (lead is "CREATE" or "ALTER" && prev is "ON" or "FOR" or "OF")) continue;
 					if (lead == "WITH" && !cteMain) { cteMain = true; continue; }
 					return j;
 				case "SET":
 					if (lead == "UPDATE" && !seenSet) { seenSet = true; continue; }
-					if (prev is "DELETE" or "UPDATE") continue;
+					if (lead is "CREATE" or "ALTER" && prev is "DELETE" or "UPDATE") continue;
 					return j;
 				case "EXEC": case "EXECUTE":
 					if (lead == "INSERT" && !seenInsertSource) { seenInsertSource = true; continue; }
@@ -366,7 +366,7 @@ static class TSql
 		if (toks.Count == 0) return extra.Select(e => new PgStatement { Text = e }).ToList();
 		RewriteCasts(toks);
 		RewriteDateParts(toks);
-		RewriteNames(toks, ctx.Catalog);
+		RewriteNames(toks, ctx);
 		RewriteFunctions(toks, ctx);
 		RewriteTop(toks);
 		var stmt = new PgStatement();
@@ -431,6 +431,7 @@ static class TSql
 			int open = toks.FindIndex(t => t.IsSym("("));
 			if (open < 0) return;
 			int close = MatchParen(toks, open);
+			QuoteNewNames(toks, 2, open);
 			string table = toks.Take(open).Last(t => t.IsName).Text;
 			var items = new List<List<Tok>>();
 			foreach (var (s, e) in SplitCommas(toks, open + 1, close))
@@ -492,14 +493,16 @@ static class TSql
 			}
 			else if (toks[k].Is("ALTER") && k + 2 < toks.Count && toks[k + 1].Is("COLUMN"))
 			{
-				var column = toks[k + 2];
+				// the column's type changes through a helper that drops and recreates the views that use it
+				string column = toks[k + 2].Kind == TokKind.Word ? ctx.Catalog.Fix(toks[k + 2].Text) ?? toks[k + 2].Text : toks[k + 2].Text;
+				string tableName = head.Last(t => t.IsName).Kind == TokKind.Word ? ctx.Catalog.Fix(table) ?? table : table;
 				int after = ReadType(toks, k + 3, out var name, out var size, out var scale);
-				string pg = PgType(name, size, scale, true);
-				result.Add(Raw("ALTER COLUMN")); result.Add(column);
-				result.Add(Raw($"TYPE {pg} USING")); result.Add(column); result.Add(Raw($"::{pg}", false));
-				var rest = toks.Skip(after).ToList();
-				if (rest.Count >= 2 && rest[0].Is("NOT") && rest[1].Is("NULL")) { result.Add(Raw(", ALTER COLUMN", false)); result.Add(column); result.Add(Raw("SET NOT NULL")); }
-				else if (rest.Count >= 1 && rest[0].Is("NULL")) { result.Add(Raw(", ALTER COLUMN", false)); result.Add(column); result.Add(Raw("DROP NOT NULL")); }
+				var tail = toks.Skip(after).ToList();
+				string target = $"ALTER TABLE dbo.{QuoteName(tableName)} ALTER COLUMN {QuoteName(column)}";
+				if (tail.Count >= 2 && tail[0].Is("NOT") && tail[1].Is("NULL")) extra.Add(target + " SET NOT NULL");
+				else if (tail.Count >= 1 && tail[0].Is("NULL")) extra.Add(target + " DROP NOT NULL");
+				Replace(toks, new List<Tok> { Raw($"SELECT dbo.alter_column_type({Literal(tableName)}, {Literal(column)}, {Literal(PgType(name, size, scale, true))})") });
+				return;
 			}
 			else result.AddRange(toks.Skip(k));
 			Replace(toks, result);
@@ -532,9 +535,20 @@ static class TSql
 		}
 		if (toks[0].Is("TRUNCATE"))
 			toks.Add(Raw("RESTART IDENTITY"));
+		if (toks[0].Is("CREATE") && toks[1].Is("VIEW"))
+			QuoteNewNames(toks, 2, toks.FindIndex(t => t.Is("AS") || t.IsSym("(")));
 	}
 
 	static void Replace(List<Tok> toks, List<Tok> with) { toks.Clear(); toks.AddRange(with); }
+	static string Literal(string s) => "'" + s.Replace("'", "''") + "'";
+	static string QuoteName(string s) => "\"" + s.Replace("\"", "\"\"") + "\"";
+
+	/// <summary>A name being created keeps the case it is written in.</summary>
+	static void QuoteNewNames(List<Tok> toks, int from, int to)
+	{
+		for (int i = from; i < to && i < toks.Count; i++)
+			if (toks[i].Kind == TokKind.Word && !toks[i].Is("dbo")) toks[i] = new Tok(TokKind.Quoted, toks[i].Text, toks[i].Space);
+	}
 
 	/// <summary>A table constraint without CLUSTERED, ASC/DESC in key lists, WITH (...) and ON [filegroup].</summary>
 	static List<Tok> Constraint(List<Tok> item)
@@ -560,6 +574,7 @@ static class TSql
 	/// <summary>A column: its type in PostgreSQL's words, IDENTITY as an identity column, rowversion kept by a trigger.</summary>
 	static List<Tok> ColumnDefinition(List<Tok> item, string table, List<string> extra)
 	{
+		QuoteNewNames(item, 0, 1);
 		var result = new List<Tok> { item[0] };
 		if (item.Count < 2) return result;
 		if (item[1].Is("AS")) throw Unsupported("computed column");
@@ -661,8 +676,9 @@ static class TSql
 	/// Names in PostgreSQL's quotes with the case the database has them in: [x] always, bare names that are
 	/// tables, views or columns of the database, and bare aliases (AS Total). Statements on the system views are left alone.
 	/// </summary>
-	static void RewriteNames(List<Tok> toks, Catalog catalog)
+	static void RewriteNames(List<Tok> toks, IRewriteContext ctx)
 	{
+		Catalog catalog = null;
 		// a.b.c and a..c: the database part goes
 		for (int i = 0; i + 3 < toks.Count; i++)
 		{
@@ -679,17 +695,19 @@ static class TSql
 		for (int i = 0; i < toks.Count; i++)
 		{
 			var t = toks[i];
-			if (t.Kind == TokKind.Quoted)
+			if (t.Kind == TokKind.Quoted) continue;
+			if (t.Kind != TokKind.Word || Reserved.Contains(t.Text)) continue;
+			if (i > 0 && (toks[i - 1].IsAny("CONSTRAINT", "INDEX") || (toks[i - 1].IsName && i > 1 && toks[i - 2].Is("DROP") && toks[i - 1].Is("INDEX"))))
 			{
-				if (!system) t.Text = catalog.Fix(t.Text) ?? t.Text;
+				toks[i] = new Tok(TokKind.Quoted, t.Text, t.Space);
 				continue;
 			}
-			if (t.Kind != TokKind.Word || Reserved.Contains(t.Text)) continue;
 			bool call = i + 1 < toks.Count && toks[i + 1].IsSym("(") && !(i > 0 && toks[i - 1].IsAny("INTO", "TABLE", "REFERENCES", "ON", "VIEW", "JOIN", "FROM", "UPDATE"));
 			if (call) continue;
 			if (aliases.TryGetValue(t.Text, out var alias)) { toks[i] = new Tok(TokKind.Quoted, alias, t.Space); continue; }
 			if (system) continue;
 			if (i >= 2 && toks[i - 1].IsSym(".") && toks[i - 2].IsAny("sys", "information_schema", "pg_catalog")) continue;
+			catalog ??= ctx.Catalog;
 			if (catalog.Fix(t.Text) is string fixedName) toks[i] = new Tok(TokKind.Quoted, fixedName, t.Space);
 		}
 	}

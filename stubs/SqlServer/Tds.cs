@@ -267,6 +267,7 @@ sealed class TdsType
 			case Flt8: t.Code = FltN; t.Length = 8; break;
 			case Money: t.Code = MoneyN; t.Length = 8; break;
 			case Money4: t.Code = MoneyN; t.Length = 4; break;
+			case MoneyN: t.Length = r.Byte(); break;
 			case DateTime: t.Code = DateTimN; t.Length = 8; break;
 			case DateTim4: t.Code = DateTimN; t.Length = 4; break;
 			case Date: break;
@@ -276,9 +277,10 @@ sealed class TdsType
 			case BigVarBinary: case BigBinary: t.Length = r.UShort(); break;
 			case Text: case NText: t.Length = r.Int(); t.Collation = r.Bytes(5); break;
 			case Image: t.Length = r.Int(); break;
-			case IntN: case BitN: case FltN: case MoneyN: case DateTimN: case Guid: t.Length = r.Byte(); break;
+			case IntN: case BitN: case FltN: case DateTimN: case Guid: t.Length = r.Byte(); break;
 			default: throw new SqlError(8016, $"The incoming tabular data stream (TDS) remote procedure call (RPC) protocol stream is incorrect. Type 0x{t.Code:X2} is not supported.");
 		}
+		if (t.Code == MoneyN) t.Scale = 4;
 		return t;
 	}
 

@@ -20,7 +20,7 @@ namespace ValleBex
 		
 		private int _CompanyID;
 		
-		private System.Nullable<System.DateTime> _RestoreDate;
+		private System.DateTime _RestoreDate;
 		
 		private EntityRef<Company> _Company;
 		
@@ -32,7 +32,7 @@ namespace ValleBex
 	partial void OnIDChanged();
 	partial void OnCompanyIDChanging(int value);
 	partial void OnCompanyIDChanged();
-	partial void OnRestoreDateChanging(System.Nullable<System.DateTime> value);
+	partial void OnRestoreDateChanging(System.DateTime value);
 	partial void OnRestoreDateChanged();
 	#endregion
 		
@@ -86,8 +86,8 @@ namespace ValleBex
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RestoreDate", DbType="DateTime")]
-		public System.Nullable<System.DateTime> RestoreDate
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_RestoreDate", DbType="DateTime NOT NULL")]
+		public System.DateTime RestoreDate
 		{
 			get
 			{

@@ -18,6 +18,8 @@ namespace ValleBex
 		
 		private int _ID;
 		
+		private string _DatabaseVersion;
+		
 		private System.Nullable<bool> _DigitalArchiveValidateUsedSpace;
 		
 		private System.Nullable<decimal> _DigitalArchiveEachLincensedSpaceInGB;
@@ -36,6 +38,8 @@ namespace ValleBex
 	partial void OnCreated();
 	partial void OnIDChanging(int value);
 	partial void OnIDChanged();
+	partial void OnDatabaseVersionChanging(string value);
+	partial void OnDatabaseVersionChanged();
 	partial void OnDigitalArchiveValidateUsedSpaceChanging(System.Nullable<bool> value);
 	partial void OnDigitalArchiveValidateUsedSpaceChanged();
 	partial void OnDigitalArchiveEachLincensedSpaceInGBChanging(System.Nullable<decimal> value);
@@ -71,6 +75,26 @@ namespace ValleBex
 					this._ID = value;
 					this.SendPropertyChanged("ID");
 					this.OnIDChanged();
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DatabaseVersion", DbType="NVarChar(50)")]
+		public string DatabaseVersion
+		{
+			get
+			{
+				return this._DatabaseVersion;
+			}
+			set
+			{
+				if ((this._DatabaseVersion != value))
+				{
+					this.OnDatabaseVersionChanging(value);
+					this.SendPropertyChanging();
+					this._DatabaseVersion = value;
+					this.SendPropertyChanged("DatabaseVersion");
+					this.OnDatabaseVersionChanged();
 				}
 			}
 		}

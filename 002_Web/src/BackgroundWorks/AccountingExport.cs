@@ -108,7 +108,7 @@ namespace Web.BackgroundWorks
                             email.From = generalConfiguration.EmailFromAddress;
                             email.To = automaticAccounting.Email;
                             email.Subject = Resource.GetFormatedString("AutomaticAccountingEmailSubject", Company.ComercialDesignation, accountingBF.AccountingExportLog.StartDate.ToShortDateString(), accountingBF.AccountingExportLog.EndDate.ToShortDateString());
-                            email.IsHTML = generalConfiguration.EmailMessageType == (byte)EmailTools.cEmailMessage.eEmailMessageType.HTML;
+                            email.IsHTML = generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML;
 
                             //Create Email Body
                             var url = automaticAccounting.ApplicationURL.Trim();
@@ -128,10 +128,10 @@ namespace Web.BackgroundWorks
                                 {
                                     if (!url.EndsWith("/")) url += "/";
 
-                                    string downloadLink = $"{url}download.aspx?companyNumber={Company.Number}&type={(byte)Global.eFileClassType.AccountingExportLog}&ID={accountingBF.AccountingExportLog.ID}";
+                                    string downloadLink = $"{url}download.aspx?companyNumber={Company.Number}&type={(byte)eDownloadType.Accounting}&ID={accountingBF.AccountingExportLog.ID}";
                                     string htmlDownloadLink = string.Format("<a href='{0}'>{1}</a>", downloadLink, accountingBF.AccountingExportLog.Filename);
 
-                                    body = Resource.GetFormatedString("AutomaticAccountingEmailBodyWithLink", Company.ComercialDesignation, accountingBF.AccountingExportLog.StartDate.ToShortDateString(), accountingBF.AccountingExportLog.EndDate.ToShortDateString(), generalConfiguration.EmailMessageType == (byte)EmailTools.cEmailMessage.eEmailMessageType.HTML ? htmlDownloadLink : downloadLink);
+                                    body = Resource.GetFormatedString("AutomaticAccountingEmailBodyWithLink", Company.ComercialDesignation, accountingBF.AccountingExportLog.StartDate.ToShortDateString(), accountingBF.AccountingExportLog.EndDate.ToShortDateString(), generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML ? htmlDownloadLink : downloadLink);
                                 }
                             }
                             else if (result == eAccountingInterfaceExportResult.NoContent)
@@ -145,7 +145,7 @@ namespace Web.BackgroundWorks
                             // Line breaks are turned into <br /> for HTML mail; removing "\r"
                             // first keeps a CRLF from producing a stray carriage return next to
                             // each break.
-                            if (generalConfiguration.EmailMessageType == (byte)EmailTools.cEmailMessage.eEmailMessageType.HTML)
+                            if (generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML)
                             {
                                 body = body.Replace("\r", ""); //to improve performance
                                 body = body.Replace("\n", "<br />");

@@ -107,7 +107,7 @@ namespace Web.BackgroundWorks
                                                 ApplicationDate = System.DateTime.Now,
                                                 Subject = Resource.GetFormatedString("AutomaticInventoryErrorSubject", warehouseCode),
                                                 Body = Resource.GetFormatedString("AutomaticInventoryErrorBody", warehouseCode) + "<br /><br />" + eventLogBody,
-                                                LogType = (byte)Web.Global.eEventLogType.AutomaticInventoryCreation,
+                                                LogType = (short)LogTools.eType.Warning,
                                                 UserAccountID = automaticInventory.UserAccountID,
                                             };
 

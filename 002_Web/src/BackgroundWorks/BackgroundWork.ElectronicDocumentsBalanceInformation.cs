@@ -5,7 +5,6 @@ using System.Text;
 using Web.BusinessFunctions;
 
 using DorneTia;
-using DevExpress.Data.Linq.Helpers;
 using Microsoft.IdentityModel.Tokens;
 using static Web.ResourceTools;
 using static Web.Global;
@@ -109,7 +108,7 @@ namespace Web.BackgroundWorks
                         {
                             emailBody += Resource.GetString("GenericEmailFooter");
 
-                            if (generalConfiguration.EmailMessageType == (byte)EmailTools.eEmailMessageType.HTML)
+                            if (generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML)
                             {
                                 emailBody = emailBody.AsHTML();
                             }
@@ -120,7 +119,7 @@ namespace Web.BackgroundWorks
                                 To = electronicDocumentsConfiguration.BalanceInformationEmail,
                                 Subject = emailSubject,
                                 Body = emailBody,
-                                IsHTML = generalConfiguration.EmailMessageType == (byte)EmailTools.eEmailMessageType.HTML
+                                IsHTML = generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML
                             };
 
                             // The date is saved before sending, so a failed send still counts as

@@ -60,7 +60,7 @@ namespace Web.BackgroundWorks
                             BFElectronicPayment electronicPayment = new BFElectronicPayment(CompanyDatabase, Resource, ApplicationInfo, Company, logActionMethod);
                             // Each item gets its own processor; an exception from any item ends
                             // the loop and skips the rest until the next run.
-                            electronicPayment.ProcessQueue(ApplicationInfo.Registration.SerialNumber, dhepq.ID, (eElectronicPaymentStatus)dhepq.Status);
+                            electronicPayment.ProcessQueue(ApplicationInfo.Registration.SerialNumber, dhepq.ID, (eElectronicPaymentStatus)dhepq.Status, null);
                         }
                     }
                 }

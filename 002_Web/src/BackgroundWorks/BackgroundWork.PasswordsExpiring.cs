@@ -92,7 +92,7 @@ namespace Web.BackgroundWorks
                                     To = toEmail,
                                     Subject = "",
                                     Body = "",
-                                    IsHTML = generalConfiguration.EmailMessageType == (byte)EmailTools.eEmailMessageType.HTML
+                                    IsHTML = generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML
                                 };
 
                                 email.Subject = Resource.GetFormatedString("BackgroundWorkEmailSubjectUserAccountPasswordExpiring", Company.ComercialDesignation, ua.UserLogin, ua.PasswordExpirationDate.Value.ToShortDateString());

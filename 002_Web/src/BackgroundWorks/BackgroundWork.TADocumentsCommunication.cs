@@ -103,7 +103,7 @@ namespace Web.BackgroundWorks
                                         ApplicationDate = DateTime.Now,
                                         Subject = Resource.GetString("TributaryAuthorityDocumentsCommunication"),
                                         Body = Resource.GetString("TributaryAuthorityDocumentCommunicationError") + "<br /><br />" + result.ErrorMessageExtended,
-                                        LogType = (short)eLogEntryType.TributaryAuthorityCommunication,
+                                        LogType = (short)LogTools.eType.WebserviceCallError,
                                         UserAccountID = currDocumentHeaderTAQueue.DocumentHeader.UserAccountID
                                     };
                                     CompanyDatabase.EventLogs.InsertOnSubmit(eventLog);
@@ -141,7 +141,7 @@ namespace Web.BackgroundWorks
                                         To = generalConfiguration.TAComercialEmailToReportWarnings,
                                         Subject = "",
                                         Body = "",
-                                        IsHTML = generalConfiguration.EmailMessageType == (byte)EmailTools.eEmailMessageType.HTML
+                                        IsHTML = generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML
                                     };
 
                                     email.Subject = Resource.GetFormatedString("BackgroundWorkEmailSubjectProblemCommunicatingDocument", currDocumentHeaderTAQueue.DocumentHeader.DocumentType.Code + document.GetDocumentNumberInVisualFormat(certificationCountry, currDocumentHeaderTAQueue.DocumentHeader), currDocumentHeaderTAQueue.DocumentHeader.DocumentDate.ToShortDateString(), Company.ComercialDesignation);

@@ -51,7 +51,7 @@ namespace Web.BackgroundWorks
                                 {
                                     log($"Communicate Cape Verde document - DocumentHeaderID: {queue.DocumentHeaderID} - Try {queue.NumberOfRetries + 1}/{10}");
 
-                                    var communication = new Communication(CompanyDatabase, Resource, ApplicationInfo, Company, new Communication.cDocument { DocumentHeaderID = queue.DocumentHeaderID, IssueReasonCode = queue.IssueReasonCode, IssueReasonDescription = queue.IssueReasonDescription, CVReceiverTypeCode = queue.CVReceiverTypeCode });
+                                    var communication = new Communication(CompanyDatabase, Resource, ApplicationInfo, Company, new Communication.cDocument { DocumentHeaderID = queue.DocumentHeaderID, IssueReasonCode = queue.IssueReasonCode, IssueReasonDescription = queue.IssueReasonDescription, CVReceiverTypeCode = queue.CVReceiverTypeCode }, null, true);
                                     communication.ParallelProcessDocument();
                                     while (!communication.Finished())
                                     {

@@ -35,7 +35,7 @@ namespace Web.BackgroundWorks
                     ElectronicDocumentsConfiguration electronicDocumentsConfiguration = CompanyDatabase.ElectronicDocumentsConfigurations.SingleOrDefault();
                     // A provider set to NoCommunication turns off sending even when the queue is
                     // not empty.
-                    if (electronicDocumentsConfiguration != null && electronicDocumentsConfiguration.Provider != (byte)CryptographyTools.eProviderType.NoCommunication)
+                    if (electronicDocumentsConfiguration != null && electronicDocumentsConfiguration.Provider != (byte)eElectronicDocumentsProvider.None)
                     {
                         var country = CompanyDatabase.Countries.Single(c => c.ID == Company.CountryID);
 

@@ -1,4 +1,3 @@
-using EmailTools;
 using System;
 using System.Linq;
 using DorneTia;
@@ -71,13 +70,13 @@ namespace Web.BackgroundWorks
                         // A decrypted address can still be empty; such groups get no email.
                         if (!string.IsNullOrEmpty(email))
                         {
-                            cEmailMessage emailMessage = new cEmailMessage()
+                            EmailTools.cEmailMessage emailMessage = new EmailTools.cEmailMessage()
                             {
                                 From = generalConfiguration.EmailFromAddress,
                                 To = email,
                                 Subject = "",
                                 Body = "",
-                                IsHTML = generalConfiguration.EmailMessageType == EmailMessageTypes.HTML
+                                IsHTML = generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML
                             };
                             emailMessage.Subject = Resource.GetFormatedString("BackgroundWorkEmailSubjectUserGroupAccountsBeingBlocked", Company.ComercialDesignation, item.Key.Designation);
                             string accounts = "";
@@ -88,7 +87,7 @@ namespace Web.BackgroundWorks
                                 accounts += Resource.GetFormatedString("BackgroundWorkEmailBodyUserGroupAccountsBeingBlockedAccount", account.UserLogin, account.UserName, account.AccessBlockingDate.Value.ToShortDateString()) + "<br />";
                             }
                             emailMessage.Body = Resource.GetFormatedString("BackgroundWorkEmailBodyUserGroupAccountsBeingBlocked", Company.ComercialDesignation, item.Key.Designation, accounts);
-                            EmailTools.EmailTools.SendEmail(new LogTools(CompanyDatabase), CompanyDatabase, null, null, emailMessage, Company);
+                            EmailTools.SendEmail(new LogTools(CompanyDatabase), CompanyDatabase, null, null, emailMessage, Company);
                         }
                     }
                     catch (Exception ex)

@@ -415,7 +415,7 @@ namespace Web.BusinessFunctions
             {
                 this.ProcessingInfo.Status = eProcessingStatus.ErrorCreatingDirectory;
                 this.ErrorMessage = ex.Message;
-                this.AccountingExportLog.ExportResult = (byte)Global.cAccountingExportResult.ErrorCreatingDirectory;
+                this.AccountingExportLog.ExportResult = (byte)eAccountingInterfaceExportResult.Exception;
             }
 
             if (this.CanContinue(this.ProcessingInfo.Status))
@@ -545,7 +545,7 @@ namespace Web.BusinessFunctions
 
                     this.AccountingExportLog.ContentSizeInBytes = AccountingExportLog.FileContent.Length;
 
-                    this.AccountingExportLog.ExportResult = (byte)Global.cAccountingExportResult.FileExportedSuccssfully;
+                    this.AccountingExportLog.ExportResult = (byte)eAccountingInterfaceExportResult.AllOk;
 
                     // Success is reported as Processing, which CanContinue accepts. Callers see
                     // the end result in AccountingExportLog.ExportResult, not here.
@@ -554,12 +554,12 @@ namespace Web.BusinessFunctions
                 else
                 {
                     this.ProcessingInfo.Status = eProcessingStatus.WithoutInformationOnSelectedPeriod;
-                    this.AccountingExportLog.ExportResult = (byte)Global.cAccountingExportResult.NoInformation;
+                    this.AccountingExportLog.ExportResult = (byte)eAccountingInterfaceExportResult.NoContent;
                 }
             }
             else if (this.ProcessingInfo.Status == eProcessingStatus.Canceled)
             {
-                this.AccountingExportLog.ExportResult = (byte)Global.cAccountingExportResult.Canceled;
+                this.AccountingExportLog.ExportResult = (byte)eAccountingInterfaceExportResult.Canceled;
             }
 
             this.CompanyDatabase.AccountingExportLogs.InsertOnSubmit(this.AccountingExportLog);

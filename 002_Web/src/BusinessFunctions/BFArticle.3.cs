@@ -5,10 +5,8 @@ using DorneTia;
 using System.Data;
 using Web.MTransactions;
 using Web.ReportTools;
-using Web.StockDocumentHelpers;
 using System.Web.Profile;
 using System.Web;
-using Web.Properties;
 
 namespace Web.BusinessFunctions
 {

@@ -9,6 +9,12 @@ namespace Web.BusinessFunctions
 {
     public partial class BFArticle
     {
+        public enum ePriceCostCalculationType
+        {
+            ComponentsWithVariablePrices = 0,
+            ComponentsWithVariableCosts = 1
+        }
+
         private DorneTia.DorneTiaDataContext CompanyDatabase;
         private DorneTia.GeneralConfiguration generalConfiguration;
         private BFCalculation.cGenericCalculationReturn calculationReturn;

@@ -270,9 +270,9 @@ namespace Web.BusinessFunctions
                     Location = defaultSoftwareCompany.Location,
                     CountryID = 0,
                     ZipCode = defaultSoftwareCompany.ZipCode,
-                    SAFTLocation = (byte)cCompany.eSAFTLocation.Default,
+                    SAFTLocation = (byte)eSAFTLocation.NotDefined,
                     UseDefaultServerConnection = true,
-                    ServerAuthenticationType = (byte)ValleBex.Company.eServerAuthenticationType.SQLServerWinMax4,
+                    ServerAuthenticationType = Convert.ToByte(Global.GetConfigAppSettings("ServerAuthenticationType")),
                     ServerAddress = "",
                     ServerUsername = "",
                     ServerPassword = "",
@@ -368,7 +368,7 @@ namespace Web.BusinessFunctions
                         electronicDocumentsConfiguration = CompanyDatabase.ElectronicDocumentsConfigurations.FirstOrDefault();
                         if (electronicDocumentsConfiguration != null)
                         {
-                            if (electronicDocumentsConfiguration.Provider != (byte)cElectronicDocumentsConfiguration.eProvider.NoProvider)
+                            if (electronicDocumentsConfiguration.Provider != eElectronicDocumentsProvider.None.AsByte())
                             {
                                 return true;
                             }

@@ -1,4 +1,4 @@
-using cApplicationInfo;
+using static Web.cApplicationInfo;
 using System;
 using System.IO;
 using System.Linq;
@@ -204,7 +204,7 @@ namespace Web.BusinessFunctions
 				// The folder is the four-digit document year followed by the document header ID.
 				// Files that cannot be deleted are skipped, after which the directory delete fails
 				// and the method returns false.
-				DirectoryInfo directoryInfo = new DirectoryInfo(PathTools.GetDynamicContentDiskPath(PathTools.eContentType.DocumentsDigitalArchive, companyNumber, new string[] { string.Format("{0:0000}", documentYear), string.Format("{0}", documentHeaderID) }));
+				DirectoryInfo directoryInfo = new DirectoryInfo(PathTools.GetDynamicContentDiskPath(PathTools.eContentType.DocumentsDigitalArchive, companyNumber, new string[] { string.Format("{0:0000}", documentYear), string.Format("{0}", documentHeaderID) }, ""));
 				if (directoryInfo.Exists)
 				{
 					FileInfo[] fileInfoList = directoryInfo.GetFiles();
@@ -505,7 +505,7 @@ namespace Web.BusinessFunctions
 					if (saftExportLog.IsFileAvailable)
 					{
 						// Delete file in the disk
-						if (saftExportLog.ExportPeriod != (byte)ValleBex.SAFTExportLog.ePeriod.Month)
+						if (saftExportLog.ExportPeriod != (byte)DorneTia.SAFTExportLog.ePeriod.Monthly)
 						{
 							string filePath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.ExportsSAFT, companyNumber, new string[] { string.Format("{0:0000}", saftExportLog.StartDate.Year) }, saftExportLog.Filename);
 							if (File.Exists(filePath))

@@ -15,6 +15,16 @@ namespace Web.BusinessFunctions
     /// </summary>
     public partial class BFDocument
     {
+        public enum eCopyDocumentDetailResult
+        {
+        }
+
+        public enum eCopyDocumentDetails
+        {
+            AllOk = 0,
+            Exception = 1
+        }
+
         private DorneTiaDataContext CompanyDatabase;
         private GeneralConfiguration _generalConfiguration;
 

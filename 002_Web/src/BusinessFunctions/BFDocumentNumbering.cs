@@ -1,9 +1,7 @@
-using Globals;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Entities;
 using DorneTia;
 
 namespace Web.BusinessFunctions {

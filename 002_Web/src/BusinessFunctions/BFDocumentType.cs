@@ -7,7 +7,6 @@ using DorneTia;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 using Web.ReportTools;
-using DorneTia.ConstantValues;
 using Global = Web.Global;
 
 namespace Web.BusinessFunctions

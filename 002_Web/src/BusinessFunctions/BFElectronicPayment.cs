@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using DorneTia;
-using static cApplicationInfo;
+using static Web.cApplicationInfo;
 
 namespace Web.BusinessFunctions
 {

@@ -10,6 +10,12 @@ namespace Web.BusinessFunctions
 {
     public partial class BFEndOfDay
     {
+        public enum eEndOfDayProgressType
+        {
+            FinishedWithSuccess = 0,
+            FinishedWithError = 1
+        }
+
         public class cShared
         {
             public cResource Resource;

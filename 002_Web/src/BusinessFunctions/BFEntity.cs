@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 using Web.ReportTools;
-using static Peltetor4.Utility.ResourceTools;
+using static Web.ResourceTools;
 
 namespace Web.BusinessFunctions
 {

@@ -1,41 +1,15 @@
-using DataLayer;
-using GeneralStructs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 using System.Xml;
 using System.Xml.Schema;
-using Web.MArticles;
-using Web.MAttributes;
-using Web.MCompanyInformation;
-using Web.MConfigurations;
-using Web.MCountries;
-using Web.MDiscounts;
-using Web.MDocuments;
-using Web.MPrinting;
-using Web.MTaxes;
 using Web.MTransactions;
-using Web.MWarehouses;
-using Web.Services;
 using DorneTia;
-using Web.Models.Invoices;
-using Web.Models.ICM;
-using Web.BusinessFunctions.ICM;
-using Web.MBusinessEntities;
-using Web.MItemMatrixes;
 using System.Runtime.ConstrainedExecution;
-using Web.Services.CAE;
 using System.Data.SqlClient;
-using DorneTia.Models.TransportDocuments;
-using DorneTia.Models.Taxes;
-using Web.Models.Taxes;
 using Newtonsoft.Json.Linq;
 using static System.Collections.Specialized.BitVector32;
-using Web.MConnectorOnLine;
-using DevExpress.Data.Filtering;
-using Web.BusinessFunctions.WebTaxesReports;
-using DorneTia.Models.Configurations;
 
 
 namespace Web.BusinessFunctions

@@ -380,7 +380,7 @@ namespace Web.BusinessFunctions
             // Validation runs on the serialized OuterXml, not on the DOM, so it sees exactly the
             // text a receiver would get. A result of AllOk is the only case where the file matches
             // the schema.
-            if (xmlTools.Validate(eXMLValidationContentType.XMLContent, xmlDoc.OuterXml, Global.Path.Disk.XSD.Winmax4Document, false, null))
+            if (xmlTools.Validate(eXMLValidationContentType.XMLContent, xmlDoc.OuterXml, Global.Path.Disk.XSD.Document, false, null))
             {
                 result = eExportDocumentToXMLDocumentResult.AllOk;
             }

@@ -3,7 +3,6 @@ using System.Data.Linq;
 using System.Linq;
 using System.Web;
 using System.Xml;
-using WinmaxCommon;
 using System.Linq.Expressions;
 
 namespace Web.BusinessFunctions

@@ -5,25 +5,15 @@ using System.Xml.Schema;
 using System.Text;
 using System.Net.Http;
 
-using VelteVia.Security;
 
 using Version = System.Version;
 
-using VelteVia.Databases;
 using System.Data;
 using System.Linq;
 
 using Newtonsoft.Json;
 
-using Web.DataLayer.Databases;
-using Web.DataLayer.Databases.Files.Certification.Models;
 
-using Folder = VelteVia.Databases.Deprecated.DataBase.Folder;
-using Document = VelteVia.Databases.Deprecated.DataBase.Document;
-using Notification = VelteVia.Databases.Deprecated.DataBase.Notification;
-using eNotificationType = VelteVia.Databases.Deprecated.DataBase.eNotificationType;
-using eTypeOperation = VelteVia.Databases.Deprecated.DataBase.eTypeOperation;
-using Web.BusinessFunctions.Globalization.Constants;
 
 #endregion
 

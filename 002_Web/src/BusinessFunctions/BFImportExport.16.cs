@@ -13,13 +13,9 @@ using ValleBex;
 using DorneTia;
 using Web.API.Controller;
 using Web.API.Model;
-using Web.General;
 using static Web.WebUIBaseDefinitions;
-using WebUIBasePage;
-using WebUIPageHeaderElements;
-using WebUIPageInternalContainers;
-using WebUIPageInternalFormElements;
-using static Global;
+using static Web.WebUIBasePage;
+using static Web.Global;
 
 namespace Web.BusinessFunctions
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Web.UI.WebControls;
-using ExtensionMethods;
 using DorneTia;
 using ValleBex;
 

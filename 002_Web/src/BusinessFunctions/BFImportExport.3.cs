@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.Remoting.Metadata.W3cXsd2001;
 using DorneTia;
-using Web.UXElementsLibrary;
-using Peltetor4DevLibrary;
 
 namespace Web.BusinessFunctions
 {

@@ -7,8 +7,7 @@ using System.Text;
 using System.Transactions;
 using System.Xml;
 using DorneTia;
-using DorneTia.WEB;
-using Resource = ResourceTools.cResource;
+using Resource = Web.ResourceTools.cResource;
 
 namespace Web.BusinessFunctions
 {

@@ -9,7 +9,6 @@ using System.IO;
 using System.Xml;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
-using ExportMA;
 using System.Data.Linq;
 using Web.CV;
 

@@ -7,18 +7,9 @@ using System.Text;
 using System.Xml;
 using ValleBex;
 using DorneTia;
-using AccountsTools;
 using static Web.CertificationTools;
 using static Web.ResourceTools;
-using ScheduledTasksTools;
-using Scheduler;
-using Scheduler.Model;
 using Web.EDI;
-using Web.TablesDataObjects;
-using Documents_AccountingTools;
-using Documents_CommissionsTools;
-using EBookingTools;
-using RestApiTools;
 
 namespace Web.BusinessFunctions
 {

@@ -9,7 +9,6 @@ using System.Text;
 using System.Web;
 using System.Xml;
 using Web.EDI;
-using Winmax4;
 using DorneTia;
 
 namespace Web.BusinessFunctions

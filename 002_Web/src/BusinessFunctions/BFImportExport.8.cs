@@ -16,8 +16,6 @@ using System.Transactions;
 using System.Web;
 using System.Web.Http;
 using System.Web.Security;
-using Web.DataContext;
-using Web.MCentral;
 using Web.MTransactions;
 using DorneTia;
 using ZXing.Datamatrix;

@@ -1,4 +1,3 @@
-using Web.XMLWinmax4Import.Sale;
 using Newtonsoft.Json;
 using System;
 using System.Data;
@@ -13,7 +12,6 @@ using System.Web.UI;
 using System.Web.Util;
 using System.Xml;
 using System.Xml.Xsl;
-using Web.CompanyDatabase;
 using DorneTia;
 
 namespace Web.BusinessFunctions

@@ -1,5 +1,3 @@
-using Global;
-using Web.MAttachments;
 using Web.MTransactions;
 using DorneTia;
 using System;
@@ -9,8 +7,6 @@ using ZXing;
 using ZXing.Common;
 using System.Threading;
 using System.Xml.Serialization;
-using Web.MVendors;
-using Web.MCustomers;
 using System.Data.OleDb;
 using Web.BusinessFunctions;
 
@@ -69,15 +65,15 @@ namespace Web.BusinessFunctions
 
         public static bool IsValidInventoryImportFileName(string Filename)
         {
-            return IsValidInventoryImportFileType(Global.Global.GetFileType(Filename));
+            return IsValidInventoryImportFileType(Global.GetFileType(Filename));
         }
 
-        public static bool IsValidInventoryImportFileType(Global.Global.eFileType fileType)
+        public static bool IsValidInventoryImportFileType(eFileType fileType)
         {
             switch (fileType)
             {
-                case Global.Global.eFileType.xls:
-                case Global.Global.eFileType.xlsx:
+                case eFileType.XLS:
+                case eFileType.XLSX:
                     return true;
 
                 default:

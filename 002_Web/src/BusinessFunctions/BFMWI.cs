@@ -1,4 +1,3 @@
-using DevExpress.Web.Internal;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;

@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web.UI.WebControls;
-using ActiveReports.Document;
+using DataDynamics.ActiveReports.Document;
 using Web;
 using DorneTia;
 

@@ -1,10 +1,6 @@
 namespace Web.BusinessFunctions {
-    using ActiveReportsLib;
     using static Web.CertificationTools;
     using DevExpress.Web;
-    using Infraestructure.Util.Printing;
-    using HtmlWorkerLib;
-    using Infraestructure.Mediators;
     using Newtonsoft.Json.Linq;
     using System;
     using System.Data.Linq;

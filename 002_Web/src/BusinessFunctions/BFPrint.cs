@@ -1,9 +1,8 @@
 namespace Web.BusinessFunctions
 {
-    using ActiveReports;
-    using ActiveReports.Document;
+    using DataDynamics.ActiveReports;
+    using DataDynamics.ActiveReports.Document;
     using DorneTia;
-    using Web.DevExpress;
     using static InternalReports;
     using Newtonsoft.Json;
     using System;

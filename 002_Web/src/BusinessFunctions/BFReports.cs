@@ -1,8 +1,5 @@
-using Common.ReportsUtils;
-using DevExpress.Utils;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SAFTExport;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -12,9 +9,6 @@ using System.Transactions;
 using System.Web.UI;
 using DorneTia;
 using static Web.ResourceTools;
-using CommonDatabaseUtils;
-using CommonConstants;
-using PeltetorService;
 using System.Web;
 using static Web.CertificationTools;
 using System.Data.Common;
@@ -29,6 +23,13 @@ namespace Web.BusinessFunctions
     /// </summary>
     public class BFReports
     {
+        public enum eOrderByCriteria
+        {
+            Code = 0,
+            Designation = 1,
+            TaxPayerID = 2
+        }
+
         DorneTiaDataContext companyDatabase;
         private ResourceTools.cResource resource;
 

@@ -1,4 +1,3 @@
-using Common.GlobalConstants;
 using System.Data.SqlClient;
 using System.Linq;
 using DorneTia;

@@ -86,7 +86,7 @@ namespace Web.BusinessFunctions
                 // The control ID embeds the row ID so each row's drop-down is distinct on the
                 // page; IDs come from LastID and are unique within one list.
                 ddlProcessStatus.ID = "ddlProcessStatus" + ID.ToString();
-                ddlProcessStatus.Width = new Unit(120, UnitType.Pixel);
+                ddlProcessStatus.Width = new System.Web.UI.WebControls.Unit(120, UnitType.Pixel);
                 ddlProcessStatus.CssClass = "cFormDropDown";
                 ddlProcessStatus.Items.Add(new ListItem(Page.Resource.GetString("SettlementProcessStatusDontProcess"), ((byte)eSettlementProcessStatus.DontProcess).ToString()));
                 ddlProcessStatus.Items.Add(new ListItem(Page.Resource.GetString("SettlementProcessStatusPostPone"), ((byte)eSettlementProcessStatus.PostPone).ToString())); 

@@ -1,7 +1,4 @@
-using DatabaseEntities;
-using GenericQRCode;
 using static Web.ResourceTools;
-using Resources;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;
@@ -19,24 +16,24 @@ using DorneTia;
 using ValleBex;
 using ZXing;
 using ZXing.QrCode;
-using static CertificationTools;
+using static Web.CertificationTools;
 using static Web.BusinessFunctions.BFTaxAuthority;
 using static Web.BusinessFunctions.BFTaxAuthority.cFinalizeSerieResult;
 using static Web.BusinessFunctions.BFTaxAuthority.DuplicatedSerialsSettings;
 using static Web.MFiles.DocumentSerialDocumentTypesEdit;
-using static WebUIBaseDefinitions;
+using static Web.WebUIBaseDefinitions;
 
 namespace Web.BusinessFunctions
 {
   public partial class BFTaxAuthority
   {
     private readonly DorneTiaDataContext CompanyDatabase;
-    private readonly GeneralConfiguration generalConfiguration;
+    private readonly DorneTia.GeneralConfiguration generalConfiguration;
     private Company company;
     private CertificationTools.eCertificationCountry certificationCountry;
     private TACommunicationResult LastResult;
 
-    public BFTaxAuthority(DorneTiaDataContext Database, Company company, eCertificationCountry certificationCountry, GeneralConfiguration generalConfiguration)
+    public BFTaxAuthority(DorneTiaDataContext Database, Company company, eCertificationCountry certificationCountry, DorneTia.GeneralConfiguration generalConfiguration)
     {
       CompanyDatabase = Database;
       this.company = company;
@@ -635,6 +632,54 @@ namespace Web.BusinessFunctions
       return result;
     }
 
+    /// <summary>
+    /// Links each serial listed by the tax authority to the local document serial that renders
+    /// it (the ATCUD form of the serial for a document type with the same SAF-T code, in the
+    /// year the serial started). Serials no local serial renders keep no link: they were not
+    /// issued by this program.
+    /// </summary>
+    private void AssignDocumentSerial(eCertificationCountry certificationCountry, ref List<SerialInfo> serialInfos)
+    {
+      BFDocument bfDocument = new BFDocument(CompanyDatabase, generalConfiguration);
+      var candidates = (from ds in CompanyDatabase.DocumentSerials
+                        join dts in CompanyDatabase.DocumentTypeSerials on ds.ID equals dts.DocumentSerialID
+                        join dt in CompanyDatabase.DocumentTypes on dts.DocumentTypeID equals dt.ID
+                        where dt.SAFTCode != null && dt.SAFTCode != ""
+                        select new { DocumentSerial = ds, DocumentType = dt }).ToList();
+      List<string> warehouseSuffixes = CompanyDatabase.Warehouses.Select(w => w.Suffix).ToList();
+      List<int> terminalCodes = CompanyDatabase.TerminalConfigurations.Select(tc => tc.Code).ToList();
+
+      foreach (SerialInfo serialInfo in serialInfos)
+      {
+        if (serialInfo.DocumentSerialID != null)
+          continue;
+
+        foreach (var candidate in candidates.Where(c => c.DocumentType.SAFTCode == serialInfo.DocumentTypeSAFTCode))
+        {
+          bool usesWarehouse = BFDocumentNumbering.DocumentSerialHasMacro(candidate.DocumentSerial, eTextMacro.SerialFormatWarehouseSuffix, eDocumentSerialFormatType.SAFT) || BFDocumentNumbering.DocumentSerialHasMacro(candidate.DocumentSerial, eTextMacro.SerialFormatWarehouseSuffix);
+          bool usesTerminal = BFDocumentNumbering.DocumentSerialHasMacro(candidate.DocumentSerial, eTextMacro.SerialFormatTerminalNumber, eDocumentSerialFormatType.SAFT) || BFDocumentNumbering.DocumentSerialHasMacro(candidate.DocumentSerial, eTextMacro.SerialFormatTerminalNumber);
+          bool found = false;
+          foreach (string warehouseSuffix in usesWarehouse ? warehouseSuffixes : new List<string> { "" })
+          {
+            foreach (int terminalCode in usesTerminal ? terminalCodes : new List<int> { 0 })
+            {
+              string serial = bfDocument.GetFormatedDocumentSerial(certificationCountry, candidate.DocumentSerial, eDocumentSerialFormatType.ATCUD, serialInfo.InitialDate.Year, candidate.DocumentType.Code, candidate.DocumentType.SAFTCode, warehouseSuffix, terminalCode, "-1");
+              if (serial == serialInfo.Serial)
+              {
+                serialInfo.DocumentSerialID = candidate.DocumentSerial.ID;
+                found = true;
+                break;
+              }
+            }
+            if (found)
+              break;
+          }
+          if (found)
+            break;
+        }
+      }
+    }
+
     public bool CheckSerialsUniqueness(WebUIBaseDefinitions page, cResource Resource, Company company, TerminalConfiguration terminalConfiguration, eCertificationCountry companyCertificationCountry, string scriptOK, LinkButton lbShowSerials, DocumentSerial editingDocumentSerial = null, List<cDocumentTypeSerial> editingDocumentSerialDocumentTypes = null)
     {
       DateTime dateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company);
@@ -658,7 +703,7 @@ namespace Web.BusinessFunctions
       {
         string _ramdomKey = MessageBox.Show(page, "WarnAboutDuplicatedSerials", "|MessageTitleAttention", Resource.GetString("WarnAboutDuplicatedSerials"), settings.DuplicatedSerialsHTML, MessageBox.eButtons.OK, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction> { new MessageBox.cResponseAction(MessageBox.eButton.OK, scriptOK), new MessageBox.cResponseAction(MessageBox.eButton.ExtraRight, lbShowSerials) });
         if (lbShowSerials != null)
-          MessageBox.SetExtraRightButtonInformation(page, _ramdomKey, Resource.GetString("ButtonOpenDocumentSerials"), new Unit(160, UnitType.Pixel));
+          MessageBox.SetExtraRightButtonInformation(page, _ramdomKey, Resource.GetString("ButtonOpenDocumentSerials"), new System.Web.UI.WebControls.Unit(160, UnitType.Pixel));
 
 
         // With duplicates present, saving is still allowed when the edited serial takes no part in

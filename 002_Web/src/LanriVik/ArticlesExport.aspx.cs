@@ -92,11 +92,11 @@ namespace Web.LanriVik
             {
                 ApplicationInfo = this.CurrentSession.ApplicationInfo,
                 CompanyCertificationCountry = this.CurrentSession.CompanyCertificationCountry,
-                WorkingDateTime = this.Global.GetCurrentWorkingDateTime(this.generalConfiguration, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Company),
+                WorkingDateTime = Global.GetCurrentWorkingDateTime(this.generalConfiguration, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Company),
                 CSVFullFilename = csvFullFilename,
                 UserAccountID = CurrentSession.UserAccount.ID,
                 Compress = this.cbCompress.Checked,
-                Encoding = this.Global.GetEncoding((eEncoding)Convert.ToByte(this.ddlEncoding.SelectedValue))
+                Encoding = Global.GetEncoding((eEncoding)Convert.ToByte(this.ddlEncoding.SelectedValue))
             };
 
             // The export runs on its own thread, so this one can poll its progress every 100 ms

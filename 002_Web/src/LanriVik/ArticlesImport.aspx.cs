@@ -114,7 +114,7 @@ namespace Web.LanriVik
             // The type is checked again on the saved path because a ZIP must be unpacked first.
             // Its CSV becomes the file to import, named with the same timestamp and terminal
             // prefix.
-            if (this.Global.GetFileType(this.importFullFileName) == eFileType.ZIP)
+            if (Global.GetFileType(this.importFullFileName) == eFileType.ZIP)
             {
                 ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 0, 0, Resource.GetString("ImportDecompressingFile"), false, false);
                 try
@@ -130,7 +130,7 @@ namespace Web.LanriVik
             // This catches a ZIP that held no CSV, or an unpacked file of the wrong type. When
             // decompression has already failed, it replaces that message and keeps the exception
             // for the log.
-            if (this.Global.GetFileType(csvFullFilename) != eFileType.CSV)
+            if (Global.GetFileType(csvFullFilename) != eFileType.CSV)
             {
                 strErrorMessage = this.Resource.GetString("ErrorImportingInvalidFileFormat");
             }
@@ -143,12 +143,12 @@ namespace Web.LanriVik
                 {
                     ApplicationInfo = this.CurrentSession.ApplicationInfo,
                     CompanyCertificationCountry = this.CurrentSession.CompanyCertificationCountry,
-                    WorkingDateTime = this.Global.GetCurrentWorkingDateTime(this.generalConfiguration, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Company),
+                    WorkingDateTime = Global.GetCurrentWorkingDateTime(this.generalConfiguration, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Company),
                     CSVFullFilename = csvFullFilename,
                     UserAccountID = CurrentSession.UserAccount.ID,
                     Update = this.cbUpdate.Checked,
                     Resource = this.CompanyResource,
-                    Encoding = this.Global.GetEncoding((eEncoding)Convert.ToByte(this.ddlEncoding.SelectedValue))
+                    Encoding = Global.GetEncoding((eEncoding)Convert.ToByte(this.ddlEncoding.SelectedValue))
                 };
 
                 // The import runs on its own thread while this one polls its progress every 100

@@ -12,7 +12,7 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
-using static Global;
+using static Web.Global;
 
 namespace Web.LanriVik
 {

@@ -322,7 +322,7 @@ namespace Web.LanriVik
         private List<cReceipt> ConvertReceiptListCurrenciesToLocalCurrency()
         {
             // Uses the first general configuration row as the source of the local currency.
-            GeneralConfiguration gc = CompanyDatabase.GeneralConfigurations.First();
+            DorneTia.GeneralConfiguration gc = CompanyDatabase.GeneralConfigurations.First();
             BFCalculation BF_Calculation = new BFCalculation(this.CompanyDatabase, gc);
             Currency localCurrency = CompanyDatabase.Currencies.Where(c => c.ID == gc.LocalCurrencyID).FirstOrDefault();
             List<GenerateSEPAFile.cReceipt> listReceiptsConverted = new List<GenerateSEPAFile.cReceipt>();

@@ -71,7 +71,7 @@ namespace Web.MFiles
 
       // The tooltip lists the allowed extensions. It is reset on every request because tooltips
       // are rebuilt here.
-      this.lblNewFilename.ToolTip = String.Format("CertificateNewFilename|{0}", Global.GetValidExtensionsExtended(Global.eDownloadType.Certificates));
+      this.lblNewFilename.ToolTip = String.Format("CertificateNewFilename|{0}", Global.GetValidExtensionsExtended(eDownloadType.Certificates));
 
       Web.Tools.ResourceTools.UpdateTooltip(this.lblNewFilename);
 
@@ -187,9 +187,9 @@ namespace Web.MFiles
         this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetFormatedString("CertificateRequiresUploadCertificateFile"), false);
       }
       // Valida a extensão a carregar
-      else if (!Global.FileHasValidExtension(Global.eDownloadType.Certificates, this.fuCertificate.FileName.ToLower()))
+      else if (!Global.FileHasValidExtension(eDownloadType.Certificates, this.fuCertificate.FileName.ToLower()))
       {
-        this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetFormatedString("CertificateInvalidCertificateFileExtension", Global.GetValidExtensionsExtended(Global.eDownloadType.Certificates)), false);
+        this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetFormatedString("CertificateInvalidCertificateFileExtension", Global.GetValidExtensionsExtended(eDownloadType.Certificates)), false);
       }
       else
       {

@@ -36,7 +36,7 @@ namespace Web.MFiles
             // Editing is allowed when no conversion was ever started, or when one was started and
             // has reached Completed. A start date with any other status locks insert, delete,
             // clone and edit.
-            this.canChange = !this.generalConfiguration.DataConvertionStartDate.HasValue|| this.generalConfiguration.DataConvertionStatus == (byte)Global.eDataConvertionStatus.Completed;
+            this.canChange = !this.generalConfiguration.DataConvertionStartDate.HasValue|| this.generalConfiguration.DataConvertionStatus == (byte)eConvertionState.Finished;
 
             this.UseVisualInterfaceFileListNumberOfRows = false;
             // Custom row count applies only when a visual interface exists, its row count is

@@ -105,8 +105,8 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                this.wucFileList1.AddExtraButton(Resource.GetString("DocumentTypeDocumentSerialsCheckAll"), "CheckAll", new Unit(120, UnitType.Pixel), (int)Global.eExtraButtonFunction.HiddenBlockAll, wucFileList.eExtraButtonAlign.Left);
-                this.wucFileList1.AddExtraButton(Resource.GetString("DocumentTypeDocumentSerialsUncheckAll"), "UncheckAll", new Unit(120, UnitType.Pixel), (int)Global.eExtraButtonFunction.HiddenBlockAll, wucFileList.eExtraButtonAlign.Left);
+                this.wucFileList1.AddExtraButton(Resource.GetString("DocumentTypeDocumentSerialsCheckAll"), "CheckAll", new Unit(120, UnitType.Pixel), wucButton.eType.Normal, wucFileList.eExtraButtonAlign.Left);
+                this.wucFileList1.AddExtraButton(Resource.GetString("DocumentTypeDocumentSerialsUncheckAll"), "UncheckAll", new Unit(120, UnitType.Pixel), wucButton.eType.Normal, wucFileList.eExtraButtonAlign.Left);
             }
 
             // The list and its checkboxes are rebuilt on every request, postbacks included, so the

@@ -88,7 +88,7 @@ namespace Web.MFiles
                 fuImportFile.SaveAs(tempFileName);
 
                 XMLTools tools = new XMLTools();
-                if (!tools.Validate(eXMLValidationContentType.XMLFilename, tempFileName, Global.Path.Disk.XSD.Winmax4DocumentTypeSignature, false, null))
+                if (!tools.Validate(eXMLValidationContentType.XMLFilename, tempFileName, Global.Path.Disk.XSD.DocumentTypeSignature, false, null))
                 {
                     MessageBox.Show(this,
                                     "DocumentTypeImportErrorValidatingXML",

@@ -128,7 +128,7 @@ namespace Web.MFiles
       try
       {
         // A missing menu, for example one already deleted elsewhere, is skipped without a message.
-        Menu menuToDelete = (from Menu in this.CompanyDatabase.Menus where Menu.ID == ID select Menu).FirstOrDefault();
+        DorneTia.Menu menuToDelete = (from Menu in this.CompanyDatabase.Menus where Menu.ID == ID select Menu).FirstOrDefault();
         if (menuToDelete != null)
         {
           // apagar ligações à ementa

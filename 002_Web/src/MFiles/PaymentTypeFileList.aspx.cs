@@ -153,7 +153,7 @@ namespace Web.MFiles {
 
                 // Every other failure is logged as fatal before the generic message is shown.
                 if (isFatalError) {
-                    this.LogTools.Add(LogTools.eType.FatalError, x.Message, this.Global.GetFormatedException(x, this.Request));
+                    this.LogTools.Add(LogTools.eType.FatalError, x.Message, Global.GetFormatedException(x, this.Request));
                 }
 
                 this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), errorMsg, false);

@@ -96,7 +96,7 @@ namespace Web.MFiles {
                     }
 
                     if (isFatalError) {
-                        this.LogTools.Add(LogTools.eType.FatalError, x.Message, this.Global.GetFormatedException(x, this.Request));
+                        this.LogTools.Add(LogTools.eType.FatalError, x.Message, Global.GetFormatedException(x, this.Request));
                     }
 
                     this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), ErrorMsg, false);

@@ -86,7 +86,7 @@ namespace Web.MFiles {
             this.ddlOpenType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("CashDrawerOpenTypeASCIISequence"), ((byte)eCashDrawerOpenType.ASCIISequence).ToString()));
             this.ddlOpenType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("CashDrawerOpenTypeFile"), ((byte)eCashDrawerOpenType.ExternalFile).ToString()));
             // Selects the stored open type in the drop-down through the safe setter.
-            this.Global.SetSafeDropdownValue(ref this.ddlOpenType, this.PeripheralsCashDrawers.OpenType);
+            Global.SetSafeDropdownValue(ref this.ddlOpenType, this.PeripheralsCashDrawers.OpenType);
             this.txtASCIIStringToOpen.Text = this.PeripheralsCashDrawers.ASCIIStringToOpen;
             this.txtFileToOpen.Text = this.PeripheralsCashDrawers.FileToOpen;
         }
@@ -142,7 +142,7 @@ namespace Web.MFiles {
                     }
 
                     if (isFatalError) {
-                        this.LogTools.Add(LogTools.eType.FatalError, x.Message, this.Global.GetFormatedException(x, this.Request));
+                        this.LogTools.Add(LogTools.eType.FatalError, x.Message, Global.GetFormatedException(x, this.Request));
                     }
 
                     this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), ErrorMsg, false);

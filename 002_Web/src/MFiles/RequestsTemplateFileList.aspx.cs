@@ -124,7 +124,7 @@ namespace Web.MFiles
 			}
 			e.Row.Cells[(int)eColumn.Download].Text =
 				string.Format("<a href='{0}' target='_blank' title='{2}'><img src='{1}download.png' border='0' /></a>",
-					string.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)Global.DownloadTypeEnum.RequestTemplate, Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID"))),
+					string.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.RequestTemplates, Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID"))),
 						CurrentSession.Style.ImagesPath, HttpUtility.HtmlEncode(DisplayFilename));
 		}
 

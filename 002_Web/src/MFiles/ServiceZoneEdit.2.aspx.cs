@@ -437,12 +437,12 @@ namespace Web.MFiles
 
             // Validators
 
-            revTipSuggestionPercentage.ValidationExpression = Globals.Global.GetValidationExpressionForNumericField(System.Threading.Thread.CurrentThread, Global.GetPercentageDecimalCount(), false);
+            revTipSuggestionPercentage.ValidationExpression = Global.GetValidationExpressionForNumericField(System.Threading.Thread.CurrentThread, Global.GetPercentageDecimalCount(), false);
             // The percentage pattern follows the percentage decimal count. The minimum-total
             // pattern follows the local currency document decimals and takes true as its final
             // argument, unlike the percentage pattern, which takes false. Both depend on the
             // current thread's culture, so they are set again on every request.
-            revtxtTipSuggestionMinimumTotalValueToApply.ValidationExpression = Globals.Global.GetValidationExpressionForNumericField(System.Threading.Thread.CurrentThread, LocalCurrencyDocumentDecimals, true);
+            revtxtTipSuggestionMinimumTotalValueToApply.ValidationExpression = Global.GetValidationExpressionForNumericField(System.Threading.Thread.CurrentThread, LocalCurrencyDocumentDecimals, true);
 
             // The tax list and the code-to-designation labels are redrawn on every request, after
             // the first-load binding has run.

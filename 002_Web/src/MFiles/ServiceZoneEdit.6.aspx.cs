@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DorneTia;
-using Global;
 using Web.WebUserControls;
 using static Web.ResourceTools;
 using static Web.LogTools;

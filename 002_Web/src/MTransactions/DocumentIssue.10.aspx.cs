@@ -13,11 +13,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DorneTia;
-using DevExpress.Data;
 
 using Web.BusinessFunctions;
 using Web.ReportTools;
-using OpenPOS;
 using static Web.LogTools;
 
 #endregion

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 
 using DorneTia;
 using Web.BusinessFunctions;
-using Model.BusinessModels;
 using DevExpress.Web;
 
 

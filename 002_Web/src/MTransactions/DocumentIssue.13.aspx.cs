@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
-using Web.BusinessFunctions.Configurations;
 using DorneTia;
 
 namespace Web.MTransactions

@@ -10,9 +10,6 @@ using DevExpress.Web;
 
 using Web.BusinessFunctions;
 
-using Session;
-using Session.DocumentIssue;
-using Session.DocumentIssue.enums;
 
 using DorneTia;
 

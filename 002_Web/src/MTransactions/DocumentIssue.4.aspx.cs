@@ -1,5 +1,3 @@
-using DevExpress.XtraReports.UI;
-using GenericParsing;
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -14,23 +12,13 @@ using System.Xml.XPath;
 using System.Linq.Expressions;
 using System.Transactions;
 using System.Data.SqlClient;
-using W4CWebAPI;
-using W4CWebAPI.Models.CAEventLog;
 using DorneTia;
 using ValleBex;
-using BankingModuleApplication;
-using DevExpress.Xpo.DB;
 using Newtonsoft.Json;
 using Web;
 using Web.BusinessFunctions;
 using Web.EDI;
-using Web.EDI.Connectors;
-using Web.EDI.eBar;
-using Web.EDI.Logistics;
-using Web.MobileAPI.Entities;
-using WebAPI;
 using ZXing;
-using SharpCompress.Compressors.Xz;
 
 namespace Web.MTransactions
 {

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Web;
 using Web.BusinessFunctions;
-using Web.DataReports;
 using Web.WebUserControls;
 using DorneTia;
 

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using ValleBex;
-using WebApiDefinitions;
 using Web.BusinessFunctions;
-using SELRERO_DataFiles;
 
 namespace Web.MTransactions
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Web.UI;
 using System.Linq;
-using Peltetor4LanguageResources;
 using ZXing;
 using System.Drawing.Imaging;
 using System.Web.UI.WebControls;

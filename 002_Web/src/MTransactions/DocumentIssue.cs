@@ -2,10 +2,6 @@
 
 using System;
 using Web.BusinessFunctions;
-using Web.BusinessFunctions.Transactions.RetailSales;
-using Web.Transactions.DailyClosures;
-using Web.UserControls.HelpList;
-using Web.UserControls.TradeAgreement;
 using Web.WebUserControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
@@ -18,7 +14,6 @@ using System.Net.Mail;
 using System.Text;
 using System.Threading;
 using System.Data.Linq.Mapping;
-using DevExpress.Web.Data;
 
 #endregion
 

@@ -8,8 +8,6 @@ using Unit = DorneTia.Unit;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DorneTia;
-using Winmax4Exceptions;
-using Winmax4Shared;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 

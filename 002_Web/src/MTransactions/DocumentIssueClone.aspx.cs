@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using DorneTia;
 using Web.BusinessFunctions;
-using DevExpress.Web.Extensions;
 namespace Web.MTransactions
 {
     public partial class DocumentIssueClone : WebUIBasePage

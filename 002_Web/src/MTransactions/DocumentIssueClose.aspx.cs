@@ -10,14 +10,9 @@ using System.Data;
 using System.Data.Linq;
 using System.Net.Mail;
 using System.Text.RegularExpressions;
-using _Global.Privavio;
-using Resources;
-using Resources.ApplicationWorkingModelSaaS;
 using DorneTia;
-using Winmax4;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
-using CustomContentTools;
 
 namespace Web.MTransactions
 {

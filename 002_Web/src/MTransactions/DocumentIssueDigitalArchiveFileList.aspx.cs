@@ -175,7 +175,7 @@ namespace Web.MTransactions
                                 Filename = item.Filename,
                                 FileSizeInBytes = fileSize,
                                 FileDate = creationDate,
-                                URL = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)Global.eDownloadType.DigitalArchive, item.ID)
+                                URL = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.DocumentsArchive, item.ID)
                             });
 
                             uniqueID++;
@@ -195,7 +195,7 @@ namespace Web.MTransactions
                             Filename = item.Filename,
                             FileSizeInBytes = item.ContentSizeInBytes,
                             FileDate = item.CreationDate,
-                            URL = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)Global.eDownloadType.SignedElectronicDocumentsDigitalArchive, item.ID)
+                            URL = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.ElectronicDocumentsContent, item.ID)
                         });
 
                         uniqueID++;

@@ -1,4 +1,3 @@
-using Service.Models.Document;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using Strings = Resources.MTransactions.DocumentIssueDocumentDetailTaxes;
 using StringsWebControl = Resources.WebControl;
 using Web.BusinessFunctions;
-using Web.WebSessions;
 using Web.WebUserControls;
 using DorneTia;
 

@@ -202,7 +202,7 @@ namespace Web.MTransactions
 
             ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 0, 0, Resource.GetString("DocumentIssueImportXMLValidatingContent"), false, false);
             String xmlToImport = XmlContent.ToString();
-            if (xmlTools.Validate(eXMLValidationContentType.XMLContent, xmlToImport, Global.Path.Disk.XSD.Winmax4Document))
+            if (xmlTools.Validate(eXMLValidationContentType.XMLContent, xmlToImport, Global.Path.Disk.XSD.Document))
             {
                 try
                 {

@@ -8,10 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DorneTia;
 using System.Threading;
-using Web.UserControls;
-using Peltetor4Global;
-using CompanyGlobalParameters;
-using Material;
 
 namespace Web.MTransactions
 {

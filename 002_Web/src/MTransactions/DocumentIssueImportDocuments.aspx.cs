@@ -9,7 +9,7 @@ using static Web.BusinessFunctions.BFImportExport;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
-using Global = Winmax4BusinessRules.Global;
+using Global = Web.Global;
 
 namespace Web.MTransactions
 {

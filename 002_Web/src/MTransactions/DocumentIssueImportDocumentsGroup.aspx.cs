@@ -6,29 +6,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using StdBusinessLayer;
-using StdPlatform;
-using CustomDocument;
-using StdBusinessFunctions;
-using StdDataAccessLayer;
-using StdExternalInterfaces;
-using StdEuropaTax;
-using StdEuropaTaxRules;
-using StdExchangeABC;
-using StdGiftSystem;
-using StdMeansOfPayment;
-using StdServiceLibrary;
-using StdTaxation;
-using StdTaxRule;
 using Web.BusinessFunctions;
 using static Web.BusinessFunctions.BFImportExport;
 using Web.WebUserControls;
-using Winmax4BusinessLayer;
 using DorneTia;
-using Winmax4Controller;
-using Winmax4DataAccessLayer;
-using Winmax4DesktopBusinessFree;
-using Winmax4Platform;
 
 namespace Web.MTransactions
 {

@@ -178,7 +178,7 @@ namespace Web.MTransactions
 
             ProgressBoxInfo = ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 0, 0, Resource.GetString("DocumentIssueImportXMLValidatingContent"), false, false);
 
-            if (xmlTools.Validate(eXMLValidationContentType.XMLFilename, importFullFileName, Global.Path.Disk.XSD.Winmax4Document))
+            if (xmlTools.Validate(eXMLValidationContentType.XMLFilename, importFullFileName, Global.Path.Disk.XSD.Document))
             {
                 try { xmlToImport.Load(importFullFileName); }
                 catch (Exception ex) { ErrorMessage = Resource.GetFormatedString("ErrorOpeningXML", fuImportFile.FileName); ErrorMessageExtended = Global.GetFormatedException(ex); }
@@ -316,7 +316,7 @@ namespace Web.MTransactions
 
             String xmlToValidateAsString = xmlToValidate.ToString();
 
-            if (xmlTools.Validate(eXMLValidationContentType.XMLContent, xmlToValidateAsString, Global.Path.Disk.XSD.Winmax4Document, false))
+            if (xmlTools.Validate(eXMLValidationContentType.XMLContent, xmlToValidateAsString, Global.Path.Disk.XSD.Document, false))
             {
                 try { xmlToImport.LoadXml(xmlToValidateAsString); }
                 catch (Exception ex) { ErrorMessage = Resource.GetFormatedString("ErrorOpeningXML", fuImportFile.FileName); ErrorMessageExtended = Global.GetFormatedException(ex); }

@@ -6,12 +6,10 @@ namespace Web.MTransactions
     using System.Text;
     using DorneTia;
     using Web.WebUserControls;
-    using Peltetor4;
     using System.Data;
     using System.Web.UI.WebControls;
     using System.Web.UI.HtmlControls;
     using System.Xml.Linq;
-    using Peltetor4Global;
     using Web.BusinessFunctions;
 
     public partial class DocumentIssueImportStock : WebUIBasePage

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
-using Web.SharedForms;
 using Web.WebUserControls;
-using Peltetor4Common;
 using DorneTia;
 
 namespace Web.MTransactions

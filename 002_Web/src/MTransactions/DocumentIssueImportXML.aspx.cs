@@ -155,7 +155,7 @@ namespace Web.MTransactions
             String messageErrorInfo = "";
 
             ProgressBox.cInfo progressBoxInfo = ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 0, 0, Resource.GetString("DocumentIssueImportXMLValidatingContent"), false, false);
-            if (xmlTools.Validate(importXMLFullFileName, Global.Path.Disk.XSD.Winmax4Document))
+            if (xmlTools.Validate(importXMLFullFileName, Global.Path.Disk.XSD.Document))
             {
                 try
                 {

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DorneTia;
 using Web.WebUserControls;
-using ConfigurationTools;
 using System.Data;
-using Applications.B2B.GeckoTools;
-using ActiveReports.Document;
 
 namespace Web.MTransactions
 {

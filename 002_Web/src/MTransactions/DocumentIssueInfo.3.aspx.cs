@@ -1,6 +1,4 @@
 using static Web.CertificationTools;
-using CustomContentTools;
-using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq.SqlClient;
@@ -12,7 +10,6 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
-using _Global;
 
 namespace Web.MTransactions
 {

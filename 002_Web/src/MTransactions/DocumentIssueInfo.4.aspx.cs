@@ -5,15 +5,8 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Web.ControlsTools;
-using Web.UIFunctions;
 using static Web.ResourceTools;
-using VatDocuments;
-using ATDocuments;
-using Web.VATFunctions;
-using Web.BusinessFunctions.MasterTables;
 using static Web.CertificationTools;
-using UCTSecureCommunication;
 
 namespace Web.MTransactions
 {

@@ -7,10 +7,8 @@ using System.Text;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using CustomContentTools;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
-using Winmax4BusinessLogic;
 using DorneTia;
 using static Web.BusinessFunctions.BFTax;
 

@@ -4,10 +4,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Winmax4CertificationDLL;
-using Winmax4CertificationDLL.DataSetInvoicesTableAdapters;
 using DorneTia;
-using Winmax4RestType.Certification;
 
 namespace Web.MTransactions
 {

@@ -15,7 +15,6 @@ using System.Xml.Linq;
 
 using Web.BusinessFunctions;
 using Web.WebUserControls;
-using Web.Reports;
 using DorneTia;
 
 #endregion

@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Transactions;
 
-using CustomContentTools;
-using DocumentIssueTools;
 
 namespace Web.MTransactions {
     public partial class DocumentIssueInfo : WebUIBasePage {

@@ -21,7 +21,6 @@ namespace Web.MTransactions
 
     using DorneTia;
 
-    using IntegrationSAFTPT.ModelBD.dbNameSpace;
 
 public partial class DocumentIssueLabelsPrint : WebUIBasePage
 {

@@ -5,14 +5,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Winmax3;
-using Winmax3.ReportTools;
 
 using DorneTia;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using static Web.LogTools;
-using Winmax3.PeripheralTools;
 
 namespace Web.MTransactions
 {

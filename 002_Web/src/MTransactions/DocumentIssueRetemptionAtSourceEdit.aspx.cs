@@ -4,10 +4,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Winmax3;
 using DorneTia;
 using Web.ReportTools;
-using Winmax3.ReportTools;
 using Web.BusinessFunctions;
 
 namespace Web.MTransactions

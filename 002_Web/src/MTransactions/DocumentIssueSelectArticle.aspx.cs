@@ -4,8 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Winmax3;
-using Winmax3.ReportTools;
 
 using DorneTia;
 using Web.BusinessFunctions;

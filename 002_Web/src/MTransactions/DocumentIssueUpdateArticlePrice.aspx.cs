@@ -10,7 +10,6 @@ namespace Web.MTransactions {
     using System.Web.UI.HtmlControls;
     using DorneTia;
     using Web.BusinessFunctions;
-    using Web.GUIObjects;
     using Web.WebUserControls;
     using System.Text.RegularExpressions;
     using System.Xml.Serialization;

@@ -8,7 +8,6 @@ using System.Text;
 using DorneTia;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
-using AllazoGeneralDatabase;
 
 namespace Web.MTransactions
 {

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using DevExpress.Data.Filtering;
 using Web.ReportTools;
 
 using DorneTia;
@@ -164,7 +163,7 @@ namespace Web.MTransactions
             // Documents of entity type take alphanumeric numbers, so the range becomes empty to
             // thirty 'Z's. That spans any uppercase text, since input is upper-cased before
             // querying.
-            if (DocumentType != null && DocumentType.EntityType == (int)Global.eEntityType.Entity)
+            if (DocumentType != null && DocumentType.EntityType == (int)eEntityType.Supplier)
             {
                 txtDocumentFromNumber.Text = "";
                 txtDocumentToNumber.Text = new string('Z', 30);
@@ -433,7 +432,7 @@ namespace Web.MTransactions
             {
                 // Numbers for types that are not entity types must parse as Int64. Entity-type
                 // numbers are free text.
-                if (DocumentType.EntityType != (int)Global.eEntityType.Entity)
+                if (DocumentType.EntityType != (int)eEntityType.Supplier)
                 {
                     if (!WebUIBaseDefinitions.IsValidInt64(txtDocumentFromNumber.Text))
                     {

@@ -15,10 +15,7 @@ using static Web.DatabaseTools;
 using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
-using Winmax4BusinessFunctions;
 using DorneTia;
-using Converter;
-using Winmax4Data.DataAPI.Model;
 using Image = System.Drawing.Image;
 
 namespace Web.MTransactions
@@ -70,10 +67,10 @@ namespace Web.MTransactions
 				}
 
 				//Entity types
-				ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeCustomer"), ((byte)Global.eEntityType.Customer).ToString()));
-				ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeSupplier"), ((byte)Global.eEntityType.Supplier).ToString()));
-				ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeAll"), ((byte)Global.eEntityType.All).ToString()));
-				Global.SetSafeDropdownValue(ref ddlEntityType, ((byte)Global.eEntityType.All).ToString());
+				ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeCustomer"), ((byte)eEntityType.Customer).ToString()));
+				ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeSupplier"), ((byte)eEntityType.Supplier).ToString()));
+				ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeAll"), ((byte)eEntityType.All).ToString()));
+				Global.SetSafeDropdownValue(ref ddlEntityType, ((byte)eEntityType.All).ToString());
 
 				//Send to
 				ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));

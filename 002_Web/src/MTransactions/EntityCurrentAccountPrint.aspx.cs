@@ -2,7 +2,6 @@ using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Winmax4Framework;
 using DorneTia;
 using Web.WebUserControls;
 using System.Linq;
@@ -11,17 +10,9 @@ using System.Text;
 using DataDynamics.ActiveReports;
 using Web.BusinessFunctions;
 using Web.ReportTools;
-using DevExpress.Data;
-using DevExpress.Data.Filtering;
-using DevExpress.Data.Filtering.Helpers;
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Data.Linq.SqlClient;
-using DevExpress.Data.Filtering.Exceptions;
-using DorneTia.Properties;
-using Winmax4Framework.ResourceDBManager;
 
 namespace Web.MTransactions
 {

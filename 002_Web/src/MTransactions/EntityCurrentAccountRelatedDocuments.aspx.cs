@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Winmax4Framework;
 using DorneTia;
 using Web.WebUserControls;
 using System.ServiceModel.Channels;

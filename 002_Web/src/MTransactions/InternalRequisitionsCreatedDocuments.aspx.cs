@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Winmax4;
-using Winmax4.Business;
-using Winmax4.BusinessEntitys;
 using DorneTia;
-using InternalRequisitionsToProcess;
-using ctlLibrary;
 using System.Transactions;
-using Resources;
 using Newtonsoft.Json;
 using System.Web.UI.WebControls;
 using System.Web.UI;

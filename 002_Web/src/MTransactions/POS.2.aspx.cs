@@ -5,7 +5,6 @@ namespace Web.MTransactions
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 
-	using Winmax4.Shared;
 
 	using System.IO;
 	using System.Collections.Specialized;
@@ -15,10 +14,7 @@ namespace Web.MTransactions
 	using System.Web;
 	using Parameters = System.Collections.Specialized.NameValueCollection;
 	using GridviewFilter = System.Data.DataTable;
-	using Tools;
 	using System.Resources;
-	using Winmax4.Web.BusinessFunctions;
-	using Winmax4.Web.Shared;
 
 
     public partial class POS : WebUIBasePage

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Web.Http;
 using System.Web;
 using System.Web.Services;
-using System.Web.Http.Cors;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Net.Http.Headers;

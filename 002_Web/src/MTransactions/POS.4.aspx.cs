@@ -15,16 +15,11 @@ using System.ServiceModel;
 using System.Linq.Expressions;
 using Web.BusinessFunctions;
 using System.Web.Services;
-using DevExpress.Utils;
 using Newtonsoft.Json;
-using Web.Reports;
-using Web.StockControl;
 using DorneTia;
 using System.Web.Http;
 using System.Net.Http;
 using DevExpress.Web;
-using DevExpress.Web.Data;
-using Resources;
 
 namespace Web.MTransactions
 {

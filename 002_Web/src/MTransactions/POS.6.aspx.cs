@@ -5,20 +5,17 @@ using System.Web.UI;
 using System.Linq;
 using DorneTia;
 using static Web.ResourceTools;
-using ResourceTools.Controls;
 using Web.BusinessFunctions;
 using static Web.WebUIBaseDefinitions;
 using static Web.InternalReports;
 using System.Text;
 using System.Collections.Generic;
 using System.IO;
-using DevExpress.Data;
 using ValleBex;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
 using static Web.CertificationTools;
 using System.Threading;
-using DevExpress.Data.Linq.Helpers;
 using static InternalReports.cContentToBeProcessedByClient;
 
 namespace Web.MTransactions

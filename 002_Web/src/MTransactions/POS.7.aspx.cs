@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using System.Data.Linq;
 using System.Linq;
-using Web.api;
-using Web.WMServices;
-using Web.WMServices.MCService;
 using DorneTia;
 using static ActiveReports_Net.ARViewer15_1;
 

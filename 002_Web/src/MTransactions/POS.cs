@@ -1,6 +1,5 @@
 using Web.BusinessFunctions;
 using DorneTia;
-using DorneTia.Misc;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -8,8 +7,6 @@ using System.Data.Linq;
 using System.Web;
 using Web.ReportTools;
 using System.Web.Script.Serialization;
-using Web.Integration;
-using DorneTia.Models;
 using static Web.BusinessFunctions.BFPOS;
 
 namespace Web.MTransactions {

@@ -1,10 +1,5 @@
 #region
 
-using Retail.Web.Constants.Bundle;
-using Retail.Web.Constants.File;
-using Retail.Web.Constants.Identifier;
-using Retail.Web.Constants.Script;
-using Retail.Web.Constants.Style;
 using System;
 using System.Configuration;
 using System.Data;

@@ -8,9 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using WriteOnce.ORM.Provider;
 using DorneTia;
-using VectorAX;
 using System.Data.Linq;
 using Web.BusinessFunctions;
 

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Peltetor4.FB.Web.Mobile.POS;
 using System.Data.SqlClient;
-using Web.WebReferenceValidation;
 
 namespace Web.MTransactions
 {

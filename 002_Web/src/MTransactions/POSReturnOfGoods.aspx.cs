@@ -14,11 +14,6 @@ using DevExpress.Web;
 
 using Web.BusinessFunctions;
 using Web.MTransactions;
-using Web.PeltetorConfiguration;
-using Web.PeltetorExport;
-using Web.Common;
-using Resources;
-using Web.BusinessFunctions.ExportData;
 
 namespace Web.MTransactions {
     public partial class POSReturnOfGoods : WebUIBasePage {

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using Web.BusinessFunctions.BFEndOfDay;
 using static Web.LogTools;
 using Web.ReportTools;
 using DorneTia;

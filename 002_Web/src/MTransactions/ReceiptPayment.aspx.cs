@@ -8,7 +8,7 @@ using Resource = Web.Controllers.Translation.ResourcesController;
 using Web.BusinessFunctions;
 using Resx = Web.WebDefinitions;
 using DorneTia;
-using Global = Web.BusinessFunctions.cGlobalPage;
+using Global = Web.Global;
 
 namespace Web.MTransactions
 {

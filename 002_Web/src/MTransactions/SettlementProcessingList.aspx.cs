@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DorneTia;
-using Resources;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 

@@ -15,16 +15,11 @@ using System.Web.Services;
 
 using ValleBex;
 using static Web.WebUIBaseDefinitions;
-using WebUIBaseDefinitions.cDataGridColumns;
-using WebUIBaseDefinitions.cDataGridColumns.cTable;
 using static Web.ResourceTools;
 using Web;
 using Global = Web.Global;
-using Global2 = WebUIBaseDefinitions.Global;
-using Global3 = Web.BusinessFunctions.Global;
 using DorneTia;
 using Web.BusinessFunctions;
-using Web.POSPayment;
 
 using cRequestNotPrintedReason = Web.BusinessFunctions.BFPrint.cRequestNotPrintedReason;
 

@@ -1,12 +1,4 @@
-using ApplicationBusinessRules;
-using CultureQualavexTranslation;
-using CustomerPrinterRedirect;
 using DevExpress.Web;
-using DevExpress.Web.Data;
-using FiscalPrinterClientInterface;
-using FiscalPrinterClientServices;
-using FiscalPrinterTranslations;
-using GenericPaymentTerminalCallerQualavexFramework;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -17,13 +9,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Web.BusinessFunctions;
-using Web.ComunicationWithTheHardware;
 using DorneTia;
-using Peltetor4ResourcesText.DocumentTypeHeaders;
-using Peltetor4Translations.ClientCommunications;
 
-using Peltetor4ResourcesText.DocumentHeaders;
-using Peltetor4Translations.Payments;
 
 namespace Web.MTransactions
 {

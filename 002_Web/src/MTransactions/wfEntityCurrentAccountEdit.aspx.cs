@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 
 using DorneTia;
-using Winmax4Shared;
 using Web.WebUserControls;
 
 namespace Web.MTransactions

@@ -8,6 +8,29 @@ using System.Linq;
 
 namespace Web.SAFE
 {
+    /// <summary>
+    /// Status of the creation of a SAFE account, as CreateSafeAccountProcessDto.Status gives it.
+    /// </summary>
+    public enum eProcessingStatus
+    {
+        NotDefined = 0,
+        Processing = 1,
+        AccountCreated = 2,
+        PendingCredentials = 3,
+        Error = 4
+    }
+
+    /// <summary>
+    /// Status of a signing request, as SignedDocumentResponseDto.Status gives it.
+    /// </summary>
+    public enum eSigningProcessStatus
+    {
+        Enqueued = 0,
+        Processing = 1,
+        Completed = 2,
+        Error = 3
+    }
+
     public class SAFEMiddleware
     {
         string BaseAddress, UserName, Password;

@@ -502,7 +502,7 @@ namespace Web.SYVIRIO
                     // Data warehouse references are looked up only for the main company, and only
                     // for documents whose application serial number is not recognised as one of
                     // this application's own.
-                    if (getReferenceFromDataWarehouse && !Global.IsPeltetorSerialNumber(dh.ApplicationSerialNumber))
+                    if (getReferenceFromDataWarehouse && !Global.IsApplicationSerialNumber(dh.ApplicationSerialNumber))
                     {
                         string documentTypeInfo = string.Format("{0} {1}", thatDocumentType.Code, dh.DocumentYear);
                         string peltetorDocumentNumber = string.Format("{0} {1}/{2} {3}", thatDocumentType.Code, dh.DocumentNumberPartSerial ?? "", dh.DocumentNumberPartNumber.HasValue ? dh.DocumentNumberPartNumber.Value.ToString() : "", dh.DocumentYear);

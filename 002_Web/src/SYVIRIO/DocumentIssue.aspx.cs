@@ -16,8 +16,6 @@ using System.Xml;
 
 using System.Diagnostics;
 
-using Winmax4.Global;
-using Winmax4.Global.Print;
 using DorneTia;
 using Web.BusinessFunctions;
 using static Web.BusinessFunctions.BFMWI;
@@ -792,7 +790,7 @@ namespace Web.SYVIRIO
 
          // The XML is schema-validated before anything is written. On failure nothing is created,
          // and the formatted validation error becomes the message.
-         if (xmlTools.Validate(eXMLValidationContentType.XMLContent, sXMLDocumentContent, global::Winmax4.Global.Path.Disk.XSD.Winmax4Document, false))
+         if (xmlTools.Validate(eXMLValidationContentType.XMLContent, sXMLDocumentContent, Global.Path.Disk.XSD.Document, false))
          {
             try
             {
@@ -1012,7 +1010,7 @@ namespace Web.SYVIRIO
                      Global.LogOperation(CurrentSession, generalConfiguration.LogOperations, eOperationLogType.MWI, string.Format("DocumentIssue - ProcessDocumentCreation - EDI Communication ({0}) - Started - docType: {1}, documentTypeID: {2}, entityCode: {3} ", entityElectronicDocumentsType, docType, documentTypeID, entityCode));
 
                      Action<string> logAction = null;
-                     if (global::Winmax4.Global.Global.ShouldLogOperation(generalConfiguration.LogOperations, eOperationLogType.ElectronicCommunication))
+                     if (Global.ShouldLogOperation(generalConfiguration.LogOperations, eOperationLogType.ElectronicCommunication))
                      {
                         logAction = (string content) =>
                         {
@@ -1222,7 +1220,7 @@ namespace Web.SYVIRIO
          string sXMLEntityContent = GetEntityXML();
 
          XMLTools xmlTools = new XMLTools();
-         if (xmlTools.Validate(eXMLValidationContentType.XMLContent, sXMLEntityContent, global::Winmax4.Global.Path.Disk.XSD.Winmax4Entity, false))
+         if (xmlTools.Validate(eXMLValidationContentType.XMLContent, sXMLEntityContent, Global.Path.Disk.XSD.Entity, false))
          {
             try
             {

@@ -8,7 +8,7 @@ using System.Transactions;
 using DorneTia;
 using System.Dynamic;
 using System.Collections;
-using Web.BusinessFunctions.BFPOS;
+using static Web.BusinessFunctions.BFPOS;
 using System.Xml;
 using Web.BusinessFunctions;
 

@@ -7,9 +7,6 @@ using System.Transactions;
 using System.Web.Services;
 using System.Xml;
 using Web.BusinessFunctions;
-using Web.BusinessFunctions.Shared;
-using Winmax4CommonLibrary;
-using Winmax4CertificationServicesProxy;
 using DorneTia;
 using ValleBex;
 
@@ -70,10 +67,10 @@ namespace Web.WebServices
                         BFPMS bfPMS = new BFPMS(ws.CompanyDatabase);
                         // Only the date mismatch result blocks the request. Any other result from
                         // ValidateWorkingDate lets it continue.
-                        if (PMS.IsActive && PMS.RegisterWalkByTransactions && bfPMS.ValidateWorkingDate(PMS.ID, Global.GetCurrentWorkingDate(ws.GeneralConfiguration, ws.TerminalConfiguration, ws.Company)) == BFPMS.eErrorNumber.ErrorWinmaxDateAndPMSDateDoNotMatch)
+                        if (PMS.IsActive && PMS.RegisterWalkByTransactions && bfPMS.ValidateWorkingDate(PMS.ID, Global.GetCurrentWorkingDate(ws.GeneralConfiguration, ws.TerminalConfiguration, ws.Company)) == BFPMS.eErrorNumber.ErrorPeltetorDateAndPMSDateDoNotMatch)
                         {
                             ws.ErrorMessage = ws.Resource.GetString("PMSInterfaceErrorWinmaxDateAndPMSDateDoNotMatch");
-                            ws.Result.SetResultCode(eResultCode.WinmaxDateAndPMSDateDoNotMatch, ws.Resource, "");
+                            ws.Result.SetResultCode(eResultCode.PeltetorDateAndPMSDateDoNotMatch, ws.Resource, "");
                             return;
                         }
                     }
@@ -118,7 +115,7 @@ namespace Web.WebServices
                 UserAccount givenUserAccount = ws.CompanyDatabase.UserAccounts.SingleOrDefault(ua => ua.UserLogin == userAccountLogin);
                 // Authentication is checked against the terminal's service zone, so a valid user
                 // without rights in that zone is refused.
-                if (givenUserAccount != null && bfUser.Authenticate(givenUserAccount, userAccountPassword, ws.TerminalConfiguration.ServiceZoneID) != BFUser.eAuthenticationResult.UserAccountValidated)
+                if (givenUserAccount != null && bfUser.Authenticate(givenUserAccount, userAccountPassword, ws.TerminalConfiguration.ServiceZoneID) != BFUser.eAuthenticationResult.Ok)
                 {
                     givenUserAccount = null;
                 }
@@ -235,7 +232,7 @@ namespace Web.WebServices
         public string GetSalesPersons(string CompanyCode, string UserLogin, string UserPassword, string Winmax4GetSalesPersonsRQXML)
         {
             cGetSalesPersonsResult GetSalesPersonsResult = new cGetSalesPersonsResult();
-            cWSProperties ws = new cWSProperties(this, GetSalesPersonsResult, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[]{ cApplicationInfo.eLicenseOptionType.WebServicesArticles , cApplicationInfo.eLicenseOptionType.WebServicesEntities , cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetSalesPersons, "WebserviceMethodGetSalesPersons", Winmax4GetSalesPersonsRQXML, Global.Path.Disk.XSD.Winmax4GetSalesPersonsRQ);
+            cWSProperties ws = new cWSProperties(this, GetSalesPersonsResult, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[]{ cApplicationInfo.eLicenseOptionType.WebServicesArticles , cApplicationInfo.eLicenseOptionType.WebServicesEntities , cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetSalesPersons, "WebserviceMethodGetSalesPersons", Winmax4GetSalesPersonsRQXML, Global.Path.Disk.XSD.GetSalesPersonsRQ);
 
             if (ws.Result.ResultCode == 0)
             {
@@ -339,7 +336,7 @@ namespace Web.WebServices
         public string GetServiceZones(string CompanyCode, string UserLogin, string UserPassword, string Winmax4GetServiceZonesRQXML)
         {
             cGetServiceZonesResult GetServiceZonesResult = new cGetServiceZonesResult();
-            cWSProperties ws = new cWSProperties(this, GetServiceZonesResult, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[]{ cApplicationInfo.eLicenseOptionType.WebServicesArticles , cApplicationInfo.eLicenseOptionType.WebServicesEntities , cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetServiceZones, "WebserviceMethodGetServiceZones", Winmax4GetServiceZonesRQXML, Global.Path.Disk.XSD.Winmax4GetServiceZonesRQ);
+            cWSProperties ws = new cWSProperties(this, GetServiceZonesResult, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[]{ cApplicationInfo.eLicenseOptionType.WebServicesArticles , cApplicationInfo.eLicenseOptionType.WebServicesEntities , cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetServiceZones, "WebserviceMethodGetServiceZones", Winmax4GetServiceZonesRQXML, Global.Path.Disk.XSD.GetServiceZonesRQ);
 
             if (ws.Result.ResultCode == 0)
             {
@@ -418,7 +415,7 @@ namespace Web.WebServices
         public string GetTerminalConfigurations(string CompanyCode, string UserLogin, string UserPassword, string Winmax4GetTerminalConfigurationsRQXML)
         {
             cGetTerminalConfigurationsResult GetTerminalConfigurationsResult = new cGetTerminalConfigurationsResult();
-            cWSProperties ws = new cWSProperties(this, GetTerminalConfigurationsResult, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[]{ cApplicationInfo.eLicenseOptionType.WebServicesArticles , cApplicationInfo.eLicenseOptionType.WebServicesEntities , cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetTerminalConfigurations, "WebserviceMethodGetTerminalConfigurations", Winmax4GetTerminalConfigurationsRQXML, Global.Path.Disk.XSD.Winmax4GetTerminalConfigurationsRQ);
+            cWSProperties ws = new cWSProperties(this, GetTerminalConfigurationsResult, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[]{ cApplicationInfo.eLicenseOptionType.WebServicesArticles , cApplicationInfo.eLicenseOptionType.WebServicesEntities , cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetTerminalConfigurations, "WebserviceMethodGetTerminalConfigurations", Winmax4GetTerminalConfigurationsRQXML, Global.Path.Disk.XSD.GetTerminalConfigurationsRQ);
 
             if (ws.Result.ResultCode == 0)
             {
@@ -611,7 +608,7 @@ namespace Web.WebServices
                     ApplicationDate = DateTime.Now,
                     Body = !string.IsNullOrEmpty(userAccountValidationFailResult) ? userAccountValidationFailResult : exceptionMessages,
                     Subject = ResourceTools.DefaultResource.GetString("WebServiceAuthenticateUser"),
-                    LogType = logAsEntry ? (short)eCompanyDatabase.eEventLogType.WS_Entry : (short)eCompanyDatabase.eEventLogType.WSException,
+                    LogType = logAsEntry ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError,
                     UserAccountID = userAccount == null ? (int?)null : userAccount.ID,
                 });
                 // This commits only the log row. The rest of this method makes no changes to the

@@ -57,11 +57,11 @@ namespace Web.WebServices
             // The constructor checks the company, the user and the listed licence options, and
             // parses the request XML against the XSD. Any failure is recorded on
             // Properties.Result, and the block below is then skipped.
-            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesEntities }, eWebserviceMethod.GetUserAccounts, "WebserviceMethodGetUserAccounts", Winmax4GetUserAccountsRQXML, Global.Path.Disk.XSD.Winmax4GetUserAccountsRQ);
+            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesEntities }, eWebserviceMethod.GetUserAccounts, "WebserviceMethodGetUserAccounts", Winmax4GetUserAccountsRQXML, Global.Path.Disk.XSD.GetUserAccountsRQ);
             //Result - Object that contains the data that is to be output for the method. See WebServicesCS-Lib for further information
             //Properties - Object that contains the prepared data from the caller POST or SOAP XML and verifies some of the fields. See WebServicesCS-Lib for further information
 
-            if (Properties.Result.ResultCode == eResultCode.Success)
+            if (Properties.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {
@@ -94,7 +94,7 @@ namespace Web.WebServices
 
                     // This is false only when the loop above rejected an entry. The constructor's
                     // own failures were already handled by the outer check.
-                    if (Result.ResultCode == eResultCode.Success)
+                    if (Result.ResultCode == eResultCode.OK)
                     {
 
                         // Only active accounts are considered, both for listing and for matching
@@ -174,11 +174,11 @@ namespace Web.WebServices
         public string GetUserGroups(string CompanyCode, string UserLogin, string UserPassword, string Winmax4GetUserGroupsRQXML)
         {
             cGetUserGroupsResult Result = new cGetUserGroupsResult();
-            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesEntities }, eWebserviceMethod.GetUserGroups, "WebserviceMethodGetUserGroups", Winmax4GetUserGroupsRQXML, Global.Path.Disk.XSD.Winmax4GetUserGroupsRQ);
+            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesEntities }, eWebserviceMethod.GetUserGroups, "WebserviceMethodGetUserGroups", Winmax4GetUserGroupsRQXML, Global.Path.Disk.XSD.GetUserGroupsRQ);
             //Result - Object that contains the data that is to be output for the method. See WebServicesCS-Lib for further information
             //Properties - Object that contains the prepared data from the caller POST or SOAP XML and verifies some of the fields. See WebServicesCS-Lib for further information
 
-            if (Properties.Result.ResultCode == eResultCode.Success)
+            if (Properties.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {
@@ -208,7 +208,7 @@ namespace Web.WebServices
                         }
                     }
 
-                    if (Result.ResultCode == eResultCode.Success)
+                    if (Result.ResultCode == eResultCode.OK)
                     {
 
                         // Inactive groups are excluded from both the listing and the matching of
@@ -273,11 +273,11 @@ namespace Web.WebServices
             cGetWarehousesResult Result = new cGetWarehousesResult();
             // This method and the methods below ask for the Articles, Entities and Documents
             // options, while the account and group methods ask only for Entities.
-            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetWarehouses, "WebserviceMethodGetWarehouses", Winmax4GetWarehousesRQXML, Global.Path.Disk.XSD.Winmax4GetWarehousesRQ);
+            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetWarehouses, "WebserviceMethodGetWarehouses", Winmax4GetWarehousesRQXML, Global.Path.Disk.XSD.GetWarehousesRQ);
             //Result - Object that contains the data that is to be output for the method. See WebServicesCS-Lib for further information
             //Properties - Object that contains the prepared data from the caller POST or SOAP XML and verifies some of the fields. See WebServicesCS-Lib for further information
 
-            if (Properties.Result.ResultCode == eResultCode.Success)
+            if (Properties.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {
@@ -307,7 +307,7 @@ namespace Web.WebServices
                         }
                     }
 
-                    if (Result.ResultCode == eResultCode.Success)
+                    if (Result.ResultCode == eResultCode.OK)
                     {
 
                         // Warehouses are not filtered on an active flag and are never paged.
@@ -362,11 +362,11 @@ namespace Web.WebServices
         public string GetPaymentConditions(string CompanyCode, string UserLogin, string UserPassword, string Winmax4GetPaymentConditionsRQXML)
         {
             cGetPaymentConditionsResult Result = new cGetPaymentConditionsResult();
-            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetPaymentConditions, "WebserviceMethodGetPaymentConditions", Winmax4GetPaymentConditionsRQXML, Global.Path.Disk.XSD.Winmax4GetPaymentConditionsRQ);
+            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetPaymentConditions, "WebserviceMethodGetPaymentConditions", Winmax4GetPaymentConditionsRQXML, Global.Path.Disk.XSD.GetPaymentConditionsRQ);
             //Result - Object that contains the data that is to be output for the method. See WebServicesCS-Lib for further information
             //Properties - Object that contains the prepared data from the caller POST or SOAP XML and verifies some of the fields. See WebServicesCS-Lib for further information
 
-            if (Properties.Result.ResultCode == eResultCode.Success)
+            if (Properties.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {
@@ -393,7 +393,7 @@ namespace Web.WebServices
                         }
                     }
 
-                    if (Result.ResultCode == eResultCode.Success)
+                    if (Result.ResultCode == eResultCode.OK)
                     {
 
                         // Payment conditions have no paging here. An empty request returns every
@@ -450,11 +450,11 @@ namespace Web.WebServices
         public string GetPaymentTypes(string CompanyCode, string UserLogin, string UserPassword, string Winmax4GetPaymentTypesRQXML)
         {
             cGetPaymentTypesResult Result = new cGetPaymentTypesResult();
-            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetPaymentTypes, "WebserviceMethodGetPaymentTypes", Winmax4GetPaymentTypesRQXML, Global.Path.Disk.XSD.Winmax4GetPaymentTypesRQ);
+            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetPaymentTypes, "WebserviceMethodGetPaymentTypes", Winmax4GetPaymentTypesRQXML, Global.Path.Disk.XSD.GetPaymentTypesRQ);
             //Result - Object that contains the data that is to be output for the method. See WebServicesCS-Lib for further information
             //Properties - Object that contains the prepared data from the caller POST or SOAP XML and verifies some of the fields. See WebServicesCS-Lib for further information
 
-            if (Properties.Result.ResultCode == eResultCode.Success)
+            if (Properties.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {
@@ -497,7 +497,7 @@ namespace Web.WebServices
                         }
                     }
 
-                    if (Result.ResultCode == eResultCode.Success)
+                    if (Result.ResultCode == eResultCode.OK)
                     {
 
                         // Inactive payment types are never returned and, when requested, count as
@@ -589,11 +589,11 @@ namespace Web.WebServices
         public string GetShippingTypes(string CompanyCode, string UserLogin, string UserPassword, string Winmax4GetShippingTypesRQXML)
         {
             cGetShippingTypesResult Result = new cGetShippingTypesResult();
-            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetShippingTypes, "WebserviceMethodGetShippingTypes", Winmax4GetShippingTypesRQXML, Global.Path.Disk.XSD.Winmax4GetShippingTypesRQ);
+            cWSProperties Properties = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetShippingTypes, "WebserviceMethodGetShippingTypes", Winmax4GetShippingTypesRQXML, Global.Path.Disk.XSD.GetShippingTypesRQ);
             //Result - Object that contains the data that is to be output for the method. See WebServicesCS-Lib for further information
             //Properties - Object that contains the prepared data from the caller POST or SOAP XML and verifies some of the fields. See WebServicesCS-Lib for further information
 
-            if (Properties.Result.ResultCode == eResultCode.Success)
+            if (Properties.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {
@@ -623,7 +623,7 @@ namespace Web.WebServices
                         }
                     }
 
-                    if (Result.ResultCode == eResultCode.Success)
+                    if (Result.ResultCode == eResultCode.OK)
                     {
 
                         // Only active shipping types are listed or matched.

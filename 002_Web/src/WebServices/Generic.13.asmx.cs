@@ -11,32 +11,13 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Xsl;
 using Web.BusinessFunctions;
-using Web.PAMSCertification;
 using DorneTia;
 using ValleBex;
-using WebUIBaseDefinitions.SaveDeleteRestoreObjects;
-using LibraryLogging;
 using System.IO;
-using ReportDesigner.EmbeddedObjects;
-using PAMSCertification;
-using Web.DocumentsCommunicatedElectronically;
-using Web.CommandProcessorFramework;
-using Web.Commands;
 using static Web.WebUIBaseDefinitions;
-using static WebUIBaseDefinitions.cElectronicDocument;
-using static WebUIBaseDefinitions.cBaseCommand;
-using Web.PAMSCertification.SAFTPT2022;
-using Web.Commands.Creation;
-using static WebUIBaseDefinitions.cCurrentSession;
-using WebUIBaseDefinitions.ARTWORX;
+using static Web.WebUIBaseDefinitions.cCurrentSession;
 using System.Web.UI;
-using Web.InventoryEngineFramework;
-using PAMSCertification.SAFTSL_1_01_02;
-using Web.FiscalPrepress;
 using System.Runtime.Remoting.Messaging;
-using Web.Commands.Totals;
-using static Web.Winmax4.PAMSCertification.PAMSCertification;
-using static Web.Commands.UpdatePaymentMechanism;
 
 namespace Web.WebServices
 {
@@ -270,7 +251,7 @@ public partial class Generic : System.Web.Services.WebService
         public cApplicationInfo.eLicenseOptionType[] LicenseOptionTypes;
         public string XSDFile;
 
-        public cBaseResult(eWebserviceMethod webserviceMethod, cApplicationInfo.eLicenseOptionType[] licenseOptionTypes, string xsdFile)
+        public cBaseResult(eWebserviceMethod webserviceMethod = default(eWebserviceMethod), cApplicationInfo.eLicenseOptionType[] licenseOptionTypes = null, string xsdFile = null)
         {
             this.WebserviceMethod = webserviceMethod;
             this.LicenseOptionTypes = licenseOptionTypes;
@@ -446,7 +427,7 @@ public partial class Generic : System.Web.Services.WebService
                     break;
                 # endregion MenuPOS
 
-                case eResultCode.WinmaxDateAndPMSDateDoNotMatch:
+                case eResultCode.PeltetorDateAndPMSDateDoNotMatch:
                     this.Message = Resource.GetFormatedString("WSResultWinmaxDateAndPMSDateDoNotMatch", parameter);
                     break;
                 case eResultCode.ServiceZoneDoesntWorkWithTables:
@@ -497,7 +478,7 @@ public partial class Generic : System.Web.Services.WebService
         public ResourceTools.cResource Resource;
         public bool Processed;
         public cApplicationInfo ApplicationInfo;
-        public GeneralConfiguration GeneralConfiguration;
+        public DorneTia.GeneralConfiguration GeneralConfiguration;
         public ValleBex.Company Company;
         public CertificationTools.eCertificationCountry CompanyCertificationCountry;
         public string LogMessage = "";
@@ -658,7 +639,7 @@ private class w4WebService<T> where T : cBaseResult, new()
     public ResourceTools.cResource CompanyResource;
     public ResourceTools.cResource Resource;
     public CertificationTools.eCertificationCountry CompanyCertificationCountry;
-    public GeneralConfiguration GeneralConfiguration;
+    public DorneTia.GeneralConfiguration GeneralConfiguration;
     public System.Xml.XmlNode XMLDocumentElement;
     public DocumentHeader DocumentHeader;
     public TerminalConfiguration TerminalConfiguration;

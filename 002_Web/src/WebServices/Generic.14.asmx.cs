@@ -315,7 +315,7 @@ namespace Web.WebServices
             public cDocumentNotLiquidated DocumentNotLiquidated;
 
             public cGetDateOfFirstDocumentNotLiquidatedResult()
-                : base(eWebserviceMethod.GetDateOfFirstDocumentNotLiquidated, null, Global.Path.Disk.XSD.Peltetor4GetDateOfFirstDocumentNotLiquidatedRQ)
+                : base(eWebserviceMethod.GetDateOfFirstDocumentNotLiquidated, null, Global.Path.Disk.XSD.GetDateOfFirstDocumentNotLiquidatedRQ)
             {
             }
 

@@ -20,14 +20,8 @@ namespace Web.WebServices
             Exception = 99
         }
 
-        private class cAccessOption
+        private partial class cAccessOption
         {
-            public bool CanRead;
-            public bool CanEdit;
-            public bool CanInsert;
-            public bool CanDelete;
-            public string OptionID;
-
             public string GetXML()
             {
                 StringBuilder xml = new StringBuilder();

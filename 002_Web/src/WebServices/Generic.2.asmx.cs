@@ -8,7 +8,6 @@ using System.Linq;
 using System.Data.Linq;
 using System.Transactions;
 using System.Data;
-using ResourceExtensions;
 
 namespace Web.WebServices
 {
@@ -62,7 +61,7 @@ namespace Web.WebServices
 
                     // The request is checked against the schema before it is parsed, so the XPath
                     // reads below can rely on its shape.
-                    if (XMLTools.Validate(eXMLValidationContentType.XMLContent, Winmax4ArticleRQXML, Global.Path.Disk.XSD.Winmax4ArticlesRQ, true))
+                    if (XMLTools.Validate(eXMLValidationContentType.XMLContent, Winmax4ArticleRQXML, Global.Path.Disk.XSD.ArticlesRQ, true))
                     {
                         try
                         {
@@ -299,7 +298,7 @@ namespace Web.WebServices
 
                             // Any earlier result code, such as InvalidCode, skips building the
                             // article list.
-                            if (Result.ResultCode == eResultCode.NoError)
+                            if (Result.ResultCode == eResultCode.OK)
                             {
                                 #region Get articles and fill information
 
@@ -469,7 +468,7 @@ namespace Web.WebServices
                     ApplicationDate = DateTime.Now,
                     Body = !String.IsNullOrEmpty(eventLogBody) ? eventLogBody : exceptionMessage,
                     Subject = ResourceTools.DefaultResource.GetString("WebServiceGetArticles"),
-                    LogType = isValidationSuccedded ? (short)eLogType.WebServices_Succeded : (short)eLogType.WebServices_Failed,
+                    LogType = isValidationSuccedded ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError,
                     UserAccountID = userAccount != null ? (int?)userAccount.ID : null
                 });
                 // SubmitChanges runs outside the try block. A failure while saving the log would

@@ -7,12 +7,7 @@ using System.Web.Security;
 using System.Web.Script.Serialization;
 using System.Web.Services;
 using System.Xml.XPath;
-using DevExpress.Office.Utils;
 using DorneTia;
-using Winmax4DataDatabase;
-using Winmax4SAADatabase;
-using Winmax4WebshopExportsDatabase;
-using Winmax4WebshopExportsDatabase.ws_MagentoPLUS_Entities;
 using static Web.WebServices.Generic;
 
 namespace Web.WebServices
@@ -136,6 +131,10 @@ namespace Web.WebServices
         private class cGetEntityResult : cBaseResult
         {
             public cEntity Entity;
+
+            public cGetEntityResult(eWebserviceMethod webserviceMethod) : base(webserviceMethod)
+            {
+            }
 
             public override string GetXML()
             {

@@ -12,24 +12,16 @@ using System.Xml;
 using Font = System.Drawing.Font;
 using System.Data.SqlClient;
 
-using SharedTools;
-using ApplicationBase;
-using ApplicationBase.Databases;
 using ValleBex;
 using DorneTia;
-using BackgroundWorkExecutor;
 using System.Web.Http;
 
 using Web.BusinessFunctions;
 using Web.MTransactions;
-using Web.Controls;
 using Web.EDI;
-using Web.Databases;
 
-using Dashboard.Controllers;
 using static Web.CertificationTools;
 using static Web.ResourceTools;
-using Web.WebServices.HumanResources;
 using static Web.BusinessFunctions.BFPrint;
 
 namespace Web.WebServices
@@ -102,7 +94,7 @@ namespace Web.WebServices
 
             if (UserAccountValidationResult == eUserAccountValidationResult.OK)
             {
-                if (objXMLTools.Validate(eXMLValidationContentType.XMLContent, Winmax4DocumentXML, Global.Path.Disk.XSD.Winmax4Document))
+                if (objXMLTools.Validate(eXMLValidationContentType.XMLContent, Winmax4DocumentXML, Global.Path.Disk.XSD.Document))
                 {
                     try
                     {
@@ -541,7 +533,7 @@ namespace Web.WebServices
                         ApplicationDate = currentWorkingDateTime,
                         Body = (!string.IsNullOrEmpty(logMessage) ? logMessage : ErrorMessage),
                         Subject = ResourceTools.DefaultResource.GetString("WebServiceCreateDocument"),
-                        LogType = (short)eEventLogType.CompanyWebServiceCreateDocument,
+                        LogType = (short)LogTools.eType.WebserviceCallError,
                         UserAccountID = (objUserAccount == null ? new int?() : objUserAccount.ID)
                     });
                     CompanyDatabase.SubmitChanges();

@@ -45,7 +45,7 @@ namespace Web.WebServices
             eUserAccountValidationResult userAccountValidationResult = IsValidUser(companyDatabase, eUserGroupType.WebServices, UserLogin, UserPassword, out userAccount);
             if (userAccountValidationResult == eUserAccountValidationResult.Valid)
             {
-                if (xt.Validate(eXMLValidationContentType.XMLContent, Winmax4UpdateDocumentInfoRQXML, Global.Path.Disk.XSD.Winmax4UpdateDocumentInfoRQ, false, null))
+                if (xt.Validate(eXMLValidationContentType.XMLContent, Winmax4UpdateDocumentInfoRQXML, Global.Path.Disk.XSD.UpdateDocumentInfoRQ, false, null))
                 {
                     // First() throws when the company database has no configuration row, and this
                     // call is outside the try, so such a failure is not turned into a result code.
@@ -322,7 +322,7 @@ namespace Web.WebServices
                         OSDateTime = DateTime.Now,
                         Body = !string.IsNullOrEmpty(errorDesignation) ? errorDesignation : itemErrorDesignation,
                         Subject = ResourceTools.DefaultResource.GetString("WebserviceMethodDocumentInfo"),
-                        LogType = successfulOperation ? (short)eLogType.WebServiceSuccessfulUpdateDocumentInfoCDATAContentRequest : (short)eLogType.WebServiceFailedUpdateDocumentInfoCDATAContentRequest,
+                        LogType = successfulOperation ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError,
                         UserAccountID = (userAccount == null) ? (int?)null : userAccount.ID,
                         ApplicationDate = DateTime.Now
                     });

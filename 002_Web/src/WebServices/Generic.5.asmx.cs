@@ -12,8 +12,6 @@ using System.IO.Compression;
 using System.Net.Http;
 using System.Text;
 using Web.WebServices;
-using Web.Models;
-using Web.Classes;
 using Web.BusinessFunctions;
 
 namespace Web.WebServices {
@@ -45,7 +43,7 @@ namespace Web.WebServices {
 
             var userAccountValidationResult = IsValidUser(database, eUserGroupType.WebServices, UserLogin, UserPassword, out userAccount);
             if(userAccountValidationResult == eUserAccountValidationResult.Valid) {
-                if(xmlTools.Validate(eXMLValidationContentType.XMLContent, Winmax4GetDocumentDetailsRQXML, Global.Path.Disk.XSD.Winmax4GetDocumentDetailsRQ)) {
+                if(xmlTools.Validate(eXMLValidationContentType.XMLContent, Winmax4GetDocumentDetailsRQXML, Global.Path.Disk.XSD.GetDocumentDetailsRQ)) {
                     try {
                         var company = new { company = Global.GetCompanyFromCode(this.Database, CompanyCode) };
                         // First throws if the company's country is not in the Countries table, and
@@ -301,7 +299,7 @@ namespace Web.WebServices {
                     ApplicationDate = DateTime.Now,
                     Body = (!String.IsNullOrEmpty(resultMessage) ? resultMessage : exceptionMessage),
                     Subject = ResourceTools.DefaultResource.GetString("WebserviceGetDocumentDetails"),
-                    LogType = (addLog ? (short)eLogType.MiddlewareLogAndEmailAndCreateAlert : (short)eLogType.NoLog),
+                    LogType = (addLog ? (short)LogTools.eType.WebserviceCallError : (short)LogTools.eType.WebserviceCallInformation),
                     UserAccountID = (userAccount == null ? (int?)null : userAccount.ID)
                 });
                 database.SubmitChanges();

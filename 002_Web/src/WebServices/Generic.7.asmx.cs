@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Services;
 using System.Web.UI;
-using zlib;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Collections.Generic;
@@ -12,27 +11,18 @@ using System.Xml.Schema;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 using Web;
-using Web.GlobalAggregationTypes;
-using Web.MasterPage;
 using static Web.MTransactions.DocumentPrint;
 using Web.BusinessFunctions;
 using Web.WebServices;
 using System.Web.Configuration;
-using Web.MTransactions.ReceiptOrPaymentOrder;
 using static Web.MTransactions.DocumentPayment;
 using System.Diagnostics;
-using Web.MTransactions.StockMovement;
 using System.ServiceModel.Web;
 using System.Security.Cryptography;
 using System.Text;
 using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel.Dispatcher;
-using Web.BusinessFunctions.DocumentAlteration;
-using Web.BusinessFunctions.Entity;
 using Newtonsoft.Json;
-using Web.MTransactions.SalesProposal;
-using Web.MTransactions.PreparationOrder;
-using Web.BusinessFunctions.ReferenceMovement;
 using System.Data.Linq;
 
 namespace Web.WebServices
@@ -375,7 +365,7 @@ namespace Web.WebServices
                 #region OK
                 // Schema validation runs before parsing, so the element reads below can rely on
                 // the XSD structure.
-                if (xt.Validate(eXMLValidationContentType.XMLContent, Winmax4SignAndStorePDFRQXML, Global.Path.Disk.XSD.Winmax4SignAndStorePDFRQ, false))
+                if (xt.Validate(eXMLValidationContentType.XMLContent, Winmax4SignAndStorePDFRQXML, Global.Path.Disk.XSD.SignAndStorePDFRQ, false))
                 {
                     try
                     {
@@ -546,7 +536,7 @@ namespace Web.WebServices
                         ApplicationDate = DateTime.Now,
                         Body = !string.IsNullOrEmpty(log) ? log : exception,
                         Subject = ResourceTools.DefaultResource.GetString("WebserviceMethodSignAndStorePDF"),
-                        LogType = (short)(edocSentSuccessfully ? eEventLogType.WebserviceMethodSuccess : eEventLogType.WebserviceMethodError),
+                        LogType = (short)(edocSentSuccessfully ? LogTools.eType.WebserviceCallInformation : LogTools.eType.WebserviceCallError),
                         UserAccountID = userAccount ?. ID
                     });
                 companyDatabase.SubmitChanges();

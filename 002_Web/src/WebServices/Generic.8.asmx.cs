@@ -61,7 +61,7 @@ namespace Web.WebServices
             {
                 // The raw string is checked against the entity XSD before it is parsed. LoadXml
                 // below is only reached with content that passed this check.
-                if (xmlToolsObj.Validate(eXMLValidationContentType.XMLContent, Winmax4EntityXML, Global.Path.Disk.XSD.Winmax4Entity, false, null))
+                if (xmlToolsObj.Validate(eXMLValidationContentType.XMLContent, Winmax4EntityXML, Global.Path.Disk.XSD.Entity, false, null))
                 {
                     ResourceTools.cResource rsCompany = new ResourceTools.cResource(userLogged.Culture);
                     GeneralConfiguration generalConfiguration = db.GeneralConfigurations.First();
@@ -189,7 +189,7 @@ namespace Web.WebServices
                         ApplicationDate = DateTime.Now,
                         Body = (!string.IsNullOrEmpty(stringId)) ? stringId : ErrorMessage,
                         Subject = ResourceTools.DefaultResource.GetString("WebServiceCreateEntity"),
-                        LogType = (success) ? (short)eEventLogType.OKWS : (short)eEventLogType.FailWS
+                        LogType = (success) ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError
                     });
                     db.SubmitChanges();
                 }
@@ -407,7 +407,7 @@ namespace Web.WebServices
                     ApplicationDate = DateTime.Now,
                     Body = (!string.IsNullOrEmpty(stringId)) ? stringId : errorMessage,
                     Subject = ResourceTools.DefaultResource.GetString(OptionResourceID),
-                    LogType = (success) ? (short)eEventLogType.OKWS : (short)eEventLogType.FailWS
+                    LogType = (success) ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError
                 });
                 db.SubmitChanges();
             }
@@ -561,7 +561,7 @@ namespace Web.WebServices
                     ApplicationDate = DateTime.Now,
                     Body = (!string.IsNullOrEmpty(stringId)) ? stringId : errorMessage,
                     Subject = ResourceTools.DefaultResource.GetString("WebServiceGetEntitiesByName"),
-                    LogType = (success) ? (short)eEventLogType.OKWS : (short)eEventLogType.FailWS
+                    LogType = (success) ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError
                 });
                 db.SubmitChanges();
             }

@@ -48,7 +48,7 @@ namespace Web.WebServices
                 // The request is checked against its schema before anything is parsed. A schema
                 // failure is reported with the formatted validation errors, and the XML is never
                 // loaded.
-                if (XMLTools.Validate(eXMLValidationContentType.XMLContent, Winmax4EntityCurrentAccountRQXML, Global.Path.Disk.XSD.Winmax4EntityCurrentAccountRQ))
+                if (XMLTools.Validate(eXMLValidationContentType.XMLContent, Winmax4EntityCurrentAccountRQXML, Global.Path.Disk.XSD.EntityCurrentAccountRQ))
                 {
                     try
                     {
@@ -258,9 +258,9 @@ namespace Web.WebServices
             // This object runs the company, IP, user, licence, method access and schema checks.
             // Any failure leaves ResultCode other than AllOk, and the method then returns that
             // result as it stands.
-            cWSProperties WS = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new[] { cApplicationInfo.eLicenseOptionType.WebServicesEntities }, eWebserviceMethod.GetEntities, "WebserviceMethodGetEntities", Winmax4GetEntitiesRQXML, Global.Path.Disk.XSD.Winmax4GetEntitiesRQ);
+            cWSProperties WS = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new[] { cApplicationInfo.eLicenseOptionType.WebServicesEntities }, eWebserviceMethod.GetEntities, "WebserviceMethodGetEntities", Winmax4GetEntitiesRQXML, Global.Path.Disk.XSD.GetEntitiesRQ);
 
-            if (WS.Result.ResultCode == eResultCode.AllOk)
+            if (WS.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {
@@ -291,7 +291,7 @@ namespace Web.WebServices
                         }
                     }
 
-                    if (Result.ResultCode == eResultCode.AllOk)
+                    if (Result.ResultCode == eResultCode.OK)
                     {
                         var VirtualEntities = from e in WS.CompanyDatabase.Entities
                                               where e.IsActive == true
@@ -415,9 +415,9 @@ namespace Web.WebServices
             cGetFamiliesResult Result = new cGetFamiliesResult();
 
             // Any one of these three licence options is enough for this method.
-            cWSProperties WS = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetFamilies, "WebserviceMethodGetFamilies", Winmax4GetFamiliesRQXML, Global.Path.Disk.XSD.Winmax4GetFamiliesRQ);
+            cWSProperties WS = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new[] { cApplicationInfo.eLicenseOptionType.WebServicesArticles, cApplicationInfo.eLicenseOptionType.WebServicesEntities, cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.GetFamilies, "WebserviceMethodGetFamilies", Winmax4GetFamiliesRQXML, Global.Path.Disk.XSD.GetFamiliesRQ);
 
-            if (WS.Result.ResultCode == eResultCode.AllOk)
+            if (WS.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {
@@ -447,7 +447,7 @@ namespace Web.WebServices
                         }
                     }
 
-                    if (Result.ResultCode == eResultCode.AllOk)
+                    if (Result.ResultCode == eResultCode.OK)
                     {
                         var VirtualFamilies = from f in WS.CompanyDatabase.Families
                                               where f.IsActive == true
@@ -552,7 +552,7 @@ namespace Web.WebServices
             // option is required.
             cWSProperties _WS = new cWSProperties(this, Result, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.MWI }, eWebserviceMethod.MWIWayBill, "WebserviceMethodMWIWayBill", null, null);
 
-            if (_WS.Result.ResultCode == eResultCode.AllOk)
+            if (_WS.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {

@@ -11,8 +11,6 @@ namespace Web.WebServices {
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [System.ComponentModel.ToolboxItem(false)]
     public partial class Generic : System.Web.Services.WebService {
-        public ValleBex.ValleBexDataContext Database = new ValleBex.ValleBexDataContext();
-
         private w4WebService<T> WebserviceInit<T>(string CompanyCode, string UserLogin, string UserPassword, string XML) where T : cBaseResult, new() {
             w4WebService<T> ws = new w4WebService<T>();
             ws.CompanyDatabase = Global.GetDatabaseFromCompanyCode(Database, CompanyCode);
@@ -236,7 +234,7 @@ namespace Web.WebServices {
 
             eUserAccountValidationResult userAccountValidationResult = IsValidUser(companyDatabase, eUserGroupType.WebServices, UserLogin, UserPassword, out userAccount);
             if (userAccountValidationResult == eUserAccountValidationResult.IsValid) {
-                if (xmlTools.Validate(eXMLValidationContentType.XMLContent, Winmax4ArticleXML, Global.Path.Disk.XSD.Winmax4Articles, true, null)) {
+                if (xmlTools.Validate(eXMLValidationContentType.XMLContent, Winmax4ArticleXML, Global.Path.Disk.XSD.Articles, true, null)) {
                     ResourceTools.cResource userAccountLanguageResource = new ResourceTools.cResource(userAccount.Culture);
 
                     var generalConfiguration = companyDatabase.GeneralConfigurations.First();
@@ -352,7 +350,7 @@ namespace Web.WebServices {
                     ApplicationDate = DateTime.Now,
                     Body = (!String.IsNullOrEmpty(logMessage) ? logMessage : ErrorMessage),
                     Subject = ResourceTools.DefaultResource.GetString("WebServiceCreateArticles"),
-                    LogType = articlesCreated ? (short)cLogBook.eLogType.DocumentsSuccedIntegrationErp : (short)cLogBook.eLogType.DocumentsFailedIntegrationErp,
+                    LogType = articlesCreated ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError,
                     UserAccountID = userAccount == null ? (int?)null : userAccount.ID
                 });
                 companyDatabase.SubmitChanges();

@@ -71,7 +71,7 @@ namespace Web.WebServices
             if (UserValidationResult == eUserAccountValidationResult.Success)
             {
                 //Verificar validade do XML/XSD
-                if (oXMLTools.Validate(eXMLValidationContentType.XMLContent, Peltetor4DocumentPrintRQXML, Global.Path.Disk.XSD.Peltetor4DocumentPrintRQ))
+                if (oXMLTools.Validate(eXMLValidationContentType.XMLContent, Peltetor4DocumentPrintRQXML, Global.Path.Disk.XSD.DocumentPrintRQ))
                 {
                     try
                     {
@@ -479,7 +479,7 @@ namespace Web.WebServices
                         UserAccountID = LoggedUser == null ? (int?)null : LoggedUser.ID,
                         Body = !String.IsNullOrEmpty(Exceptions) ? Exceptions : ErrorText,
                         Subject = ResourceTools.DefaultResource.GetString("WebserviceMethodDocumentPrint"),
-                        LogType = IsDocumentSearched ? (short)eLogType.WebServicesRequestOK : (short)eLogType.WebServicesRequestWithErrors
+                        LogType = IsDocumentSearched ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError
                     }
                 );
 
@@ -522,7 +522,7 @@ namespace Web.WebServices
             if (UserValidationResult == eUserAccountValidationResult.Success)
             {
                 //Verificar validade do XML/XSD
-                if (oXMLTools.Validate(eXMLValidationContentType.XMLContent, Peltetor4DocumentDeleteRQXML, Global.Path.Disk.XSD.Peltetor4DocumentDeleteRQ))
+                if (oXMLTools.Validate(eXMLValidationContentType.XMLContent, Peltetor4DocumentDeleteRQXML, Global.Path.Disk.XSD.DocumentDeleteRQ))
                 {
                     try
                     {
@@ -818,7 +818,7 @@ namespace Web.WebServices
                     UserAccountID = LoggedUser == null ? (int?)null : LoggedUser.ID,
                     Body = !String.IsNullOrEmpty(Exceptions) ? Exceptions : ErrorText,
                     Subject = ResourceTools.DefaultResource.GetString("WebserviceMethodDocumentDelete"),
-                    LogType = IsDocumentSearched ? (short)eLogType.WebServicesRequestOK : (short)eLogType.WebServicesRequestWithErrors
+                    LogType = IsDocumentSearched ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError
                 }
                 );
 

@@ -66,7 +66,7 @@ namespace Web.WebServices
         private void UpdateOnChange(ScriptManager ScriptManager, TextBox TextBoxToCheck, Label LabelToUpdate, string WebserviceFunctionName, WebControl ValidationControl, bool Required, string CustomQuery, string TextOnError)
         {
             //attach the webservice
-            RegisterUpdateOnChangeWebservice(ScriptManager, Page.CurrentSession.Path.HTTP.WebServices.wsUpdateOnChangeFile);
+            RegisterUpdateOnChangeWebservice(ScriptManager, Page.CurrentSession.Path.HTTP.WebServices + "wsUpdateOnChange.asmx");
 
             //add javascript function to the onchange event of the textbox
             TextBoxToCheck.Attributes.Add("onchange", WebserviceFunctionName + LabelToUpdate.ClientID + "(this)");

@@ -1,4 +1,3 @@
-using Encryption;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Web;
 using System.Web.Services;
 using static Web.WebUIBaseDefinitions;

@@ -12,14 +12,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Web.Global;
 using Web.WebUserControls;
 using System.Threading;
 using Web.ReportTools;
 
 namespace Web.MReports.Files
 {
-    public partial class Tax : Global.WebUIBasePage
+    public partial class Tax : WebUIBasePage
     {
         private DataDynamics.ActiveReports.ActiveReport rpt = new DataDynamics.ActiveReports.ActiveReport();
         private Web.ReportTools.ReportMethods ReportMethod = new Web.ReportTools.ReportMethods();
@@ -63,7 +62,7 @@ namespace Web.MReports.Files
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 
                 // Printing to a server printer is offered only outside the SaaS working model.
-                if (Global.Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
+                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                     ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
 
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
@@ -191,7 +190,7 @@ namespace Web.MReports.Files
                                 taxFee => taxFee.ID,
                                 taxFeeRate => taxFeeRate.TaxFeeID,
                                 (taxFee, taxFeeRate) => new cReportRow(
-                                            Global.Global.GetPercentageDecimalCount(),
+                                            Global.GetPercentageDecimalCount(),
                                             localCurrency.ArticleDecimals,
                                             localCurrency.CurrencyCode
                                         )
@@ -250,9 +249,9 @@ namespace Web.MReports.Files
             // Dynamic report information
             this.ReportMethod.SetReportLabelContent(this.rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
             this.ReportMethod.SetReportLabelContent(this.rpt, "lblDateTime", System.DateTime.Now.ToString());
-            this.ReportMethod.SetReportLabelContent(this.rpt, "lblValueFormat",Global.Global.GetValueStringFormat(localCurrency.ArticleDecimals));
-            this.ReportMethod.SetReportLabelContent(this.rpt, "lblPercentageFormat", Global.Global.GetPercentageStringFormat());
-            this.ReportMethod.SetReportLabelContent(this.rpt, "lblInformativeValueFormat", Global.Global.GetValueStringFormat(4));
+            this.ReportMethod.SetReportLabelContent(this.rpt, "lblValueFormat",Global.GetValueStringFormat(localCurrency.ArticleDecimals));
+            this.ReportMethod.SetReportLabelContent(this.rpt, "lblPercentageFormat", Global.GetPercentageStringFormat());
+            this.ReportMethod.SetReportLabelContent(this.rpt, "lblInformativeValueFormat", Global.GetValueStringFormat(4));
 
 
             this.ReportMethod.ClearDynamicQuery();
@@ -284,7 +283,7 @@ namespace Web.MReports.Files
                 // The request is kept in a field so errors logged from the worker thread can still
                 // be formatted with request details.
                 this.PageRequest = this.Page.Request;
-                Global.Global.CallMethodInANewThread(new ThreadStart(this.ProcessReport));
+                Global.CallMethodInANewThread(new ThreadStart(this.ProcessReport));
             }
         }
 
@@ -308,7 +307,7 @@ namespace Web.MReports.Files
             this.ViewState["taxWindowID"] = (int)this.ViewState["taxWindowID"] + 1;
 
             // Get current working date - 1 DAY
-            DorneTia.DorneTiaDataContext readOnlyDatabase = this.GetReadOnlyDatabase(Global.Global.GetCurrentWorkingDate(this.generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1));
+            DorneTia.DorneTiaDataContext readOnlyDatabase = this.GetReadOnlyDatabase(Global.GetCurrentWorkingDate(this.generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1));
 
             Exception runException = null;
 
@@ -366,14 +365,14 @@ namespace Web.MReports.Files
 
                 if (printOrExportException != null)
                 {
-                    this.LogTools.Add(Web.LogTools.eType.FatalError, printOrExportException.Message, Global.Global.GetFormatedException(printOrExportException, this.PageRequest),null);
+                    this.LogTools.Add(Web.LogTools.eType.FatalError, printOrExportException.Message, Global.GetFormatedException(printOrExportException, this.PageRequest),null);
 					ProgressBox.SetInfo(this.Page,ProgressBox.eStates.Error,-1,-1,Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"),false,false);
                     return;
                 }
             }
             else
             {
-                this.LogTools.Add(Web.LogTools.eType.FatalError, runException.Message, Global.Global.GetFormatedException(runException, this.PageRequest),null);
+                this.LogTools.Add(Web.LogTools.eType.FatalError, runException.Message, Global.GetFormatedException(runException, this.PageRequest),null);
                 ProgressBox.SetInfo(this.Page,ProgressBox.eStates.Error,-1,-1,Resource.GetString("ReportErrorRunning"),false,false);
                 return;
             }
@@ -441,16 +440,16 @@ namespace Web.MReports.Files
                 {
                     if (this.Type == (byte)eTaxMethod.FixedAmount)
                     {
-                        return this.FixedAmount.ToString(Global.Global.GetValueStringFormat(this.valueDecimals)) + " " + this.localCurrencyCode;
+                        return this.FixedAmount.ToString(Global.GetValueStringFormat(this.valueDecimals)) + " " + this.localCurrencyCode;
                     }
                     else if (this.Type == (byte)eTaxMethod.FixedAmountWithQuantity)
                     {
-                        var taxFeeRateFixedAmount = this.FixedAmount.ToString(Global.Global.GetValueStringFormat(4));
+                        var taxFeeRateFixedAmount = this.FixedAmount.ToString(Global.GetValueStringFormat(4));
 
                         return this.TaxFeeRateDesignation + " " + taxFeeRateFixedAmount + " " + this.UnitDesignation;
                     }
 
-                    return this.Percentage.ToString(Global.Global.GetValueStringFormat(this.percentageDecimals)) + " %";
+                    return this.Percentage.ToString(Global.GetValueStringFormat(this.percentageDecimals)) + " %";
                 }
             }
 

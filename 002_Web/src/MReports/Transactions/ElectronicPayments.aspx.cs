@@ -11,7 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using DataDynamics.ActiveReports;
 using Web.BusinessFunctions;
 using DorneTia;
-using static Global;
+using static Web.Global;
 
 namespace Web.MReports.Transactions
 {

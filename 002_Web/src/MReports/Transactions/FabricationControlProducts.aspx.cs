@@ -405,7 +405,7 @@ namespace Web.MReports.Transactions
 
             // The report reads from a read-only database for the day before the current working
             // date. It does not read the live company database.
-            DorneTiaDataContext reportCompanyDatabase = this.GetReadOnlyDatabase(this.Global.GetCurrentWorkingDate(this.generalConfiguration, this.CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1));
+            DorneTiaDataContext reportCompanyDatabase = this.GetReadOnlyDatabase(Global.GetCurrentWorkingDate(this.generalConfiguration, this.CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1));
             Exception prepareReportException = null;
 
             // Exceptions from preparation are caught and not rethrown, so the progress box can

@@ -18,7 +18,7 @@ namespace Web.API.Controller.Reports
 	[DescriptionAttr("Report with cash flow information")]
 	[HeaderAttr("Authorization", "Bearer ", "Data.AccessToken.Value")]
 	[LicenseAttr(Helper.APISession.eAPILicense.Reports)]
-	[Route("Reports/CashFlow")]
+	[Route("api/Reports/CashFlow")]
 	public class CashFlowController : APIController
 	{
 		/// <summary>

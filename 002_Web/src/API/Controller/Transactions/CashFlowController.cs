@@ -13,13 +13,13 @@ namespace Web.API.Controller.Transactions
 {
     /// <summary>
     /// Unlike the other transaction controllers, this one has no RequiresLoggedUserAttr. The route
-    /// is fixed as Transactions/CashFlow.
+    /// is fixed as api/Transactions/CashFlow.
     /// </summary>
     [JwtAuthentication()]
     [DescriptionAttr("Cash flow related methods")]
     [HeaderAttr("Authorization", "Bearer ", "Data.AccessToken.Value")]
     [LicenseAttr(APISession.eAPILicense.Transactions)]
-    [Route("Transactions/CashFlow")]
+    [Route("api/Transactions/CashFlow")]
     public class CashFlowController : APIController
     {
         [DescriptionAttr("Add new cash flow")]

@@ -15,6 +15,44 @@ namespace Web.API.Services.Account
 {
     public class Login
     {
+        /// <summary>
+        /// Logs the user in on the session (API token) of the terminal: the credentials must be valid and the terminals with a
+        /// logged user may not go beyond the licensed terminal count. Returns the user account ID, or null when refused.
+        /// </summary>
+        public static int? InitiateSession(int sessionID, DorneTiaDataContext CompanyDatabase, ValleBex.Company company, int terminalCount, string userLogin, string password, int terminalConfigurationID)
+        {
+            int? userAccountID = Files.Users.GetUserAccountID(CompanyDatabase, userLogin, password, null);
+            if (!userAccountID.HasValue)
+                return null;
+
+            int loggedTerminals = CompanyDatabase.APITokens.Where(tk => tk.IsActive && tk.LoggedUserAccountID != null && tk.TerminalConfigurationID != terminalConfigurationID).Select(tk => tk.TerminalConfigurationID).Distinct().Count();
+            if (loggedTerminals >= terminalCount)
+                return null;
+
+            var generalConfiguration = CompanyDatabase.GeneralConfigurations.Single();
+            var terminalConfiguration = CompanyDatabase.TerminalConfigurations.Single(tc => tc.ID == terminalConfigurationID);
+
+            //Starts session
+            var apiToken = CompanyDatabase.APITokens.Single(tk => tk.ID == sessionID);
+            apiToken.LoggedUserAccountID = userAccountID;
+
+            //Save log
+            CompanyDatabase.UserAccountAccessLogs.InsertOnSubmit(new UserAccountAccessLog
+            {
+                AccessDateTime = DateTime.Now,
+                UserAccountID = userAccountID.Value,
+                TerminalConfigurationID = terminalConfiguration.ID,
+                IsSupervisor = false,
+                IPAddress = null,
+                POSStatusDate = Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company),
+                POSStatus = 1,
+                AccessType = eAccessType.Normal.AsByte()
+            }
+            );
+            CompanyDatabase.SubmitChanges();
+            return userAccountID;
+        }
+
         public static Boolean EndSession(int sessionID, DorneTiaDataContext CompanyDatabase, ValleBex.Company company, int? userID, int terminalConfigurationID)
         {
             if (userID != null && userID > 0)

@@ -13,7 +13,7 @@ namespace Web.API.Services.Reports
     /// <summary>
     /// Prints the daily totals report for one terminal or its service zone.
     /// </summary>
-    public class TotalsByDay
+    public partial class TotalsByDay
     {
         public static ReportTotalsByDaysRSReport CreateReport(DorneTiaDataContext CompanyDatabase, Company company, cApplicationInfo applicationInfo, ResourceTools.cResource resource, WebUIBaseDefinitions.cCurrentSession.cPath sessionPath, ReportTotalsByDayFilter filter, int terminalConfigurationID, ReportFormat format)
         {

@@ -1,0 +1,728 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DorneTia;
+using Web.MTransactions;
+
+namespace Web.BusinessFunctions
+{
+    /// <summary>
+    /// Life of a document: creating it, choosing its type, closing (numbering, signature,
+    /// current account), reopening and removing it.
+    /// </summary>
+    public partial class BFDocument
+    {
+        public class cCloseDocumentProperties
+        {
+            public cApplicationInfo ApplicationInfo;
+            public WebUIBaseDefinitions.cCurrentSession.cPath Path;
+            public ValleBex.Company Company;
+            public ResourceTools.cResource Resource;
+            public string ApplicationSerialNumber;
+            public CertificationTools.eCertificationCountry CompanyCertificationCountry;
+            public UserAccount UserAccount;
+            public TerminalConfiguration TerminalConfiguration;
+            public int DocumentHeaderID;
+            public DateTime Date;
+            public bool CanUpdateDocumentDate;
+            public bool CanUpdateEntityBalance;
+            public bool IsFromWebServices;
+            public string IssueReasonCode;
+            public string IssueReasonDescription;
+            public byte? CVReceiverTypeCode;
+            /// <summary>
+            /// Called with (maximum tries, current try) while the tax authority is asked for the
+            /// identification of a transport document.
+            /// </summary>
+            public Action<int, int> TaxAuthorityCommunicationCallback;
+
+            public bool Closed = false;
+            public string ErrorMessage = "";
+        }
+
+        public class cRemoveDocumentInfo
+        {
+            public eDocumentRemoveResult Result = eDocumentRemoveResult.Exception;
+            public BFImportExport.cTACommunicationResult TACommunicationResult = null;
+            public bool Success { get { return Result == eDocumentRemoveResult.Success || Result == eDocumentRemoveResult.SuccessFromDatabase; } }
+        }
+
+        /// <summary>
+        /// What a new document is made of; the unset fields come from the base document, the
+        /// entity and the terminal.
+        /// </summary>
+        public class NewEmptyDocument
+        {
+            public cApplicationInfo ApplicationInfo;
+            public CertificationTools.eCertificationCountry CertificationCountry;
+            public ValleBex.Company Company;
+            public ResourceTools.cResource Resource;
+            public TerminalConfiguration TerminalConfiguration;
+            public int UserAccountID;
+            public DocumentHeader BaseDocumentHeader;
+            public bool IsPOS;
+            public int? NewDocumentTypeID;
+            public int? EntityID;
+            public EntityForNewDocument Entity;
+            public int? SourceWarehouseID;
+            public int? TargetWarehouseID;
+            public int? TableNumber;
+            public int? TableSplitNumber;
+            public byte? InternalType;
+        }
+
+        /// <summary>
+        /// An entity given by its data (web services, POS) instead of an ID: found by code or tax
+        /// payer ID, or used as the document's entity data as given.
+        /// </summary>
+        public class EntityForNewDocument
+        {
+            public int? Code;
+            public string Name;
+            public string TaxPayerID;
+            public string Address;
+            public string ZipCode;
+            public string Location;
+            public string CountryCode;
+            public string AreaCode;
+        }
+
+        #region Creating
+
+        /// <summary>
+        /// Creates and stores an open document with no details: the type's rules (entity type,
+        /// stock and current account signs, prices with taxes), the entity's data, currency,
+        /// warehouses, the active serial and its number.
+        /// </summary>
+        public DocumentHeader CreateNewEmptyDocumentHeader(NewEmptyDocument Parameters)
+        {
+            DocumentHeader baseDocument = Parameters.BaseDocumentHeader;
+            int? documentTypeID = Parameters.NewDocumentTypeID ?? baseDocument?.DocumentTypeID;
+            if (documentTypeID == null)
+                return null;
+            DocumentType documentType = GetDocumentTypeFromID(documentTypeID.Value);
+            if (documentType == null)
+                return null;
+
+            TerminalConfiguration terminalConfiguration = Parameters.TerminalConfiguration;
+            ServiceZone serviceZone = CompanyDatabase.ServiceZones.Single(sz => sz.ID == terminalConfiguration.ServiceZoneID);
+            DateTime now = Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, Parameters.Company);
+
+            Entity entity = null;
+            int? entityID = Parameters.EntityID ?? baseDocument?.EntityID;
+            if (entityID == null && Parameters.Entity != null)
+            {
+                EntityForNewDocument e = Parameters.Entity;
+                if (e.Code.HasValue)
+                    entity = CompanyDatabase.Entities.FirstOrDefault(en => en.Code == e.Code.Value && en.IsActive);
+                if (entity == null && !string.IsNullOrEmpty(e.TaxPayerID))
+                    entity = CompanyDatabase.Entities.FirstOrDefault(en => en.TaxPayerID == e.TaxPayerID && en.IsActive);
+            }
+            else if (entityID.HasValue)
+                entity = CompanyDatabase.Entities.SingleOrDefault(en => en.ID == entityID.Value);
+
+            DocumentSerial documentSerial = GetActiveDocumentSerialForDocumentType(documentType.ID, now);
+            if (documentSerial == null)
+                return null;
+
+            int sourceWarehouseID = Parameters.SourceWarehouseID ?? baseDocument?.SourceWarehouseID ?? entity?.SourceWarehouseID ?? documentType.SourceWarehouseID ?? serviceZone.WarehouseID;
+            int? targetWarehouseID = Parameters.TargetWarehouseID ?? baseDocument?.TargetWarehouseID ?? entity?.TargetWarehouseID ?? documentType.TargetWarehouseID;
+            int currencyID = baseDocument?.DocumentCurrencyID ?? entity?.CurrencyID ?? generalConfiguration.LocalCurrencyID;
+            Currency currency = new BFCurrency(CompanyDatabase).GetCurrencyInfo(currencyID);
+            Country country = entity != null ? null : (Parameters.Entity != null && !string.IsNullOrEmpty(Parameters.Entity.CountryCode) ? CompanyDatabase.Countries.FirstOrDefault(c => c.Code == Parameters.Entity.CountryCode) : null);
+
+            DocumentHeader documentHeader = new DocumentHeader()
+            {
+                DocumentTypeID = documentType.ID,
+                DocumentSerialID = documentSerial.ID,
+                DocumentYear = now.Year,
+                DocumentDate = now,
+                ValueDate = now,
+                ChangeDate = now,
+                SystemDate = DateTime.Now.AddHours(Parameters.Company?.WorkingDateTimeZoneAddHour ?? 0),
+                UserAccountID = Parameters.UserAccountID,
+                TerminalConfigurationID = terminalConfiguration.ID,
+                CurrentAccountTransactionType = documentType.CurrentAccountTransactionType,
+                StockTransactionType = documentType.StockTransactionType,
+                TransactionType = documentType.TransactionType,
+                EntityType = documentType.EntityType,
+                PricesIncludeTax = entity != null && entity.PricesWithTaxesFeesIncluded != 0 ? entity.PricesWithTaxesFeesIncluded == 1 : documentType.PricesIncludeTax,
+                PriceType = documentType.PriceType,
+                DocumentTypeSAFTCode = documentType.SAFTCode ?? "",
+                DocumentCurrencyID = currencyID,
+                LocalCurrencyID = generalConfiguration.LocalCurrencyID,
+                TriangulationCurrencyID = generalConfiguration.LocalCurrencyID,
+                LocalCurrencyPrice = currency?.SellPrice ?? 1,
+                TriangulationCurrencyPrice = 1,
+                SourceWarehouseID = sourceWarehouseID,
+                TargetWarehouseID = targetWarehouseID,
+                EntityID = entity?.ID,
+                EntityName = entity?.Name ?? Parameters.Entity?.Name ?? "",
+                EntityTaxPayerID = entity?.TaxPayerID ?? Parameters.Entity?.TaxPayerID ?? "",
+                EntityAddress = entity?.Address ?? Parameters.Entity?.Address ?? "",
+                EntityZipCode = entity?.ZipCode ?? Parameters.Entity?.ZipCode ?? "",
+                EntityLocation = entity?.Location ?? Parameters.Entity?.Location ?? "",
+                EntityCountryID = entity?.CountryID ?? country?.ID ?? baseDocument?.EntityCountryID ?? generalConfiguration.CountryID,
+                EntityAreaID = entity?.AreaID,
+                EntityPhone = entity?.Phone ?? "",
+                EntityMobilePhone = entity?.MobilePhone ?? "",
+                EntityFax = entity?.Fax ?? "",
+                EntityEmail = entity?.Email ?? "",
+                EntityWebPage = entity?.WebPage ?? "",
+                PaymentConditionID = entity?.PaymentConditionID ?? serviceZone.PaymentConditionID,
+                SalesPersonID = entity?.SalesPersonID,
+                ShippingTypeID = entity?.ShippingTypeID,
+                DocumentDiscountPercentage = 0,
+                RetemptionAtSourcePercentage = entity != null && entity.CanAffectRetemptionAtSource ? entity.RetemptionAtSourcePercentage : 0,
+                UseCashAccountingScheme = documentType.UseCashAccountingScheme,
+                IsPOS = Parameters.IsPOS,
+                TableNumber = Parameters.TableNumber,
+                TableSplitNumber = Parameters.TableSplitNumber,
+                InternalType = Parameters.InternalType ?? baseDocument?.InternalType ?? 0,
+                AuthorizationStatus = documentType.DefaultAuthorizationStatus,
+                Remarks = "",
+                DocumentNumber = "",
+                DocumentNumberPartSerial = "",
+                ApplicationSerialNumber = Parameters.ApplicationInfo?.Registration?.SerialNumber ?? "",
+                ApplicationVersion = Parameters.Company?.ApplicationVersion ?? ""
+            };
+
+            long number;
+            string serial;
+            int year;
+            documentHeader.DocumentNumber = GetNextDocumentNumber(documentSerial, documentType, Parameters.CertificationCountry, now.Year, GetWarehouse(sourceWarehouseID), terminalConfiguration,
+                                                                  documentType.UseTemporaryNumbering ? eDocumentNumberingProcessingType.CheckForDuplicateDocuments : eDocumentNumberingProcessingType.ConsiderAllDocuments,
+                                                                  eDocumentSerialFormatType.Database, out number, out serial, out year);
+            documentHeader.DocumentNumberPartNumber = number;
+            documentHeader.DocumentNumberPartSerial = serial;
+
+            CompanyDatabase.DocumentHeaders.InsertOnSubmit(documentHeader);
+            CompanyDatabase.SubmitChanges();
+            return documentHeader;
+        }
+
+        /// <summary>
+        /// The active, unblocked serial of a document type on a date (the only one, or the first
+        /// by ID).
+        /// </summary>
+        private DocumentSerial GetActiveDocumentSerialForDocumentType(int DocumentTypeID, DateTime Date)
+        {
+            DateTime date = Date.Date;
+            return (from ds in CompanyDatabase.DocumentSerials
+                    join dts in CompanyDatabase.DocumentTypeSerials on ds.ID equals dts.DocumentSerialID
+                    where dts.DocumentTypeID == DocumentTypeID && ds.IsActive && !ds.IsBlocked && (ds.DateBegin == null || ds.DateBegin <= date) && (ds.DateEnd == null || ds.DateEnd >= date)
+                    orderby ds.ID
+                    select ds).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Whether a document can be created now with its type: an active serial, an unblocked
+        /// entity, no inventory of the warehouse after the date, and for signed documents a
+        /// signed previous document that is not dated after it.
+        /// </summary>
+        public eCantCreateDocumentReason CanCreateDocument(cApplicationInfo ApplicationInfo, CertificationTools.eCertificationCountry certificationCountry, int WorkingDateTimeZoneAddHour, DocumentHeader DocumentHeader, DateTime WorkingDateTime, out string ErrorDetails)
+        {
+            ErrorDetails = "";
+            DocumentType documentType = GetDocumentTypeFromID(DocumentHeader.DocumentTypeID);
+
+            var serials = (from ds in CompanyDatabase.DocumentSerials
+                           join dts in CompanyDatabase.DocumentTypeSerials on ds.ID equals dts.DocumentSerialID
+                           where dts.DocumentTypeID == documentType.ID && ds.IsActive && !ds.IsBlocked
+                           select ds).ToList().Where(ds => (ds.DateBegin == null || ds.DateBegin <= WorkingDateTime.Date) && (ds.DateEnd == null || ds.DateEnd >= WorkingDateTime.Date)).ToList();
+            if (!serials.Any())
+                return eCantCreateDocumentReason.NoDocumentSerialActive;
+
+            if (DocumentHeader.EntityID.HasValue)
+            {
+                int entityID = DocumentHeader.EntityID.Value;
+                Entity entity = CompanyDatabase.Entities.SingleOrDefault(e => e.ID == entityID);
+                if (entity != null && entity.IsBlocked && !AllowedDocumentTypeForBlockedEntity((eEntityType)documentType.EntityType, documentType.CurrentAccountTransactionType))
+                {
+                    ErrorDetails = entity.BlockReason;
+                    return eCantCreateDocumentReason.EntityIsBlockedForSelectedDocumentType;
+                }
+            }
+
+            if (DocumentHeader.StockTransactionType != "=" && CompanyDatabase.InventoryHeaders.Any(ih => ih.WarehouseID == DocumentHeader.SourceWarehouseID && ih.InventoryDate > WorkingDateTime))
+                return eCantCreateDocumentReason.InventoryForTheSameWarehouseAfter;
+
+            if (ShouldGenerateHash(certificationCountry, documentType.ID, WorkingDateTime))
+            {
+                if (!string.IsNullOrEmpty(documentType.SAFTCode) && !CertificationTools.IsSAFTDocumentAvailable(certificationCountry, WorkingDateTime, documentType.SAFTCode))
+                    return eCantCreateDocumentReason.InvalidSAFTCode;
+                DocumentHeader previous = GetPreviousClosedDocument(DocumentHeader.DocumentTypeID, DocumentHeader.DocumentSerialID, WorkingDateTime.Year, DocumentHeader.ID);
+                if (previous != null)
+                {
+                    if (string.IsNullOrEmpty(previous.Hash))
+                        return eCantCreateDocumentReason.PreviousDocumentWithoutHash;
+                    if (previous.DocumentDate > WorkingDateTime)
+                    {
+                        ErrorDetails = previous.DocumentDate.ToString();
+                        return eCantCreateDocumentReason.PreviousDocumentWithFutureDate;
+                    }
+                }
+            }
+            return eCantCreateDocumentReason.AllOK;
+        }
+
+        public eCantCreateDocumentReason GetCantCreateDocumentReason(EDI.Communication.eTransactionResult TransactionResult)
+        {
+            switch (TransactionResult)
+            {
+                case EDI.Communication.eTransactionResult.Success: return eCantCreateDocumentReason.AllOK;
+                case EDI.Communication.eTransactionResult.NotEnoughBalance: return eCantCreateDocumentReason.NotEnoughCreditsforElectronicDocuments;
+                case EDI.Communication.eTransactionResult.InvalidEntityType: return eCantCreateDocumentReason.ElectronicDocumentsArentAvailableForSelectedEntityType;
+                case EDI.Communication.eTransactionResult.CredentialsExpired: return eCantCreateDocumentReason.ElectronicDocumentsCredentialsExpired;
+                default: return eCantCreateDocumentReason.ElectronicDocumentsInconsistentContent;
+            }
+        }
+
+        public string GetCantCreateDocumentReasonResourceID(eCantCreateDocumentReason Reason)
+        {
+            return "DocumentIssueError" + Reason.ToString();
+        }
+
+        /// <summary>
+        /// A blocked entity can still get documents that don't add to its debt: credit and
+        /// non-current-account documents for customers, debit ones for suppliers.
+        /// </summary>
+        public bool AllowedDocumentTypeForBlockedEntity(eEntityType EntityType, string CurrentAccountTransactionType)
+        {
+            if (EntityType == eEntityType.Supplier)
+                return CurrentAccountTransactionType != "C";
+            return CurrentAccountTransactionType != "D";
+        }
+
+        #endregion
+
+        #region Document types
+
+        private int? GetServiceZoneDocumentTypeID(ServiceZone ServiceZone, eDocumentIssueType IssueType, bool IsPOS)
+        {
+            if (ServiceZone == null)
+                return null;
+            switch (IssueType)
+            {
+                case eDocumentIssueType.CustomerStandard: return IsPOS ? ServiceZone.POSSaleDocumentTypeID : ServiceZone.RetailSaleDocumentTypeID;
+                case eDocumentIssueType.CustomerOrder: return ServiceZone.RetailOrderDocumentTypeID;
+                case eDocumentIssueType.SupplierStandard: return ServiceZone.SupplierPurchaseDocumentTypeID;
+                case eDocumentIssueType.SupplierOrder: return ServiceZone.SupplierOrderDocumentTypeID;
+                case eDocumentIssueType.Fabrication: return ServiceZone.FabricationDocumentTypeID;
+                case eDocumentIssueType.Budgeting: return ServiceZone.BudgetingDocumentTypeID;
+                default: return null;
+            }
+        }
+
+        public int? GetDocumentTypeForIssueType(ServiceZone ServiceZone, eDocumentIssueType IssueType, bool IsPOS)
+        {
+            return GetServiceZoneDocumentTypeID(ServiceZone, IssueType, IsPOS);
+        }
+
+        public int? GetDefaultDocumentType(eDocumentIssueType IssueType, ServiceZone ServiceZone)
+        {
+            return GetServiceZoneDocumentTypeID(ServiceZone, IssueType, false);
+        }
+
+        /// <summary>
+        /// The type a document should take when its entity changes: entities that receive
+        /// electronic documents get the service zone's electronic document type, the others go
+        /// back to the ordinary type; any other type stays.
+        /// </summary>
+        public int GetDocumentType(cApplicationInfo ApplicationInfo, int PreviousDocumentTypeID, DocumentHeader DocumentHeader, ServiceZone ServiceZone, eEntityElectronicDocumentsType? ElectronicDocumentsType)
+        {
+            if (ServiceZone == null)
+                return PreviousDocumentTypeID;
+            bool electronic = ElectronicDocumentsType.HasValue && ElectronicDocumentsType.Value != eEntityElectronicDocumentsType.None;
+            int? standard = DocumentHeader.IsPOS ? ServiceZone.POSSaleDocumentTypeID : ServiceZone.RetailSaleDocumentTypeID;
+            int? electronicType = DocumentHeader.IsPOS ? ServiceZone.POSElectronicDocumentTypeID : ServiceZone.RetailElectronicDocumentTypeID;
+            if (electronic && electronicType.HasValue && PreviousDocumentTypeID == standard)
+                return electronicType.Value;
+            if (!electronic && standard.HasValue && PreviousDocumentTypeID == electronicType)
+                return standard.Value;
+            return PreviousDocumentTypeID;
+        }
+
+        /// <summary>
+        /// Active document types of an issue type the user's group may issue.
+        /// </summary>
+        public List<DocumentType> GetAvailableDocumentTypesForIssueType(CertificationTools.eCertificationCountry certificationCountry, eDocumentIssueType IssueType, int? UserGroupID, eAccessType AccessType)
+        {
+            var types = CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive);
+            switch (IssueType)
+            {
+                case eDocumentIssueType.CustomerStandard:
+                case eDocumentIssueType.CustomerOrder:
+                    types = types.Where(dt => dt.EntityType == (byte)eEntityType.Customer || dt.EntityType == (byte)eEntityType.CustomerAndSupplier);
+                    break;
+                case eDocumentIssueType.SupplierStandard:
+                case eDocumentIssueType.SupplierOrder:
+                    types = types.Where(dt => dt.EntityType == (byte)eEntityType.Supplier || dt.EntityType == (byte)eEntityType.CustomerAndSupplier);
+                    break;
+            }
+            if (IssueType == eDocumentIssueType.CustomerOrder || IssueType == eDocumentIssueType.SupplierOrder)
+                types = types.Where(dt => dt.TransactionType == (byte)eTransactionType.Order);
+            List<int> allowed = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(UserGroupID, AccessType, null, null, null, null);
+            return types.OrderBy(dt => dt.Code).ToList().Where(dt => allowed.Contains(dt.ID)).ToList();
+        }
+
+        /// <summary>
+        /// The price type of a new document: the table's, the entity's, the document type's, the
+        /// terminal's or the configuration's, the first that is set.
+        /// </summary>
+        public ePriceType GetPriceType(eEntityType EntityType, ePriceType DocumentTypePriceType, ePriceType? EntityPriceType, ePriceType TerminalPriceType, eDefaultPriceType DefaultPriceType, ePriceType? UserPriceType, ePriceType? TablePriceType)
+        {
+            if (EntityType == eEntityType.Supplier)
+                return DocumentTypePriceType != ePriceType.Default ? DocumentTypePriceType : ePriceType.GrossCost;
+            if (TablePriceType.HasValue && TablePriceType.Value != ePriceType.Default) return TablePriceType.Value;
+            if (UserPriceType.HasValue && UserPriceType.Value != ePriceType.Default) return UserPriceType.Value;
+            if (EntityPriceType.HasValue && EntityPriceType.Value != ePriceType.Default) return EntityPriceType.Value;
+            if (DocumentTypePriceType != ePriceType.Default) return DocumentTypePriceType;
+            if (TerminalPriceType != ePriceType.Default) return TerminalPriceType;
+            if (DefaultPriceType != eDefaultPriceType.UseLast) return (ePriceType)(byte)DefaultPriceType;
+            return ePriceType.SalesPrice1;
+        }
+
+        public string GetPriceTypeResourceID(ePriceType PriceType)
+        {
+            switch (PriceType)
+            {
+                case ePriceType.AverageCost: return "PriceTypeAverageCostPrice";
+                case ePriceType.NetCost: return "PriceTypeNetCostPrice";
+                case ePriceType.GrossCost: return "PriceTypeGrossCostPrice";
+                default: return "PriceType" + PriceType.ToString();
+            }
+        }
+
+        /// <summary>
+        /// The configured default types (receipt of the POS and retail, cash documents) exist and
+        /// are active; any that doesn't falls back to an active type of the same use.
+        /// </summary>
+        public void CheckDocumentTypeDefaults(CertificationTools.eCertificationCountry certificationCountry)
+        {
+            foreach (ServiceZone serviceZone in CompanyDatabase.ServiceZones.ToList())
+            {
+                serviceZone.RetailReceiptDocumentTypeID = GetActiveOrSimilar(serviceZone.RetailReceiptDocumentTypeID, eTransactionType.Receipt, eEntityType.Customer) ?? serviceZone.RetailReceiptDocumentTypeID;
+                serviceZone.POSReceiptDocumentTypeID = GetActiveOrSimilar(serviceZone.POSReceiptDocumentTypeID, eTransactionType.Receipt, eEntityType.Customer) ?? serviceZone.POSReceiptDocumentTypeID;
+                serviceZone.SupplierReceiptDocumentTypeID = GetActiveOrSimilar(serviceZone.SupplierReceiptDocumentTypeID, eTransactionType.Receipt, eEntityType.Supplier) ?? serviceZone.SupplierReceiptDocumentTypeID;
+            }
+            CompanyDatabase.SubmitChanges();
+        }
+
+        private int? GetActiveOrSimilar(int DocumentTypeID, eTransactionType TransactionType, eEntityType EntityType)
+        {
+            if (CompanyDatabase.DocumentTypes.Any(dt => dt.ID == DocumentTypeID && dt.IsActive))
+                return DocumentTypeID;
+            return CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive && dt.TransactionType == (byte)TransactionType && dt.EntityType == (byte)EntityType).OrderBy(dt => dt.ID).Select(dt => (int?)dt.ID).FirstOrDefault();
+        }
+
+        #endregion
+
+        #region Closing
+
+        /// <summary>
+        /// The closed document before this one in its type and serial (and year for yearly
+        /// serials), whose signature the new one chains on.
+        /// </summary>
+        private DocumentHeader GetPreviousClosedDocument(int DocumentTypeID, int DocumentSerialID, int Year, int ExcludeDocumentHeaderID)
+        {
+            DocumentSerial documentSerial = GetDocumentSerial(DocumentSerialID);
+            var documents = CompanyDatabase.DocumentHeaders.Where(dh => dh.DocumentTypeID == DocumentTypeID && dh.DocumentSerialID == DocumentSerialID && dh.IsClosed && dh.ID != ExcludeDocumentHeaderID);
+            if (documentSerial != null && documentSerial.Yearly)
+                documents = documents.Where(dh => dh.DocumentYear == Year);
+            return documents.OrderByDescending(dh => dh.DocumentNumberPartNumber).ThenByDescending(dh => dh.ID).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Closes a document: gives it its final number when it was numbered temporarily, its
+        /// date, signature and control signature, rounds its totals, records it in the entity's
+        /// current account and queues it for the tax authority when required.
+        /// </summary>
+        public void CloseDocument(cCloseDocumentProperties Properties)
+        {
+            Properties.Closed = false;
+            DocumentHeader documentHeader = CompanyDatabase.DocumentHeaders.SingleOrDefault(dh => dh.ID == Properties.DocumentHeaderID);
+            if (documentHeader == null)
+            {
+                Properties.ErrorMessage = Properties.Resource.GetString("DocumentIssueErrorReopeningDocumentNotFound");
+                return;
+            }
+            if (documentHeader.IsClosed)
+            {
+                Properties.Closed = true;
+                return;
+            }
+
+            DocumentType documentType = GetDocumentTypeFromID(documentHeader.DocumentTypeID);
+            DateTime closeDate = Properties.Date;
+
+            string errorDetails;
+            eCantCreateDocumentReason reason = CanCreateDocument(Properties.ApplicationInfo, Properties.CompanyCertificationCountry, Properties.Company?.WorkingDateTimeZoneAddHour ?? 0, documentHeader, Properties.CanUpdateDocumentDate ? closeDate : documentHeader.DocumentDate, out errorDetails);
+            if (reason != eCantCreateDocumentReason.AllOK && reason != eCantCreateDocumentReason.InventoryForTheSameWarehouseAfter)
+            {
+                Properties.ErrorMessage = Properties.Resource.GetString(GetCantCreateDocumentReasonResourceID(reason));
+                return;
+            }
+
+            if (Properties.CanUpdateDocumentDate)
+            {
+                documentHeader.DocumentDate = closeDate;
+                documentHeader.DocumentYear = closeDate.Year;
+            }
+
+            if (documentType.UseTemporaryNumbering)
+            {
+                long number;
+                string serial;
+                int year;
+                DocumentSerial documentSerial = GetDocumentSerial(documentHeader.DocumentSerialID);
+                documentHeader.DocumentNumber = GetNextDocumentNumber(documentSerial, documentType, Properties.CompanyCertificationCountry, documentHeader.DocumentDate.Year, GetWarehouse(documentHeader.SourceWarehouseID),
+                                                                      GetTerminalConfiguration(documentHeader.TerminalConfigurationID), eDocumentNumberingProcessingType.Final, eDocumentSerialFormatType.Database, out number, out serial, out year);
+                documentHeader.DocumentNumberPartNumber = number;
+                documentHeader.DocumentNumberPartSerial = serial;
+            }
+
+            BFDocumentCalculation bfCalc = new BFDocumentCalculation(CompanyDatabase, generalConfiguration);
+            bfCalc.RecalculateDocumentValues(documentHeader);
+            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
+            {
+                Currency currency = new BFCurrency(CompanyDatabase).GetCurrencyInfo(documentHeader.DocumentCurrencyID);
+                bfCalc.UpdateTotalsInDocument(bfCalc.GetRoundedDocumentTotals(documentHeader, currency.DocumentRounding), documentHeader);
+            }
+
+            documentHeader.SystemDate = DateTime.Now.AddHours(Properties.Company?.WorkingDateTimeZoneAddHour ?? 0);
+            documentHeader.ClosedDate = closeDate;
+            documentHeader.ChangeDate = closeDate;
+            if (!string.IsNullOrEmpty(Properties.ApplicationSerialNumber))
+                documentHeader.ApplicationSerialNumber = Properties.ApplicationSerialNumber;
+            if (Properties.Company != null && !string.IsNullOrEmpty(Properties.Company.ApplicationVersion))
+                documentHeader.ApplicationVersion = Properties.Company.ApplicationVersion;
+
+            if (ShouldGenerateHash(Properties.CompanyCertificationCountry, documentHeader.DocumentTypeID, documentHeader.DocumentDate))
+            {
+                DocumentHeader previous = GetPreviousClosedDocument(documentHeader.DocumentTypeID, documentHeader.DocumentSerialID, documentHeader.DocumentYear, documentHeader.ID);
+                documentHeader.Hash = CertificationTools.GenerateHash(GetHashContent(Properties.CompanyCertificationCountry, documentHeader, previous?.Hash));
+                documentHeader.HashControl = "1";
+            }
+
+            documentHeader.IsClosed = true;
+            CompanyDatabase.SubmitChanges();
+
+            if (ShouldGenerateHash(Properties.CompanyCertificationCountry, documentHeader.DocumentTypeID, documentHeader.DocumentDate))
+            {
+                documentHeader.Hash2 = GetHash2ForDocument(Properties.CompanyCertificationCountry, documentHeader);
+                CompanyDatabase.SubmitChanges();
+            }
+
+            if (Properties.CanUpdateEntityBalance && documentHeader.EntityID.HasValue && (documentHeader.CurrentAccountTransactionType == "D" || documentHeader.CurrentAccountTransactionType == "C") && documentHeader.Total != 0)
+            {
+                string description = string.Format("{0} {1}", documentType.Code, GetDocumentNumberInVisualFormat(Properties.CompanyCertificationCountry, documentHeader));
+                decimal total = GetDocumentTotalInLocalCurrency(documentHeader);
+                new BFEntity(CompanyDatabase, generalConfiguration).AddCurrentAccountTransaction(Properties.Resource, documentHeader.EntityID.Value, description,
+                                                                                                 documentHeader.CurrentAccountTransactionType == "D" ? total : 0, documentHeader.CurrentAccountTransactionType == "C" ? total : 0,
+                                                                                                 documentHeader.DocumentDate, documentHeader.ID, Properties.UserAccount?.ID ?? documentHeader.UserAccountID, "", "", true);
+            }
+
+            BFImportExport bfImportExport = new BFImportExport(CompanyDatabase, generalConfiguration, Properties.ApplicationInfo, Properties.CompanyCertificationCountry);
+            if (bfImportExport.TACommunicationDocumentRequiresCommunication(documentHeader) && !CompanyDatabase.DocumentHeaderTAQueues.Any(q => q.DocumentHeaderID == documentHeader.ID))
+            {
+                CompanyDatabase.DocumentHeaderTAQueues.InsertOnSubmit(new DocumentHeaderTAQueue() { DocumentHeaderID = documentHeader.ID, NextCommunicationDate = DateTime.Now, NumberOfRetries = 0 });
+                CompanyDatabase.SubmitChanges();
+                Properties.TaxAuthorityCommunicationCallback?.Invoke(1, 1);
+            }
+
+            Properties.Closed = true;
+        }
+
+        /// <summary>
+        /// Reopens a closed document for editing: refused for deleted, receipt, signed or
+        /// communicated documents, documents others were made from, blocked entities and
+        /// warehouses with a later inventory; its current account entry is removed.
+        /// </summary>
+        public eDocumentReopenResult ReopenDocument(bool TaxAuthorityOptionAvailable, CertificationTools.eCertificationCountry certificationCountry, int DocumentHeaderID, out string Message)
+        {
+            Message = "";
+            try
+            {
+                DocumentHeader documentHeader = CompanyDatabase.DocumentHeaders.SingleOrDefault(dh => dh.ID == DocumentHeaderID);
+                if (documentHeader == null) return eDocumentReopenResult.DocumentNotFound;
+                if (!documentHeader.IsClosed) return eDocumentReopenResult.DocumentIsOpened;
+                if (documentHeader.IsDeleted) return eDocumentReopenResult.DocumentIsDeleted;
+                if (documentHeader.IsReceipt) return eDocumentReopenResult.DocumentIsReceipt;
+                if (!string.IsNullOrEmpty(documentHeader.Hash)) return eDocumentReopenResult.NotAllowedByCertification;
+                if (TaxAuthorityOptionAvailable && CompanyDatabase.DocumentHeaderTAInformations.Any(tai => tai.DocumentHeaderID == DocumentHeaderID && tai.TADocCodeID != null && tai.TADocCodeID != ""))
+                    return eDocumentReopenResult.NotAllowedCommunicated;
+                if (documentHeader.IsImportedInAnotherDocument) return eDocumentReopenResult.OrderWasImportedToAnotherDocument;
+                if (CompanyDatabase.DocumentRelations.Any(dr => dr.SourceDocumentHeaderID == DocumentHeaderID))
+                    return eDocumentReopenResult.DocumentHasRelatedDocuments;
+                if (documentHeader.EntityID.HasValue)
+                {
+                    int entityID = documentHeader.EntityID.Value;
+                    Entity entity = CompanyDatabase.Entities.SingleOrDefault(e => e.ID == entityID);
+                    if (entity != null && entity.IsBlocked)
+                    {
+                        Message = entity.BlockReason;
+                        return eDocumentReopenResult.EntityIsBlocked;
+                    }
+                }
+                if (CheckIfDocumentIsEditable(new DocumentHeader() { IsClosed = false, StockTransactionType = documentHeader.StockTransactionType, SourceWarehouseID = documentHeader.SourceWarehouseID, DocumentDate = documentHeader.DocumentDate }) == eDocumentIsEditableResult.NoHasInventoryAfter)
+                    return eDocumentReopenResult.NoHasInventoryAfter;
+
+                new BFEntity(CompanyDatabase, generalConfiguration).RemoveEntityCurrentAccountFromDocument(DocumentHeaderID);
+                documentHeader.IsClosed = false;
+                documentHeader.ClosedDate = null;
+                CompanyDatabase.SubmitChanges();
+                return eDocumentReopenResult.Success;
+            }
+            catch (Exception ex)
+            {
+                LastException = ex;
+                Message = ex.Message;
+                return eDocumentReopenResult.Exception;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the document's current state in its state history.
+        /// </summary>
+        public void AddCurrentStateToDocumentHistory(DocumentHeader DocumentHeader)
+        {
+            if (!DocumentHeader.StateID.HasValue)
+                return;
+            CompanyDatabase.DocumentHeaderStateHistories.InsertOnSubmit(new DocumentHeaderStateHistory()
+            {
+                DocumentHeaderID = DocumentHeader.ID,
+                StateID = DocumentHeader.StateID.Value,
+                StateUserAccountID = DocumentHeader.StateUserAccountID ?? DocumentHeader.UserAccountID,
+                StateDateTime = DocumentHeader.StateDateTime ?? DateTime.Now
+            });
+            CompanyDatabase.SubmitChanges();
+        }
+
+        public decimal GetDocumentTotalInLocalCurrency(DocumentHeader DocumentHeader)
+        {
+            if (DocumentHeader.DocumentCurrencyID == DocumentHeader.LocalCurrencyID || DocumentHeader.LocalCurrencyPrice == 0)
+                return DocumentHeader.Total;
+            Currency localCurrency = new BFCurrency(CompanyDatabase).GetCurrencyInfo(DocumentHeader.LocalCurrencyID);
+            return new BFCalculation(CompanyDatabase, generalConfiguration).Round(DocumentHeader.Total / DocumentHeader.LocalCurrencyPrice, localCurrency.DocumentRounding);
+        }
+
+        #endregion
+
+        #region Removing
+
+        private static readonly Dictionary<eDocumentRemoveResult, string> RemoveDocumentResultResourceIDs = new Dictionary<eDocumentRemoveResult, string>()
+        {
+            { eDocumentRemoveResult.DocumentIsDeleted, "DocumentIssueErrorRemovingDocumentIsDelete" },
+            { eDocumentRemoveResult.DocumentHasRelatedDocuments, "DocumentIssueErrorRemovingDocumentHasRelatedDocuments" },
+            { eDocumentRemoveResult.DocumentNotFound, "DocumentIssueErrorRemovingDocumentNotFound" },
+            { eDocumentRemoveResult.DocumentTransferedToPMSAndFromADifferentDate, "DocumentIssueErrorRemovingDocumentTransferedToPMSAndFromADifferentDate" },
+            { eDocumentRemoveResult.UserDoesntHaveAccess, "DocumentIssueErrorRemovingUserDoesntHaveAccess" },
+            { eDocumentRemoveResult.DocumentTransferedToPMSAndGuestExceededTheCreditLimit, "DocumentIssueErrorRemovingDocumentTransferedToPMSAndGuestExceededTheCreditLimit" },
+            { eDocumentRemoveResult.DocumentTransferedToPMSAndWorkingDateAndPMSDateDoNotMatch, "DocumentIssueErrorRemovingDocumentTransferedToPMSAndWorkingDateAndPMSDateDoNotMatch" },
+            { eDocumentRemoveResult.CouldntRemoveSomeDocumentDetails, "DocumentIssueErrorRemovingCouldntRemoveSomeDocumentDetails" },
+            { eDocumentRemoveResult.OrderWasImportedToAnotherDocument, "DocumentIssueErrorRemovingOrderWasImportedToAnotherDocument" },
+            { eDocumentRemoveResult.PMSCantRemoveExternalDocument, "DocumentIssueErrorRemovingDocumentTransferedToPMSAndPMSDoesntAllow" },
+            { eDocumentRemoveResult.PMSTryToRemoveExternalDocumentAndDocumentNotFound, "DocumentIssueErrorRemovingDocumentTransferedToPMSAndPMSDoesntHaveExternalDocument" },
+            { eDocumentRemoveResult.DocumentIsInQueueForCommunicationWithCVDNRE, "DocumentIssueErrorRemovingDocumentDocumentIsInQueueForCommunicationWithCVDNRE" },
+            { eDocumentRemoveResult.CouldntRemoveFromCVDNRE, "DocumentIssueErrorRemovingDocumentCouldntRemoveFromCVDNRE" },
+            { eDocumentRemoveResult.CantRemoveElectronicDocuments, "DocumentIssueErrorRemovingDocumentCantRemoveElectronicDocuments" }
+        };
+
+        public static string GetRemoveDocumentResultResourceID(eDocumentRemoveResult Result)
+        {
+            string resourceID;
+            if (RemoveDocumentResultResourceIDs.TryGetValue(Result, out resourceID))
+                return resourceID;
+            return "DocumentIssueErrorRemovingException";
+        }
+
+        /// <summary>
+        /// Removes a document. An open document that was never signed is deleted with its details
+        /// (their stock put back); a closed one is marked deleted, its stock and current account
+        /// reversed and, with a cancel reason, the reason kept. Documents other documents were
+        /// made from can't be removed.
+        /// </summary>
+        public cRemoveDocumentInfo RemoveDocument(cApplicationInfo ApplicationInfo, ValleBex.Company Company, CertificationTools.eCertificationCountry certificationCountry, bool UpdateStock, ResourceTools.cResource Resource, int DocumentHeaderID, DateTime CurrentDateTime, int UserAccountID, TerminalConfiguration TerminalConfiguration, bool UpdateInventoriesAfter, int? CancelReasonID, eOperationSource OperationSource = eOperationSource.DocumentIssue)
+        {
+            cRemoveDocumentInfo info = new cRemoveDocumentInfo();
+            listDocumentDetailRemoveResults = new List<eDocumentDetailRemoveResultCode>();
+            try
+            {
+                DocumentHeader documentHeader = CompanyDatabase.DocumentHeaders.SingleOrDefault(dh => dh.ID == DocumentHeaderID);
+                if (documentHeader == null) { info.Result = eDocumentRemoveResult.DocumentNotFound; return info; }
+                if (documentHeader.IsDeleted) { info.Result = eDocumentRemoveResult.DocumentIsDeleted; return info; }
+                if (CompanyDatabase.DocumentRelations.Any(dr => dr.SourceDocumentHeaderID == DocumentHeaderID && dr.DocumentHeader1 != null && !dr.DocumentHeader1.IsDeleted)
+                    || (documentHeader.IsImportedInAnotherDocument && !CertificationTools.CanRemoveDocumentIfImportedInOther(certificationCountry, documentHeader.DocumentTypeSAFTCode)))
+                {
+                    info.Result = documentHeader.TransactionType == (byte)eTransactionType.Order ? eDocumentRemoveResult.OrderWasImportedToAnotherDocument : eDocumentRemoveResult.DocumentHasRelatedDocuments;
+                    return info;
+                }
+                if (CompanyDatabase.DocumentHeaderCVQueues.Any(q => q.DocumentHeaderID == DocumentHeaderID))
+                {
+                    info.Result = eDocumentRemoveResult.DocumentIsInQueueForCommunicationWithCVDNRE;
+                    return info;
+                }
+
+                bool keepDocument = documentHeader.IsClosed || !string.IsNullOrEmpty(documentHeader.Hash);
+
+                foreach (int documentDetailID in CompanyDatabase.DocumentDetails.Where(dd => dd.DocumentHeaderID == DocumentHeaderID).Select(dd => dd.ID).ToList())
+                {
+                    if (keepDocument)
+                    {
+                        DocumentDetail detail = CompanyDatabase.DocumentDetails.Single(dd => dd.ID == documentDetailID);
+                        SetDocumentDetailStock(UpdateStock, documentHeader, LoadFromDocumentDetail(detail), true);
+                    }
+                    else
+                    {
+                        cDocumentDetailRemoveResult detailResult = RemoveDocumentDetail(UpdateStock, documentDetailID, CurrentDateTime, false);
+                        if (detailResult.Code != eDocumentDetailRemoveResultCode.Success)
+                            listDocumentDetailRemoveResults.Add(detailResult.Code);
+                    }
+                }
+                if (listDocumentDetailRemoveResults.Any())
+                {
+                    info.Result = eDocumentRemoveResult.CouldntRemoveSomeDocumentDetails;
+                    return info;
+                }
+
+                new BFEntity(CompanyDatabase, generalConfiguration).RemoveEntityCurrentAccountFromDocument(DocumentHeaderID);
+                CompanyDatabase.TableRelations.DeleteAllOnSubmit(CompanyDatabase.TableRelations.Where(tr => tr.DocumentHeaderID == DocumentHeaderID));
+
+                if (keepDocument)
+                {
+                    documentHeader.IsDeleted = true;
+                    documentHeader.DeletedByUserAccountID = UserAccountID;
+                    documentHeader.DeletedDate = CurrentDateTime;
+                    documentHeader.RequestCancelReasonID = CancelReasonID;
+                    CompanyDatabase.SubmitChanges();
+
+                    BFImportExport bfImportExport = new BFImportExport(CompanyDatabase, generalConfiguration, ApplicationInfo, certificationCountry);
+                    if (bfImportExport.TACommunicationDocumentRequiresCommunication(documentHeader) && CompanyDatabase.DocumentHeaderTAInformations.Any(tai => tai.DocumentHeaderID == DocumentHeaderID && tai.TADocCodeID != null))
+                    {
+                        if (!CompanyDatabase.DocumentHeaderTAQueues.Any(q => q.DocumentHeaderID == DocumentHeaderID))
+                            CompanyDatabase.DocumentHeaderTAQueues.InsertOnSubmit(new DocumentHeaderTAQueue() { DocumentHeaderID = DocumentHeaderID, NextCommunicationDate = DateTime.Now, NumberOfRetries = 0 });
+                        CompanyDatabase.SubmitChanges();
+                    }
+                    info.Result = eDocumentRemoveResult.Success;
+                }
+                else
+                {
+                    CompanyDatabase.DocumentHeaderTotalTaxesFees.DeleteAllOnSubmit(documentHeader.DocumentHeaderTotalTaxesFees);
+                    CompanyDatabase.DocumentHeaderPayments.DeleteAllOnSubmit(CompanyDatabase.DocumentHeaderPayments.Where(p => p.DocumentHeaderID == DocumentHeaderID));
+                    CompanyDatabase.DocumentHeaderStateHistories.DeleteAllOnSubmit(documentHeader.DocumentHeaderStateHistories);
+                    CompanyDatabase.DocumentHeaders.DeleteOnSubmit(documentHeader);
+                    CompanyDatabase.SubmitChanges();
+                    info.Result = eDocumentRemoveResult.SuccessFromDatabase;
+                }
+            }
+            catch (Exception ex)
+            {
+                LastException = ex;
+                info.Result = eDocumentRemoveResult.Exception;
+            }
+            return info;
+        }
+
+        #endregion
+    }
+}

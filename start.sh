@@ -1,0 +1,103 @@
+#!/bin/bash
+# Starts the program on this machine: builds it, lays out the site (markup, web.config, bin),
+# starts PostgreSQL (its own cluster, loopback only), the SQL Server stand-in and the web server
+# (fastcgi-mono-server4 behind nginx), creates the global database on first start, and prints
+# the URL. Every address is 127.0.0.1; every port is a setting:
+#   WEB_PORT (8080), FASTCGI_PORT (9000), SQL_PORT (1433), PG_PORT (5433), RUN_DIR (.run)
+#   ./start.sh stop   stops what a previous start started.
+set -e
+ROOT=$(cd "$(dirname "$0")" && pwd)
+RUN=${RUN_DIR:-$ROOT/.run}
+WEB_PORT=${WEB_PORT:-8080}
+FASTCGI_PORT=${FASTCGI_PORT:-9000}
+SQL_PORT=${SQL_PORT:-1433}
+PG_PORT=${PG_PORT:-5433}
+PG_BIN=/usr/lib/postgresql/15/bin
+SITE=$RUN/site
+PGDATA=$RUN/pg
+
+stop() {
+    [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
+    for p in fastcgi sqlserver; do
+        [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
+        rm -f "$RUN/$p.pid"
+    done
+    [ -f "$PGDATA/postmaster.pid" ] && su postgres -c "$PG_BIN/pg_ctl -D '$PGDATA' -m fast stop" >/dev/null 2>&1 || true
+}
+
+wait_port() {
+    for i in $(seq 1 120); do
+        (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0
+        sleep 0.5
+    done
+    echo "nothing answers on 127.0.0.1:$1 ($2)" >&2
+    return 1
+}
+
+if [ "$1" = "stop" ]; then stop; exit 0; fi
+stop
+mkdir -p "$RUN"
+
+# Build
+dotnet build "$ROOT/002_Web/Web.csproj" -nologo -v q
+dotnet build "$ROOT/stubs/SqlServer/SqlServer.csproj" -nologo -v q -o "$RUN/sqlserver"
+
+# Site layout: the files beside the code-behind at their URL paths, and the bin
+rm -rf "$SITE"
+mkdir -p "$SITE/bin"
+(cd "$ROOT/002_Web/src" && find . -type f ! -name '*.cs' ! -name '*.resx' -exec cp --parents {} "$SITE" \;)
+cp "$ROOT"/002_Web/bin/*.dll "$SITE/bin/"
+sed -i "s/127\.0\.0\.1,1433/127.0.0.1,$SQL_PORT/g" "$SITE/web.config"
+
+# PostgreSQL: its own cluster, loopback only
+if [ ! -f "$PGDATA/PG_VERSION" ]; then
+    mkdir -p "$PGDATA" && chown postgres "$PGDATA"
+    su postgres -c "$PG_BIN/initdb -D '$PGDATA' -A trust -U postgres" >"$RUN/initdb.log"
+fi
+chown -R postgres "$PGDATA"
+su postgres -c "$PG_BIN/pg_ctl -D '$PGDATA' -o '-p $PG_PORT -k $PGDATA -c listen_addresses=127.0.0.1' -l '$RUN/pg.log' -w start" >/dev/null
+
+# The SQL Server stand-in
+nohup dotnet "$RUN/sqlserver/SqlServer.dll" --port "$SQL_PORT" --pg "Host=127.0.0.1;Port=$PG_PORT;Username=postgres" >"$RUN/sqlserver.log" 2>&1 &
+echo $! >"$RUN/sqlserver.pid"
+wait_port "$SQL_PORT" "SQL Server stand-in"
+
+# The web server
+cat >"$RUN/nginx.conf" <<EOF
+worker_processes 1;
+pid $RUN/nginx.pid;
+error_log $RUN/nginx.err;
+events { worker_connections 256; }
+http {
+    include /etc/nginx/mime.types;
+    access_log off;
+    client_body_temp_path $RUN/nginx-tmp;
+    fastcgi_temp_path $RUN/nginx-tmp;
+    client_max_body_size 50m;
+    server {
+        listen 127.0.0.1:$WEB_PORT;
+        root $SITE;
+        location ~* \.(js|css|png|gif|jpg|ico|xml|pdf)\$ { try_files \$uri @site; }
+        location / {
+            index Default.aspx;
+            fastcgi_index Default.aspx;
+            include /etc/nginx/fastcgi_params;
+            fastcgi_param PATH_INFO "";
+            fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+            fastcgi_pass 127.0.0.1:$FASTCGI_PORT;
+        }
+        location @site {
+            include /etc/nginx/fastcgi_params;
+            fastcgi_param PATH_INFO "";
+            fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+            fastcgi_pass 127.0.0.1:$FASTCGI_PORT;
+        }
+    }
+}
+EOF
+mkdir -p "$RUN/nginx-tmp"
+(cd "$SITE" && nohup fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:"$FASTCGI_PORT" >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
+wait_port "$FASTCGI_PORT" "fastcgi-mono-server4"
+nginx -c "$RUN/nginx.conf"
+wait_port "$WEB_PORT" "nginx"
+echo "The program runs at http://127.0.0.1:$WEB_PORT/Default.aspx"
