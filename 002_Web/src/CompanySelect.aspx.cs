@@ -317,19 +317,19 @@ namespace Web
                 //Server Address
                 //Authentication type
                 //Database name
-                eServerAuthenticationType serverAuthenticationType;
+                DatabaseTools.eServerAuthenticationType serverAuthenticationType;
                 if (company.UseDefaultServerConnection)
                 {
                     this.lblServerAddressInfo.Text = Global.GetConfigAppSettings("ServerAddress", null);
                     // The config value must be numeric text that fits in a byte, and it is cast to
                     // the enum without further checks.
-                    serverAuthenticationType = (eServerAuthenticationType)Convert.ToByte(Global.GetConfigAppSettings("ServerAuthenticationType", null));
+                    serverAuthenticationType = (DatabaseTools.eServerAuthenticationType)Convert.ToByte(Global.GetConfigAppSettings("ServerAuthenticationType", null));
                     this.lblDatabaseNameInfo.Text = company.DatabaseName;
                 }
                 else
                 {
                     this.lblServerAddressInfo.Text = company.ServerAddress;
-                    serverAuthenticationType = (eServerAuthenticationType)company.ServerAuthenticationType.Value;
+                    serverAuthenticationType = (DatabaseTools.eServerAuthenticationType)company.ServerAuthenticationType.Value;
                     this.lblDatabaseNameInfo.Text = company.DatabaseName;
                 }
 
@@ -337,7 +337,7 @@ namespace Web
                 // authentication.
                 switch (serverAuthenticationType)
                 {
-                    case eServerAuthenticationType.WindowsAuthentication:
+                    case DatabaseTools.eServerAuthenticationType.Windows:
                         this.lblAuthenticationTypeInfo.Text = Resource.GetString("ServerAuthenticationTypeWindows");
                         break;
                     default:

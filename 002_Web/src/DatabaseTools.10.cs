@@ -157,17 +157,17 @@ namespace Web
                     {
                         // CanRead is false while Edit, Insert and Delete are true. Read access is
                         // not granted by this row.
-                        CompanyDatabase.UserGroupAccesses.InsertOnSubmit(new UserGroupAccess() { UserGroupID = userGroup.ID, OptionType = 1, OptionID = ((int)ODataConfigurationTools.eMappedClasses.ArticleWebservice).ToString(), ModuleID = "moduleWebserviceMethods", CanRead = false, CanEdit=true, CanInsert=true, CanDelete=true });
+                        CompanyDatabase.UserGroupAccesses.InsertOnSubmit(new UserGroupAccess() { UserGroupID = userGroup.ID, OptionType = 1, OptionID = ((int)eWebserviceMethod.CreateArticles).ToString(), ModuleID = "moduleWebserviceMethods", CanRead = false, CanEdit=true, CanInsert=true, CanDelete=true });
                     }
 
                     if (!userGroup.WSCanCreateDocuments)
                     {
-                        CompanyDatabase.UserGroupAccesses.InsertOnSubmit(new UserGroupAccess() { UserGroupID = userGroup.ID, OptionType = 1, OptionID = ((int)ODataConfigurationTools.eMappedClasses.DocumentWebservice).ToString(), ModuleID = "moduleWebserviceMethods", CanRead = false, CanEdit = true, CanInsert = true, CanDelete = true });
+                        CompanyDatabase.UserGroupAccesses.InsertOnSubmit(new UserGroupAccess() { UserGroupID = userGroup.ID, OptionType = 1, OptionID = ((int)eWebserviceMethod.CreateDocument).ToString(), ModuleID = "moduleWebserviceMethods", CanRead = false, CanEdit = true, CanInsert = true, CanDelete = true });
                     }
 
                     if (!userGroup.WSCanCreateEntities)
                     {
-                        CompanyDatabase.UserGroupAccesses.InsertOnSubmit(new UserGroupAccess() { UserGroupID = userGroup.ID, OptionType = 1, OptionID = ((int)ODataConfigurationTools.eMappedClasses.EntityWebservice).ToString(), ModuleID = "moduleWebserviceMethods" , CanRead = false, CanEdit = true, CanInsert = true, CanDelete = true });
+                        CompanyDatabase.UserGroupAccesses.InsertOnSubmit(new UserGroupAccess() { UserGroupID = userGroup.ID, OptionType = 1, OptionID = ((int)eWebserviceMethod.CreateEntity).ToString(), ModuleID = "moduleWebserviceMethods" , CanRead = false, CanEdit = true, CanInsert = true, CanDelete = true });
                     }
 
                     CompanyDatabase.SubmitChanges();
@@ -176,7 +176,7 @@ namespace Web
 
             // Only InternalConsumption types still marked Normal are reclassified. A type with
             // another application type keeps it.
-            IQueryable<DocumentType> documentTypes = CompanyDatabase.DocumentTypes.Where(dt => dt.InternalConsumption && dt.ApplicationType == (byte)eDocumentTypeApplicationType.Normal);
+            IQueryable<DocumentType> documentTypes = CompanyDatabase.DocumentTypes.Where(dt => dt.InternalConsumption && dt.ApplicationType == (byte)eDocumentTypeApplicationType.Standard);
 
             if(documentTypes.Any())
             {
@@ -190,9 +190,9 @@ namespace Web
 
             // Headers flagged IsReceipt are aligned to the Receipt internal type. Headers already
             // of that type are not touched.
-            foreach (DocumentHeader documentHeader in CompanyDatabase.DocumentHeaders.Where(dh => dh.IsReceipt && dh.InternalType != (byte)eDocumentHeaderInternalType.Receipt))
+            foreach (DocumentHeader documentHeader in CompanyDatabase.DocumentHeaders.Where(dh => dh.IsReceipt && dh.InternalType != (byte)eDocumentInternalType.Receipt))
             {
-                documentHeader.InternalType = (byte)eDocumentHeaderInternalType.Receipt;
+                documentHeader.InternalType = (byte)eDocumentInternalType.Receipt;
             }
 
             CompanyDatabase.SubmitChanges();
@@ -200,7 +200,7 @@ namespace Web
             // Only rows with a null Type are defaulted to Normal. Any existing value is kept.
             foreach (ServiceZoneArticle stu in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == null))
             {
-                stu.Type = (byte)eServiceZoneArticleType.Normal;
+                stu.Type = (byte)ServiceZoneArticle.eType.ServiceZone;
             }
 
             CompanyDatabase.SubmitChanges();

@@ -138,7 +138,7 @@ namespace Web
                     // Cabo Verde: Motivos de isenção pré definidos
                     if (CompanyCertificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
                     {
-                        new BusinessFunctions.BFTax(CompanyDatabase).UpdateTaxExemptionReasons(CompanyCertificationCountry, Resource);
+                        new BusinessFunctions.BFTax(CompanyDatabase).UpdateTaxExemptionReasons(CompanyCertificationCountry, Resource, true);
 
                         // Remover espaços a mais do nome e morada das entidades e problemas com os telefones, telemoveis e fax.
                         bool HasChanges;

@@ -51,7 +51,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 // This is a receipt layout. It serves the customer and supplier document kinds and
                 // both receipt kinds, and it is kept off retail, POS, fabrication and order
@@ -77,7 +77,7 @@ namespace Web
                     PrintDocumentDetailBatches = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 // This is the only base layout that combines a document with a receipt. Unlike the
                 // plain document layout above, it is not usable on fabrication documents.
@@ -101,7 +101,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
 
                 // One SubmitChanges call writes all three base inserts together. The Any() checks
@@ -136,7 +136,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
 
                 // This submit must come before the next Filename check. A row that has been
@@ -166,7 +166,7 @@ namespace Web
                     PrintDocumentDetailBatches = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -193,7 +193,7 @@ namespace Web
                     PrintDocumentDetailBatches = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -221,7 +221,7 @@ namespace Web
                     PrintDocumentDetailBatches = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -246,7 +246,7 @@ namespace Web
                     PrintDocumentDetailBatches = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -274,7 +274,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -302,7 +302,7 @@ namespace Web
                     PrintDocumentDetailBatches = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -330,7 +330,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -356,7 +356,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -384,7 +384,7 @@ namespace Web
                     PrintDocumentDetailBatches = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -411,7 +411,7 @@ namespace Web
                     PrintDocumentDetailBatches = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -438,7 +438,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -465,7 +465,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -491,7 +491,7 @@ namespace Web
                     PrintDocumentDetailBatches = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -518,7 +518,7 @@ namespace Web
                     PrintDocumentDetailBatches = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -543,7 +543,7 @@ namespace Web
                     PrintDocumentDetailBatches = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -569,7 +569,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -597,7 +597,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -623,7 +623,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -648,7 +648,7 @@ namespace Web
                     PrintDocumentDetailBatches = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -675,7 +675,7 @@ namespace Web
                     PrintDocumentDetailBatches = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -703,7 +703,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -729,7 +729,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -759,7 +759,7 @@ namespace Web
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
                     RelatedDocumentsShowDocumentTypeDesignation = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -786,7 +786,7 @@ namespace Web
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
                     RelatedDocumentsShowDocumentTypeDesignation = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -815,7 +815,7 @@ namespace Web
                     PrintTransportInformation = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -845,7 +845,7 @@ namespace Web
                     PrintTransportInformation = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = true,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.ArticlesOnly
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Never
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -872,7 +872,7 @@ namespace Web
                     PrintTransportInformation = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -899,7 +899,7 @@ namespace Web
                     PrintDocumentDetailBatches = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -924,7 +924,7 @@ namespace Web
                     PrintDocumentDetailBatches = true,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
                 CompanyDatabase.SubmitChanges();
             }
@@ -953,7 +953,7 @@ namespace Web
                     PrintDocumentDetailBatches = false,
                     GroupedByFamilies = false,
                     UsableOnBudgetingDocuments = false,
-                    PrintComponents = (byte)eReportTemplatePrintComponents.All
+                    PrintComponents = (byte)eReportTemplatePrintComponents.Always
                 });
             }
 

@@ -107,26 +107,26 @@ namespace Web
                 DocumentSerial.Designation = Resource.GetString("DocumentSerialDesignationDefault");
                 DocumentSerial.Format = Format;
                 DocumentSerial.FormatNumberSeparator = FormatNumberSeparator;
-                DocumentSerial.FormatNumberPosition = (byte)eFormatNumberPosition.Right;
+                DocumentSerial.FormatNumberPosition = (byte)eDocumentSerialFormatNumberPosition.BeforeSerial;
                 // A visual format is set only for the serial/slash/number style. Any other old
                 // style leaves the visual format empty, with the number on the left.
                 if (DocumentNumberFormatType == eDocumentNumberFormatType.SerialSlashNumber)
                 {
                     DocumentSerial.VisualFormat = Format;
                     DocumentSerial.VisualFormatNumberSeparator = (DocumentNumberFormatType == eDocumentNumberFormatType.SerialNumber) ? FormatNumberSeparator : "/";
-                    DocumentSerial.VisualFormatNumberPosition = (byte)((DocumentNumberFormatType == eDocumentNumberFormatType.SerialNumber) ? eFormatNumberPosition.Right : eFormatNumberPosition.Left);
+                    DocumentSerial.VisualFormatNumberPosition = (byte)((DocumentNumberFormatType == eDocumentNumberFormatType.SerialNumber) ? eDocumentSerialFormatNumberPosition.BeforeSerial : eDocumentSerialFormatNumberPosition.AfterSerial);
                 }
                 else
                 {
                     DocumentSerial.VisualFormat = "";
                     DocumentSerial.VisualFormatNumberSeparator = "";
-                    DocumentSerial.VisualFormatNumberPosition = (byte)eFormatNumberPosition.Left;
+                    DocumentSerial.VisualFormatNumberPosition = (byte)eDocumentSerialFormatNumberPosition.AfterSerial;
                 }
                 // The SAF-T series is the SAF-T code, a space, the document type code and then the
                 // old format. With codes A, B and C this gives "A BC".
                 DocumentSerial.SAFTFormat = string.Format("{0} {1}{2}", SAFTCode, DocumentTypeCode, Format);
                 DocumentSerial.SAFTFormatNumberSeparator = "/";
-                DocumentSerial.SAFTFormatNumberPosition = (byte)eFormatNumberPosition.Left;
+                DocumentSerial.SAFTFormatNumberPosition = (byte)eDocumentSerialFormatNumberPosition.AfterSerial;
             }
             else
             {
@@ -140,13 +140,13 @@ namespace Web
                 // then the year code, then "/" and the number.
                 DocumentSerial.Format = string.Format("{0}{1}", WarehouseCode, YearCode);
                 DocumentSerial.FormatNumberSeparator = "/";
-                DocumentSerial.FormatNumberPosition = (byte)eFormatNumberPosition.Left;
+                DocumentSerial.FormatNumberPosition = (byte)eDocumentSerialFormatNumberPosition.AfterSerial;
                 DocumentSerial.VisualFormat = "";
                 DocumentSerial.VisualFormatNumberSeparator = "";
-                DocumentSerial.VisualFormatNumberPosition = (byte)eFormatNumberPosition.Left;
+                DocumentSerial.VisualFormatNumberPosition = (byte)eDocumentSerialFormatNumberPosition.AfterSerial;
                 DocumentSerial.SAFTFormat = "";
                 DocumentSerial.SAFTFormatNumberSeparator = "";
-                DocumentSerial.SAFTFormatNumberPosition = (byte)eFormatNumberPosition.Left;
+                DocumentSerial.SAFTFormatNumberPosition = (byte)eDocumentSerialFormatNumberPosition.AfterSerial;
             }
 
             CompanyDatabase.DocumentSerials.InsertOnSubmit(DocumentSerial);

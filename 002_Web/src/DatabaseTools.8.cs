@@ -2,10 +2,6 @@ using System;
 using System.Linq;
 using Web.BusinessFunctions;
 using static Web.LogTools;
-using static Peltetor4Framework.Framework;
-using static Peltetor4Framework.Framework.InventoryLib;
-using static Peltetor4Framework.Framework.MenuLib;
-using static Peltetor4Framework.Framework.POSLib;
 using TaxExemptionReason = DorneTia.TaxExemptionReason;
 
 namespace Web
@@ -36,7 +32,7 @@ namespace Web
                     if (LogTools != null) LogTools.Add(eType.DefaultsInformation, Resource.GetFormatedString("DefaultSetInTable", "TaxExemptionReason"));
                     // This call relies on BFTax to fill the table for the certification country
                     // and the Resource passed in.
-                    new BFTax(CompanyDatabase).UpdateTaxExemptionReasons(CompanyCertificationCountry, Resource);
+                    new BFTax(CompanyDatabase).UpdateTaxExemptionReasons(CompanyCertificationCountry, Resource, false);
                 }
             }
             else
@@ -123,7 +119,7 @@ namespace Web
                 // Indices 28 and above are handed to BFTax, starting at firstIndex 28. This also
                 // runs right after a fresh insert of 1 to 27, so both ranges together form the
                 // full default list for the other countries.
-                new BFTax(CompanyDatabase).UpdateTaxExemptionReasons(CompanyCertificationCountry, Resource, true, firstIndex: 28);
+                new BFTax(CompanyDatabase).UpdateTaxExemptionReasons(CompanyCertificationCountry, Resource, true, initialTaxExemptionReasonNumber: 28);
             }
         }
 
@@ -199,7 +195,7 @@ namespace Web
                 ArticleDefault.Designation = Resource.GetString("DefaultArticleDesignation");
                 ArticleDefault.ShortDesignation = "";
                 ArticleDefault.IsActive = true;
-                ArticleDefault.ArticleType = (byte)eArticleType.Article;
+                ArticleDefault.ArticleType = (byte)eArticleType.Regular;
                 ArticleDefault.UnitType = (byte)eUnitType.Parcel;
                 ArticleDefault.SerialNumberPrefix = "";
                 ArticleDefault.UseExternalRemarks = true;
@@ -251,7 +247,7 @@ namespace Web
                 DorneTia.TaxFee taxFee = CompanyDatabase.TaxFees.Where(t => t.Code == Resource.GetString("DefaultTaxFeeCode")).FirstOrDefault();
                 if (taxFee != null)
                 {
-                    DorneTia.TaxFeeRate taxFeeObj = CompanyDatabase.TaxFeeRates.Where(tfr => tfr.TaxFeeID == taxFee.ID && tfr.SAFTDesignationID == (int)eSAFTDesignation.NOR).FirstOrDefault();
+                    DorneTia.TaxFeeRate taxFeeObj = CompanyDatabase.TaxFeeRates.Where(tfr => tfr.TaxFeeID == taxFee.ID && tfr.SAFTDesignationID == (int)eTaxFeeRateSAFTDesignation.Normal).FirstOrDefault();
                     // Without a NOR rate, the article is saved with no tax fees at all.
                     if (taxFeeObj != null)
                     {

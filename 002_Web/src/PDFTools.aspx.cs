@@ -167,7 +167,7 @@ namespace Web
                                 using (System.IO.MemoryStream oImageStream = new System.IO.MemoryStream(lineProperties[j].ImageContent))
                                 {
                                     System.Drawing.Bitmap oBitmap = (System.Drawing.Bitmap)System.Drawing.Image.FromStream(oImageStream);
-                                    PdfSharp.Drawing.XImage oImage = PdfSharp.Drawing.XImage.FromGdiPlusImage(oBitmap);
+                                    PdfSharp.Drawing.XImage oImage = XImageFromBitmap(oBitmap);
 
                                     // image margins
                                     y += lineProperties[j].ImageMarginTop;
@@ -213,7 +213,7 @@ namespace Web
                                                 // recreate the image with the new size
                                                 if (w < oBitmap.Width)
                                                 {
-                                                    oImage = PdfSharp.Drawing.XImage.FromGdiPlusImage(oBitmap.Clone(new System.Drawing.Rectangle(0, 0, (int)w, oBitmap.Height), oBitmap.PixelFormat));
+                                                    oImage = XImageFromBitmap(oBitmap.Clone(new System.Drawing.Rectangle(0, 0, (int)w, oBitmap.Height), oBitmap.PixelFormat));
                                                 }
 
                                                 // draw image
@@ -336,9 +336,21 @@ namespace Web
         /// Defaults are Courier New, 8 pt, black and regular. Only the first comma-separated part
         /// of the font name and of the colour is used.
         /// </summary>
+        /// <summary>
+        /// The bitmap as a PDF image, passed through PNG so that any pixel format can be drawn.
+        /// </summary>
+        private static XImage XImageFromBitmap(System.Drawing.Bitmap bitmap)
+        {
+            MemoryStream imageStream = new MemoryStream();
+            bitmap.Save(imageStream, System.Drawing.Imaging.ImageFormat.Png);
+            imageStream.Position = 0;
+
+            return XImage.FromStream(imageStream);
+        }
+
         private PdfSharp.Drawing.XFont GetFontForStyle(InternalReports.cWinmax4ReportPropertiesStyle style, out XBrush brush)
         {
-            var xfontStyle = XFontStyle.Regular;
+            var xfontStyle = XFontStyleEx.Regular;
             string FontName = "Courier new";
             double FontSize = 8;
             brush = XBrushes.Black;
@@ -371,10 +383,10 @@ namespace Web
                     }
                 }
                 // font attributes
-                if (style.Bold) xfontStyle |= XFontStyle.Bold;
-                if (style.Italic) xfontStyle |= XFontStyle.Italic;
-                if (style.Underlined) xfontStyle |= XFontStyle.Underline;
-                if (style.Strikeout) xfontStyle |= XFontStyle.Strikeout;
+                if (style.Bold) xfontStyle |= XFontStyleEx.Bold;
+                if (style.Italic) xfontStyle |= XFontStyleEx.Italic;
+                if (style.Underlined) xfontStyle |= XFontStyleEx.Underline;
+                if (style.Strikeout) xfontStyle |= XFontStyleEx.Strikeout;
             }
 
             return new PdfSharp.Drawing.XFont(FontName, FontSize, xfontStyle);

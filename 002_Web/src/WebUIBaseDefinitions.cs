@@ -119,6 +119,7 @@ namespace Web
         private cResource resource;
         private cResource companyResource;
         private DorneTiaDataContext companyDatabase;
+        private DorneTiaDataContext companyDatabaseExtraReference;
         private ValleBex.ValleBexDataContext database;
         private DorneTia.GeneralConfiguration _generalConfiguration;
         private cWindow window;
@@ -216,6 +217,22 @@ namespace Web
             }
         }
 
+        /// <summary>
+        /// A second context on the company database, for work that must not see (or submit) the
+        /// page's pending changes, such as the log and the document numbering.
+        /// </summary>
+        public DorneTiaDataContext CompanyDatabaseExtraReference
+        {
+            get
+            {
+                if (companyDatabaseExtraReference == null && CurrentSession.Company != null)
+                {
+                    companyDatabaseExtraReference = GetNewCompanyDatabaseContext();
+                }
+                return companyDatabaseExtraReference;
+            }
+        }
+
         public DorneTia.GeneralConfiguration generalConfiguration
         {
             get
@@ -226,6 +243,7 @@ namespace Web
                 }
                 return _generalConfiguration;
             }
+            set { _generalConfiguration = value; }
         }
 
         public cWindow Window
@@ -272,6 +290,10 @@ namespace Web
             if (companyDatabase != null)
             {
                 companyDatabase.Dispose();
+            }
+            if (companyDatabaseExtraReference != null)
+            {
+                companyDatabaseExtraReference.Dispose();
             }
             if (database != null)
             {
@@ -336,11 +358,15 @@ namespace Web
             }
         }
 
-        public void AddJS(string url)
+        public void AddJS(string url, string ID = null)
         {
             if (!string.IsNullOrEmpty(url) && includedFiles.Add(url) && Header != null)
             {
                 HtmlGenericControl script = new HtmlGenericControl("script");
+                if (!string.IsNullOrEmpty(ID))
+                {
+                    script.Attributes["id"] = ID;
+                }
                 script.Attributes["type"] = "text/javascript";
                 script.Attributes["src"] = url;
                 Header.Controls.Add(script);
@@ -364,6 +390,11 @@ namespace Web
         public void OverrideFormKeyEnter(wucButton Button, bool OnlyOutsideTextAreas)
         {
             OverrideFormKey(13, GetButtonClickScript(Button), "OverrideFormKeyEnter", OnlyOutsideTextAreas);
+        }
+
+        public void OverrideFormKeyInsert(wucButton Button)
+        {
+            OverrideFormKey(45, GetButtonClickScript(Button), "OverrideFormKeyInsert");
         }
 
         public void OverrideFormKeySpace(wucButton Button)
@@ -581,7 +612,12 @@ namespace Web
         public static decimal ConvertToDecimal(string Value)
         {
             decimal result;
-            return decimal.TryParse(Value, NumberStyles.Number, CultureInfo.CurrentCulture, out result) ? result : 0;
+            return ConvertToDecimal(Value, out result) ? result : 0;
+        }
+
+        public static bool ConvertToDecimal(string Value, out decimal Result)
+        {
+            return decimal.TryParse(Value, NumberStyles.Number, CultureInfo.CurrentCulture, out Result);
         }
 
         public static float ConvertToFloat(string Value)

@@ -42,7 +42,7 @@ namespace Web
         /// The parameterless constructor leaves Registration null. This constructor loads the
         /// registration from the database, and saves it too unless this is a demo company.
         /// </summary>
-        public cApplicationInfo(int CompanyID, bool IsDemoCompany)
+        public cApplicationInfo(int CompanyID, bool IsDemoCompany = false)
         {
             Registration = new cRegistration(this, CompanyID, IsDemoCompany);
         }

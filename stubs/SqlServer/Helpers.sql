@@ -35,9 +35,15 @@ CREATE OR REPLACE AGGREGATE dbo.sum(integer) (SFUNC = int4pl, STYPE = integer);
 CREATE OR REPLACE FUNCTION dbo.sum_smallint(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE COALESCE($1, 0) + $2 END';
 CREATE OR REPLACE AGGREGATE dbo.sum(smallint) (SFUNC = dbo.sum_smallint, STYPE = integer);
 CREATE OR REPLACE AGGREGATE dbo.sum(bigint) (SFUNC = int8pl, STYPE = bigint);
+CREATE OR REPLACE FUNCTION dbo.sum_real(double precision, real) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE COALESCE($1, 0) + $2 END';
+CREATE OR REPLACE AGGREGATE dbo.sum(real) (SFUNC = dbo.sum_real, STYPE = double precision);
 
 -- T-SQL functions
-CREATE OR REPLACE FUNCTION dbo.getdate() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT statement_timestamp()::timestamp';
+-- GETDATE() keeps datetime's 1/300 s, so that the value reads back the same through datetime parameters
+CREATE OR REPLACE FUNCTION dbo.getdate() RETURNS timestamp LANGUAGE sql STABLE AS $$
+	SELECT date_trunc('second', t) + floor(round(extract(microseconds FROM t - date_trunc('second', t)) * 300 / 1000000) * 10000 / 3) * interval '1 microsecond'
+	FROM (SELECT statement_timestamp()::timestamp AS t) AS now
+$$;
 CREATE OR REPLACE FUNCTION dbo.sysdatetime() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT statement_timestamp()::timestamp';
 CREATE OR REPLACE FUNCTION dbo.getutcdate() RETURNS timestamp LANGUAGE sql STABLE AS $$SELECT statement_timestamp() AT TIME ZONE 'UTC'$$;
 CREATE OR REPLACE FUNCTION dbo.newid() RETURNS uuid LANGUAGE sql VOLATILE AS 'SELECT gen_random_uuid()';

@@ -31,8 +31,16 @@ static class Program
 			helpers = new StreamReader(s).ReadToEnd();
 		helpersVersion = helpers.Aggregate(17L, (h, c) => (h * 31 + c) % 1000000007L).ToString();
 
-		PrepareTemplate();
-		if (FindDatabase("master") == null) CreateDatabase("master");
+		try
+		{
+			PrepareTemplate();
+			if (FindDatabase("master") == null) CreateDatabase("master");
+		}
+		catch (Exception e) when (e is NpgsqlException or System.Net.Sockets.SocketException)
+		{
+			Console.Error.WriteLine($"SQL Server stand-in: PostgreSQL ({PgConnection}) cannot be used: {e.Message}");
+			return 1;
+		}
 
 		var listener = new TcpListener(IPAddress.Loopback, port);
 		listener.Start();
@@ -61,6 +69,7 @@ static class Program
 			Database = database,
 			SearchPath = "dbo,pg_catalog,public",
 			IncludeErrorDetail = true,
+			Timezone = TimeZoneInfo.Local.Id,
 			Enlist = false
 		};
 		return b.ConnectionString;
@@ -101,6 +110,12 @@ static class Program
 
 	/// <summary>Installs or renews the helpers in a database the first time this process opens it.</summary>
 	public static void EnsureHelpers(NpgsqlConnection c, string database)
+	{
+		if (helped.ContainsKey(database)) return;
+		lock (databaseLock) EnsureHelpersLocked(c, database);
+	}
+
+	static void EnsureHelpersLocked(NpgsqlConnection c, string database)
 	{
 		if (helped.ContainsKey(database)) return;
 		string version = null;
@@ -155,7 +170,7 @@ static class Program
 
 	public static void Trace(int spid, string kind, string text)
 	{
-		if (Log) Console.Error.WriteLine($"[{spid}] {kind}: {text.Trim()}");
+		if (Log) Console.Error.WriteLine($"{DateTime.Now:HH:mm:ss.fff} [{spid}] {kind}: {text.Trim()}");
 	}
 }
 
@@ -171,11 +186,14 @@ sealed class Catalog
 
 	public static void Invalidate(string database) => cache.TryRemove(database, out _);
 
-	public static Catalog Get(NpgsqlConnection c, string database) => cache.GetOrAdd(database, _ => Load(c));
+	/// <summary>The catalog of a database, read on a connection of its own (so that it never disturbs a session's statement or transaction).</summary>
+	public static Catalog Get(string database) => cache.GetOrAdd(database, Load);
 
-	static Catalog Load(NpgsqlConnection c)
+	static Catalog Load(string database)
 	{
 		var catalog = new Catalog();
+		using var c = new NpgsqlConnection(Program.ConnectionString(database));
+		c.Open();
 		const string sql = @"
 SELECT 'n', c.relname::text, NULL::text, 0::oid, 0::smallint FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace
 	WHERE n.nspname = 'dbo' AND c.relkind IN ('r', 'v', 'm', 'p') AND c.relname NOT IN ('sqlstandin_procedures', 'sysdatabases')

@@ -42,7 +42,7 @@ sealed class Session : IRewriteContext
 		tds = new TdsStream(client.GetStream());
 	}
 
-	public Catalog Catalog => Catalog.Get(pg, database);
+	public Catalog Catalog => Catalog.Get(database);
 
 	public string SpecialValue(string name) => name switch
 	{
@@ -117,7 +117,6 @@ sealed class Session : IRewriteContext
 
 	bool Login(byte[] data)
 	{
-		var r = new TdsReader(data);
 		int packetSize = BitConverter.ToInt32(data, 8);
 		string Field(int at)
 		{
@@ -130,6 +129,7 @@ sealed class Session : IRewriteContext
 		string actual = Program.FindDatabase(requested);
 		if (actual == null)
 		{
+			Program.Trace(spid, "login", $"{user} -> {requested}: no such database");
 			w.Message(4060, 1, 11, $"Cannot open database \"{requested}\" requested by the login. The login failed.");
 			w.Message(18456, 1, 14, $"Login failed for user '{user}'.");
 			w.Done(TdsWriter.TokenDone, TdsWriter.DoneError, 0, 0);
@@ -162,6 +162,7 @@ sealed class Session : IRewriteContext
 	void Reset(byte status)
 	{
 		if ((status & 0x18) == 0) return;
+		Program.Trace(spid, "reset", (status & 0x10) != 0 ? "keeping the transaction" : "");
 		if ((status & 0x10) == 0 && tranCount > 0) { PgExecute("ROLLBACK"); tranCount = 0; }
 		noCount = false;
 		lastIdentity = null;
@@ -258,7 +259,7 @@ sealed class Session : IRewriteContext
 				else
 				{
 					Program.Trace(spid, "RPC", name);
-					var args = parameters.Select(p => new Argument { Name = p.Name.Length > 0 ? p.Name : null, Value = p.Value, Output = (p.Status & 1) != 0, Type = p.Type }).ToList();
+					var args = parameters.Select(p => new Argument { Name = p.Name.Length > 0 ? p.Name : null, Value = p.Value, Output = (p.Status & 1) != 0 }).ToList();
 					returnStatus = CallProcedure(bare, args);
 					for (int i = 0; i < args.Count; i++)
 						if (args[i].Output) outputs.Add((i, parameters[i].Name, parameters[i].Type, parameters[i].Type.Coerce(args[i].Value)));
@@ -381,7 +382,7 @@ sealed class Session : IRewriteContext
 				else if (i.Else != null) Run(i.Else, scope);
 				break;
 			case WhileStmt wh:
-				for (int guard = 0; !scope.Returned && Condition(wh.Cond, scope); guard++)
+				while (!scope.Returned && Condition(wh.Cond, scope))
 				{
 					Run(wh.Body, scope);
 					if (breakLoop) { breakLoop = false; break; }
@@ -774,7 +775,6 @@ sealed class Session : IRewriteContext
 			Tok source = valueToks.Count == 1 && valueToks[0].Kind == TokKind.Variable ? valueToks[0] : null;
 			if (valueToks.Count == 1 && valueToks[0].Is("DEFAULT")) a.Default = true;
 			else a.Value = Evaluate(valueToks, scope);
-			if (source != null && scope.Variables.TryGetValue(source.Text, out var sv)) a.Type = sv.Type;
 			sources.Add(source);
 			args.Add(a);
 		}
@@ -837,7 +837,6 @@ sealed class Argument
 	public string Name;
 	public object Value;
 	public bool Output, Default;
-	public TdsType Type;
 }
 
 /// <summary>A stored procedure: kept as its T-SQL text in dbo.sqlstandin_procedures and run by the session.</summary>

@@ -443,6 +443,7 @@ static class TSql
 				else items.Add(ColumnDefinition(item, table, extra));
 			}
 			var result = toks.Take(open + 1).ToList();
+			if (table.StartsWith('#')) result.Insert(1, Raw("TEMP"));
 			for (int i = 0; i < items.Count; i++)
 			{
 				if (i > 0) result.Add(new Tok(TokKind.Symbol, ",", false));
@@ -535,6 +536,8 @@ static class TSql
 		}
 		if (toks[0].Is("TRUNCATE"))
 			toks.Add(Raw("RESTART IDENTITY"));
+		for (int i = 1; i + 1 < toks.Count; i++)
+			if (toks[i].Is("INTO") && toks[0].Is("SELECT") && toks[i + 1].Text.StartsWith('#')) toks.Insert(++i, Raw("TEMP"));
 		if (toks[0].Is("CREATE") && toks[1].Is("VIEW"))
 			QuoteNewNames(toks, 2, toks.FindIndex(t => t.Is("AS") || t.IsSym("(")));
 	}
@@ -740,6 +743,22 @@ static class TSql
 					toks.RemoveRange(i, MatchParen(toks, i + 1) - i + 1);
 					i--;
 					break;
+				case "CROSS" when i + 1 < toks.Count && toks[i + 1].Is("APPLY"):
+					// CROSS APPLY (SELECT ...) -> CROSS JOIN LATERAL (SELECT ...); a join in parentheses needs no LATERAL
+					toks[i] = Raw(Subquery(toks, i + 2) ? "CROSS JOIN LATERAL" : "CROSS JOIN", t.Space);
+					toks.RemoveAt(i + 1);
+					break;
+				case "OUTER" when i + 2 < toks.Count && toks[i + 1].Is("APPLY") && toks[i + 2].IsSym("("):
+					{
+						// OUTER APPLY (...) AS x -> LEFT JOIN LATERAL (...) AS x ON true
+						toks[i] = Raw(Subquery(toks, i + 2) ? "LEFT JOIN LATERAL" : "LEFT JOIN", t.Space);
+						toks.RemoveAt(i + 1);
+						int k = MatchParen(toks, i + 1) + 1;
+						if (k < toks.Count && toks[k].Is("AS")) k++;
+						if (k < toks.Count && toks[k].IsName) k++;
+						toks.Insert(k, Raw("ON true"));
+						break;
+					}
 				case "NOLOCK" when i > 0 && toks[i - 1].IsSym("(") && i + 1 < toks.Count && toks[i + 1].IsSym(")"):
 					toks.RemoveRange(i - 1, 3);
 					i -= 2;
@@ -747,6 +766,8 @@ static class TSql
 			}
 		}
 	}
+
+	static bool Subquery(List<Tok> toks, int open) => open + 1 < toks.Count && toks[open].IsSym("(") && toks[open + 1].IsAny("SELECT", "WITH");
 
 	/// <summary>SELECT TOP (n) ... becomes SELECT ... LIMIT n at the end of the same (sub)query.</summary>
 	static void RewriteTop(List<Tok> toks)

@@ -44,7 +44,10 @@ namespace Web.BusinessFunctions
         {
             public eDocumentRemoveResult Result = eDocumentRemoveResult.Exception;
             public BFImportExport.cTACommunicationResult TACommunicationResult = null;
-            public bool Success { get { return Result == eDocumentRemoveResult.Success || Result == eDocumentRemoveResult.SuccessFromDatabase; } }
+            public bool Success()
+            {
+                return Result == eDocumentRemoveResult.Success || Result == eDocumentRemoveResult.SuccessFromDatabase;
+            }
         }
 
         /// <summary>
@@ -69,6 +72,12 @@ namespace Web.BusinessFunctions
             public int? TableNumber;
             public int? TableSplitNumber;
             public byte? InternalType;
+
+            /// <summary>
+            /// Set by GetDocumentFromTableNumberOrCreateNew: true when the document was created,
+            /// false when the table's open document was found.
+            /// </summary>
+            public bool CreatedNew;
         }
 
         /// <summary>
@@ -152,7 +161,7 @@ namespace Web.BusinessFunctions
                 DocumentCurrencyID = currencyID,
                 LocalCurrencyID = generalConfiguration.LocalCurrencyID,
                 TriangulationCurrencyID = generalConfiguration.LocalCurrencyID,
-                LocalCurrencyPrice = currency?.SellPrice ?? 1,
+                LocalCurrencyPrice = currency?.SalePrice ?? 1,
                 TriangulationCurrencyPrice = 1,
                 SourceWarehouseID = sourceWarehouseID,
                 TargetWarehouseID = targetWarehouseID,
@@ -162,7 +171,7 @@ namespace Web.BusinessFunctions
                 EntityAddress = entity?.Address ?? Parameters.Entity?.Address ?? "",
                 EntityZipCode = entity?.ZipCode ?? Parameters.Entity?.ZipCode ?? "",
                 EntityLocation = entity?.Location ?? Parameters.Entity?.Location ?? "",
-                EntityCountryID = entity?.CountryID ?? country?.ID ?? baseDocument?.EntityCountryID ?? generalConfiguration.CountryID,
+                EntityCountryID = entity?.CountryID ?? country?.ID ?? baseDocument?.EntityCountryID ?? Parameters.Company?.CountryID ?? 0,
                 EntityAreaID = entity?.AreaID,
                 EntityPhone = entity?.Phone ?? "",
                 EntityMobilePhone = entity?.MobilePhone ?? "",
@@ -522,12 +531,17 @@ namespace Web.BusinessFunctions
                                                                                                  documentHeader.DocumentDate, documentHeader.ID, Properties.UserAccount?.ID ?? documentHeader.UserAccountID, "", "", true);
             }
 
+            // Transport documents are sent to the tax authority at once (queued when that fails);
+            // the others go through the queue.
             BFImportExport bfImportExport = new BFImportExport(CompanyDatabase, generalConfiguration, Properties.ApplicationInfo, Properties.CompanyCertificationCountry);
-            if (bfImportExport.TACommunicationDocumentRequiresCommunication(documentHeader) && !CompanyDatabase.DocumentHeaderTAQueues.Any(q => q.DocumentHeaderID == documentHeader.ID))
+            eTACommunicationType? communication = bfImportExport.TACommunicationDocumentRequiresCommunication(documentHeader, true);
+            if (communication.HasValue)
             {
-                CompanyDatabase.DocumentHeaderTAQueues.InsertOnSubmit(new DocumentHeaderTAQueue() { DocumentHeaderID = documentHeader.ID, NextCommunicationDate = DateTime.Now, NumberOfRetries = 0 });
-                CompanyDatabase.SubmitChanges();
+                bool immediate = communication.Value == eTACommunicationType.Imediat;
                 Properties.TaxAuthorityCommunicationCallback?.Invoke(1, 1);
+                BFImportExport.cTACommunicationResult taResult = bfImportExport.TACommunicateDocument(immediate ? eTACommunicationType.ImediatAndQueue : eTACommunicationType.Queue, Properties.Company, documentHeader, Properties.Resource, null);
+                if (immediate && !taResult.Success)
+                    Properties.ErrorMessage = taResult.ErrorMessage;
             }
 
             Properties.Closed = true;
@@ -538,6 +552,12 @@ namespace Web.BusinessFunctions
         /// communicated documents, documents others were made from, blocked entities and
         /// warehouses with a later inventory; its current account entry is removed.
         /// </summary>
+        public eDocumentReopenResult ReopenDocument(bool TaxAuthorityOptionAvailable, CertificationTools.eCertificationCountry certificationCountry, int DocumentHeaderID)
+        {
+            string message;
+            return ReopenDocument(TaxAuthorityOptionAvailable, certificationCountry, DocumentHeaderID, out message);
+        }
+
         public eDocumentReopenResult ReopenDocument(bool TaxAuthorityOptionAvailable, CertificationTools.eCertificationCountry certificationCountry, int DocumentHeaderID, out string Message)
         {
             Message = "";
@@ -642,7 +662,7 @@ namespace Web.BusinessFunctions
         /// reversed and, with a cancel reason, the reason kept. Documents other documents were
         /// made from can't be removed.
         /// </summary>
-        public cRemoveDocumentInfo RemoveDocument(cApplicationInfo ApplicationInfo, ValleBex.Company Company, CertificationTools.eCertificationCountry certificationCountry, bool UpdateStock, ResourceTools.cResource Resource, int DocumentHeaderID, DateTime CurrentDateTime, int UserAccountID, TerminalConfiguration TerminalConfiguration, bool UpdateInventoriesAfter, int? CancelReasonID, eOperationSource OperationSource = eOperationSource.DocumentIssue)
+        public cRemoveDocumentInfo RemoveDocument(cApplicationInfo ApplicationInfo, ValleBex.Company Company, CertificationTools.eCertificationCountry certificationCountry, bool UpdateStock, ResourceTools.cResource Resource, int DocumentHeaderID, DateTime CurrentDateTime, int UserAccountID, TerminalConfiguration TerminalConfiguration, bool UpdateInventoriesAfter = false, int? CancelReasonID = null, eOperationSource OperationSource = eOperationSource.DocumentIssue)
         {
             cRemoveDocumentInfo info = new cRemoveDocumentInfo();
             listDocumentDetailRemoveResults = new List<eDocumentDetailRemoveResultCode>();
@@ -651,7 +671,7 @@ namespace Web.BusinessFunctions
                 DocumentHeader documentHeader = CompanyDatabase.DocumentHeaders.SingleOrDefault(dh => dh.ID == DocumentHeaderID);
                 if (documentHeader == null) { info.Result = eDocumentRemoveResult.DocumentNotFound; return info; }
                 if (documentHeader.IsDeleted) { info.Result = eDocumentRemoveResult.DocumentIsDeleted; return info; }
-                if (CompanyDatabase.DocumentRelations.Any(dr => dr.SourceDocumentHeaderID == DocumentHeaderID && dr.DocumentHeader1 != null && !dr.DocumentHeader1.IsDeleted)
+                if ((from dr in CompanyDatabase.DocumentRelations join dh in CompanyDatabase.DocumentHeaders on dr.TargetDocumentHeaderID equals dh.ID where dr.SourceDocumentHeaderID == DocumentHeaderID && !dh.IsDeleted select dr).Any()
                     || (documentHeader.IsImportedInAnotherDocument && !CertificationTools.CanRemoveDocumentIfImportedInOther(certificationCountry, documentHeader.DocumentTypeSAFTCode)))
                 {
                     info.Result = documentHeader.TransactionType == (byte)eTransactionType.Order ? eDocumentRemoveResult.OrderWasImportedToAnotherDocument : eDocumentRemoveResult.DocumentHasRelatedDocuments;
@@ -696,12 +716,12 @@ namespace Web.BusinessFunctions
                     documentHeader.RequestCancelReasonID = CancelReasonID;
                     CompanyDatabase.SubmitChanges();
 
+                    // A document the tax authority already holds is communicated again as deleted.
                     BFImportExport bfImportExport = new BFImportExport(CompanyDatabase, generalConfiguration, ApplicationInfo, certificationCountry);
-                    if (bfImportExport.TACommunicationDocumentRequiresCommunication(documentHeader) && CompanyDatabase.DocumentHeaderTAInformations.Any(tai => tai.DocumentHeaderID == DocumentHeaderID && tai.TADocCodeID != null))
+                    if (CompanyDatabase.DocumentHeaderTAInformations.Any(tai => tai.DocumentHeaderID == DocumentHeaderID && tai.TADocCodeID != null && tai.TADocCodeID != "")
+                        && bfImportExport.TACommunicationDocumentRequiresCommunication(documentHeader, true).HasValue)
                     {
-                        if (!CompanyDatabase.DocumentHeaderTAQueues.Any(q => q.DocumentHeaderID == DocumentHeaderID))
-                            CompanyDatabase.DocumentHeaderTAQueues.InsertOnSubmit(new DocumentHeaderTAQueue() { DocumentHeaderID = DocumentHeaderID, NextCommunicationDate = DateTime.Now, NumberOfRetries = 0 });
-                        CompanyDatabase.SubmitChanges();
+                        info.TACommunicationResult = bfImportExport.TACommunicateDocument(eTACommunicationType.ImediatAndQueue, Company, documentHeader, Resource, null);
                     }
                     info.Result = eDocumentRemoveResult.Success;
                 }

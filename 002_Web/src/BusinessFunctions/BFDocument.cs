@@ -17,6 +17,8 @@ namespace Web.BusinessFunctions
     {
         public enum eCopyDocumentDetailResult
         {
+            NoStock = 0,
+            NotAvailableInServiceZone = 1
         }
 
         public enum eCopyDocumentDetails
@@ -464,7 +466,8 @@ namespace Web.BusinessFunctions
         /// Gives the next document number of a type and serial in the requested format. The
         /// counter is read and moved on, except for PeekFinal which only reads it. With
         /// ConsiderAllDocuments the counter never falls behind the highest number already used;
-        /// with CheckForDuplicateDocuments a number already held by a document is skipped.
+        /// CheckForDuplicateDocuments gives a temporary number (the next one no document holds)
+        /// without moving the counter.
         /// </summary>
         public string GetNextDocumentNumber(DocumentSerial DocumentSerial, DocumentType DocumentType, CertificationTools.eCertificationCountry certificationCountry, int Year, Warehouse Warehouse, TerminalConfiguration TerminalConfiguration, eDocumentNumberingProcessingType ProcessingType, eDocumentSerialFormatType FormatType, out long DocumentNumberPartNumber, out string DocumentNumberPartSerial, out int DocumentNumberYear)
         {
@@ -491,7 +494,16 @@ namespace Web.BusinessFunctions
             }
             else if (ProcessingType == eDocumentNumberingProcessingType.CheckForDuplicateDocuments)
             {
+                // A temporary number: the next free one, which leaves the counter for the final
+                // numbers given when documents are closed.
+                peek = true;
                 while (sameSerialDocuments.Any(dh => dh.DocumentNumberPartNumber == number))
+                    number++;
+            }
+            else if (ProcessingType == eDocumentNumberingProcessingType.Final)
+            {
+                // Open documents still hold temporary numbers; only closed ones take a number.
+                while (sameSerialDocuments.Any(dh => dh.IsClosed && dh.DocumentNumberPartNumber == number))
                     number++;
             }
 

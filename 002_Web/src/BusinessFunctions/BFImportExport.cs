@@ -48,6 +48,46 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
+        /// How a closed document must be communicated to the tax authority, or null when it
+        /// needs no communication: transport documents at once, commercial, check and receipt
+        /// documents through the queue. With CheckSendConfiguration only the kinds the
+        /// configuration sends count; with CheckIfAlreadyCommunicated a document whose current
+        /// state (issued or deleted) was already accepted needs nothing more.
+        /// </summary>
+        public eTACommunicationType? TACommunicationDocumentRequiresCommunication(DocumentHeader DocumentHeader, bool CheckSendConfiguration, bool CheckIfAlreadyCommunicated = true)
+        {
+            if (!CertificationTools.HasSAFT(CertificationCountry) || string.IsNullOrEmpty(DocumentHeader.DocumentTypeSAFTCode))
+                return null;
+            CertificationTools.cSAFTDocument saftDocument = CertificationTools.GetSAFTDocumentFromCode(CertificationCountry, DocumentHeader.DocumentTypeSAFTCode);
+            if (saftDocument == null)
+                return null;
+
+            eTACommunicationType? result = null;
+            switch (saftDocument.Group)
+            {
+                case eDocumentTypeSAFTGroup.TransportDocument:
+                    if (!CheckSendConfiguration || generalConfiguration.TATransportSendDocuments)
+                        result = eTACommunicationType.Imediat;
+                    break;
+                case eDocumentTypeSAFTGroup.ComercialDocument:
+                case eDocumentTypeSAFTGroup.CheckDocument:
+                case eDocumentTypeSAFTGroup.ReceiptDocument:
+                    if (!CheckSendConfiguration || generalConfiguration.TAComercialSendDocuments || generalConfiguration.TAComercialv2SendDocuments)
+                        result = eTACommunicationType.Queue;
+                    break;
+            }
+
+            if (result.HasValue && CheckIfAlreadyCommunicated)
+            {
+                int documentHeaderID = DocumentHeader.ID;
+                bool isDeleted = DocumentHeader.IsDeleted;
+                if (CompanyDatabase.DocumentHeaderTAInformations.Any(tai => tai.DocumentHeaderID == documentHeaderID && tai.TADocCodeID != null && tai.TADocCodeID != "" && tai.WasDeletedStatusCommunicated == isDeleted))
+                    return null;
+            }
+            return result;
+        }
+
+        /// <summary>
         /// True when the period holds closed documents of SAF-T document types and no successful
         /// SAF-T export covers the whole period yet.
         /// </summary>

@@ -681,7 +681,7 @@ namespace Web.CV
                 ApplicationDate = DateTime.Now.AddHours(Company.WorkingDateTimeZoneAddHour),
                 Subject = subject,
                 Body = logBody.ToString().Replace(System.Environment.NewLine, "<br />"),
-                LogType = (eLogType.CVError).AsShort(),
+                LogType = (short)LogTools.eType.WebserviceCallError,
                 UserAccountID = UserAccountID,
             };
             CompanyDatabase.EventLogs.InsertOnSubmit(log);
@@ -818,7 +818,7 @@ namespace Web.CV
         {
             try
             {
-                Middleware.TaxpayerResponse mtr = CVMiddlware.GetCoreTaxpayer("", taxPayerID, "");
+                Middleware.TaxPayerResponse mtr = CVMiddlware.GetCoreTaxpayer("", taxPayerID, "");
                 return mtr.TaxPayers;
             }
             catch(Exception ex) 

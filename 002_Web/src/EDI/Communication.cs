@@ -73,7 +73,10 @@ namespace Web.EDI
             Error = 3,
             Not_Sent = 4,
             NotIntegrated = 5,
-            Rejected = 6
+            Rejected = 6,
+            // Names the provider also reports (the status is read by name).
+            NotSent = Not_Sent,
+            SentPartial = 7
         }
 
         public Communication(DorneTia.DorneTiaDataContext companyDatabase) : this(companyDatabase, null, null, CertificationTools.eCertificationCountry.None, null, null, null, false, null)

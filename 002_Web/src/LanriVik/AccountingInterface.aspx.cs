@@ -14,7 +14,7 @@ using DorneTia;
 
 namespace Web.LanriVik
 {
-    public partial class AccountingInterface : Web.Classes.WebUIBasePage
+    public partial class AccountingInterface : WebUIBasePage
     {
         public override string PageOptionID { get { return "utilsAccountingInterfaceExport"; } }
 
@@ -47,10 +47,10 @@ namespace Web.LanriVik
                     img.Src = string.Format("{0}ajaxload2.gif", CurrentSession.Style.ImagesPath);
                 }
 
-                this.ddlExportContent.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceExportAll"), ((byte)eAccountingInterfaceExport.ExportAll).ToString()));
-                this.ddlExportContent.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceExportStocks"), ((byte)eAccountingInterfaceExport.ExportStocks).ToString()));
-                this.ddlExportContent.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceExportSales"), ((byte)eAccountingInterfaceExport.ExportSales).ToString()));
-                Global.SetSafeDropdownValue(ref this.ddlExportContent, ((byte)eAccountingInterfaceExport.ExportAll).ToString());
+                this.ddlExportContent.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceExportAll"), ((byte)eAccountingInterfaceExport.All).ToString()));
+                this.ddlExportContent.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceExportStocks"), ((byte)eAccountingInterfaceExport.Stocks).ToString()));
+                this.ddlExportContent.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceExportSales"), ((byte)eAccountingInterfaceExport.Sales).ToString()));
+                Global.SetSafeDropdownValue(ref this.ddlExportContent, ((byte)eAccountingInterfaceExport.All).ToString());
 
                 BindForm();
             }
@@ -167,7 +167,7 @@ namespace Web.LanriVik
             // outcome falls through to the warning branch.
             if (BFAccounting.AccountingExportLog != null && BFAccounting.AccountingExportLog.ExportResult == (byte)eAccountingInterfaceExportResult.AllOk)
             {
-                string message = CurrentSession.Path.HTTP.DownloadPage + "?type=" + (byte)eLogicalFile.WAccountingInterfaceFile + "&ID=" + BFAccounting.AccountingExportLog.ID;
+                string message = CurrentSession.Path.HTTP.DownloadPage + "?type=" + (byte)eDownloadType.Accounting + "&ID=" + BFAccounting.AccountingExportLog.ID;
                 string linkDatagram = "<a href='" + message + "' target='_blank'><img src='" + this.CurrentSession.Style.ImagesPath + "download.png' border='0' />" + BFAccounting.AccountingExportLog.Filename + "</a>";
 
                 ProgressBox.End(this.Page, Resource.GetString("AccountingInterfaceFileExportdSucessfully"), linkDatagram).ShowExtendedAutomatically = true;

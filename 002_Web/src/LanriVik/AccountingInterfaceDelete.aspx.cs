@@ -13,7 +13,7 @@ using Web.BusinessFunctions;
 
 namespace Web.LanriVik
 {
-    public partial class AccountingInterfaceDelete : Web.Classes.WebUIBasePage
+    public partial class AccountingInterfaceDelete : WebUIBasePage
     {
         public override string PageOptionID { get { return "utilsAccountingInterfaceLog"; } }
 

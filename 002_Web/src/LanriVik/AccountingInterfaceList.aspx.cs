@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Security;
@@ -9,10 +10,11 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.LanriVik
 {
-    public partial class AccountingInterfaceList : Web.Classes.WebUIBasePage
+    public partial class AccountingInterfaceList : WebUIBasePage
     {
         public override string PageOptionID { get { return "utilsAccountingInterfaceLog"; } }
 
@@ -48,6 +50,33 @@ namespace Web.LanriVik
                 return this.ExportLog;
             }
         }
+        /// <summary>
+        /// Fills ExportLog from the export log view, newest first, and keeps it in the session;
+        /// without Reload the kept list is used when there is one.
+        /// </summary>
+        private void LoadExportLog(bool Reload)
+        {
+            if (Reload || Session[SESSION_NAME_EXPORTLOG] == null)
+            {
+                this.ExportLog = this.CompanyDatabase.ViewAccountingInterfaceExportLogs.OrderByDescending(l => l.ApplicationDate).ToList().Select(l => new cExportLog
+                {
+                    ID = l.ID,
+                    ApplicationDate = l.ApplicationDate,
+                    StartDate = l.StartDate,
+                    EndDate = l.EndDate,
+                    Filename = l.Filename,
+                    ExportContent = l.ExportContent,
+                    ExportResult = l.ExportResult,
+                    UserLogin = l.UserLogin,
+                    TerminalConfigurationCode = l.TerminalConfigurationCode.ToString()
+                }).ToList();
+
+                Session[SESSION_NAME_EXPORTLOG] = this.ExportLog;
+            }
+            else
+                this.ExportLog = (List<cExportLog>)Session[SESSION_NAME_EXPORTLOG];
+        }
+
         /// <summary>
         /// These are grid cell positions, not field ids. They follow the AddField order in
         /// Page_Load, with the hidden ID as cell 0, so reordering or adding fields shifts them.
@@ -100,9 +129,9 @@ namespace Web.LanriVik
                     Width = new Unit(60, UnitType.Pixel),
                     Visible = true,
                     EnumItems = new ListItemCollection{
-                        new ListItem(Resource.GetString("AccountingInterfaceExportAll"), ((byte)eAccountingInterfaceExport.ExportAll).ToString()),
-                        new ListItem(Resource.GetString("AccountingInterfaceExportStocks"), ((byte)eAccountingInterfaceExport.ExportStocks).ToString()),
-                        new ListItem(Resource.GetString("AccountingInterfaceExportSales"), ((byte)eAccountingInterfaceExport.ExportSales).ToString())
+                        new ListItem(Resource.GetString("AccountingInterfaceExportAll"), ((byte)eAccountingInterfaceExport.All).ToString()),
+                        new ListItem(Resource.GetString("AccountingInterfaceExportStocks"), ((byte)eAccountingInterfaceExport.Stocks).ToString()),
+                        new ListItem(Resource.GetString("AccountingInterfaceExportSales"), ((byte)eAccountingInterfaceExport.Sales).ToString())
                     }
                 };
                 Web.WebUserControls.cListField fieldName = new Web.WebUserControls.cListField()
@@ -166,7 +195,7 @@ namespace Web.LanriVik
             // A link is shown only when a file name is set and the content is stored, so logs from
             // failed or empty exports get none.
             if (!string.IsNullOrEmpty(AccountingExportLog.Filename) && AccountingExportLog.FileContent != null)
-                e.Row.Cells[(int)eColumn.FileDownload].Text = string.Format("<a href='{0}' target='_blank' title='{2}'><img src='{1}download.png' border='0' /></a>", CurrentSession.Path.HTTP.DownloadPage + "?type=" + (byte)eLogicalFile.WAccountingInterfaceFile + "&ID=" + AccountingExportLog.ID, CurrentSession.Style.ImagesPath, AccountingExportLog.Filename);
+                e.Row.Cells[(int)eColumn.FileDownload].Text = string.Format("<a href='{0}' target='_blank' title='{2}'><img src='{1}download.png' border='0' /></a>", CurrentSession.Path.HTTP.DownloadPage + "?type=" + (byte)eDownloadType.Accounting + "&ID=" + AccountingExportLog.ID, CurrentSession.Style.ImagesPath, AccountingExportLog.Filename);
         }
 
         private bool wucFileList1_ControlCommand(Web.WebUserControls.wucFileList.eCommandType command, string ItemID)

@@ -3,6 +3,7 @@ using System.Linq;
 using DorneTia;
 using Web.WebUserControls;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.LanriVik
 {

@@ -1,4 +1,3 @@
-using CrystalReportsDatabase;
 using System;
 using System.IO;
 using System.Linq;

@@ -11,7 +11,6 @@ using System.Xml;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
-using ArticlesLabels;
 using DorneTia;
 
 namespace Web.LanriVik

@@ -21,8 +21,6 @@ using System.Security.Cryptography;
 using System.Xml.Linq;
 using System.Linq.Expressions;
 
-using Ext = Extensions;
-using WinmaxEnums = Winmax4.Main.Resources.Enums;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;

@@ -4,12 +4,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 using System.Web.Security;
 
-using MobileSales.Web.Controllers;
-using Util;
 
 namespace Web.LanriVik
 {

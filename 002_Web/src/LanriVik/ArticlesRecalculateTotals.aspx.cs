@@ -1,7 +1,5 @@
 using System;
 using System.Threading;
-using Services.BusinessLibrary.BusinessComponents;
-using Web.Business;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using System.Text;

@@ -6,6 +6,7 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DorneTia;

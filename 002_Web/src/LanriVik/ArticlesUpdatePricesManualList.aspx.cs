@@ -1,4 +1,3 @@
-using Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,8 +5,8 @@ using System.Text;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using Web.BusinessFunctions;
-using Web.Classes;
 using Web.WebUserControls;
 using DorneTia;
 

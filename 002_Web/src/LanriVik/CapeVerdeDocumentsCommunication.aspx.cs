@@ -5,6 +5,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using Web.BusinessFunctions;
 using static Web.CV.Middleware;
 using Web.WebUserControls;

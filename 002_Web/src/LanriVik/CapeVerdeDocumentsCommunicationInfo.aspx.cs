@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Web.UI.WebControls;
 using static Web.CV.Middleware;
+using Web.WebUserControls;
 
 namespace Web.LanriVik
 {

@@ -2,10 +2,11 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using Web.Data;
 
 using System.Collections.Generic;
 using Web.BusinessFunctions;
+using Web.WebUserControls;
+using HtmlControls = System.Web.UI.HtmlControls;
 
 namespace Web.LanriVik
 {

@@ -5,9 +5,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Utils;
-using StdBusinessRules;
-using StdDataAccessLayer;
 using Web;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
@@ -239,7 +236,7 @@ namespace Web.LanriVik
         }
 
         /// <summary>
-        /// Maps each row type to its DownloadType on the shared download page; a type with no case,
+        /// Maps each row type to its eDownloadType on the shared download page; a type with no case,
         /// including CustomTemplates itself, yields an empty link and nothing opens.
         /// </summary>
         private void ShowFile(DigitalArchiveDetails.eDetailsType type, int ID)
@@ -249,43 +246,43 @@ namespace Web.LanriVik
             switch (type)
             {
                 case DigitalArchiveDetails.eDetailsType.Entity:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.EntityDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.EntityDigitalArchive, ID);
                     break;
 
                 case DigitalArchiveDetails.eDetailsType.Documents:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.SalesDocumentsDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.DocumentsArchive, ID);
                     break;
 
                 case DigitalArchiveDetails.eDetailsType.ElectronicDocuments:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.ElectronicDocumentsDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.ElectronicDocumentsContent, ID);
                     break;
 
                 case DigitalArchiveDetails.eDetailsType.SAFTExport:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.SAFTExportsDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.SAFT, ID);
                     break;
 
                 case DigitalArchiveDetails.eDetailsType.InventoryExport:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.InventoryExportsDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.Inventory, ID);
                     break;
 
                 case DigitalArchiveDetails.eDetailsType.AccountingExport:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.AccountingExportsDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.Accounting, ID);
                     break;
 
                 case DigitalArchiveDetails.eDetailsType.ReportTemplates:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.ReportTemplatesDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.ReportTemplates, ID);
                     break;
 
                 case DigitalArchiveDetails.eDetailsType.LabelTemplates:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.LabelTemplatesDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.LabelTemplates, ID);
                     break;
 
                 case DigitalArchiveDetails.eDetailsType.MenuTemplates:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.MenuTemplatesDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.MenuTemplates, ID);
                     break;
 
                 case DigitalArchiveDetails.eDetailsType.RequestsTemplates:
-                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadType.RequestsTemplatesDigitalArchive, ID);
+                    downloadPageLink = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.RequestTemplates, ID);
                     break;
             }
 

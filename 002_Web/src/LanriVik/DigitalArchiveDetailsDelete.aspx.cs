@@ -135,7 +135,7 @@ namespace Web.LanriVik
 						//
 						currentDeleted++;
 						//
-						ProgressBox.Result result = ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, currentDeleted);
+						ProgressBox.cInfo result = ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, currentDeleted);
 						// Cancellation is checked only after a delete. The record just processed
 						// is already gone and is included in currentDeleted.
 						if (result.State == ProgressBox.eStates.Canceled) break;

@@ -10,12 +10,14 @@ using System.Web.UI;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using System.Data.Linq;
-using Web.Formats;
 
 namespace Web.LanriVik
 {
     public partial class DocumentsChangeDate : WebUIBasePage
     {
+        private string pageOptionID = "";
+        public override string PageOptionID { get { return pageOptionID; } }
+
 
         #region Private fields
 
@@ -57,16 +59,16 @@ namespace Web.LanriVik
             switch (DocumentIssueType)
             {
                 case eDocumentIssueType.SupplierStandard:
-                    PageOptionID = "utilsDocumentsPurchaseChangeDate";
+                    pageOptionID = "utilsDocumentsPurchaseChangeDate";
                     break;
                 case eDocumentIssueType.CustomerStandard:
-                    PageOptionID = "utilsDocumentsSaleChangeDate";
+                    pageOptionID = "utilsDocumentsSaleChangeDate";
                     break;
                 case eDocumentIssueType.SupplierOrder:
-                    PageOptionID = "utilsOrdersSuppliersChangeDate";
+                    pageOptionID = "utilsOrdersSuppliersChangeDate";
                     break;
                 case eDocumentIssueType.CustomerOrder:
-                    PageOptionID = "utilsOrdersCustomersChangeDate";
+                    pageOptionID = "utilsOrdersCustomersChangeDate";
                     break;
                 default:
                     break;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using DorneTia;
-using Peltetor4Global;
 using System.Collections.Generic;
 using Web.ReportTools;
 
@@ -9,6 +8,9 @@ namespace Web.LanriVik
 {
     public partial class DocumentsChangeOrderDeliveryDate : WebUIBasePage
     {
+        private string pageOptionID = "";
+        public override string PageOptionID { get { return pageOptionID; } }
+
         #region Page Members
 
         /// <summary>
@@ -50,10 +52,10 @@ namespace Web.LanriVik
                 // Only the two order issue types set PageOptionID. Other types keep whatever value
                 // PageOptionID already has for the permission check.
                 case eDocumentIssueType.CustomerOrder:
-                    PageOptionID = "utilsOrdersCustomersChangeOrderDeliveryDate";
+                    pageOptionID = "utilsOrdersCustomersChangeOrderDeliveryDate";
                     break;
                 case eDocumentIssueType.SupplierOrder:
-                    PageOptionID = "utilsOrdersSuppliersChangeOrderDeliveryDate";
+                    pageOptionID = "utilsOrdersSuppliersChangeOrderDeliveryDate";
                     break;
             }
 

@@ -1,5 +1,4 @@
 using Web.BusinessFunctions;
-using DevExpress.Data;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -18,6 +17,9 @@ namespace Web.LanriVik
 {
     public partial class DocumentsChangeTotalLiquidated : WebUIBasePage
     {
+        private string pageOptionID = "";
+        public override string PageOptionID { get { return pageOptionID; } }
+
         #region Declarations
 
         private int EntityID = -1;
@@ -58,10 +60,10 @@ namespace Web.LanriVik
             switch (DocumentIssueType)
             {
                 case eDocumentIssueType.CustomerStandard:
-                    PageOptionID = "utilsDocumentsSaleChangeTotalLiquidated";
+                    pageOptionID = "utilsDocumentsSaleChangeTotalLiquidated";
                     break;
                 case eDocumentIssueType.SupplierStandard:
-                    PageOptionID = "utilsDocumentsPurchaseChangeTotalLiquidated";
+                    pageOptionID = "utilsDocumentsPurchaseChangeTotalLiquidated";
                     break;
             }
 

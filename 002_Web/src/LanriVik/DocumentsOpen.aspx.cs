@@ -3,13 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using Web.BusinessFunctions;
 using Web.ReportTools;
-using Web.UIControls;
 using Web.WebUserControls;
 
 namespace Web.LanriVik
 {
     public partial class DocumentsOpen : WebUIBasePage
     {
+        private string pageOptionID = "";
+        public override string PageOptionID { get { return pageOptionID; } }
+
         /// <summary>
         /// Entity filter state: -1 means no entity code was typed and any party matches, 0 means
         /// code "0" and only documents with no entity match, and a positive value means that
@@ -50,16 +52,16 @@ namespace Web.LanriVik
             switch (DocumentIssueType)
             {
                 case eDocumentIssueType.SupplierStandard:
-                    PageOptionID = "utilsDocumentsPurchaseOpen";
+                    pageOptionID = "utilsDocumentsPurchaseOpen";
                     break;
                 case eDocumentIssueType.CustomerStandard:
-                    PageOptionID = "utilsDocumentsSaleOpen";
+                    pageOptionID = "utilsDocumentsSaleOpen";
                     break;
                 case eDocumentIssueType.SupplierOrder:
-                    PageOptionID = "utilsOrdersSuppliersOpen";
+                    pageOptionID = "utilsOrdersSuppliersOpen";
                     break;
                 case eDocumentIssueType.CustomerOrder:
-                    PageOptionID = "utilsOrdersCustomersOpen";
+                    pageOptionID = "utilsOrdersCustomersOpen";
                     break;
             }
 

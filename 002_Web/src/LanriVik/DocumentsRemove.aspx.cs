@@ -12,12 +12,16 @@ using Web;
 using Web.BusinessFunctions;
 using static Web.LogTools;
 using Web.ReportTools;
+using Web.WebUserControls;
 
 namespace Web.LanriVik
 {
 
     public class DocumentsRemove : Web.WebUIBasePage
     {
+        private string pageOptionID = "";
+        public override string PageOptionID { get { return pageOptionID; } }
+
 
         #region Constant and Enum Definitions
 
@@ -127,10 +131,10 @@ namespace Web.LanriVik
             //Define PageID
             switch (this.DocumentIssueType)
             {
-                case eDocumentIssueType.CustomerStandard: this.PageOptionID = "utilsDocumentsSaleRemove"; break;
-                case eDocumentIssueType.SupplierStandard: this.PageOptionID = "utilsDocumentsPurchaseRemove"; break;
-                case eDocumentIssueType.CustomerOrder: this.PageOptionID = "utilsOrdersCustomersRemove"; break;
-                case eDocumentIssueType.SupplierOrder: this.PageOptionID = "utilsOrdersSuppliersRemove"; break;
+                case eDocumentIssueType.CustomerStandard: pageOptionID = "utilsDocumentsSaleRemove"; break;
+                case eDocumentIssueType.SupplierStandard: pageOptionID = "utilsDocumentsPurchaseRemove"; break;
+                case eDocumentIssueType.CustomerOrder: pageOptionID = "utilsOrdersCustomersRemove"; break;
+                case eDocumentIssueType.SupplierOrder: pageOptionID = "utilsOrdersSuppliersRemove"; break;
             }
 
             // The page closes before any setup when the user cannot read this option; bfDoc is

@@ -12,6 +12,9 @@ namespace Web.LanriVik
 {
     public partial class DocumentsResolveOrder : WebUIBasePage
     {
+        private string pageOptionID = "";
+        public override string PageOptionID { get { return pageOptionID; } }
+
         private const string SESSION_NAME_DOCUMENTS_TO_RESOLVE = "DocumentsResolveOrdersList";
 
         private eDocumentIssueType DocumentIssueType;
@@ -54,10 +57,10 @@ namespace Web.LanriVik
             switch (DocumentIssueType)
             {
                 case eDocumentIssueType.CustomerOrder:
-                    PageOptionID = "utilsOrdersCustomersResolveOrder";
+                    pageOptionID = "utilsOrdersCustomersResolveOrder";
                     break;
                 case eDocumentIssueType.SupplierOrder:
-                    PageOptionID = "utilsOrdersSuppliersResolveOrder";
+                    pageOptionID = "utilsOrdersSuppliersResolveOrder";
                     break;
             }
             // The window is closed before bfDoc is created. Any handler that runs after this
@@ -164,7 +167,7 @@ namespace Web.LanriVik
             // The finish message closes the window when dismissed. The Session entry is not
             // cleared, so a second Yes postback would resolve the same list again.
             MessageBox.Show((Web.ReportTools.WebUIBaseDefinitions)this, "UtilsDocumentsResolveOrderFinished", "", Resource.GetString("UtilsDocumentsResolveOrderFinished"), string.Empty, 
-                MessageBox.eButtons.OK, MessageBox.eIcon.Information, false, Window.GetCleanCloseScript(), null, false, WebUIBasePage.cWindow.eRegisterScriptType.ScriptManagerRegisterStartupScript);
+                MessageBox.eButtons.OK, MessageBox.eIcon.Information, false, Window.GetCleanCloseScript(), null, false, cWindow.eRegisterScriptType.ScriptManagerRegisterStartupScript);
         }
 
         private void BindForm()

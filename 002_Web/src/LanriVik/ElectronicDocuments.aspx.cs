@@ -6,7 +6,6 @@ using Web.EDI;
 using Web.WebUserControls;
 using DorneTia;
 using static Web.ETPH;
-using static Web.FGRHService;
 
 namespace Web.LanriVik
 {

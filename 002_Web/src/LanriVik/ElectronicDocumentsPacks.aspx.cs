@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Web.WebUserControls;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Web.WebUserControls;
 
 namespace Web.LanriVik
 {

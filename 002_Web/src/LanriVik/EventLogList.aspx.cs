@@ -1,7 +1,9 @@
 using System;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.LanriVik
 {

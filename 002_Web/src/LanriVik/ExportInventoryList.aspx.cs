@@ -5,12 +5,12 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using WebService.Models.Download;
-using Resources;
+using Unit = System.Web.UI.WebControls.Unit;
 using System.Threading;
 using System.Web.Routing;
 using System.Web.Security;
 using System.Web.SessionState;
+using Web.WebUserControls;
 
 namespace Web.LanriVik
 {

@@ -1,4 +1,3 @@
-using Resources;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,6 +8,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using System.Web.UI.WebControls.WebParts;
 using Web;
 using Web.BusinessFunctions;

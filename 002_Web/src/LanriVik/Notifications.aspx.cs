@@ -1,5 +1,3 @@
-using Ionic.Zip;
-using MsSqlBaseDatabase;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -9,6 +7,7 @@ using Web.WebUserControls;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using Web.BusinessFunctions;
 using DorneTia;
 using static Web.WebUIBaseDefinitions;

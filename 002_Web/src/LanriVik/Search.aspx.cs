@@ -10,6 +10,7 @@ using System.Transactions;
 
 using Web.BusinessFunctions;
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.LanriVik
 {
@@ -44,7 +45,7 @@ namespace Web.LanriVik
             {
                 this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.OnClick = Web.Window.GetCloseScript();
+                this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // apresentação do tipo de pesquisa (só os tipos de pesquisa disponíveis)
                 if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
@@ -69,7 +70,7 @@ namespace Web.LanriVik
             }
 
             // neste caso temos que bloquear o esc aqui para que a janela de pesquisa resultados tenha acesso
-            this.OverrideFormKeyEscape(Web.Window.GetCloseScript());
+            this.OverrideFormKeyEscape(Window.GetCloseScript());
         }
 
         private void SetFieldsVisibility()
@@ -434,7 +435,7 @@ namespace Web.LanriVik
                     width = 650;
 
                 string strCleanProcessScript = cWindow.CleanOpenWindowScript(
-                                                    Web.Window.GetOpenScript("SearchResults",
+                                                    Window.GetOpenScript("SearchResults",
                                                                     strSearchResultTitle,
                                                                     CurrentSession.Path.HTTP.LanriVik + "SearchResults.aspx?unique=" + DateTime.Now.Ticks + "&searchtype=" + this.ddlSearchType.SelectedValue,
                                                                     width, 380,

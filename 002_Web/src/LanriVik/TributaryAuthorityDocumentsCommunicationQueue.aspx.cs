@@ -9,6 +9,7 @@ namespace Web.LanriVik
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
+    using Unit = System.Web.UI.WebControls.Unit;
 
     using Web.WebUserControls;
     using DorneTia;

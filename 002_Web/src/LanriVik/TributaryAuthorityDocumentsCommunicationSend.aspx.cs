@@ -1,5 +1,3 @@
-using Ionic.Zip;
-using MsSqlBaseDatabase;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

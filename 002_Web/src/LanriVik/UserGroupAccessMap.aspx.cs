@@ -1,7 +1,4 @@
 using Web.BusinessFunctions;
-using Web.CompanyDatabase;
-using Web.CSI2Utils;
-using Web.DataBaseStructure;
 using static Web.LogTools;
 using Web.WebUserControls;
 using DorneTia;
@@ -210,7 +207,7 @@ namespace Web.LanriVik
                     // The file name is URL-encoded so spaces and symbols in the resource-based
                     // name survive the query string. The type tells the download page to look in
                     // temporary content.
-                    strLink = String.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)CommonDefinitions.eDynamicContentType.Temporary, Server.UrlEncode(DestinationFileName));
+                    strLink = String.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.Temporary, Server.UrlEncode(DestinationFileName));
                     linkExportedFile.HRef = strLink;
                     lblExportedFileName.Text = DestinationFileName;
                     //

@@ -11,6 +11,7 @@ using DataDynamics.ActiveReports.Document;
 using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Export.Xls;
 using DataDynamics.ActiveReports.Export.Rtf;
+using Web.WebUserControls;
 
 namespace Web.MAnalyticMaps
 {

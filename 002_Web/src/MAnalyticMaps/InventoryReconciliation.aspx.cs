@@ -10,7 +10,6 @@ using Web.ReportTools;
 using Web.UI;
 using Web.WebUserControls;
 using DorneTia;
-using Winmax4GlobalResources;
 
 namespace Web.MAnalyticMaps
 {

@@ -1,3 +1,5 @@
+using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 namespace Web.MAnalyticMaps
 {
     using System;

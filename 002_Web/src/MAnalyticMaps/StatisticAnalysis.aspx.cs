@@ -43,7 +43,7 @@ namespace Web.MAnalyticMaps
                 wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Display).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // The printer option is not offered in SaaS mode. Screen and file are always
                 // offered.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
@@ -51,7 +51,7 @@ namespace Web.MAnalyticMaps
                     ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Display).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 // The entry "0" stands for no hotel interface. The code checks for this value
                 // before any interface lookup.

@@ -15,7 +15,6 @@ using System.Data.Linq;
 using System.Text;
 using System.Web.UI;
 using System.Threading;
-using Web.MAnalyticMaps.Docs;
 using System.Xml.Linq;
 using System.IO;
 using System.Xml.Serialization;

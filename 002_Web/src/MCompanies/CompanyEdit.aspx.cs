@@ -8,12 +8,11 @@ using ValleBex;
 using DorneTia;
 using Web.WebUserControls;
 using static Web.ResourceTools;
-using MessageBox = Web.WebUserControls.MessageBox;
-using eMessageBoxButtons = Web.WebUserControls.MessageBox.eButtons;
-using eMessageBoxIcon = Web.WebUserControls.MessageBox.eIcon;
-using eMessageBoxResult = Web.WebUserControls.MessageBox.eResult;
-using eMessageBoxButton = Web.WebUserControls.MessageBox.eButton;
-using cMessageBoxResponseAction = Web.WebUserControls.MessageBox.cResponseAction;
+using MessageBox = Web.MessageBox;
+using eMessageBoxButtons = Web.MessageBox.eButtons;
+using eMessageBoxIcon = Web.MessageBox.eIcon;
+using eMessageBoxButton = Web.MessageBox.eButton;
+using cMessageBoxResponseAction = Web.MessageBox.cResponseAction;
 
 namespace Web.MCompanies
 {
@@ -248,7 +247,7 @@ namespace Web.MCompanies
                     company.Location = SoftwareCompany.Location;
                     company.ZipCode = SoftwareCompany.ZipCode;
 
-                    company.SAFTLocation = (byte)eSAFTLocation.Company;
+                    company.SAFTLocation = (byte)eSAFTLocation.NotDefined;
                     company.WorkingDateTimeZoneAddHour = 0;
                     company.SEPAFileFormat = (byte)eSEPAFileFormat.XML;
 
@@ -453,10 +452,10 @@ namespace Web.MCompanies
         {
             try
             {
-                txtComercialDesignation.Text = Extensions.ExtensionMethods.RemoveExtraSpaces(txtComercialDesignation.Text);
-                txtRegisterDesignation.Text = Extensions.ExtensionMethods.RemoveExtraSpaces(txtRegisterDesignation.Text);
+                txtComercialDesignation.Text = ExtensionsExtensionMethods.RemoveExtraSpaces(txtComercialDesignation.Text);
+                txtRegisterDesignation.Text = ExtensionsExtensionMethods.RemoveExtraSpaces(txtRegisterDesignation.Text);
 
-                txtAddress.Text = Extensions.ExtensionMethods.RemoveExtraSpaces(txtAddress.Text);
+                txtAddress.Text = ExtensionsExtensionMethods.RemoveExtraSpaces(txtAddress.Text);
                 // The address is checked after extra spaces are removed, so an address made only
                 // of spaces is rejected.
                 if (!txtAddress.Text.HasContent())
@@ -566,7 +565,7 @@ namespace Web.MCompanies
                 // database. A new database is created by CheckCompanyDatabase, so it is not looked
                 // up here. The comparison ignores case and trims the typed values, so "DB1 "
                 // matches "db1".
-                if (PageOperation == ePageOperation.Edit || Convert.ToByte(ddlDatabaseAssignType.SelectedValue) == (byte)eDatabaseAssignType.AttachExisting)
+                if (PageOperation == ePageOperation.Edit || Convert.ToByte(ddlDatabaseAssignType.SelectedValue) == (byte)eDatabaseAssignType.AssignExisting)
                 {
                     // -1 never equals a stored ID, so on insert or clone no company is excluded
                     // from the duplicate search.
@@ -816,7 +815,7 @@ namespace Web.MCompanies
             {
                 using (var CompanyDatabase = new DorneTiaDataContext(ConnectionString))
                 {
-                    if (PageOperation == ePageOperation.Edit || Convert.ToByte(ddlDatabaseAssignType.SelectedValue) == (byte)eDatabaseAssignType.AttachExisting)
+                    if (PageOperation == ePageOperation.Edit || Convert.ToByte(ddlDatabaseAssignType.SelectedValue) == (byte)eDatabaseAssignType.AssignExisting)
                     {
                         DatabaseTools.SQLTestConnection(ConnectionString);
                     }
@@ -839,7 +838,7 @@ namespace Web.MCompanies
             }
             catch (Exception Exc)
             {
-                if (PageOperation == ePageOperation.Edit || Convert.ToByte(ddlDatabaseAssignType.SelectedValue) == (byte)eDatabaseAssignType.AttachExisting)
+                if (PageOperation == ePageOperation.Edit || Convert.ToByte(ddlDatabaseAssignType.SelectedValue) == (byte)eDatabaseAssignType.AssignExisting)
                 {
                     MessageBox.Show(this, "CompanySelectError", "|MessageTitleError", Resource.GetString("CompanyUpdateErrorConnectingToDatabase"), Global.GetFormatedException(Exc, this.Request), eMessageBoxButtons.OK, eMessageBoxIcon.Warning, true);
                 }

@@ -27,9 +27,9 @@ namespace Web.MCompanies
             bool canExit = true;
             switch( Global.ApplicationWorkingModel )
             {
-                case eApplicationWorkingModel.Default:
-                case eApplicationWorkingModel.Cloud:
-                    // The Default and Cloud models check the companyExit option, while SaaS checks
+                case eApplicationWorkingModel.License:
+                case eApplicationWorkingModel.SoftwarePlusServices:
+                    // The License and SoftwarePlusServices models check the companyExit option, while SaaS checks
                     // sessionExit; any other model keeps canExit true.
                     canExit = IsMenuOptionAvailable( "companyExit", null, eOptionCheck.CanRead );
                     break;

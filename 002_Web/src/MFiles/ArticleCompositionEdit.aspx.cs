@@ -127,7 +127,7 @@ namespace Web.MFiles
             wucMessagePanel1.ClearMessage();
             this.wucHLArticleCode.HelpWindowProperties = wucFileList.eFileListQueryProperties.None;
             this.WucHLWarehouseCode.HelpWindowProperties = wucFileList.eFileListQueryProperties.None;
-            this.wucHLArticleCode.CustomQuery = string.Format("(ArticleType=={0} || ArticleType=={1})", (byte)DorneTia.ArticleTypes.Commercial, (byte)DorneTia.ArticleTypes.InternalComposedOrProduced);
+            this.wucHLArticleCode.CustomQuery = string.Format("(ArticleType=={0} || ArticleType=={1})", (byte)eArticleType.Regular, (byte)eArticleType.Composition);
 
             WebServiceCall.UpdateOnChange(ScriptManager1, this.txtWarehouseCode, this.lblWarehouseDesignation, "GetWarehouseDesignationFromCode", this.cvWarehouseCode, false);
 
@@ -461,7 +461,7 @@ namespace Web.MFiles
 
             // The type is checked again on confirm because a code can be typed directly instead of
             // picked from the filtered help list.
-            if (article.ArticleType != (byte)ArticleTypes.Commercial && article.ArticleType != (byte)ArticleTypes.InternalComposedOrProduced)
+            if (article.ArticleType != (byte)eArticleType.Regular && article.ArticleType != (byte)eArticleType.Composition)
             {
                 this.rfvArticleCode.IsValid = false;
                 this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleCompositionEditIncorrectArticleType"), false);
@@ -479,7 +479,7 @@ namespace Web.MFiles
                     this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleCompositionEditArticleCodeInvalid"), false);
                     return;
                 }
-                else if (article.ArticleType == (byte)ArticleTypes.InternalComposedOrProduced && IsArticleIDInArticleComposition(mainarticleid, article.ID))
+                else if (article.ArticleType == (byte)eArticleType.Composition && IsArticleIDInArticleComposition(mainarticleid, article.ID))
                 {
                     this.rfvArticleCode.IsValid = false;
                     this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleCompositionEditArticleCodeInvalidRecursive"), false);
@@ -592,8 +592,8 @@ namespace Web.MFiles
 
         /// <summary>
         /// Walks the saved compositions of SelectedArticleID depth-first and returns true if
-        /// MainArticleID appears anywhere below it. Only rows whose article is
-        /// InternalComposedOrProduced are followed, so commercial articles end the descent. There
+        /// MainArticleID appears anywhere below it. Only rows whose article is a
+        /// composition are followed, so regular articles end the descent. There
         /// is no visited set, so a composition cycle that does not pass through MainArticleID keeps
         /// recursing.
         /// </summary>
@@ -601,7 +601,7 @@ namespace Web.MFiles
         {
             foreach (var articlecomposition in CompanyDatabase.ArticleCompositions.Where(ac => ac.ArticleID == SelectedArticleID))
             {
-                if (articlecomposition.Article.ArticleType == (byte)ArticleTypes.InternalComposedOrProduced)
+                if (articlecomposition.Article.ArticleType == (byte)eArticleType.Composition)
                 {
                     if (articlecomposition.ArticleComponentID == MainArticleID)
                     {

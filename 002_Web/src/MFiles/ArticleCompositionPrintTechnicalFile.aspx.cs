@@ -5,11 +5,9 @@ using System.Linq;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DorneTia;
-using static Web.ArticleCompositionList;
-using static Web.ArticleEdit;
 using static Web.cApplicationInfo;
 using static Web.LogTools;
-using static Web.ReportTools;
+using Web.ReportTools;
 using static Web.WebUserControls.wucButton;
 using eState = Web.WebUserControls.wucButton.eState;
 
@@ -69,16 +67,16 @@ namespace Web.MFiles
                 this.wucButtonConfirm.InitButton("Confirm", "", 0, eState.Enable);
                 this.wucButtonCancel.InitButton("Cancel", "", 0, eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
-                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)Web.ReportTools.eReportSendTo.Screen).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 
                 // Printing to a printer is offered only when the application is not running as
                 // SaaS.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)Web.ReportTools.eReportSendTo.Printer).ToString()));
+                    this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
-                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)Web.ReportTools.eReportSendTo.File).ToString()));
-                this.ddlSendTo.SelectedValue = ((byte)Web.ReportTools.eReportSendTo.Screen).ToString();
+                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 // When a custom layout exists, the window is 20 pixels taller to make room for the
                 // custom report row.
@@ -107,7 +105,7 @@ namespace Web.MFiles
             // windowHeightHasChanged records whether the extra 20 pixels for the export row have
             // already been added. This way they are removed only once when the choice moves away
             // from File.
-            if (Convert.ToByte(this.ddlSendTo.SelectedValue) != (byte)Web.ReportTools.eReportSendTo.File)
+            if (Convert.ToByte(this.ddlSendTo.SelectedValue) != (byte)eReportSendTo.File)
             {
                 if ((bool)this.ViewState["windowHeightHasChanged"])
                 {
@@ -186,7 +184,7 @@ namespace Web.MFiles
 
             if (exceptionRunningReport != null)
             {
-                this.LogTools.Add(eType.FatalError, exceptionRunningReport.Message, Global.GetFormatedException(exceptionRunningReport, Request));
+                this.LogTools.Add(LogTools.eType.FatalError, exceptionRunningReport.Message, Global.GetFormatedException(exceptionRunningReport, Request));
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorRunning"));
             }
 

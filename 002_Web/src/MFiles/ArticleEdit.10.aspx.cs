@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using Web.ArticleExtrasAndHoldsSelection;
-using Web.MFiles.Codebehind;
-using WinmaxClasses.Success.Interfaces;
 using Web.MFiles;
 using Web.ReportTools;
 using System.Web.Hosting;

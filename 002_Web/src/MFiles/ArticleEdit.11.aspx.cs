@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using static Web.BusinessFunctions.BFArticle;
-using Winmax4CompanyConstants;
 using DorneTia;
 using System.Linq;
 using System.Data.Linq;
@@ -82,9 +81,9 @@ namespace Web.MFiles
 					SetExtraFieldsProperties();
 				}
 
-				ddlTaxFeeUse.Items.Add(new ListItem(Page.Resource.GetString("TaxUseInternal"), ((byte)eTaxFeeUse.Internal).ToString()));
-				ddlTaxFeeUse.Items.Add(new ListItem(Page.Resource.GetString("TaxUseExternal"), ((byte)eTaxFeeUse.External).ToString()));
-				Global.SetSafeDropdownValue(ref ddlTaxFeeUse, (int)eTaxFeeUse.Internal);
+				ddlTaxFeeUse.Items.Add(new ListItem(Page.Resource.GetString("TaxUseInternal"), ((byte)eTaxUse.Internal).ToString()));
+				ddlTaxFeeUse.Items.Add(new ListItem(Page.Resource.GetString("TaxUseExternal"), ((byte)eTaxUse.External).ToString()));
+				Global.SetSafeDropdownValue(ref ddlTaxFeeUse, (int)eTaxUse.Internal);
 
 				this.ID = ID;
 			}
@@ -155,7 +154,7 @@ namespace Web.MFiles
 			public int ID;
 			public DropDownList ddlTaxFee = new DropDownList();
 			public DropDownList ddlTaxFeeRate = new DropDownList();
-			public Image imgTaxFeeRateAdd = new Image();
+			public System.Web.UI.WebControls.Image imgTaxFeeRateAdd = new System.Web.UI.WebControls.Image();
 			public DropDownList ddlTaxFeeUse = new DropDownList();
 			private LinkButton lbRefreshTaxFeeRate;
 			private WebUIBasePage Page;

@@ -7,22 +7,14 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Businesses;
 using Databases;
-using Databases.Utility;
-using DevExpress.Data;
 using DevExpress.Web;
 using Web.BusinessFunctions;
 using static Web.BusinessFunctions.BFArticle;
-using Web.WebControls.Component;
 using Web.WebUserControls;
 using System.Web.Script.Serialization;
-using DexBarcode;
-using Databases.Tables;
 using Newtonsoft.Json;
-using static Databases.ApplicationInfo;
 using static Web.MFiles.ArticleEdit;
-using static Businesses.SchoolManagement.cEducationSchoolManagementBusiness.cImportSchoolBookFromFileBusinessResponse;
 using System.Web.UI.WebControls.Expressions;
 
 #endregion

@@ -1,6 +1,3 @@
-using DevExpress.Office.Utils;
-using DevExpress.Xpo;
-using Microsoft.VisualBasic.Devices;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,12 +11,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using Web;
 using Web.BusinessFunctions;
-using Web.ExceptionExtensions;
 using Web.MTransactions;
-using Web.WebParts;
 using Web.WebUserControls;
 using DorneTia;
-using static Web.WebUserControls.wucPriceList;
 
 namespace Web.MFiles
 {
@@ -44,40 +38,40 @@ namespace Web.MFiles
             // added.
             this.wucTabView1.multiview = this.MultiView1;
             List<WebUserControls.wucTabView.cTab> Tabs = new List<WebUserControls.wucTabView.cTab>();
-            Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabGeneral", (int)eArticleEditTabs.General));
-            Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabTaxes", (int)eArticleEditTabs.Taxes));
+            Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabGeneral", (int)eTab.General));
+            Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabTaxes", (int)eTab.Taxes));
             
             // The stocks tab needs stock accounting in the configuration and the stock control
             // license.
             if(this.generalConfiguration.AccountStock && 
                 this.CurrentSession.ApplicationInfo.Registration.AreLicenseOptionsAvailable(cApplicationInfo.eLicenseOptionType.StockControlExistencesAndInventory))
             {
-                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabStocks", (int)eArticleEditTabs.Stocks));
+                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabStocks", (int)eTab.Stocks));
             }
 
             if (this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionDocumentIssuePOS))
             {
-                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabPOS", (int)eArticleEditTabs.POS));
+                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabPOS", (int)eTab.POS));
             }
             
-            Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabRemarks", (int)eArticleEditTabs.Remarks));
+            Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabRemarks", (int)eTab.Remarks));
             // The serial number tab is hidden when stock is controlled by BySerialNumber, the
             // option labelled "by batch".
             if (this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches) && 
                 Convert.ToByte(this.ddlShouldDoStockControl.SelectedValue) != (Byte)eShouldDoStockControl.BySerialNumber)
             {
-                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabSerialNumber", (int)eArticleEditTabs.SerialNumber));
+                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabSerialNumber", (int)eTab.SerialNumber));
             }
             if(this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.Labels))
             {
-                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabIngredients", (int)eArticleEditTabs.Ingredients));
+                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabIngredients", (int)eTab.Ingredients));
             }
-            Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabMisc", (int)eArticleEditTabs.Misc));
+            Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabMisc", (int)eTab.Misc));
             // The bookstore tab is shown only for Service and Regular articles.
             if (Convert.ToByte(this.ddlType.SelectedValue) == (Byte)eArticleType.Service || 
                 Convert.ToByte(this.ddlType.SelectedValue) == (Byte)eArticleType.Regular)
             {
-                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabBookstore", (int)eArticleEditTabs.Bookstore));
+                Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabBookstore", (int)eTab.Bookstore));
             }
 
             this.wucTabView1.AddTabs(Tabs.ToArray());
@@ -86,13 +80,13 @@ namespace Web.MFiles
             {
                 this.wucTabViewPOS.multiview = this.MVPOS;
                 List<WebUserControls.wucTabView.cTab> POSTabs = new List<WebUserControls.wucTabView.cTab>();
-                POSTabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabPOSGeneral", (int)eArticleEditPOSTabs.General));
+                POSTabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabPOSGeneral", (int)eTabPOS.General));
 
                 // The extras, holds and descriptives sub-tab needs the Food and Beverage license
                 // as well as the POS license.
                 if (this.isFBLicensed)
                 {
-                    POSTabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabPOSExtrasHoldsDescriptives", (int)eArticleEditPOSTabs.ExtrasHoldsDescriptives));
+                    POSTabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabPOSExtrasHoldsDescriptives", (int)eTabPOS.ExtrasHoldsDescriptives));
                 }
                 this.wucTabViewPOS.AddTabs(POSTabs.ToArray());
             }
@@ -594,8 +588,8 @@ namespace Web.MFiles
             }
 
             decimal newCostPrice = WebUIBaseDefinitions.ConvertToDecimal(this.Session[ArticleCompositionList.SESSION_NAME_ARTICLECOMPOSITION_NEWPRICE].ToString()) * purchaseUnitConversion;
-            this.UpdateGrossCostPrice(newCostPrice, generalConfiguration.CompositionUpdateProductPricesType == (byte)eCompositionUpdateProductPricesType.AddPrice);
-            this.UpdateNetCostPrice(newCostPrice, generalConfiguration.CompositionUpdateProductPricesType == (byte)eCompositionUpdateProductPricesType.AddPrice);
+            this.UpdateGrossCostPrice(newCostPrice, generalConfiguration.CompositionUpdateProductPricesType == (byte)eCompositionUpdateProductPricesType.CostAndSalePrices);
+            this.UpdateNetCostPrice(newCostPrice, generalConfiguration.CompositionUpdateProductPricesType == (byte)eCompositionUpdateProductPricesType.CostAndSalePrices);
 
             // Restores the currency the user had selected, converting the updated costs back
             // through the same handler.

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.HtmlControls;
-using Resources;
-using Torterio;
 using System.Transactions;
 using System.Web;
 using System.Data.Linq;
 using System.Web.UI.WebControls;
-using Property;
 using System.Data;
 using DevExpress.Web;
 

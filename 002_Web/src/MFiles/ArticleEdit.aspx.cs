@@ -6,23 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DevExpress.Web;
 using DorneTia;
-using Winmax.CompanyData;
 using System.Data.SqlClient;
-using Winmax;
-using Winmax.Articles;
-using Winmax.Constants;
-using Winmax.Hash;
-using Winmax.Czech;
-using Winmax.Expressions;
-using Winmax.Suppliers;
-using Winmax.Fuel;
-using Winmax.Holidays;
-using Winmax.Crypto;
-using Winmax.Various;
-using Winmax.Helpers;
-using Winmax.Technicians;
-using Winmax.Log;
-using Winmax.Archive;
 
 namespace Web.MFiles
 {

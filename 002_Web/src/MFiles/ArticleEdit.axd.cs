@@ -7,6 +7,7 @@ using System.Web.UI; // for Control
 using System.Web.UI.WebControls;
 //
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {
@@ -69,13 +70,13 @@ namespace Web.MFiles
         /// <summary>
         /// Builds the key for an attribute combination by joining each dimension's selected
         /// attribute ID with "_", in dimension order; attributes 3 and 7 give "3_7". Articles that
-        /// are not stockable always get an empty key.
+        /// are not matrix articles always get an empty key.
         /// </summary>
         private string GetCurrentDimensionAttributesGeneratedID()
         {
             string generatedID = "";
             
-            if (Convert.ToByte(ddlType.SelectedValue) == Convert.ToByte(Winmax4PedidosWS.ArticleType.Stockable))
+            if (Convert.ToByte(ddlType.SelectedValue) == (byte)eArticleType.Matrix)
             {
                 foreach (cStockDimension stockDimension in listStockDimension)
                 {
@@ -135,7 +136,7 @@ namespace Web.MFiles
         /// </summary>
         public static void  UpdateArticleStockDimensionsAndAttributes(WebUIBasePage page, ref List<cStockDimension> listStockDimension, EventHandler ddl_SelectedIndexChange)
         {
-            if (page.PageOperation == WebUIBaseDefinitions.PageOperationID.Edit)
+            if (page.PageOperation == WebUIBaseDefinitions.ePageOperation.Edit)
             {
                 listStockDimension.Clear(); // Just in case, do not allow to add the same dimension more than once.
                 
@@ -144,7 +145,7 @@ namespace Web.MFiles
                 // The query is lazy and is run again by both Count and the loop below.
                 var linqQueryArticleDimensions = (from ad in page.CompanyDatabase.ArticleDimensions
                                               join d in page.CompanyDatabase.Dimensions on ad.DimensionID equals d.ID
-                                              where ad.ArticleID == Convert.ToInt32(page.PageOperation == WebUIBaseDefinitions.PageOperationID.Edit ? page.ID : "0")
+                                              where ad.ArticleID == Convert.ToInt32(page.PageOperation == WebUIBaseDefinitions.ePageOperation.Edit ? page.ID : "0")
                                               orderby ad.ExibitionOrder
                                               select new { ID = d.ID, Designation = d.Designation }); // filter by article (if an article already exists), order by exibition order
 
@@ -172,7 +173,7 @@ namespace Web.MFiles
                     var linqQueryArticleDimensionAttributes = (from ada in page.CompanyDatabase.ArticleDimensionAttributes  // Attributes for this article 
                                                                 join da in page.CompanyDatabase.DimensionAttributes  // qryDimensionAttributesForArticleandDimension
                                                                 on ada.DimensionAttributeID equals da.ID
-                                                                where ada.ArticleID == Convert.ToInt32(page.PageOperation == WebUIBaseDefinitions.PageOperationID.Edit ? page.ID : "0")
+                                                                where ada.ArticleID == Convert.ToInt32(page.PageOperation == WebUIBaseDefinitions.ePageOperation.Edit ? page.ID : "0")
                                                                  && da.DimensionID == articleDimension.ID
                                                                 orderby da.Designation
                                                                 select new { ID = da.ID, Designation = da.Designation });

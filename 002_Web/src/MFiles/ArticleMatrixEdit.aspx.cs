@@ -4,8 +4,6 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using Web.WebUserControls;
 using DorneTia;
-using Peltetor4CompanyDefinitions;
-using Peltetor4CompanyWebDefinitions;
 
 namespace Web.MFiles
 {

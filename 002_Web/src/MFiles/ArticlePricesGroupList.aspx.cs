@@ -9,6 +9,7 @@ namespace Web.MFiles
     using Web.WebUserControls;
     using System.Web.UI.HtmlControls;
     using DorneTia;
+    using Unit = System.Web.UI.WebControls.Unit;
 
     public partial class ArticlePricesGroupList : WebUIBasePage
     {

@@ -8,8 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using DorneTia;
-using WindmillServiceProxy;
-using WMXStatLib;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

@@ -42,7 +42,7 @@ namespace Web.MFiles
                 // Only active rows of this article with the informational tax use are read. When
                 // one rate occurs more than once, the first row's ID is kept, so each rate maps to
                 // one existing row.
-                foreach (ArticleSaleTaxFee ast in CompanyDatabase.ArticleSaleTaxFees.Where(ast => ast.ArticleID == this.PageOperationID && ast.TaxUse == (byte)Enums.eTaxUse.Information))
+                foreach (ArticleSaleTaxFee ast in CompanyDatabase.ArticleSaleTaxFees.Where(ast => ast.ArticleID == this.PageOperationID && ast.TaxUse == (byte)eTaxUse.Information))
                 {
                     if (!dTaxFeeRate.ContainsKey(ast.TaxFeeRateID))
                         dTaxFeeRate.Add(ast.TaxFeeRateID, ast.ID);
@@ -55,7 +55,7 @@ namespace Web.MFiles
                 // ordering is apply order, then fee designation, then rate ID, so the rows keep a
                 // fixed order between loads.
                 var lstTaxFee = tTaxFee.Join(tTaxFeeRate, tf => tf.ID, tfr => tfr.TaxFeeID, (tf, tfr) => new { tf, tfr })
-                                        .Where(h => h.tf.Type == (byte)Enums.eTaxFeeType.Tax)
+                                        .Where(h => h.tf.Type == (byte)eTaxFeeType.Tax)
                                         .OrderBy(h => h.tf.ApplyOrder)
                                         .ThenBy(h => h.tf.Designation)
                                         .ThenBy(h => h.tfr.ID)

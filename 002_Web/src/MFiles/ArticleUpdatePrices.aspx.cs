@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Data.Linq;
 using System.Web.UI.WebControls;
 using DorneTia;
-using Web.ClassExtensions;
 using Web.BusinessFunctions;
 
 namespace Web.MFiles
@@ -143,7 +142,7 @@ namespace Web.MFiles
                             taxUse = Resource.GetString("TaxUseInternal");
 
                         string values = "";
-                        if (taxFee.Type == (byte)TaxFeeCalculationType.ByPercentage)
+                        if (taxFee.Type == (byte)eTaxFeeType.Percentage)
                         {
                             values = familyTax.TaxFeeRate.Percentage.ToString(Global.GetPercentageStringFormat());
                         }

@@ -41,10 +41,10 @@ namespace Web.MFiles
                 // the first day of the month, creating at 23:50 on the last day. The user is the
                 // one signed in.
                 this.automaticInventory.IsActive = false;
-                this.automaticInventory.ProcessDayType = (byte)AutomaticInventoryProcessType.FirstDayOfMonth;
+                this.automaticInventory.ProcessDayType = (byte)eAutomaticInventoryDayType.FirstDayOfMonth;
                 this.automaticInventory.ProcessHour = 23;
                 this.automaticInventory.ProcessMinutes = 0;
-                this.automaticInventory.CreateDayType = (byte)AutomaticInventoryCreateType.LastDayOfMonth;
+                this.automaticInventory.CreateDayType = (byte)eAutomaticInventoryDayType.LastDayOfMonth;
                 this.automaticInventory.CreateHour = 23;
                 this.automaticInventory.CreateMinutes = 50;
                 this.automaticInventory.UserAccountID = CurrentSession.UserAccount.ID;
@@ -74,16 +74,16 @@ namespace Web.MFiles
                     this.wucButtonConfirm.Visible = false; this.wucButtonCancel.Text = Resource.GetString("Exit");
                 }
 
-                this.ddlProcessType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryTypeMonthly"), ((byte)AutomaticInventoryType.Monthly).ToString()));
-                this.ddlProcessType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryTypeYearly"), ((byte)AutomaticInventoryType.Yearly).ToString()));
+                this.ddlProcessType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryTypeMonthly"), ((byte)eAutomaticInventoryType.Monthly).ToString()));
+                this.ddlProcessType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryTypeYearly"), ((byte)eAutomaticInventoryType.Yearly).ToString()));
 
-                this.ddlProcessDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeLastDayOfMonth"), ((byte)AutomaticInventoryProcessType.LastDayOfMonth).ToString()));
-                this.ddlProcessDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeFirstDayOfMonth"), ((byte)AutomaticInventoryProcessType.FirstDayOfMonth).ToString()));
-                this.ddlProcessDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeSpecificDay"), ((byte)AutomaticInventoryProcessType.SpecificDay).ToString()));
+                this.ddlProcessDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeLastDayOfMonth"), ((byte)eAutomaticInventoryDayType.LastDayOfMonth).ToString()));
+                this.ddlProcessDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeFirstDayOfMonth"), ((byte)eAutomaticInventoryDayType.FirstDayOfMonth).ToString()));
+                this.ddlProcessDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeSpecificDay"), ((byte)eAutomaticInventoryDayType.SpecificDay).ToString()));
 
-                this.ddlCreateDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeLastDayOfMonth"), ((byte)AutomaticInventoryCreateType.LastDayOfMonth).ToString()));
-                this.ddlCreateDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeFirstDayOfMonth"), ((byte)AutomaticInventoryCreateType.FirstDayOfMonth).ToString()));
-                this.ddlCreateDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeSpecificDay"), ((byte)AutomaticInventoryCreateType.SpecificDay).ToString()));
+                this.ddlCreateDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeLastDayOfMonth"), ((byte)eAutomaticInventoryDayType.LastDayOfMonth).ToString()));
+                this.ddlCreateDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeFirstDayOfMonth"), ((byte)eAutomaticInventoryDayType.FirstDayOfMonth).ToString()));
+                this.ddlCreateDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("AutomaticInventoryDayTypeSpecificDay"), ((byte)eAutomaticInventoryDayType.SpecificDay).ToString()));
 
                 for (int i = 1; i <= 31; i++)
                 {
@@ -154,7 +154,7 @@ namespace Web.MFiles
         private void BindDayLabelsText()
         {
             // Any value other than Monthly is treated as Yearly.
-            if (Convert.ToByte(this.ddlProcessType.SelectedValue) == (byte)AutomaticInventoryType.Monthly)
+            if (Convert.ToByte(this.ddlProcessType.SelectedValue) == (byte)eAutomaticInventoryType.Monthly)
             {
                 this.lblCreateDayType.Text = Resource.GetString("AutomaticInventoryCreateDayType");
                 this.lblProcessDayType.Text = Resource.GetString("AutomaticInventoryProcessDayType");
@@ -170,7 +170,7 @@ namespace Web.MFiles
 
         protected void ddlProcessType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (Convert.ToByte(this.ddlProcessType.SelectedValue) == (byte)AutomaticInventoryType.Monthly)
+            if (Convert.ToByte(this.ddlProcessType.SelectedValue) == (byte)eAutomaticInventoryType.Monthly)
             {
                 this.TRProcessYearlyMonth.Visible = false;
                 this.TRCreateYearlyMonth.Visible = false;
@@ -187,12 +187,12 @@ namespace Web.MFiles
         {
             // The day-of-month row shows only for SpecificDay. Its value is still saved for the
             // other day types.
-            this.TRProcessDayOfMonth.Visible = Convert.ToByte(this.ddlProcessDayType.SelectedValue) == (byte)AutomaticInventoryProcessType.SpecificDay;
+            this.TRProcessDayOfMonth.Visible = Convert.ToByte(this.ddlProcessDayType.SelectedValue) == (byte)eAutomaticInventoryDayType.SpecificDay;
         }
 
         protected void ddlCreateDayType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.TRCreateDayOfMonth.Visible = Convert.ToByte(this.ddlCreateDayType.SelectedValue) == (byte)AutomaticInventoryCreateType.SpecificDay;
+            this.TRCreateDayOfMonth.Visible = Convert.ToByte(this.ddlCreateDayType.SelectedValue) == (byte)eAutomaticInventoryDayType.SpecificDay;
         }
 
         private bool ValidateForm()

@@ -47,23 +47,23 @@ namespace Web.MFiles
                     this.wucButtonCancel.Text = Resource.GetString("Exit");
                 }
 
-                this.ddlType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("CancelReasonTypeAll"), ((byte)WinmaxPOS.Misc.eCancelReasonType.AllTypes).ToString()));
+                this.ddlType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("CancelReasonTypeAll"), ((byte)eCancelReasonType.All).ToString()));
 
                 // Order reasons are offered only to licensed restaurant setups, but an existing
                 // reason already saved as an order reason keeps that option so its stored type can
                 // still be shown.
-                if (this.isFBLicensed || this.requestCancelReason.Type == ((byte)WinmaxPOS.Misc.eCancelReasonType.Request))
-                { this.ddlType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("CancelReasonTypeRequest"), ((byte)WinmaxPOS.Misc.eCancelReasonType.Request).ToString())); }
+                if (this.isFBLicensed || this.requestCancelReason.Type == ((byte)eCancelReasonType.Request))
+                { this.ddlType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("CancelReasonTypeRequest"), ((byte)eCancelReasonType.Request).ToString())); }
 
-                this.ddlType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("CancelReasonTypeDocument"), ((byte)WinmaxPOS.Misc.eCancelReasonType.Document).ToString()));
+                this.ddlType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("CancelReasonTypeDocument"), ((byte)eCancelReasonType.Document).ToString()));
 
                 if (this.isFBLicensed)
                 {
-                    Global.SetSafeDropdownValue(ref this.ddlType, (int)WinmaxPOS.Misc.eCancelReasonType.AllTypes);
+                    Global.SetSafeDropdownValue(ref this.ddlType, (int)eCancelReasonType.All);
                 }
                 else
                 {
-                    Global.SetSafeDropdownValue(ref this.ddlType, (int)WinmaxPOS.Misc.eCancelReasonType.Document);
+                    Global.SetSafeDropdownValue(ref this.ddlType, (int)eCancelReasonType.Document);
                     // Without the licence the type row is hidden, so every reason saved here is a
                     // document reason.
                     this.TRType.Visible = false;
@@ -101,7 +101,7 @@ namespace Web.MFiles
             // document type, so saving turns an existing order reason into a document reason;
             // read-only views keep the stored type.
             if(this.PageOperation != WebUIBaseDefinitions.ePageOperation.Read && !this.isFBLicensed)
-            { Global.SetSafeDropdownValue(ref this.ddlType, (int)WinmaxPOS.Misc.eCancelReasonType.Document); }
+            { Global.SetSafeDropdownValue(ref this.ddlType, (int)eCancelReasonType.Document); }
             else
             { Global.SetSafeDropdownValue(ref this.ddlType, requestCancelReason.Type); }
         }

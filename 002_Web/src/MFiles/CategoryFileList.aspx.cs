@@ -3,6 +3,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 using WebUIBaseDefinitions = Web.WebUIBaseDefinitions;
 using MessageBox = Web.MessageBox;
 using WebUserControls = Web.WebUserControls;

@@ -8,7 +8,6 @@ using System.Data.Linq;
 using WebUIBaseDefinitions = Web.WebUIBaseDefinitions;
 using WebUserControls = Web.WebUserControls;
 using DorneTia;
-using Config = PeltetorConfiguration;
 
 namespace Web.MFiles
 {

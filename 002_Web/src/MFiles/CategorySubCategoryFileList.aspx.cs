@@ -5,9 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Config = PeltetorConfiguration;
 using WebUserControls = Web.WebUserControls;
-using THEnumerations;
 
 namespace Web.MFiles
 {

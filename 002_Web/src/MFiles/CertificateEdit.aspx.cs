@@ -73,7 +73,7 @@ namespace Web.MFiles
       // are rebuilt here.
       this.lblNewFilename.ToolTip = String.Format("CertificateNewFilename|{0}", Global.GetValidExtensionsExtended(eDownloadType.Certificates));
 
-      Web.Tools.ResourceTools.UpdateTooltip(this.lblNewFilename);
+      ResourceTools.UpdateTooltip(this.lblNewFilename);
 
       OverrideFormKeyEscape(Window.GetCloseScript());
     }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.MFiles
 {
@@ -156,13 +157,13 @@ namespace Web.MFiles
                     break;
 
                 case "Articles":
-                    Window.Open("DescriptiveArticles", string.Format(Resource.GetString("DescriptiveArticles"), txtDesignation.Text), CurrentSession.Path.HTTP.MFiles + "ArticleSelection.aspx?EditType=" + (byte)Web.MFiles.eEditType.FamilyArticles + GetPageOperationURLParameters("&", true), 650,
+                    Window.Open("DescriptiveArticles", string.Format(Resource.GetString("DescriptiveArticles"), txtDesignation.Text), CurrentSession.Path.HTTP.MFiles + "ArticleSelection.aspx?EditType=" + (byte)ArticleSelection.eEditType.DescriptiveArticles + GetPageOperationURLParameters("&", true), 650,
                                 380 + generalConfiguration.MaximumSubFamilyLevel.GetValueOrDefault(2) * 20,
                                 cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
                     break;
 
                 case "Families":
-                    Window.Open("DescriptiveFamilies", string.Format(Resource.GetString("DescriptiveFamilies"), txtDesignation.Text), CurrentSession.Path.HTTP.MFiles + "FamilySelection.aspx?EditType=" + (byte)Web.MFiles.eEditType.ArticleFamilies + GetPageOperationURLParameters("&", true), 650,
+                    Window.Open("DescriptiveFamilies", string.Format(Resource.GetString("DescriptiveFamilies"), txtDesignation.Text), CurrentSession.Path.HTTP.MFiles + "FamilySelection.aspx?EditType=" + (byte)FamilySelection.eEditType.DescriptiveFamilies + GetPageOperationURLParameters("&", true), 650,
                                 430,
                                 cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
                     break;

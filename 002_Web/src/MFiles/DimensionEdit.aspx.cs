@@ -1,7 +1,5 @@
 using System;
-using DevExpress.Utils;
 using DevExpress.Web;
-using DevExpress.Web.Data;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;

@@ -12,8 +12,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 using static Web.ResourceTools;
-using ParametersTools;
 
 #endregion
 

@@ -1,4 +1,3 @@
-using ParametersTools;
 using static Web.ResourceTools;
 using System;
 using System.Collections.Generic;
@@ -7,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Web.WebUserControls;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {
@@ -153,6 +153,48 @@ namespace Web.MFiles
             }
         }
 
+
+        /// <summary>
+        /// Loads the serial and its document type list. While the window is open the list lives in
+        /// session, so the checkbox states survive postbacks and the serial's edit page saves them.
+        /// The first load lists the active document types, each marked when it is linked to the
+        /// serial; for a clone the links of the source serial are marked but have no original ID,
+        /// so they are saved as new links of the new serial.
+        /// </summary>
+        private void LoadDocumentSerialDocumentTypes()
+        {
+            if (DocumentSerial == null && PageOperationID.HasValue)
+            {
+                DocumentSerial = CompanyDatabase.DocumentSerials.SingleOrDefault(ds => ds.ID == PageOperationID.Value);
+            }
+
+            if (Session[SESSION_NAME_DOCUMENT_SERIAL_DOCUMENT_TYPES] != null)
+            {
+                ListDocumentSerialDocumentTypes = (List<cDocumentTypeSerial>)Session[SESSION_NAME_DOCUMENT_SERIAL_DOCUMENT_TYPES];
+                return;
+            }
+
+            bool canChange = PageOperation != ePageOperation.View || DocumentSerial == null || !DocumentSerial.IsBlocked;
+            Dictionary<int, int> links = PageOperationID.HasValue
+                ? CompanyDatabase.DocumentTypeSerials.Where(dts => dts.DocumentSerialID == PageOperationID.Value).ToDictionary(dts => dts.DocumentTypeID, dts => dts.ID)
+                : new Dictionary<int, int>();
+
+            ListDocumentSerialDocumentTypes = new List<cDocumentTypeSerial>();
+            foreach (DocumentType documentType in CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive).OrderBy(dt => dt.Designation))
+            {
+                bool linked = links.ContainsKey(documentType.ID);
+                ListDocumentSerialDocumentTypes.Add(new cDocumentTypeSerial(documentType.ID, linked, canChange)
+                {
+                    OriginalID = (linked && PageOperation != ePageOperation.Clone) ? links[documentType.ID] : (int?)null,
+                    DocumentTypeID = documentType.ID,
+                    DocumentTypeCode = documentType.Code,
+                    DocumentTypeDesignation = documentType.Designation,
+                    DocumentTypeEntityType = documentType.EntityType
+                });
+            }
+
+            Session[SESSION_NAME_DOCUMENT_SERIAL_DOCUMENT_TYPES] = ListDocumentSerialDocumentTypes;
+        }
         #endregion
 
         #region COMMANDS

@@ -22,7 +22,8 @@ namespace Web.MFiles
         #endregion
 
         /// <summary>
-        /// Session key name. It is not read or written anywhere in this class.
+        /// Session key of the serial list while this window is open; the document type's edit page
+        /// reads it on confirm.
         /// </summary>
         public static string SESSION_NAME_DOCUMENT_TYPE_DOCUMENT_SERIALS = "DocumentTypeDocumentSerials";           
 
@@ -74,6 +75,47 @@ namespace Web.MFiles
         }
 
         public List<cDocumentTypeSerial> ListDocumentTypeDocumentSerials = new List<cDocumentTypeSerial>();
+
+        /// <summary>
+        /// Loads the serial list of the document type. While the window is open the list lives in
+        /// session, so the checkbox states survive postbacks and the document type's edit page
+        /// saves them. The first load lists the active serials and those already linked, each
+        /// marked when it is linked to the document type; for a clone the links of the source type
+        /// are marked but have no original ID. A blocked serial's checkbox is disabled.
+        /// </summary>
+        private void LoadDocumentTypeDocumentSerials()
+        {
+            if (this.Session[SESSION_NAME_DOCUMENT_TYPE_DOCUMENT_SERIALS] != null)
+            {
+                this.ListDocumentTypeDocumentSerials = (List<cDocumentTypeSerial>)this.Session[SESSION_NAME_DOCUMENT_TYPE_DOCUMENT_SERIALS];
+                return;
+            }
+
+            Dictionary<int, int> links = this.PageOperationID.HasValue
+                ? this.CompanyDatabase.DocumentTypeSerials.Where(dts => dts.DocumentTypeID == this.PageOperationID.Value).ToDictionary(dts => dts.DocumentSerialID, dts => dts.ID)
+                : new Dictionary<int, int>();
+
+            this.ListDocumentTypeDocumentSerials = new List<cDocumentTypeSerial>();
+            foreach (DorneTia.DocumentSerial documentSerial in this.CompanyDatabase.DocumentSerials.OrderBy(ds => ds.Designation))
+            {
+                bool linked = links.ContainsKey(documentSerial.ID);
+                if (!documentSerial.IsActive && !linked)
+                {
+                    continue;
+                }
+
+                this.ListDocumentTypeDocumentSerials.Add(new cDocumentTypeSerial(documentSerial.ID, linked, !documentSerial.IsBlocked)
+                {
+                    OriginalID = (linked && this.PageOperation != ePageOperation.Clone) ? links[documentSerial.ID] : (int?)null,
+                    DocumentSerialID = documentSerial.ID,
+                    DocumentSerialDesignation = documentSerial.Designation,
+                    DocumentSerialDateBegin = documentSerial.DateBegin,
+                    DocumentSerialDateEnd = documentSerial.DateEnd
+                });
+            }
+
+            this.Session[SESSION_NAME_DOCUMENT_TYPE_DOCUMENT_SERIALS] = this.ListDocumentTypeDocumentSerials;
+        }
 
         #endregion
 

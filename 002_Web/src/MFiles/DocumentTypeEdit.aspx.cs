@@ -1,5 +1,4 @@
 using System;
-using agv;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
@@ -583,7 +582,7 @@ namespace Web.MFiles
 
             // For a type already in use, the change is allowed but the user is warned about it.
             if (IsDocumentTypeInUse)
-                this.MessageBox.Show(this, "DocumentTypeDificultyAnalysingData", "", Resource.GetString("DocumentTypeDificultyAnalysingData"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Warning);
+                MessageBox.Show(this, "DocumentTypeDificultyAnalysingData", "", Resource.GetString("DocumentTypeDificultyAnalysingData"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Warning);
         }
 
         protected void ddlStockTransactionType_SelectedIndexChanged(object sender, EventArgs e)
@@ -600,13 +599,13 @@ namespace Web.MFiles
             checkStockTransactionType();
 
             if (IsDocumentTypeInUse)
-                this.MessageBox.Show(this, "DocumentTypeDificultyAnalysingData", "", Resource.GetString("DocumentTypeDificultyAnalysingData"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Warning);
+                MessageBox.Show(this, "DocumentTypeDificultyAnalysingData", "", Resource.GetString("DocumentTypeDificultyAnalysingData"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Warning);
         }
 
         protected void ddlReportOperationType_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (IsDocumentTypeInUse)
-                this.MessageBox.Show(this, "DocumentTypeDificultyAnalysingData", "", Resource.GetString("DocumentTypeDificultyAnalysingData"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Warning);
+                MessageBox.Show(this, "DocumentTypeDificultyAnalysingData", "", Resource.GetString("DocumentTypeDificultyAnalysingData"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Warning);
         }
 
         protected void ddlPriceType_SelectIndexChanged(object sender, EventArgs e)
@@ -1464,7 +1463,7 @@ namespace Web.MFiles
                     // through lbConfirmDocumentType, which skips this comparison.
                     if (sbMsg.Length > 0)
                     {
-                        this.MessageBox.Show
+                        MessageBox.Show
                         (
                             this
                             , "DocumentTypeConfirmation"
@@ -1615,7 +1614,7 @@ namespace Web.MFiles
                     break;
             }
             if (!string.IsNullOrEmpty(messageMsg))
-                this.MessageBox.Show(this, "DocumentTypeMessageGettingHash", "", messageMsg, "", MessageBox.eButtons.OK, messageIcon);
+                MessageBox.Show(this, "DocumentTypeMessageGettingHash", "", messageMsg, "", MessageBox.eButtons.OK, messageIcon);
         }
 
         /// <summary>
@@ -1683,7 +1682,7 @@ namespace Web.MFiles
                     this.cbUseTemporaryNumbering.Checked = XMLTools.GetBoolean(ImportFromXML.DocumentElement, "UseTemporaryNumbering", this.cbUseTemporaryNumbering.Checked).Value;
                     this.txtHash.Text = XMLTools.GetString(ImportFromXML.DocumentElement, "Hash");
                 }
-                this.MessageBox.Show(this, "DocumentTypeImportFromXMLFinished", "", this.Resource.GetString("DocumentTypeImportFromXMLFinished"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Information);
+                MessageBox.Show(this, "DocumentTypeImportFromXMLFinished", "", this.Resource.GetString("DocumentTypeImportFromXMLFinished"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Information);
             }
             catch (Exception ex)
             {
@@ -1757,7 +1756,7 @@ namespace Web.MFiles
                 {
                     if (!new BFDocumentType(this.CompanyDatabase).ValidateHashOnDocumentType(this.txtDesignation.Text, (eEntityType)Convert.ToByte(this.ddlEntityType.SelectedValue), this.ddlCurrentAccountTransactionType.SelectedValue, this.ddlStockTransactionType.SelectedValue, (eTransactionType)Convert.ToByte(this.ddlTransactionType.SelectedValue), this.cbPricesIncludeTax.Checked, (eDocumentTypeApplicationType)Convert.ToByte(this.ddlApplicationType.SelectedValue), this.cbUseTemporaryNumbering.Checked, this.txtHash.Text))
                     {
-                        this.MessageBox.Show
+                        MessageBox.Show
                         (
                             this
                             , "DocumentTypeConfirmation"
@@ -1851,7 +1850,7 @@ namespace Web.MFiles
                             {
                                 sbDocumentSerials.AppendFormat("{0} - {1}<br />", ds.Designation, ds.Format);
                             }
-                            this.MessageBox.Show(this, "DocumentTypeDocumentSerialsWithSameFormat", "", Resource.GetString("DocumentTypeDocumentSerialsWithSameFormat"), sbDocumentSerials.ToString(), MessageBox.eButtons.OK, MessageBox.eIcon.Error);
+                            MessageBox.Show(this, "DocumentTypeDocumentSerialsWithSameFormat", "", Resource.GetString("DocumentTypeDocumentSerialsWithSameFormat"), sbDocumentSerials.ToString(), MessageBox.eButtons.OK, MessageBox.eIcon.Error);
                             return;
                         }
                     }

@@ -9,6 +9,7 @@ using System.Web.UI.WebControls;
 using Web.WebUserControls;
 using DorneTia;
 using Web.BusinessFunctions;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

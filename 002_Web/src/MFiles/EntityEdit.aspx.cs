@@ -7,7 +7,6 @@ using System.Text;
 using System.Collections;
 using System.Net.NetworkInformation;
 using DorneTia;
-using DorneTia.MyAddInProcedures;
 using Web;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
@@ -594,9 +593,9 @@ namespace Web.MFiles
                 ddlCVReceiverTypeCode.Items.Add(new ListItem(Resource.GetString("CapeVerdeReceiverTypeCode" + eCVReceiverTypeCode.NonPassiveSubject.AsValuedString()), eCVReceiverTypeCode.NonPassiveSubject.AsValuedString()));
 
                 // Prices with taxes and fees included
-                ddlPricesWithTaxesFeesIncluded.Items.Add(new ListItem(Resource.GetString("EntityPricesWithTaxesFeesIncludedUseDocumentDefault"), ((byte)ePricesWithTaxesFeesIncluded.UseDocumentDefault).ToString()));
-                ddlPricesWithTaxesFeesIncluded.Items.Add(new ListItem(Resource.GetString("EntityPricesWithTaxesFeesIncludedYes"), ((byte)ePricesWithTaxesFeesIncluded.Yes).ToString()));
-                ddlPricesWithTaxesFeesIncluded.Items.Add(new ListItem(Resource.GetString("EntityPricesWithTaxesFeesIncludedNo"), ((byte)ePricesWithTaxesFeesIncluded.No).ToString()));
+                ddlPricesWithTaxesFeesIncluded.Items.Add(new ListItem(Resource.GetString("EntityPricesWithTaxesFeesIncludedUseDocumentDefault"), ((byte)eEntityPricesWithTaxesFeesIncluded.UseDocumentDefault).ToString()));
+                ddlPricesWithTaxesFeesIncluded.Items.Add(new ListItem(Resource.GetString("EntityPricesWithTaxesFeesIncludedYes"), ((byte)eEntityPricesWithTaxesFeesIncluded.Yes).ToString()));
+                ddlPricesWithTaxesFeesIncluded.Items.Add(new ListItem(Resource.GetString("EntityPricesWithTaxesFeesIncludedNo"), ((byte)eEntityPricesWithTaxesFeesIncluded.No).ToString()));
 
                 // Electronic Documents
                 ddlElectronicDocumentsType.Items.Add(new ListItem(Resource.GetString("EntityElectronicDocumentsTypeNone"), ((byte)eEntityElectronicDocumentsType.None).ToString()));
@@ -810,7 +809,7 @@ namespace Web.MFiles
             FillWithPriceTypes<ePriceType>(generalConfiguration.VisibleSalePrices, ref ddlPriceType, "SalesPrice{0}", "PriceTypeSalesPrice{0}");
 
             // Cost-based price types are offered only when prices do not include taxes.
-            if (Convert.ToByte(ddlPricesWithTaxesFeesIncluded.SelectedValue) != (byte)ePricesWithTaxesFeesIncluded.Yes)
+            if (Convert.ToByte(ddlPricesWithTaxesFeesIncluded.SelectedValue) != (byte)eEntityPricesWithTaxesFeesIncluded.Yes)
             {
                 ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCostPrice).ToString()));
                 ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCostPrice).ToString()));

@@ -13,7 +13,7 @@ namespace Web.MFiles
         protected Label lblIsActive;
         protected CheckBox cbIsActive;
         protected UpdatePanel upEntityIcon;
-        protected Image imgEntityIcon;
+        protected System.Web.UI.WebControls.Image imgEntityIcon;
         protected Label lblCode;
         protected TextBox txtCode;
         protected RequiredFieldValidator RequiredFieldValidator1;
@@ -52,7 +52,7 @@ namespace Web.MFiles
         protected TextBox txtCVAddressCode;
         protected RegularExpressionValidator reCVAddressCode;
         protected HyperLink hlCVAddressCode;
-        protected Image imgCVAddressCode;
+        protected System.Web.UI.WebControls.Image imgCVAddressCode;
         protected Label lblPhone;
         protected TextBox txtPhone;
         protected Label lblFax;

@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {
@@ -23,7 +24,7 @@ namespace Web.MFiles
         #region WebUIBasePage Methods
         public override string PageOptionID
         {
-            get { return eApplicationForm.fileEntity.ToString(); }
+            get { return "fileEntity"; }
         }
         #endregion
 

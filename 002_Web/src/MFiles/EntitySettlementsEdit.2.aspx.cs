@@ -12,6 +12,7 @@ using System.Web.UI.HtmlControls;
 using DorneTia;
 using Web.WebUserControls;
 using System.Data.SqlClient;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

@@ -22,7 +22,7 @@ namespace Web.MFiles
         #region WebUIBasePage Methods
         public override string PageOptionID
         {
-            get { return eApplicationForm.fileEntity.ToString(); }
+            get { return "fileEntity"; }
         }
         #endregion
 

@@ -44,7 +44,7 @@ namespace Web.MFiles
         {
             get
             {
-                return WebUIBaseDefinitions.PageOperationID.FILE_FAMILIES;
+                return "fileFamilies";
             }
         }
 

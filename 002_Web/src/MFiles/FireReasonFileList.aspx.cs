@@ -32,7 +32,7 @@ namespace Web.MFiles
         {
             get
             {
-                return WebUIBaseDefinitions.PageOperationID.FILE_FIRE_REASONS;
+                return "fileFireReasons";
             }
         }
 

@@ -21,6 +21,11 @@ namespace Web.MFiles
 
         #endregion Propiedades
 
+        /// <summary>
+        /// The local currency, read in OnInit from the configured LocalCurrencyID.
+        /// </summary>
+        private DorneTia.Currency localCurrency = null;
+
         #region Métodos de Página
 
         /// <summary>

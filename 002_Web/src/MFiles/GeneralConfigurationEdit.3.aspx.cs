@@ -121,7 +121,7 @@ namespace Web.MFiles {
                 //
                 // Preenche dropdownlist das regras de actualização dos preços ao constituir/desconstituir artigos
                 //
-                this.ddlCompositionUpdateProductPricesType.Items.Add(new ListItem(Resource.GetString("CompositionUpdateProductPricesTypeNone"), "" + (byte)eCompositionUpdateProductPricesType.NonePrices));
+                this.ddlCompositionUpdateProductPricesType.Items.Add(new ListItem(Resource.GetString("CompositionUpdateProductPricesTypeNone"), "" + (byte)eCompositionUpdateProductPricesType.None));
                 this.ddlCompositionUpdateProductPricesType.Items.Add(new ListItem(Resource.GetString("CompositionUpdateProductPricesTypeCostAndSalePrices"), "" + (byte)eCompositionUpdateProductPricesType.CostAndSalePrices));
                 this.ddlCompositionUpdateProductPricesType.Items.Add(new ListItem(Resource.GetString("CompositionUpdateProductPricesTypeOnlyCostPrices"), "" + (byte)eCompositionUpdateProductPricesType.OnlyCostPrices));
 
@@ -165,29 +165,29 @@ namespace Web.MFiles {
                 //
                 // Preenche dropdownlist do modo de arredondamento dos documentos em valores ilíquidos
                 //
-                this.ddlRoundingModeOnDocumentsWithPricesWithTaxesExcluded.Items.Add(new ListItem(Resource.GetString("DocumentRoundingModeNearest"), "" + (byte)ePriceRoundingMode.Nearest));
+                this.ddlRoundingModeOnDocumentsWithPricesWithTaxesExcluded.Items.Add(new ListItem(Resource.GetString("DocumentRoundingModeNearest"), "" + (byte)eTaxesApplicationRoundingMode.Nearest));
                 // The same two rounding modes are offered for documents with taxes excluded and
                 // with taxes included. Each document kind keeps its own setting.
-                this.ddlRoundingModeOnDocumentsWithPricesWithTaxesExcluded.Items.Add(new ListItem(Resource.GetString("DocumentRoundingModeItemsByDefectAndTaxesByExcess"), "" + (byte)ePriceRoundingMode.ItemsByDefectAndTaxesByExcess));
+                this.ddlRoundingModeOnDocumentsWithPricesWithTaxesExcluded.Items.Add(new ListItem(Resource.GetString("DocumentRoundingModeItemsByDefectAndTaxesByExcess"), "" + (byte)eTaxesApplicationRoundingMode.ItemsByDefaultAndTaxesByExcess));
 
                 //
                 // Preenche dropdownlist do modo de arredondamento dos documentos em valores liquidos
                 //
-                this.ddlRoundingModeOnDocumentsWithPricesWithTaxesIncluded.Items.Add(new ListItem(Resource.GetString("DocumentRoundingModeNearest"), "" + (byte)ePriceRoundingMode.Nearest));
-                this.ddlRoundingModeOnDocumentsWithPricesWithTaxesIncluded.Items.Add(new ListItem(Resource.GetString("DocumentRoundingModeItemsByDefectAndTaxesByExcess"), "" + (byte)ePriceRoundingMode.ItemsByDefectAndTaxesByExcess));
+                this.ddlRoundingModeOnDocumentsWithPricesWithTaxesIncluded.Items.Add(new ListItem(Resource.GetString("DocumentRoundingModeNearest"), "" + (byte)eTaxesApplicationRoundingMode.Nearest));
+                this.ddlRoundingModeOnDocumentsWithPricesWithTaxesIncluded.Items.Add(new ListItem(Resource.GetString("DocumentRoundingModeItemsByDefectAndTaxesByExcess"), "" + (byte)eTaxesApplicationRoundingMode.ItemsByDefaultAndTaxesByExcess));
 
                 //
                 // Preenche dropdownlist do procedimento na importação de acções
                 //
-                this.ddlImportingPromotionsProcedure.Items.Add(new ListItem(Resource.GetString("ImportingPromotionsProcedureDontUsePromotions"), "" + (byte)eImportingPromotionsProcedure.DontUsePromotions));
-                this.ddlImportingPromotionsProcedure.Items.Add(new ListItem(Resource.GetString("ImportingPromotionsProcedureUseSourceDocumentPromotions"), "" + (byte)eImportingPromotionsProcedure.UseSourceDocumentPromotions));
-                this.ddlImportingPromotionsProcedure.Items.Add(new ListItem(Resource.GetString("ImportingPromotionsProcedureUseCurrentPromotions"), "" + (byte)eImportingPromotionsProcedure.UseCurrentPromotions));
+                this.ddlImportingPromotionsProcedure.Items.Add(new ListItem(Resource.GetString("ImportingPromotionsProcedureDontUsePromotions"), "" + (byte)eDocumentImportingPromotionsProcedure.DontUsePromotions));
+                this.ddlImportingPromotionsProcedure.Items.Add(new ListItem(Resource.GetString("ImportingPromotionsProcedureUseSourceDocumentPromotions"), "" + (byte)eDocumentImportingPromotionsProcedure.UseSourceDocumentPromotions));
+                this.ddlImportingPromotionsProcedure.Items.Add(new ListItem(Resource.GetString("ImportingPromotionsProcedureUseCurrentPromotions"), "" + (byte)eDocumentImportingPromotionsProcedure.UseCurrentPromotions));
 
                 //
                 // Preenche dropdownlist do procedimento na importação de taxas
                 //
-                this.ddlImportingTaxFeesProcedure.Items.Add(new ListItem(Resource.GetString("ImportingTaxFeesProcedureUseCurrent"), "" + (byte)eImportingTaxFeesProcedure.UseCurrentTaxFees));
-                this.ddlImportingTaxFeesProcedure.Items.Add(new ListItem(Resource.GetString("ImportingTaxFeesProcedureUseFromSourceDocument"), "" + (byte)eImportingTaxFeesProcedure.UseTaxFeesFromSourceDocument));
+                this.ddlImportingTaxFeesProcedure.Items.Add(new ListItem(Resource.GetString("ImportingTaxFeesProcedureUseCurrent"), "" + (byte)eDocumentImportingTaxFeesProcedure.UseCurrent));
+                this.ddlImportingTaxFeesProcedure.Items.Add(new ListItem(Resource.GetString("ImportingTaxFeesProcedureUseFromSourceDocument"), "" + (byte)eDocumentImportingTaxFeesProcedure.UseFromSourceDocument));
 
                 //
                 // Preenche dropdownlist do tipo de conteúdo nos emails enviados para as entidades
@@ -205,18 +205,18 @@ namespace Web.MFiles {
                 //
                 // Preenche dropdownlist de tipo de fecho de dia no POS
                 //
-                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeAutomatic"),                  "" + (byte)eAutoManualModes.Automatic));
-                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeManualGeneral"),               "" + (byte)eAutoManualModes.ManualGeneral));
-                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeManualByTerminal"),            "" + (byte)eAutoManualModes.ManualByPOSTerminal));
-                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeManualByServiceZone"),          "" + (byte)eAutoManualModes.ManualByPOSServiceZone));
-                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeDefinedByTerminal"),            "" + (byte)eAutoManualModes.DefinedByPOSTerminal));
-                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeDefinedByServiceZone"),          "" + (byte)eAutoManualModes.DefinedByPOSServiceZone));
+                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeAutomatic"),                  "" + (byte)eGeneralConfigurationEndOfDayType.Automatic));
+                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeManualGeneral"),               "" + (byte)eGeneralConfigurationEndOfDayType.ManualGeneral));
+                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeManualByTerminal"),            "" + (byte)eGeneralConfigurationEndOfDayType.ManualByTerminal));
+                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeManualByServiceZone"),          "" + (byte)eGeneralConfigurationEndOfDayType.ManualByServiceZone));
+                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeDefinedByTerminal"),            "" + (byte)eGeneralConfigurationEndOfDayType.DefinedByTerminal));
+                this.ddlEndOfDayType.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationEndOfDayTypeDefinedByServiceZone"),          "" + (byte)eGeneralConfigurationEndOfDayType.DefinedByServiceZone));
 
                 //
                 // Preenche dropdownlist de remoção de documentos em aberto no fecho de dia POS
                 //
-                this.ddlEndOfDayRemoveOpenDocuments.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationRemoveOpenDocumentsNo"),       "" + (byte)eRemoveOpenDocumentsMode.No));
-                this.ddlEndOfDayRemoveOpenDocuments.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationRemoveOpenDocumentsOnlyPOS"), "" + (byte)eRemoveOpenDocumentsMode.OnlyPOS));
+                this.ddlEndOfDayRemoveOpenDocuments.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationRemoveOpenDocumentsNo"),       "" + (byte)eGeneralConfigurationEndOfDayRemoveOpenDocumentsType.No));
+                this.ddlEndOfDayRemoveOpenDocuments.Items.Add(new ListItem(Resource.GetString("GeneralConfigurationRemoveOpenDocumentsOnlyPOS"), "" + (byte)eGeneralConfigurationEndOfDayRemoveOpenDocumentsType.OnlyPOS));
                 
                 //
                 // Preenche dropdownlist opção de definição automática de terminal desconhecido
@@ -227,27 +227,27 @@ namespace Web.MFiles {
                 //
                 // Preenche dropdownlist do tipo de aviso de pedidos de Clientes
                 //
-                this.ddlCustomerOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeNoWarning"), "" + (byte)eOrderWarningTypes.NoWarning));
-                this.ddlCustomerOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeShowWarningMessage"), "" + (byte)eOrderWarningTypes.ShowWarningMessage));
-                this.ddlCustomerOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeShowPendentOrdersForm"), "" + (byte)eOrderWarningTypes.ShowPendentOrdersForm));
+                this.ddlCustomerOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeNoWarning"), "" + (byte)eOrderWarningType.NoWarning));
+                this.ddlCustomerOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeShowWarningMessage"), "" + (byte)eOrderWarningType.ShowWarningMessage));
+                this.ddlCustomerOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeShowPendentOrdersForm"), "" + (byte)eOrderWarningType.ShowPendentOrdersForm));
 
                 //
                 // Preenche dropdownlist do tipo de aviso de pedidos de Fornecedores
                 //
-                this.ddlSupplierOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeNoWarning"), "" + (byte)eOrderWarningTypes.NoWarning));
-                this.ddlSupplierOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeShowWarningMessage"), "" + (byte)eOrderWarningTypes.ShowWarningMessage));
-                this.ddlSupplierOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeShowPendentOrdersForm"), "" + (byte)eOrderWarningTypes.ShowPendentOrdersForm));
+                this.ddlSupplierOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeNoWarning"), "" + (byte)eOrderWarningType.NoWarning));
+                this.ddlSupplierOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeShowWarningMessage"), "" + (byte)eOrderWarningType.ShowWarningMessage));
+                this.ddlSupplierOrderWarningType.Items.Add(new ListItem(Resource.GetString("OrderWarningTypeShowPendentOrdersForm"), "" + (byte)eOrderWarningType.ShowPendentOrdersForm));
 
                 //
                 // Preenche dropdownlist de tipo de aviso ao abrir condições passadas
                 //
-                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsNo"), "" + (byte)TradeAgreementWarnUserForPastAgreements.No));
-                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan1Month"), "" + (byte)TradeAgreementWarnUserForPastAgreements.IfLessThan1Month));
-                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan2Months"), "" + (byte)TradeAgreementWarnUserForPastAgreements.IfLessThan2Months));
-                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan3Months"), "" + (byte)TradeAgreementWarnUserForPastAgreements.IfLessThan3Months));
-                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan4Months"), "" + (byte)TradeAgreementWarnUserForPastAgreements.IfLessThan4Months));
-                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan5Months"), "" + (byte)TradeAgreementWarnUserForPastAgreements.IfLessThan5Months));
-                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan6Months"), "" + (byte)TradeAgreementWarnUserForPastAgreements.IfLessThan6Months));
+                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsNo"), "" + (byte)eTradeAgreementWarnUserForPastAgreements.Never));
+                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan1Month"), "" + (byte)eTradeAgreementWarnUserForPastAgreements.IfLessThan1Month));
+                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan2Months"), "" + (byte)eTradeAgreementWarnUserForPastAgreements.IfLessThan2Months));
+                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan3Months"), "" + (byte)eTradeAgreementWarnUserForPastAgreements.IfLessThan3Months));
+                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan4Months"), "" + (byte)eTradeAgreementWarnUserForPastAgreements.IfLessThan4Months));
+                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan5Months"), "" + (byte)eTradeAgreementWarnUserForPastAgreements.IfLessThan5Months));
+                this.ddlTradeAgreementWarnUserForPastAgreements.Items.Add(new ListItem(Resource.GetString("TradeAgreementWarnUserForPastAgreementsIfLessThan6Months"), "" + (byte)eTradeAgreementWarnUserForPastAgreements.IfLessThan6Months));
 
                 //
                 // Tipo de edição dos números de série nos documentos de fornecedores
@@ -258,8 +258,8 @@ namespace Web.MFiles {
                 //
                 // Preenche dropdownlist de tipo de email
                 //
-                this.ddlEmailMessageType.Items.Add(new ListItem(Resource.GetString("EmailMessageTypeHTML"), "" + (byte)cEmailMessageRegistry.eEmailMessageType.Html));
-                this.ddlEmailMessageType.Items.Add(new ListItem(Resource.GetString("EmailMessageTypeText"), "" + (byte)cEmailMessageRegistry.eEmailMessageType.PlainText));
+                this.ddlEmailMessageType.Items.Add(new ListItem(Resource.GetString("EmailMessageTypeHTML"), "" + (byte)eEmailMessageType.HTML));
+                this.ddlEmailMessageType.Items.Add(new ListItem(Resource.GetString("EmailMessageTypeText"), "" + (byte)eEmailMessageType.Text));
 
                 //
                 // Preenche dropdownlist de Aviso a indicar na página para ligar o computador, caso tenha passado mais tempo que o intervalo entre backups

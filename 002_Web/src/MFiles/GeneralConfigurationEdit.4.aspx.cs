@@ -11,13 +11,8 @@ using Databases;
 using System.Web.Security;
 
 
-using Common;
-using Common.Lib.TypedDataSetTableAdapters;
-using Common.Data;
 
-using TaxIdentificationNumberValidator;
 
-using ecommerce;
 
 namespace Web.MFiles
 {

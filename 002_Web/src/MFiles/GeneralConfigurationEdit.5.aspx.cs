@@ -12,15 +12,11 @@ using System.Security.AccessControl;
 using System.Security.Cryptography;
 using System.Security.Principal;
 using System.Text;
-using DevExpress.Web.Data;
 using DevExpress.Web;
 using Newtonsoft.Json.Bson;
-using Resources;
 using Web.BusinessFunctions;
-using Peltetor4.Update;
 using DorneTia;
 using ValleBex;
-using RENBEBEXWebSite;
 using Page = System.Web.UI.Page;
 
 namespace Web.MFiles

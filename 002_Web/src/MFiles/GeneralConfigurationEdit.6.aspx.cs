@@ -3,11 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Winmax4DataAccessHelper;
-using Winmax4GlobalVariables;
-using Winmax4BusinessLogic;
 using DorneTia;
-using Winmax4.Cache;
 
 namespace Web.MFiles
 {

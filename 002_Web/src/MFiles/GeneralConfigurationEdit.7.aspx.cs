@@ -163,7 +163,7 @@ namespace Web.MFiles
 
                     // The XML SEPA format needs both IBAN and SWIFT, but only when the SEPA export
                     // license option is present. Focus goes to the first field that is empty.
-                    if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ExportSEPA) && Convert.ToByte(ddlSEPAFileFormat.SelectedValue) == (Byte)CompanyDatabase.Interfaces.eSEPAFileFormat.XML)
+                    if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ExportSEPA) && Convert.ToByte(ddlSEPAFileFormat.SelectedValue) == (Byte)eSEPAFileFormat.XML)
                     {
                         if (String.IsNullOrEmpty(txtIBAN.Text) || String.IsNullOrEmpty(txtSWIFT.Text))
                         {
@@ -189,7 +189,7 @@ namespace Web.MFiles
                 // and must belong to an article of Normal type.
                 if (txtDescriptiveArticleCode.Text.Length > 0)
                 {
-                    var article = CompanyDatabase.Articles.Where(a => a.ArticleCode == txtDescriptiveArticleCode.Text.ToUpper() && a.ArticleType == (byte)CompanyDatabase.Articles.eArticleType.Normal);
+                    var article = CompanyDatabase.Articles.Where(a => a.ArticleCode == txtDescriptiveArticleCode.Text.ToUpper() && a.ArticleType == (byte)eArticleType.Regular);
                     if (article.Any())
                     {
                         DescriptiveArticleID = article.First().ID;
@@ -223,7 +223,7 @@ namespace Web.MFiles
                 int? PosTipExportDescriptiveArticleID = null;
                 if (txtPOSTipExportArticleCode.Text.Length > 0)
                 {
-                    var article = CompanyDatabase.Articles.Where(a => a.ArticleCode == txtPOSTipExportArticleCode.Text.ToUpper() && a.ArticleType == (byte)CompanyDatabase.Articles.eArticleType.Normal);
+                    var article = CompanyDatabase.Articles.Where(a => a.ArticleCode == txtPOSTipExportArticleCode.Text.ToUpper() && a.ArticleType == (byte)eArticleType.Regular);
                     if (article.Any())
                     {
                         PosTipExportDescriptiveArticleID = article.First().ID;
@@ -662,36 +662,36 @@ namespace Web.MFiles
 
                 bool SomeWarningTypeIsSetToStop = false;
 
-                // Only the Stop and StopAndAutomaticallyExecute types need the notification
+                // Only the types that use the notification system need the notification
                 // routines. WarningTypeForCertificatesExpiring is not set in this method, so its
                 // stored value is used.
-                SomeWarningTypeIsSetToStop = generalConfiguration.WarningTypeForSettlementsToProcess == (Byte)GeneralConfiguration.eGeneralWarningType.Stop
-                                          || generalConfiguration.WarningTypeForSettlementsToProcess == (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute
-                                          || generalConfiguration.WarningTypeForWorkingDateDifferentFromSystemDate == (Byte)GeneralConfiguration.eGeneralWarningType.Stop
-                                          || generalConfiguration.WarningTypeForWorkingDateDifferentFromSystemDate == (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute
-                                          || generalConfiguration.WarningTypeForLastDatabaseBackupDate == (Byte)GeneralConfiguration.eGeneralWarningType.Stop
-                                          || generalConfiguration.WarningTypeForLastDatabaseBackupDate == (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute
-                                          || generalConfiguration.WarningTypeForCertificatesExpiring == (Byte)GeneralConfiguration.eGeneralWarningType.Stop
-                                          || generalConfiguration.WarningTypeForCertificatesExpiring == (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute;
+                SomeWarningTypeIsSetToStop = generalConfiguration.WarningTypeForSettlementsToProcess == (Byte)eWarningType.NotificationSystem
+                                          || generalConfiguration.WarningTypeForSettlementsToProcess == (Byte)eWarningType.MessageBoxAndNotificationSystem
+                                          || generalConfiguration.WarningTypeForWorkingDateDifferentFromSystemDate == (Byte)eWarningType.NotificationSystem
+                                          || generalConfiguration.WarningTypeForWorkingDateDifferentFromSystemDate == (Byte)eWarningType.MessageBoxAndNotificationSystem
+                                          || generalConfiguration.WarningTypeForLastDatabaseBackupDate == (Byte)eWarningType.NotificationSystem
+                                          || generalConfiguration.WarningTypeForLastDatabaseBackupDate == (Byte)eWarningType.MessageBoxAndNotificationSystem
+                                          || generalConfiguration.WarningTypeForCertificatesExpiring == (Byte)eWarningType.NotificationSystem
+                                          || generalConfiguration.WarningTypeForCertificatesExpiring == (Byte)eWarningType.MessageBoxAndNotificationSystem;
 
                 // The TA and SAF-T warnings count only for countries with SAF-T, and only when no
                 // other warning has already turned the system on.
                 if (!SomeWarningTypeIsSetToStop && CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry))
                 {
-                    SomeWarningTypeIsSetToStop = generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (Byte)GeneralConfiguration.eGeneralWarningType.Stop
-                                              || generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute
-                                              || generalConfiguration.WarningTypeForTAAutomaticCommunicationStopped == (Byte)GeneralConfiguration.eGeneralWarningType.Stop
-                                              || generalConfiguration.WarningTypeForTAAutomaticCommunicationStopped == (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute
-                                              || generalConfiguration.WarningTypeForSAFTFileToSend == (Byte)GeneralConfiguration.eGeneralWarningType.Stop
-                                              || generalConfiguration.WarningTypeForSAFTFileToSend == (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute;
+                    SomeWarningTypeIsSetToStop = generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (Byte)eWarningType.NotificationSystem
+                                              || generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (Byte)eWarningType.MessageBoxAndNotificationSystem
+                                              || generalConfiguration.WarningTypeForTAAutomaticCommunicationStopped == (Byte)eWarningType.NotificationSystem
+                                              || generalConfiguration.WarningTypeForTAAutomaticCommunicationStopped == (Byte)eWarningType.MessageBoxAndNotificationSystem
+                                              || generalConfiguration.WarningTypeForSAFTFileToSend == (Byte)eWarningType.NotificationSystem
+                                              || generalConfiguration.WarningTypeForSAFTFileToSend == (Byte)eWarningType.MessageBoxAndNotificationSystem;
                 }
 
                 // The contingency warning counts only when the company is certified for Cape
                 // Verde.
                 if (!SomeWarningTypeIsSetToStop && CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
                 {
-                    SomeWarningTypeIsSetToStop = generalConfiguration.WarningTypeForCapeVerdeCheckContingencyRequiringReason == (Byte)GeneralConfiguration.eGeneralWarningType.Stop
-                                              || generalConfiguration.WarningTypeForCapeVerdeCheckContingencyRequiringReason == (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute;
+                    SomeWarningTypeIsSetToStop = generalConfiguration.WarningTypeForCapeVerdeCheckContingencyRequiringReason == (Byte)eWarningType.NotificationSystem
+                                              || generalConfiguration.WarningTypeForCapeVerdeCheckContingencyRequiringReason == (Byte)eWarningType.MessageBoxAndNotificationSystem;
                 }
 
                 // Derived from the warning types and never taken directly from the form.
@@ -879,31 +879,31 @@ namespace Web.MFiles
                 BFNotification bfNotification = new BFNotification(CompanyDatabase);
                 // Notifications whose warning type no longer stops are marked outdated, so
                 // existing alerts for them do not keep blocking.
-                if (generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking != (Byte)GeneralConfiguration.eGeneralWarningType.Stop && generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking != (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute)
+                if (generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking != (Byte)eWarningType.NotificationSystem && generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking != (Byte)eWarningType.MessageBoxAndNotificationSystem)
                 {
                     bfNotification.MarkAsOutdated(eNotificationType.TAComercialEmailToReportWarningsNotWorking);
                 }
-                if (generalConfiguration.WarningTypeForTAAutomaticCommunicationStopped != (Byte)GeneralConfiguration.eGeneralWarningType.Stop && generalConfiguration.WarningTypeForTAAutomaticCommunicationStopped != (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute)
+                if (generalConfiguration.WarningTypeForTAAutomaticCommunicationStopped != (Byte)eWarningType.NotificationSystem && generalConfiguration.WarningTypeForTAAutomaticCommunicationStopped != (Byte)eWarningType.MessageBoxAndNotificationSystem)
                 {
                     bfNotification.MarkAsOutdated(eNotificationType.TAAutomaticCommunicationStopped);
                 }
-                if (generalConfiguration.WarningTypeForSettlementsToProcess != (Byte)GeneralConfiguration.eGeneralWarningType.Stop && generalConfiguration.WarningTypeForSettlementsToProcess != (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute)
+                if (generalConfiguration.WarningTypeForSettlementsToProcess != (Byte)eWarningType.NotificationSystem && generalConfiguration.WarningTypeForSettlementsToProcess != (Byte)eWarningType.MessageBoxAndNotificationSystem)
                 {
                     bfNotification.MarkAsOutdated(eNotificationType.SettlementsToProcess);
                 }
-                if (generalConfiguration.WarningTypeForSAFTFileToSend != (Byte)GeneralConfiguration.eGeneralWarningType.Stop && generalConfiguration.WarningTypeForSAFTFileToSend != (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute)
+                if (generalConfiguration.WarningTypeForSAFTFileToSend != (Byte)eWarningType.NotificationSystem && generalConfiguration.WarningTypeForSAFTFileToSend != (Byte)eWarningType.MessageBoxAndNotificationSystem)
                 {
                     bfNotification.MarkAsOutdated(eNotificationType.SAFTFileToSend);
                 }
-                if (generalConfiguration.WarningTypeForWorkingDateDifferentFromSystemDate != (Byte)GeneralConfiguration.eGeneralWarningType.Stop && generalConfiguration.WarningTypeForWorkingDateDifferentFromSystemDate != (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute)
+                if (generalConfiguration.WarningTypeForWorkingDateDifferentFromSystemDate != (Byte)eWarningType.NotificationSystem && generalConfiguration.WarningTypeForWorkingDateDifferentFromSystemDate != (Byte)eWarningType.MessageBoxAndNotificationSystem)
                 {
                     bfNotification.MarkAsOutdated(eNotificationType.WorkingDateDifferentFromSystemDate);
                 }
-                if (generalConfiguration.WarningTypeForLastDatabaseBackupDate != (Byte)GeneralConfiguration.eGeneralWarningType.Stop && generalConfiguration.WarningTypeForLastDatabaseBackupDate != (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute)
+                if (generalConfiguration.WarningTypeForLastDatabaseBackupDate != (Byte)eWarningType.NotificationSystem && generalConfiguration.WarningTypeForLastDatabaseBackupDate != (Byte)eWarningType.MessageBoxAndNotificationSystem)
                 {
                     bfNotification.MarkAsOutdated(eNotificationType.LastDatabaseBackupDate);
                 }
-                if (generalConfiguration.WarningTypeForCertificatesExpiring != (Byte)GeneralConfiguration.eGeneralWarningType.Stop && generalConfiguration.WarningTypeForCertificatesExpiring != (Byte)GeneralConfiguration.eGeneralWarningType.StopAndAutomaticallyExecute)
+                if (generalConfiguration.WarningTypeForCertificatesExpiring != (Byte)eWarningType.NotificationSystem && generalConfiguration.WarningTypeForCertificatesExpiring != (Byte)eWarningType.MessageBoxAndNotificationSystem)
                 {
                     bfNotification.MarkAsOutdated(eNotificationType.CertificateExpiringSoonWithoutOtherToReplace);
                 }

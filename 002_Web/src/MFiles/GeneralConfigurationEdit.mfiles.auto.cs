@@ -193,7 +193,7 @@ namespace Web.MFiles
         {
             Window.Open("CustomContentForCustomerDocuments",
                         string.Format(Resource.GetString("CustomContentForCustomerDocumentsEdit"), txtCustomContentUsedInCustomerDocuments.Text),
-                        CurrentSession.Path.HTTP.MFiles + "CustomContentList.aspx?UsedIn=" + (byte)eUsedIn.CustomerDocument + GetPageOperationURLParameters("&"),
+                        CurrentSession.Path.HTTP.MFiles + "CustomContentList.aspx?UsedIn=" + (byte)eCustomContentUsedIn.CustomerDocuments + GetPageOperationURLParameters("&"),
                         500, 400);
         }
 
@@ -201,7 +201,7 @@ namespace Web.MFiles
         {
             Window.Open("CustomContentForCustomerOrders",
                         string.Format(Resource.GetString("CustomContentForCustomerOrdersEdit"), txtCustomContentUsedInCustomerOrders.Text),
-                        CurrentSession.Path.HTTP.MFiles + "CustomContentList.aspx?UsedIn=" + (byte)eUsedIn.CustomerOrder + GetPageOperationURLParameters("&"),
+                        CurrentSession.Path.HTTP.MFiles + "CustomContentList.aspx?UsedIn=" + (byte)eCustomContentUsedIn.CustomerOrders + GetPageOperationURLParameters("&"),
                         500, 400);
         }
 
@@ -209,7 +209,7 @@ namespace Web.MFiles
         {
             Window.Open("CustomContentForSupplierDocuments",
                         string.Format(Resource.GetString("CustomContentForSupplierDocumentsEdit"), txtCustomContentUsedInSupplierDocuments.Text),
-                        CurrentSession.Path.HTTP.MFiles + "CustomContentList.aspx?UsedIn=" + (byte)eUsedIn.SupplierDocument + GetPageOperationURLParameters("&"),
+                        CurrentSession.Path.HTTP.MFiles + "CustomContentList.aspx?UsedIn=" + (byte)eCustomContentUsedIn.SupplierDocuments + GetPageOperationURLParameters("&"),
                         500, 400);
         }
 
@@ -217,7 +217,7 @@ namespace Web.MFiles
         {
             Window.Open("CustomContentForSupplierOrders",
                         string.Format(Resource.GetString("CustomContentForSupplierOrdersEdit"), txtCustomContentUsedInSupplierOrders.Text),
-                        CurrentSession.Path.HTTP.MFiles + "CustomContentList.aspx?UsedIn=" + (byte)eUsedIn.SupplierOrder + GetPageOperationURLParameters("&"),
+                        CurrentSession.Path.HTTP.MFiles + "CustomContentList.aspx?UsedIn=" + (byte)eCustomContentUsedIn.SupplierOrders + GetPageOperationURLParameters("&"),
                         500, 400);
         }
 

@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using DorneTia;
 using Web.BusinessFunctions;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {
@@ -99,8 +100,8 @@ namespace Web.MFiles
                     Width = new Unit(100, UnitType.Pixel)
                 };
                 filterTypeField.EnumItems = new ListItemCollection();
-                filterTypeField.EnumItems.Add(new ListItem(Resource.GetString("IPFilterTypeAllow"), ((int)IPFilterTypes.Allow).ToString()));
-                filterTypeField.EnumItems.Add(new ListItem(Resource.GetString("IPFilterTypeDeny"), ((int)IPFilterTypes.Deny).ToString()));
+                filterTypeField.EnumItems.Add(new ListItem(Resource.GetString("IPFilterTypeAllow"), ((int)eIPFilterType.Allow).ToString()));
+                filterTypeField.EnumItems.Add(new ListItem(Resource.GetString("IPFilterTypeDeny"), ((int)eIPFilterType.Deny).ToString()));
 
                 wucFileList1.AddField(new WebUserControls.cListField() { DataField = "ID", Visible = false, FieldType = typeof(int) });
                 wucFileList1.AddField("IPAddress", Resource.GetString("IPFilterIPAddress"), false, Unit.Empty, HorizontalAlign.Center, "", "", true, typeof(string), false);

@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 
 namespace Web.MFiles
 {
-    public partial class LabelTemplateFileList : Peltetor4.WebUIBasePage
+    public partial class LabelTemplateFileList : WebUIBasePage
     {
         /// <summary>
         /// Thrown as the exception message by RemoveLabelTemplate and matched by that text in its
@@ -138,7 +138,7 @@ namespace Web.MFiles
 
             // Colocar o botão de download
             e.Row.Cells[(int)eColumn.Download].Text = string.Format("<a href='{0}' target='_blank' title='{2}'><img src='{1}download.png' border='0' /></a>",
-                                                                    String.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)Sys.eDownloadPageDocType.LabelTemplate, Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID"))),
+                                                                    String.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.LabelTemplates, Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID"))),
                                                                     CurrentSession.Style.ImagesPath,
                                                                     filename);
         }

@@ -9,10 +9,11 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {
-    public partial class MenuArticleGroupsEdit : Peltetor4.WebUIBasePage
+    public partial class MenuArticleGroupsEdit : WebUIBasePage
     {
         #region Vars
         public const string SESSION_NAME_MENU_ARTICLE_GROUP_SELECTED = "MenuArticleGroupSelected";
@@ -77,7 +78,7 @@ namespace Web.MFiles
                 if (Session[SESSION_NAME_MENU_ARTICLE_GROUP_SELECTED] == null)
                 {
                     //verificar se a operação da página (PageOperation) é do tipo cpoEdit
-                    if (PageOperation == Peltetor4.cPageOperation.cpoEdit)
+                    if (PageOperation == ePageOperation.Edit)
                     {
                         //carregar a categoria para edição (MenuArticleGroup)
                         MenuArticleGroup = ((List<MenuArticleGroupsList.cMenuArticleGroup>)Session["ListEditingMenuArticleGroups"]).Where(ag => ag.UniqueID == PageOperationID).Single();

@@ -12,6 +12,7 @@ namespace Web.MFiles
   using Newtonsoft.Json.Linq;
   using DorneTia;
   using Web.WebUserControls;
+  using Unit = System.Web.UI.WebControls.Unit;
 
   public partial class MenuFileList : WebUIBasePage
   {

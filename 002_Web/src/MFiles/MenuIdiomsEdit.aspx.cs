@@ -10,6 +10,7 @@ namespace Web.MFiles
   using System.Web.UI.WebControls.WebParts;
   using DorneTia;
   using Web.WebUserControls;
+  using Unit = System.Web.UI.WebControls.Unit;
 
   public partial class MenuIdiomsEdit : WebUIBasePage
   {

@@ -6,6 +6,7 @@ using DorneTia;
 using System.Data.SqlClient;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
+using Unit = System.Web.UI.WebControls.Unit;
 using static Web.WebUIBaseDefinitions;
 
 namespace Web.MFiles

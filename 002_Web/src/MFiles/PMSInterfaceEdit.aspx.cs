@@ -150,9 +150,9 @@ namespace Web.MFiles
 				ddlType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceTypeInovGuest"), ((byte)ePMSInterfaceType.InovGuest).ToString()));
 				ddlType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceTypeMicrosoftDynamicsBeLive"), ((byte)ePMSInterfaceType.MicrosoftDynamicsBeLive).ToString()));
 
-				ddlFolioSelectType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceFolioSelectTypeBoth"), ((byte)ePMSInterfaceFolioSelectType.Both).ToString()));
-				ddlFolioSelectType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceFolioSelectTypeByCard"), ((byte)ePMSInterfaceFolioSelectType.Card).ToString()));
-				ddlFolioSelectType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceFolioSelectTypeByRoom"), ((byte)ePMSInterfaceFolioSelectType.Room).ToString()));
+				ddlFolioSelectType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceFolioSelectTypeBoth"), ((byte)eFolioSelectType.Both).ToString()));
+				ddlFolioSelectType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceFolioSelectTypeByCard"), ((byte)eFolioSelectType.ByCard).ToString()));
+				ddlFolioSelectType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceFolioSelectTypeByRoom"), ((byte)eFolioSelectType.ByRoom).ToString()));
 
 				AjaxProgress.Src = String.Format("{0}ajaxload2.gif", CurrentSession.Style.ImagesPath);
 				ibCheckWebservice.ImageUrl = String.Format("{0}testWebservice.png", CurrentSession.Style.ImagesPath);

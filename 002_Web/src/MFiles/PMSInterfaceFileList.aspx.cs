@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Data.Linq.SqlClient;
 using DorneTia;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using DorneTia;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

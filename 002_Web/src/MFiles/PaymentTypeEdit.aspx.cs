@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;

@@ -6,7 +6,6 @@ namespace Web.MFiles
     using System.Web.UI.WebControls;
     using System.Data.SqlClient;
 
-    using DefinitionsWebLibrary;
     using DorneTia;
     using Web.WebUserControls;
 

@@ -6,9 +6,9 @@ namespace Web.MFiles
     using System.Web.UI.WebControls;
     using System.Data.SqlClient;
 
-    using DefinitionsWebLibrary;
     using DorneTia;
     using Web.WebUserControls;
+    using Unit = System.Web.UI.WebControls.Unit;
 
     /// <summary>
     /// Peripherals Option File List.

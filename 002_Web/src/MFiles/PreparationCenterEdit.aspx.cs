@@ -15,6 +15,7 @@ namespace Web.MFiles
     using Web.WebUserControls;
 
     using DorneTia;
+    using Unit = System.Web.UI.WebControls.Unit;
 
     public partial class PreparationCenterEdit : WebUIBasePage
     {
@@ -114,12 +115,12 @@ namespace Web.MFiles
                 // "-1" stands for using the print type defined on each service zone. ConfirmForm
                 // saves it as null, and SetSafeDropdownValue maps null back to this entry.
                 ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("PreparationCenterRequestPrintTypeDefinedOnServicezone"), "-1"));
-                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeTotalGroupedUsingDefaultOrder"), ((byte)eServiceZoneRequestPrintType.TotalGroupedUsingDefaultOrder).ToString()));
-                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeOneTicketPerArticleUsingDefaultOrder"), ((byte)eServiceZoneRequestPrintType.OneTicketPerArticleUsingDefaultOrder).ToString()));
-                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeTotalNotGroupedUsingDefaultOrder"), ((byte)eServiceZoneRequestPrintType.TotalNotGroupedUsingDefaultOrder).ToString()));
-                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeTotalGroupedUsingFamilyOrder"), ((byte)eServiceZoneRequestPrintType.TotalGroupedUsingFamilyOrder).ToString()));
-                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeOneTicketPerArticleUsingFamilyOrder"), ((byte)eServiceZoneRequestPrintType.OneTicketPerArticleUsingFamilyOrder).ToString()));
-                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeTotalNotGroupedUsingFamilyOrder"), ((byte)eServiceZoneRequestPrintType.TotalNotGroupedUsingFamilyOrder).ToString()));
+                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeTotalGroupedUsingDefaultOrder"), ((byte)eRequestPrintType.TotalGroupedUsingDefaultOrder).ToString()));
+                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeOneTicketPerArticleUsingDefaultOrder"), ((byte)eRequestPrintType.OneTicketPerArticleUsingDefaultOrder).ToString()));
+                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeTotalNotGroupedUsingDefaultOrder"), ((byte)eRequestPrintType.TotalNotGroupedUsingDefaultOrder).ToString()));
+                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeTotalGroupedUsingFamilyOrder"), ((byte)eRequestPrintType.TotalGroupedUsingFamilyOrder).ToString()));
+                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeOneTicketPerArticleUsingFamilyOrder"), ((byte)eRequestPrintType.OneTicketPerArticleUsingFamilyOrder).ToString()));
+                ddlRequestPrintType.Items.Add(new ListItem(Resource.GetString("ServiceZoneRequestPrintTypeTotalNotGroupedUsingFamilyOrder"), ((byte)eRequestPrintType.TotalNotGroupedUsingFamilyOrder).ToString()));
 
                 // The column choices run from 2 to 10. BindForm also clamps stored values below 2
                 // up to 2, so the selected value always exists in the list.
@@ -585,7 +586,7 @@ namespace Web.MFiles
                                 // below reports that as an update error.
                                 if (!article.Selected && article.OriginalID > 0)
                                 {
-                                    CompanyDatabase.ServiceZoneArticles.DeleteOnSubmit(CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == (byte)eServiceZoneArticleType.PreparationCenter && sza.PreparationCenterID == PageOperationID && sza.ID == article.OriginalID).First());
+                                    CompanyDatabase.ServiceZoneArticles.DeleteOnSubmit(CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == (byte)ServiceZoneArticle.eType.PreparationCenter && sza.PreparationCenterID == PageOperationID && sza.ID == article.OriginalID).First());
                                 }
                             }
                         }
@@ -600,7 +601,7 @@ namespace Web.MFiles
                             // the new preparation center ID instead of being moved.
                             if (article.Selected && (article.OriginalID == 0 || PageOperation == ePageOperation.Clone))
                             {
-                                CompanyDatabase.ServiceZoneArticles.InsertOnSubmit(new ServiceZoneArticle { ArticleID = article.ArticleID, ServiceZoneID = serviceZoneID, PreparationCenterID = preparationCenter.ID, Type = (byte)eServiceZoneArticleType.PreparationCenter });
+                                CompanyDatabase.ServiceZoneArticles.InsertOnSubmit(new ServiceZoneArticle { ArticleID = article.ArticleID, ServiceZoneID = serviceZoneID, PreparationCenterID = preparationCenter.ID, Type = (byte)ServiceZoneArticle.eType.PreparationCenter });
                             }
                         }
                     }
@@ -613,9 +614,9 @@ namespace Web.MFiles
                     // no selection. The source center's rows are copied as they are:
                     // PageOperationID still names the source, while preparationCenter.ID is the
                     // freshly inserted clone.
-                    foreach (ServiceZoneArticle sza in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == (byte)eServiceZoneArticleType.PreparationCenter && sza.PreparationCenterID == PageOperationID))
+                    foreach (ServiceZoneArticle sza in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == (byte)ServiceZoneArticle.eType.PreparationCenter && sza.PreparationCenterID == PageOperationID))
                     {
-                        CompanyDatabase.ServiceZoneArticles.InsertOnSubmit(new ServiceZoneArticle { ArticleID = sza.ArticleID, PreparationCenterID = preparationCenter.ID, ServiceZoneID = sza.ServiceZoneID, Type = (byte)eServiceZoneArticleType.PreparationCenter });
+                        CompanyDatabase.ServiceZoneArticles.InsertOnSubmit(new ServiceZoneArticle { ArticleID = sza.ArticleID, PreparationCenterID = preparationCenter.ID, ServiceZoneID = sza.ServiceZoneID, Type = (byte)ServiceZoneArticle.eType.PreparationCenter });
                     }
                     CompanyDatabase.SubmitChanges();
                 }

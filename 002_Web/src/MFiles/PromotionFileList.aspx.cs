@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Web.WebUserControls;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {
@@ -79,12 +80,12 @@ namespace Web.MFiles
                     Width = new Unit(250, UnitType.Pixel),
                     EnumItems = new ListItemCollection
                     {
-                        new ListItem(Resource.GetString("PromotionTypePriceType"), ((int)DataDefinitions.PromotionArticlePriceType.Value).ToString()),
-                        new ListItem(Resource.GetString("PromotionTypeDiscountPercentage"), ((int)DataDefinitions.PromotionArticlePriceType.PercentageDiscount).ToString()),
-                        new ListItem(Resource.GetString("PromotionTypeTakeXPayY"), ((int)DataDefinitions.PromotionArticlePriceType.TakeXPayY).ToString()),
-                        new ListItem(Resource.GetString("PromotionTypeDiscountFixedAmount"), ((int)DataDefinitions.PromotionArticlePriceType.FixedDiscount).ToString()),
-                        new ListItem(Resource.GetString("PromotionTypeFixedPrice"), ((int)DataDefinitions.PromotionArticlePriceType.FixedPrice).ToString()),
-                        new ListItem(Resource.GetString("PromotionTypeTakeXPayYOfferCheapest"), ((int)DataDefinitions.PromotionArticlePriceType.TakeXPayYOfferCheapest).ToString())
+                        new ListItem(Resource.GetString("PromotionTypePriceType"), ((int)ePromotionType.PriceType).ToString()),
+                        new ListItem(Resource.GetString("PromotionTypeDiscountPercentage"), ((int)ePromotionType.DiscountPercentage).ToString()),
+                        new ListItem(Resource.GetString("PromotionTypeTakeXPayY"), ((int)ePromotionType.TakeXPayY).ToString()),
+                        new ListItem(Resource.GetString("PromotionTypeDiscountFixedAmount"), ((int)ePromotionType.DiscountFixedAmount).ToString()),
+                        new ListItem(Resource.GetString("PromotionTypeFixedPrice"), ((int)ePromotionType.FixedPrice).ToString()),
+                        new ListItem(Resource.GetString("PromotionTypeTakeXPayYOfferCheapest"), ((int)ePromotionType.TakeXPayYOfferCheapest).ToString())
                     }
                 };
 

@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Web.WebUserControls;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

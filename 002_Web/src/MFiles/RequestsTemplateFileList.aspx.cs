@@ -8,8 +8,6 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using System.Web.UI.HtmlControls;
 using Web.WebUserControls;
-using OBSALIN.Utils.DB;
-using OBSALIN.Tools;
 
 namespace Web.MFiles
 {

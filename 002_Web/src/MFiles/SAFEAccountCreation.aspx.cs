@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Threading;
-using CESDLib;
 using Web;
 using Web.BusinessFunctions;
 using Web.SAFE;

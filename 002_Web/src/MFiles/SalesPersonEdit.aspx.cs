@@ -10,9 +10,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Newtonsoft.Json.Linq;
 using Web.WebUserControls;
-using Win.Progress;
 using DorneTia;
-using Misc;
 using Web.BusinessFunctions;
 
 #endregion

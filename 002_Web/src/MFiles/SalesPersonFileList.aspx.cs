@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

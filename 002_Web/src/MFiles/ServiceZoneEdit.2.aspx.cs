@@ -1,20 +1,15 @@
 using System;
 using System.Linq;
 
-using Globals;
 
-using Communication.APIData;
 
-using ServicesWebControls.wsWSServicesWebControls;
 
 using Web.WebUserControls;
 using Web.BusinessFunctions;
 
 using DorneTia;
 using System.Collections.Generic;
-using Web.WebUserControls.PeltetorWebControls;
 using System.Web.UI;
-using Web.wsv1;
 
 namespace Web.MFiles
 {
@@ -40,33 +35,33 @@ namespace Web.MFiles
             // value, not by its position, because optional tabs can be left out.
             List<wucTabView.cTab> tabs = new List<wucTabView.cTab>();
 
-            tabs.Add(new wucTabView.cTab("|ServiceZoneTabDocumentsType", (int)TABS.DOCUMENTSTYPE));
+            tabs.Add(new wucTabView.cTab("|ServiceZoneTabDocumentsType", (int)eMainTab.DocumentType));
 
-            tabs.Add(new wucTabView.cTab("|ServiceZoneTabIdentification", (int)TABS.IDENTIFICATION));
+            tabs.Add(new wucTabView.cTab("|ServiceZoneTabIdentification", (int)eMainTab.Identification));
 
             // The Cape Verde tab is added only when the company is certified there. Its footer row
             // further down uses the same condition, so the two stay in step.
             if (CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
             {
-                tabs.Add(new wucTabView.cTab("|ServiceZoneTabCapeVerde", (int)TABS.CAPEVERDE));
+                tabs.Add(new wucTabView.cTab("|ServiceZoneTabCapeVerde", (int)eMainTab.CapeVerde));
             }
 
-            tabs.Add(new wucTabView.cTab("|ServiceZoneTabWayOfWorking", (int)TABS.WAYOFWORKING));
+            tabs.Add(new wucTabView.cTab("|ServiceZoneTabWayOfWorking", (int)eMainTab.WayOfWorking));
 
-            tabs.Add(new wucTabView.cTab("|ServiceZoneTabTaxes", (int)TABS.TAXES));
+            tabs.Add(new wucTabView.cTab("|ServiceZoneTabTaxes", (int)eMainTab.Taxes));
             // The end-of-day reports tab needs both the POS document-issue licence and an
-            // end-of-day mode other than NotWorking. If either is missing, the tab is left out.
+            // end-of-day mode other than Automatic. If either is missing, the tab is left out.
             if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionDocumentIssuePOS))
             {
-                if (generalConfiguration.EndOfDayType != GeneralConfigurationEndOfDayType.NotWorking)
+                if (generalConfiguration.EndOfDayType != (byte)eGeneralConfigurationEndOfDayType.Automatic)
                 {
-                    tabs.Add(new wucTabView.cTab("|ServiceZoneTabEndOfDayReports", (int)TABS.ENDOFDAYREPORTS));
+                    tabs.Add(new wucTabView.cTab("|ServiceZoneTabEndOfDayReports", (int)eMainTab.EndOfDayReports));
                 }
             }
 
             if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.FoodAndBeverage))
             {
-                tabs.Add(new wucTabView.cTab("|ServiceZoneTabFoodAndBeverage", (int)TABS.FOODANDBEVERAGE));
+                tabs.Add(new wucTabView.cTab("|ServiceZoneTabFoodAndBeverage", (int)eMainTab.FoodAndBeverage));
             }
 
 
@@ -269,7 +264,7 @@ namespace Web.MFiles
                 TRRetailElectronicDocumentType.Visible = Web.EDI.Communication.IsValid(CurrentSession.ApplicationInfo, CompanyDatabase);
                 TRPOSElectronicDocumentType.Visible = Web.EDI.Communication.IsValid(CurrentSession.ApplicationInfo, CompanyDatabase);
                 TRPOSElectronicCreditDocumentType.Visible = Web.EDI.Communication.IsValid(CurrentSession.ApplicationInfo, CompanyDatabase);
-                TREndOfDayType.Visible = (generalConfiguration.EndOfDayType == GeneralConfigurationEndOfDayType.Manual);
+                TREndOfDayType.Visible = (generalConfiguration.EndOfDayType == (byte)eGeneralConfigurationEndOfDayType.DefinedByServiceZone);
                 wucButtonMealSchedule.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.AnalyticMaps);
 
                 TRRetailCashAccountingSchemeDefaultReceiptDocumentTypeCode.Visible = (CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.Portugal);
@@ -301,19 +296,19 @@ namespace Web.MFiles
 
                 // Each item's value is the enum cast to byte and written as text, so the stored
                 // setting has to parse back into the same byte.
-                ddlRequestPax.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestPaxNo"), ((byte)ePax.NoTaxPrintPaxBillRequest).ToString()));
-                ddlRequestPax.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestPaxWhenOpeningTable"), ((byte)ePax.AskIfIsNotSet).ToString()));
-                ddlRequestPax.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestPaxWhenOpeningTableAndPartialPayments"), ((byte)ePax.AlwaysIsSet).ToString()));
-                ddlRequestPax.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestPaxAlways"), ((byte)ePax.AlwaysIsAsk).ToString()));
+                ddlRequestPax.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestPaxNo"), ((byte)eRequestPax.No).ToString()));
+                ddlRequestPax.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestPaxWhenOpeningTable"), ((byte)eRequestPax.WhenOpeningTable).ToString()));
+                ddlRequestPax.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestPaxWhenOpeningTableAndPartialPayments"), ((byte)eRequestPax.WhenOpeningTableAndPartialPayments).ToString()));
+                ddlRequestPax.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestPaxAlways"), ((byte)eRequestPax.Always).ToString()));
 
                 #endregion
 
                 #region Request Beeper Number
 
-                ddlRequestBeeperNumber.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestBeeperNumberNo"), ((byte)eBeeperNumber.NoTaxPrintPaxBillRequest).ToString()));
-                ddlRequestBeeperNumber.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestBeeperNumberWhenSendingOrder"), ((byte)eBeeperNumber.AlwaysBeeperNumberIsSetWhenSendingOrder).ToString()));
-                ddlRequestBeeperNumber.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestBeeperNumberWhenEnterPayment"), ((byte)eBeeperNumber.AlwaysBeeperNumberIsSetWhenEnterPayment).ToString()));
-                ddlRequestBeeperNumber.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestBeeperNumberBoth"), ((byte)eBeeperNumber.AlwaysBeeperNumberIsSetWhenBoth).ToString()));
+                ddlRequestBeeperNumber.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestBeeperNumberNo"), ((byte)eRequestBeeperNumber.No).ToString()));
+                ddlRequestBeeperNumber.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestBeeperNumberWhenSendingOrder"), ((byte)eRequestBeeperNumber.WhenSendingOrder).ToString()));
+                ddlRequestBeeperNumber.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestBeeperNumberWhenEnterPayment"), ((byte)eRequestBeeperNumber.WhenEnteringPayment).ToString()));
+                ddlRequestBeeperNumber.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneRequestBeeperNumberBoth"), ((byte)eRequestBeeperNumber.Both).ToString()));
 
                 #endregion
 
@@ -359,8 +354,8 @@ namespace Web.MFiles
 
                 #endregion
 
-                ddlEndOfDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneEndOfDayTypeAutomatic"), ((byte)eEndOfDayTypeWhenPOSSessionIsDefault.AtUsersChange).ToString()));
-                ddlEndOfDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneEndOfDayTypeManual"), ((byte)eEndOfDayTypeWhenPOSSessionIsDefault.ManualSelection).ToString()));
+                ddlEndOfDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneEndOfDayTypeAutomatic"), ((byte)eServiceZoneEndOfDayType.Automatic).ToString()));
+                ddlEndOfDayType.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ServiceZoneEndOfDayTypeManual"), ((byte)eServiceZoneEndOfDayType.Manual).ToString()));
 
                 #region PMS Interface
 

@@ -84,7 +84,7 @@ namespace Web.MFiles
                             // Only Edit keeps the stored row ID. Other operations pass 0, so these
                             // rows carry no existing record ID. The row index is the current list
                             // count, which keeps indices sequential.
-                            cEditingServiceZoneTax EditingServiceZoneTax = new cEditingServiceZoneTax(PageOperation==Utilities.Operation.Edit?serviceZoneTaxFee.ID:0, 
+                            cEditingServiceZoneTax EditingServiceZoneTax = new cEditingServiceZoneTax(PageOperation==ePageOperation.Edit?serviceZoneTaxFee.ID:0, 
                                                                                                       taxFeeRate.TaxFeeID, serviceZoneTaxFee.TaxFeeRateID, EditingServiceZoneTaxList.Count, ref dicAvailableTaxes, 
                                                                                                       new EventHandler(ddlTaxFee_SelectedIndexChanged), ref dicServiceZoneTaxesReferences);
                             // Fills the rate dropdown with the rates of this row's fee and

@@ -1,8 +1,8 @@
-using DevExpress.Data.Filtering;
 using System;
 using System.Data;
 using System.Data.Linq;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;

@@ -4,13 +4,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using Peltetor4.Common;
-using Peltetor4BusinessRules.Resources;
-using Peltetor4BusinessRules.MFiles;
 using DorneTia;
 using System.Data;
 using System.Text;
 using System.Data.Linq;
+using Web.WebUserControls;
 
 
 namespace Web.MFiles
@@ -21,7 +19,7 @@ namespace Web.MFiles
         {
             // The open-document check runs only on postback while editing; on insert the zone has
             // no documents yet, so the mode toggles freely.
-            if (IsPostBack && PageOperation == eWebOperation.EDIT)
+            if (IsPostBack && PageOperation == ePageOperation.Edit)
             {
                 Table<DocumentHeader> DocumentHeaders = CompanyDatabase.DocumentHeaders;
                 Table<TerminalConfiguration> TerminalConfigurations = CompanyDatabase.TerminalConfigurations;
@@ -75,7 +73,7 @@ namespace Web.MFiles
 
                     //Apresenta a janela para o utilizador selecionar os artigos
                     Window.Open("ServiceZoneArticles", Title,
-                                 CurrentSession.Path.HTTP.MFiles + "ArticleSelection.aspx?EditType=" + (byte)eEditType.SERVICEZONE + GetPageOperationURLParameters("&")
+                                 CurrentSession.Path.HTTP.MFiles + "ArticleSelection.aspx?EditType=" + (byte)ArticleSelection.eEditType.ServiceZoneArticles + GetPageOperationURLParameters("&")
                                  , 650, 430, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
                     break;
 

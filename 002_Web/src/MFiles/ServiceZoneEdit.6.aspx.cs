@@ -8,14 +8,11 @@ using DorneTia;
 using Web.WebUserControls;
 using static Web.ResourceTools;
 using static Web.LogTools;
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 using Web.BusinessFunctions;
 using Web;
 using System.Text;
 using System.Data.SqlClient;
 using System.Web.Services;
-using DevExpress.Web.Data;
 
 namespace Web.MFiles
 {
@@ -34,7 +31,7 @@ namespace Web.MFiles
             // Captured before any field is overwritten: the later comparison against the saved
             // value decides whether WorkingDate is reset and end-of-day sessions are restarted, so
             // it must hold the value loaded from the database, not the form value.
-            WFNewEndOfDayType oldServiceZoneEndOfDayType = (WFNewEndOfDayType)serviceZone.EndOfDayType;
+            eServiceZoneEndOfDayType oldServiceZoneEndOfDayType = (eServiceZoneEndOfDayType)serviceZone.EndOfDayType;
 
             try
             {
@@ -55,7 +52,7 @@ namespace Web.MFiles
                 else
                 {
                     rfvWarehouseCode.IsValid = false;
-                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ServiceZoneInvalidWarehouseCode));
+                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ServiceZoneInvalidWarehouseCode"));
 
                     lblWarehouseDesignation.Text = "";
 
@@ -81,7 +78,7 @@ namespace Web.MFiles
 
                 if (retailReceiptDocumentTypeID == 0)
                 {
-                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ServiceZoneInvalidRetailReceiptDocumentTypeCode));
+                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ServiceZoneInvalidRetailReceiptDocumentTypeCode"));
 
                     // Ir para o separador geral do ecrã
                     MVMain.ActiveViewIndex = 0;
@@ -101,7 +98,7 @@ namespace Web.MFiles
                 // certified for Portugal; elsewhere 0 is saved as null.
                 if (CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.Portugal && defaultReceiptDocumentTypeID == 0)
                 {
-                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ServiceZoneInvalidCashAccountingSchemeDefaultReceiptDocumentTypeCode));
+                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ServiceZoneInvalidCashAccountingSchemeDefaultReceiptDocumentTypeCode"));
 
                     // Ir para o separador geral do ecrã
                     MVMain.ActiveViewIndex = 0;
@@ -118,7 +115,7 @@ namespace Web.MFiles
 
                 if (posSaleDocumentTypeID == 0)
                 {
-                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ServiceZoneInvalidPOSSaleDocumentTypeCode));
+                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ServiceZoneInvalidPOSSaleDocumentTypeCode"));
 
                     // Ir para o separador de vendas de balcão do ecrã
                     MVMain.ActiveViewIndex = 0;
@@ -135,7 +132,7 @@ namespace Web.MFiles
 
                 if (posReceiptDocumentTypeID == 0)
                 {
-                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ServiceZoneInvalidPOSReceiptDocumentTypeCode));
+                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ServiceZoneInvalidPOSReceiptDocumentTypeCode"));
 
                     // Ir para o separador de vendas de balcão do ecrã
                     MVMain.ActiveViewIndex = 0;
@@ -205,7 +202,7 @@ namespace Web.MFiles
 
                 if (supplierReceiptDocumentTypeID == 0)
                 {
-                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ServiceZoneInvalidSupplierReceiptDocumentTypeCode));
+                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ServiceZoneInvalidSupplierReceiptDocumentTypeCode"));
 
                     // Ir para o separador de fornecedores do ecrã
                     MVMain.ActiveViewIndex = 0;
@@ -258,7 +255,7 @@ namespace Web.MFiles
                 if (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && (String.IsNullOrEmpty(txtEACCode.Text)))
                 {
                     rfvEACCode.IsValid = false;
-                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ValidationGeneralMessage));
+                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ValidationGeneralMessage"));
 
                     // Ir para o separador PT do ecrã
                     MVMain.ActiveViewIndex = 1;
@@ -275,7 +272,7 @@ namespace Web.MFiles
                     if (String.IsNullOrEmpty(txtCVAddressDetail.Text) || txtCVAddressDetail.Text.Length < 10)
                     {
                         rfvCVAddressDetail.IsValid = false;
-                        wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ValidationGeneralMessage));
+                        wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ValidationGeneralMessage"));
 
                         // Ir para o separador CV do ecrã
                         MVMain.ActiveViewIndex = 2;
@@ -286,7 +283,7 @@ namespace Web.MFiles
                     if (String.IsNullOrEmpty(txtCVAddressCode.Text))
                     {
                         rfvCVAddressCode.IsValid = false;
-                        wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ValidationGeneralMessage));
+                        wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ValidationGeneralMessage"));
 
                         // Ir para o separador CV do ecrã
                         MVMain.ActiveViewIndex = 2;
@@ -303,26 +300,26 @@ namespace Web.MFiles
                 // Se o trabalho com mesas na zona de serviço estiver activo, verificar se foram definidas mesas na mesma
                 if (cbWorkWithTables.Checked)
                 {
-                    List<ServiceZoneTable> tablesList = null;
+                    List<ServiceZoneTable> tablesToCheck = null;
                     // The table list edited in session takes priority; only if there is none is
                     // the stored configuration used to check that at least one table range exists.
                     if (Session["ServiceZoneTableList"] != null)
                     {
-                        tablesList = (List<ServiceZoneTable>)Session["ServiceZoneTableList"];
+                        tablesToCheck = (List<ServiceZoneTable>)Session["ServiceZoneTableList"];
                     }
 
                     // Se não existir uma lista de mesas na session, obtê-la da base de dados
-                    if (tablesList == null)
+                    if (tablesToCheck == null)
                     {
                         // For a clone, serviceZone.ID at this point is still that of the source
                         // zone, so the check reads the source's tables.
-                        tablesList = bfDocument.GetTablesConfiguration(serviceZone.ID).ToList();
+                        tablesToCheck = bfDocument.GetTablesConfiguration(serviceZone.ID).ToList();
                     }
 
                     // Se a lista de mesas estiver vazia apresentar uma mensagem e sair
-                    if (tablesList == null || !tablesList.Any())
+                    if (tablesToCheck == null || !tablesToCheck.Any())
                     {
-                        wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString(cResourceKeys.MessageTitleAttention), Resource.GetString(cResourceKeys.ServiceZoneNoTablesIntervalDefined));
+                        wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ServiceZoneNoTablesIntervalDefined"));
 
                         return;
                     }
@@ -343,16 +340,16 @@ namespace Web.MFiles
 
                     if (txtDesignation.Text != serviceZone.Designation)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneDesignation), HttpUtility.HtmlEncode(serviceZone.Designation), HttpUtility.HtmlEncode(txtDesignation.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneDesignation"), HttpUtility.HtmlEncode(serviceZone.Designation), HttpUtility.HtmlEncode(txtDesignation.Text));
                     }
                     if (cbIsActive.Checked != serviceZone.IsActive)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneIsActive), (serviceZone.IsActive ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbIsActive.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneIsActive"), (serviceZone.IsActive ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbIsActive.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
 
                     if (txtWarehouseCode.Text != serviceZone.Warehouse.WarehouseCode.ToString())
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWarehouseCode), serviceZone.Warehouse.WarehouseCode, txtWarehouseCode.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWarehouseCode"), serviceZone.Warehouse.WarehouseCode, txtWarehouseCode.Text);
                     }
 
                     #region Documentos
@@ -364,7 +361,7 @@ namespace Web.MFiles
                     var RetailSaleDocumentTypeCode = (retailSaleDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == retailSaleDocumentTypeID).Code);
                     if (RetailSaleDocumentTypeCode != oldRetailSaleDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneRetailSaleDocumentTypeCode), oldRetailSaleDocumentTypeCode, RetailSaleDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneRetailSaleDocumentTypeCode"), oldRetailSaleDocumentTypeCode, RetailSaleDocumentTypeCode);
                     }
 
                     // RetailReceiptDocumentTypeID is read with First and no null check, so the
@@ -377,14 +374,14 @@ namespace Web.MFiles
                     var retailReceiptDocumentTypeCode = (ddlRetailSaleDocumentType.SelectedIndex >= 0 && Convert.ToInt32(ddlRetailReceiptDocumentType.SelectedValue) > 0 ? CompanyDatabase.DocumentTypes.First(dt => dt.ID == Convert.ToInt32(ddlRetailReceiptDocumentType.SelectedValue)).Code : "");
                     if (retailReceiptDocumentTypeCode != oldRetailReceiptDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneRetailReceiptDocumentTypeCode), oldRetailReceiptDocumentTypeCode, retailReceiptDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneRetailReceiptDocumentTypeCode"), oldRetailReceiptDocumentTypeCode, retailReceiptDocumentTypeCode);
                     }
 
                     var oldDefaultReceiptDocumentTypeCode = (serviceZone.CashAccountingSchemeDefaultReceiptDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == serviceZone.CashAccountingSchemeDefaultReceiptDocumentTypeID).Code);
                     var DefaultReceiptDocumentTypeCode = (defaultReceiptDocumentTypeID == 0 ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == defaultReceiptDocumentTypeID).Code);
                     if (DefaultReceiptDocumentTypeCode != oldDefaultReceiptDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneRetailCashAccountingSchemeDefaultReceiptDocumentTypeCode), oldDefaultReceiptDocumentTypeCode, DefaultReceiptDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneRetailCashAccountingSchemeDefaultReceiptDocumentTypeCode"), oldDefaultReceiptDocumentTypeCode, DefaultReceiptDocumentTypeCode);
                     }
 
                     // Uploading a file while also ticking remove is logged as "updated", an upload
@@ -392,11 +389,11 @@ namespace Web.MFiles
                     // the logo first and then writing the uploaded one.
                     if (fuRetailCompanyLogo.HasFile)
                     {
-                        stringBuilder.AppendFormat("{0}: {1}<br />", Resource.GetString(cResourceKeys.ServiceZoneRetailCompanyLogo), (cbRetailCompanyLogoRemove.Checked ? Resource.GetString(cResourceKeys.CompanyLogoUpdated) : Resource.GetString(cResourceKeys.CompanyLogoAssigned)));
+                        stringBuilder.AppendFormat("{0}: {1}<br />", Resource.GetString("ServiceZoneRetailCompanyLogo"), (cbRetailCompanyLogoRemove.Checked ? Resource.GetString("CompanyLogoUpdated") : Resource.GetString("CompanyLogoAssigned")));
                     }
                     else if (cbRetailCompanyLogoRemove.Checked)
                     {
-                        stringBuilder.AppendFormat("{0}: {1}<br />", Resource.GetString(cResourceKeys.ServiceZoneRetailCompanyLogo), Resource.GetString(cResourceKeys.CompanyLogoRemoved));
+                        stringBuilder.AppendFormat("{0}: {1}<br />", Resource.GetString("ServiceZoneRetailCompanyLogo"), Resource.GetString("CompanyLogoRemoved"));
                     }
 
                     // Electronic document types are optional; a stored ID of zero or null and a
@@ -413,7 +410,7 @@ namespace Web.MFiles
                     }
                     if (retailElectronicDocumentType != oldRetailElectronicDocumentType)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneRetailElectronicDocumentType), oldRetailElectronicDocumentType, retailElectronicDocumentType);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneRetailElectronicDocumentType"), oldRetailElectronicDocumentType, retailElectronicDocumentType);
                     }
 
                     // No null guard here: the POS sale and receipt types are required by the
@@ -423,14 +420,14 @@ namespace Web.MFiles
                     var POSSaleDocumentTypeCode = CompanyDatabase.DocumentTypes.First(dt => dt.ID == posSaleDocumentTypeID).Code;
                     if (POSSaleDocumentTypeCode != oldPOSSaleDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSSaleDocumentTypeCode), oldPOSSaleDocumentTypeCode, POSSaleDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSSaleDocumentTypeCode"), oldPOSSaleDocumentTypeCode, POSSaleDocumentTypeCode);
                     }
 
                     var oldPOSReceiptDocumentTypeCode = CompanyDatabase.DocumentTypes.First(dt => dt.ID == serviceZone.POSReceiptDocumentTypeID).Code;
                     var POSReceiptDocumentTypeCode = CompanyDatabase.DocumentTypes.First(dt => dt.ID == posReceiptDocumentTypeID).Code;
                     if (POSReceiptDocumentTypeCode != oldPOSReceiptDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSReceiptDocumentTypeCode), oldPOSReceiptDocumentTypeCode, POSReceiptDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSReceiptDocumentTypeCode"), oldPOSReceiptDocumentTypeCode, POSReceiptDocumentTypeCode);
                     }
 
                     // Single throws if the ID is missing or duplicated, while the neighbouring
@@ -440,58 +437,58 @@ namespace Web.MFiles
                     var BillDocumentTypeCode = (billDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == billDocumentTypeID).Code);
                     if (BillDocumentTypeCode != oldBillDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneBillDocumentTypeCode), oldBillDocumentTypeCode, BillDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneBillDocumentTypeCode"), oldBillDocumentTypeCode, BillDocumentTypeCode);
                     }
 
                     var oldInternalConsumptionDocumentTypeCode = (serviceZone.InternalConsumptionDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == serviceZone.InternalConsumptionDocumentTypeID).Code);
                     var InternalConsumptionDocumentTypeCode = (internalConsumptionDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == internalConsumptionDocumentTypeID).Code);
                     if (InternalConsumptionDocumentTypeCode != oldInternalConsumptionDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneInternalConsumptionDocumentTypeCode), oldInternalConsumptionDocumentTypeCode, InternalConsumptionDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneInternalConsumptionDocumentTypeCode"), oldInternalConsumptionDocumentTypeCode, InternalConsumptionDocumentTypeCode);
                     }
 
                     var oldStockBreakDocumentTypeCode = (serviceZone.StockBreakDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == serviceZone.StockBreakDocumentTypeID).Code);
                     var StockBreakDocumentTypeCode = (stockBreakDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == stockBreakDocumentTypeID).Code);
                     if (StockBreakDocumentTypeCode != oldStockBreakDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneStockBreakDocumentTypeCode), oldStockBreakDocumentTypeCode, StockBreakDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneStockBreakDocumentTypeCode"), oldStockBreakDocumentTypeCode, StockBreakDocumentTypeCode);
                     }
 
                     var oldCanceledDocumentTypeCode = (serviceZone.CanceledDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == serviceZone.CanceledDocumentTypeID).Code);
                     var canceledDocumentTypeCode = (canceledDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == canceledDocumentTypeID).Code);
                     if (canceledDocumentTypeCode != oldCanceledDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneCanceledDocumentTypeCode), oldCanceledDocumentTypeCode, canceledDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneCanceledDocumentTypeCode"), oldCanceledDocumentTypeCode, canceledDocumentTypeCode);
                     }
 
                     var oldCreditDocumentTypeCode = (serviceZone.CreditDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == serviceZone.CreditDocumentTypeID).Code);
                     var creditDocumentTypeCode = (creditDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == creditDocumentTypeID).Code);
                     if (creditDocumentTypeCode != oldCreditDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneCreditDocumentTypeCode), oldCreditDocumentTypeCode, creditDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneCreditDocumentTypeCode"), oldCreditDocumentTypeCode, creditDocumentTypeCode);
                     }
 
                     var oldPMSCreditDocumentTypeCode = (serviceZone.PMSCreditDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == serviceZone.PMSCreditDocumentTypeID).Code);
                     var pmsCreditDocumentTypeCode = (PMSCreditDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.Single(dt => dt.ID == PMSCreditDocumentTypeID).Code);
                     if (pmsCreditDocumentTypeCode != oldPMSCreditDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePMSCreditDocumentTypeCode), oldPMSCreditDocumentTypeCode, pmsCreditDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePMSCreditDocumentTypeCode"), oldPMSCreditDocumentTypeCode, pmsCreditDocumentTypeCode);
                     }
 
                     var oldGiftReportName = serviceZone.GiftReportName;
                     var newGiftReportName = giftReportName;
                     if (newGiftReportName != oldGiftReportName)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneGiftReportName), HttpUtility.HtmlEncode(oldGiftReportName), HttpUtility.HtmlEncode(newGiftReportName));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneGiftReportName"), HttpUtility.HtmlEncode(oldGiftReportName), HttpUtility.HtmlEncode(newGiftReportName));
                     }
 
                     if (fuPOSCompanyLogo.HasFile)
                     {
-                        stringBuilder.AppendFormat("{0}: {1}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSCompanyLogo), (cbPOSCompanyLogoRemove.Checked ? Resource.GetString(cResourceKeys.CompanyLogoUpdated) : Resource.GetString(cResourceKeys.CompanyLogoAssigned)));
+                        stringBuilder.AppendFormat("{0}: {1}<br />", Resource.GetString("ServiceZonePOSCompanyLogo"), (cbPOSCompanyLogoRemove.Checked ? Resource.GetString("CompanyLogoUpdated") : Resource.GetString("CompanyLogoAssigned")));
                     }
                     else if (cbPOSCompanyLogoRemove.Checked)
                     {
-                        stringBuilder.AppendFormat("{0}: {1}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSCompanyLogo), Resource.GetString(cResourceKeys.CompanyLogoRemoved));
+                        stringBuilder.AppendFormat("{0}: {1}<br />", Resource.GetString("ServiceZonePOSCompanyLogo"), Resource.GetString("CompanyLogoRemoved"));
                     }
 
                     var oldPOSElectronicDocumentType = String.Empty;
@@ -506,7 +503,7 @@ namespace Web.MFiles
                     }
                     if (posElectronicDocumentType != oldPOSElectronicDocumentType)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSElectronicDocumentType), oldPOSElectronicDocumentType, posElectronicDocumentType);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSElectronicDocumentType"), oldPOSElectronicDocumentType, posElectronicDocumentType);
                     }
 
                     var oldPOSElectronicCreditDocumentType = String.Empty;
@@ -521,14 +518,14 @@ namespace Web.MFiles
                     }
                     if (posElectronicCreditDocumentType != oldPOSElectronicCreditDocumentType)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSElectronicCreditDocumentType), oldPOSElectronicCreditDocumentType, posElectronicCreditDocumentType);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSElectronicCreditDocumentType"), oldPOSElectronicCreditDocumentType, posElectronicCreditDocumentType);
                     }
 
                     var oldSupplierPurchaseDocumentTypeCode = (serviceZone.SupplierPurchaseDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == serviceZone.SupplierPurchaseDocumentTypeID).Code);
                     var supplierPurchaseDocumentTypeCode = (supplierPurchaseDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == supplierPurchaseDocumentTypeID).Code);
                     if (supplierPurchaseDocumentTypeCode != oldSupplierPurchaseDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneSupplierPurchaseDocumentTypeCode), oldSupplierPurchaseDocumentTypeCode, supplierPurchaseDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneSupplierPurchaseDocumentTypeCode"), oldSupplierPurchaseDocumentTypeCode, supplierPurchaseDocumentTypeCode);
                     }
 
                     // The supplier receipt type is required by the validation above, so a zero ID
@@ -537,109 +534,109 @@ namespace Web.MFiles
                     var supplierReceiptDocumentTypeCode = CompanyDatabase.DocumentTypes.First(dt => dt.ID == supplierReceiptDocumentTypeID).Code;
                     if (supplierReceiptDocumentTypeCode != oldSupplierReceiptDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneSupplierReceiptDocumentTypeCode), oldSupplierReceiptDocumentTypeCode, supplierReceiptDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneSupplierReceiptDocumentTypeCode"), oldSupplierReceiptDocumentTypeCode, supplierReceiptDocumentTypeCode);
                     }
 
                     var oldSupplierPaymentOrderDocumentTypeCode = (serviceZone.SupplierPaymentOrderDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == serviceZone.SupplierPaymentOrderDocumentTypeID).Code);
                     var supplierPaymentOrderDocumentTypeCode = (supplierPaymentOrderDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == supplierPaymentOrderDocumentTypeID).Code);
                     if (supplierPaymentOrderDocumentTypeCode != oldSupplierPaymentOrderDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneSupplierPaymentOrderDocumentTypeCode), oldSupplierPaymentOrderDocumentTypeCode, supplierPaymentOrderDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneSupplierPaymentOrderDocumentTypeCode"), oldSupplierPaymentOrderDocumentTypeCode, supplierPaymentOrderDocumentTypeCode);
                     }
 
                     var oldRetailOrderDocumentTypeCode = (serviceZone.RetailOrderDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == serviceZone.RetailOrderDocumentTypeID).Code);
                     var retailOrderDocumentTypeCode = (retailOrderDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == retailOrderDocumentTypeID).Code);
                     if (retailOrderDocumentTypeCode != oldRetailOrderDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} - {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneRetailOrderDocumentTypeCode), oldRetailOrderDocumentTypeCode, retailOrderDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} - {2}<br />", Resource.GetString("ServiceZoneRetailOrderDocumentTypeCode"), oldRetailOrderDocumentTypeCode, retailOrderDocumentTypeCode);
                     }
 
                     var oldSupplierOrderDocumentTypeCode = (serviceZone.SupplierOrderDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == serviceZone.SupplierOrderDocumentTypeID).Code);
                     var supplierOrderDocumentTypeCode = (supplierOrderDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == supplierOrderDocumentTypeID).Code);
                     if (supplierOrderDocumentTypeCode != oldSupplierOrderDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneSupplierOrderDocumentTypeCode), oldSupplierOrderDocumentTypeCode, supplierOrderDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneSupplierOrderDocumentTypeCode"), oldSupplierOrderDocumentTypeCode, supplierOrderDocumentTypeCode);
                     }
 
                     var oldInternalRequisitionConvertionDocumentTypeCode = (serviceZone.InternalRequisitionConvertionDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == serviceZone.InternalRequisitionConvertionDocumentTypeID).Code);
                     var internalRequisitionConvertionDocumentTypeCode = (internalRequisitionConvertionDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == internalRequisitionConvertionDocumentTypeID).Code);
                     if (internalRequisitionConvertionDocumentTypeCode != oldInternalRequisitionConvertionDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneInternalRequisitionConvertionDocumentTypeCode), oldInternalRequisitionConvertionDocumentTypeCode, internalRequisitionConvertionDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneInternalRequisitionConvertionDocumentTypeCode"), oldInternalRequisitionConvertionDocumentTypeCode, internalRequisitionConvertionDocumentTypeCode);
                     }
 
                     var oldFabricationDocumentTypeCode = (serviceZone.FabricationDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == serviceZone.FabricationDocumentTypeID).Code);
                     var fabricationDocumentTypeCode = (fabricationDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == fabricationDocumentTypeID).Code);
                     if (fabricationDocumentTypeCode != oldFabricationDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneFabricationDocumentTypeCode), oldFabricationDocumentTypeCode, fabricationDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneFabricationDocumentTypeCode"), oldFabricationDocumentTypeCode, fabricationDocumentTypeCode);
                     }
 
                     var oldBudgetingDocumentTypeCode = (serviceZone.BudgetingDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == serviceZone.BudgetingDocumentTypeID).Code);
                     var budgetingDocumentTypeCode = (budgetingDocumentTypeID == null ? "" : CompanyDatabase.DocumentTypes.First(dt => dt.ID == budgetingDocumentTypeID).Code);
                     if (budgetingDocumentTypeCode != oldBudgetingDocumentTypeCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneBudgetingDocumentTypeCode), oldBudgetingDocumentTypeCode, budgetingDocumentTypeCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneBudgetingDocumentTypeCode"), oldBudgetingDocumentTypeCode, budgetingDocumentTypeCode);
                     }
 
                     if (txtEACCode.Text != serviceZone.EACCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEACCode), HttpUtility.HtmlEncode(serviceZone.EACCode), HttpUtility.HtmlEncode(txtEACCode.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEACCode"), HttpUtility.HtmlEncode(serviceZone.EACCode), HttpUtility.HtmlEncode(txtEACCode.Text));
                     }
                     if (txtDocumentsHeader.Text != serviceZone.DocumentsHeader)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneDocumentsHeader), HttpUtility.HtmlEncode(serviceZone.DocumentsHeader), HttpUtility.HtmlEncode(txtDocumentsHeader.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneDocumentsHeader"), HttpUtility.HtmlEncode(serviceZone.DocumentsHeader), HttpUtility.HtmlEncode(txtDocumentsHeader.Text));
                     }
                     if (txtDocumentsFooter.Text != serviceZone.DocumentsFooter)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneDocumentsFooter), HttpUtility.HtmlEncode(serviceZone.DocumentsFooter), HttpUtility.HtmlEncode(txtDocumentsFooter.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneDocumentsFooter"), HttpUtility.HtmlEncode(serviceZone.DocumentsFooter), HttpUtility.HtmlEncode(txtDocumentsFooter.Text));
                     }
                     if (txtReportsHeader.Text != serviceZone.ReportsHeader)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneReportsHeader), HttpUtility.HtmlEncode(serviceZone.ReportsHeader), HttpUtility.HtmlEncode(txtReportsHeader.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneReportsHeader"), HttpUtility.HtmlEncode(serviceZone.ReportsHeader), HttpUtility.HtmlEncode(txtReportsHeader.Text));
                     }
                     if (txtReportsFooter.Text != serviceZone.ReportsFooter)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneReportsFooter), HttpUtility.HtmlEncode(serviceZone.ReportsFooter), HttpUtility.HtmlEncode(txtReportsFooter.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneReportsFooter"), HttpUtility.HtmlEncode(serviceZone.ReportsFooter), HttpUtility.HtmlEncode(txtReportsFooter.Text));
                     }
                     if (txtLegalInformationOnCreditDocuments.Text != serviceZone.LegalInformationOnCreditDocuments)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneLegalInformationOnCreditDocuments), HttpUtility.HtmlEncode(serviceZone.LegalInformationOnCreditDocuments), HttpUtility.HtmlEncode(txtLegalInformationOnCreditDocuments.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneLegalInformationOnCreditDocuments"), HttpUtility.HtmlEncode(serviceZone.LegalInformationOnCreditDocuments), HttpUtility.HtmlEncode(txtLegalInformationOnCreditDocuments.Text));
                     }
                     if (txtLegalInformationOnStandardDocuments.Text != serviceZone.LegalInformationOnStandardDocuments)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneLegalInformationOnStandardDocuments), HttpUtility.HtmlEncode(serviceZone.LegalInformationOnStandardDocuments), HttpUtility.HtmlEncode(txtLegalInformationOnStandardDocuments.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneLegalInformationOnStandardDocuments"), HttpUtility.HtmlEncode(serviceZone.LegalInformationOnStandardDocuments), HttpUtility.HtmlEncode(txtLegalInformationOnStandardDocuments.Text));
                     }
                     if (txtCVOfflineDocumentsFooter.Text != serviceZone.CVOfflineDocumentsFooter)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneCVOfflineDocumentsFooter), HttpUtility.HtmlEncode(serviceZone.CVOfflineDocumentsFooter), HttpUtility.HtmlEncode(txtCVOfflineDocumentsFooter.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneCVOfflineDocumentsFooter"), HttpUtility.HtmlEncode(serviceZone.CVOfflineDocumentsFooter), HttpUtility.HtmlEncode(txtCVOfflineDocumentsFooter.Text));
                     }
                     if (txtCVAddressDetail.Text != serviceZone.CVAddressDetail)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneTabCapeVerde) + "/" + Resource.GetString(cResourceKeys.ServiceZoneCVAddressDetail), HttpUtility.HtmlEncode(serviceZone.CVAddressDetail), HttpUtility.HtmlEncode(txtCVAddressDetail.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneTabCapeVerde") + "/" + Resource.GetString("ServiceZoneCVAddressDetail"), HttpUtility.HtmlEncode(serviceZone.CVAddressDetail), HttpUtility.HtmlEncode(txtCVAddressDetail.Text));
                     }
                     if (txtCVAddressCode.Text != serviceZone.CVAddressCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneTabCapeVerde) + "/" + Resource.GetString(cResourceKeys.ServiceZoneCVAddressCode), HttpUtility.HtmlEncode(serviceZone.CVAddressCode), HttpUtility.HtmlEncode(txtCVAddressCode.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneTabCapeVerde") + "/" + Resource.GetString("ServiceZoneCVAddressCode"), HttpUtility.HtmlEncode(serviceZone.CVAddressCode), HttpUtility.HtmlEncode(txtCVAddressCode.Text));
                     }
                     if (cbRetailReturnToDefaultDocumentType.Checked != serviceZone.RetailReturnToDefaultDocumentType)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneRetailReturnToDefaultDocumentType), (serviceZone.RetailReturnToDefaultDocumentType ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbRetailReturnToDefaultDocumentType.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneRetailReturnToDefaultDocumentType"), (serviceZone.RetailReturnToDefaultDocumentType ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbRetailReturnToDefaultDocumentType.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
                     if (cbPOSResturnToDefaultDocumentType.Checked != serviceZone.POSResturnToDefaultDocumentType)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSResturnToDefaultDocumentType), (serviceZone.POSResturnToDefaultDocumentType ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbPOSResturnToDefaultDocumentType.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSResturnToDefaultDocumentType"), (serviceZone.POSResturnToDefaultDocumentType ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbPOSResturnToDefaultDocumentType.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
                     if (cbSupplierReturnToDefaultDocumentType.Checked != serviceZone.SupplierReturnToDefaultDocumentType)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneSupplierReturnToDefaultDocumentType), (serviceZone.SupplierReturnToDefaultDocumentType ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbSupplierReturnToDefaultDocumentType.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneSupplierReturnToDefaultDocumentType"), (serviceZone.SupplierReturnToDefaultDocumentType ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbSupplierReturnToDefaultDocumentType.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
 
                     if (cbForceEntityIntroductionOnDocuments.Checked != serviceZone.ForceEntityIntroductionOnDocuments)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneForceEntityIntroductionOnDocuments),
-                            serviceZone.ForceEntityIntroductionOnDocuments ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo),
-                            cbForceEntityIntroductionOnDocuments.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneForceEntityIntroductionOnDocuments"),
+                            serviceZone.ForceEntityIntroductionOnDocuments ? Resource.GetString("TextYes") : Resource.GetString("TextNo"),
+                            cbForceEntityIntroductionOnDocuments.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo"));
                     }
 
                     var oldPaymentConditionCode = String.Empty;
@@ -654,117 +651,117 @@ namespace Web.MFiles
                     }
                     if (paymentConditionCode != oldPaymentConditionCode)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePaymentConditionCode), oldPaymentConditionCode, paymentConditionCode);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePaymentConditionCode"), oldPaymentConditionCode, paymentConditionCode);
                     }
 
                     #endregion
 
                     if (ddlArticleListType.SelectedValue != serviceZone.ArticleListType.ToString())
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneArticleListType), Resource.GetString(cResourceKeys.ServiceZoneArticleListType + ((eServiceZoneArticleListType)serviceZone.ArticleListType)), ddlArticleListType.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneArticleListType"), Resource.GetString("ServiceZoneArticleListType" + ((eServiceZoneArticleListType)serviceZone.ArticleListType)), ddlArticleListType.SelectedItem.Text);
                     }
 
                     if (ddlPOSArticlesSortOrder.SelectedValue != serviceZone.POSArticlesSortOrder.ToString())
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSArticlesSortOrder), Resource.GetString(cResourceKeys.POSArticlesSortOrder + ((ePOSArticlesSortOrder)serviceZone.POSArticlesSortOrder)), ddlPOSArticlesSortOrder.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSArticlesSortOrder"), Resource.GetString("POSArticlesSortOrder" + ((ePOSArticlesSortOrder)serviceZone.POSArticlesSortOrder)), ddlPOSArticlesSortOrder.SelectedItem.Text);
                     }
 
                     if (ddlPOSFamiliesSortOrder.SelectedValue != serviceZone.POSFamiliesSortOrder.ToString())
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSFamiliesSortOrder), Resource.GetString(cResourceKeys.POSFamiliesSortOrder + ((ePOSFamiliesSortOrder)serviceZone.POSFamiliesSortOrder)), ddlPOSFamiliesSortOrder.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSFamiliesSortOrder"), Resource.GetString("POSFamiliesSortOrder" + ((ePOSFamiliesSortOrder)serviceZone.POSFamiliesSortOrder)), ddlPOSFamiliesSortOrder.SelectedItem.Text);
                     }
 
                     if (ddlPOSArticleExtrasSortOrder.SelectedValue != serviceZone.POSArticleExtrasSortOrder.ToString())
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSArticleExtrasSortOrder), Resource.GetString(cResourceKeys.POSArticleExtrasSortOrder + ((ePOSFamiliesSortOrder)serviceZone.POSArticleExtrasSortOrder)), ddlPOSArticleExtrasSortOrder.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSArticleExtrasSortOrder"), Resource.GetString("POSArticleExtrasSortOrder" + ((ePOSFamiliesSortOrder)serviceZone.POSArticleExtrasSortOrder)), ddlPOSArticleExtrasSortOrder.SelectedItem.Text);
                     }
 
                     if (ddlPOSArticleHoldsSortOrder.SelectedValue != serviceZone.POSArticleHoldsSortOrder.ToString())
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSArticleHoldsSortOrder), Resource.GetString(cResourceKeys.POSArticleHoldsSortOrder + ((ePOSFamiliesSortOrder)serviceZone.POSArticleHoldsSortOrder)), ddlPOSArticleHoldsSortOrder.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSArticleHoldsSortOrder"), Resource.GetString("POSArticleHoldsSortOrder" + ((ePOSFamiliesSortOrder)serviceZone.POSArticleHoldsSortOrder)), ddlPOSArticleHoldsSortOrder.SelectedItem.Text);
                     }
 
                     if (ddlPOSArticleDescriptivesSortOrder.SelectedValue != serviceZone.POSArticleDescriptivesSortOrder.ToString())
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSArticleDescriptivesSortOrder), Resource.GetString(cResourceKeys.POSArticleDescriptivesSortOrder + ((ePOSFamiliesSortOrder)serviceZone.POSArticleDescriptivesSortOrder)), ddlPOSArticleDescriptivesSortOrder.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSArticleDescriptivesSortOrder"), Resource.GetString("POSArticleDescriptivesSortOrder" + ((ePOSFamiliesSortOrder)serviceZone.POSArticleDescriptivesSortOrder)), ddlPOSArticleDescriptivesSortOrder.SelectedItem.Text);
                     }
 
                     if (cbPOSAllowArticlesWithoutCategory.Checked != serviceZone.POSAllowArticlesWithoutCategory)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSAllowArticlesWithoutCategory), (serviceZone.POSAllowArticlesWithoutCategory ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbPOSAllowArticlesWithoutCategory.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSAllowArticlesWithoutCategory"), (serviceZone.POSAllowArticlesWithoutCategory ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbPOSAllowArticlesWithoutCategory.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
 
                     if (cbPOSUseCustomButtons.Checked != serviceZone.POSUseCustomButtons)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePOSUseCustomButtons), (serviceZone.POSUseCustomButtons ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbPOSUseCustomButtons.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePOSUseCustomButtons"), (serviceZone.POSUseCustomButtons ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbPOSUseCustomButtons.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
 
                     if (ddlEndOfDayType.SelectedValue != serviceZone.EndOfDayType.ToString())
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEndOfDayType), Resource.GetString(cResourceKeys.ServiceZoneEndOfDayType + ((eServiceZoneEndOfDayType)serviceZone.EndOfDayType)), ddlEndOfDayType.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEndOfDayType"), Resource.GetString("ServiceZoneEndOfDayType" + ((eServiceZoneEndOfDayType)serviceZone.EndOfDayType)), ddlEndOfDayType.SelectedItem.Text);
                     }
 
                     if (cbIgnorePMSCreditLimit.Checked != serviceZone.IgnorePMSCreditLimit)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneIgnorePMSCreditLimit), (serviceZone.IgnorePMSCreditLimit ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbIgnorePMSCreditLimit.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneIgnorePMSCreditLimit"), (serviceZone.IgnorePMSCreditLimit ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbIgnorePMSCreditLimit.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
 
                     if (cbGroupArticlesBeforePayment.Checked != serviceZone.GroupArticlesBeforePayment)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneGroupArticlesBeforePayment), (serviceZone.GroupArticlesBeforePayment ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbGroupArticlesBeforePayment.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneGroupArticlesBeforePayment"), (serviceZone.GroupArticlesBeforePayment ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbGroupArticlesBeforePayment.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
 
                     if (cbPOSShowIngredientsWindowAfterArticleClickInArticlesList.Checked != serviceZone.POSShowIngredientsWindowAfterArticleClickInArticlesList)
                     {
                         stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("POSShowIngredientsWindowAfterArticleClickInArticlesList"),
-                            serviceZone.POSShowIngredientsWindowAfterArticleClickInArticlesList ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo),
-                            cbPOSShowIngredientsWindowAfterArticleClickInArticlesList.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo));
+                            serviceZone.POSShowIngredientsWindowAfterArticleClickInArticlesList ? Resource.GetString("TextYes") : Resource.GetString("TextNo"),
+                            cbPOSShowIngredientsWindowAfterArticleClickInArticlesList.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo"));
                     }
 
                     if (cbPOSShowDetailsQuantityTotal.Checked != serviceZone.POSShowDetailsQuantityTotal)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWorkingModeShowDetailsQuantityTotal),
-                            serviceZone.POSShowDetailsQuantityTotal ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo),
-                            cbPOSShowDetailsQuantityTotal.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWorkingModeShowDetailsQuantityTotal"),
+                            serviceZone.POSShowDetailsQuantityTotal ? Resource.GetString("TextYes") : Resource.GetString("TextNo"),
+                            cbPOSShowDetailsQuantityTotal.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo"));
                     }
 
                     if (cbPOSUseSubFamiliesOrSubCategories.Checked != serviceZone.POSUseSubFamiliesOrSubCategories)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWorkingModeShowDetailsQuantityTotal),
-                            serviceZone.POSUseSubFamiliesOrSubCategories ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo),
-                            cbPOSUseSubFamiliesOrSubCategories.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWorkingModeShowDetailsQuantityTotal"),
+                            serviceZone.POSUseSubFamiliesOrSubCategories ? Resource.GetString("TextYes") : Resource.GetString("TextNo"),
+                            cbPOSUseSubFamiliesOrSubCategories.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo"));
                     }
 
                     if (cbPOSTipSuggestion.Checked != serviceZone.POSUseTipSuggestion)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWorkingModeShowDetailsQuantityTotal),
-                            serviceZone.POSUseTipSuggestion ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo),
-                            cbPOSTipSuggestion.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWorkingModeShowDetailsQuantityTotal"),
+                            serviceZone.POSUseTipSuggestion ? Resource.GetString("TextYes") : Resource.GetString("TextNo"),
+                            cbPOSTipSuggestion.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo"));
                     }
 
                     if (txtTipSuggestionPercentage.Text != serviceZone.POSTipSuggestionPercentage.ToString(Global.GetPercentageStringFormat()))
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWorkingModePOSTipSuggestion), serviceZone.POSTipSuggestionPercentage.ToString(Global.GetPercentageStringFormat()), HttpUtility.HtmlEncode(txtTipSuggestionPercentage.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWorkingModePOSTipSuggestion"), serviceZone.POSTipSuggestionPercentage.ToString(Global.GetPercentageStringFormat()), HttpUtility.HtmlEncode(txtTipSuggestionPercentage.Text));
                     }
 
                     if (txtTipSuggestionMinimumTotalValueToApply.Text != serviceZone.POSTipSuggestionMinimumTotalValueToApply.ToString(Global.GetPercentageStringFormat()))
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWorkingModePOSTipSuggestionMinimumTotalValueToApply), serviceZone.POSTipSuggestionMinimumTotalValueToApply.ToString(Global.GetValueStringFormat(LocalCurrencyDocumentDecimals)), HttpUtility.HtmlEncode(txtTipSuggestionMinimumTotalValueToApply.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWorkingModePOSTipSuggestionMinimumTotalValueToApply"), serviceZone.POSTipSuggestionMinimumTotalValueToApply.ToString(Global.GetValueStringFormat(LocalCurrencyDocumentDecimals)), HttpUtility.HtmlEncode(txtTipSuggestionMinimumTotalValueToApply.Text));
                     }
 
                     if (txtPOSTipText.Text != serviceZone.POSTipText)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWorkingModePOSTipSuggestionTipText), HttpUtility.HtmlEncode(serviceZone.POSTipText), HttpUtility.HtmlEncode(txtPOSTipText.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWorkingModePOSTipSuggestionTipText"), HttpUtility.HtmlEncode(serviceZone.POSTipText), HttpUtility.HtmlEncode(txtPOSTipText.Text));
                     }
 
                     if (txtPOSTipSuggestionText.Text != serviceZone.POSTipSuggestionText)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWorkingModePOSTipSuggestionTipSuggestionText), HttpUtility.HtmlEncode(serviceZone.POSTipSuggestionText), HttpUtility.HtmlEncode(txtPOSTipSuggestionText.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWorkingModePOSTipSuggestionTipSuggestionText"), HttpUtility.HtmlEncode(serviceZone.POSTipSuggestionText), HttpUtility.HtmlEncode(txtPOSTipSuggestionText.Text));
                     }
 
                     if (txtPOSTipTotalWithSugestionText.Text != serviceZone.POSTipTotalWithSugestionText)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWorkingModePOSTipSuggestionTipTotalWithSugestionText), HttpUtility.HtmlEncode(serviceZone.POSTipTotalWithSugestionText), HttpUtility.HtmlEncode(txtPOSTipTotalWithSugestionText.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWorkingModePOSTipSuggestionTipTotalWithSugestionText"), HttpUtility.HtmlEncode(serviceZone.POSTipTotalWithSugestionText), HttpUtility.HtmlEncode(txtPOSTipTotalWithSugestionText.Text));
                     }
 
                     #region Taxas
@@ -816,7 +813,7 @@ namespace Web.MFiles
 
                     if (taxFeeList != oldTaxFeeList)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneTabTaxes), oldTaxFeeList, taxFeeList);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneTabTaxes"), oldTaxFeeList, taxFeeList);
                     }
 
                     #endregion
@@ -824,36 +821,36 @@ namespace Web.MFiles
                     // Cópias dos relatórios de fim de dia
                     if (Convert.ToByte(txtEndOfDayReportArticlePrinterCopies.Text) != serviceZone.EndOfDayReportArticlePrinterCopies)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEndOfDayReportArticlePrinterCopies), serviceZone.EndOfDayReportArticlePrinterCopies, Convert.ToByte(txtEndOfDayReportArticlePrinterCopies.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEndOfDayReportArticlePrinterCopies"), serviceZone.EndOfDayReportArticlePrinterCopies, Convert.ToByte(txtEndOfDayReportArticlePrinterCopies.Text));
                     }
                     if (Convert.ToByte(txtEndOfDayReportFamilyPrinterCopies.Text) != serviceZone.EndOfDayReportFamilyPrinterCopies)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEndOfDayReportFamilyPrinterCopies), serviceZone.EndOfDayReportFamilyPrinterCopies, Convert.ToByte(txtEndOfDayReportFamilyPrinterCopies.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEndOfDayReportFamilyPrinterCopies"), serviceZone.EndOfDayReportFamilyPrinterCopies, Convert.ToByte(txtEndOfDayReportFamilyPrinterCopies.Text));
                     }
                     if (Convert.ToByte(txtEndOfDayReportTerminalCashFlowPrinterCopies.Text) != serviceZone.EndOfDayReportTerminalCashFlowPrinterCopies)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEndOfDayReportTerminalCashFlowPrinterCopies), serviceZone.EndOfDayReportTerminalCashFlowPrinterCopies, Convert.ToByte(txtEndOfDayReportTerminalCashFlowPrinterCopies.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEndOfDayReportTerminalCashFlowPrinterCopies"), serviceZone.EndOfDayReportTerminalCashFlowPrinterCopies, Convert.ToByte(txtEndOfDayReportTerminalCashFlowPrinterCopies.Text));
                     }
                     if (Convert.ToByte(txtEndOfDayReportTotalsByDayPrinterCopies.Text) != serviceZone.EndOfDayReportTotalsByDayPrinterCopies)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEndOfDayReportTotalsByDayPrinterCopies), serviceZone.EndOfDayReportTotalsByDayPrinterCopies, Convert.ToByte(txtEndOfDayReportTotalsByDayPrinterCopies.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEndOfDayReportTotalsByDayPrinterCopies"), serviceZone.EndOfDayReportTotalsByDayPrinterCopies, Convert.ToByte(txtEndOfDayReportTotalsByDayPrinterCopies.Text));
                     }
                     if (Convert.ToByte(txtEndOfDayReportTotalsByPaymentTypesPrinterCopies.Text) != serviceZone.EndOfDayReportTotalsByPaymentTypesPrinterCopies)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEndOfDayReportTotalsByPaymentTypesPrinterCopies), serviceZone.EndOfDayReportTotalsByPaymentTypesPrinterCopies, Convert.ToByte(txtEndOfDayReportTotalsByPaymentTypesPrinterCopies.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEndOfDayReportTotalsByPaymentTypesPrinterCopies"), serviceZone.EndOfDayReportTotalsByPaymentTypesPrinterCopies, Convert.ToByte(txtEndOfDayReportTotalsByPaymentTypesPrinterCopies.Text));
                     }
                     if (Convert.ToByte(txtEndOfDayReportTotalsByHoursPrinterCopies.Text) != serviceZone.EndOfDayReportTotalsByHoursPrinterCopies)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEndOfDayReportTotalsByHoursPrinterCopies), serviceZone.EndOfDayReportTotalsByHoursPrinterCopies, Convert.ToByte(txtEndOfDayReportTotalsByHoursPrinterCopies.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEndOfDayReportTotalsByHoursPrinterCopies"), serviceZone.EndOfDayReportTotalsByHoursPrinterCopies, Convert.ToByte(txtEndOfDayReportTotalsByHoursPrinterCopies.Text));
                     }
                     if (Convert.ToByte(txtEndOfDayReportTotalsBySalesPersonsPrinterCopies.Text) != serviceZone.EndOfDayReportSalesPersonPrinterCopies)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEndOfDayReportTotalsByUsersPrinterCopies), serviceZone.EndOfDayReportSalesPersonPrinterCopies, Convert.ToByte(txtEndOfDayReportTotalsBySalesPersonsPrinterCopies.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEndOfDayReportTotalsByUsersPrinterCopies"), serviceZone.EndOfDayReportSalesPersonPrinterCopies, Convert.ToByte(txtEndOfDayReportTotalsBySalesPersonsPrinterCopies.Text));
                     }
 
                     if (cbWorkWithTables.Checked != serviceZone.WorkWithTables)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneWorkWithTables), (serviceZone.WorkWithTables ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbWorkWithTables.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneWorkWithTables"), (serviceZone.WorkWithTables ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbWorkWithTables.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
                     // The backup is the table list as it was when editing started, and the current
                     // session list is what will be saved; printed one after the other with "->"
@@ -863,10 +860,10 @@ namespace Web.MFiles
                         var tableList = (List<ServiceZoneTable>)Session["ServiceZoneTableListBackup"];
                         stringBuilder.AppendFormat("{0}<br />", "Mesas da zona de serviço");
                         stringBuilder.Append("<table>");
-                        stringBuilder.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td></tr>", Resource.GetString(cResourceKeys.ServiceZoneTableLowerBound), Resource.GetString(cResourceKeys.ServiceZoneTableUpperBound), Resource.GetString(cResourceKeys.ServiceZoneTablePriceType), Resource.GetString(cResourceKeys.ServiceZoneTableWorkAsBalcony), Resource.GetString(cResourceKeys.ServiceZoneTableAffectedByPromotions), Resource.GetString(cResourceKeys.ServiceZoneTablePrintOnPreparationCenter), Resource.GetString(cResourceKeys.ServiceZoneTableUseTipSuggestion), Resource.GetString(cResourceKeys.ServiceZoneTableTaxUse));
+                        stringBuilder.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td></tr>", Resource.GetString("ServiceZoneTableLowerBound"), Resource.GetString("ServiceZoneTableUpperBound"), Resource.GetString("ServiceZoneTablePriceType"), Resource.GetString("ServiceZoneTableWorkAsBalcony"), Resource.GetString("ServiceZoneTableAffectedByPromotions"), Resource.GetString("ServiceZoneTablePrintOnPreparationCenter"), Resource.GetString("ServiceZoneTableUseTipSuggestion"), Resource.GetString("ServiceZoneTableTaxUse"));
                         foreach (var tabelListDelivery in tableList)
                         {
-                            stringBuilder.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td></tr>", tabelListDelivery.LowerBound, tabelListDelivery.UpperBound, Resource.GetString(bfDocument.GetPriceTypeResourceID((ePriceType)tabelListDelivery.PriceType)), (tabelListDelivery.Type == (byte)WFTableType.WorkAsBalcony ? Resource.GetString(cResourceKeys.ServiceZoneTableWorkAsBalcony) : (tabelListDelivery.Type == (byte)WFTableType.Table ? Resource.GetString(cResourceKeys.ServiceZoneTableType) : Resource.GetString(cResourceKeys.TableTypeDelivery))), (tabelListDelivery.AffectedByPromotions ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (tabelListDelivery.PrintOnPreparationCenter ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (tabelListDelivery.UseTipSuggestion ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (tabelListDelivery.TaxUse == (byte)WFServiceZoneTableTaxUse.Internal ? Resource.GetString(cResourceKeys.TaxUseInternal) : Resource.GetString(cResourceKeys.TaxUseExternal)));
+                            stringBuilder.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td></tr>", tabelListDelivery.LowerBound, tabelListDelivery.UpperBound, Resource.GetString(bfDocument.GetPriceTypeResourceID((ePriceType)tabelListDelivery.PriceType)), (tabelListDelivery.Type == (byte)eTableType.Balcony ? Resource.GetString("ServiceZoneTableWorkAsBalcony") : (tabelListDelivery.Type == (byte)eTableType.Table ? Resource.GetString("ServiceZoneTableType") : Resource.GetString("TableTypeDelivery"))), (tabelListDelivery.AffectedByPromotions ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (tabelListDelivery.PrintOnPreparationCenter ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (tabelListDelivery.UseTipSuggestion ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (tabelListDelivery.TaxUse == (byte)eTaxUse.Internal ? Resource.GetString("TaxUseInternal") : Resource.GetString("TaxUseExternal")));
                         }
                         stringBuilder.Append("</table>");
 
@@ -878,10 +875,10 @@ namespace Web.MFiles
                         var tableList = (List<ServiceZoneTable>)Session["ServiceZoneTableList"];
                         stringBuilder.AppendFormat("{0}<br />", "Mesas da zona de serviço");
                         stringBuilder.Append("<table>");
-                        stringBuilder.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td></tr>", Resource.GetString(cResourceKeys.ServiceZoneTableLowerBound), Resource.GetString(cResourceKeys.ServiceZoneTableUpperBound), Resource.GetString(cResourceKeys.ServiceZoneTablePriceType), Resource.GetString(cResourceKeys.ServiceZoneTableWorkAsBalcony), Resource.GetString(cResourceKeys.ServiceZoneTableAffectedByPromotions), Resource.GetString(cResourceKeys.ServiceZoneTablePrintOnPreparationCenter), Resource.GetString(cResourceKeys.ServiceZoneTableUseTipSuggestion), Resource.GetString(cResourceKeys.ServiceZoneTableTaxUse));
+                        stringBuilder.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td></tr>", Resource.GetString("ServiceZoneTableLowerBound"), Resource.GetString("ServiceZoneTableUpperBound"), Resource.GetString("ServiceZoneTablePriceType"), Resource.GetString("ServiceZoneTableWorkAsBalcony"), Resource.GetString("ServiceZoneTableAffectedByPromotions"), Resource.GetString("ServiceZoneTablePrintOnPreparationCenter"), Resource.GetString("ServiceZoneTableUseTipSuggestion"), Resource.GetString("ServiceZoneTableTaxUse"));
                         foreach (var tabelListDelivery in tableList)
                         {
-                            stringBuilder.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td></tr>", tabelListDelivery.LowerBound, tabelListDelivery.UpperBound, Resource.GetString(bfDocument.GetPriceTypeResourceID((ePriceType)tabelListDelivery.PriceType)), (tabelListDelivery.Type == (byte)WFTableType.WorkAsBalcony ? Resource.GetString(cResourceKeys.ServiceZoneTableWorkAsBalcony) : (tabelListDelivery.Type == (byte)WFTableType.Table ? Resource.GetString(cResourceKeys.ServiceZoneTableType) : Resource.GetString(cResourceKeys.TableTypeDelivery))), (tabelListDelivery.AffectedByPromotions ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (tabelListDelivery.PrintOnPreparationCenter ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (tabelListDelivery.UseTipSuggestion ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (tabelListDelivery.TaxUse == (byte)WFServiceZoneTableTaxUse.Internal ? Resource.GetString(cResourceKeys.TaxUseInternal) : Resource.GetString(cResourceKeys.TaxUseExternal)));
+                            stringBuilder.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td><td>{7}</td></tr>", tabelListDelivery.LowerBound, tabelListDelivery.UpperBound, Resource.GetString(bfDocument.GetPriceTypeResourceID((ePriceType)tabelListDelivery.PriceType)), (tabelListDelivery.Type == (byte)eTableType.Balcony ? Resource.GetString("ServiceZoneTableWorkAsBalcony") : (tabelListDelivery.Type == (byte)eTableType.Table ? Resource.GetString("ServiceZoneTableType") : Resource.GetString("TableTypeDelivery"))), (tabelListDelivery.AffectedByPromotions ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (tabelListDelivery.PrintOnPreparationCenter ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (tabelListDelivery.UseTipSuggestion ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (tabelListDelivery.TaxUse == (byte)eTaxUse.Internal ? Resource.GetString("TaxUseInternal") : Resource.GetString("TaxUseExternal")));
                         }
                         stringBuilder.Append("</table>");
                     }
@@ -895,64 +892,64 @@ namespace Web.MFiles
                             oldPMSinterface = CompanyDatabase.PMSInterfaces.Single(pms => pms.ID == serviceZone.PMSInterfaceID).Designation;
                         }
 
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePMSInterfaceID), oldPMSinterface, ddlPMSInterface.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePMSInterfaceID"), oldPMSinterface, ddlPMSInterface.SelectedItem.Text);
                     }
                     if (cbCanUseTableSplits.Checked != serviceZone.CanUseTableSplits)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneCanUseTableSplits), (serviceZone.CanUseTableSplits ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbCanUseTableSplits.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneCanUseTableSplits"), (serviceZone.CanUseTableSplits ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbCanUseTableSplits.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
                     if (cbLockTablesToUsersThatOpened.Checked != serviceZone.LockTablesToUsersThatOpened)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneLockTablesToUsersThatOpened), (serviceZone.LockTablesToUsersThatOpened ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbLockTablesToUsersThatOpened.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneLockTablesToUsersThatOpened"), (serviceZone.LockTablesToUsersThatOpened ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbLockTablesToUsersThatOpened.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
                     if (cbAlwaysAskForGuestCard.Checked != serviceZone.AlwaysAskForGuestCard)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneAlwaysAskForGuestCard), (serviceZone.AlwaysAskForGuestCard ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbAlwaysAskForGuestCard.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneAlwaysAskForGuestCard"), (serviceZone.AlwaysAskForGuestCard ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbAlwaysAskForGuestCard.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
                     if (Convert.ToByte(ddlRequestPax.SelectedValue) != serviceZone.RequestPax)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneRequestPax), Resource.GetString(cResourceKeys.ServiceZoneRequestPax + ((eRequestPax)serviceZone.RequestPax).ToString()), ddlRequestPax.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneRequestPax"), Resource.GetString("ServiceZoneRequestPax" + ((eRequestPax)serviceZone.RequestPax).ToString()), ddlRequestPax.SelectedItem.Text);
                     }
                     if (Convert.ToByte(ddlRequestBeeperNumber.SelectedValue) != serviceZone.RequestBeeperNumber)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneRequestBeeperNumber), Resource.GetString(cResourceKeys.ServiceZoneRequestBeeperNumber + ((eRequestBeeperNumber)serviceZone.RequestBeeperNumber).ToString()), ddlRequestBeeperNumber.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneRequestBeeperNumber"), Resource.GetString("ServiceZoneRequestBeeperNumber" + ((eRequestBeeperNumber)serviceZone.RequestBeeperNumber).ToString()), ddlRequestBeeperNumber.SelectedItem.Text);
                     }
                     if (Convert.ToByte(txtNumberOfSeats.Text) != serviceZone.NumberOfSeats)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneNumberOfSeats), serviceZone.NumberOfSeats, Convert.ToByte(txtNumberOfSeats.Text));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneNumberOfSeats"), serviceZone.NumberOfSeats, Convert.ToByte(txtNumberOfSeats.Text));
                     }
                     if (cbPrintRequestCancelTicket.Checked != serviceZone.PrintRequestCancelTicket)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePrintRequestCancelTicket), (serviceZone.PrintRequestCancelTicket ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbPrintRequestCancelTicket.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePrintRequestCancelTicket"), (serviceZone.PrintRequestCancelTicket ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbPrintRequestCancelTicket.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
                     if (cbPrintRequestTransferTicket.Checked != serviceZone.PrintRequestTransferTicket)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZonePrintRequestTransferTicket), (serviceZone.PrintRequestTransferTicket ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbPrintRequestTransferTicket.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZonePrintRequestTransferTicket"), (serviceZone.PrintRequestTransferTicket ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbPrintRequestTransferTicket.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
                     if (Convert.ToByte(ddlAfterRequestPrinting.SelectedValue) != serviceZone.AfterRequestPrinting)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneAfterRequestPrinting), Resource.GetString(cResourceKeys.ServiceZoneAfterRequestPrinting + ((eAfterRequestPrinting)serviceZone.AfterRequestPrinting).ToString()), ddlAfterRequestPrinting.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneAfterRequestPrinting"), Resource.GetString("ServiceZoneAfterRequestPrinting" + ((eAfterRequestPrinting)serviceZone.AfterRequestPrinting).ToString()), ddlAfterRequestPrinting.SelectedItem.Text);
                     }
                     if (cbEndOfDayWithOpenTables.Checked != serviceZone.EndOfDayWithOpenTables)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneEndOfDayWithOpenTables), (serviceZone.EndOfDayWithOpenTables ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbEndOfDayWithOpenTables.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneEndOfDayWithOpenTables"), (serviceZone.EndOfDayWithOpenTables ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbEndOfDayWithOpenTables.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
 
                     if (Convert.ToByte(ddlRequestPrintType.SelectedValue) != serviceZone.RequestPrintType)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneRequestPrintType), Resource.GetString(cResourceKeys.ServiceZoneRequestPrintType + ((eRequestPrintType)serviceZone.RequestPrintType).ToString()), ddlRequestPrintType.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneRequestPrintType"), Resource.GetString("ServiceZoneRequestPrintType" + ((eRequestPrintType)serviceZone.RequestPrintType).ToString()), ddlRequestPrintType.SelectedItem.Text);
                     }
                     if (Convert.ToByte(ddlBillAndDocumentsPrintType.SelectedValue) != serviceZone.BillAndDocumentsPrintType)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneBillAndDocumentsPrintType), Resource.GetString(cResourceKeys.ServiceZoneBillAndDocumentsPrintType + ((eBillAndDocumentsPrintType)serviceZone.BillAndDocumentsPrintType).ToString()), ddlBillAndDocumentsPrintType.SelectedItem.Text);
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneBillAndDocumentsPrintType"), Resource.GetString("ServiceZoneBillAndDocumentsPrintType" + ((eBillAndDocumentsPrintType)serviceZone.BillAndDocumentsPrintType).ToString()), ddlBillAndDocumentsPrintType.SelectedItem.Text);
                     }
                     if (ddlTransfersReportName.SelectedValue != serviceZone.TransfersReportName)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneTransfersReportName), HttpUtility.HtmlEncode(serviceZone.TransfersReportName), HttpUtility.HtmlEncode(ddlTransfersReportName.SelectedValue));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneTransfersReportName"), HttpUtility.HtmlEncode(serviceZone.TransfersReportName), HttpUtility.HtmlEncode(ddlTransfersReportName.SelectedValue));
                     }
                     if (cbShowLastEntityDeliveryOrder.Checked != serviceZone.POSShowLastEntityDeliveryOrder)
                     {
-                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString(cResourceKeys.ServiceZoneTabFoodAndBeverageDeliveryShowLastEntityOrder), (serviceZone.POSShowLastEntityDeliveryOrder ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)), (cbShowLastEntityDeliveryOrder.Checked ? Resource.GetString(cResourceKeys.TextYes) : Resource.GetString(cResourceKeys.TextNo)));
+                        stringBuilder.AppendFormat("{0}: {1} -> {2}<br />", Resource.GetString("ServiceZoneTabFoodAndBeverageDeliveryShowLastEntityOrder"), (serviceZone.POSShowLastEntityDeliveryOrder ? Resource.GetString("TextYes") : Resource.GetString("TextNo")), (cbShowLastEntityDeliveryOrder.Checked ? Resource.GetString("TextYes") : Resource.GetString("TextNo")));
                     }
 
                     // Article selection is kept in session keyed by article ID; OriginalID greater
@@ -987,14 +984,14 @@ namespace Web.MFiles
                             }
                         }
 
-                        stringBuilder.AppendFormat("{0}: <br /> {1} ", Resource.GetString(cResourceKeys.ServiceZoneNewUnselectedArticles), unselectedArticlesInfo);
-                        stringBuilder.AppendFormat("{0}: <br /> {1} ", Resource.GetString(cResourceKeys.ServiceZoneNewSelectedArticles), selectedArticlesInfo);
+                        stringBuilder.AppendFormat("{0}: <br /> {1} ", Resource.GetString("ServiceZoneNewUnselectedArticles"), unselectedArticlesInfo);
+                        stringBuilder.AppendFormat("{0}: <br /> {1} ", Resource.GetString("ServiceZoneNewSelectedArticles"), selectedArticlesInfo);
                     }
 
                     // An edit that changes nothing writes no audit entry.
                     if (stringBuilder.Length > 0)
                     {
-                        LogTools.Add(LogTools.eType.WorkingModeDeliveryChange, Resource.GetFormatedString(cResourceKeys.ServiceZoneChangeLog, serviceZone.Code), Resource.GetFormatedString(cResourceKeys.ServiceZoneChangeUserInfo, CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin) + "<br /><br />" + stringBuilder.ToString());
+                        LogTools.Add(LogTools.eType.WorkingModeDeliveryChange, Resource.GetFormatedString("ServiceZoneChangeLog", serviceZone.Code), Resource.GetFormatedString("ServiceZoneChangeUserInfo", CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin) + "<br /><br />" + stringBuilder.ToString());
                     }
                 }
 
@@ -1130,7 +1127,7 @@ namespace Web.MFiles
                 // A change of end-of-day mode moves the zone's working date to today; the same
                 // comparison later triggers the session restart, so both must use the same old
                 // value.
-                if (oldServiceZoneEndOfDayType != (WFNewEndOfDayType)serviceZone.EndOfDayType)
+                if (oldServiceZoneEndOfDayType != (eServiceZoneEndOfDayType)serviceZone.EndOfDayType)
                 {
                     serviceZone.WorkingDate = DateTime.Today;
                 }
@@ -1293,11 +1290,11 @@ namespace Web.MFiles
                                 ServiceZoneArticle serviceZoneArticle = null;
 
                                 // Vai buscar o artigo da zona de serviço à base de dados
-                                serviceZoneArticle = CompanyDatabase.ServiceZoneArticles.FirstOrDefault(sza => sza.ArticleID == article.ArticleID && sza.ServiceZoneID == serviceZone.ID && sza.Type == (byte)WFServiceZoneArticleType.Normal);
+                                serviceZoneArticle = CompanyDatabase.ServiceZoneArticles.FirstOrDefault(sza => sza.ArticleID == article.ArticleID && sza.ServiceZoneID == serviceZone.ID && sza.Type == (byte)ServiceZoneArticle.eType.ServiceZone);
                                 if (serviceZoneArticle == null)
                                 {
                                     // Associa o artigo à zona de serviço
-                                    CompanyDatabase.ServiceZoneArticles.InsertOnSubmit(new ServiceZoneArticle { ArticleID = article.ArticleID, ServiceZoneID = serviceZone.ID, Type = (byte)WFServiceZoneArticleType.Normal });
+                                    CompanyDatabase.ServiceZoneArticles.InsertOnSubmit(new ServiceZoneArticle { ArticleID = article.ArticleID, ServiceZoneID = serviceZone.ID, Type = (byte)ServiceZoneArticle.eType.ServiceZone });
                                     var changedArticle = CompanyDatabase.Articles.Single(a => a.ID == article.ArticleID);
                                     changedArticle.LastChangeDate = DateTime.Now;
                                     changedArticle.LastChangeUserAccountID = CurrentSession.UserAccount.ID;
@@ -1322,7 +1319,7 @@ namespace Web.MFiles
                 {
                     #region Copiar os artigos
 
-                    foreach (var serviceZoneArticle in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == (byte)WFServiceZoneArticleType.Normal && sza.ServiceZoneID == PageOperationID))
+                    foreach (var serviceZoneArticle in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == (byte)ServiceZoneArticle.eType.ServiceZone && sza.ServiceZoneID == PageOperationID))
                     {
                         // Associa o artigo à zona de serviço
                         CompanyDatabase.ServiceZoneArticles.InsertOnSubmit(new ServiceZoneArticle { ArticleID = serviceZoneArticle.ArticleID, ServiceZoneID = serviceZone.ID, PreparationCenterID = serviceZoneArticle.PreparationCenterID, CategoryID = serviceZoneArticle.CategoryID, Type = serviceZoneArticle.Type });
@@ -1345,7 +1342,7 @@ namespace Web.MFiles
                 // selection above handles only Normal rows.
                 if (PageOperation == ePageOperation.Clone)
                 {
-                    foreach (var serviceZoneArticle in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type != (byte)WFServiceZoneArticleType.Normal && sza.ServiceZoneID == PageOperationID))
+                    foreach (var serviceZoneArticle in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type != (byte)ServiceZoneArticle.eType.ServiceZone && sza.ServiceZoneID == PageOperationID))
                     {
                         CompanyDatabase.ServiceZoneArticles.InsertOnSubmit(new ServiceZoneArticle
                         {
@@ -1498,7 +1495,7 @@ namespace Web.MFiles
                 // Runs only after every SubmitChanges above, so the restart works on the zone,
                 // tables and articles as they now stand in the database, including the ID a clone
                 // just received.
-                if (oldServiceZoneEndOfDayType != (WFNewEndOfDayType)serviceZone.EndOfDayType)
+                if (oldServiceZoneEndOfDayType != (eServiceZoneEndOfDayType)serviceZone.EndOfDayType)
                 {
                     BFEndOfDay bfEndOfDay = new BFEndOfDay(
                         Resource,
@@ -1529,11 +1526,11 @@ namespace Web.MFiles
                         // RestartSessionsFromServiceZone.
                         if (bfEndOfDay.IsProcessingManual())
                         {
-                            menuOption = Resource.GetString(cResourceKeys.MenuUtilsEndOfDay);
+                            menuOption = Resource.GetString("MenuUtilsEndOfDay");
                         }
                         else
                         {
-                            menuOption = Resource.GetString(cResourceKeys.MenuUtilsEndOfMonth);
+                            menuOption = Resource.GetString("MenuUtilsEndOfMonth");
                         }
                         Window.ExecuteJavascript(String.Empty, String.Format("ASPxMenu1.GetItemByName('{0}').SetText('{1}');", mb.PageOptionID, menuOption));
                         // Refrescar a informação da sessão no ambiente de trabalho
@@ -1572,7 +1569,7 @@ namespace Web.MFiles
                     LogTools.Add(LogTools.eType.Error, exception.Message, Global.GetFormatedException(exception, Request));
                 }
 
-                wucMessagePanel1.ShowMessage(Resource.GetString(cResourceKeys.MessageTitleAttention), errorMessage, false);
+                wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), errorMessage, false);
             }
         }
 

@@ -1,11 +1,8 @@
-using DevExpress.Web.Data;
-using DevExpress.Web.ASPxGridView;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Peltetor.EJournal;
 using DorneTia;
 using Web.WebUserControls;
 using System.Web.UI.HtmlControls;

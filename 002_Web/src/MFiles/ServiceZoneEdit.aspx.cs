@@ -7,24 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Web.BusinessFunctions;
-using PeltetorModel2;
-using PeltetorModel2.ArticlesClasses;
-using PeltetorModel2.CustomerGroupClasses;
-using PeltetorModel2.DocumentClasses;
-using PeltetorModel2.DocumentTypeClasses;
-using PeltetorModel2.ExportClasses;
-using PeltetorModel2.FrontOfficeTerminal;
-using PeltetorModel2.GeneralConfigurationClasses;
-using PeltetorModel2.GeneralClasses;
-using PeltetorModel2.MSSQLDataBaseClasses;
-using PeltetorModel2.MSSQLDataBaseClasses.TerminalParameters;
-using PeltetorModel2.PMSClasses;
-using PeltetorModel2.Reports.StaticReportDocuments;
-using PeltetorModel2.StaticStrings;
-using PeltetorModel2.StockClasses;
-using PeltetorModel2.TerminalParameters;
-using PeltetorModel2.UsersClasses;
-using PeltetorModel2.WorkingModes;
 
 namespace Web.MFiles
 {

@@ -12,9 +12,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Web;
 using System.Web.Script.Serialization;
-using DevExpress.Web.ASPxGridView;
 using Web.WebUserControls;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

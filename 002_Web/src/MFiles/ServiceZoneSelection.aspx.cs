@@ -5,6 +5,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DorneTia;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

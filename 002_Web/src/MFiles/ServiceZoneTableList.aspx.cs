@@ -1,4 +1,3 @@
-using Globals;
 using static Web.ResourceTools;
 using System;
 using System.Collections.Generic;
@@ -10,6 +9,7 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

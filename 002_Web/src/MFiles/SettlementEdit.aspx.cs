@@ -94,7 +94,7 @@ namespace Web.MFiles
             // Rebuilt on every request, because ValidateDocumentType and ValidateBaseDocumentType
             // apply this same string as a query filter on postbacks.
             wucHLDocumentTypeCode.CustomQuery = string.Format("(EntityType=={0} || EntityType=={1}) && (TransactionType=={2} || TransactionType=={3}){4}",
-            (byte)DorneTia.EntityType.Customer, (byte)DorneTia.EntityType.Supplier, (byte)DorneTia.DocumentTypeTransactionType.Receipt, (byte)DorneTia.DocumentTypeTransactionType.Service, SQLExpressionAux);
+            (byte)eEntityType.Customer, (byte)eEntityType.Supplier, (byte)eTransactionType.Receipt, (byte)eTransactionType.Service, SQLExpressionAux);
 
             // The base document type must pass the same filter as the settlement document type.
             wucHLBaseDocumentType.CustomQuery = wucHLDocumentTypeCode.CustomQuery;
@@ -234,7 +234,7 @@ namespace Web.MFiles
                 string baseDocumentNumber = bfDoc.GetCorrectDocumentNumberForDatabaseQuery(CurrentSession.CompanyCertificationCountry, BaseDocumentSerial, txtBaseDocumentNumber.Text);
                 // A null BaseDocumentYear (year row hidden) matches any year. SingleOrDefault
                 // throws if more than one header matches.
-                baseDocumentHeader = CompanyDatabase.DocumentHeaders.Where(dh => dh.EntityType == (byte)EntityType.Customer && dh.DocumentTypeID == BaseDocumentType.ID && dh.DocumentSerialID == BaseDocumentSerial.ID && (BaseDocumentYear == null || dh.DocumentYear == BaseDocumentYear) && dh.DocumentNumber == baseDocumentNumber).SingleOrDefault();
+                baseDocumentHeader = CompanyDatabase.DocumentHeaders.Where(dh => dh.EntityType == (byte)eEntityType.Customer && dh.DocumentTypeID == BaseDocumentType.ID && dh.DocumentSerialID == BaseDocumentSerial.ID && (BaseDocumentYear == null || dh.DocumentYear == BaseDocumentYear) && dh.DocumentNumber == baseDocumentNumber).SingleOrDefault();
             }
 
             // Details are shown only for a found, non-Manual document. Otherwise the rows are

@@ -23,7 +23,7 @@ namespace Web.MFiles
         protected RequiredFieldValidator rfvEntity;
         protected RangeValidator rvEntity;
         protected Label lblEntityName;
-        protected Image imgEntityIcon;
+        protected System.Web.UI.WebControls.Image imgEntityIcon;
         protected HtmlTableRow TREntityAddress;
         protected Label lblEntityAddress;
         protected DropDownList ddlEntityAddress;

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DorneTia;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {
@@ -33,6 +34,45 @@ namespace Web.MFiles
                 return (Dictionary<int, Web.MFiles.SettlementEdit.cSettlementEntity>.ValueCollection)
                     this.SettlementEntities.List.Values;
             }
+        }
+
+        /// <summary>
+        /// Takes the entity collection that the settlement's edit page keeps in session. The first
+        /// time it is built from the stored entities of the settlement and kept in session, so the
+        /// changes made here are saved with the settlement; for a clone the source's entities are
+        /// added as new ones.
+        /// </summary>
+        private void LoadSettlementEntities()
+        {
+            if (Session[SettlementEdit.SESSION_NAME_ENTITIES] != null)
+            {
+                this.SettlementEntities = (SettlementEdit.cSettlementEntities)Session[SettlementEdit.SESSION_NAME_ENTITIES];
+                return;
+            }
+
+            this.SettlementEntities = new SettlementEdit.cSettlementEntities();
+            if (PageOperationID.HasValue)
+            {
+                string generalAddressText = Resource.GetString("SettlementEntityAddressGeneralContact");
+                foreach (SettlementEntity settlementEntity in CompanyDatabase.SettlementEntities.Where(se => se.SettlementID == PageOperationID.Value).ToList())
+                {
+                    EntityAddress unloadAddress = settlementEntity.EntityUnloadAddressID.HasValue ? CompanyDatabase.EntityAddresses.SingleOrDefault(ea => ea.ID == settlementEntity.EntityUnloadAddressID.Value) : null;
+                    string nameOnList = Web.BusinessFunctions.BFSettlement.GetFormattedDesignation(settlementEntity.Entity.Name, settlementEntity.EntityAddress, unloadAddress, generalAddressText);
+
+                    if (PageOperation == ePageOperation.Clone)
+                    {
+                        this.SettlementEntities.Add(settlementEntity.EntityID, settlementEntity.Entity.Code, settlementEntity.Entity.Name, settlementEntity.DateBegin, settlementEntity.DateEnd, settlementEntity.DateNext,
+                            settlementEntity.EntityAddressID, settlementEntity.EntityUnloadAddressID, nameOnList);
+                    }
+                    else
+                    {
+                        this.SettlementEntities.Add(settlementEntity.ID, settlementEntity.EntityID, settlementEntity.Entity.Code, settlementEntity.Entity.Name, settlementEntity.DateBegin, settlementEntity.DateEnd, settlementEntity.DateNext,
+                            settlementEntity.EntityAddressID, settlementEntity.EntityUnloadAddressID, nameOnList);
+                    }
+                }
+            }
+
+            Session[SettlementEdit.SESSION_NAME_ENTITIES] = this.SettlementEntities;
         }
 
         protected override void OnInit(EventArgs e)

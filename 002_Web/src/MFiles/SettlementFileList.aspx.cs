@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using DorneTia;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using static Web.LogTools;
 
 namespace Web.MFiles

@@ -11,6 +11,7 @@ using System.Data.SqlClient;
 using DorneTia;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 #endregion
 
 namespace Web.MFiles

@@ -62,6 +62,46 @@ namespace Web.MFiles
             }
         }
 
+        /// <summary>
+        /// Loads the state and its document type list. While the window is open the list lives in
+        /// session, so the checkbox states survive postbacks and the state's edit page saves them.
+        /// The first load lists the active document types, each marked when it is linked to the
+        /// state; for a clone the links of the source state are marked but have no original ID.
+        /// </summary>
+        private void LoadStateDocumentTypes()
+        {
+            if (State == null && PageOperationID.HasValue)
+            {
+                State = CompanyDatabase.States.SingleOrDefault(s => s.ID == PageOperationID.Value);
+            }
+
+            if (Session[SESSION_NAME_STATE_DOCUMENT_TYPES] != null)
+            {
+                ListStateDocumentTypes = (List<cStateDocumentType>)Session[SESSION_NAME_STATE_DOCUMENT_TYPES];
+                return;
+            }
+
+            Dictionary<int, int> links = PageOperationID.HasValue
+                ? CompanyDatabase.DocumentTypeStates.Where(dts => dts.StateID == PageOperationID.Value).ToDictionary(dts => dts.DocumentTypeID, dts => dts.ID)
+                : new Dictionary<int, int>();
+
+            ListStateDocumentTypes = new List<cStateDocumentType>();
+            foreach (DorneTia.DocumentType documentType in CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive).OrderBy(dt => dt.Designation))
+            {
+                bool linked = links.ContainsKey(documentType.ID);
+                ListStateDocumentTypes.Add(new cStateDocumentType(documentType.ID, linked)
+                {
+                    OriginalID = (linked && PageOperation != ePageOperation.Clone) ? links[documentType.ID] : (int?)null,
+                    DocumentTypeID = documentType.ID,
+                    DocumentTypeCode = documentType.Code,
+                    DocumentTypeDesignation = documentType.Designation,
+                    DocumentTypeEntityType = documentType.EntityType
+                });
+            }
+
+            Session[SESSION_NAME_STATE_DOCUMENT_TYPES] = ListStateDocumentTypes;
+        }
+
         protected override void OnInit(EventArgs e)
         {
             wucFileList1.OnCommand += wucFileList1_ControlCommand;
@@ -86,9 +126,9 @@ namespace Web.MFiles
                 cListField MarkListField = new cListField() { HeaderText = "", DataField = "Mark", Sortable = false, Visible = true, CellDrawEvent = false, FieldType = typeof(int), Bounded = false, InFilter = false, HAlign = HorizontalAlign.Center, Width = new Unit(20, UnitType.Pixel), HasCustomContent = true };
                 cListField DocumentTypeEntityTypeListField = new cListField() { DataField = "DocumentTypeEntityType", HeaderText = Resource.GetString("DocumentTypeEntityType"), Sortable = false, FieldType = typeof(int), InFilter = true, HAlign = HorizontalAlign.Center, Width = new Unit(100, UnitType.Pixel), Visible = true };
                 DocumentTypeEntityTypeListField.EnumItems = new ListItemCollection();
-                DocumentTypeEntityTypeListField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeCustomer"), ((byte)Database.eEntityType.Customer).ToString()));
-                DocumentTypeEntityTypeListField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeSupplier"), ((byte)Database.eEntityType.Supplier).ToString()));
-                DocumentTypeEntityTypeListField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeOther"), ((byte)Database.eEntityType.Other).ToString()));
+                DocumentTypeEntityTypeListField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeCustomer"), ((byte)eEntityType.Customer).ToString()));
+                DocumentTypeEntityTypeListField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeSupplier"), ((byte)eEntityType.Supplier).ToString()));
+                DocumentTypeEntityTypeListField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeOther"), ((byte)eEntityType.Other).ToString()));
 
                 wucFileList1.AddField(new cListField() { DataField = "ID", Visible = false, FieldType = typeof(int) });
                 wucFileList1.AddField(MarkListField);

@@ -10,6 +10,7 @@ using System.Data.Linq;
 using DorneTia;
 using Web;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 
 namespace Web.MFiles

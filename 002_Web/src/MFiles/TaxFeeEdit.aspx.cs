@@ -8,6 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Linq;
 using DorneTia;
 using Web.BusinessFunctions;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {
@@ -813,6 +814,28 @@ namespace Web.MFiles
             {
                 ConfirmForm();
             }
+        }
+
+        /// <summary>
+        /// Walks the taxes on fee of SelectedTaxFeeID depth-first and returns true if TaxFeeID is
+        /// the selected tax itself or appears anywhere below it, so choosing it would make a tax
+        /// apply on itself.
+        /// </summary>
+        private bool IsTaxIDInTaxOnTax(int TaxFeeID, int SelectedTaxFeeID)
+        {
+            if (SelectedTaxFeeID == TaxFeeID)
+            {
+                return true;
+            }
+
+            foreach (int taxOnFeeTaxFeeID in CompanyDatabase.TaxesOnFees.Where(tof => tof.TaxFeeID == SelectedTaxFeeID).Select(tof => tof.TaxFeeRate.TaxFeeID).ToList())
+            {
+                if (IsTaxIDInTaxOnTax(TaxFeeID, taxOnFeeTaxFeeID))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private void ConfirmForm()

@@ -1,12 +1,11 @@
 using System;
 using System.Linq;
 using System.Web.UI.WebControls;
-using LinkRmsWinmax4;
 using DorneTia;
-using Resources;
 using System.Data.SqlClient;
 using System.Data.Linq;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

@@ -52,9 +52,9 @@ namespace Web.MFiles
                 };
 
                 entityTypeField.EnumItems = new ListItemCollection();
-                entityTypeField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeCustomer"), ((byte)DorneTia.EntityType.Customer).ToString()));
-                entityTypeField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeSupplier"), ((byte)DorneTia.EntityType.Supplier).ToString()));
-                entityTypeField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeOther"), ((byte)DorneTia.EntityType.Other).ToString()));
+                entityTypeField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeCustomer"), ((byte)eEntityType.Customer).ToString()));
+                entityTypeField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeSupplier"), ((byte)eEntityType.Supplier).ToString()));
+                entityTypeField.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeOther"), ((byte)eEntityType.Other).ToString()));
 
                 wucFileList1.AddField(new cListField() { DataField = "ID", Visible = false, FieldType = typeof(int) });
 

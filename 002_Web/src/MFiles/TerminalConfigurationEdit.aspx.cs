@@ -7,7 +7,6 @@ using System.Threading;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using DevExpress.Data;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
@@ -279,8 +278,8 @@ namespace Web.MFiles
                     this.ddlVisualInterface.Items.Add(new ListItem(VisualInterface.Designation, VisualInterface.ID.ToString()));
                 }
 
-                this.ddlEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("TerminalConfigurationEndOfDayTypeAutomatic"), ((int)cGeneralConfigurations.eEndOfDayType.Automatic).ToString()));
-                this.ddlEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("TerminalConfigurationEndOfDayTypeManual"), ((int)cGeneralConfigurations.eEndOfDayType.Manual).ToString()));
+                this.ddlEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("TerminalConfigurationEndOfDayTypeAutomatic"), ((int)eGeneralConfigurationEndOfDayType.Automatic).ToString()));
+                this.ddlEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("TerminalConfigurationEndOfDayTypeManual"), ((int)eGeneralConfigurationEndOfDayType.ManualGeneral).ToString()));
 
                 // Local connections are offered only outside SaaS. In SaaS only remote types can
                 // be chosen.
@@ -309,10 +308,10 @@ namespace Web.MFiles
                 }
                 this.ddlScaleConnectionType.Items.Add(new ListItem(this.Resource.GetString("PeripheralConnectionTypeRemote"), ((byte)ePeripheralConnectionType.Remote).ToString()));
 
-                this.ddlPrinterLabelsBarCodeType.Items.Add(new ListItem(this.Resource.GetString("PrinterLabelsBarCodeDefault"), ((byte)cGeneralConfigurations.ePrinterLabelsBarCodeType.Default).ToString()));
-                this.ddlPrinterLabelsBarCodeType.Items.Add(new ListItem(this.Resource.GetString("PrinterLabelsBarCodeCode39"), ((byte)cGeneralConfigurations.ePrinterLabelsBarCodeType.Code39).ToString()));
-                this.ddlPrinterLabelsBarCodeType.Items.Add(new ListItem(this.Resource.GetString("PrinterLabelsBarCodeEAN13"), ((byte)cGeneralConfigurations.ePrinterLabelsBarCodeType.EAN13).ToString()));
-                this.ddlPrinterLabelsBarCodeType.Items.Add(new ListItem(this.Resource.GetString("PrinterLabelsBarCodeEAN8"), ((byte)cGeneralConfigurations.ePrinterLabelsBarCodeType.EAN8).ToString()));
+                this.ddlPrinterLabelsBarCodeType.Items.Add(new ListItem(this.Resource.GetString("PrinterLabelsBarCodeDefault"), ((byte)eLabelsBarCodeType.Default).ToString()));
+                this.ddlPrinterLabelsBarCodeType.Items.Add(new ListItem(this.Resource.GetString("PrinterLabelsBarCodeCode39"), ((byte)eLabelsBarCodeType.Code39).ToString()));
+                this.ddlPrinterLabelsBarCodeType.Items.Add(new ListItem(this.Resource.GetString("PrinterLabelsBarCodeEAN13"), ((byte)eLabelsBarCodeType.EAN13).ToString()));
+                this.ddlPrinterLabelsBarCodeType.Items.Add(new ListItem(this.Resource.GetString("PrinterLabelsBarCodeEAN8"), ((byte)eLabelsBarCodeType.EAN8).ToString()));
 
                 this.ddlPrinterPOSProcessedBy.Items.Add(new ListItem(this.Resource.GetString("PeripheralProcessedByServer"), ((byte)ePeripheralProcessedBy.Server).ToString()));
                 this.ddlPrinterPOSProcessedBy.Items.Add(new ListItem(this.Resource.GetString("PeripheralProcessedByClient"), ((byte)ePeripheralProcessedBy.Client).ToString()));
@@ -322,9 +321,9 @@ namespace Web.MFiles
 
                 this.ddlCashPaymentManagementSystemConnectionType.Items.Add(new ListItem(this.Resource.GetString("PeripheralConnectionTypeRemoteTCPIP"), ((byte)ePeripheralConnectionType.RemoteTCPIP).ToString()));
 
-                this.ddlCashPaymentManagementSystemEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemEndOfDayTypeWithdrawAll"), ((byte)cGeneralConfigurations.eCashPaymentManagementSystemEndOfDayType.WithdrawAll).ToString()));
-                this.ddlCashPaymentManagementSystemEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemEndOfDayTypeKeepAll"), ((byte)cGeneralConfigurations.eCashPaymentManagementSystemEndOfDayType.KeepAll).ToString()));
-                this.ddlCashPaymentManagementSystemEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemEndOfDayTypeWithdrawAllButKeepFundValue"), ((byte)cGeneralConfigurations.eCashPaymentManagementSystemEndOfDayType.WithdrawAllButKeepFundValue).ToString()));
+                this.ddlCashPaymentManagementSystemEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemEndOfDayTypeWithdrawAll"), ((byte)eCashPaymentManagementSystemEndOfDayType.WithdrawAll).ToString()));
+                this.ddlCashPaymentManagementSystemEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemEndOfDayTypeKeepAll"), ((byte)eCashPaymentManagementSystemEndOfDayType.KeepAll).ToString()));
+                this.ddlCashPaymentManagementSystemEndOfDayType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemEndOfDayTypeWithdrawAllButKeepFundValue"), ((byte)eCashPaymentManagementSystemEndOfDayType.WithdrawAllButKeepFundValue).ToString()));
 
                 this.ddlCardPaymentTerminalConnectionType.Items.Add(new ListItem(this.Resource.GetString("PeripheralConnectionTypeRemoteTCPIP"), ((byte)ePeripheralConnectionType.RemoteTCPIP).ToString()));
 
@@ -345,10 +344,10 @@ namespace Web.MFiles
                     wucButtonCancel.Text = Resource.GetString("Exit");
                 }
 
-                // The per-terminal day-closing choice appears only when the general setting
-                // separates end of day by origin. Otherwise the stored value is still saved, but
+                // The per-terminal day-closing choice appears only when the general setting leaves
+                // the end of day to each terminal. Otherwise the stored value is still saved, but
                 // it cannot be changed here.
-                this.TREndOfDayType.Visible = (this.generalConfiguration.EndOfDayType == (byte)cGeneralConfigurations.eEndOfDayType.EndOfDaySeparateByOrigin);
+                this.TREndOfDayType.Visible = (this.generalConfiguration.EndOfDayType == (byte)eGeneralConfigurationEndOfDayType.DefinedByTerminal);
 
                 HtmlImage AjaxProgress = (HtmlImage)this.UpdateProgress1.FindControl("AjaxProgress");
                 if (AjaxProgress != null)

@@ -1,7 +1,4 @@
-using Peltetor4BusinessFunctions;
-using Peltetor4BusinessFunctionsConfiguration;
 using DorneTia;
-using Peltetor4GlobalBasic;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -121,9 +118,9 @@ namespace Web.MFiles
                     //Check if email is filled, and if no SMTP has been configured.
                     if (!string.IsNullOrEmpty(txtTAComercialEmailToReportWarnings.Text) && string.IsNullOrEmpty(generalConfiguration.EmailSMTPServer))
                     {
-                        // Only Error or Critical warning types ask the user when an email is set
+                        // Only warning types that use the notification system ask the user when an email is set
                         // but no SMTP server exists. Any other type saves without asking.
-                        if (generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (int)generalConfigurationDataView.Messages.eType.Error || generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (int)generalConfigurationDataView.Messages.eType.Critical)
+                        if (generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (int)eWarningType.NotificationSystem || generalConfiguration.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (int)eWarningType.MessageBoxAndNotificationSystem)
                         {
                             MessageBox.Show(this,"TributaryAuthorityConfigurationMissingSMTPServerWarning", "|MessageTitleAttention", Resource.GetString("TributaryAuthorityConfigurationMissingSMTPServerWarning"), "", 
                                 MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction>() { 

@@ -108,7 +108,7 @@ namespace Web.MFiles
 
                 //EDI Code
                 imgEDICode.ImageUrl = this.CurrentSession.Style.ImagesPath + "url.png";
-                TREDICode.Visible = Web.EDI.Communication.IsAvailable(this.CurrentSession.ApplicationInfo, this.CompanyDatabase, DorneTia.eEntityElectronicDocumentsType.EDI);
+                TREDICode.Visible = Web.EDI.Communication.IsAvailable(this.CurrentSession.ApplicationInfo, this.CompanyDatabase, eEntityElectronicDocumentsType.EDI);
 
                 //Bind data the form
                 BindForm();

@@ -3,15 +3,13 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
-using Web.SYVIRIO.StoreSelection;
 using Web.WebUserControls;
+using Web.SYVIRIO;
 using static Web.LogTools;
 using static Web.WebUIBaseDefinitions;
 using static Web.Global;
 using static Web.MessageBox;
 using static Web.ResourceTools;
-using static Web.StdAppBarMessages;
-using static Web.Window;
 
 namespace Web.MFiles
 {
@@ -73,7 +71,7 @@ namespace Web.MFiles
                 wucButtonAnonymise.InitButton("Anonymise", "", 1, wucButton.eState.Enable);
                 wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
                 wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.OnClick = GetCloseScript();
+                wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 if (!PageOptionAccess.CanEdit)
                 {
@@ -120,7 +118,7 @@ namespace Web.MFiles
             // is now typed in.
             UpdateDesignationsFromCode();
 
-            OverrideFormKeyEscape(GetCloseScript());
+            OverrideFormKeyEscape(Window.GetCloseScript());
         }
 
         private void UpdateDesignationsFromCode()
@@ -304,7 +302,7 @@ namespace Web.MFiles
                 case "Stores":
                     {
                         string _storeWindowsTitle = string.Format(Resource.GetString("UserAccountStoresEdit"), txtUserName.Text);
-                        Open("UserAccountStores", _storeWindowsTitle, string.Format("{0}StoreSelection.aspx?{1}", CurrentSession.Path.HTTP.SYVIRIO, GetPageOperationURLParameters("&")),
+                        Window.Open("UserAccountStores", _storeWindowsTitle, string.Format("{0}StoreSelection.aspx?{1}", CurrentSession.Path.HTTP.SYVIRIO, GetPageOperationURLParameters("&")),
                                     500, 430, cWindow.DefaultPropertiesModal |
                                                 cWindow.eWindowProperties.Draggable);
                     }
@@ -339,7 +337,7 @@ namespace Web.MFiles
             // can be traced later.
             this.LogTools.Add(eType.Warning, Resource.GetFormatedString("UserAccountAnonymisedSubject", userAccount.UserLogin), Resource.GetFormatedString("UserAccountAnonymisedBody", userAccount.UserLogin, CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin));
 
-            Refresh();
+            Window.Refresh();
         }
 
         private void ConfirmForm()
@@ -527,7 +525,7 @@ namespace Web.MFiles
 
                 new BFCompany(this, Database).UpdateBackgroundWork(CurrentSession.Company.ID, CompanyDatabase);
 
-                ReloadParentListAndCloseCurrentWindow();
+                Window.ReloadParentListAndCloseCurrentWindow();
             }
             catch (Exception e)
             {

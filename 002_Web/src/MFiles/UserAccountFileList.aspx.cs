@@ -12,6 +12,7 @@ namespace Web.MFiles
     using System.Web.UI.WebControls;
     using DorneTia;
     using Web.WebUserControls;
+    using Unit = System.Web.UI.WebControls.Unit;
 
     #endregion
 

@@ -4,6 +4,7 @@ using System.Web.UI.WebControls;
 using System.Linq;
 
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {
@@ -54,8 +55,8 @@ namespace Web.MFiles
 				// Construir a coluna do "Tipo" da lista de utilizadores
 				var typeListField = new Web.WebUserControls.cListField { DataField = "Type", HeaderText = Resource.GetString("UserGroupType"), Sortable = false, FieldType = typeof(int), InFilter = true, HAlign = HorizontalAlign.Center, Width = new Unit(140, UnitType.Pixel) };
 				var typeItems = new ListItemCollection();
-				typeItems.Add(new ListItem(Resource.GetString("UserGroupTypeStandard"), ((byte)UserGroupType.Standard).ToString()));
-				typeItems.Add(new ListItem(Resource.GetString("UserGroupTypeWebServices"), ((byte)UserGroupType.WebServices).ToString()));
+				typeItems.Add(new ListItem(Resource.GetString("UserGroupTypeStandard"), ((byte)eUserGroupType.Standard).ToString()));
+				typeItems.Add(new ListItem(Resource.GetString("UserGroupTypeWebServices"), ((byte)eUserGroupType.WebServices).ToString()));
 				typeListField.EnumItems = typeItems;
 
 				wucFileList1.AddField(new Web.WebUserControls.cListField { DataField = "ID", Visible = false, FieldType = typeof(int) });

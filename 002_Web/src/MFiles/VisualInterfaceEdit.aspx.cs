@@ -4,7 +4,6 @@ using System.Web;
 using DorneTia;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using NoUserDatabase;
 using Web.WebUserControls;
 
 namespace Web.MFiles

@@ -8,6 +8,7 @@ using System.Data;
 using Web.WebUserControls;
 using DorneTia;
 using System.Data.Linq;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

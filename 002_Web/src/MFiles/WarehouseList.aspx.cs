@@ -6,7 +6,7 @@ using Web.WebUserControls;
 using System.Data.SqlClient;
 using DorneTia;
 using System.Data.Linq;
-using Winmax4.Base.BusinessLogic;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MFiles
 {

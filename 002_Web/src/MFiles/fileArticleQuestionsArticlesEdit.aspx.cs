@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Collections.Generic;
-using ArticleQuestions;
 using Web.WebUserControls;
 using DorneTia;
 

@@ -1,7 +1,6 @@
 using System;
 using DorneTia;
 using System.Data.Linq;
-using Resources;
 using System.Drawing.Imaging;
 using Web.BusinessFunctions;
 using System.Net.Http;

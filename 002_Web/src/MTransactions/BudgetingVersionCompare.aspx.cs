@@ -13,6 +13,7 @@ using DevExpress.Web;
 using System.Data.SqlClient;
 using System.Security.Cryptography.X509Certificates;
 using MessageBox = Web.MessageBox;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
@@ -197,7 +198,7 @@ namespace Web.MTransactions
 
                 // Article return is allowed only for valid documents whose billing account is an
                 // entity and whose current-account transaction type is "D".
-                if (DocumentHeader.EntityType != (int)BFBillingAccount.eBillingAccountType.Entity || DocumentHeader.CurrentAccountTransactionType != "D" || !isValid)
+                if (DocumentHeader.EntityType != (int)eEntityType.Supplier || DocumentHeader.CurrentAccountTransactionType != "D" || !isValid)
                 {
                     listMenuDisabledOptions.Add(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, "TransactionsArticleReturn"));
                 }
@@ -324,7 +325,7 @@ namespace Web.MTransactions
             ddlDocumentType.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && !IsDocumentSaved() && !hasDetails && !IsInsertingDetail());
             // The document number can be typed only for entity billing accounts, and not while a
             // line is being edited or inserted.
-            txtDocumentNumber.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.EntityType == (int)BFBillingAccount.eBillingAccountType.Entity && !IsEditingDetail() && !IsInsertingDetail());
+            txtDocumentNumber.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.EntityType == (int)eEntityType.Supplier && !IsEditingDetail() && !IsInsertingDetail());
 
             // The previous and next arrows browse closed documents only, and only when the page
             // was opened in Edit mode.
@@ -346,8 +347,8 @@ namespace Web.MTransactions
 
             // Price type is always shown on proformas. Otherwise it is shown only for open
             // documents whose billing account is not an entity.
-            TRPriceType.Visible = (DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.Proforma || (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.EntityType != (int)BFBillingAccount.eBillingAccountType.Entity));
-            ddlPriceType.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed) && (DocumentHeader.EntityType != (int)BFBillingAccount.eBillingAccountType.Entity) && hasChangePriceTypeAccess;
+            TRPriceType.Visible = (DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.Proforma || (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.EntityType != (int)eEntityType.Supplier));
+            ddlPriceType.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed) && (DocumentHeader.EntityType != (int)eEntityType.Supplier) && hasChangePriceTypeAccess;
 
             bool showDiscountInformation = true;
             // A non-zero retention percentage always shows the retention row. At zero, the row is
@@ -523,7 +524,7 @@ namespace Web.MTransactions
             // countries it needs a precautionary document, an entity billing account, or
             // electronic sending turned on with a taxpayer ID that differs from the country
             // default.
-            wucButtonCloseWithoutPrinting.Visible = ((!CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) || DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.PrecautionaryDocument || DocumentHeader.EntityType == (int)BFBillingAccount.eBillingAccountType.Entity || (generalConfiguration.TAComercialSendDocuments && !string.IsNullOrEmpty(DocumentHeader.EntityTaxPayerID) && DocumentHeader.EntityTaxPayerID != CertificationTools.GetDefaultTaxPayerID(CurrentSession.CompanyCertificationCountry))) && ExtraInformation.Editable == eDocumentIsEditableResult.Yes && isValid && IsMenuOptionAvailable(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, "DocumentCloseWithoutPrinting")));
+            wucButtonCloseWithoutPrinting.Visible = ((!CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) || DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.PrecautionaryDocument || DocumentHeader.EntityType == (int)eEntityType.Supplier || (generalConfiguration.TAComercialSendDocuments && !string.IsNullOrEmpty(DocumentHeader.EntityTaxPayerID) && DocumentHeader.EntityTaxPayerID != CertificationTools.GetDefaultTaxPayerID(CurrentSession.CompanyCertificationCountry))) && ExtraInformation.Editable == eDocumentIsEditableResult.Yes && isValid && IsMenuOptionAvailable(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, "DocumentCloseWithoutPrinting")));
             wucButtonClose.Visible = (ExtraInformation.Editable == eDocumentIsEditableResult.Yes && isValid && IsMenuOptionAvailable(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, SESSION_NAME_DOCUMENT_CLOSE)));
             wucButtonPrintDocument.Visible = (ExtraInformation.Editable == eDocumentIsEditableResult.NoIsClosed && isValid);
 

@@ -17,6 +17,7 @@ using DorneTia;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using static Web.LogTools;
+using Web.WebUserControls;
 
 #endregion
 
@@ -569,18 +570,18 @@ namespace Web.MTransactions
         case eDocumentIssueType.CustomerStandard:
           // Customer documents list clients, entities of both kinds, and other entities in the
           // entity lookup.
-          wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1} || EntityType={2})", (byte)eEntityType.Client, (byte)eEntityType.Both, (byte)eEntityType.Other);
+          wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1} || EntityType={2})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier, (byte)eEntityType.Other);
           break;
         case eDocumentIssueType.CustomerOrder:
-          wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1} || EntityType={2})", (byte)eEntityType.Client, (byte)eEntityType.Both, (byte)eEntityType.Other);
+          wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1} || EntityType={2})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier, (byte)eEntityType.Other);
           break;
         case eDocumentIssueType.SupplierStandard:
-          wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Provider, (byte)eEntityType.Both);
+          wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier);
           // Supplier documents hide composition articles from the article lookup.
           wucHLArticleCode.CustomQuery = string.Format("ArticleType!={0}", (byte)eArticleType.Composition);
           break;
         case eDocumentIssueType.SupplierOrder:
-          wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Provider, (byte)eEntityType.Both);
+          wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier);
           wucHLArticleCode.CustomQuery = string.Format("ArticleType!={0}", (byte)eArticleType.Composition);
           break;
         case eDocumentIssueType.Fabrication:

@@ -8,6 +8,7 @@ using System.Threading;
 using Newtonsoft.Json;
 using System.Xml.Serialization;
 using System.IO;
+using Web.WebUserControls;
 
 namespace Web.MTransactions
 {
@@ -65,7 +66,7 @@ namespace Web.MTransactions
                 #region "Atualizar stock de componentes"
                 // In a transfer, the available stock of the source warehouse is refreshed on the
                 // new line.
-                if (DocumentHeader.TransactionType == (int)StockTransactionType.Transfer)
+                if (DocumentHeader.TransactionType == (int)eTransactionType.Transfer)
                 {
                     // DocumentHeader já se encontra atualizado em InsertDocumentDetail
                     BFDocument.UpdateCurrentAvailableStockInDocumentDetail(DocumentHeader.SourceWarehouseID, newDocumentDetail, false);

@@ -12,6 +12,7 @@ using Web.BusinessFunctions;
 
 
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.MTransactions
 {

@@ -19,6 +19,7 @@ using Web;
 using Web.BusinessFunctions;
 using Web.EDI;
 using ZXing;
+using Web.WebUserControls;
 
 namespace Web.MTransactions
 {

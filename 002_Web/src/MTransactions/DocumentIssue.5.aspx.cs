@@ -14,56 +14,14 @@ using static Web.BusinessFunctions.BFArticle;
 using static Web.BusinessFunctions.BFCompany;
 using static Web.BusinessFunctions.BFDocument;
 using static Web.BusinessFunctions.BFImportExport;
-using static Web.BusinessFunctions.BFMassMail;
 using static Web.BusinessFunctions.BFTax;
-using static Web.Financial.FDocument;
-using static Web.Financial.FWMCS;
-using static Web.Financial.FWMCSNew;
-using static Web.LogTools.Transactions;
 using Array = System.Array;
-using cDocumentParts = Web.cExistenceTools.cDocumentParts;
-using static DorneTia.Employee;
 using static DorneTia.Entity;
-using static DorneTia.SellerGroup;
-using static DorneTia.PackLine;
 using static DorneTia.Article;
 using static DorneTia.DocumentType;
-using static DorneTia.DocumentSituation;
-using static DorneTia.DocumentTypeCustomStatus;
 using static DorneTia.DocumentHeader;
-using static DorneTia.DocumentHeaderCustomField;
-using static DorneTia.ModelSeries;
-using static DorneTia.EntityFinancialValue;
-using static DorneTia.SerialNumber;
-using static DorneTia.EntityAccount;
-using static DorneTia.DocumentTypeFlowSimulation;
-using static Web.MServices.cProgressBox;
-using static Web.MServices.cMessageBox;
-using static DorneTia.Stock;
 using static DorneTia.Settlement;
-using static DorneTia.FrequentMessage;
 using static DorneTia.DocumentDetail;
-using static Web.UserControls.ucProductMatrix;
-using static Web.DocumentWithdrawingAccount;
-using static Web.DocumentDispatch;
-using static Web.DocumentDispatchAccount;
-using static Web.DocumentCascadeCreationAccount;
-using static Web.DocumentCascadeCreation;
-using static Web.DashLineData;
-using static Web.GenericClasses.cApplicationConfiguration;
-using static Web.GenericClasses.cCompanyConfiguration;
-using static Web.GenericClasses.cTerminalConfiguration;
-using static Web.GlobalConfiguration.cGlobalConfiguration;
-using static DorneTia.DocumentDeliveryTime;
-using static Web.UserControls.ucDeliveryTimesCheckBoxList;
-using static Web.cExistenceTools;
-using cDetailParts = Web.cExistenceTools.cDetailParts;
-using cUnitParts = Web.cExistenceTools.cUnitParts;
-using static Web.LicensingDeviceManagement.JsonHandlerTransportClasses;
-using static Web.cDocumentArticleIrsRelations;
-using static Web.Exceptions.DuplicateDocumentConfigurationException;
-using static Web.IrsManager.SAFT;
-using SAFT_Global = Web.IrsManager.SAFT.Global;
 
 namespace Web.MTransactions
 {
@@ -106,13 +64,13 @@ namespace Web.MTransactions
                 {
                     // The reason is recorded without an article code, so the user sees only the
                     // reason and not which line it was.
-                    mReasonsNotImported.Add(BFImportExport.eNotImportedReason.ArticleNotAvailableForCurrentServiceZone, null);
+                    mReasonsNotImported.Add(eNotImportedReason.ArticleNotAvailableForCurrentServiceZone, null);
                     continue;
                 }
 
-                if (mBFTax.DocumentDetailHasCorrectTaxes(this.CurrentSession.CompanyCertificationCountry, this.DocumentHeader, importArticle.EditingOrderDocumentDetail) != eTaxControlResult.Ok)
+                if (mBFTax.DocumentDetailHasCorrectTaxes(this.CurrentSession.CompanyCertificationCountry, this.DocumentHeader, importArticle.EditingOrderDocumentDetail) != eHasCorrectTaxesForDocumentResult.AllOk)
                 {
-                    mReasonsNotImported.Add(BFImportExport.eNotImportedReason.InvalidTaxes, null);
+                    mReasonsNotImported.Add(eNotImportedReason.InvalidTaxes, null);
                     continue;
                 }
 
@@ -122,7 +80,7 @@ namespace Web.MTransactions
                 if (SAFTDocument != null
                     && importArticle.EditingOrderDocumentDetail.Quantity == 0 && importArticle.EditingOrderDocumentDetail.IsDescriptive == false && SAFTDocument.Group == eDocumentTypeSAFTGroup.TransportDocument)
                 {
-                    mReasonsNotImported.Add(BFImportExport.eNotImportedReason.QuantityZero, null);
+                    mReasonsNotImported.Add(eNotImportedReason.QuantityZero, null);
                     continue;
                 }
 
@@ -167,14 +125,14 @@ namespace Web.MTransactions
 
                 //verificar se tem stock suficiente para inserir a linha no documento, caso tenha que controlar stock
                 //caso esteja no modo comissão, não é necessário ter controlo de stock (está implícito no should do artigo)
-                if (DocumentHeader.TransactionType != 1 && EditingDocumentDetail.Article.ShouldDoStockControl != FWMCSNew.eStatus.NO)
+                if (DocumentHeader.TransactionType != 1 && EditingDocumentDetail.Article.ShouldDoStockControl != (byte)eShouldDoStockControl.No)
                 {
                     //se o artigo necessita controlar stocks (documento) mas pode ficar negativo, deixar adicionar, caso contrário não
                     if (!EditingDocumentDetail.Article.TransactionatelWithNegativeStock || !generalConfiguration.TransactionatedWithNegativeStock)
                     {
                         if (mBFDocument.HasEnoughStockForInsertingDocumentDetail(DocumentHeader, EditingDocumentDetail) == false)
                         {
-                            mReasonsNotImported.Add(BFImportExport.eNotImportedReason.NotEnoughStock, null);
+                            mReasonsNotImported.Add(eNotImportedReason.NotEnoughStock, null);
                             continue;
                         }
                     }
@@ -265,6 +223,28 @@ namespace Web.MTransactions
             }
         }
 
+
+        /// <summary>
+        /// One line per reason: its text, followed by the extra information gathered for it
+        /// (article codes, for example). Empty when no reason was recorded.
+        /// </summary>
+        public static string GetFormatedReasonWhySomeDetailsWerentImported(ResourceTools.cResource resource, ReasonsNotProcessed reasonsNotProcessed)
+        {
+            System.Text.StringBuilder result = new System.Text.StringBuilder();
+            foreach (ReasonNotImported reason in reasonsNotProcessed.GetList())
+            {
+                string line = resource.GetString("DocumentIssueDetailNotImported" + reason.Code.ToString());
+                if (reason.ListExtraInformation.Any())
+                    line += ": " + string.Join(", ", reason.ListExtraInformation);
+                result.AppendLine(line);
+            }
+            return result.ToString().TrimEnd();
+        }
+
+        private void ShowMessageThatSomeDetailsWerentImported(ReasonsNotProcessed reasonsNotProcessed)
+        {
+            MessageBox.Show(this, "DocumentIssueSomeDetailsWerentImported", "", Resource.GetString("DocumentIssueDetailNotImported"), GetFormatedReasonWhySomeDetailsWerentImported(Resource, reasonsNotProcessed), MessageBox.eButtons.OK, MessageBox.eIcon.Warning);
+        }
         #endregion
 
         #region Import Stock
@@ -337,25 +317,25 @@ namespace Web.MTransactions
                             importArticle.EditingDocumentDetail.DocumentDetailBatches.Clear();
                         }
 
-                        if (mBFTax.DocumentDetailHasCorrectTaxes(this.CurrentSession.CompanyCertificationCountry, this.DocumentHeader, importArticle.EditingDocumentDetail) != eTaxControlResult.Ok)
+                        if (mBFTax.DocumentDetailHasCorrectTaxes(this.CurrentSession.CompanyCertificationCountry, this.DocumentHeader, importArticle.EditingDocumentDetail) != eHasCorrectTaxesForDocumentResult.AllOk)
                         {
                             // The article code is recorded with each reason, so the report can
                             // name the skipped articles. The order and automatic imports pass null
                             // instead.
-                            mReasonsNotImported.Add(BFImportExport.eNotImportedReason.InvalidTaxes, importArticle.EditingDocumentDetail.Article.ArticleCode);
+                            mReasonsNotImported.Add(eNotImportedReason.InvalidTaxes, importArticle.EditingDocumentDetail.Article.ArticleCode);
                             continue;
                         }
 
                         //verificar se tem stock suficiente para inserir a linha no documento
                         //caso esteja no modo comissão, não é necessário ter controlo de stock (está implícito no should do artigo)
-                        if (DocumentHeader.TransactionType != 1 && importArticle.EditingDocumentDetail.Article.ShouldDoStockControl != FWMCSNew.eStatus.NO)
+                        if (DocumentHeader.TransactionType != 1 && importArticle.EditingDocumentDetail.Article.ShouldDoStockControl != (byte)eShouldDoStockControl.No)
                         {
                             //se o artigo necessita controlar stocks (documento) mas pode ficar negativo, deixar adicionar, caso contrário não
                             if (!importArticle.EditingDocumentDetail.Article.TransactionatelWithNegativeStock || !generalConfiguration.TransactionatedWithNegativeStock)
                             {
                                 if (mBFDocument.HasEnoughStockForInsertingDocumentDetail(DocumentHeader, importArticle.EditingDocumentDetail) == false)
                                 {
-                                    mReasonsNotImported.Add(BFImportExport.eNotImportedReason.NotEnoughStock, importArticle.EditingDocumentDetail.Article.ArticleCode);
+                                    mReasonsNotImported.Add(eNotImportedReason.NotEnoughStock, importArticle.EditingDocumentDetail.Article.ArticleCode);
                                     continue;
                                 }
                             }
@@ -364,7 +344,7 @@ namespace Web.MTransactions
                         if (SAFTDocument != null
                             && importArticle.EditingDocumentDetail.Quantity == 0 && importArticle.EditingDocumentDetail.IsDescriptive == false && SAFTDocument.Group == eDocumentTypeSAFTGroup.TransportDocument)
                         {
-                            mReasonsNotImported.Add(BFImportExport.eNotImportedReason.QuantityZero, importArticle.EditingDocumentDetail.Article.ArticleCode);
+                            mReasonsNotImported.Add(eNotImportedReason.QuantityZero, importArticle.EditingDocumentDetail.Article.ArticleCode);
                             continue;
                         }
 
@@ -506,22 +486,22 @@ namespace Web.MTransactions
                             importArticle.EditingDocumentDetail.DocumentDetailBatches.Clear();
                         }
 
-                        if (mBFTax.DocumentDetailHasCorrectTaxes(this.CurrentSession.CompanyCertificationCountry, this.DocumentHeader, importArticle.EditingDocumentDetail) != eTaxControlResult.Ok)
+                        if (mBFTax.DocumentDetailHasCorrectTaxes(this.CurrentSession.CompanyCertificationCountry, this.DocumentHeader, importArticle.EditingDocumentDetail) != eHasCorrectTaxesForDocumentResult.AllOk)
                         {
-                            mReasonsNotImported.Add(BFImportExport.eNotImportedReason.InvalidTaxes, null);
+                            mReasonsNotImported.Add(eNotImportedReason.InvalidTaxes, null);
                             continue;
                         }
 
                         //verificar se tem stock suficiente para inserir a linha no documento
                         //caso esteja no modo comissão, não é necessário ter controlo de stock (está implícito no should do artigo)
-                        if (DocumentHeader.TransactionType != 1 && importArticle.EditingDocumentDetail.Article.ShouldDoStockControl != FWMCSNew.eStatus.NO)
+                        if (DocumentHeader.TransactionType != 1 && importArticle.EditingDocumentDetail.Article.ShouldDoStockControl != (byte)eShouldDoStockControl.No)
                         {
                             //se o artigo necessita controlar stocks (documento) mas pode ficar negativo, deixar adicionar, caso contrário não
                             if (!importArticle.EditingDocumentDetail.Article.TransactionatelWithNegativeStock || !generalConfiguration.TransactionatedWithNegativeStock)
                             {
                                 if (mBFDocument.HasEnoughStockForInsertingDocumentDetail(DocumentHeader, importArticle.EditingDocumentDetail) == false)
                                 {
-                                    mReasonsNotImported.Add(BFImportExport.eNotImportedReason.NotEnoughStock, null);
+                                    mReasonsNotImported.Add(eNotImportedReason.NotEnoughStock, null);
                                     continue;
                                 }
                             }
@@ -530,7 +510,7 @@ namespace Web.MTransactions
                         if (SAFTDocument != null
                             && importArticle.EditingDocumentDetail.Quantity == 0 && importArticle.EditingDocumentDetail.IsDescriptive == false && SAFTDocument.Group == eDocumentTypeSAFTGroup.TransportDocument)
                         {
-                            mReasonsNotImported.Add(BFImportExport.eNotImportedReason.QuantityZero, null);
+                            mReasonsNotImported.Add(eNotImportedReason.QuantityZero, null);
                             continue;
                         }
 

@@ -7,6 +7,7 @@ using Web;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
@@ -84,11 +85,11 @@ namespace Web.MTransactions
                                 // Customer-side documents (standard, orders and budgets) accept
                                 // customers, entities of both kinds, and employees. Supplier-side
                                 // documents accept only suppliers and entities of both kinds.
-                                isValidEntityType = entity.EntityType == (byte)eEntityType.Customer || entity.EntityType == (byte)eEntityType.Both || entity.EntityType == (byte)eEntityType.Employee;
+                                isValidEntityType = entity.EntityType == (byte)eEntityType.Customer || entity.EntityType == (byte)eEntityType.CustomerAndSupplier || entity.EntityType == (byte)eEntityType.Employee;
                                 break;
                             case eDocumentIssueType.SupplierStandard:
                             case eDocumentIssueType.SupplierOrder:
-                                isValidEntityType = entity.EntityType == (byte)eEntityType.Supplier || entity.EntityType == (byte)eEntityType.Both;
+                                isValidEntityType = entity.EntityType == (byte)eEntityType.Supplier || entity.EntityType == (byte)eEntityType.CustomerAndSupplier;
                                 break;
                         }
                         if (!isValidEntityType)

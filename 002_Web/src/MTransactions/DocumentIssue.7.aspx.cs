@@ -52,8 +52,11 @@ namespace Web.MTransactions
                 // short articles with fabrication production type, and only once per document.
                 switch (DocumentIssueType)
                 {
-                    case eDocumentIssueType.Sale:
-                    case eDocumentIssueType.Repair:
+                    case eDocumentIssueType.CustomerStandard:
+                    case eDocumentIssueType.CustomerOrder:
+                    case eDocumentIssueType.SupplierStandard:
+                    case eDocumentIssueType.SupplierOrder:
+                    case eDocumentIssueType.Budgeting:
                         //Normally short (story board) and fabrication articles will not be shown in new documents, but might stay in the documents if the type changes
                         //so we must allow articles to be issued.
                         isValid = articleInfo.ArticleType != (byte)eArticleType.ArticleShort;
@@ -199,7 +202,7 @@ namespace Web.MTransactions
                     // the document's entity type or be Both.
                     if (entityInfo != null && entityInfo.IsBlocked == false && entityInfo.IsActive)
                     {
-                        if (entityInfo.EntityType == DocumentHeader.EntityType || entityInfo.EntityType == (byte)eEntityType.Both)
+                        if (entityInfo.EntityType == DocumentHeader.EntityType || entityInfo.EntityType == (byte)eEntityType.CustomerAndSupplier)
                         {
                             validEntity = true;
                             txtEditingDetailsEntityName.Text = entityInfo.Name;

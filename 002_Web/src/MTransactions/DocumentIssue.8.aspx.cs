@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using ValleBex;
 using Web.BusinessFunctions;
+using Web.WebUserControls;
 
 namespace Web.MTransactions
 {

@@ -384,13 +384,13 @@ namespace Web.MTransactions
 
                     switch (DocumentIssueType)
                     {
-                        case eDocumentIssueType.RetailReturn_Quotation:
-                        case eDocumentIssueType.RetailReturn_Order:
+                        case eDocumentIssueType.CustomerStandard:
+                        case eDocumentIssueType.CustomerOrder:
                             DocumentIssueTypeReturnToDefaultDocumentType = CurrentSession.TerminalConfiguration.ServiceZone.RetailReturnToDefaultDocumentType;
                             break;
 
-                        case eDocumentIssueType.SupplierReturn_Quotation:
-                        case eDocumentIssueType.SupplierReturn_Order:
+                        case eDocumentIssueType.SupplierStandard:
+                        case eDocumentIssueType.SupplierOrder:
                             DocumentIssueTypeReturnToDefaultDocumentType = CurrentSession.TerminalConfiguration.ServiceZone.SupplierReturnToDefaultDocumentType;
                             break;
                     }
@@ -597,8 +597,8 @@ namespace Web.MTransactions
             // type is remembered in session for the next new document.
             switch (DocumentIssueType)
             {
-                case eDocumentIssueType.SupplierReturn_Quotation:
-                case eDocumentIssueType.SupplierReturn_Order:
+                case eDocumentIssueType.SupplierStandard:
+                case eDocumentIssueType.SupplierOrder:
                     DocumentIssueTypeReturnToDefaultDocumentType = CurrentSession.TerminalConfiguration.ServiceZone.SupplierReturnToDefaultDocumentType;
                     break;
 

@@ -146,7 +146,7 @@ namespace Web.MTransactions
 
             // An existing document (ID above zero) opened without an explicit issue type gets its
             // type from the document type's transaction and entity types.
-            if (DocumentIssueType == eDocumentIssueType.None && DocumentHeader.ID > 0)
+            if (DocumentIssueType == eDocumentIssueType.NotDefined && DocumentHeader.ID > 0)
             {
                 DocumentIssueType = GetDocumentIssueType((eTransactionType)DocumentHeader.DocumentType.TransactionType, (eEntityType)DocumentHeader.DocumentType.EntityType);
             }

@@ -349,7 +349,7 @@ namespace Web.MTransactions
                 // A new non-memory document starts on the entity code, an open one on the article
                 // code, and a closed one on a button, because its fields cannot be edited.
                 if (PageOperation == WebUIBaseDefinitions.ePageOperation.Insert &&
-                    DocumentHeader.TransactionType != (int)cBusinessConstants.eTransactionType.Memory)
+                    DocumentHeader.TransactionType != (int)eTransactionType.Memory)
                 {
                     FocusFieldClientID = txtEntityCode.ClientID;
                 }
@@ -357,8 +357,8 @@ namespace Web.MTransactions
                 {
                     FocusFieldClientID = txtArticleCode.ClientID;
                 }
-                else if (DocumentHeader.TransactionType == (int)cBusinessConstants.eTransactionType.Retail ||
-                         DocumentHeader.TransactionType == (int)cBusinessConstants.eTransactionType.Memory)
+                else if (DocumentHeader.TransactionType == (int)eTransactionType.Retail ||
+                         DocumentHeader.TransactionType == (int)eTransactionType.Memory)
                 {
                     FocusFieldClientID = wucButtonExit.Linkbutton.ClientID;
                 }

@@ -112,7 +112,7 @@ namespace Web.MTransactions
 
         private void UpdateArticleTypeProperties()
         {
-            this.TRGroupPrice.Visible = Convert.ToByte(this.ddlType.SelectedValue) == (byte)ArticleTypeEnum.ConfiguredGroup;
+            this.TRGroupPrice.Visible = Convert.ToByte(this.ddlType.SelectedValue) == (byte)eArticleType.Composition;
             if (!this.TRGroupPrice.Visible)
             {
                 //Repor preço "A" se for Artigo Configurado Simples
@@ -229,7 +229,7 @@ namespace Web.MTransactions
                     DropDownList ddlTaxFeeRates = new DropDownList();
                     ddlTaxFeeRates.CssClass = "cFormDropDown cArticleTaxFeeRateDropDown";
                     ddlTaxFeeRates.Enabled = false;
-                    if (taxFeeRate.TaxFee.Type == (byte)TaxFeeTypeEnum.FixedAmount)
+                    if (taxFeeRate.TaxFee.Type == (byte)eTaxFeeType.FixedAmount)
                     {
                         ddlTaxFeeRates.Items.Add(new ListItem(taxFeeRate.FixedAmount.ToString(Global.GetValueStringFormat(localCurrency.ArticleDecimals))));
                     }

@@ -51,11 +51,11 @@ namespace Web.MTransactions
                 wucButtonClose.OnClick = Window.GetCloseScript();
 
                 // Fill Unit.
-                IEnumerable<Unit> units = CompanyDatabase.Units
+                IEnumerable<DorneTia.Unit> units = CompanyDatabase.Units
                     .Where(u => u.UnitType == this.article.UnitType && (u.IsActive || u.ID == this.article.StockUnitID))
                     .OrderBy(u => u.UnitCode);
 
-                foreach (Unit unit in units)
+                foreach (DorneTia.Unit unit in units)
                 {
                     ddlStockViewUnit.Items.Add(new ListItem(string.Format("{0} - {1}", unit.UnitCode, unit.Designation), unit.ID.ToString()));
                 }
@@ -90,6 +90,35 @@ namespace Web.MTransactions
             txtCode.Text = this.article.ArticleCode;
             txtDesignation.Text = this.article.Designation;
             Global.SetSafeDropdownValue(ref ddlType, (int)article.ArticleType);
+        }
+
+        /// <summary>
+        /// The batch filter: a blank "0" entry for every batch, then the article's batches.
+        /// </summary>
+        private void BindFormBatches()
+        {
+            ddlStockViewBatch.Items.Clear();
+            ddlStockViewBatch.Items.Add(new ListItem("", "0"));
+
+            foreach (ArticleBatch articleBatch in CompanyDatabase.ArticleBatches.Where(ab => ab.ArticleID == this.article.ID).OrderBy(ab => ab.Designation))
+            {
+                ddlStockViewBatch.Items.Add(new ListItem(articleBatch.Designation, articleBatch.ID.ToString()));
+            }
+        }
+
+        /// <summary>
+        /// The issue number filter: a blank "0" entry for every issue, then the article's issue
+        /// numbers with their return week and year.
+        /// </summary>
+        private void BindFormIssueNumbers()
+        {
+            ddlStockViewIssueNumber.Items.Clear();
+            ddlStockViewIssueNumber.Items.Add(new ListItem("", "0"));
+
+            foreach (ArticleIssueNumber articleIssueNumber in CompanyDatabase.ArticleIssueNumbers.Where(ain => ain.ArticleID == this.article.ID).OrderBy(ain => ain.IssueNumber))
+            {
+                ddlStockViewIssueNumber.Items.Add(new ListItem(String.Format("{0} ({1} / {2})", articleIssueNumber.IssueNumber, articleIssueNumber.ReturnWeek, articleIssueNumber.ReturnYear), articleIssueNumber.ID.ToString()));
+            }
         }
 
         private void DrawArticleStockList()

@@ -13,6 +13,7 @@ using System.Text.RegularExpressions;
 using DorneTia;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
+using static Web.CustomContentTools;
 
 namespace Web.MTransactions
 {

@@ -14,6 +14,7 @@ using Web.BusinessFunctions;
 using Web.WebUserControls;
 
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 #endregion
 
@@ -214,7 +215,7 @@ namespace Web.MTransactions
             // postbacks the session copy, with its edits, is reused.
             if ((!this.IsPostBack) || (this.Session[SESSION_NAME_DOCUMENT_TOTAL_TAXFEES] == null))
             {
-                List<DorneTia.cDocumentHeaderTotalTaxesFee> listTotalTaxes = null;
+                List<cDocumentHeaderTotalTaxesFee> listTotalTaxes = null;
 
                 if (this.generalConfiguration.DocumentTotalsRoundingType == BusinessFunctions.BFDocumentCalculation.RoundTaxFeeTypeEnum.CurrencyDecimals)
                 {
@@ -232,7 +233,7 @@ namespace Web.MTransactions
                     }
                 }
 
-                foreach (DorneTia.cDocumentHeaderTotalTaxesFee documentHeaderTotalTaxesFee in listTotalTaxes)
+                foreach (cDocumentHeaderTotalTaxesFee documentHeaderTotalTaxesFee in listTotalTaxes)
                 {
                     this.listTotalTaxFee.Add(new cTotalTaxFee(documentHeaderTotalTaxesFee, DocumentForeign.DocumentCurrency.DocumentDecimals));
                 }

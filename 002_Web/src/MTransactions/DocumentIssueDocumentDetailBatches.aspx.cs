@@ -12,6 +12,7 @@ using DorneTia;
 
 namespace Web.MTransactions
 {
+    using Image = System.Web.UI.WebControls.Image;
     public partial class DocumentIssueDocumentDetailBatches : WebUIBasePage
     {
         #region Nested types
@@ -779,7 +780,7 @@ namespace Web.MTransactions
             Window.Open(
             "DocumentIssueDocumentDetailBatchesEdit", "|DocumentIssueDocumentDetailBatchesInsertTitle",
             string.Format("{0}DocumentIssueDocumentDetailBatchesEdit.aspx", CurrentSession.Path.HTTP.MTransactions), 550, 195,
-            Web.cWindow.DefaultProperties | Web.cWindow.eWindowProperties.Dialog);
+            cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
         }
 
         /// <summary>

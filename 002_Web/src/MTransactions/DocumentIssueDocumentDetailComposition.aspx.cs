@@ -241,7 +241,7 @@ namespace Web.MTransactions
             if (sourceWarehouses.Any())
                 articleComponentSourceWarehouse = sourceWarehouses.First();
 
-            Unit componentUnit = CompanyDatabase.Units.Where(u => u.ID == editingArticleComponent.UnitID).First();
+            DorneTia.Unit componentUnit = CompanyDatabase.Units.Where(u => u.ID == editingArticleComponent.UnitID).First();
             cArticleComponent newArticleComponent = null;
 
             newArticleComponent = new cArticleComponent(UniqueID)

@@ -7,6 +7,7 @@ namespace Web.MTransactions
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using DorneTia;
+    using Unit = System.Web.UI.WebControls.Unit;
 
     public partial class DocumentIssueDocumentDetailSerialnumbers : WebUIBasePage
     {
@@ -544,10 +545,10 @@ namespace Web.MTransactions
 
                 this.wucButtonEditMode.Visible = this.SerialNumbers.CanEdit &&
                     ((DocumentHeader.TransactionType == Convert.ToByte(eTransactionType.Withdraw) &&
-                    ((DocumentHeader.EntityType == Convert.ToByte(eEntityType.Customer) && Article.ShouldDoStockControl == Convert.ToByte(eArticleToDoStockControl.Yes)) ||
+                    ((DocumentHeader.EntityType == Convert.ToByte(eEntityType.Customer) && Article.ShouldDoStockControl == Convert.ToByte(eShouldDoStockControl.Yes)) ||
                     (DocumentHeader.EntityType == Convert.ToByte(eEntityType.Supplier) && Article.TypeOfSerialNumber != Convert.ToByte(eTypeOfControlOfSerialNumber.Registration)))) ||
-                    (DocumentHeader.TransactionType == Convert.ToByte(eTransactionType.Regulation) && DocumentHeader.EntityType == Convert.ToByte(eEntityType.Customer) && Article.ShouldDoStockControl == Convert.ToByte(eArticleToDoStockControl.Yes)) ||
-                    (DocumentHeader.TransactionType == Convert.ToByte(eTransactionType.Transference) && Article.ShouldDoStockControl == Convert.ToByte(eArticleToDoStockControl.Yes) && (this.EditingType == eEditingType.DocumentDetailCompositionSerialNumbers || DocumentHeader.StockTransactionType == "-"))
+                    (DocumentHeader.TransactionType == Convert.ToByte(eTransactionType.Regulation) && DocumentHeader.EntityType == Convert.ToByte(eEntityType.Customer) && Article.ShouldDoStockControl == Convert.ToByte(eShouldDoStockControl.Yes)) ||
+                    (DocumentHeader.TransactionType == Convert.ToByte(eTransactionType.Transference) && Article.ShouldDoStockControl == Convert.ToByte(eShouldDoStockControl.Yes) && (this.EditingType == eEditingType.DocumentDetailCompositionSerialNumbers || DocumentHeader.StockTransactionType == "-"))
                     );
 
                 this.AjaxProgress.Src = string.Format("{0}ajaxload2.gif", this.CurrentSession.Style.ImagesPath);
@@ -749,18 +750,18 @@ namespace Web.MTransactions
 
             foreach (cSerialNumber serialNumber in OrderedSerialNumbers)
             {
-                HtmlTableRow Row = this.HTMLTools.CreateNewRow(AlternateRow, false, "");
+                HtmlTableRow Row = HTMLTools.CreateNewRow(AlternateRow, false, "");
                 AlternateRow = !AlternateRow;
 
                 if (this.EditMode == eEditMode.FromStock)
                 {
-                    this.HTMLTools.AddCell(Row, "cDocumentIssueDocumentDetailSerialNumbersMark", "center", serialNumber.cbMark);
-                    this.HTMLTools.AddCell(Row, "cDocumentIssueDocumentDetailSerialNumberSerialNumber", "left", serialNumber.lblSerialNumber);
+                    HTMLTools.AddCell(Row, "cDocumentIssueDocumentDetailSerialNumbersMark", "center", serialNumber.cbMark);
+                    HTMLTools.AddCell(Row, "cDocumentIssueDocumentDetailSerialNumberSerialNumber", "left", serialNumber.lblSerialNumber);
                 }
                 else
                 {
-                    this.HTMLTools.AddCell(Row, "cDocumentIssueDocumentDetailSerialNumberNumber", (number++).ToString(), "right");
-                    this.HTMLTools.AddCell(Row, "cDocumentIssueDocumentDetailSerialNumberSerialNumber", "left", serialNumber.txtSerialNumber, serialNumber.lblSerialNumber, serialNumber.rfvSerialNumber, serialNumber.lblCustomValidation);
+                    HTMLTools.AddCell(Row, "cDocumentIssueDocumentDetailSerialNumberNumber", (number++).ToString(), "right");
+                    HTMLTools.AddCell(Row, "cDocumentIssueDocumentDetailSerialNumberSerialNumber", "left", serialNumber.txtSerialNumber, serialNumber.lblSerialNumber, serialNumber.rfvSerialNumber, serialNumber.lblCustomValidation);
                 }
 
                 this.TABLEDocumentDetailSerialNumber.Rows.Add(Row);
@@ -1074,6 +1075,55 @@ namespace Web.MTransactions
 
         #region Summary Methods
 
+        /// <summary>
+        /// Rebuilds the rows for the edit mode just chosen, keeping the numbers chosen in the
+        /// previous mode. FromStock lists the numbers in stock in the source warehouse, ticking
+        /// the chosen ones; the other modes hold one row per unit, the chosen numbers first.
+        /// </summary>
+        private void UpdateList(eEditMode previousEditMode)
+        {
+            if (this.SerialNumbers.ArticleTypeOfSerialNumberForEditing == eTypeOfControlOfSerialNumber.Registration)
+            {
+                return;
+            }
+
+            List<string> chosenSerialNumbers = this.SerialNumbers.GetSelected(previousEditMode)
+                .Select(sn => (previousEditMode == eEditMode.FromStock ? sn.lblSerialNumber.Text : sn.txtSerialNumber.Text).Trim().ToUpper())
+                .Distinct().ToList();
+
+            this.SerialNumbers.ClearList();
+
+            if (this.EditMode == eEditMode.FromStock)
+            {
+                List<string> serialNumbersInStock = this.CompanyDatabase.ArticleStockBySerialNumbers
+                    .Where(s => s.ArticleStock.ArticleID == this.Article.ID && s.ArticleStock.WarehouseID == this.DocumentHeader.SourceWarehouseID && s.Current > 0)
+                    .Select(s => s.ArticleSerialNumber.SerialNumber.ToUpper()).Distinct().OrderBy(s => s).ToList();
+
+                foreach (string serialNumber in chosenSerialNumbers.Union(serialNumbersInStock))
+                {
+                    cSerialNumber sn = this.SerialNumbers.Add(serialNumber);
+                    sn.cbMark.Checked = chosenSerialNumbers.Contains(serialNumber);
+                    sn.txtSerialNumber.Text = sn.cbMark.Checked ? serialNumber : "";
+                }
+            }
+            else
+            {
+                for (int currentSerialNumber = 0; currentSerialNumber < this.SerialNumberCount; currentSerialNumber++)
+                {
+                    if (currentSerialNumber < chosenSerialNumbers.Count)
+                    {
+                        this.SerialNumbers.Add(chosenSerialNumbers[currentSerialNumber]);
+                    }
+                    else
+                    {
+                        this.SerialNumbers.AddEmpty();
+                    }
+                }
+            }
+
+            this.Session[SESSION_NAME_DOCUMENT_DETAIL_SERIALNUMBERS] = this.SerialNumbers;
+        }
+
         private void UpdateQuantityNotAssigned()
         {
             // A negative value means more numbers are assigned than the quantity and gets its own
@@ -1140,7 +1190,7 @@ namespace Web.MTransactions
                     }
                 }
 
-                if (String.IsNullOrEmpty(errorString) && this.Article.ShouldDoStockControl != Convert.ToByte(eArticleToDoStockControl.No))
+                if (String.IsNullOrEmpty(errorString) && this.Article.ShouldDoStockControl != Convert.ToByte(eShouldDoStockControl.No))
                 {
                     string[] anyList = new string[0];
                     int articleIdForEmptyConditionOnFabrication = 0;
@@ -1162,7 +1212,7 @@ namespace Web.MTransactions
                     {
                         // The current detail IDs are passed so the numbers already on this line
                         // are not counted as clashes in the document.
-                        anyList = new Web.BusinessFunctions.BFDocument(CompanyDatabase, generalConfiguration).GetInvalidSerialNumbersForDocument(DocumentHeader.ID, articleIdForEmptyConditionOnFabrication, this.SerialNumbers.GetList().Where(sn => !String.IsNullOrEmpty(sn.txtSerialNumber.Text)).Select(sn => sn.txtSerialNumber.Text.ToUpper()).ToArray(), new int[] { this.PageOperationID ?? 0, this.EditingDocumentDetail != null ? this.EditingDocumentDetail.ID : 0 });
+                        anyList = new Web.BusinessFunctions.BFDocument(CompanyDatabase, generalConfiguration).GetInvalidSerialNumbersForDocument(DocumentHeader.ID, articleIdForEmptyConditionOnFabrication, this.SerialNumbers.GetList().Where(sn => !String.IsNullOrEmpty(sn.txtSerialNumber.Text)).Select(sn => sn.txtSerialNumber.Text.ToUpper()).ToArray(), new int[] { this.PageOperationID ?? 0, this.EditingDocumentDetail != null ? this.EditingDocumentDetail.ID : 0 }).ToArray();
 
                         if (anyList.Any())
                         {
@@ -1199,7 +1249,7 @@ namespace Web.MTransactions
                 if (String.IsNullOrEmpty(errorString))
                 {
                     // Validar se algum dos nºs de série gerados ficaria em stock negativo
-                    if ((this.EditingType == eEditingType.DocumentDetailSerialNumbers || this.EditingType == eEditingType.DocumentDetailCompositionSerialNumbers) && Article.ShouldDoStockControl == Convert.ToByte(eArticleToDoStockControl.Yes))
+                    if ((this.EditingType == eEditingType.DocumentDetailSerialNumbers || this.EditingType == eEditingType.DocumentDetailCompositionSerialNumbers) && Article.ShouldDoStockControl == Convert.ToByte(eShouldDoStockControl.Yes))
                     {
                         // Before the stock check, the in-memory serial list is rebuilt from the
                         // typed values, because the stock check reads the editing detail's serial
@@ -1311,7 +1361,7 @@ namespace Web.MTransactions
                             // Reversal happens only when the detail and the header both move
                             // stock, the row is linked to a stock serial, and the article is
                             // stock-controlled.
-                            if (this.EditingDocumentDetail.StockTransactionType != "=" && this.DocumentHeader.StockTransactionType != "=" && ddb.ArticleSerialNumberID != null && this.EditingDocumentDetail.Article.ShouldDoStockControl == (byte)eArticleToDoStockControl.Yes)
+                            if (this.EditingDocumentDetail.StockTransactionType != "=" && this.DocumentHeader.StockTransactionType != "=" && ddb.ArticleSerialNumberID != null && this.EditingDocumentDetail.Article.ShouldDoStockControl == (byte)eShouldDoStockControl.Yes)
                             {
                                 bfArticle.SetStock(stockControlConfiguration, Article.ID, DocumentHeader.SourceWarehouseID, DocumentHeader.TargetWarehouseID, 1, null, null, null, ddb.ArticleSerialNumberID, (this.EditingDocumentDetail.StockTransactionType == "+" ? "-" : "+"), (eTransactionType)DocumentHeader.TransactionType, (eEntityType)DocumentHeader.EntityType);
                             }
@@ -1356,7 +1406,7 @@ namespace Web.MTransactions
 
                 // Only stock-controlled articles get an ArticleSerialNumber row; the IDs are
                 // collected so the components of a fabricated composition can receive them below.
-                if (Article.ShouldDoStockControl == (byte)eArticleToDoStockControl.Yes)
+                if (Article.ShouldDoStockControl == (byte)eShouldDoStockControl.Yes)
                 {
                     ArticleSerialNumber auxSerialNumber = bfArticle.GetArticleSerialNumber(this.Article.ID, auxSerialNumberString, true);
 
@@ -1442,6 +1492,67 @@ namespace Web.MTransactions
                 else if (Regex.IsMatch(Request.QueryString["OnConfirmFunction"], @"^[A-Za-z_$][\w$.]*$"))
                 {
                     this.Window.ExecuteJavascript(this.Window.ParentID, string.Format("{0}();", Request.QueryString["OnConfirmFunction"]), this.Window.ID);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The fabrication line that produced the serial number of the article, and the position
+        /// of that unit among the numbers the line produced.
+        /// </summary>
+        private DocumentDetail GetFabricationDetailOfSerialNumber(int articleSerialNumberID, int articleID, out int unitIndex)
+        {
+            unitIndex = 0;
+
+            DocumentDetailSerialNumber producedSerialNumber = CompanyDatabase.DocumentDetailSerialNumbers
+                .Where(ddsn => ddsn.ArticleSerialNumberID == articleSerialNumberID && ddsn.DocumentDetail.ArticleID == articleID && ddsn.DocumentDetail.DocumentHeader.TransactionType == (byte)eTransactionType.Fabrication && !ddsn.DocumentDetail.DocumentHeader.IsDeleted)
+                .OrderByDescending(ddsn => ddsn.DocumentDetail.DocumentHeader.DocumentDate).FirstOrDefault();
+
+            if (producedSerialNumber == null)
+            {
+                return null;
+            }
+
+            unitIndex = CompanyDatabase.DocumentDetailSerialNumbers.Count(ddsn => ddsn.DocumentDetailID == producedSerialNumber.DocumentDetailID && ddsn.ID < producedSerialNumber.ID);
+
+            return producedSerialNumber.DocumentDetail;
+        }
+
+        /// <summary>
+        /// Gives the components of the saved detail the serial numbers they were fabricated with.
+        /// </summary>
+        private void SetComponentsSerials(int documentDetailID, List<int> articleSerialNumbersIDs, int articleID)
+        {
+            ClearComponentsSerialnumbers(documentDetailID, null);
+
+            foreach (int articleSerialNumberID in articleSerialNumbersIDs)
+            {
+                int unitIndex;
+                DocumentDetail fabricationDetail = GetFabricationDetailOfSerialNumber(articleSerialNumberID, articleID, out unitIndex);
+
+                if (fabricationDetail != null)
+                {
+                    CopySerialnumbers(unitIndex, this.CompanyDatabase.DocumentDetailCompositions.Where(ddc => ddc.DocumentDetailID == fabricationDetail.ID && ddc.ParentDocumentDetailCompositionID == null), documentDetailID, null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gives the components of the detail being edited the serial numbers they were fabricated
+        /// with.
+        /// </summary>
+        private void SetComponentsSerials(ref cEditingDocumentDetail editingDocumentDetail, List<int> articleSerialNumbersIDs, int articleID)
+        {
+            ClearComponentsSerialnumbers(ref editingDocumentDetail.DocumentDetailCompositions);
+
+            foreach (int articleSerialNumberID in articleSerialNumbersIDs)
+            {
+                int unitIndex;
+                DocumentDetail fabricationDetail = GetFabricationDetailOfSerialNumber(articleSerialNumberID, articleID, out unitIndex);
+
+                if (fabricationDetail != null)
+                {
+                    CopySerialnumbers(unitIndex, this.CompanyDatabase.DocumentDetailCompositions.Where(ddc => ddc.DocumentDetailID == fabricationDetail.ID && ddc.ParentDocumentDetailCompositionID == null), ref editingDocumentDetail.DocumentDetailCompositions);
                 }
             }
         }

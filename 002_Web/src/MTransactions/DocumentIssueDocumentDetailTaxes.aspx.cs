@@ -6,16 +6,16 @@ using System.Globalization;
 using System.Linq;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Strings = Resources.MTransactions.DocumentIssueDocumentDetailTaxes;
-using StringsWebControl = Resources.WebControl;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
+using System.Web.UI;
 
 #endregion
 
 namespace Web.MTransactions
 {
+    using Image = System.Web.UI.WebControls.Image;
     /// <summary>
     /// Summary description for DocumentIssueDocumentDetailTaxes.
     /// </summary>

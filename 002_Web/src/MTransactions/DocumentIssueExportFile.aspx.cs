@@ -91,7 +91,7 @@ namespace Web.MTransactions
 				// licence includes electronic documents. Confirm trusts the posted value and does
 				// not check these conditions again.
 				if (DocumentHeader.IsClosed
-					&& DocumentHeader.EntityType == (byte)eEntityType.Entity
+					&& DocumentHeader.EntityType == (byte)eEntityType.Customer
 					&& DocumentHeader.TransactionType == (byte)eTransactionType.Sale
                     && CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ElectronicDocumentsEDI)
                     )

@@ -6,6 +6,7 @@ namespace Web.MTransactions
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
+    using Web.WebUserControls;
 
     public partial class DocumentIssueImportAutomaticPreview : WebUIBasePage
     {
@@ -146,8 +147,8 @@ namespace Web.MTransactions
             HTMLTools.AddCell(headerRow, "cDocumentIssueDocumentDetailQuantity", Resource.GetString("DocumentIssueDetailsQuantity"), "center");
             HTMLTools.AddCell(headerRow, "cDocumentIssueImportStockProperties", Resource.GetString("DocumentIssueImportStockProperties"), "center");
 
-            cellTDEntityCode.Visible = (this.DocumentHeader.InternalType == (byte)Peltetor4CompanyConstants.eInternalDocType.PurchaseNote);
-            cellTDEntityName.Visible = (this.DocumentHeader.InternalType == (byte)Peltetor4CompanyConstants.eInternalDocType.PurchaseNote);
+            cellTDEntityCode.Visible = (this.DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder);
+            cellTDEntityName.Visible = (this.DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder);
 
             this.TABLEImportAutomatic.Rows.Add(headerRow);
 
@@ -222,7 +223,7 @@ namespace Web.MTransactions
 
                 HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticArticleDesignation", tdValue, "left").Attributes.Add("title", formatedDesignation);
 
-                HtmlTableCell cellTDEntityCode, cellTDEntityName;
+                HtmlTableCell cellEntityCode, cellEntityName;
 
                 if (importArticle.Entity != null)
                 {
@@ -235,14 +236,14 @@ namespace Web.MTransactions
                         entityName = entityName.Substring(0, 20);
                     }
 
-                    cellTDEntityCode = HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticEntityCode", importArticle.Entity.Code.ToString(), "right");
-                    cellTDEntityName = HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticEntityName", entityName, "left");
-                    cellTDEntityName.Attributes.Add("title", importArticle.Entity.Name);
+                    cellEntityCode = HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticEntityCode", importArticle.Entity.Code.ToString(), "right");
+                    cellEntityName = HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticEntityName", entityName, "left");
+                    cellEntityName.Attributes.Add("title", importArticle.Entity.Name);
                 }
                 else
                 {
-                    cellTDEntityCode = HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticEntityCode", "", "right");
-                    cellTDEntityName = HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticEntityName", "", "left");
+                    cellEntityCode = HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticEntityCode", "", "right");
+                    cellEntityName = HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticEntityName", "", "left");
                 }
 
                 HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticUnit", importArticle.EditingDocumentDetail.Unit.UnitCode, "center").Attributes.Add("title", String.Format("{0} - {1}", importArticle.EditingDocumentDetail.Unit.UnitCode, importArticle.EditingDocumentDetail.Unit.Designation));
@@ -272,10 +273,10 @@ namespace Web.MTransactions
                 HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticQuantity", importArticle.EditingDocumentDetail.Quantity.ToString(Global.GetQuantityStringFormat(this.generalConfiguration.QuantityNumberOfDecimals)), "right");
                 this.AddCellProperties(TR, "cDocumentIssueImportAutomaticProperties", importArticle, "center");
 
-                // The entity columns are shown only for purchase notes. This matches the header
+                // The entity columns are shown only for global orders. This matches the header
                 // cells so the columns stay aligned.
-                cellTDEntityCode.Visible = (this.DocumentHeader.InternalType == (byte)Peltetor4CompanyConstants.eInternalDocType.PurchaseNote);
-                cellTDEntityName.Visible = (this.DocumentHeader.InternalType == (byte)Peltetor4CompanyConstants.eInternalDocType.PurchaseNote);
+                cellEntityCode.Visible = (this.DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder);
+                cellEntityName.Visible = (this.DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder);
 
                 #endregion
 
@@ -291,12 +292,12 @@ namespace Web.MTransactions
 
             // Only Magazine and Matrix articles get an editor button. Other types get only the
             // non-breaking space and the validator label.
-            switch ((Peltetor4CompanyConstants.eArticleType)importArticle.EditingDocumentDetail.Article.ArticleType)
+            switch ((eArticleType)importArticle.EditingDocumentDetail.Article.ArticleType)
             {
-                case Peltetor4CompanyConstants.eArticleType.Magazine:
+                case eArticleType.Magazine:
                     this.AddDocumentDetailProperty("Magazine" + importArticle.UniqueID, propertyCell, "DocumentIssueIssueNumber.png", "DetailPropertyMagazine", importArticle.UniqueID, "DocumentIssuePropertyMagazine");
                     break;
-                case Peltetor4CompanyConstants.eArticleType.Matrix:
+                case eArticleType.Matrix:
                     this.AddDocumentDetailProperty("Matrix" + importArticle.UniqueID, propertyCell, "DocumentIssueMatrix.png", "DetailPropertyMatrix", importArticle.UniqueID, "DocumentIssuePropertyMatrix");
                     break;
             }
@@ -377,7 +378,7 @@ namespace Web.MTransactions
             // Opening a second dialog overwrites the key.
             Session["DocumentImportAutomaticDetail"] = importArticle;
 
-            this.Window.Open("DocumentIssueDocumentDetailIssueNumber", Resource.GetFormatedString("DocumentIssueDocumentDetailIssueNumber", new object[] { importArticle.EditingDocumentDetail.Article.Designation }), String.Format("{0}DocumentIssueDocumentDetailIssueNumber.aspx?type={1}&OnConfirmFunction=RefreshList", CurrentSession.Path.HTTP.MTransactions, (byte)DocumentIssueDocumentDetail.DocumentIssueDocumentDetailIssueNumber.eIssueNumberType.ImportAutomatic), 410, 165, cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
+            this.Window.Open("DocumentIssueDocumentDetailIssueNumber", Resource.GetFormatedString("DocumentIssueDocumentDetailIssueNumber", new object[] { importArticle.EditingDocumentDetail.Article.Designation }), String.Format("{0}DocumentIssueDocumentDetailIssueNumber.aspx?type={1}&OnConfirmFunction=RefreshList", CurrentSession.Path.HTTP.MTransactions, (byte)DocumentIssueDocumentDetailIssueNumber.eEditingType.AutomaticImportArticle), 410, 165, cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
         }
         private void ShowImportArticleMatrix(string UniqueID)
         {
@@ -385,7 +386,7 @@ namespace Web.MTransactions
 
             Session["DocumentImportAutomaticDetail"] = importArticle;
 
-            this.Window.Open("DocumentIssueDocumentDetailMatrix", Resource.GetFormatedString("DocumentIssueDocumentDetailMatrix", new object[] { importArticle.EditingDocumentDetail.Article.Designation }), String.Format("{0}DocumentIssueDocumentDetailMatrix.aspx?type={1}&OnConfirmFunction=RefreshList", CurrentSession.Path.HTTP.MTransactions, (byte)DocumentIssueDocumentDetailMatrix.eDocumentIssueDocumentDetailMatrixType.ImportAutomatic), 230, 200, cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
+            this.Window.Open("DocumentIssueDocumentDetailMatrix", Resource.GetFormatedString("DocumentIssueDocumentDetailMatrix", new object[] { importArticle.EditingDocumentDetail.Article.Designation }), String.Format("{0}DocumentIssueDocumentDetailMatrix.aspx?type={1}&OnConfirmFunction=RefreshList", CurrentSession.Path.HTTP.MTransactions, (byte)DocumentIssueDocumentDetailMatrix.eEditingType.AutomaticImportArticle), 230, 200, cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
         }
 
         private void ConfirmForm()
@@ -477,12 +478,12 @@ namespace Web.MTransactions
 
             // A variant article needs a chosen ArticleMatrixID, and an issue-number article needs
             // an ArticleIssueNumberID. No other article type is checked.
-            if (!importArticle.lblPropertiesValidator.Visible && importArticle.EditingDocumentDetail.Article.ArticleType == (int)Peltetor4CompanyConstants.eArticleType.Matrix && !importArticle.EditingDocumentDetail.ArticleMatrixID.HasValue)
+            if (!importArticle.lblPropertiesValidator.Visible && importArticle.EditingDocumentDetail.Article.ArticleType == (int)eArticleType.Matrix && !importArticle.EditingDocumentDetail.ArticleMatrixID.HasValue)
             {
                 importArticle.lblPropertiesValidator.Visible = true;
                 return false;
             }
-            else if (!importArticle.lblPropertiesValidator.Visible && importArticle.EditingDocumentDetail.Article.ArticleType == (int)Peltetor4CompanyConstants.eArticleType.Magazine && !importArticle.EditingDocumentDetail.ArticleIssueNumberID.HasValue)
+            else if (!importArticle.lblPropertiesValidator.Visible && importArticle.EditingDocumentDetail.Article.ArticleType == (int)eArticleType.Magazine && !importArticle.EditingDocumentDetail.ArticleIssueNumberID.HasValue)
             {
                 importArticle.lblPropertiesValidator.Visible = true;
                 return false;

@@ -10,6 +10,7 @@ using Web.BusinessFunctions;
 using static Web.BusinessFunctions.BFImportExport;
 using Web.WebUserControls;
 using DorneTia;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
@@ -289,7 +290,7 @@ namespace Web.MTransactions
                     {
                         // Opening a preview also selects the document for import.
                         selectedDocuments.First().cbImport.Checked = true;
-                        Window.Open("DocumentIssueImportDocumentsPreview", "|DocumentIssueImportDocumentsPreview", string.Format("{0}DocumentIssueImportDocumentsPreview.aspx?id={1}&OnConfirmFunction=RefreshList", this.CurrentSession.Path.HTTP.MTransactions, argument), 980, DocumentIssueImportDocumentsPreview.GetDocumentPreviewWindowHeight(this.CurrentSession.TerminalConfiguration.VisualInterface), StdPlatform.cWindow.DefaultProperties | StdPlatform.cWindow.eWindowProperties.Dialog);
+                        Window.Open("DocumentIssueImportDocumentsPreview", "|DocumentIssueImportDocumentsPreview", string.Format("{0}DocumentIssueImportDocumentsPreview.aspx?id={1}&OnConfirmFunction=RefreshList", this.CurrentSession.Path.HTTP.MTransactions, argument), 980, DocumentIssueImportDocumentsPreview.GetDocumentPreviewWindowHeight(this.CurrentSession.TerminalConfiguration.VisualInterface), cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
                     }
                     break;
             }

@@ -9,6 +9,7 @@ using DorneTia;
 using Web.BusinessFunctions;
 using static Web.BusinessFunctions.BFImportExport;
 using BF = Web.BusinessFunctions;
+using Web.WebUserControls;
 
 namespace Web.MTransactions
 {

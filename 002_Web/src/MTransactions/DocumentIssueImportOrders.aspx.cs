@@ -9,6 +9,7 @@ using Web.WebUserControls;
 using System.Data.Linq;
 using System.Data;
 using Web.BusinessFunctions;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
@@ -527,14 +528,14 @@ namespace Web.MTransactions
             }
 
             // Serial Number
-            if (importArticle.EditingOrderDocumentDetail.Article.TypeOfSerialNumber != (byte)eArticleTypeOfSerialNumber.None &&
+            if (importArticle.EditingOrderDocumentDetail.Article.TypeOfSerialNumber != (byte)eTypeOfControlOfSerialNumber.None &&
                 CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
             {
                 AddDocumentDetailProperty("SerialNumber" + importArticle.UniqueID, Cell, "DocumentIssueSerialNumber.png", "DetailPropertySerialNumber", importArticle.UniqueID, "DocumentIssuePropertySerialNumber");
             }
 
             // Batches
-            if (DocumentHeader.DocumentType.StockControlByBatch && importArticle.EditingOrderDocumentDetail.Article.ShouldDoStockControl == (byte)eArticleShouldDoStockControl.Batches &&
+            if (DocumentHeader.DocumentType.StockControlByBatch && importArticle.EditingOrderDocumentDetail.Article.ShouldDoStockControl == (byte)eShouldDoStockControl.YesByBatch &&
                CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
             {
                 AddDocumentDetailProperty("Batches" + importArticle.UniqueID, Cell, "DocumentIssueBatches.png", "DetailPropertyBatches", importArticle.UniqueID, "DocumentIssuePropertyBatches");
@@ -1084,13 +1085,13 @@ namespace Web.MTransactions
                 return false;
             }
             if (!importArticle.lblPropertiesValidator.Visible && importArticle.EditingOrderDocumentDetail.Article.TypeOfSerialNumber !=
-                (byte)eArticleTypeOfSerialNumber.None && CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
+                (byte)eTypeOfControlOfSerialNumber.None && CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
             {
                 // Serial numbers are not required when a supplier purchase brings stock in with
                 // new serial numbers. In every other case the count must match.
                 if (DocumentHeader.EntityType != (byte)eEntityType.Supplier ||
-                   DocumentHeader.TransactionType != (byte)DocumentConstants.eDocumentTransactionType.Purchase || 
-                   DocumentHeader.StockTransactionType != "+" || importArticle.EditingOrderDocumentDetail.Article.TypeOfSerialNumber != (byte)eArticleTypeOfSerialNumber.New)
+                   DocumentHeader.TransactionType != (byte)eTransactionType.Standard || 
+                   DocumentHeader.StockTransactionType != "+" || importArticle.EditingOrderDocumentDetail.Article.TypeOfSerialNumber != (byte)eTypeOfControlOfSerialNumber.InEntrance)
                 {
                     // The quantity is truncated to an integer here. For example, 3.0 needs exactly
                     // 3 serial numbers, and 2.5 is compared with 2.
@@ -1124,7 +1125,7 @@ namespace Web.MTransactions
             // Batches
             if (DocumentHeader.DocumentType.StockControlByBatch &&
                 !importArticle.lblPropertiesValidator.Visible && 
-                importArticle.EditingOrderDocumentDetail.Article.ShouldDoStockControl == (byte)eArticleShouldDoStockControl.Batches)
+                importArticle.EditingOrderDocumentDetail.Article.ShouldDoStockControl == (byte)eShouldDoStockControl.YesByBatch)
             {
                 double totalInBatches = 0;
                 // With no batches the total is 0, so any nonzero quantity fails.

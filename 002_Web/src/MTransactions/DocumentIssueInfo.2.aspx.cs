@@ -48,7 +48,7 @@ namespace Web.MTransactions
                     this.wucButtonEntityRefreshElectronicDocumentStatusInfo.Visible = false;
                 }
 
-                if (CurrentSession.CompanyCertificationCountry == Applications.BOL.CertificationTools.eCertificationCountry.CapeVerde)
+                if (CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
                 {
                     ReloadCapeVerdeInformation();
                 }
@@ -86,7 +86,7 @@ namespace Web.MTransactions
                 bool bTaxListCanChange = this.DocumentHeader.IsClosed == false && this.DocumentHeader.IsDeleted == false && this.DocumentHeader.DocumentDetails.Any() == false;
                 // Reversions stay editable unless the certification country uses SAF-T and the
                 // document uses the cash accounting scheme.
-                bool bTaxListCanChangeFromSAFT = (Applications.BOL.CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) == false || this.DocumentHeader.UseCashAccountingScheme == false);
+                bool bTaxListCanChangeFromSAFT = (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) == false || this.DocumentHeader.UseCashAccountingScheme == false);
 
                 foreach (DocumentHeaderTaxFeeExemption documentHeaderTaxFeeExemption in this.DocumentHeader.DocumentHeaderTaxFeeExemptions)
                 {
@@ -188,31 +188,31 @@ namespace Web.MTransactions
             {
                 try
                 {
-                    this.CustomContents = new CustomContentTools.cCustomContents(Applications.Lib.PathTools.PathTools.GetDynamicContentDiskPath(Applications.Lib.PathTools.PathTools.eContentType.ExternalFiles, this.CurrentSession.Company.Number), this.CurrentSession.TerminalConfiguration.ServiceZone.Code, this.CurrentSession.UserAccount.UserLogin);
+                    this.CustomContents = new CustomContentTools.cCustomContents(PathTools.GetDynamicContentDiskPath(PathTools.eContentType.ExternalFiles, this.CurrentSession.Company.Number), this.CurrentSession.TerminalConfiguration.ServiceZone.Code, this.CurrentSession.UserAccount.UserLogin);
 
                     // Preenche o Title de acordo com os parâmetros da empresa
                     if (this.DocumentHeader.EntityType == ((byte)eEntityType.Customer) && this.DocumentHeader.TransactionType == ((byte)eTransactionType.Standard))
                     {
                         // Venda de Documentos para Clientes
-                        this.CustomContents.UsedIn = CustomContentTools.eCustomContentUsedIn.CustomerDocuments;
+                        this.CustomContents.UsedIn = eCustomContentUsedIn.CustomerDocuments;
                         this.CustomContents.Title = generalConfiguration.CustomContentUsedInCustomerDocuments;
                     }
                     else if (this.DocumentHeader.EntityType == ((byte)eEntityType.Customer) && this.DocumentHeader.TransactionType == ((byte)eTransactionType.Order))
                     {
                         // Venda de Encomendas aos Clientes
-                        this.CustomContents.UsedIn = CustomContentTools.eCustomContentUsedIn.CustomerOrders;
+                        this.CustomContents.UsedIn = eCustomContentUsedIn.CustomerOrders;
                         this.CustomContents.Title = generalConfiguration.CustomContentUsedInCustomerOrders;
                     }
                     else if (this.DocumentHeader.EntityType == ((byte)eEntityType.Supplier) && this.DocumentHeader.TransactionType == ((byte)eTransactionType.Standard))
                     {
                         // Compra de Documentos a Fornecedores
-                        this.CustomContents.UsedIn = CustomContentTools.eCustomContentUsedIn.SupplierDocuments;
+                        this.CustomContents.UsedIn = eCustomContentUsedIn.SupplierDocuments;
                         this.CustomContents.Title = generalConfiguration.CustomContentUsedInSupplierDocuments;
                     }
                     else if (this.DocumentHeader.EntityType == ((byte)eEntityType.Supplier) && this.DocumentHeader.TransactionType == ((byte)eTransactionType.Order))
                     {
                         // Compra de Encomendas aos Fornecedores
-                        this.CustomContents.UsedIn = CustomContentTools.eCustomContentUsedIn.SupplierOrders;
+                        this.CustomContents.UsedIn = eCustomContentUsedIn.SupplierOrders;
                         this.CustomContents.Title = generalConfiguration.CustomContentUsedInSupplierOrders;
                     }
 

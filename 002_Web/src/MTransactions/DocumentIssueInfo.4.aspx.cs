@@ -162,7 +162,7 @@ namespace Web.MTransactions
 
                     // Only the exact Success return code picks the success message; any other
                     // code, including null, uses the generic message with the same arguments.
-                    if (DocumentHeaderTAInformation.TADocCodeReturnCode == (int)TADocCodeReturnCode.Success)
+                    if (DocumentHeaderTAInformation.TADocCodeReturnCode == BusinessFunctions.BFImportExport.eTACommunicationReturnCode.Success.AsInt())
                     {
                         lblTaxAuthorityInformationValue.Text = Resource.GetFormatedString("DocumentIssueInfoTAInfoSuccess", dateOfTry, DocumentHeaderTAInformation.TADocCodeNumberOfRetries, DocumentHeaderTAInformation.TADocCodeReturnCode);
                     }

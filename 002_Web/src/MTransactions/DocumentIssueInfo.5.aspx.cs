@@ -11,6 +11,7 @@ using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
 using static Web.BusinessFunctions.BFTax;
+using static Web.CustomContentTools;
 
 namespace Web.MTransactions
 {

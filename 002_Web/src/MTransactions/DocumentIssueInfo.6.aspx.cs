@@ -15,22 +15,17 @@ using DorneTia;
 using ZXing;
 using ZXing.QrCode;
 
-using GoodsMovement = Web.GoodsMovement;
 using cGenerateAndPrintReportOptions = Web.BusinessFunctions.BFPrint.cGenerateAndPrintReportOptions;
-using cReasonsSubTable = Web.Reasons.cReasonsSubTable;
-using DocumentForm = Web.BusinessFunctions.DocumentForm;
 using cCVDocument = Web.CV.Communication.cDocument;
 using cDocument = Web.EDI.Communication.cDocument;
 using cDocumentLine = Web.EDI.Communication.cDocumentLine;
 using cDocumentLineContext = Web.EDI.Communication.cDocumentLineContext;
 using cEmailToSendPrintDocument = Web.BusinessFunctions.BFPrint.cEmailToSendPrintDocument;
-using DocumentLine = Web.GoodsMovement.DocumentLine;
 using cElectronicPaymentLine = Web.BusinessFunctions.BFElectronicPayment.cElectronicPaymentLine;
 using cElectronicPaymentTax = Web.BusinessFunctions.BFElectronicPayment.cElectronicPaymentTax;
 using cElectronicPaymentLegalText = Web.BusinessFunctions.BFElectronicPayment.cElectronicPaymentLegalText;
 using cElectronicPaymentWithholdingTax = Web.BusinessFunctions.BFElectronicPayment.cElectronicPaymentWithholdingTax;
 
-using ExtensionsExtensionMethods = ExtensionMethods;
 using Web.EDI;
 
 #endregion References

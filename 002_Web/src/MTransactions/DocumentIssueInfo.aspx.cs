@@ -502,7 +502,7 @@ namespace Web.MTransactions {
             LoadCustomContent();
 
             //Se o tipo de documento não foi passado por parametro
-            if (this.DocumentIssueType == eDocumentIssueType.None && this.DocumentHeader.ID > 0) {
+            if (this.DocumentIssueType == eDocumentIssueType.NotDefined && this.DocumentHeader.ID > 0) {
                 // The header's transaction type and entity type are cast to the page enums, so
                 // their stored values must match those enums for the inferred type to be correct.
                 this.DocumentIssueType = DocumentIssue.GetDocumentIssueType((eTransactionType)this.DocumentHeader.DocumentType.TransactionType, (eEntityType)this.DocumentHeader.DocumentType.EntityType);

@@ -20,6 +20,7 @@ namespace Web.MTransactions
     using BusinessFunctions = Web.BusinessFunctions;
 
     using DorneTia;
+    using Unit = System.Web.UI.WebControls.Unit;
 
 
 public partial class DocumentIssueLabelsPrint : WebUIBasePage

@@ -9,6 +9,7 @@ using Web.ReportTools;
 using System.Web.UI.HtmlControls;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
@@ -107,7 +108,6 @@ namespace Web.MTransactions
                     switch (DocumentIssueType)
                     {
                         case eDocumentIssueType.CustomerStandard:
-                        case eDocumentIssueType.Retail:
                             // Only customer standard and retail issue types can be blocked. For
                             // every other type AllowInserting stays true, and the open-document
                             // check below is skipped.
@@ -214,9 +214,9 @@ namespace Web.MTransactions
                     ,
                     EnumItems = new ListItemCollection()
                     {
-                        new ListItem(Resource.GetString("DocumentStatusOpened"), ((byte)DocumentStatus.DocumentOpened).ToString()),
-                        new ListItem(Resource.GetString("DocumentStatusClosed"), ((byte)DocumentStatus.DocumentClosed).ToString()),
-                        new ListItem(Resource.GetString("DocumentStatusDeleted"), ((byte)DocumentStatus.DocumentDeleted).ToString()),
+                        new ListItem(Resource.GetString("DocumentStatusOpened"), ((byte)eDocumentStatus.Opened).ToString()),
+                        new ListItem(Resource.GetString("DocumentStatusClosed"), ((byte)eDocumentStatus.Closed).ToString()),
+                        new ListItem(Resource.GetString("DocumentStatusDeleted"), ((byte)eDocumentStatus.Deleted).ToString()),
                     }
                 };
 

@@ -11,6 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.MTransactions
 {

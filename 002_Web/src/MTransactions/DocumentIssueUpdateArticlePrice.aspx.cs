@@ -174,7 +174,7 @@ namespace Web.MTransactions {
 
             // Only units of the article's unit type are offered, so the absolute values stay
             // comparable when converting between them.
-            foreach (Unit u in this.CompanyDatabase.Units.Where(u => u.UnitType == this.EditingDocumentDetail.Article.UnitType)) {
+            foreach (DorneTia.Unit u in this.CompanyDatabase.Units.Where(u => u.UnitType == this.EditingDocumentDetail.Article.UnitType)) {
                 this.ddlPurchaseUnit.Items.Add(new ListItem(u.Designation, u.ID.ToString()));
                 this.ddlSellUnit.Items.Add(new ListItem(u.Designation, u.ID.ToString()));
             }
@@ -221,7 +221,7 @@ namespace Web.MTransactions {
             // the sale prices.
             this.txtGrossCostPrice_TextChanged(null, null);
             this.txtNetCostPrice_TextChanged(null, null);
-            if (this.generalConfiguration.SalePriceCalculationRule == ConfigurationEnums.SalePriceCalculationRule.ByAverageCostPrice || this.generalConfiguration.SalePriceCalculationRule == ConfigurationEnums.SalePriceCalculationRule.ByNoCalculationAverageCostPrice)
+            if (this.generalConfiguration.SalePriceCalculationRule == (byte)eSalePriceCalculationRule.AverageCostPriceWeak || this.generalConfiguration.SalePriceCalculationRule == (byte)eSalePriceCalculationRule.AverageCostPriceStrong)
             {
                 this.CostPriceChanged(ref txtAverageCostPrice);
             }
@@ -333,7 +333,7 @@ namespace Web.MTransactions {
             Currency c = this.GetSelectedCurrency();
             this.txtGrossCostPrice.Text = WebUIBaseDefinitions.ConvertToDecimal(this.txtGrossCostPrice.Text).ToString(Global.GetValueStringFormat((short)c.ArticleDecimals));
 
-            if (generalConfiguration.SalePriceCalculationRule == ConfigurationEnums.SalePriceCalculationRule.ByAveragePrice || generalConfiguration.SalePriceCalculationRule == ConfigurationEnums.SalePriceCalculationRule.ByNoCalculation)
+            if (generalConfiguration.SalePriceCalculationRule == (byte)eSalePriceCalculationRule.GrossCostPriceWeak || generalConfiguration.SalePriceCalculationRule == (byte)eSalePriceCalculationRule.GrossCostPriceStrong)
             {
                 this.CostPriceChanged(ref txtGrossCostPrice);
             }
@@ -344,7 +344,7 @@ namespace Web.MTransactions {
             Currency c = this.GetSelectedCurrency();
             this.txtNetCostPrice.Text = WebUIBaseDefinitions.ConvertToDecimal(this.txtNetCostPrice.Text).ToString(Global.GetValueStringFormat((short)c.ArticleDecimals));
 
-            if (generalConfiguration.SalePriceCalculationRule == ConfigurationEnums.SalePriceCalculationRule.ByCurrentAveragePrice || generalConfiguration.SalePriceCalculationRule == ConfigurationEnums.SalePriceCalculationRule.ByNoCalculationCurrentAP)
+            if (generalConfiguration.SalePriceCalculationRule == (byte)eSalePriceCalculationRule.NetCostPriceWeak || generalConfiguration.SalePriceCalculationRule == (byte)eSalePriceCalculationRule.NetCostPriceStrong)
             {
 
                 this.CostPriceChanged(ref txtNetCostPrice);
@@ -401,6 +401,13 @@ namespace Web.MTransactions {
         }
 
         public enum eTaxOperation { Add, Remove }
+
+        /// <summary>
+        /// The sale taxes of the article of the line, the ones its sale prices carry.
+        /// </summary>
+        private List<cEditingDocumentDetailTax> GetCurrentTaxFeeRateList() {
+            return new BFArticle(this.CompanyDatabase, this.generalConfiguration).GetArticleTaxes(this.EditingDocumentDetail.ArticleID, eTaxAppliesTo.SalesOnly);
+        }
         /// <summary>
         /// Used when sale prices are recalculated from cost, where there is no validator to flag.
         /// </summary>

@@ -90,7 +90,7 @@ namespace Web.MTransactions
 
             // The sum of the batch quantities must equal the line quantity exactly. Because this
             // is a double comparison, a tiny rounding difference also reopens the batches dialog.
-            if (RetVal && DocumentHeader.TransactionType != (byte)eTransactionType.Order && DocumentHeader.TransactionType != (byte)eTransactionType.Inventory && DocumentHeader.DocumentType.StockControlByBatch && EditingDocumentDetail.Article.ShouldDoStockControl == (byte)cArticle.eArticleControlStock.Batches && CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
+            if (RetVal && DocumentHeader.TransactionType != (byte)eTransactionType.Order && DocumentHeader.TransactionType != (byte)eTransactionType.Inventory && DocumentHeader.DocumentType.StockControlByBatch && EditingDocumentDetail.Article.ShouldDoStockControl == (byte)eShouldDoStockControl.YesByBatch && CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
             {
                 double CalculatedBatchesTotalQuantity = 0;
 
@@ -172,7 +172,7 @@ namespace Web.MTransactions
             // Exemption reasons are required only on client documents that have none set. They are
             // required when the country or the configuration demands them and BFTax decides that
             // this line needs one.
-            if (RetVal && DocumentHeader.EntityType == (byte)eEntityType.Client && !EditingDocumentDetail.TaxExemptionReasonID.HasValue)
+            if (RetVal && DocumentHeader.EntityType == (byte)eEntityType.Customer && !EditingDocumentDetail.TaxExemptionReasonID.HasValue)
             {
                 if (CertificationTools.RequiresTaxExemptionReason(CurrentSession.CompanyCertificationCountry) || generalConfiguration.RequiresTaxExemptionReason)
                 {
@@ -400,7 +400,7 @@ namespace Web.MTransactions
             ddlUnit.Items.Clear();
             // Shows units of the article's unit type. Inactive units are listed only when the
             // detail already uses them.
-            foreach (Unit myUnit in CompanyDatabase.Units.Where(u => u.UnitType == EditingDocumentDetail.Article.UnitType && (u.IsActive || u.ID == EditingDocumentDetail.UnitID)).OrderBy(u => u.UnitCode))
+            foreach (DorneTia.Unit myUnit in CompanyDatabase.Units.Where(u => u.UnitType == EditingDocumentDetail.Article.UnitType && (u.IsActive || u.ID == EditingDocumentDetail.UnitID)).OrderBy(u => u.UnitCode))
             {
                 ddlUnit.Items.Add(new ListItem(string.Format("{0} - {1}", myUnit.UnitCode, myUnit.Designation), myUnit.ID.ToString()));
             }
@@ -597,7 +597,7 @@ namespace Web.MTransactions
         public bool CurrentArticleHasStockIsBelowMinimum()
         {
             // Let's check if article stock on document warehouse if below defined minimum on article
-            if (DocumentHeader.TransactionType != (byte)eTransactionType.Order && generalConfiguration.AccountStock && generalConfiguration.WarnOnMinimumStock && EditingDocumentDetail.Article.ShouldDoStockControl != (byte)cArticle.eArticleControlStock.NonStock)
+            if (DocumentHeader.TransactionType != (byte)eTransactionType.Order && generalConfiguration.AccountStock && generalConfiguration.WarnOnMinimumStock && EditingDocumentDetail.Article.ShouldDoStockControl != (byte)eShouldDoStockControl.No)
             {
                 BFArticle bf = new BFArticle(CompanyDatabase, generalConfiguration);
                 if (bf.IsStockBelowMinimum(EditingDocumentDetail.ArticleID, DocumentHeader.SourceWarehouseID, EditingDocumentDetail.ArticleMatrixID, EditingDocumentDetail.ArticleIssueNumberID))
@@ -616,7 +616,7 @@ namespace Web.MTransactions
         {
             string ErrorMessage = "";
 
-            if (string.IsNullOrEmpty(ErrorMessage) && DocumentHeader.TransactionType != (byte)eTransactionType.Order && generalConfiguration.AccountStock && EditingDocumentDetail.Article.ShouldDoStockControl != (byte)cArticle.eArticleControlStock.NonStock)
+            if (string.IsNullOrEmpty(ErrorMessage) && DocumentHeader.TransactionType != (byte)eTransactionType.Order && generalConfiguration.AccountStock && EditingDocumentDetail.Article.ShouldDoStockControl != (byte)eShouldDoStockControl.No)
             {
                 // Negative stock is allowed only when both the article and the configuration
                 // permit it. Composition articles are always checked.

@@ -4,6 +4,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DorneTia;
+using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
@@ -249,7 +251,7 @@ namespace Web.MTransactions
             lblEntityName.Text = Entity.Name;
 
             // The customer/supplier dropdown matters only for entities that can be either.
-            TREntityType.Visible = (Entity.EntityType == (int)eEntityType.Entity);
+            TREntityType.Visible = (Entity.EntityType == (int)eEntityType.CustomerAndSupplier);
 
             return true;
         }
@@ -289,7 +291,7 @@ namespace Web.MTransactions
 
                 // For an entity whose type is Entity, the dropdown decides whether it is treated
                 // as customer or supplier. Otherwise its own stored type is used.
-                if (Entity.EntityType == (int)eEntityType.Entity) EntityTypeFilter = (eEntityType)Convert.ToByte(ddlEntityType.SelectedValue);
+                if (Entity.EntityType == (int)eEntityType.CustomerAndSupplier) EntityTypeFilter = (eEntityType)Convert.ToByte(ddlEntityType.SelectedValue);
 
                 // Supplier payments do not issue these receipt types, so only the customer side is
                 // checked.
@@ -357,7 +359,7 @@ namespace Web.MTransactions
 
                 // The entity type goes on the query string and into the title only when the
                 // dropdown was shown, which happens only for type Entity.
-                if (Entity.EntityType == (int)eEntityType.Entity)
+                if (Entity.EntityType == (int)eEntityType.CustomerAndSupplier)
                 {
                     extraQueryStringToEntityType = string.Format("&entityType={0}", ddlEntityType.SelectedValue);
                     entityTypeDesignation = string.Format(" ({0})", ddlEntityType.SelectedItem.Text);

@@ -8,6 +8,7 @@ using System.Text;
 using DorneTia;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
@@ -827,7 +828,7 @@ namespace Web.MTransactions
             cPaymentOrderValidationResult validationResult = CheckPaymentOrderDocumentTypeOptions();
 
             if (validationResult == cPaymentOrderValidationResult.Valid)
-                Window.Open("DocumentPaymentPaymentOrderPrint", Resource.GetString("DocumentPaymentPaymentOrderPrintTitle"), string.Format("{0}DocumentPaymentPaymentOrderPrint.aspx{1}", CurrentSession.Path.HTTP.MTransactions, GetPageOperationURLParameters("?")), 530, 180, Web.cWindow.DefaultPropertiesModal | Web.cWindow.eWindowProperties.Draggable);
+                Window.Open("DocumentPaymentPaymentOrderPrint", Resource.GetString("DocumentPaymentPaymentOrderPrintTitle"), string.Format("{0}DocumentPaymentPaymentOrderPrint.aspx{1}", CurrentSession.Path.HTTP.MTransactions, GetPageOperationURLParameters("?")), 530, 180, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
             else if (validationResult == cPaymentOrderValidationResult.NotDefined)
                 wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetFormatedString("DocumentPaymentErrorPaymentOrderNotDefined"), false);
             else

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DorneTia;
-using MessageBox = Web.WebUserControls.wucMessageBox;
+using MessageBox = Web.MessageBox;
 using System.Collections.Generic;
 using System.Data.Linq;
 

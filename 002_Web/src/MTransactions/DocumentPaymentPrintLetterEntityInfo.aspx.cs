@@ -20,7 +20,7 @@ using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Document;
 using System.Text;
 using WebResource = System.Web.UI.WebResourceAttribute;
-using MessageBox = Web.WebUserControls.wucMessageBox;
+using MessageBox = Web.MessageBox;
 
 namespace Web.MTransactions
 {

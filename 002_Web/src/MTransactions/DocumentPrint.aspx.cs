@@ -13,6 +13,7 @@ using System.Threading;
 using Web.ReportTools;
 
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.MTransactions
 {

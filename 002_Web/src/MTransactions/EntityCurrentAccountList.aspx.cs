@@ -8,6 +8,7 @@ using System.ServiceModel.Channels;
 using System.Text;
 using Web.ReportTools;
 using Web.BusinessFunctions;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {

@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
@@ -43,7 +44,7 @@ namespace Web.MTransactions
         /// </summary>
         public override string PageOptionID => "transactionInternalRequisitionsToProcess";
 
-        public List<cDocument> ListCreatedDocuments = new List<cDocument>();
+        public List<InternalRequisitionsToProcess.cDocument> ListCreatedDocuments = new List<InternalRequisitionsToProcess.cDocument>();
 
         /// <summary>
         /// Inicializa os eventos da página
@@ -76,7 +77,7 @@ namespace Web.MTransactions
             }
         }
 
-        public List<cDocument> CreatedDocumentsListValues
+        public List<InternalRequisitionsToProcess.cDocument> CreatedDocumentsListValues
         {
             get
             {
@@ -91,7 +92,7 @@ namespace Web.MTransactions
         {
             if (Session[SESSION_NAME_REQUISITIONS_CREATED_DOCUMENTS] != null)
             {
-                ListCreatedDocuments = (List<cDocument>)Session[SESSION_NAME_REQUISITIONS_CREATED_DOCUMENTS];
+                ListCreatedDocuments = (List<InternalRequisitionsToProcess.cDocument>)Session[SESSION_NAME_REQUISITIONS_CREATED_DOCUMENTS];
             }
             else
             {
@@ -181,7 +182,7 @@ namespace Web.MTransactions
         {
             // Single requires exactly one document in the list with the row's ID. It throws if
             // there is none or more than one.
-            cDocument RequisitionCreatedDocument = ListCreatedDocuments.Where(d => d.ID == Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID"))).Single();
+            InternalRequisitionsToProcess.cDocument RequisitionCreatedDocument = ListCreatedDocuments.Where(d => d.ID == Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID"))).Single();
 
             if (RequisitionCreatedDocument != null)
             {
@@ -262,7 +263,7 @@ namespace Web.MTransactions
 
                     // Matches by comparing the document ID as text with the selected item ID.
                     // Single throws if there is no match or more than one.
-                    cDocument Document = ListCreatedDocuments.Where(d => d.ID.ToString() == ItemID).Single();
+                    InternalRequisitionsToProcess.cDocument Document = ListCreatedDocuments.Where(d => d.ID.ToString() == ItemID).Single();
 
                     // Documents flagged as missing are not opened. Selecting one only refreshes
                     // the list.

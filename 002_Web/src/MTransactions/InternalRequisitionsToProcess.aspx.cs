@@ -98,7 +98,7 @@ namespace Web.MTransactions
                                      on dh.SourceWarehouseID equals sw.ID
                                      where dh.IsClosed == true
                                            && dh.IsDeleted == false
-                                           && dh.InternalType == (byte)cDocumentTypes.StockTransactions_InternalRequisition
+                                           && dh.InternalType == (byte)eDocumentInternalType.InternalRequisition
                                            && dh.IsOrderLiquidated == false
                                            && sw.IsActive
                                            && (selectedWarehouseID == null || dh.SourceWarehouseID == selectedWarehouseID)
@@ -535,7 +535,7 @@ namespace Web.MTransactions
                 {
                     cEditingDocumentDetail editingDocumentDetail;
 
-                    if (this.bfDoc.LoadFromDocumentDetail(requisitionDocumentDetail, out editingDocumentDetail))
+                    if (this.bfDoc.LoadFromDocumentDetailID(requisitionDocumentDetail.ID, out editingDocumentDetail))
                     {
                         bool cloned = false;
 
@@ -831,6 +831,53 @@ namespace Web.MTransactions
                 LoadRequisitionsToProcess(true);
                 this.wucFileList1.UpdateFileList(false);
             }
+        }
+
+        /// <summary>
+        /// One row per document ID, in the order given; the row ID is the document ID. An ID with
+        /// no document left gives a row marked as not existing.
+        /// </summary>
+        private List<cDocument> GetDocumentsFromIDs(List<int> documentHeaderIDs)
+        {
+            List<cDocument> documents = new List<cDocument>();
+
+            foreach (int documentHeaderID in documentHeaderIDs)
+            {
+                cDocument document = new cDocument(documentHeaderID) { DocumentHeaderID = documentHeaderID };
+                DorneTia.DocumentHeader documentHeader = CompanyDatabase.DocumentHeaders.Where(dh => dh.ID == documentHeaderID).SingleOrDefault();
+
+                if (documentHeader == null)
+                {
+                    document.Exists = false;
+                }
+                else
+                {
+                    DorneTia.Warehouse sourceWarehouse = CompanyDatabase.Warehouses.Where(w => w.ID == documentHeader.SourceWarehouseID).Single();
+                    DorneTia.Warehouse targetWarehouse = CompanyDatabase.Warehouses.Where(w => w.ID == documentHeader.TargetWarehouseID).SingleOrDefault();
+                    DorneTia.Currency currency = CompanyDatabase.Currencies.Where(c => c.ID == documentHeader.DocumentCurrencyID).Single();
+
+                    document.SourceWarehouseID = sourceWarehouse.ID;
+                    document.SourceWarehouse = sourceWarehouse.Designation;
+                    document.TargetWarehouseID = documentHeader.TargetWarehouseID;
+                    document.TargetWarehouse = targetWarehouse != null ? targetWarehouse.Designation : "";
+                    document.DocumentTypeCode = documentHeader.DocumentType.Code;
+                    document.DocumentType = documentHeader.DocumentType.Designation;
+                    document.DocumentNumber = this.bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader);
+                    document.DocumentDate = documentHeader.DocumentDate;
+                    document.DeliveryDate = documentHeader.DeliveryDate;
+                    document.DocumentTotal = documentHeader.Total;
+                    document.EntityID = documentHeader.EntityID;
+                    document.EntityCode = documentHeader.Entity != null ? documentHeader.Entity.Code : 0;
+                    document.EntityName = documentHeader.EntityName;
+                    document.CurrencyCode = currency.CurrencyCode;
+                    document.CurrencyDocumentDecimals = currency.DocumentDecimals;
+                    document.IsDeleted = documentHeader.IsDeleted;
+                }
+
+                documents.Add(document);
+            }
+
+            return documents;
         }
 
         /// <summary>

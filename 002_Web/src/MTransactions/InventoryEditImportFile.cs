@@ -32,7 +32,7 @@ namespace Web.MTransactions
         public int? ArticleSerialNumberID;
         public ArticleSerialNumber ArticleSerialNumber;
         public int UnitID;
-        public Unit Unit;
+        public DorneTia.Unit Unit;
         public double UnitAbsoluteValue;
         public double PreviousQuantity;
         public double NewQuantity;
@@ -69,7 +69,7 @@ namespace Web.MTransactions
         protected override void OnInit(EventArgs e)
         {
             this.wucButtonConfirm.OnButtonClick += new Web.WebUserControls.wucButton.ButtonClickEvent(this.wucButton_OnCommand);
-            this.ProgressBox.ProgressMessageBoxJavascriptFunction(this, this.Resource.GetString("ProgressBoxTitle"), "", "ButtonYes");
+            ProgressBox.ProgressMessageBoxJavascriptFunction(this, this.Resource.GetString("ProgressBoxTitle"), "", "ButtonYes");
             base.OnInit(e);
             this.AddCSS(this.CurrentSession.Style.DocumentIssue);
 
@@ -132,13 +132,13 @@ namespace Web.MTransactions
 
                 // The file name comes from the upload as given, so a second upload with the same
                 // name overwrites the first in the temporary folder.
-                this.strImportFullFileName = this.PathTools.GetDynamicContentDiskPath(PathTools.eContentType.Temporary, this.CurrentSession.Company.Number, this.fuImportFile.FileName);
+                this.strImportFullFileName = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.Temporary, this.CurrentSession.Company.Number, this.fuImportFile.FileName);
                 this.fuImportFile.SaveAs(this.strImportFullFileName);
 
 
                 // The progress box script is registered before the thread starts, so the client
                 // begins polling while the import runs.
-                ClientScript.RegisterStartupScript(this.GetType(), "ProgressBox", string.Format(this.ProgressBox.GetMessageBoxProgressScript(this, ""), "ButtonYes"), true);
+                ClientScript.RegisterStartupScript(this.GetType(), "ProgressBox", string.Format(ProgressBox.GetMessageBoxProgressScript(this, ""), "ButtonYes"), true);
 
                 // Request and parent window ID are copied to fields now, because the worker thread
                 // runs after this request's context has ended.
@@ -161,7 +161,7 @@ namespace Web.MTransactions
 
             // The first state has no maximum and no current value (0 of 0). Its close script
             // refreshes the parent count and closes this window.
-            ProgressBox.cInfo progressInfo = this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 0, 0, this.Resource.GetString("InventoryImportInitializing"), true, true, "RefreshInventoryContent();" + Window.GetCleanCloseScript(this.Window.ID));
+            ProgressBox.cInfo progressInfo = ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 0, 0, this.Resource.GetString("InventoryImportInitializing"), true, true, "RefreshInventoryContent();" + Window.GetCleanCloseScript(this.Window.ID));
             progressInfo.WindowIDToExecuteJavascript = this.Window.ParentID;
 
             bfImportExport = new BFImportExport(this.CompanyDatabase, this.CurrentSession.ApplicationInfo, this.CurrentSession.CompanyCertificationCountry);
@@ -184,7 +184,7 @@ namespace Web.MTransactions
             while (threadImportInventory.IsAlive)
             {
                 //update progress control                
-                this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, bfImportExport.ImportInventorySettings.ProgressMaximum, bfImportExport.ImportInventorySettings.ProgressCurrent, this.Resource.GetString("InventoryImportingContent"), false, false);
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, bfImportExport.ImportInventorySettings.ProgressMaximum, bfImportExport.ImportInventorySettings.ProgressCurrent, this.Resource.GetString("InventoryImportingContent"), false, false);
 
                 Thread.Sleep(100);
 
@@ -249,14 +249,14 @@ namespace Web.MTransactions
 
             if (string.IsNullOrEmpty(message))
             {
-                this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, 0, 0, this.Resource.GetString("InventoryEditImportSucessfully"), false, true, cleanConnect);
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, 0, 0, this.Resource.GetString("InventoryEditImportSucessfully"), false, true, cleanConnect);
             }
             else
             {
                 // Line breaks become HTML breaks because the log entry is shown as markup.
                 this.LogTools.Add(LogTools.eType.Warning, message, messageDetail.Replace(Environment.NewLine, "<br />"));
                 // Passing -1 for maximum and current marks a run that ended with a warning.
-                this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.EndedWithWarning, -1, -1, message, messageDetail, false, true, cleanConnect);
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.EndedWithWarning, -1, -1, message, messageDetail, false, true, cleanConnect);
             }            
         }
         

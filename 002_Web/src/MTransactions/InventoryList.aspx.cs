@@ -10,6 +10,7 @@ using Web.BusinessFunctions;
 using Web.WebUserControls;
 using System.Linq;
 using System.Data;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {

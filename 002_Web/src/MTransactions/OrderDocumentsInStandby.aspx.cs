@@ -16,6 +16,7 @@ using System.Linq;
 using DorneTia;
 using Web;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 #endregion
 namespace Web.MTransactions

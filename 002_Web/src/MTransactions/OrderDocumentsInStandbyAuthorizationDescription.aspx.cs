@@ -12,8 +12,6 @@ using System.Web.UI.WebControls.WebParts;
 
 using Web;
 using WMBusinessFunctions = Web.BusinessFunctions;
-using WMPlugInEntities = Web.BusinessFunctions.PlugInEntities;
-using WMCommonEntities = Winmax4.BusinessFunctions.CommonEntities;
 using DorneTia;
 using Web.WebUserControls;
 

@@ -16,7 +16,7 @@ using System.Web.UI.WebControls;
 using DevExpress.Web;
 using static Web.CertificationTools;
 using System.Threading;
-using static InternalReports.cContentToBeProcessedByClient;
+using static Web.InternalReports.cContentToBeProcessedByClient;
 
 namespace Web.MTransactions
 {

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using System.Data.Linq;
 using System.Linq;
 using DorneTia;
-using static ActiveReports_Net.ARViewer15_1;
 
 namespace Web.MTransactions
 {
@@ -448,9 +447,9 @@ namespace Web.MTransactions
         {
             switch (DocumentIssueType)
             {
-                case eDocumentIssueType.Sale:
+                case eDocumentIssueType.CustomerStandard:
                 case eDocumentIssueType.Fabrication:
-                    return string.Format("{0}{1}", SESSION_NAME_PREVIOUS_DOCUMENT_TYPE_ID, (byte)eDocumentIssueType.Sale);
+                    return string.Format("{0}{1}", SESSION_NAME_PREVIOUS_DOCUMENT_TYPE_ID, (byte)eDocumentIssueType.CustomerStandard);
                 default:
                     return string.Format("{0}{1}", SESSION_NAME_PREVIOUS_DOCUMENT_TYPE_ID, (byte)DocumentIssueType);
             }
@@ -463,9 +462,9 @@ namespace Web.MTransactions
         {
             switch (DocumentIssueType)
             {
-                case eDocumentIssueType.Sale:
+                case eDocumentIssueType.CustomerStandard:
                 case eDocumentIssueType.Fabrication:
-                    return string.Format("{0}{1}", SESSION_NAME_PREVIOUS_DOCUMENT_PRICE_TYPE, (byte)eDocumentIssueType.Sale);
+                    return string.Format("{0}{1}", SESSION_NAME_PREVIOUS_DOCUMENT_PRICE_TYPE, (byte)eDocumentIssueType.CustomerStandard);
                 default:
                     return string.Format("{0}{1}", SESSION_NAME_PREVIOUS_DOCUMENT_PRICE_TYPE, (byte)DocumentIssueType);
             }

@@ -10,9 +10,11 @@ using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
 using DorneTia;
 using System.Web.Script.Serialization;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
+    using Image = System.Web.UI.WebControls.Image;
     public class POSArticleBatch : WebUIBasePage
     {
         public class cBatch

@@ -126,10 +126,10 @@ namespace Web.MTransactions
 
             // The batch and issue-number option rows only appear for articles that use them. Their
             // dropdowns start disabled until the matching checkbox is ticked.
-            TRShowByBatches.Visible = article.ShouldDoStockControl == (short)PDAEnumerations.ShouldDoStockControl.Yes;
+            TRShowByBatches.Visible = article.ShouldDoStockControl == (short)eShouldDoStockControl.YesByBatch;
             ddlStockViewBatch.Enabled = false;
 
-            TRShowByIssueNumbers.Visible = article.ArticleType == (short)DorneTia.ArticleType.Serialized;
+            TRShowByIssueNumbers.Visible = article.ArticleType == (short)eArticleType.Magazine;
             ddlStockViewIssueNumber.Enabled = false;
 
             txtCode.Text = article.ArticleCode;
@@ -150,6 +150,35 @@ namespace Web.MTransactions
         #endregion
 
         #region Draw
+        /// <summary>
+        /// The batch filter: a blank "0" entry for every batch, then the article's batches.
+        /// </summary>
+        private void BindFormBatches()
+        {
+            ddlStockViewBatch.Items.Clear();
+            ddlStockViewBatch.Items.Add(new ListItem("", "0"));
+
+            foreach (ArticleBatch articleBatch in CompanyDatabase.ArticleBatches.Where(ab => ab.ArticleID == this.article.ID).OrderBy(ab => ab.Designation))
+            {
+                ddlStockViewBatch.Items.Add(new ListItem(articleBatch.Designation, articleBatch.ID.ToString()));
+            }
+        }
+
+        /// <summary>
+        /// The issue number filter: a blank "0" entry for every issue, then the article's issue
+        /// numbers with their return week and year.
+        /// </summary>
+        private void BindFormIssueNumbers()
+        {
+            ddlStockViewIssueNumber.Items.Clear();
+            ddlStockViewIssueNumber.Items.Add(new ListItem("", "0"));
+
+            foreach (ArticleIssueNumber articleIssueNumber in CompanyDatabase.ArticleIssueNumbers.Where(ain => ain.ArticleID == this.article.ID).OrderBy(ain => ain.IssueNumber))
+            {
+                ddlStockViewIssueNumber.Items.Add(new ListItem(String.Format("{0} ({1} / {2})", articleIssueNumber.IssueNumber, articleIssueNumber.ReturnWeek, articleIssueNumber.ReturnYear), articleIssueNumber.ID.ToString()));
+            }
+        }
+
 
         private void DrawArticleStockList()
         {

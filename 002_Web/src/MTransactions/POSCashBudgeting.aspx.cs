@@ -13,7 +13,7 @@ using System.Web.UI.HtmlControls;
 using System.Web;
 using Web.WebUserControls;
 
-using ExtensionsExtensionMethods = PowerWMS.ExtensionsExtensionMethods;
+using ExtensionsExtensionMethods = Web.ExtensionsExtensionMethods;
 
 namespace Web.MTransactions
 {

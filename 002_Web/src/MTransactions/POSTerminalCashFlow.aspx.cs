@@ -64,7 +64,7 @@ namespace Web.MTransactions
                 //Cashlogy
 
                 if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType != (int)CashPaymentManagementSystem.eModel.None   
-                    && IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogy, default, eOptionCheck.CanRead))
+                    && IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogy", default, eOptionCheck.CanRead))
                 {
                   
                     lblCashMachine.Text = Resource.GetString(string.Format("CashPaymentManagementSystemModelType{0}", (int)CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType));
@@ -213,18 +213,18 @@ namespace Web.MTransactions
                     // before the last flag; the order of the arguments is what places each flag,
                     // so keep it unchanged.
                     string Instruction = string.Format("#G#{0}#{1}#{2}#{3}#{4}#{5}#{6}#{7}#{8}#{9}#{10}#1#{11}#",
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogyStatus, default, eOptionCheck.CanRead) ? "1" : "0"),
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogyAddChange, default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogyStatus", default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogyAddChange", default, eOptionCheck.CanRead) ? "1" : "0"),
                     "0",
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogyRemoveCash, default, eOptionCheck.CanRead) ? "1" : "0"),
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogyRemoveStacker, default, eOptionCheck.CanRead) ? "1" : "0"),
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogyCompleteEmpty, default, eOptionCheck.CanRead) ? "1" : "0"),
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogyGiveChange, default, eOptionCheck.CanRead) ? "1" : "0"),
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogyCloseTill, default, eOptionCheck.CanRead) ? "1" : "0"),
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogySeeLog, default, eOptionCheck.CanRead) ? "1" : "0"),
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogySetCoinsTo0, default, eOptionCheck.CanRead) ? "1" : "0"),
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogyStatistics, default, eOptionCheck.CanRead) ? "1" : "0"),
-                    (IsMenuOptionAvailable(BarMenu.POStransactionDocumentsIssueCashDrawerMovementCashlogyMaintenance, default, eOptionCheck.CanRead) ? "1" : "0")
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogyRemoveCash", default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogyRemoveStacker", default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogyCompleteEmpty", default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogyGiveChange", default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogyCloseTill", default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogySeeLog", default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogySetCoinsTo0", default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogyStatistics", default, eOptionCheck.CanRead) ? "1" : "0"),
+                    (IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogyMaintenance", default, eOptionCheck.CanRead) ? "1" : "0")
                     );
 
                     decimal value = 0.0m;

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using MessageBox = Web.WebUserControls.wucMessageBox;
-using Resource = Web.Controllers.Translation.ResourcesController;
+using MessageBox = Web.MessageBox;
 using Web.BusinessFunctions;
-using Resx = Web.WebDefinitions;
 using DorneTia;
 using Global = Web.Global;
+using Web.WebUserControls;
 
 namespace Web.MTransactions
 {
@@ -62,7 +61,7 @@ namespace Web.MTransactions
                 {
                     foreach (PaymentType pt in new BFPaymentType(CompanyDatabase).GetAvailablePaymentTypes(CurrentSession.UserAccount.UserGroupID, CurrentSession.TerminalConfiguration.ServiceZoneID).OrderBy(pt => pt.Designation))
                     {
-                        if (pt.ForceDocumentTypeID == null  &&  pt.CurrentAccountTransferType == DorneTia.Shared.eCurrentAccountTransferType.No)
+                        if (pt.ForceDocumentTypeID == null  &&  pt.CurrentAccountTransferType == eCurrentAccountTransferType.No)
                             ddlPaymentType.Items.Add(new ListItem(pt.Designation, pt.ID.ToString()));
                     }
                 }
@@ -190,7 +189,7 @@ namespace Web.MTransactions
                     DocumentSerial = CompanyDatabase.DocumentSerials.Where(ds => ds.ID == DocumentSerialID).Single();
                     // The year row is shown for yearly serials. It is also shown when the
                     // company's country uses SAF-T and the document type takes part in it.
-                    TRYear.Visible = (DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != DorneTia.Shared.eSAFTUtilizationType.No));
+                    TRYear.Visible = (DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != eSAFTUtilizationType.No));
                 }
             }
 
@@ -342,7 +341,7 @@ namespace Web.MTransactions
                 return;
             }
 
-            if (ReceiptDocumentHeader.InternalType != DorneTia.Shared.eDocumentHeaderInternalType.Receipt)
+            if (ReceiptDocumentHeader.InternalType != (byte)eDocumentInternalType.Receipt)
             {
                 wucMessagePanel1.ShowMessage(Web.WebUserControls.wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ReceiptPaymentDocumentWasntIssuedAsReceipt"), false);
                 return;

@@ -21,9 +21,7 @@ using Global = Web.Global;
 using DorneTia;
 using Web.BusinessFunctions;
 
-using cRequestNotPrintedReason = Web.BusinessFunctions.BFPrint.cRequestNotPrintedReason;
 
-using ResultsTools = BusinessFunctionsResults.ResultsTools;
 using static Web.InternalReports;
 using System.Data.SqlClient;
 using System.Data.Linq;

@@ -10,9 +10,11 @@ using Web.BusinessFunctions;
 
 using DorneTia;
 using Web.WebUserControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace Web.MTransactions
 {
+    using Image = System.Web.UI.WebControls.Image;
     public partial class EntityCurrentAccountEdit : WebUIBasePage
     {
         #region Constants
@@ -121,10 +123,10 @@ namespace Web.MTransactions
                 this.ddlDocumentsToShow.Items.Add(new ListItem(Resource.GetString("EntityCurrentAccountEditDocumentsPayedStatusPayed"), eEntityCurrentAccoutDocumentStateView.Payed));
                 this.ddlDocumentsToShow.SelectedValue = eEntityCurrentAccoutDocumentStateView.All;
 
-                this.ddlDocumentsEntityToShow.Items.Add(new ListItem(Resource.GetString("EntityCurrentAccountEditDocumentsEntityAll"), ((byte)eEntityType.NotDefined).ToString()));
+                this.ddlDocumentsEntityToShow.Items.Add(new ListItem(Resource.GetString("EntityCurrentAccountEditDocumentsEntityAll"), ((byte)eEntityType.All).ToString()));
                 this.ddlDocumentsEntityToShow.Items.Add(new ListItem(Resource.GetString("EntityCurrentAccountEditDocumentsEntityCustomers"), ((byte)eEntityType.Customer).ToString()));
                 this.ddlDocumentsEntityToShow.Items.Add(new ListItem(Resource.GetString("EntityCurrentAccountEditDocumentsEntitySuppliers"), ((byte)eEntityType.Supplier).ToString()));
-                this.ddlDocumentsEntityToShow.SelectedValue = ((byte)eEntityType.NotDefined).ToString();
+                this.ddlDocumentsEntityToShow.SelectedValue = ((byte)eEntityType.All).ToString();
             }
 
 

@@ -19,6 +19,7 @@ using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Export.Rtf;
 using DorneTia;
 using ValleBex;
+using Web.WebUserControls;
 
 namespace Web.ReportTools
 {
@@ -356,7 +357,7 @@ namespace Web.ReportTools
 
             if (arControl != null)
             {
-                if (BarCodeType == eLabelsBarCodeType.Code128)
+                if (BarCodeType == eLabelsBarCodeType.Code39)
                 {
                     ((DataDynamics.ActiveReports.Barcode)arControl).Style = BarCodeStyle.Code39;
                 }

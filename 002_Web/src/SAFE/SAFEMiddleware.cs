@@ -753,6 +753,14 @@ namespace Web.SAFE
         /// Initialised so Add can be used before or without deserialization.
         /// </summary>
         public List<ErrorContent> Errors { get; set; } = new List<ErrorContent>();
+
+        /// <summary>
+        /// One "ID - Description" line per error.
+        /// </summary>
+        public string AsStringErrors()
+        {
+            return Errors == null ? "" : string.Join(Environment.NewLine, Errors.Select(e => e.ID + " - " + e.Description));
+        }
     }
 
     public class ErrorContent

@@ -7,6 +7,7 @@ using System.Text;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using ValleBex;
 
 using DorneTia;

@@ -19,6 +19,7 @@ using System.Diagnostics;
 using DorneTia;
 using Web.BusinessFunctions;
 using static Web.BusinessFunctions.BFMWI;
+using Web.WebUserControls;
 
 namespace Web.SYVIRIO
 {

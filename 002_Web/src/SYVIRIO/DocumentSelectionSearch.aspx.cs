@@ -8,6 +8,7 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 
 using DorneTia;
 using Web.BusinessFunctions;

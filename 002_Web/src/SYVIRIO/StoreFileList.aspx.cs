@@ -3,6 +3,7 @@ using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Unit = System.Web.UI.WebControls.Unit;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using System.Data.Linq;

@@ -123,8 +123,11 @@ function WindowRefreshMain(showProgress) {
     window.location.href = window.location.href;
 }
 
-// Runs a script in a window's page ('' is the main page).
-function WindowExecute(id, script, callerId) {
+// Runs a script in a window's page ('' is the main page); a failure is written to the console
+// with the page class that asked.
+function WindowExecute(id, script, callerId, callerClass) {
     var target = id ? (Windows[id] ? Windows[id].frame.contentWindow : null) : window;
-    if (target) target.eval(script);
+    if (!target) return;
+    try { target.eval(script); }
+    catch (e) { if (window.console) console.error((callerClass || callerId || '') + ': ' + e); }
 }

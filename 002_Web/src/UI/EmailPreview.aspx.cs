@@ -89,7 +89,7 @@ namespace Web.UI
 
             lblSubjectInfo.Text = this.Message.Subject;
 
-            if (this.Message.EmailSendResult != eEmailSendResult.MessageNotSent)
+            if (this.Message.EmailSendResult != eEmailSendResult.NotDefined)
             {
                 lblSendResultInfo.Text = Resource.GetString(string.Format("EmailSendResult{0}", this.Message.EmailSendResult));
 
@@ -123,10 +123,10 @@ namespace Web.UI
                     #region Digital Archive not used
                     if (!attachment.ElectronicDocumentsDigitalArchiveID.HasValue)
                     {
-                        System.IO.FileInfo oAttachment = new System.IO.FileInfo(PathTools.GetDynamicContentDiskPath((Byte)attachment.ContentType, CurrentSession.Company.Number, attachment.Filename));
+                        System.IO.FileInfo oAttachment = new System.IO.FileInfo(PathTools.GetDynamicContentDiskPath(attachment.ContentType, CurrentSession.Company.Number, attachment.Filename));
                         if (oAttachment.Exists)
                         {
-                            sLink = String.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)PathTools.eDynamicContent.Email, attachment.Filename);
+                            sLink = String.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.Temporary, attachment.Filename);
                             lFileSizeInBytes = oAttachment.Length;
                         }
                     }
@@ -135,7 +135,7 @@ namespace Web.UI
                     else
                     {
                         DorneTia.ElectronicDocumentsDigitalArchive ElectronicDocumentsDigitalArchive = CompanyDatabase.ElectronicDocumentsDigitalArchives.Single(eda => eda.ID == attachment.ElectronicDocumentsDigitalArchiveID);
-                        sLink = String.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)PathTools.eDynamicContent.ElectronicDocumentsArchive, ElectronicDocumentsDigitalArchive.ID);
+                        sLink = String.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.ElectronicDocumentsContent, ElectronicDocumentsDigitalArchive.ID);
                         lFileSizeInBytes = ElectronicDocumentsDigitalArchive.ContentSizeInBytes;
                     }
                     #endregion // End of Digital Archive used

@@ -528,7 +528,7 @@ namespace Web.WebServices
                             // query string carries the company code, the image owner type as a
                             // byte and the row ID, and it is HTML-encoded for output.
                             if (paymentPaymentType.Picture != null)
-                                paymentType.ImageHTTPPath = Server.HtmlEncode(string.Format("{0}?CompanyCode={1}&Type={2}&ID={3}", GetSessionPath().HTTP.WebServices.ImageFile, CompanyCode, (byte)eImageOwner.PaymentType, paymentPaymentType.ID));
+                                paymentType.ImageHTTPPath = Server.HtmlEncode(string.Format("{0}?CompanyCode={1}&Type={2}&ID={3}", GetSessionPath().HTTP.Root + "Image.aspx", CompanyCode, (byte)Image.eImageType.PaymentType, paymentPaymentType.ID));
 
                             Result.PaymentTypes.List.Add(paymentType);
                         }

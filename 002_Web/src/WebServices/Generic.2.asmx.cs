@@ -336,7 +336,7 @@ namespace Web.WebServices
                                                 // articles whose base code is shorter than the
                                                 // requested code. Otherwise Substring would have
                                                 // nothing to return.
-                                                if (article.ArticleType == (byte)eArticleType.AttributesCombination
+                                                if (article.ArticleType == (byte)eArticleType.Matrix
                                                     && article.ArticleCode.Length < cArticle.Code.Length)
                                                 {
                                                     // The part of the requested code after the base
@@ -479,6 +479,98 @@ namespace Web.WebServices
             }
 
             return Result.GetXML();
+        }
+
+        /// <summary>
+        /// Fills the parts of the article that the request asked for: the sell unit and image
+        /// always; prices per currency and group price; stocks per warehouse (warehouse code 0
+        /// totals every warehouse); the dimensions with their attributes; and the tax fees.
+        /// </summary>
+        private void UpdateArticleInformation(DorneTia.DorneTiaDataContext companyDatabase, string CompanyCode, Web.BusinessFunctions.BFArticle bfArticle, cArticle cArticle, bool getPrices, bool getStocks, bool getMatrix, bool getTaxes, bool getPrices_useDefaultGroupPrice, byte digitsOfDimensionAttributes, List<string> getPrices_groupPrices, List<DorneTia.Currency> getPrices_currencies, List<DorneTia.Warehouse> getStocks_warehouses, List<DorneTia.TaxFee> getTaxes_taxFees)
+        {
+            DorneTia.Article article = cArticle.Article;
+
+            cArticle.SellUnit = companyDatabase.Units.SingleOrDefault(u => u.ID == article.SellUnitID);
+
+            if (article.Picture != null)
+            {
+                cArticle.ImageHTTPPath = Server.HtmlEncode(string.Format("{0}?CompanyCode={1}&Type={2}&ID={3}", GetSessionPath().HTTP.Root + "Image.aspx", CompanyCode, (byte)Image.eImageType.Article, article.ID));
+            }
+
+            if (getPrices)
+            {
+                foreach (DorneTia.Currency currency in getPrices_currencies)
+                {
+                    foreach (string groupPrice in getPrices_groupPrices)
+                    {
+                        cArticle.ListArticlePrice.Add(new cArticlePrice()
+                        {
+                            CurrencyCode = currency.CurrencyCode,
+                            ArticlePrice = article.ArticlePrices.FirstOrDefault(ap => ap.CurrencyID == currency.ID && ap.GroupPrice == groupPrice)
+                        });
+                    }
+                }
+            }
+
+            if (getStocks)
+            {
+                foreach (DorneTia.Warehouse warehouse in getStocks_warehouses)
+                {
+                    List<DorneTia.ArticleStock> articleStocks = article.ArticleStocks.Where(s => (warehouse.WarehouseCode == 0 || s.WarehouseID == warehouse.ID) &&
+                                                                                                 (cArticle.ArticleMatrix == null || s.ArticleMatrixID == cArticle.ArticleMatrix.ID)).ToList();
+
+                    cArticle.ListArticleStock.Add(new cArticleStock()
+                    {
+                        WarehouseCode = warehouse.WarehouseCode,
+                        Current = articleStocks.Sum(s => s.Current),
+                        Location = warehouse.WarehouseCode == 0 ? "" : (articleStocks.Select(s => s.Location).FirstOrDefault() ?? "")
+                    });
+                }
+            }
+
+            if (getMatrix)
+            {
+                foreach (DorneTia.ArticleDimension articleDimension in article.ArticleDimensions.OrderBy(ad => ad.ExibitionOrder))
+                {
+                    cArticleDimension dimension = new cArticleDimension() { Code = articleDimension.Dimension.Code, Designation = articleDimension.Dimension.Designation };
+
+                    foreach (DorneTia.DimensionAttribute dimensionAttribute in companyDatabase.ArticleDimensionAttributes.Where(ada => ada.ArticleID == article.ID && ada.DimensionAttribute.DimensionID == articleDimension.DimensionID)
+                                                                                                                         .Select(ada => ada.DimensionAttribute)
+                                                                                                                         .OrderBy(da => da.Code))
+                    {
+                        dimension.ListAttributes.Add(new cArticleDimensionAttribute() { Code = dimensionAttribute.Code.ToString().PadLeft(digitsOfDimensionAttributes, '0'), Designation = dimensionAttribute.Designation });
+                    }
+
+                    cArticle.ListArticleMatrix.Add(dimension);
+                }
+            }
+
+            if (getTaxes)
+            {
+                foreach (DorneTia.ArticlePurchaseTaxFee articlePurchaseTaxFee in article.ArticlePurchaseTaxFees)
+                {
+                    cArticle.ListPurchaseTaxFees.Add(GetArticleTax(articlePurchaseTaxFee.TaxFeeRate, getTaxes_taxFees));
+                }
+                foreach (DorneTia.ArticleSaleTaxFee articleSaleTaxFee in article.ArticleSaleTaxFees)
+                {
+                    cArticle.ListSaleTaxFees.Add(GetArticleTax(articleSaleTaxFee.TaxFeeRate, getTaxes_taxFees));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The tax fee of the rate, kept in taxFees so that each tax fee is read once a request.
+        /// </summary>
+        private cArticleTax GetArticleTax(DorneTia.TaxFeeRate taxFeeRate, List<DorneTia.TaxFee> taxFees)
+        {
+            DorneTia.TaxFee taxFee = taxFees.FirstOrDefault(tf => tf.ID == taxFeeRate.TaxFeeID);
+            if (taxFee == null)
+            {
+                taxFee = taxFeeRate.TaxFee;
+                taxFees.Add(taxFee);
+            }
+
+            return new cArticleTax() { Code = taxFee.Code, Type = (eTaxFeeType)taxFee.Type, Percentage = taxFeeRate.Percentage, FixedAmount = taxFeeRate.FixedAmount };
         }
 
         #endregion

@@ -123,11 +123,11 @@ namespace Web.WebServices
                         // licence from its own ID.
                         if (company.Number == 0 && company.LicenseCompanyID != null)
                         {
-                            appInfo = new cApplicationInfo(company.LicenseCompanyID.Value, isLicenseControler: true);
+                            appInfo = new cApplicationInfo(company.LicenseCompanyID.Value, true);
                         }
                         else
                         {
-                            appInfo = new cApplicationInfo(company.ID, isLicenseControler: false);
+                            appInfo = new cApplicationInfo(company.ID, false);
                         }
 
                         if (!appInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.WebServicesDocuments))
@@ -168,7 +168,7 @@ namespace Web.WebServices
 
                         var created_document_header_service_zone = CompanyDatabase.ServiceZones.Single(sz => sz.ID == created_document_header.TerminalConfiguration.ServiceZoneID);
 
-                        var importDocumentDetailsFromXMLDocument_result = businessFunction.ImportDocumentDetailsFromXMLDocument(appInfo, created_document_header, xmlDocument, canUseDifferentThread: true, usesTerminals: false, service_zone: created_document_header_service_zone, workingDate: currentWorkingDateTime.Date);
+                        var importDocumentDetailsFromXMLDocument_result = businessFunction.ImportDocumentDetailsFromXMLDocument(appInfo, created_document_header, xmlDocument, true, false, created_document_header_service_zone, currentWorkingDateTime.Date);
                         if (importDocumentDetailsFromXMLDocument_result != eImportExportResult.AllOk)
                         {
                             // Details failed to import, but the header may already be stored. A
@@ -176,20 +176,7 @@ namespace Web.WebServices
                             // empty or partial document behind.
                             if (created_document_header.ID > 0)
                             {
-                                new BFDocument(CompanyDatabase, null).RemoveDocument
-                                (
-                                    application_info: appInfo,
-                                    company: company,
-                                    company_certification_country: company_certification_country,
-                                    using_stock_control_existences_and_inventory: usingStockControlExistencesAndInventory,
-                                    resource: receiptResource,
-                                    document_header_id_to_remove: created_document_header.ID,
-                                    current_working_datetime: currentWorkingDateTime,
-                                    user_account_id: objUserAccount.ID,
-                                    terminal_configuration: created_document_header.TerminalConfiguration,
-                                    is_from_web_services: false,
-                                    eOperationSource: eOperationSource.NotDefined
-                                );
+                                new BFDocument(CompanyDatabase, null).RemoveDocument(appInfo, company, company_certification_country, usingStockControlExistencesAndInventory, receiptResource, created_document_header.ID, currentWorkingDateTime, objUserAccount.ID, created_document_header.TerminalConfiguration, OperationSource: eOperationSource.NotDefined);
                             }
 
                             Exception ex = null;
@@ -222,7 +209,7 @@ namespace Web.WebServices
 
                         // CloseDocument defaults to true when the element is missing, so a
                         // document is closed unless the XML asks otherwise.
-                        var closeDocument = objXMLTools.GetBoolean(xmlDocument.DocumentElement, "Header/CloseDocument", defaultValue: true).Value;
+                        var closeDocument = objXMLTools.GetBoolean(xmlDocument.DocumentElement, "Header/CloseDocument", true).Value;
                         var documentWasClosed = false;
 
                         if (closeDocument)
@@ -335,11 +322,11 @@ namespace Web.WebServices
                             // Buy documents (orders) may additionally require authorization by
                             // both users before they are emailed. Customer and supplier orders
                             // each have their own setting for this.
-                            if (archivePrintOptionsEnabled && created_document_header.TransactionType == (byte)Web.MTransactions.Document.eDocumentTransactionType.Buy)
+                            if (archivePrintOptionsEnabled && created_document_header.TransactionType == (byte)eTransactionType.Order)
                             {
                                 if (archivePrintOptionsEnabled && created_document_header.EntityType == (int)eEntityType.Customer && generalConfiguration.OnlySendCustomerOrdersByEmailIfAuthorized)
                                 {
-                                    if (generalConfiguration.OnlySendCustomerOrdersByEmailIfAuthorized && created_document_header.AuthorizationStatus != (byte)eDocumentAuthorizationStatus.AuthorizedByBothUsersNoApprover)
+                                    if (generalConfiguration.OnlySendCustomerOrdersByEmailIfAuthorized && created_document_header.AuthorizationStatus != (byte)eDocumentAuthorizationStatus.Authorized)
                                     {
                                         archivePrintOptionsEnabled = false;
                                     }
@@ -347,7 +334,7 @@ namespace Web.WebServices
 
                                 if (archivePrintOptionsEnabled && created_document_header.EntityType == (int)eEntityType.Supplier && generalConfiguration.OnlySendSupplierOrdersByEmailIfAuthorized)
                                 {
-                                    if (generalConfiguration.OnlySendSupplierOrdersByEmailIfAuthorized && created_document_header.AuthorizationStatus != (byte)eDocumentAuthorizationStatus.AuthorizedByBothUsersNoApprover)
+                                    if (generalConfiguration.OnlySendSupplierOrdersByEmailIfAuthorized && created_document_header.AuthorizationStatus != (byte)eDocumentAuthorizationStatus.Authorized)
                                     {
                                         archivePrintOptionsEnabled = false;
                                     }
@@ -415,16 +402,7 @@ namespace Web.WebServices
 
                             // Electronic communication runs for every closed document, even when
                             // no file was produced. In that case the path passed to it is empty.
-                            Communication electronicCommunication = new Communication(
-                                databaseConnection: null,
-                                resource: receiptResource,
-                                application_info: appInfo,
-                                company_certification_country: company_certification_country,
-                                company: company,
-                                document: new Communication.cDocument { DocumentHeaderID = created_document_header.ID, UserAccountID = created_document_header.UserAccountID },
-                                serializedFileContent: Communication.GetSerializedFileContent(archivedDocumentDiskPath),
-                                resetLogFile: false,
-                                logOperations: operationLogCallback);
+                            Communication electronicCommunication = new Communication(null, receiptResource, appInfo, company_certification_country, company, new Communication.cDocument { DocumentHeaderID = created_document_header.ID, UserAccountID = created_document_header.UserAccountID }, Communication.GetSerializedFileContent(archivedDocumentDiskPath), false, operationLogCallback);
 
                             electronicCommunication.ParallelProcessDocument();
                         }
@@ -483,20 +461,7 @@ namespace Web.WebServices
                             // stays false.
                             if (created_document_header.ID > 0)
                             {
-                                new BFDocument(CompanyDatabase, generalConfiguration).RemoveDocument
-                                (
-                                    application_info: appInfo,
-                                    company: company,
-                                    company_certification_country: company_certification_country,
-                                    using_stock_control_existences_and_inventory: usingStockControlExistencesAndInventory,
-                                    resource: receiptResource,
-                                    document_header_id_to_remove: created_document_header.ID,
-                                    current_working_datetime: currentWorkingDateTime,
-                                    user_account_id: objUserAccount.ID,
-                                    terminal_configuration: created_document_header.TerminalConfiguration,
-                                    is_from_web_services: false,
-                                    eOperationSource: eOperationSource.NotDefined
-                                );
+                                new BFDocument(CompanyDatabase, generalConfiguration).RemoveDocument(appInfo, company, company_certification_country, usingStockControlExistencesAndInventory, receiptResource, created_document_header.ID, currentWorkingDateTime, objUserAccount.ID, created_document_header.TerminalConfiguration, OperationSource: eOperationSource.NotDefined);
                             }
                         }
                     }
@@ -578,11 +543,11 @@ namespace Web.WebServices
                 var taxFeeCode = XMLTools.GetString(node, "TaxFeeCode");
                 // A missing or empty rate counts as 0, so it matches only tax lines that have a
                 // zero rate.
-                var taxFeeRatePercentage = (float)XMLTools.GetFloat(node, "TaxFeeRatePercentage", defaultValue: 0, ifEmptyValue: 0).Value;
-                var taxFeeRateFixedAmount = XMLTools.GetDecimal(node, "TaxFeeRateFixedAmount", defaultValue: 0, ifEmptyValue: 0).Value;
+                var taxFeeRatePercentage = (float)XMLTools.GetFloat(node, "TaxFeeRatePercentage", 0, 0).Value;
+                var taxFeeRateFixedAmount = XMLTools.GetDecimal(node, "TaxFeeRateFixedAmount", 0, 0).Value;
 
-                var total_TotalAffected = XMLTools.GetDecimal(node, "TotalAffected", defaultValue: 0, ifEmptyValue: 0).Value;
-                var total_Total = XMLTools.GetDecimal(node, "Total", defaultValue: 0, ifEmptyValue: 0).Value;
+                var total_TotalAffected = XMLTools.GetDecimal(node, "TotalAffected", 0, 0).Value;
+                var total_Total = XMLTools.GetDecimal(node, "Total", 0, 0).Value;
                 totalSum_TotalAffected += total_TotalAffected;
                 totalSum_Total += total_Total;
 

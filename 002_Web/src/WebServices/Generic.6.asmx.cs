@@ -130,7 +130,7 @@ namespace Web.WebServices
             // cWSProperties checks credentials, licence option and request XML; processing runs
             // only when that check returns OK.
             var lProperties = new cWSProperties(this, lResult, CompanyCode, UserLogin, UserPassword, new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.WebServicesDocuments }, eWebserviceMethod.PayDocuments, "WebServicePayDocuments", Winmax4PayDocumentsRQXML, Global.Path.Disk.XSD.PayDocumentsRQ);
-            if (lProperties.Result.ResultCode == CertificationTools.eResultsBeforeProcessCode.OK)
+            if (lProperties.Result.ResultCode == eResultCode.OK)
             {
                 try
                 {

@@ -254,7 +254,7 @@ namespace Web.WebServices
                 }
                 // Only documents left visible and ticked after this call are passed on for
                 // payment.
-                bfDocument.SelectDocumentsToPay(ref listDocumentsToPay, value.GetValueOrDefault(), currency, true, receiptDocumentTypeUseAccountingCashScheme);
+                bfDocument.SelectDocumentsToPay(ref listDocumentsToPay, value.GetValueOrDefault(), currency, true, receiptDocumentTypeUseAccountingCashScheme.GetValueOrDefault());
                 #endregion Select Documents To Pay
 
                 #region Pay Documents

@@ -353,7 +353,7 @@ namespace Web.WebServices
                             // The total is counted after every filter has been applied, so the
                             // page count reflects the filtered set. A page holds 15 items by
                             // default and at most 50.
-                            Result.Filter.UpdatePageInformation(_DefaultPageSize: 15, _MaximumPageSize: 50, _TotalItems: VirtualEntities.Count());
+                            Result.Filter.UpdatePageInformation(15, 50, VirtualEntities.Count());
 
                             // Pages are numbered from 1. Example: page 3 with a size of 15 skips
                             // 30 rows and returns the next 15.
@@ -470,7 +470,7 @@ namespace Web.WebServices
                                                   select f;
                             }
 
-                            Result.Filter.UpdatePageInformation(_DefaultPageSize: 15, _MaximumPageSize: 50, _TotalItems: VirtualFamilies.Count());
+                            Result.Filter.UpdatePageInformation(15, 50, VirtualFamilies.Count());
 
                             VirtualFamilies = VirtualFamilies.Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
                         }

@@ -126,7 +126,7 @@ namespace Web.WebServices {
 
                 if (_userAccount.IsActive && _userGroup.IsActive) {
                     BFUser bfUser = new BFUser(CompanyDatabase);
-                    if (bfUser.ValidateGroupSchedule(_userAccount.UserGroup, DateTime.Now) != BFUser.eValidateGroupScheduleResult.Valid) {
+                    if (bfUser.ValidateGroupSchedule(_userAccount.UserGroup, DateTime.Now) != BFUser.eAuthenticationResult.Ok) {
                         userAccountValidationResult = eUserAccountValidationResult.CantAccessSchedule;
                     } else if ((_userAccount.UserPassword.Length == 0 && userPassword.Length == 0) || (_userAccount.UserPassword == Encryption.AlfabeticHash(userPassword))) {
                         _userAccount.FailedLoginAttempts = 0;

@@ -283,6 +283,9 @@ namespace Web.WebServices
             }
         }
 
+#if POS_MONITOR_DATA
+        // Left out of the build: it reads the POS article model of another version (cMonitorData
+        // and its article fields), which this project's data layer does not have.
         [WebMethod(EnableSession = true)]
         [ScriptMethod(UseHttpGet = true, ResponseFormat = ResponseFormat.Json)] 
         public string GetArticles(string familyID)
@@ -341,5 +344,6 @@ namespace Web.WebServices
                 return string.Empty;
             }
         }
+#endif
     }
 }

@@ -305,7 +305,7 @@ namespace Web.WebUserControls
             return string.Format("top.WindowResize('{0}', {1}, {2}, {3});", JS(ID), Width, Height, Center ? "true" : "false");
         }
 
-        public void Resize(int Width, int Height, bool Center)
+        public void Resize(int Width, int Height, bool Center = false)
         {
             Register(GetResizeScript(Width, Height, Center));
         }
@@ -392,14 +392,18 @@ namespace Web.WebUserControls
         /// <summary>
         /// Runs a script in another window ("" is the main page).
         /// </summary>
-        public string GetExecuteJavascript(string WindowID, string Script, string CallerWindowID)
+        public string GetExecuteJavascript(string WindowID, string Script, string CallerWindowID, string CallerClass = null)
         {
-            return string.Format("top.WindowExecute('{0}', '{1}', '{2}');", JS(WindowID), JS(Script), JS(CallerWindowID));
+            return string.Format("top.WindowExecute('{0}', '{1}', '{2}', '{3}');", JS(WindowID), JS(Script), JS(CallerWindowID), JS(CallerClass));
         }
 
-        public void ExecuteJavascript(string WindowID, string Script, string CallerWindowID)
+        /// <summary>
+        /// CallerClass names the page class that asks; the browser's console names it when the
+        /// script fails.
+        /// </summary>
+        public void ExecuteJavascript(string WindowID, string Script, string CallerWindowID, string CallerClass = null)
         {
-            Register(GetExecuteJavascript(WindowID, Script, CallerWindowID));
+            Register(GetExecuteJavascript(WindowID, Script, CallerWindowID, CallerClass));
         }
 
         public void ExecuteJavascriptSetValue(string WindowID, string ControlID, string Value, bool FireOnChange, string CallerWindowID)

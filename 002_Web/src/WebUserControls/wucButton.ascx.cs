@@ -293,7 +293,7 @@ namespace Web.WebUserControls
         /// <param name="commandarg"></param>
         /// <param name="type"></param>
         /// <param name="state"></param>
-        public void InitButton(string command, string commandarg, int type, eState state)
+        public void InitButton(string command, string commandarg = "", int type = eType.Normal, eState state = eState.Enable)
         {
             this.CommandName = command;
             this.CommandArgument = commandarg;

@@ -598,19 +598,22 @@ namespace Web.WebUserControls
         {
             FilterSessionName = SessionName;
         }
+        /// <summary>
+        /// The parameters left out take the defaults of cListField.
+        /// </summary>
         public cListField AddField(string datafield,
                                 string headertext,
                                 bool sortable,
                                 Unit width,
                                 HorizontalAlign horizontalalign,
-                                string format,
-                                string tooltip,
-                                bool visible,
-                                Type fieldtype,
-                                bool infilter)
+                                string format = "",
+                                string tooltip = "",
+                                bool visible = true,
+                                Type fieldtype = null,
+                                bool infilter = false)
         {
             ListFields.Add(
-                new cListField(datafield, headertext, sortable, width, horizontalalign, format, tooltip, visible, fieldtype, infilter)
+                new cListField(datafield, headertext, sortable, width, horizontalalign, format, tooltip, visible, fieldtype ?? typeof(int), infilter)
                 );
             return ListFields[ListFields.Count - 1];
         }
@@ -956,7 +959,7 @@ namespace Web.WebUserControls
             }
         }
 
-        public void SetExtraFilter(string Text, string Tooltip, string Query, bool EnabledByDefault)
+        public void SetExtraFilter(string Text, string Tooltip, string Query, bool EnabledByDefault = false)
         {
             ExtraFilterQuery = Query;
             lblExtraFilter.Text = Text;
@@ -1706,11 +1709,21 @@ namespace Web.WebUserControls
             ExtraButton
         }
 
+        /// <summary>
+        /// What a help window (HWProps) allows and shows: Insert, Clone and Delete keep those
+        /// buttons; None allows none of them.
+        /// </summary>
+        [Flags]
         public enum eFileListQueryProperties
         {
+            None = 0x0,
             Insert = 0x1,
             Clone = 0x2,
-            Delete = 0x4
+            Delete = 0x4,
+            ShowOnlyValid = 0x8,
+            ShowTable = 0x10,
+            DoNotGenerateFilter = 0x20,
+            Default = ShowOnlyValid | ShowTable
         }
 
         public enum eExtraButtonAlign

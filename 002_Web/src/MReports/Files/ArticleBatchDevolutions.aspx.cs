@@ -515,7 +515,7 @@ namespace Web.MReports.Files {
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // fill the items and set the selected value of the sendTo dropdown list
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Window).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // In the SaaS working model the printer choice is never offered, so only screen
                 // and file remain.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) {
@@ -524,7 +524,7 @@ namespace Web.MReports.Files {
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
                 // Screen is the default target. The document-type row is then set by the call to
                 // ddlSendTo_SelectedIndexChanged at the end of this block.
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Window).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 // set default focus
                 txtReportArticleBatchStockReturnFromDate.Focus();

@@ -17,7 +17,6 @@ using Web.ReportTools;
 
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using log4net;
 
 
 namespace Web.MReports.Files
@@ -99,7 +98,7 @@ namespace Web.MReports.Files
             base.OnInit(e);
             this.AddCSS(CurrentSession.Style.jQueryMultiSelect);
             this.AddJS(CurrentSession.Script.JQueryMultiSelect, null);
-            Web.WebUserControls.ProgressBox.ProgressMessageBoxJavascriptFunction(this, Resource.GetString("ProgressBoxTitle"), "", "Confirm");
+            ProgressBox.ProgressMessageBoxJavascriptFunction(this, Resource.GetString("ProgressBoxTitle"), "", "Confirm");
         }
 
 		protected void Page_Load(object sender, EventArgs e)
@@ -112,18 +111,18 @@ namespace Web.MReports.Files
 
 				wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
 				wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
-				wucButtonCancel.OnClick = Web.WebUserControls.Window.GetCloseScript();
+				wucButtonCancel.OnClick = Window.GetCloseScript();
 
-				ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)ReportTools.eReportSendTo.Screen).ToString()));
+				ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 				// Printing goes to a printer reached by the server, so it is offered only outside
 				// SaaS mode.
 				if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
 				{
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)ReportTools.eReportSendTo.Printer).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
 				}
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)ReportTools.eReportSendTo.File).ToString()));
-				ddlSendTo.SelectedValue = ((byte)ReportTools.eReportSendTo.Screen).ToString();
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+				ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
 				txtFromDate.Focus();
 

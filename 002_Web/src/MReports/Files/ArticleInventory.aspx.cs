@@ -339,7 +339,7 @@ namespace Web.MReports.Files
                     {
                         // A window script is built only when the export succeeded. If it stays
                         // empty, the progress box just closes without opening anything.
-                        openWindowScript = ci.NET.Common.WebUI.cWindow.CleanOpenWindowScript(this.ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + this.report + ViewState["articleInventoryWindowID"], "|ArticleInventoryReport", ReportMethod.FullHTTPExportFilename, false));
+                        openWindowScript = cWindow.CleanOpenWindowScript(this.ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + this.report + ViewState["articleInventoryWindowID"], "|ArticleInventoryReport", ReportMethod.FullHTTPExportFilename, false));
                     }
                 }
 
@@ -427,7 +427,7 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedFamilyFilter()
         {
-            Family family = null;
+            DorneTia.Family family = null;
 
             if (this.txtFromFamilyCode.Text.Length > 0)
             {
@@ -437,7 +437,7 @@ namespace Web.MReports.Files
                 if (this.txtFromFamilyCode.Text == this.txtToFamilyCode.Text)
                 {
                     // The match is made on the code's text form, so "01" does not find family 1.
-                    IQueryable<Family> familyes = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == this.txtFromFamilyCode.Text);
+                    IQueryable<DorneTia.Family> familyes = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == this.txtFromFamilyCode.Text);
                     if (familyes.Any())
                     {
                         family = familyes.First();
@@ -522,12 +522,12 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedSubFamilyFilter()
         {
-            Family family = null;
+            DorneTia.Family family = null;
             SubFamily subFamily = null;
 
             // The family is found from the From family code only, so this assumes the family
             // fields already hold a single family.
-            IQueryable<Family> familyes = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == this.txtFromFamilyCode.Text);
+            IQueryable<DorneTia.Family> familyes = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == this.txtFromFamilyCode.Text);
             if (familyes.Any())
             {
                 family = familyes.First();

@@ -10,11 +10,8 @@ using System.Transactions;
 using DataDynamics.ActiveReports;
 using DorneTia;
 using Web.ReportTools;
-using Web.VirtualOffice;
-using Web.QRCodeClasses;
-using Web.BarcodeTools.XtraReports.StockMovements;
-using Web.DFETools;
 using static Web.LogTools;
+using Web.WebUserControls;
 
 namespace Web.MReports.Files
 {
@@ -316,12 +313,12 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedFamilyFilter()
         {
-            Family family = null;
+            DorneTia.Family family = null;
             if ((txtFromFamilyCode.Text.Length > 0) && (txtFromFamilyCode.Text == txtToFamilyCode.Text))
             {
                 // The match compares FamilyCode as text with the typed code, so input such as
                 // "007" does not match code 7. When the box is empty, no query is run.
-                IQueryable<Family> families = from f in CompanyDatabase.Families
+                IQueryable<DorneTia.Family> families = from f in CompanyDatabase.Families
                                               where f.FamilyCode.ToString() == txtFromFamilyCode.Text
                                               select f;
 
@@ -404,8 +401,8 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedSubFamilyFilter()
         {
-            Family parentFamily = null;
-            IQueryable<Family> families = from f in CompanyDatabase.Families
+            DorneTia.Family parentFamily = null;
+            IQueryable<DorneTia.Family> families = from f in CompanyDatabase.Families
                                           where f.FamilyCode.ToString() == txtFromFamilyCode.Text
                                           select f;
 

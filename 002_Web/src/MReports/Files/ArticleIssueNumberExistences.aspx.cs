@@ -8,12 +8,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Linq;
 using System.Collections.Generic;
-using Main.Country;
 using DorneTia;
 using Web.ReportTools;
 using Web.WebUserControls;
-using CompanyConfiguration;
-using GeneralConfiguration;
 using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Export.Xls;
 using DataDynamics.ActiveReports.Export.Rtf;
@@ -80,7 +77,7 @@ namespace Web.MReports.Files
         {
             base.OnInit(e);
             wucButtonConfirm.OnButtonClick += new wucButton.ButtonClickEvent(wucButton_OnCommand);
-            ProgressBox.ProgressMessageBoxJavascriptFunction(Page, Resource.GetString("ProgressBoxTitle"), "", "Confirm");
+            ProgressBox.ProgressMessageBoxJavascriptFunction(this, Resource.GetString("ProgressBoxTitle"), "", "Confirm");
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -403,7 +400,7 @@ namespace Web.MReports.Files
 
         private void ChangedFamilyFilter()
         {
-            Family isValidFamier = null;
+            DorneTia.Family isValidFamier = null;
             // Sub-family selection is allowed only when both family boxes hold the same non-empty
             // code and that code exists. Any range or unknown code leaves the sub-family and
             // sub-sub-family inputs disabled.
@@ -491,7 +488,7 @@ namespace Web.MReports.Files
 
         private void ChangedSubFamilyFilter()
         {
-            Family isValidFamier = null;
+            DorneTia.Family isValidFamier = null;
             SubFamily isValidSubFamier = null;
             // The family is looked up again from the From box alone. A sub-family code is unique
             // only within its family, so the query below filters by both the code and the

@@ -13,10 +13,8 @@ using System.Web.UI.WebControls;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using Web.BusinessFunctions;
-using Web.ReportClasses;
 using Web.ReportTools;
 using Web.WebUserControls;
-using DorneTia = Dal.Databases.Winmax4.DataContexts.Company;
 
 #endregion
 
@@ -112,7 +110,7 @@ namespace Web.MReports.Files
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 //Initializes Send To
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte) eReportSendTo.WindowScreen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte) eReportSendTo.Screen).ToString()));
                 // Printing is offered only outside SaaS mode. On SaaS, the destination list
                 // therefore holds just screen and file.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) //Apenas para aplicação não SaaS
@@ -120,7 +118,7 @@ namespace Web.MReports.Files
                     ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte) eReportSendTo.Printer).ToString()));
                 }
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte) eReportSendTo.File).ToString()));
-                ddlSendTo.SelectedValue = ((byte) eReportSendTo.WindowScreen).ToString();
+                ddlSendTo.SelectedValue = ((byte) eReportSendTo.Screen).ToString();
                 txtFromFamilyCode.Focus();
                 this.ViewState["articleMonosWindowID"] = 0;
 

@@ -11,11 +11,8 @@ using Web;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
-using Winmax4.ClientComponents.General;
-using Winmax4.ViewModels.ArticleComposition;
 using DorneTia;
 using Font = System.Drawing.Font;
-using Version = Winmax4.ViewModels.ArticleComposition.Version;
 
 namespace Web.MReports.Files {
   public partial class ArticleMovementHistory : WebUIBasePage  {
@@ -126,11 +123,11 @@ namespace Web.MReports.Files {
 				TRSupplier.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.EntitiesSuppliers);
 				TRArticlesShow.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition);
 
-				this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.screen).ToString()));
+				this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 				if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-					this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.printer).ToString()));
-				this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.file).ToString()));
-				this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.screen).ToString();
+					this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
+				this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+				this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
         this.ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowMenu"), ((byte)eArticlesOfTypeMenu.ShowMenu).ToString()));
         this.ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowComponents"), ((byte)eArticlesOfTypeMenu.ShowComponents).ToString()));
@@ -489,7 +486,7 @@ namespace Web.MReports.Files {
 				Exception reportEx = null;
 				// The printer option is only offered outside SaaS. Every other destination goes
 				// through export and then opens a viewer window.
-				if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.printer)
+				if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
 					reportEx = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
 				else {
 					reportEx = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["articleMovementsHistoryWindowID"]);
@@ -503,7 +500,7 @@ namespace Web.MReports.Files {
 
 				if (reportEx != null) {
 					this.LogTools.Add(LogTools.eType.FatalError, reportEx.Message, Global.GetFormatedException(reportEx, PageRequest));
-					ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+					ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
 					return;
 				}
 			} else {
@@ -543,7 +540,7 @@ namespace Web.MReports.Files {
 		/// sub and sub-sub levels below it.
 		/// </summary>
 		private void ChangedFamilyFilter() {
-			Family family = null;
+			DorneTia.Family family = null;
 			if (this.txtFromFamilyCode.Text.Length > 0 && this.txtFromFamilyCode.Text == this.txtToFamilyCode.Text) {
 				var families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
 				if (families.Any())
@@ -612,7 +609,7 @@ namespace Web.MReports.Files {
 		/// within that family's ID.
 		/// </summary>
 		private void ChangedSubFamilyFilter() {
-			Family family = null;
+			DorneTia.Family family = null;
 			var families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
 			if (families.Any())
 				family = families.First();

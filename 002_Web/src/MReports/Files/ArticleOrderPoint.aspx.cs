@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 using DorneTia;
-using Timeless.MultiThread;
 
 using Web.ReportTools;
 using Web.WebUserControls;
@@ -73,13 +72,13 @@ namespace Web.MReports.Files
                 wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ToScreen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // In the SaaS working model the printer option is never offered, because the
                 // server has no local printer for the user.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.ToPrinter).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ToFile).ToString()));
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.ToScreen).ToString();
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
                  
 
                 txtFromFamilyCode.Focus();
@@ -220,7 +219,7 @@ namespace Web.MReports.Files
 
                 // Printer output needs no browser window. Screen and file output go through
                 // export, and only a successful export produces a launch script.
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (int)eReportSendTo.ToPrinter)
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (int)eReportSendTo.Printer)
                 {
                     error = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -257,7 +256,7 @@ namespace Web.MReports.Files
 
                     // The message names printing only when the printer was the target; any other
                     // failure is reported as a run error.
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(ddlSendTo.SelectedValue) == (int)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning")), false, false);
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(ddlSendTo.SelectedValue) == (int)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning")), false, false);
                     return;
                 }
             }
@@ -308,13 +307,13 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedFamilyFilter()
         {
-            Family familyFilterItem = null;
+            DorneTia.Family familyFilterItem = null;
 
             // An empty code or a range such as 1 to 5 leaves familyFilterItem null, which disables
             // the sub-family fields.
             if (txtFromFamilyCode.Text.Length > 0 && txtFromFamilyCode.Text == txtToFamilyCode.Text)
             {           
-                IQueryable<Family> families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
+                IQueryable<DorneTia.Family> families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
 
                 if (families.Any())
                 {
@@ -394,8 +393,8 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedSubFamilyFilter()
         {
-            Family familyFilter = null;
-            IQueryable<Family> families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
+            DorneTia.Family familyFilter = null;
+            IQueryable<DorneTia.Family> families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
             if (families.Any())
                 familyFilter = families.First();
 

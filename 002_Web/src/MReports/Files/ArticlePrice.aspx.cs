@@ -17,7 +17,6 @@ namespace Web.MReports.Files
     using Web.ReportTools;
     using Web.WebUserControls;
 
-    using static UI.Winmax4CompanyProvider;
 
     #endregion
 
@@ -85,7 +84,7 @@ namespace Web.MReports.Files
                 this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
                 this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
 
-                wucButtonCancel.OnClick = Client.Window.GetCloseScript();
+                wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 TRSupplier.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.EntitiesSuppliers);
                 TRDiscountLevel.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.EntitiesDiscountPolicies);
@@ -147,7 +146,7 @@ namespace Web.MReports.Files
                 txtArticlePriceFooterLine.Text = Resource.GetString("ReportArticlePriceFooterLineText");
                 txtToDiscountLevel.Text = generalConfiguration.MaximumArticleDiscountLevel.ToString();
 
-                foreach (Currency moeda in CompanyDatabase.Currencies)
+                foreach (DorneTia.Currency moeda in CompanyDatabase.Currencies)
                 {
                     cblCurrency.Items.Add(new ListItem(moeda.Designation, moeda.ID.ToString()));
                 }
@@ -191,7 +190,7 @@ namespace Web.MReports.Files
             this.rvArticleFromDiscountLevel.MaximumValue = generalConfiguration.MaximumArticleDiscountLevel.ToString();
             this.rvArticleToDiscountLevel.MaximumValue = generalConfiguration.MaximumArticleDiscountLevel.ToString();
 
-            OverrideFormKeyEscape(Client.Window.GetCloseScript());
+            OverrideFormKeyEscape(Window.GetCloseScript());
         }
 
         #endregion
@@ -419,7 +418,7 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedFamilyFilter()
         {
-            Family verifyFamily = null;
+            DorneTia.Family verifyFamily = null;
 
             if (this.txtFromFamilyCode.Text.Length > 0 &&
                 this.txtFromFamilyCode.Text == this.txtToFamilyCode.Text &&
@@ -494,7 +493,7 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedSubFamilyFilter()
         {
-            Family verifyFamily = null;
+            DorneTia.Family verifyFamily = null;
             // A sub-family code alone is not unique, so the match also requires the FamilyID.
             if (CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text).Any())
                 verifyFamily = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text).First();

@@ -86,12 +86,12 @@ namespace Web.MReports.Files
                 TRSupplier.Visible = this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.EntitiesSuppliers);
 
                 // Add enum eReportSendTo items.
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ScreenPreview).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // The printer target is not offered in the SaaS working model.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.ToPrinter).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ToFile).ToString()));
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.ScreenPreview).ToString();
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 // Focus on First Field
                 txtFromFamilyCode.Focus();
@@ -240,7 +240,7 @@ namespace Web.MReports.Files
                 Exception exx = null;
                 // Only the printer target uses printRpt; screen and file both go through exportRpt
                 // and open the exported file in a new window.
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter) exx = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer) exx = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 else
                 {
                     exx = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)ViewState["articlePromotionWindowID"]);
@@ -261,7 +261,7 @@ namespace Web.MReports.Files
                 if (exx != null)
                 {
                     LogTools.Add(LogTools.eType.FatalError, exx.Message, Global.GetFormatedException(exx, PageRequest));
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
                     return;
                 }
             }
@@ -301,7 +301,7 @@ namespace Web.MReports.Files
 
         void ChangedFamilyFilter()
         {
-            Family family = null;
+            DorneTia.Family family = null;
             // Sub-families are narrowed only when the range is exactly one family code that
             // exists; any other range leaves family null and locks the lower levels.
             if (txtFromFamilyCode.Text.Length > 0 && txtFromFamilyCode.Text == txtToFamilyCode.Text)
@@ -374,7 +374,7 @@ namespace Web.MReports.Files
 
         void ChangedSubFamilyFilter()
         {
-            Family family = null;
+            DorneTia.Family family = null;
             var queryFamily = from f in CompanyDatabase.Families
                               where f.FamilyCode.ToString() == txtFromFamilyCode.Text
                               select f;

@@ -9,6 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Linq;
 using System.Data;
 using System.Linq.Expressions;
+using Web.WebUserControls;
 namespace Web.MReports.Files
 {
     public partial class ArticlePurchasesSales : WebUIBasePage
@@ -140,7 +141,7 @@ namespace Web.MReports.Files
                 }
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // Printer output is offered only outside the SaaS working model.
-                if (Global.ApplicationWorkingModel != WinmaxSaasDomain.eApplicationWorkingModel.SaaS) { ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString())); }
+                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) { ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString())); }
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
                 ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
                 ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowMenu"), ((byte)ReportTools.eArticlesOfTypeMenu.ShowMenu).ToString()));
@@ -348,7 +349,7 @@ namespace Web.MReports.Files
             }
             // Purchase entity lines change only the purchased columns. Every other entity type
             // changes the sold columns.
-            if(documentDetailComponent.EntityType == (byte)eEntityType.Document_Purchase)
+            if(documentDetailComponent.EntityType == (byte)eEntityType.Supplier)
             {
                 // "+" adds and "-" subtracts. Any other operation type leaves the totals
                 // unchanged, but the new row is still added below.
@@ -405,7 +406,7 @@ namespace Web.MReports.Files
         private void ProcessReport()
         {
             string windowFunctionAfterGeneration = "";
-            this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("ReportProgressBoxPreparing"), false, true);
+            ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("ReportProgressBoxPreparing"), false, true);
 
             // An empty or invalid from-date falls back to the smallest SQL date.
             fromDate = WebUIBaseDefinitions.ConvertToDateTime(txtFromDate.Text, SqlDateTime.MinValue.Value).Value;
@@ -459,7 +460,7 @@ namespace Web.MReports.Files
                 exceptionRun = ex;
             }
             
-            this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), false, true);
+            ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), false, true);
             if (exceptionRun == null)
             {
                 Exception exceptionReport = null;

@@ -14,14 +14,13 @@ using DorneTia;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Export.Pdf;
 
-using Web.UIServerTools;
 using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 
 namespace Web.MReports.Files
 {
-    public partial class ArticleStockForecast : Web.UIServerTools.WebUIBasePage
+    public partial class ArticleStockForecast : Web.WebUIBasePage
     {
         #region Variables
 
@@ -316,14 +315,14 @@ namespace Web.MReports.Files
 
         private void ChangedFamilyFilter()
         {
-            Family family = null;
+            DorneTia.Family family = null;
             // Sub-families are enabled only when both codes are non-empty and equal and the code
             // matches a family. A range of families leaves them disabled.
             if (txtFromFamilyCode.Text.Length > 0 && txtFromFamilyCode.Text == txtToFamilyCode.Text)
             {
                 // The family code is compared as text, so entered text must match the code's
                 // string form exactly, for example "7" and not "07".
-                IQueryable<Family> families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
+                IQueryable<DorneTia.Family> families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
                 if (families.Any())
                 {
                     family = families.First();
@@ -404,12 +403,12 @@ namespace Web.MReports.Files
 
         private void ChangedSubFamilyFilter()
         {
-            Family family = null;
+            DorneTia.Family family = null;
             SubFamily subFamily = null;
 
             // The family is looked up again from the From text. A sub-family code only means
             // something within one family, so the lookup is combined with FamilyID.
-            IQueryable<Family> families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
+            IQueryable<DorneTia.Family> families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == txtFromFamilyCode.Text);
             if (families.Any())
             {
                 family = families.First();

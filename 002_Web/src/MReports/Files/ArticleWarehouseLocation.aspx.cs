@@ -8,7 +8,6 @@ using System.Text;
 using System.Web.UI.HtmlControls;
 using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Export.Xls;
-using Web.DBSQLTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 

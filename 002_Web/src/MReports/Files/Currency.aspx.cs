@@ -9,10 +9,9 @@ using System.Web.UI.HtmlControls;
 using DataDynamics.ActiveReports;
 using DevExpress.Web;
 using Web;
-using Resources;
-using Web.BusinessFunctions.UserProfile;
 using Web.ReportTools;
 using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Files
 {
@@ -71,14 +70,14 @@ namespace Web.MReports.Files
 
                 // Each item value is the enum's byte value as text. Later code reads it back with
                 // Convert.ToByte, so every value must stay numeric.
-                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), Convert.ToByte(eReportSendTo.WinMAX).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), Convert.ToByte(eReportSendTo.Screen).ToString()));
                 // The printer option is not offered when the application runs as SaaS.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
                     this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), Convert.ToByte(eReportSendTo.Printer).ToString()));
                 }
                 this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), Convert.ToByte(eReportSendTo.File).ToString()));
-                ddlSendTo.SelectedValue = Convert.ToByte(eReportSendTo.WinMAX).ToString();
+                ddlSendTo.SelectedValue = Convert.ToByte(eReportSendTo.Screen).ToString();
 
                 // The window id starts at 0 and goes up once for each report run.
                 this.ViewState["currencyWindowID"] = 0;
@@ -183,7 +182,7 @@ namespace Web.MReports.Files
                     currency.NumberFormatGroupSeparator
                 };
 
-            var selectedCurrencyCodes = bfReports.GetSelectedOptions(this.ddlCurrencies);
+            (System.Collections.Generic.List<string> Selections, bool AllSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(this.ddlCurrencies);
 
             // Filter by code only when some currencies are left out, so a full selection adds no
             // IN list to the query.

@@ -7,6 +7,7 @@ using DorneTia;
 using DataDynamics.ActiveReports;
 using Web.WebUserControls;
 using Web.ReportTools;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Files
 {

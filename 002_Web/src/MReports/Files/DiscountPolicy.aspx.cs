@@ -2,11 +2,8 @@ using System;
 using System.Data.Linq;
 using System.Linq;
 using DataDynamics.ActiveReports;
-using Communications;
-using Web.AccountsReceivableService;
 using Web.BusinessFunctions;
 using Web.ReportTools;
-using Web.WebFunctions;
 using Web.WebUserControls;
 using DorneTia;
 
@@ -130,7 +127,7 @@ namespace Web.MReports.Files
       }
 
       // Hide/Display the DocType div and resize the window depending on the selected sendTo value
-      if (Convert.ToByte(this.ddlSendTo.SelectedValue) != Convert.ToByte(Web.ReportTools.eReportSendTo.File))
+      if (Convert.ToByte(this.ddlSendTo.SelectedValue) != Convert.ToByte(Web.eReportSendTo.File))
       {
         if ((bool)this.ViewState["windowHeightHasChanged"])
         {
@@ -315,7 +312,7 @@ namespace Web.MReports.Files
     {
       if (command == "Confirm")
       {
-        System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "ProgressBox", string.Format(this.ProgressBox.GetMessageBoxProgressScript(this, ""), command), true);
+        System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "ProgressBox", string.Format(ProgressBox.GetMessageBoxProgressScript(this, ""), command), true);
 
         // Request is stored before starting the worker thread so error logging there still has the
         // request details.
@@ -331,7 +328,7 @@ namespace Web.MReports.Files
     private void ProcessReport()
     {
       string scriptToSend = "";
-      this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 0, this.Resource.GetString("ReportProgressBoxPreparing"), false, true);
+      ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 0, this.Resource.GetString("ReportProgressBoxPreparing"), false, true);
 
       // Text boxes are read here, not in runRpt, so the values are captured once per run.
       this.entityDiscountLevelFromCode = this.txtEntityFromCode.Text;
@@ -360,7 +357,7 @@ namespace Web.MReports.Files
         // progress box can still switch to an error state.
         error = ex;
       }
-      this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, this.Resource.GetString("ReportProgressBoxPrinting"), false, true);
+      ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, this.Resource.GetString("ReportProgressBoxPrinting"), false, true);
 
       if (error == null)
       {
@@ -395,24 +392,24 @@ namespace Web.MReports.Files
           this.LogTools.Add(Web.LogTools.eType.FatalError, error.Message, Global.GetFormatedException(error, PageRequest));
           // The error message depends on the destination: a printing error for Printer, a running
           // error otherwise.
-          this.ProgressBox.SetInfo(this.Page, Web.WebFunctions.ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(this.ddlSendTo.SelectedValue) == Convert.ToByte(eReportSendTo.Printer) ? this.Resource.GetString("ReportErrorPrinting") : this.Resource.GetString("ReportErrorRunning")), false, false);
+          ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(this.ddlSendTo.SelectedValue) == Convert.ToByte(eReportSendTo.Printer) ? this.Resource.GetString("ReportErrorPrinting") : this.Resource.GetString("ReportErrorRunning")), false, false);
           return;
         }
       }
       else
       {
         this.LogTools.Add(Web.LogTools.eType.FatalError, error.Message, Global.GetFormatedException(error, PageRequest));
-        this.ProgressBox.SetInfo(this.Page, Web.WebFunctions.ProgressBox.eStates.Error, -1, -1, this.Resource.GetString("ReportErrorRunning"), false, false);
+        ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, this.Resource.GetString("ReportErrorRunning"), false, false);
         return;
       }
       if (!string.IsNullOrEmpty(scriptToSend))
       {
-        this.ProgressBox.SetInfo(this.Page, WebFunctions.ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, scriptToSend);
+        ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, scriptToSend);
         return;
       }
       else
       {
-        this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
+        ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
       }
 
     }

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using DataDynamics.ActiveReports;
-using Communications;
 using Web.BusinessFunctions;
 using Web.ReportTools;
-using Web.WebFunctions;
 using Web.WebUserControls;
-using Web.Strings;
 using DorneTia;
 
 namespace Web.MReports.Files
@@ -117,7 +114,7 @@ namespace Web.MReports.Files
       }
 
       // Hide/Display the DocType div and resize the window depending on the selected sendTo value
-      if (Convert.ToByte(this.ddlSendTo.SelectedValue) != Convert.ToByte(Web.ReportTools.eReportSendTo.File))
+      if (Convert.ToByte(this.ddlSendTo.SelectedValue) != Convert.ToByte(Web.eReportSendTo.File))
       {
         // Same 20 pixel export-row toggle as the discount policy page, based on a 315 pixel wide
         // window.
@@ -162,7 +159,7 @@ namespace Web.MReports.Files
         // validator shows the problem and no thread starts.
         if (bfReports.SelectionIsValid(this.ddlDocumentType, this.cvDocumentTypes))
         {
-          System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "ProgressBox", string.Format(this.ProgressBox.GetMessageBoxProgressScript(this, ""), command), true);
+          System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "ProgressBox", string.Format(ProgressBox.GetMessageBoxProgressScript(this, ""), command), true);
 
           this.PageRequest = this.Page.Request;
           Global.CallMethodInANewThread(ProcessReport);
@@ -172,7 +169,7 @@ namespace Web.MReports.Files
     private void ProcessReport()
     {
       string scriptToSend = "";
-      this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 0, this.Resource.GetString("ReportProgressBoxPreparing"), false, true);
+      ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 0, this.Resource.GetString("ReportProgressBoxPreparing"), false, true);
 
       this.orderIndex = (eOrderBy)Convert.ToByte(this.ddlOrder.SelectedValue);
       this.showIndex = (eShow)Convert.ToByte(this.ddlShow.SelectedValue);
@@ -191,7 +188,7 @@ namespace Web.MReports.Files
       {
         error = ex;
       }
-      this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, this.Resource.GetString("ReportProgressBoxPrinting"), false, true);
+      ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, this.Resource.GetString("ReportProgressBoxPrinting"), false, true);
 
       if (error == null)
       {
@@ -221,23 +218,23 @@ namespace Web.MReports.Files
         if (error != null)
         {
           this.LogTools.Add(Web.LogTools.eType.FatalError, error.Message, Global.GetFormatedException(error, PageRequest));
-          this.ProgressBox.SetInfo(this.Page, Web.WebFunctions.ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(this.ddlSendTo.SelectedValue) == Convert.ToByte(eReportSendTo.Printer) ? this.Resource.GetString("ReportErrorPrinting") : this.Resource.GetString("ReportErrorRunning")), false, false);
+          ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(this.ddlSendTo.SelectedValue) == Convert.ToByte(eReportSendTo.Printer) ? this.Resource.GetString("ReportErrorPrinting") : this.Resource.GetString("ReportErrorRunning")), false, false);
           return;
         }
       }
       else
       {
         this.LogTools.Add(Web.LogTools.eType.FatalError, error.Message, Global.GetFormatedException(error, PageRequest));
-        this.ProgressBox.SetInfo(this.Page, Web.WebFunctions.ProgressBox.eStates.Error, -1, -1, this.Resource.GetString("ReportErrorRunning"), false, false);
+        ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, this.Resource.GetString("ReportErrorRunning"), false, false);
         return;
       }
       if (!string.IsNullOrEmpty(scriptToSend))
       {
-        this.ProgressBox.SetInfo(this.Page, WebFunctions.ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, scriptToSend);
+        ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, scriptToSend);
         return;
       }
 
-      this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
+      ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
     }
 
     #endregion

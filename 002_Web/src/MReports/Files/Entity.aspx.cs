@@ -13,7 +13,7 @@ using System.Web.UI.WebControls.WebParts;
 using DataDynamics.ActiveReports;
 using Web.ReportTools;
 using Global = Web.Global;
-using Resources;
+using Web.WebUserControls;
 
 namespace Web.MReports.Files
 {
@@ -125,16 +125,16 @@ namespace Web.MReports.Files
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 //ddlEntityType
-                this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeCustomer"), ((byte)Web.ReportTools.eEntityType.Customer).ToString()));
+                this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeCustomer"), ((byte)Web.eEntityType.Customer).ToString()));
                 // Supplier and customer-and-supplier types are offered only when the supplier
                 // license option is present; customer, other and all are always listed.
                 if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.EntitiesSuppliers))
                 {
-                    this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeSupplier"), ((byte)Web.ReportTools.eEntityType.Supplier).ToString()));
-                    this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeCustomerAndSupplier"), ((byte)Web.ReportTools.eEntityType.CustomerAndSupplier).ToString()));
+                    this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeSupplier"), ((byte)Web.eEntityType.Supplier).ToString()));
+                    this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeCustomerAndSupplier"), ((byte)Web.eEntityType.CustomerAndSupplier).ToString()));
                 }
-                this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeOther"), ((byte)Web.ReportTools.eEntityType.Other).ToString()));
-                this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("ReportEntityTypeAll"), ((byte)Web.ReportTools.eEntityType.All).ToString()));
+                this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("EntityTypeOther"), ((byte)Web.eEntityType.Other).ToString()));
+                this.ddlEntityType.Items.Add(new ListItem(Resource.GetString("ReportEntityTypeAll"), ((byte)Web.eEntityType.All).ToString()));
 
                 // Discount level and sales person rows are hidden when their license options are
                 // missing.

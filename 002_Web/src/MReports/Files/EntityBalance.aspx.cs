@@ -8,13 +8,9 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using System.IO;
 
-using Resources;
 using Ent = DorneTia;
 using Web.WebUserControls;
-using Util;
 using Web.ReportTools;
-using MasterService;
-using Web.TypedDataSetReports;
 using Web.BusinessFunctions;
 using DataDynamics.ActiveReports;
 
@@ -110,29 +106,29 @@ namespace Web.MReports.Files
 
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
-                this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("EntityTypeCustomer"), ((byte)cEntities.eEntityType.Customer).ToString()));
+                this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("EntityTypeCustomer"), ((byte)eEntityType.Customer).ToString()));
 
                 // Supplier and customer-and-supplier types are offered only when the suppliers
                 // license option is present. Customer, Other and All are always listed.
                 if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.EntitiesSuppliers))
                 {
-                    this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("EntityTypeSupplier"), ((byte)cEntities.eEntityType.Supplier).ToString()));
-                    this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("EntityTypeCustomerAndSupplier"), ((byte)cEntities.eEntityType.CustomerSupplier).ToString()));
+                    this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("EntityTypeSupplier"), ((byte)eEntityType.Supplier).ToString()));
+                    this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("EntityTypeCustomerAndSupplier"), ((byte)eEntityType.CustomerAndSupplier).ToString()));
                 }
 
-                this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("EntityTypeOther"), ((byte)cEntities.eEntityType.Other).ToString()));
+                this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("EntityTypeOther"), ((byte)eEntityType.Other).ToString()));
 
-                this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("ReportEntityTypeAll"), ((byte)cEntities.eEntityType.All).ToString()));
+                this.ddlEntityType.Items.Add(new ListItem(this.Resource.GetString("ReportEntityTypeAll"), ((byte)eEntityType.All).ToString()));
 
                 TRDiscountLevel.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.EntitiesDiscountPolicies);
                 TRSalesPerson.Visible = CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionSalesPerson);
 
-                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.STScreen).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // In SaaS mode the printer option is left out, so only screen and file can be
                 // chosen.
-                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.STPrinter).ToString()));
-                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.STFile).ToString()));
-                this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.STScreen).ToString();
+                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 txtEntityBalanceDate.Focus();
 
@@ -272,13 +268,13 @@ namespace Web.MReports.Files
             {
                 exception = null;
                 //printRpt
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.STPrinter))
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.Printer))
                 {
                     exception = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
                 else
                 {
-                    exception = ReportMethod.exportRpt(this.CurrentSession.Company, CurrentSession.TerminalConfiguration, this.CurrentSession.Path, (Web.ReportTools.eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (Web.ReportTools.eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)ViewState["entityBalanceWindowID"]);
+                    exception = ReportMethod.exportRpt(this.CurrentSession.Company, CurrentSession.TerminalConfiguration, this.CurrentSession.Path, (Web.eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (Web.ReportTools.eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)ViewState["entityBalanceWindowID"]);
 
                     if (exception == null)
                         OpenReportWindowClientScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + this.report + ViewState["entityBalanceWindowID"]?.ToString(), "|EntityBalanceReport", ReportMethod.FullHTTPExportFilename, false));
@@ -295,7 +291,7 @@ namespace Web.MReports.Files
                     LogTools.Add(Web.LogTools.eType.FatalError, exception.Message, Global.GetFormatedException(exception, PageRequest));
                     // The message depends on the destination, so a print failure is reported
                     // separately from a build or export failure.
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.STPrinter) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
             }

@@ -13,6 +13,7 @@ using System.Transactions;
 
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Data;
+using Web.WebUserControls;
 
 namespace Web.MReports.Files
 {

@@ -77,7 +77,7 @@ namespace Web.MReports.Files
                 // there.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                     ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ExportToFile).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
                 ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 txtFromFamilyCode.Focus();

@@ -7,6 +7,8 @@ using System.Web.UI.HtmlControls;
 using DataDynamics.ActiveReports;
 using Web.ReportTools;
 using DorneTia;
+using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Files
 {
@@ -118,15 +120,15 @@ namespace Web.MReports.Files
 
                 #region SendTo
 
-                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToScreen"), ((byte)ReportTools.eReportSendTo.Screen).ToString()));
+                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)ReportTools.eReportSendTo.Printer).ToString()));
+                    ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
 
-                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToFile"), ((byte)ReportTools.eReportSendTo.File).ToString()));
+                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
 
-                ddlSendTo.SelectedValue = ((byte)ReportTools.eReportSendTo.Screen).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 #endregion
 
@@ -183,7 +185,7 @@ namespace Web.MReports.Files
             // adjustment happen once per switch. For example 217 becomes 237 when File is chosen
             // and returns to 217 when another target is chosen, no matter how many postbacks
             // happen in between.
-            if (Convert.ToByte(ddlSendTo.SelectedValue) != ((byte)ReportTools.eReportSendTo.File))
+            if (Convert.ToByte(ddlSendTo.SelectedValue) != ((byte)eReportSendTo.File))
             {
                 if ((bool)ViewState["windowHeightHasChanged"])
                 {
@@ -413,7 +415,7 @@ namespace Web.MReports.Files
                 Exception eBefore = null;
                 // Only the printer target prints directly; screen and file both go through the
                 // export, and the chosen target tells the export which one.
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)ReportTools.eReportSendTo.Printer))
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.Printer))
                 {
                     eBefore = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -438,7 +440,7 @@ namespace Web.MReports.Files
                 if (eBefore != null)
                 {
                     LogTools.Add(LogTools.eType.FatalError, eBefore.Message, Global.GetFormatedException(eBefore, this.PageRequest));
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)ReportTools.eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
 

@@ -7,6 +7,8 @@ using System.Web.UI.HtmlControls;
 using DataDynamics.ActiveReports;
 using Web.ReportTools;
 using DorneTia;
+using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Files
 {
@@ -113,15 +115,15 @@ namespace Web.MReports.Files
 
                 #region SendTo
 
-                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToScreen"), ((byte)ReportTools.eReportSendTo.Screen).ToString()));
+                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)ReportTools.eReportSendTo.Printer).ToString()));
+                    ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
 
-                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToFile"), ((byte)ReportTools.eReportSendTo.File).ToString()));
+                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
 
-                ddlSendTo.SelectedValue = ((byte)ReportTools.eReportSendTo.Screen).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 #endregion
 
@@ -176,7 +178,7 @@ namespace Web.MReports.Files
             // Runs on every load; the flag makes sure the 20 pixels are added or removed only once
             // per switch. For example 237 becomes 257 with File selected and returns to 237 when
             // the target changes.
-            if (Convert.ToByte(ddlSendTo.SelectedValue) != ((byte)ReportTools.eReportSendTo.File))
+            if (Convert.ToByte(ddlSendTo.SelectedValue) != ((byte)eReportSendTo.File))
             {
                 if ((bool)ViewState["windowHeightHasChanged"])
                 {
@@ -401,7 +403,7 @@ namespace Web.MReports.Files
                 Exception eBefore = null;
                 // Printer prints directly; screen and file both use the export with the selected
                 // target.
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)ReportTools.eReportSendTo.Printer))
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.Printer))
                 {
                     eBefore = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -424,7 +426,7 @@ namespace Web.MReports.Files
                 if (eBefore != null)
                 {
                     LogTools.Add(LogTools.eType.FatalError, eBefore.Message, Global.GetFormatedException(eBefore, this.PageRequest));
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)ReportTools.eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
 

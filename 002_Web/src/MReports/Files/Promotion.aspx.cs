@@ -12,6 +12,7 @@ using DataDynamics.ActiveReports.Document;
 using DorneTia;
 using Web.ReportTools;
 using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 //Report Generic: Start
 namespace Web.MReports.Files
@@ -47,14 +48,14 @@ namespace Web.MReports.Files
                 this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
                 this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
-                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ToScreen).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // In SaaS mode the printer option is left out of the list.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                	this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.ToPrinter).ToString()));
+                	this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
-                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ToFile).ToString()));
-                this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.ToScreen).ToString();
+                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
                 
                 this.ddlPromotionType.Items.Add(new ListItem(Resource.GetString("ReportPromotionTypeAll"), ((byte)ePromotionType.All).ToString()));
 				this.ddlPromotionType.Items.Add(new ListItem(Resource.GetString("PromotionTypePriceType"), ((byte)ePromotionType.PriceType).ToString()));
@@ -99,7 +100,7 @@ namespace Web.MReports.Files
             // pixels more for the export row, and windowHeightHasChanged makes sure those 20
             // pixels are added or removed only once. Without the flag, each postback would keep
             // growing or shrinking the window.
-            if (Convert.ToByte(this.ddlSendTo.SelectedValue) != (byte)eReportSendTo.ToFile)
+            if (Convert.ToByte(this.ddlSendTo.SelectedValue) != (byte)eReportSendTo.File)
             {
                 if ((bool)this.ViewState["windowHeightHasChanged"])
                 {
@@ -289,7 +290,7 @@ namespace Web.MReports.Files
                 
                 // Every option other than the printer goes through exportRpt. Only that path
                 // produces a script that opens the viewer window.
-                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter)
+                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
                 {
                     printException = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -312,7 +313,7 @@ namespace Web.MReports.Files
                 {
                     // manage log exception
                     this.LogTools.Add(LogTools.eType.FatalError, printException.Message, Global.GetFormatedException(printException, PageRequest));
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning")), false, false);
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning")), false, false);
                     return;
                 }
             }

@@ -12,6 +12,8 @@ using Web.ReportTools;
 
 using System.Data.Linq.Mapping;
 using System.Data.Linq;
+using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Files
 {

@@ -10,16 +10,11 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
-using Welsavex.Cloud.Integration.Core;
-using Welsavex.Cloud.Integration.Service;
-using Welsavex.Cloud.Integration.Helpers;
 using System.Xml.Serialization;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using Winmax4.DataAccess;
 using DorneTia;
-using Winmax4DOC;
 using System.Web.SessionState;
 using Web.WebUserControls;
 
@@ -447,7 +442,7 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedFamilyFilter()
         {
-            Family family = null;
+            DorneTia.Family family = null;
 
             if (this.txtFromFamilyCode.Text.Length > 0 && this.txtFromFamilyCode.Text == this.txtToFamilyCode.Text)
             {
@@ -531,7 +526,7 @@ namespace Web.MReports.Files
         /// </summary>
         private void ChangedSubFamilyFilter()
         {
-            Family family = null;
+            DorneTia.Family family = null;
             SubFamily subFamily = null;
 
             var families = CompanyDatabase.Families.Where(f => f.FamilyCode.ToString() == this.txtFromFamilyCode.Text);

@@ -3,7 +3,6 @@ using System.Data.Linq;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using Web.App_Tools;
 using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
@@ -12,6 +11,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web;
 using Convert = System.Convert;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Files
 {
@@ -48,16 +48,16 @@ namespace Web.MReports.Files
                 wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)ReportTools.eReportSendTo.Screen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 
                 // If SaaS don't send to printer
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)ReportTools.eReportSendTo.Printer).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)ReportTools.eReportSendTo.File).ToString()));
-                ddlSendTo.SelectedValue = ((byte)ReportTools.eReportSendTo.Screen).ToString();
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 // Focus
                 txtServiceZoneFromCode.Focus();

@@ -7,6 +7,7 @@ using System.Data.Linq;
 
 using Web.ReportTools;
 using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Files {
   public partial class ShippingType : WebUIBasePage {

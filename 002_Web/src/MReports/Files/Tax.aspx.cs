@@ -15,6 +15,7 @@ using System.Web.UI.HtmlControls;
 using Web.WebUserControls;
 using System.Threading;
 using Web.ReportTools;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Files
 {
@@ -158,7 +159,7 @@ namespace Web.MReports.Files
             string orderByLabel = "";
             string showChoice = Resource.GetString("ReportShowBoth");
 
-            Currency localCurrency = new BusinessFunctions.BFCurrency(reportCompanyDatabase).GetCurrencyInfo(this.generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency localCurrency = new BusinessFunctions.BFCurrency(reportCompanyDatabase).GetCurrencyInfo(this.generalConfiguration.LocalCurrencyID);
 
             this.wucMessagePanel1.ClearMessage();
 

@@ -15,6 +15,7 @@ using Web.ReportTools;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Document;
+using System.Linq.Dynamic.Core;
 
 #endregion
 

@@ -11,6 +11,8 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document; 
 using DataDynamics.ActiveReports.Toc; 
 using ReportTools = Web.ReportTools;
+using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Files
 {
@@ -49,14 +51,14 @@ namespace Web.MReports.Files
                 // Cancel closes the window on the client, with no postback.
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
-                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)ReportTools.eReportSendTo.ToScreen).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // In the SaaS model the printer option is never offered.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)ReportTools.eReportSendTo.ToPrinter).ToString()));
+                    this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
-                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)ReportTools.eReportSendTo.ToFile).ToString()));
-                this.ddlSendTo.SelectedValue = ((byte)ReportTools.eReportSendTo.ToScreen).ToString();
+                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 this.txtWarehouseFromCode.Focus();
 
@@ -97,7 +99,7 @@ namespace Web.MReports.Files
 
             // This runs on every postback, not just the first load, so the export row and window
             // height follow the current Send To choice.
-            if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)ReportTools.eReportSendTo.ToFile)
+            if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)eReportSendTo.File)
             {
                 if (!(Boolean)this.ViewState["windowHeightHasChanged"])
                 {
@@ -205,7 +207,7 @@ namespace Web.MReports.Files
             }
 
             // Order
-            q = ReportTools.DynamicQueryable.OrderBy(q, reportOrderBy);
+            q = DynamicQueryableExtensions.OrderBy(q, reportOrderBy);
 
             // Load report file
             ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report,
@@ -294,13 +296,13 @@ namespace Web.MReports.Files
                 Exception error2 = null;
                 // Printer output goes to the terminal's report printer. Screen and file output
                 // both go through exportRpt, and only that path opens a viewer window.
-                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)ReportTools.eReportSendTo.ToPrinter)
+                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
                 {
                     error2 = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
                 else
                 {
-                    error2 = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (ReportTools.eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue),
+                    error2 = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue),
                         (ReportTools.eDocumentFormat)Convert.ToByte(this.ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, this.report, CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["warehouseWindowID"]);
                     if (error2 == null)
                     {
@@ -317,7 +319,7 @@ namespace Web.MReports.Files
                 if (error2 != null)
                 {
                     this.LogTools.Add(LogTools.eType.FatalError, error2.Message, Global.GetFormatedException(error2, PageRequest));
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)ReportTools.eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
                     return;
                 }
             }
@@ -330,10 +332,10 @@ namespace Web.MReports.Files
 
             if (!String.IsNullOrEmpty(scriptToEval))
             {
-                this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, scriptToEval);
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, scriptToEval);
                 return;
             }
-            this.ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
+            ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
         }
 
         private void BindReport()

@@ -5,10 +5,8 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using static Web.InternalReports;
-using Web.BusinessFunctions.BFEndOfDay;
-using Web.CertificationService;
+using static Web.BusinessFunctions.BFEndOfDay;
 using Web.ReportTools;
-using Web.ReportTools.POS;
 
 #endregion
 

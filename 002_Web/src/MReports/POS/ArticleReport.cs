@@ -6,10 +6,8 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using Web.BusinessFunctions;
-using Web.BusinessFunctions.BFEndOfDay;
-using Web.InternalGlobal;
+using static Web.BusinessFunctions.BFEndOfDay;
 using Web.ReportTools;
-using Winmax4Data;
 
 namespace Web.MReports.POS {
     public partial class ArticleReport {

@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using static Web.InternalReports;
 using Web.BusinessFunctions;
-using Web.BusinessFunctions.BFEndOfDay;
+using static Web.BusinessFunctions.BFEndOfDay;
 using Web.ReportTools;
 using DorneTia;
 

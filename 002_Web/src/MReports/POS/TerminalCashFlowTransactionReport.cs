@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DorneTia;
-using Inutilized;
 using Microsoft.SqlServer.Server;
 using Web.ReportTools;
-using DevExpress.Data.Linq.Helpers;
 using Web.BusinessFunctions;
 
 namespace Web.MReports.POS

@@ -1,7 +1,7 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Web.BusinessFunctions.BFEndOfDay;
+using static Web.BusinessFunctions.BFEndOfDay;
 using static Web.InternalReports;
 using Web.ReportTools;
 using Web.WebUserControls;
@@ -195,9 +195,9 @@ namespace Web.MReports.POS
                     ddlCustomReport.SelectedIndex = 0;
                 }
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), Convert.ToByte(Web.ReportTools.eReportSendTo.Screen).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), Convert.ToByte(Web.ReportTools.eReportSendTo.Printer).ToString()));
-                ddlSendTo.SelectedValue = Convert.ToByte(Web.ReportTools.eReportSendTo.Screen).ToString();
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), Convert.ToByte(Web.eReportSendTo.Screen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), Convert.ToByte(Web.eReportSendTo.Printer).ToString()));
+                ddlSendTo.SelectedValue = Convert.ToByte(Web.eReportSendTo.Screen).ToString();
 
                 ddlReportType.SelectedValue = this.generalConfiguration.EndOfDayReportType == 1 ? "1" : "0";
 

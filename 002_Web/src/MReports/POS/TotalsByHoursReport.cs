@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using static Web.InternalReports;
-using InternalReports.FieldContent;
-using CompanyDataset;
 using Web.ReportTools;
-using Web.BusinessFunctions.BFEndOfDay;
+using static Web.BusinessFunctions.BFEndOfDay;
 
 namespace Web.MReports.POS
 {

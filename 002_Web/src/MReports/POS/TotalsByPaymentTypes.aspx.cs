@@ -1,21 +1,17 @@
-using CompanyDataset;
 using static Web.InternalReports;
 using System;
 using System.Linq;
-using System.Linq.Dynamic;
 using System.Web;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Dapper;
 using Web.ReportTools;
 using DorneTia;
-using DorneTia.CustomViewModels;
 using System.Data.SqlClient;
 using System.Text;
 using Web.WebUserControls;
-using Web.BusinessFunctions.BFEndOfDay;
+using static Web.BusinessFunctions.BFEndOfDay;
 
 namespace Web.MReports.POS
 {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using Web.BusinessFunctions.BFEndOfDay;
+using static Web.BusinessFunctions.BFEndOfDay;
 using Web.ReportTools;
 
 using DorneTia;

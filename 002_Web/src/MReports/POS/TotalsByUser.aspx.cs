@@ -1,6 +1,5 @@
-using Utilities;
 using Web;
-using Web.BusinessFunctions.BFEndOfDay;
+using static Web.BusinessFunctions.BFEndOfDay;
 using Web.ReportTools;
 using Web.WebUserControls;
 using System;
@@ -14,16 +13,10 @@ using System.Threading;
 using System.Drawing.Printing;
 using System.Web.Script.Serialization;
 using System.IO;
-using Web.BusinessFunctions.BFTill;
-using PdfSharp.Pdf.Printing;
 using PdfSharp.Pdf.Content;
 using PdfSharp.Pdf;
 using System.Drawing.Imaging;
-using Web.BusinessFunctions.BFCashRegister;
-using Web.BusinessFunctions.BFReceipts;
-using Web.BusinessFunctions.BFHotel;
 using Newtonsoft.Json;
-using Web.MFiscalPrinterService;
 
 namespace Web.MReports.POS
 {
@@ -110,60 +103,60 @@ namespace Web.MReports.POS
             {
                 String PageScript = "";
                 PageScript += "RC = {";
-                PageScript += "POSCalendarClose: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarClose) + "',";
-                PageScript += "POSCalendarPrevious: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarPrevious) + "',";
-                PageScript += "POSCalendarNext: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarNext) + "',";
-                PageScript += "POSCalendarToday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarToday) + "',";
-                PageScript += "POSCalendarJanuary: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarJanuary) + "',";
-                PageScript += "POSCalendarFebruary: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarFebruary) + "',";
-                PageScript += "POSCalendarMarch: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarMarch) + "',";
-                PageScript += "POSCalendarApril: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarApril) + "',";
-                PageScript += "POSCalendarMay: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarMay) + "',";
-                PageScript += "POSCalendarJune: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarJune) + "',";
-                PageScript += "POSCalendarJuly: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarJuly) + "',";
-                PageScript += "POSCalendarAugust: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarAugust) + "',";
-                PageScript += "POSCalendarSetember: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSetember) + "',";
-                PageScript += "POSCalendarOctober: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarOctober) + "',";
-                PageScript += "POSCalendarNovember: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarNovember) + "',";
-                PageScript += "POSCalendarDecember: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarDecember) + "',";
-                PageScript += "POSCalendarSmallJanuary: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallJanuary) + "',";
-                PageScript += "POSCalendarSmallFebruary: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallFebruary) + "',";
-                PageScript += "POSCalendarSmallMarch: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallMarch) + "',";
-                PageScript += "POSCalendarSmallApril: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallApril) + "',";
-                PageScript += "POSCalendarSmallMay: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallMay) + "',";
-                PageScript += "POSCalendarSmallJune: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallJune) + "',";
-                PageScript += "POSCalendarSmallJuly: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallJuly) + "',";
-                PageScript += "POSCalendarSmallAugust: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallAugust) + "',";
-                PageScript += "POSCalendarSmallSetember: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallSetember) + "',";
-                PageScript += "POSCalendarSmallOctober: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallOctober) + "',";
-                PageScript += "POSCalendarSmallNovember: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallNovember) + "',";
-                PageScript += "POSCalendarSmallDecember: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallDecember) + "',";
-                PageScript += "POSCalendarSunday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSunday) + "',";
-                PageScript += "POSCalendarMonday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarMonday) + "',";
-                PageScript += "POSCalendarTuesday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarTuesday) + "',";
-                PageScript += "POSCalendarWednesday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarWednesday) + "',";
-                PageScript += "POSCalendarThursday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarThursday) + "',";
-                PageScript += "POSCalendarFriday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarFriday) + "',";
-                PageScript += "POSCalendarSaturday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSaturday) + "',";
-                PageScript += "POSCalendarSmallSunday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallSunday) + "',";
-                PageScript += "POSCalendarSmallMonday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallMonday) + "',";
-                PageScript += "POSCalendarSmallTuesday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallTuesday) + "',";
-                PageScript += "POSCalendarSmallWednesday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallWednesday) + "',";
-                PageScript += "POSCalendarSmallThursday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallThursday) + "',";
-                PageScript += "POSCalendarSmallFriday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallFriday) + "',";
-                PageScript += "POSCalendarSmallSaturday: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallSaturday) + "',";
-                PageScript += "POSCalendarSmallWeek: '" + this.Resource.GetString(Resource.ePOSMessage.POSCalendarSmallWeek) + "',";
+                PageScript += "POSCalendarClose: '" + this.Resource.GetString("POSCalendarClose") + "',";
+                PageScript += "POSCalendarPrevious: '" + this.Resource.GetString("POSCalendarPrevious") + "',";
+                PageScript += "POSCalendarNext: '" + this.Resource.GetString("POSCalendarNext") + "',";
+                PageScript += "POSCalendarToday: '" + this.Resource.GetString("POSCalendarToday") + "',";
+                PageScript += "POSCalendarJanuary: '" + this.Resource.GetString("POSCalendarJanuary") + "',";
+                PageScript += "POSCalendarFebruary: '" + this.Resource.GetString("POSCalendarFebruary") + "',";
+                PageScript += "POSCalendarMarch: '" + this.Resource.GetString("POSCalendarMarch") + "',";
+                PageScript += "POSCalendarApril: '" + this.Resource.GetString("POSCalendarApril") + "',";
+                PageScript += "POSCalendarMay: '" + this.Resource.GetString("POSCalendarMay") + "',";
+                PageScript += "POSCalendarJune: '" + this.Resource.GetString("POSCalendarJune") + "',";
+                PageScript += "POSCalendarJuly: '" + this.Resource.GetString("POSCalendarJuly") + "',";
+                PageScript += "POSCalendarAugust: '" + this.Resource.GetString("POSCalendarAugust") + "',";
+                PageScript += "POSCalendarSetember: '" + this.Resource.GetString("POSCalendarSetember") + "',";
+                PageScript += "POSCalendarOctober: '" + this.Resource.GetString("POSCalendarOctober") + "',";
+                PageScript += "POSCalendarNovember: '" + this.Resource.GetString("POSCalendarNovember") + "',";
+                PageScript += "POSCalendarDecember: '" + this.Resource.GetString("POSCalendarDecember") + "',";
+                PageScript += "POSCalendarSmallJanuary: '" + this.Resource.GetString("POSCalendarSmallJanuary") + "',";
+                PageScript += "POSCalendarSmallFebruary: '" + this.Resource.GetString("POSCalendarSmallFebruary") + "',";
+                PageScript += "POSCalendarSmallMarch: '" + this.Resource.GetString("POSCalendarSmallMarch") + "',";
+                PageScript += "POSCalendarSmallApril: '" + this.Resource.GetString("POSCalendarSmallApril") + "',";
+                PageScript += "POSCalendarSmallMay: '" + this.Resource.GetString("POSCalendarSmallMay") + "',";
+                PageScript += "POSCalendarSmallJune: '" + this.Resource.GetString("POSCalendarSmallJune") + "',";
+                PageScript += "POSCalendarSmallJuly: '" + this.Resource.GetString("POSCalendarSmallJuly") + "',";
+                PageScript += "POSCalendarSmallAugust: '" + this.Resource.GetString("POSCalendarSmallAugust") + "',";
+                PageScript += "POSCalendarSmallSetember: '" + this.Resource.GetString("POSCalendarSmallSetember") + "',";
+                PageScript += "POSCalendarSmallOctober: '" + this.Resource.GetString("POSCalendarSmallOctober") + "',";
+                PageScript += "POSCalendarSmallNovember: '" + this.Resource.GetString("POSCalendarSmallNovember") + "',";
+                PageScript += "POSCalendarSmallDecember: '" + this.Resource.GetString("POSCalendarSmallDecember") + "',";
+                PageScript += "POSCalendarSunday: '" + this.Resource.GetString("POSCalendarSunday") + "',";
+                PageScript += "POSCalendarMonday: '" + this.Resource.GetString("POSCalendarMonday") + "',";
+                PageScript += "POSCalendarTuesday: '" + this.Resource.GetString("POSCalendarTuesday") + "',";
+                PageScript += "POSCalendarWednesday: '" + this.Resource.GetString("POSCalendarWednesday") + "',";
+                PageScript += "POSCalendarThursday: '" + this.Resource.GetString("POSCalendarThursday") + "',";
+                PageScript += "POSCalendarFriday: '" + this.Resource.GetString("POSCalendarFriday") + "',";
+                PageScript += "POSCalendarSaturday: '" + this.Resource.GetString("POSCalendarSaturday") + "',";
+                PageScript += "POSCalendarSmallSunday: '" + this.Resource.GetString("POSCalendarSmallSunday") + "',";
+                PageScript += "POSCalendarSmallMonday: '" + this.Resource.GetString("POSCalendarSmallMonday") + "',";
+                PageScript += "POSCalendarSmallTuesday: '" + this.Resource.GetString("POSCalendarSmallTuesday") + "',";
+                PageScript += "POSCalendarSmallWednesday: '" + this.Resource.GetString("POSCalendarSmallWednesday") + "',";
+                PageScript += "POSCalendarSmallThursday: '" + this.Resource.GetString("POSCalendarSmallThursday") + "',";
+                PageScript += "POSCalendarSmallFriday: '" + this.Resource.GetString("POSCalendarSmallFriday") + "',";
+                PageScript += "POSCalendarSmallSaturday: '" + this.Resource.GetString("POSCalendarSmallSaturday") + "',";
+                PageScript += "POSCalendarSmallWeek: '" + this.Resource.GetString("POSCalendarSmallWeek") + "',";
                 // The calendar gets the server's short date pattern so that the text it writes can
                 // be parsed back by Convert.ToDateTime on postback.
                 PageScript += "POSCalendarDateFormat: '" + Thread.CurrentThread.CurrentCulture.DateTimeFormat.ShortDatePattern + "',";
-                PageScript += "POSPrintGiftTicket: '" + this.Resource.GetString(Resource.ePOSMessage.POSPrintGiftTicket) + "',";
+                PageScript += "POSPrintGiftTicket: '" + this.Resource.GetString("POSPrintGiftTicket") + "',";
                 PageScript += "ar: 'Arabic'";
                 PageScript += "};";
                 ClientScript.RegisterClientScriptBlock(this.GetType(), "resources", PageScript, true);
 
-                this.ButtonKeyboard.InnerText = this.Resource.GetString(Resource.ePOSMessage.POSMessageBoxKeyboard);
-                this.ButtonCancel.InnerText = this.Resource.GetString(Resource.ePOSMessage.POSMessageBoxCancel);
-                this.ButtonConfirm.InnerText = this.Resource.GetString(Resource.ePOSMessage.POSMessageBoxOK);
+                this.ButtonKeyboard.InnerText = this.Resource.GetString("POSMessageBoxKeyboard");
+                this.ButtonCancel.InnerText = this.Resource.GetString("POSMessageBoxCancel");
+                this.ButtonConfirm.InnerText = this.Resource.GetString("POSMessageBoxOK");
 
                 this.TROnlySAFTDocuments.Visible = CertificationTools.HasSAFT(this.CurrentSession.CompanyCertificationCountry);
                 this.cbOnlySAFTDocuments.Checked = CertificationTools.HasSAFT(this.CurrentSession.CompanyCertificationCountry);
@@ -193,8 +186,8 @@ namespace Web.MReports.POS
                 // converts them back with Convert.ToByte. Items are added only on the first load
                 // and survive postbacks through view state, so adding them again would duplicate
                 // them.
-                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString(Resource.eMessage.ReportSendToScreen), ((byte)eReportSendTo.File).ToString()));
-                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString(Resource.eMessage.ReportSendToPrinter), ((byte)eReportSendTo.DirectPrint).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.File).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.File).ToString();
 
                 // Only a configured value of 1 preselects "1", the end-of-day report. Any other
@@ -224,8 +217,8 @@ namespace Web.MReports.POS
             // client close script is registered, so the dialog stays open.
             if (!TotalsByUserReport.ProgressInfo.FinishedWithSuccess())
             {
-                this.LogTools.Add(LogTools.eType.FatalError, Resource.GetString(Resource.eMessage.ReportErrorPrintingTitle), Global.GetFormatedException(TotalsByUserReport.LastException, this.Request));
-                this.wucMessagePanel1.ShowMessage(Resource.GetString(Resource.eMessage.MessageTitleAttention), Resource.GetString(Resource.eMessage.ReportErrorPrinting));
+                this.LogTools.Add(LogTools.eType.FatalError, Resource.GetString("ReportErrorPrintingTitle"), Global.GetFormatedException(TotalsByUserReport.LastException, this.Request));
+                this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"));
             }
             else
             {
@@ -250,7 +243,7 @@ namespace Web.MReports.POS
             //LogTools
             this.LogTools.Add(LogTools.eType.PrintError, ClientResponse.Exception.Message, Global.GetFormatedException(ClientResponse.Exception, this.Page.Request));
             //Present message
-            wucMessagePanel1.ShowMessage(Resource.GetString(Resource.eMessage.MessageTitleAttention), Resource.GetString(Resource.eMessage.ReportErrorPrinting));
+            wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"));
         }
 
         #endregion

@@ -12,6 +12,7 @@ using DataDynamics.ActiveReports;
 using Web.BusinessFunctions;
 using DorneTia;
 using static Web.Global;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {
@@ -86,17 +87,17 @@ namespace Web.MReports.Transactions
                 foreach (var result in results)
                     ddlResultStatus.Items.Add(new ListItem(Resource.GetString(BFElectronicPayment.GetProcessingResultResource(result)), result.AsValuedString()));
                 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ToScreen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 
                 // Printing targets the terminal's PrinterReports, so this option is offered only
                 // outside SaaS.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.ToPrinter).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ToFile).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
 
                 // ToScreen is the default whether or not the printer option is present.
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.ToScreen).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 this.txtFromDate.Focus();
                 // Run counter. It starts at 0 and is incremented before each run, so every run
@@ -184,7 +185,7 @@ namespace Web.MReports.Transactions
             {
                 Exception Result = null;
 
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter)
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
                     Result = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 else 
                 {
@@ -210,7 +211,7 @@ namespace Web.MReports.Transactions
                     // Output failures are logged as FatalError, and the message tells printing
                     // failures apart from running failures.
                     LogTools.Add(LogTools.eType.FatalError, Result.Message, GetFormatedException(Result, PageRequest));
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning")), false, false);
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning")), false, false);
                     return;
                 }
             }

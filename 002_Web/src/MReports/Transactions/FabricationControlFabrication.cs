@@ -1,6 +1,5 @@
 #region Using Directives
 
-using DevExpress.Data.Filtering;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,6 +14,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Linq;
 using DorneTia;
+using Web.WebUserControls;
 
 #endregion
 
@@ -103,11 +103,11 @@ namespace Web.MReports.Transactions
                 wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)Web.ReportTools.eReportSendTo.Screen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)Web.eReportSendTo.Screen).ToString()));
                 // The printer output is offered only outside the SaaS working model.
-                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)Web.ReportTools.eReportSendTo.Printer).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)Web.ReportTools.eReportSendTo.File).ToString()));
-                ddlSendTo.SelectedValue = ((byte)Web.ReportTools.eReportSendTo.Screen).ToString();
+                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)Web.eReportSendTo.Printer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)Web.eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((byte)Web.eReportSendTo.Screen).ToString();
 
                 txtFromDate.Focus();
                 // Start value for the per-run window counter used by ProcessReport.
@@ -298,7 +298,7 @@ namespace Web.MReports.Transactions
 
                 // Gerar preenchimento dependendo do destino selecionado
                 Exception exportError = null;
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)Web.ReportTools.eReportSendTo.Printer)
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)Web.eReportSendTo.Printer)
                 {
                     exportError = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -307,7 +307,7 @@ namespace Web.MReports.Transactions
                     exportError = ReportMethod.exportRpt(CurrentSession.Company,
                                                          CurrentSession.TerminalConfiguration,
                                                          CurrentSession.Path,
-                                                         (Web.ReportTools.eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue),
+                                                         (Web.eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue),
                                                          (Web.ReportTools.eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue),
                                                          CurrentSession.TerminalConfiguration.DefaultZoomReports,
                                                          rpt,
@@ -337,7 +337,7 @@ namespace Web.MReports.Transactions
                 if (exportError != null)
                 {
                     this.LogTools.Add(Web.LogTools.eType.FatalError, exportError.Message, Global.GetFormatedException(exportError, PageRequest), null);
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)Web.ReportTools.eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)Web.eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
             }
@@ -517,7 +517,7 @@ namespace Web.MReports.Transactions
         #region ddlSendTo_SelectedIndexChanged
         protected void ddlSendTo_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Web.ReportTools.ReportMethods.SetReportsFormWindowSize(640, 330, this, PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, (Web.ReportTools.eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue),
+            Web.ReportTools.ReportMethods.SetReportsFormWindowSize(640, 330, this, PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, (Web.eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue),
                 ref exportRow, ref ddlDocType, ReportMethod, panelFormFields);
         }
         #endregion

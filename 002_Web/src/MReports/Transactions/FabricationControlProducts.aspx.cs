@@ -10,12 +10,9 @@ using System.Data;
 using DevExpress.Web;
 using DataDynamics.ActiveReports;
 
-using Service.Customer;
 
 using Web.WebUserControls;
-using Web.AccessTools;
 using Web.ReportTools;
-using Web.CrosstabTools;
 
 using DorneTia;
 

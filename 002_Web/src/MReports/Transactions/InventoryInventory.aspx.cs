@@ -9,11 +9,8 @@ using DataDynamics.ActiveReports.Document;
 using Web;
 using Web.BusinessFunctions;
 using Web.ReportTools;
-using Web.UITools;
 using Web.WebUserControls;
 using DorneTia;
-using Web.MReports.Transactions.Dataset;
-using Peltetor4GlobalTools;
 
 namespace Web.MReports.Transactions
 {
@@ -67,16 +64,16 @@ namespace Web.MReports.Transactions
         wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
         wucButtonCancel.OnClick = Window.GetCloseScript();
 
-        ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ToScreen).ToString()));
+        ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 
         // The printer option is never offered in the SaaS working model.
         if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
         {
-          ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.ToPrinter).ToString()));
+          ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
         }
 
-        ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ToFile).ToString()));
-        ddlSendTo.SelectedValue = ((byte)eReportSendTo.ToScreen).ToString();
+        ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+        ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
         txtInventoryFromDate.Focus();
         this.ViewState["inventoryWindowID"] = 0;
         txtInventoryFromDate.Text = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).ToShortDateString();
@@ -202,7 +199,7 @@ namespace Web.MReports.Transactions
       if (ee == null)
       {
         Exception e = null;
-        if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter)
+        if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
         {
           e = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
         }
@@ -229,7 +226,7 @@ namespace Web.MReports.Transactions
           LogTools.Add(LogTools.eType.FatalError, e.Message, Global.GetFormatedException(e, PageRequest));
           // The message depends on the destination: printing failures and export failures show
           // different texts.
-          ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+          ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
           return;
         }
         #endregion

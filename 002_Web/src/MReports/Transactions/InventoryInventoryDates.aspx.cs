@@ -8,10 +8,8 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using Web;
 using Web.ReportTools;
-using Web.UITools;
 using Web.WebUserControls;
 using DorneTia;
-using Web.MReports.Transactions.Dataset;
 
 namespace Web.MReports.Transactions
 {
@@ -55,15 +53,15 @@ namespace Web.MReports.Transactions
         wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
         wucButtonCancel.OnClick = Window.GetCloseScript();
 
-        ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ToScreen).ToString()));
+        ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 
         if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
         {
-          ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.ToPrinter).ToString()));
+          ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
         }
 
-        ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ToFile).ToString()));
-        ddlSendTo.SelectedValue = ((byte)eReportSendTo.ToScreen).ToString();
+        ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+        ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
         txtInventoryDatesFromDate.Focus();
         this.ViewState["inventoryDatesWindowID"] = 0;
         DateTime currentWorkDate = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
@@ -150,7 +148,7 @@ namespace Web.MReports.Transactions
       if (ee == null)
       {
         Exception e = null;
-        if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter)
+        if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
         {
           e = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
         }
@@ -175,7 +173,7 @@ namespace Web.MReports.Transactions
         if (e != null)
         {
           LogTools.Add(LogTools.eType.FatalError, e.Message, Global.GetFormatedException(e, PageRequest));
-          ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+          ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
           return;
         }
         #endregion

@@ -12,7 +12,6 @@ using Web.BusinessFunctions;
 using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
-using BusinessFunctions;
 using System.Data.SqlTypes;
 
 namespace Web.MReports.Transactions

@@ -14,7 +14,6 @@ using DataDynamics.ActiveReports.Document;
 using static Web.LogTools;
 using System.Threading;
 using System.Text;
-using Web.ReportDataProcessOptions;
 using System.Data.SqlTypes;
 using DorneTia;
 
@@ -114,11 +113,11 @@ namespace Web.MReports.Transactions {
                 TRArticlesShow.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition);
                 if (!CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies)) { TRCurrencyCode.Visible = false; TRCurrencyToUse.Visible = false; TRCurrency.Visible = false; }
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((Byte)ReportTools.eReportSendTo.ToScreen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((Byte)eReportSendTo.Screen).ToString()));
                 // Printing to a printer is not offered in the SaaS working model.
-                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((Byte)ReportTools.eReportSendTo.ToPrinter).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((Byte)ReportTools.eReportSendTo.ToFile).ToString()));
-                ddlSendTo.SelectedValue = ((Byte)ReportTools.eReportSendTo.ToScreen).ToString();
+                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((Byte)eReportSendTo.Printer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((Byte)eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((Byte)eReportSendTo.Screen).ToString();
 
                 txtFromDate.Focus();
                 // Starts the per-page export window counter that ProcessReport increments.
@@ -375,7 +374,7 @@ namespace Web.MReports.Transactions {
 
             if (runException == null) {
                 Exception exception = null;
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (Byte)eReportSendTo.ToPrinter) {
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (Byte)eReportSendTo.Printer) {
                     exception = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);//generic print
                 }
                 else {
@@ -392,7 +391,7 @@ namespace Web.MReports.Transactions {
                 ReportMethod = null;
                 if (exception != null) {//in case the print or the export of the report produces an error
                     LogTools.Add(LogTools.eType.FatalError, exception.Message, Global.GetFormatedException(exception, PageRequest), null);
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (Byte)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (Byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
             }

@@ -14,6 +14,7 @@ using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
 using System.Linq.Expressions;
+using Unit = DorneTia.Unit;
 namespace Web.MReports.Transactions
 {
 

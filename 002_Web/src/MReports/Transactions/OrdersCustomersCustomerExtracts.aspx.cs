@@ -10,18 +10,14 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlTypes;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Export.Pdf;
-using Exports.Pdf;
 using Web.ReportTools;
 using static Web.LogTools;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
 using DorneTia;
 
-using Winmax4Terminal;
-using Winmax4Declarations;
 using Web;
 
-using Web.ReportsEngine;
 #endregion
 
 namespace Web.MReports.Transactions

@@ -18,8 +18,6 @@ namespace Web.MReports.Transactions
     using DataDynamics.ActiveReports.Export.Xls;
 
     using DorneTia;
-    using Peltetor4GeneralConfiguration;
-    using Peltetor4TerminalConfiguration;
     using Web;
     using Web.BusinessFunctions;
     using Web.ReportTools;

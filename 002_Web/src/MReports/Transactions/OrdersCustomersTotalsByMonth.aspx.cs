@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Xml.XPath;
 using Web.BusinessFunctions;
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {
@@ -94,12 +95,12 @@ namespace Web.MReports.Transactions
 
                 // The item value is the numeric byte of the enum member, which is how
                 // ProcessReport and the SendTo handler read it back with Convert.ToByte.
-                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), ((byte)Enum.Parse(typeof(ReportTools.eReportSendTo), ReportTools.eReportSendTo.Screen.ToString())).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), ((byte)Enum.Parse(typeof(eReportSendTo), eReportSendTo.Screen.ToString())).ToString()));
                 // Printer output is not offered in the SaaS working model, so only Screen and File
                 // can be chosen there.
-                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), ((byte)Enum.Parse(typeof(ReportTools.eReportSendTo), ReportTools.eReportSendTo.Printer.ToString())).ToString()));
-                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), ((byte)Enum.Parse(typeof(ReportTools.eReportSendTo), ReportTools.eReportSendTo.File.ToString())).ToString()));
-                this.ddlSendTo.SelectedValue = ((byte)Enum.Parse(typeof(ReportTools.eReportSendTo), ReportTools.eReportSendTo.Screen.ToString())).ToString();
+                if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), ((byte)Enum.Parse(typeof(eReportSendTo), eReportSendTo.Printer.ToString())).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), ((byte)Enum.Parse(typeof(eReportSendTo), eReportSendTo.File.ToString())).ToString()));
+                this.ddlSendTo.SelectedValue = ((byte)Enum.Parse(typeof(eReportSendTo), eReportSendTo.Screen.ToString())).ToString();
 
                 List<eEntityType> list = new List<eEntityType>() { eEntityType.Customer };
                 this.bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, this.CurrentSession.CompanyCertificationCountry, list);
@@ -274,13 +275,13 @@ namespace Web.MReports.Transactions
 
                 // Printer output opens no window, so openWindowScript stays empty and the progress
                 // box simply closes.
-                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == ((byte)Enum.Parse(typeof(ReportTools.eReportSendTo), ReportTools.eReportSendTo.Printer.ToString())))
+                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == ((byte)Enum.Parse(typeof(eReportSendTo), eReportSendTo.Printer.ToString())))
                 {
                     printException = this.ReportMethod.printRpt(this.rpt, this.CurrentSession.TerminalConfiguration.PrinterReports);
                 }
                 else
                 {
-                    printException = this.ReportMethod.exportRpt(this.CurrentSession.Company, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Path, (ReportTools.eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue), (ReportTools.eDocumentFormat)Convert.ToByte(this.ddlDocType.SelectedValue), this.CurrentSession.TerminalConfiguration.DefaultZoomReports, this.rpt, this.report, this.CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["ordersCustomersTotalsByMonthWindowID"]);
+                    printException = this.ReportMethod.exportRpt(this.CurrentSession.Company, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Path, (eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue), (ReportTools.eDocumentFormat)Convert.ToByte(this.ddlDocType.SelectedValue), this.CurrentSession.TerminalConfiguration.DefaultZoomReports, this.rpt, this.report, this.CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["ordersCustomersTotalsByMonthWindowID"]);
 
                     // The window script is built only after a successful export, because
                     // FullHTTPExportFilename is the file that export just wrote.
@@ -300,7 +301,7 @@ namespace Web.MReports.Transactions
                     this.LogTools.Add(LogTools.eType.FatalError, printException.Message, Global.GetFormatedException(printException, this.PageRequest));
                     // The message depends on the destination: a printer failure reads as a
                     // printing error, any export failure as a running error.
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(this.ddlSendTo.SelectedValue) == ((byte)Enum.Parse(typeof(ReportTools.eReportSendTo), ReportTools.eReportSendTo.Printer.ToString())) ? this.Resource.GetString("ReportErrorPrinting") : this.Resource.GetString("ReportErrorRunning"), false, false);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(this.ddlSendTo.SelectedValue) == ((byte)Enum.Parse(typeof(eReportSendTo), eReportSendTo.Printer.ToString())) ? this.Resource.GetString("ReportErrorPrinting") : this.Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
             }
@@ -327,7 +328,7 @@ namespace Web.MReports.Transactions
 
         protected void ddlSendTo_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ReportTools.ReportMethods.SetReportsFormWindowSize(580, 390, this, Web.PathTools.eContentType.ReportsTransactions, this.CurrentSession.Company.Number, this.report, (ReportTools.eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue), ref this.exportRow, ref this.ddlDocType, this.ReportMethod, this.panelFormFields);
+            ReportTools.ReportMethods.SetReportsFormWindowSize(580, 390, this, Web.PathTools.eContentType.ReportsTransactions, this.CurrentSession.Company.Number, this.report, (eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue), ref this.exportRow, ref this.ddlDocType, this.ReportMethod, this.panelFormFields);
         }
 
         /// <summary>

@@ -69,14 +69,14 @@ namespace Web.MReports.Transactions
                     TRCurrency.Visible = false;
                 }
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ToScreen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // In SaaS mode there is no printer choice, so only screen and file are offered.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.ToPrinter).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ToFile).ToString()));
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.ToScreen).ToString();
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 txtFromDate.Focus();
 
@@ -296,7 +296,7 @@ namespace Web.MReports.Transactions
             {
                 Exception ex1 = null;
 
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter)
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
                 {
                     ex1 = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -322,7 +322,7 @@ namespace Web.MReports.Transactions
 
                     // The error text depends on the destination: a printer failure shows the
                     // printing message, any other failure shows the running message.
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
                     return;
                 }
             }

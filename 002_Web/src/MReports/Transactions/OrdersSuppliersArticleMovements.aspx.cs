@@ -129,13 +129,13 @@ namespace Web.MReports.Transactions
                 }
 
                 //Load Dropdowns
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ReportScreen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // Printing goes to a printer of the server terminal, so the option is not offered
                 // in SaaS mode.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                     ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.DiskFile).ToString()));
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.ReportScreen).ToString();
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 bfReports.FillShippingTypesSelectOptions(ddlShippingTypes);
                 // The exclusion list is handed to FillDocumentTypesSelectOptions with Supplier in

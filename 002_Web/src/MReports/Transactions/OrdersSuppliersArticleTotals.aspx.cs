@@ -1,5 +1,4 @@
 using DataDynamics.ActiveReports.Document;
-using Globals;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +18,7 @@ using TableNames = Web.LogTools.eType;
 using User = DorneTia.User;
 using UserIP = cCommon.UserIP;
 using UserLogged = cCommon.UserLogged;
-using Web.BusinessFunctions.Catalogue;
+using Unit = DorneTia.Unit;
 
 namespace Web.MReports.Transactions
 {

@@ -165,17 +165,17 @@ namespace Web.MReports.Transactions {
                     TRCurrency.Visible = false;
                 }
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ToScreen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 
                 // Printing is not offered in the SaaS working model, so only screen and file
                 // appear there.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) {
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.ToPrinter).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ToFile).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
 
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.ToScreen).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 txtFromDate.Focus();
 
@@ -431,7 +431,7 @@ namespace Web.MReports.Transactions {
             if (reportException == null) {
                 Exception exception = null;
                 switch ((eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue)) {
-                    case eReportSendTo.ToPrinter:
+                    case eReportSendTo.Printer:
                         exception = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                         break;
 
@@ -452,7 +452,7 @@ namespace Web.MReports.Transactions {
                 if (exception != null) {
                     LogTools.Add(LogTools.eType.FatalError, exception.Message, Global.GetFormatedException(exception, PageRequest));
                     ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1,
-                        Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                        Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
             } else {

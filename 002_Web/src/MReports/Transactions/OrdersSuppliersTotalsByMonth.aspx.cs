@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using DorneTia;
 using Web.ReportTools;
 using Web.BusinessFunctions;
-using Web.BusinessTypes;
 using Web.WebUserControls;
 
 namespace Web.MReports.Transactions

@@ -265,13 +265,13 @@ namespace Web.MReports.Transactions
                 TRShowSerialNumbers.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches);
 
                 // Envio de Report
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.ToScreen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // Printing is not offered in SaaS mode, so the send-to list then holds only screen
                 // and file.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.ToPrinter).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.ToFile).ToString()));                
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.ToScreen).ToString();
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));                
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 txtFromDate.Focus();
                 // Window ID counter for this page starts at 0 on first load and lives in

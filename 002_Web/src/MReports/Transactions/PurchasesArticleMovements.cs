@@ -11,14 +11,13 @@ using DevExpress.Web;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using Web.ReportTools;
-using Web.Reports;
-using Web.Reports.Transactions;
 using System.Data.SqlTypes;
 using System.IO;
 using ReportTools = Web.ReportTools;
 using System.Threading;
 using DorneTia;
 using Web.BusinessFunctions;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {
@@ -425,7 +424,7 @@ namespace Web.MReports.Transactions
                 else
                 {
                     // The window ID is passed along so each run gets its own export file name.
-                    eRun = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (ReportTools.eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (ReportTools.eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)ViewState["purchasesArticleMovementsWindowID"]);
+                    eRun = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (ReportTools.eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)ViewState["purchasesArticleMovementsWindowID"]);
 
                     if (eRun == null)
                     {

@@ -6,12 +6,12 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using ARS.Reporting;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
 using ResourceTools = Web.ReportTools.ResourceTools;
+using Unit = DorneTia.Unit;
 
 namespace Web.MReports.Transactions
 {
@@ -227,13 +227,13 @@ namespace Web.MReports.Transactions
                     TRCurrency.Visible = false;
                 }
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.sendToScreen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.sendToPrinter).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.sendToFile).ToString()));
-                ddlSendTo.SelectedValue = ((byte)eReportSendTo.sendToScreen).ToString();
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
                 txtFromDate.Focus();
 
                 // The counter used to name each report run starts here.
@@ -1238,7 +1238,7 @@ namespace Web.MReports.Transactions
             {
                 Exception exp = null;
 
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.sendToPrinter)
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
                 {
                     exp = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -1272,7 +1272,7 @@ namespace Web.MReports.Transactions
                     // Errors are logged and then shown through the progress box, because an
                     // exception thrown on the background thread would not reach the page.
                     LogTools.Add(LogTools.eType.FatalError, exp.Message, Global.GetFormatedException(exp, PageRequest));
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.sendToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
 

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
-using Web.DataTypes;
 using Web.ReportTools;
 using Web.WebUserControls;
 

@@ -11,15 +11,12 @@ namespace Web.MReports.Transactions
   using System.Data.SqlTypes;
   using DataDynamics.ActiveReports;
   using DataDynamics.ActiveReports.Document;
-  using DevExpress.Data;
   using System.Threading;
   using System.Transactions;
   using DorneTia;
   using Web.BusinessFunctions;
   using Web.WebUserControls;
   using Web.ReportTools;
-  using meltano_ExceptionToLog;
-  using Global_lib;
   public partial class PurchasesIssuedReceipts : WebUIBasePage
   {
     private BFReports bfReports;

@@ -8,7 +8,6 @@ using DorneTia;
 using DataDynamics.ActiveReports;
 using System.Web;
 using System.Web.UI;
-using Web.MReports.CS;
 
 namespace Web.MReports.Transactions
 {
@@ -275,15 +274,15 @@ namespace Web.MReports.Transactions
                     TRCurrency.Visible = false;
                 }
                 #region Gets the Send to
-                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToScreen"), ((byte)Web.ReportTools.eReportSendTo.Screen).ToString()));
+                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToScreen"), ((byte)Web.eReportSendTo.Screen).ToString()));
                 // The Printer option is left out under the SaaS working model. In that case only
                 // Screen and File are offered.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)Web.ReportTools.eReportSendTo.Printer).ToString()));
+                    ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)Web.eReportSendTo.Printer).ToString()));
                 }
-                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToFile"), ((byte)Web.ReportTools.eReportSendTo.File).ToString()));
-                ddlSendTo.SelectedValue = ((byte)Web.ReportTools.eReportSendTo.Screen).ToString();
+                ddlSendTo.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("ReportSendToFile"), ((byte)Web.eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((byte)Web.eReportSendTo.Screen).ToString();
                 #endregion Gets the Send to
 
                 txtTargetYear.Focus();
@@ -457,7 +456,7 @@ namespace Web.MReports.Transactions
                 //
                 // Print or export function
                 //
-                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)Web.ReportTools.eReportSendTo.Printer)
+                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)Web.eReportSendTo.Printer)
                 {
                     // Printing uses the terminal's configured report printer. No popup script is
                     // produced here, so the progress box just closes.
@@ -470,7 +469,7 @@ namespace Web.MReports.Transactions
                     exception = ReportMethod.exportRpt(CurrentSession.Company,
                                                        CurrentSession.TerminalConfiguration,
                                                        CurrentSession.Path,
-                                                       (Web.ReportTools.eReportSendTo)(int)Convert.ToByte(this.ddlSendTo.SelectedValue),
+                                                       (Web.eReportSendTo)(int)Convert.ToByte(this.ddlSendTo.SelectedValue),
                                                        (Web.ReportTools.eDocumentFormat)(int)Convert.ToByte(this.ddlDocType.SelectedValue),
                                                        CurrentSession.TerminalConfiguration.DefaultZoomReports,
                                                        this.rpt,
@@ -501,7 +500,7 @@ namespace Web.MReports.Transactions
                 {
                     this.LogTools.Add(Web.LogTools.eType.FatalError, exception.Message, (Global.GetFormatedException(exception, PageRequest)));
 
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)Web.ReportTools.eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)Web.eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
             }

@@ -12,6 +12,7 @@ using DorneTia;
 using System.Data.Linq;
 using System.Data.SqlTypes;
 using System.Data;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {

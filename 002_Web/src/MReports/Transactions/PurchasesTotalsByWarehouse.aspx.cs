@@ -9,6 +9,7 @@ using System.Data.SqlTypes;
 using System.Web;
 using System.Text;
 using DataDynamics.ActiveReports;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {

@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using DevExpress.Web;
 using Web.ReportTools;
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {

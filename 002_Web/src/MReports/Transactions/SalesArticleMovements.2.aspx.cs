@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {

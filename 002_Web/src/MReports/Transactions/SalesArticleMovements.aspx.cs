@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Web.BusinessFunctions;
 using Web.ReportTools;
-using Web.ReportObjects;
 
 namespace Web.MReports.Transactions
 {

@@ -9,14 +9,8 @@ namespace Web.MReports.Transactions {
     using System.Web.UI.WebControls.WebParts;
     using System.Web.UI.HtmlControls;
     using System.Linq.Expressions;
-    using GraphDataLayer;
     using DorneTia;
-    using WM_Security;
-    using WM_Security.WM_Security;
-    using WM_Security.WM_Security.Entities;
-    using CRM;
     using MReports.Transactions;
-    using Web.mControls;
 
     public partial class SalesArticleMovements : WebUIBasePage {
 

@@ -11,6 +11,8 @@ using Web.ReportTools;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DataDynamics.ActiveReports;
+using Label = System.Web.UI.WebControls.Label;
+using TextBox = System.Web.UI.WebControls.TextBox;
 
 namespace Web.MReports.Transactions
 {
@@ -321,13 +323,13 @@ namespace Web.MReports.Transactions
           this.TRCurrency.Visible = false;
         }
 
-        this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Browser).ToString()));
+        this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
         // Printer output is not offered in SaaS mode, so the list only holds the values added
         // here.
         if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
           ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
         ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
-        ddlSendTo.SelectedValue = ((byte)eReportSendTo.Browser).ToString();
+        ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
         ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowMenu"), ((byte)eArticlesOfTypeMenu.ShowMenu).ToString()));
         ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowComponents"), ((byte)eArticlesOfTypeMenu.ShowComponent).ToString()));
@@ -587,12 +589,12 @@ namespace Web.MReports.Transactions
         documentDetailsQueryOjb = documentDetailsQueryOjb.Where(ds => String.Compare(ds.SalesPersonCode, this.salesPersonFromCode) >= 0 && String.Compare(ds.SalesPersonCode, this.salesPersonToCode) <= 0);
 
       // Many vars for use in queries not accepting these coding style
-      var selectedDocumentTypeCodes = this.bfReports.GetSelectedOptions(this.ddlDocumentType);
+      (List<string> codes, bool all) selectedDocumentTypeCodes = this.bfReports.GetSelectedOptions(this.ddlDocumentType);
       // The document type filter is always applied. Selecting none yields an empty report, which
       // SelectionIsValid in wucButton_OnCommand is meant to prevent.
       documentDetailsQueryOjb = documentDetailsQueryOjb.Where(ds => selectedDocumentTypeCodes.codes.Contains(ds.DocumentCode));
 
-      var selectedCurrencyCodes = this.bfReports.GetSelectedOptions(this.ddlCurrencies);
+      (List<string> codes, bool all) selectedCurrencyCodes = this.bfReports.GetSelectedOptions(this.ddlCurrencies);
       // The currency filter is skipped when all currencies are selected.
       if (!selectedCurrencyCodes.all)
         documentDetailsQueryOjb = documentDetailsQueryOjb.Where(ds => selectedCurrencyCodes.codes.Contains(ds.CurrencyCode));       

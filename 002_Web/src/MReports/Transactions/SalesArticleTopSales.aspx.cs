@@ -471,12 +471,12 @@ namespace Web.MReports.Transactions
             {
                 results = results.Where(ds => String.Compare(ds.SalesPersonCode, salesPersonFromCode) >= 0 && String.Compare(ds.SalesPersonCode, salesPersonToCode) <= 0);
             }
-            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes);
-            // Having no shipping type or currency selected means no filtering on it.
-            if (!selectedShippingTypes.hasNoSelections)
+            (List<string> selectedValues, bool allSelected) selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes);
+            // Having every shipping type or currency selected means no filtering on it.
+            if (!selectedShippingTypes.allSelected)
                 results = results.Where(ds => selectedShippingTypes.selectedValues.Contains(ds.ShippingTypeCode));
 
-            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType);
+            (List<string> selectedValues, bool allSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType);
             // Unlike the other multi-selects, the document-type filter is always applied, so only
             // the selected document types are reported.
             results = results.Where(ds => selectedDocumentTypeCodes.selectedValues.Contains(ds.DocumentCode));
@@ -486,8 +486,8 @@ namespace Web.MReports.Transactions
                 results = results.Where(ds => String.Compare(ds.UserCode, userFromCode) >= 0 && String.Compare(ds.UserCode, userToCode) <= 0);
             }
 
-            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies);
-            if (!selectedCurrencyCodes.hasNoSelections)
+            (List<string> selectedValues, bool allSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies);
+            if (!selectedCurrencyCodes.allSelected)
                 results = results.Where(ds => selectedCurrencyCodes.selectedValues.Contains(ds.CurrencyCode));
             if (ddlArticlesShow.SelectedValue == ((byte)eArticlesShow.ShowArticles).ToString())
             {

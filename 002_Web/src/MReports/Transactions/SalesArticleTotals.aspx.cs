@@ -1,6 +1,5 @@
 using DataDynamics.ActiveReports;
 using DevExpress.Web;
-using zPDV0900_Library;
 using System;
 using System.IO;
 using System.Linq;
@@ -9,6 +8,7 @@ using System.Data.SqlTypes;
 using System.Web.UI.WebControls;
 using MD    = MasterData;
 using WM4CD = DorneTia;
+using Web.WebUserControls;
 
 
 namespace Web.MReports.Transactions

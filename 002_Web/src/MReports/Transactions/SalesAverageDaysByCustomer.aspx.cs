@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI;
-using Components;
 using DataDynamics.ActiveReports;
 using Web.ReportTools;
 using Web.WebUserControls;

@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Web.BusinessFunctions;
 using DorneTia;
-using Winmax4Utils;
 
 namespace Web.MReports.Transactions
 {

@@ -7,14 +7,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using SELNOVIA.Controls;
 using Web.BusinessFunctions;
 using Web.ReportTools;
-using Web.ReportTools.ReportViewer;
-using Web.Reports;
-using Web.Reports.Transactions;
 using Web.WebUserControls;
-using GlobalRes;
 
 namespace Web.MReports.Transactions
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web.UI;
 using Web.ReportTools;
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {

@@ -256,12 +256,12 @@ namespace Web.MReports.Transactions
                 // Each item value is the byte value of eReportSendTo written as a string, not a
                 // list position. This matters because the printer entry is left out in SaaS mode,
                 // which shifts the positions.
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)ReportTools.eReportSendTo.Screen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)ReportTools.eReportSendTo.Printer).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)ReportTools.eReportSendTo.File).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
                 // Screen is always added, so it is a valid default in every working model.
-                ddlSendTo.SelectedValue = ((byte)ReportTools.eReportSendTo.Screen).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 // Both items must exist before the stored configuration value is applied to the
                 // list below.

@@ -399,7 +399,7 @@ namespace Web.MReports.Transactions
                 {
                     // Export
                     exception = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path,
-                        (ReportTools.eReportSendTo)(Convert.ToByte(this.ddlSendTo.SelectedValue)), (Web.ReportTools.eDocumentFormat)(Convert.ToByte(this.ddlDocType.SelectedValue)),
+                        (eReportSendTo)(Convert.ToByte(this.ddlSendTo.SelectedValue)), (Web.ReportTools.eDocumentFormat)(Convert.ToByte(this.ddlDocType.SelectedValue)),
                         CurrentSession.TerminalConfiguration.DefaultZoomReports, this.rpt, this.report,
                         CurrentSession.TerminalConfiguration.Code, (int)ViewState["salesCustomerArticlesDimensionsWindowID"]);
 
@@ -427,7 +427,7 @@ namespace Web.MReports.Transactions
                 {
                     LogTools.Add(LogTools.eType.FatalError, exception.Message, Global.GetFormatedException(exception, PageRequest));
                     ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1,
-                        (Convert.ToByte(this.ddlSendTo.SelectedValue) == ((byte)Web.ReportTools.eReportSendTo.Printer)) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"),
+                        (Convert.ToByte(this.ddlSendTo.SelectedValue) == ((byte)Web.eReportSendTo.Printer)) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"),
                         false, false);
                     return;
                 }
@@ -639,7 +639,7 @@ namespace Web.MReports.Transactions
         protected void ddlSendTo_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             ReportTools.ReportMethods.SetReportsFormWindowSize(640, 500, this, PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number,
-                this.report, (Web.ReportTools.eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue),
+                this.report, (Web.eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue),
                 ref this.exportRow, ref this.ddlDocType, ReportMethod, this.panelFormFields);
         }
 

@@ -11,7 +11,6 @@ using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
-using Status;
 using static Web.CertificationTools;
 using System.Web.UI.WebControls;
 namespace Web.MReports.Transactions
@@ -63,13 +62,13 @@ namespace Web.MReports.Transactions
 				wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 
-				ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.sendToScreen).ToString()));
+				ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 				// Printer output is not offered in the SaaS working model.
 				if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-					ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.sendToPrinter).ToString()));
-				ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.sendToFile).ToString()));
+					ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
+				ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
 
-				ddlSendTo.SelectedValue = ((byte)eReportSendTo.sendToScreen).ToString();
+				ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
 				txtFromDate.Focus();
 
@@ -298,7 +297,7 @@ namespace Web.MReports.Transactions
 			if (UpdateReportException == null)
 			{// Sucessfull  UpdateReport            
 				Exception ExportReportException = null;
-				if (Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.sendToPrinter))
+				if (Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.Printer))
 				{
 					ExportReportException = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
 				}
@@ -327,7 +326,7 @@ namespace Web.MReports.Transactions
 				if (ExportReportException != null)
 				{
 					LogTools.Add(eType.FatalError, ExportReportException.Message, Global.GetFormatedException(ExportReportException, PageRequest), null);
-					ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.sendToPrinter) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
+					ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == ((byte)eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
 					return;
 				}
 			}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Linq.SqlClient;
-using Web.WebUIOptions;
 using System.Xml.Schema;
 using System.Linq;
 using System.Data.SqlClient;
@@ -16,7 +15,6 @@ using Web;
 using Web.BusinessFunctions;
 using static Web.LogTools;
 using Web.ReportTools;
-using Web.SessionTools;
 using Web.WebUserControls;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Export.Pdf;

@@ -3,10 +3,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using TransactionsPlusUtilities;
-using TransactionsPlusUtilities.Administration;
 using Web.BusinessFunctions;
-using Web.Reports;
 using DorneTia;
 
 namespace Web.MReports.Transactions

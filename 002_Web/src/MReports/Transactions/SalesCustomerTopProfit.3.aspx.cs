@@ -12,6 +12,7 @@ using DataDynamics.ActiveReports.Document;
 using Web;
 using Web.BusinessFunctions;
 using Web.ReportTools;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {

@@ -9,9 +9,7 @@ using System.Web.UI.WebControls;
 using DataDynamics.ActiveReports.Export.Pdf;
 
 using DorneTia;
-using ResourceManagement;
 
-using Web.WebControlTools;
 namespace Web.MReports.Transactions
 {
     public partial class SalesCustomerTopProfit : WebUIBasePage

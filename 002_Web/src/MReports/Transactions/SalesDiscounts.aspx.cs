@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Web.ReportTools;
 using DorneTia;
-using QueryHelper;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 

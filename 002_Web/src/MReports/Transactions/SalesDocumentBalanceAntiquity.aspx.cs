@@ -10,6 +10,7 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using DorneTia;
+using Web.WebUserControls;
 #endregion
 
 namespace Web.MReports.Transactions

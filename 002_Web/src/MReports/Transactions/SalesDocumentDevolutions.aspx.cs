@@ -4,15 +4,14 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Web.Reports;
 using Web.WebUserControls;
 using DataDynamics.ActiveReports.Export.Xls;
 using System.Linq.Expressions;
 using System.IO;
 using Web.ReportTools;
-using Web.ReportDataSetTableAdapters;
 using DorneTia;
 using System.Data;
+using System.Linq.Dynamic.Core;
 
 
 namespace Web.MReports.Transactions

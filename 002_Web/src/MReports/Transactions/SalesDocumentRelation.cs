@@ -12,9 +12,8 @@ using System.Threading;
 using DataDynamics.ActiveReports.Viewer;
 using DataDynamics.ActiveReports;
 using Web.ReportTools;
-using cJsonResponse;
 using Web.BusinessFunctions;
-using Web.BusinessLogic;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {

@@ -9,6 +9,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DataDynamics.ActiveReports;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {

@@ -11,10 +11,8 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
-using Web.WebCustomControls;
 using DorneTia;
 using static Web.LogTools;
-using DevExpress.Data.Filtering.Helpers;
 
 namespace Web.MReports.Transactions
 {
@@ -304,7 +302,7 @@ namespace Web.MReports.Transactions
         {
             TRDocumentSerial.Visible = false;
 
-            var optionsInfo = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            (List<string> selectedOptionCodesList, bool allSelected) optionsInfo = bfReports.GetSelectedOptions(ddlDocumentType, false);
 
             // The series dropdown is shown only when exactly one document type is selected; with
             // none or several, the row stays hidden and no series is offered.

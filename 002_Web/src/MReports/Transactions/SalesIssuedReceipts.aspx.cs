@@ -249,7 +249,7 @@ namespace Web.MReports.Transactions
                 Exception ex = null;
                 // Printing never yields a script to run; screen and file output go through the
                 // export path and open a window on the exported file.
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter)
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
                 {
                     ex = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -271,7 +271,7 @@ namespace Web.MReports.Transactions
                 if (ex != null)
                 {
                     LogTools.Add(Web.LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, PageRequest));
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.ToPrinter ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
                 }
             }

@@ -15,8 +15,6 @@ using DorneTia;
 using Web.ReportTools;
 using Web.WebUserControls;
 using static Web.LogTools;
-using WebTools;
-using WebServices.Providers;
 
 namespace Web.MReports.Transactions
 {

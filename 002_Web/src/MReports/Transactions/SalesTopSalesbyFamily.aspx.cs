@@ -16,6 +16,7 @@ using Web.ReportTools;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using System.Linq.Expressions;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MReports.Transactions
 {
@@ -119,11 +120,11 @@ namespace Web.MReports.Transactions
                     this.TRCurrency.Visible = false;
                 }
 
-                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.WebViewer).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // Printing on the server isn't offered in SaaS mode.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
-                this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.WebViewer).ToString();
+                this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 this.ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowMenu"), ((byte)eArticlesOfTypeMenu.ShowMenu).ToString()));
                 this.ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowComponents"), ((byte)eArticlesOfTypeMenu.ShowComponents).ToString()));

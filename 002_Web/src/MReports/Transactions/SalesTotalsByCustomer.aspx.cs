@@ -8,13 +8,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using Webmax;
 using DorneTia;
 using Web.WebUserControls;
-using ActiveReports43;
 using Web.ReportTools;
 using Web.BusinessFunctions;
-using Web.DataContexts;
 
 namespace Web.MReports.Transactions
 {

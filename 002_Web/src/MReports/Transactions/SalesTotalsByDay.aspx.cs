@@ -5,11 +5,9 @@ using System.Threading;
 using System.Web;
 using System.Web.UI;
 using Web.BusinessFunctions;
-using Web.MReports.Transactions.Reports;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
-using Winmax4.Web.BaseObjects;
 
 namespace Web.MReports.Transactions
 {

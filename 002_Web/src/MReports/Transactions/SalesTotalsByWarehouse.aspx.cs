@@ -13,6 +13,7 @@ using DataDynamics.ActiveReports;
 
 using Web.BusinessFunctions;
 using DorneTia;
+using Web.WebUserControls;
 
 namespace Web.MReports.Transactions
 {

@@ -13,7 +13,6 @@ using System.Data.Linq.SqlClient;
 using Web.BusinessFunctions;
 using static Web.LogTools;
 using Web.WebUserControls;
-using Web.WebUserControls.Listings;
 using DorneTia;
 
 namespace Web.MReports.Transactions
@@ -247,15 +246,15 @@ namespace Web.MReports.Transactions
 
                 // Printing is not offered in the SaaS working model; screen and file output always
                 // are.
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)ReportTools.eReportSendTo.Computer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)ReportTools.eReportSendTo.Printer).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)ReportTools.eReportSendTo.File).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
                 // Screen is the default output, and the window size is set from it by the call
                 // below.
-                ddlSendTo.SelectedValue = ((byte)ReportTools.eReportSendTo.Computer).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 txtFromDate.Focus();
                 ViewState["transferencesArticleMovementsWindowID"] = 0;
@@ -820,7 +819,7 @@ namespace Web.MReports.Transactions
             if (ex == null)
             {
                 Exception ex1 = null;
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)ReportTools.eReportSendTo.Printer)
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer)
                 {
                     ex1 = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -848,7 +847,7 @@ namespace Web.MReports.Transactions
                 if (ex1 != null)
                 {
                     LogTools.Add(Web.LogTools.eType.FatalError, ex1.Message, Global.GetFormatedException(ex1, PageRequest));
-                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)ReportTools.eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
+                    ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
                     return;
                 }
             }

@@ -15,6 +15,7 @@ using System.Web.UI.HtmlControls;
 using DataDynamics.ActiveReports;
 using Web.BusinessFunctions;
 using static Web.WebUIBaseUserControl;
+using Unit = DorneTia.Unit;
 #endregion
 
 namespace Web.MReports.Transactions

@@ -53,7 +53,7 @@ namespace Web.MReports.Transactions
             AddJS(CurrentSession.Script.JQueryMultiSelect, null);
 
             this.wucButtonConfirm.OnButtonClick += new Web.WebUserControls.wucButton.ButtonClickEvent(this.wucButton_OnCommand);
-            Web.WebUserControls.ProgressBox.ProgressMessageBoxJavascriptFunction(this, this.Resource.GetString("ProgressBoxTitle"), "", "Confirm");
+            ProgressBox.ProgressMessageBoxJavascriptFunction(this, this.Resource.GetString("ProgressBoxTitle"), "", "Confirm");
         }
 
         protected void Page_Load(object sender, EventArgs e)

@@ -10,7 +10,6 @@ using System.Web.Services;
 
 using Web.WebUserControls;
 using Web.ReportTools;
-using Web.BusinessFunctions.General;
 using Web.BusinessFunctions;
 using DorneTia;
 using ReportMethods = Web.ReportTools.ReportMethods;

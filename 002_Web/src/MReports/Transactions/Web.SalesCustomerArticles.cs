@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using PeltetorLogisticsWeb.Controls;
 using Web.BusinessFunctions;
 
 using DorneTia;

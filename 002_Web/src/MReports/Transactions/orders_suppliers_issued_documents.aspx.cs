@@ -76,17 +76,17 @@ namespace Web.MReports.Transactions
 
                 }
 
-                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), ((byte)(eReportSendTo.SCREEN)).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), ((byte)(eReportSendTo.Screen)).ToString()));
 
                 // Printing is offered only outside the SaaS working model; screen and file are
                 // always available.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-                    this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), ((byte)(eReportSendTo.PRINTER)).ToString()));
+                    this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), ((byte)(eReportSendTo.Printer)).ToString()));
 
-                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), ((byte)(eReportSendTo.FILE)).ToString()));
+                this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), ((byte)(eReportSendTo.File)).ToString()));
 
                 // Select Default Option
-                this.ddlSendTo.SelectedValue = ((byte)(eReportSendTo.SCREEN)).ToString();
+                this.ddlSendTo.SelectedValue = ((byte)(eReportSendTo.Screen)).ToString();
 
                 // SetFocus
                 this.txtFromDate.Focus();
@@ -288,7 +288,7 @@ namespace Web.MReports.Transactions
             {
                 Exception ex = null;
 
-                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)(eReportSendTo.PRINTER))
+                if (Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)(eReportSendTo.Printer))
                 {
                     ex = ReportMethod.printRpt(this.rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
@@ -316,7 +316,7 @@ namespace Web.MReports.Transactions
 
                     // The error message depends on the destination: printing failures and export
                     // failures are reported differently.
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)(eReportSendTo.PRINTER) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(this.ddlSendTo.SelectedValue) == (byte)(eReportSendTo.Printer) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"));
 
                     return;
                 }
