@@ -22,7 +22,7 @@ stop() {
         [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
         rm -f "$RUN/$p.pid"
     done
-    [ -f "$PGDATA/postmaster.pid" ] && su postgres -c "$PG_BIN/pg_ctl -D '$PGDATA' -m fast stop" >/dev/null 2>&1 || true
+    [ -f "$PGDATA/postmaster.pid" ] && su -s /bin/sh postgres -c "$PG_BIN/pg_ctl -D '$PGDATA' -m fast -w stop" >/dev/null 2>&1 || true
 }
 
 wait_port() {
@@ -51,11 +51,10 @@ sed -i "s/127\.0\.0\.1,1433/127.0.0.1,$SQL_PORT/g" "$SITE/web.config"
 
 # PostgreSQL: its own cluster, loopback only
 if [ ! -f "$PGDATA/PG_VERSION" ]; then
-    mkdir -p "$PGDATA" && chown postgres "$PGDATA"
-    su postgres -c "$PG_BIN/initdb -D '$PGDATA' -A trust -U postgres" >"$RUN/initdb.log"
+    install -d -o postgres -g postgres "$PGDATA"
+    su -s /bin/sh postgres -c "$PG_BIN/initdb -D '$PGDATA' -U postgres -A trust -E UTF8 --locale=C.UTF-8" >"$RUN/initdb.log"
 fi
-chown -R postgres "$PGDATA"
-su postgres -c "$PG_BIN/pg_ctl -D '$PGDATA' -o '-p $PG_PORT -k $PGDATA -c listen_addresses=127.0.0.1' -l '$RUN/pg.log' -w start" >/dev/null
+su -s /bin/sh postgres -c "$PG_BIN/pg_ctl -D '$PGDATA' -l '$RUN/pg.log' -w -o '-p $PG_PORT -k /tmp -c listen_addresses=127.0.0.1' start" >/dev/null
 
 # The SQL Server stand-in
 nohup dotnet "$RUN/sqlserver/SqlServer.dll" --port "$SQL_PORT" --pg "Host=127.0.0.1;Port=$PG_PORT;Username=postgres" >"$RUN/sqlserver.log" 2>&1 &

@@ -88,6 +88,11 @@ namespace Web
         /// The text followed by its hash, as the electronic documents service identifies a serial
         /// number.
         /// </summary>
+        public static string AsBase64String(this string Text)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(Text ?? ""));
+        }
+
         public static string WithHash(this string Text)
         {
             using (SHA256 sha = SHA256.Create())
@@ -119,6 +124,24 @@ namespace Web
         public static string AsString(this DateTime? Date, string Default = "")
         {
             return Date.HasValue ? Date.Value.AsString() : Default;
+        }
+
+        public static string AsStringWithTime(this DateTime? Date, string Default = "")
+        {
+            return Date.HasValue ? Date.Value.ToString("G", CultureInfo.CurrentCulture) : Default;
+        }
+
+        public static string AsXMLTime(this DateTime Date)
+        {
+            return Date.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The same moment to the second (a date sent and echoed back as text loses the rest).
+        /// </summary>
+        public static bool IsEqual(this DateTime Date, DateTime Other)
+        {
+            return Math.Abs((Date - Other).TotalSeconds) < 1;
         }
 
         public static string AsXMLDate(this DateTime Date)
@@ -172,15 +195,26 @@ namespace Web
             return Node[Name] != null;
         }
 
-        public static string GetInnerText(this XmlNode Node, string Name)
+        /// <summary>
+        /// The text of the child element of that name, or of the node that the XPath (with its
+        /// namespaces) selects; null when there is none.
+        /// </summary>
+        public static string GetInnerText(this XmlNode Node, string Name, XmlNamespaceManager Namespaces = null)
         {
-            return Node[Name] == null ? null : Node[Name].InnerText;
+            XmlNode child = Namespaces == null ? (XmlNode)Node[Name] ?? Node.SelectSingleNode(Name) : Node.SelectSingleNode(Name, Namespaces);
+            return child == null ? null : child.InnerText;
         }
 
-        public static DateTime? GetDateTime(this XmlNode Node, string Name)
+        public static DateTime? GetDateTime(this XmlNode Node, string Name, XmlNamespaceManager Namespaces = null)
         {
             DateTime date;
-            return DateTime.TryParse(Node.GetInnerText(Name), CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? (DateTime?)date : null;
+            return DateTime.TryParse(Node.GetInnerText(Name, Namespaces), CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? (DateTime?)date : null;
+        }
+
+        public static int GetInt32(this XmlNode Node, string Name, XmlNamespaceManager Namespaces = null)
+        {
+            int value;
+            return int.TryParse(Node.GetInnerText(Name, Namespaces), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         #endregion

@@ -591,7 +591,7 @@ namespace Web
                     //Tabela desnormalizada das notificações
                     if (generalConfiguration.WarningTypeForSettlementsToProcess == (byte)eWarningType.UseNotificationSystem || generalConfiguration.WarningTypeForSettlementsToProcess == (byte)eWarningType.UseMessageBoxAndNotificationSystem)
                     {
-                        new BFNotification(CompanyDatabase).Add(eNotificationType.DocumentOverdueDateToReceive, null, currentWorkingDateTime);
+                        new BFNotification(CompanyDatabase).Add(eNotificationType.SettlementsToProcess, null, currentWorkingDateTime);
                     }
                     //Messagebox
                     if (generalConfiguration.WarningTypeForSettlementsToProcess == (byte)eWarningType.MessageBox || generalConfiguration.WarningTypeForSettlementsToProcess == (byte)eWarningType.UseMessageBoxAndNotificationSystem)
@@ -623,7 +623,7 @@ namespace Web
                             {
                                 if (generalConfiguration.WarningTypeForSAFTFileToSend == (byte)eWarningType.UseNotificationSystem || generalConfiguration.WarningTypeForSAFTFileToSend == (byte)eWarningType.UseMessageBoxAndNotificationSystem)
                                 {
-                                    new BFNotification(CompanyDatabase).Add(eNotificationType.DocumentsToExportTASAFT, null, currentWorkingDateTime);
+                                    new BFNotification(CompanyDatabase).Add(eNotificationType.SAFTFileToSend, null, currentWorkingDateTime);
                                 }
                                 if (generalConfiguration.WarningTypeForSAFTFileToSend == (byte)eWarningType.MessageBox || generalConfiguration.WarningTypeForSAFTFileToSend == (byte)eWarningType.UseMessageBoxAndNotificationSystem)
                                 {
@@ -668,7 +668,7 @@ namespace Web
                     {
                         if (generalConfiguration.WarningTypeForLastDatabaseBackupDate == (byte)eWarningType.UseNotificationSystem || generalConfiguration.WarningTypeForLastDatabaseBackupDate == (byte)eWarningType.UseMessageBoxAndNotificationSystem)
                         {
-                            new BFNotification(CompanyDatabase).Add(eNotificationType.DatabaseBackupDate, null, DateTime.Now);
+                            new BFNotification(CompanyDatabase).Add(eNotificationType.LastDatabaseBackupDate, null, DateTime.Now);
                         }
                         if (generalConfiguration.WarningTypeForLastDatabaseBackupDate == (byte)eWarningType.MessageBox || generalConfiguration.WarningTypeForLastDatabaseBackupDate == (byte)eWarningType.UseMessageBoxAndNotificationSystem)
                         {
@@ -679,13 +679,13 @@ namespace Web
                     else
                     {
                         //Marca Notificação como Resolvida
-                        new BFNotification(CompanyDatabase).MarkAsOutdated(eNotificationType.DatabaseBackupDate, null);
+                        new BFNotification(CompanyDatabase).MarkAsOutdated(eNotificationType.LastDatabaseBackupDate, null);
                     }
                 }
                 catch (Exception ex)
                 {
                     // A failure reading the backup date is only logged, and startup goes on.
-                    LogTools?.Add(LogTools.eType.Webservice, ex.Message, Global.GetFormatedException(ex, Request));
+                    LogTools?.Add(LogTools.eType.WebserviceCallError, ex.Message, Global.GetFormatedException(ex, Request));
                 }
             }
 
@@ -698,7 +698,7 @@ namespace Web
                 {
                     if (generalConfiguration.WarningTypeForCertificatesExpiring == (byte)eWarningType.UseNotificationSystem || generalConfiguration.WarningTypeForCertificatesExpiring == (byte)eWarningType.UseMessageBoxAndNotificationSystem)
                     {
-                        new BFNotification(CompanyDatabase).Add(eNotificationType.CertificatesToExpire, null, currentWorkingDateTime);
+                        new BFNotification(CompanyDatabase).Add(eNotificationType.CertificateExpiringSoonWithoutOtherToReplace, null, currentWorkingDateTime);
                     }
 
                     if (generalConfiguration.WarningTypeForCertificatesExpiring == (byte)eWarningType.MessageBox || generalConfiguration.WarningTypeForCertificatesExpiring == (byte)eWarningType.UseMessageBoxAndNotificationSystem)
@@ -719,7 +719,7 @@ namespace Web
                 // user can open the user accounts option.
                 if (IsMenuOptionAvailable(areaOptionMenuID) && new BFUser(CompanyDatabase).HasPasswordsExpiringSoon(DateTime.Today))
                 {
-                    new BFNotification(CompanyDatabase).Add(eNotificationType.UserPasswordsToExpire, null, DateTime.Today);
+                    new BFNotification(CompanyDatabase).Add(eNotificationType.UserAccountPasswordsExpiringSoon, null, DateTime.Today);
                 }
             }
 
@@ -755,7 +755,7 @@ namespace Web
                 // AllOk means no Portuguese series checks are needed. Any other result runs them,
                 // and only WarnIfNotCorrect marks them as done for the session, so other results
                 // check again on every load.
-                if (currentATCUDSettingsResult == CertificationTools.ATCUDSettingsResult.AllOk)
+                if (currentATCUDSettingsResult == CertificationTools.ATCUDSettingsResult.NotRequired)
                 {
                     //Se a data não estiver dentro do período para certificação em Portugal \ configuração activa, não é realizada a validação abaixo
                     //(a mesma acontece se estiver a correr num servidor de testes)
@@ -844,7 +844,7 @@ namespace Web
                     if (!generalConfiguration.ValidatedSeries)
                     {
                         BFTaxAuthority bft = new BFTaxAuthority(CompanyDatabase, CurrentSession.Company, CurrentSession.CompanyCertificationCountry, generalConfiguration);
-                        bft.CheckSerialsUniqueness(this, Resource, CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.CompanyCertificationCountry, Window.GetRefreshMainScript());
+                        bft.CheckSerialsUniqueness(this, Resource, CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.CompanyCertificationCountry, Window.GetRefreshMainScript(), null);
                     }
                 }
             }
@@ -1272,7 +1272,7 @@ namespace Web
         private void DigitalArchiveShowMessage(string message, float currentUsedPercentage)
         {
             string buttonResponse = MessageBox.Show(this, "DigitalArchiveWarning", "", message, "", MessageBox.eButtons.OK, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.ExtraLeft, Window.GetOpenFromMenuIDScript("utilsDigitalArchive")) }, false, true, 400, 210);
-            MessageBox.SetExtraLeftButtonInformation(this, buttonResponse, Resource.GetString("DigitalArchiveMessageManageSpace"), 160, MessageBox.cResponseAction.eExtraButtonImage.FolderOpen);
+            MessageBox.SetExtraLeftButtonInformation(this, buttonResponse, Resource.GetString("DigitalArchiveMessageManageSpace"), 160);
         }
 
         private void DigitalArchiveShowWarningMessage(bool hasLicense, float currentUsedPercentage, float warningPercentage)

@@ -431,31 +431,31 @@ namespace Web
 			// Buttons
 			if( !IsPostBack )
 			{
-				wucButtonAbort.InitButton( button: GetButtonName(eButton.Abort), TooltipResourceID: "", ButtonType: 0, Status: WebUserControls.wucButton.eState.Enable );
+				wucButtonAbort.InitButton( GetButtonName(eButton.Abort), "", 0, WebUserControls.wucButton.eState.Enable );
 				wucButtonAbort.Visible = Info.Buttons == eButtons.AbortRetryIgnore;
 
-				wucButtonRetry.InitButton( button: GetButtonName(eButton.Retry), TooltipResourceID: "", ButtonType: 0, Status: WebUserControls.wucButton.eState.Enable );
+				wucButtonRetry.InitButton( GetButtonName(eButton.Retry), "", 0, WebUserControls.wucButton.eState.Enable );
 				wucButtonRetry.Visible = Info.Buttons == eButtons.AbortRetryIgnore || Info.Buttons == eButtons.RetryCancel;
 
-				wucButtonOk.InitButton( button: GetButtonName(eButton.OK), TooltipResourceID: "", ButtonType: 0, Status: WebUserControls.wucButton.eState.Enable );
+				wucButtonOk.InitButton( GetButtonName(eButton.OK), "", 0, WebUserControls.wucButton.eState.Enable );
 				wucButtonOk.Visible = Info.Buttons == eButtons.OK || Info.Buttons == eButtons.OKCancel;
 
-				wucButtonConfirm.InitButton( button: GetButtonName(eButton.Confirm), TooltipResourceID: "", ButtonType: 0, Status: WebUserControls.wucButton.eState.Enable );
+				wucButtonConfirm.InitButton( GetButtonName(eButton.Confirm), "", 0, WebUserControls.wucButton.eState.Enable );
 				wucButtonConfirm.Visible = Info.Buttons == eButtons.ConfirmCancel;
 
-				wucButtonYes.InitButton( button: GetButtonName(eButton.Yes), TooltipResourceID: "", ButtonType: 0, Status: WebUserControls.wucButton.eState.Enable );
+				wucButtonYes.InitButton( GetButtonName(eButton.Yes), "", 0, WebUserControls.wucButton.eState.Enable );
 				wucButtonYes.Visible = Info.Buttons == eButtons.YesNoCancel || Info.Buttons == eButtons.YesNo;
 
-				wucButtonNo.InitButton( button: GetButtonName(eButton.No), TooltipResourceID: "", ButtonType: 0, Status: WebUserControls.wucButton.eState.Enable);
+				wucButtonNo.InitButton( GetButtonName(eButton.No), "", 0, WebUserControls.wucButton.eState.Enable );
 				wucButtonNo.Visible = Info.Buttons == eButtons.YesNoCancel || Info.Buttons == eButtons.YesNo;
 
-				wucButtonCancel.InitButton( button: GetButtonName(eButton.Cancel), TooltipResourceID: "", ButtonType: 0, Status: WebUserControls.wucButton.eState.Enable);
+				wucButtonCancel.InitButton( GetButtonName(eButton.Cancel), "", 0, WebUserControls.wucButton.eState.Enable );
 				wucButtonCancel.Visible = Info.Buttons == eButtons.OKCancel || Info.Buttons == eButtons.YesNoCancel || Info.Buttons == eButtons.RetryCancel || Info.Buttons == eButtons.ConfirmCancel;
 
-				wucButtonIgnore.InitButton( button: GetButtonName(eButton.Ignore), TooltipResourceID: "", ButtonType: 0, Status: WebUserControls.wucButton.eState.Enable);
+				wucButtonIgnore.InitButton( GetButtonName(eButton.Ignore), "", 0, WebUserControls.wucButton.eState.Enable );
 				wucButtonIgnore.Visible = Info.Buttons == eButtons.AbortRetryIgnore;
 
-				wucButtonExtraLeft.InitButton( button: GetButtonName(eButton.ExtraLeft), TooltipResourceID: "", ButtonType: Info.ExtraLeftButtonType, Status: global::Web.WebUserControls.wucButton.eState.Enable );
+				wucButtonExtraLeft.InitButton( GetButtonName(eButton.ExtraLeft), "", Info.ExtraLeftButtonType, global::Web.WebUserControls.wucButton.eState.Enable );
 				wucButtonExtraLeft.Text = Info.ExtraLeftButtonText;
 				// A width is applied only when one was configured, so the control keeps its own
 				// default width otherwise.
@@ -467,7 +467,7 @@ namespace Web
 				// SetExtra*ButtonInformation is what makes it visible.
 				wucButtonExtraLeft.Visible = !string.IsNullOrEmpty( Info.ExtraLeftButtonText );
 
-				wucButtonExtra1Left.InitButton( button: GetButtonName(eButton.Extra1Left), TooltipResourceID: "", ButtonType: Info.Extra1LeftButtonType, Status: global::Web.WebUserControls.wucButton.eState.Enable );
+				wucButtonExtra1Left.InitButton( GetButtonName(eButton.Extra1Left), "", Info.Extra1LeftButtonType, global::Web.WebUserControls.wucButton.eState.Enable );
 				wucButtonExtra1Left.Text = Info.Extra1LeftButtonText;
 				if( Info.Extra1LeftButtonWidth != System.Web.UI.WebControls.Unit.Empty )
 				{
@@ -475,7 +475,7 @@ namespace Web
 				}
 				wucButtonExtra1Left.Visible = !string.IsNullOrEmpty( Info.Extra1LeftButtonText );
 
-				wucButtonExtraRight.InitButton( button: GetButtonName(eButton.ExtraRight), TooltipResourceID: "", ButtonType: Info.ExtraRightButtonType, Status: global::Web.WebUserControls.wucButton.eState.Enable );
+				wucButtonExtraRight.InitButton( GetButtonName(eButton.ExtraRight), "", Info.ExtraRightButtonType, global::Web.WebUserControls.wucButton.eState.Enable );
 				wucButtonExtraRight.Text = Info.ExtraRightButtonText;
 				if( Info.ExtraRightButtonWidth != System.Web.UI.WebControls.Unit.Empty )
 				{
@@ -483,12 +483,12 @@ namespace Web
 				}
 				wucButtonExtraRight.Visible = !string.IsNullOrEmpty( Info.ExtraRightButtonText );
 
-				wucButtonSendToitBase.InitButton( button: GetButtonName(eButton.SendToitBase), TooltipResourceID: "", ButtonType: 0, Status: WebUserControls.wucButton.eState.Enable);
+				wucButtonSendToitBase.InitButton( GetButtonName(eButton.SendToitBase), "", 0, WebUserControls.wucButton.eState.Enable );
 				// Sending the report needs a company database, because SendMessageToitBase reads
 				// configuration and logs through it.
 				wucButtonSendToitBase.Visible = Info.AllowToSendToitBase && CompanyDatabase != null;
 
-				wucButtonShowHideExtendedText.InitButton( button: GetButtonName(eButton.ShowHideExtendedText), TooltipResourceID: "", ButtonType: 0, Status: global::Web.WebUserControls.wucButton.eState.Enable );
+				wucButtonShowHideExtendedText.InitButton( GetButtonName(eButton.ShowHideExtendedText), "", 0, global::Web.WebUserControls.wucButton.eState.Enable );
 				if (Info.ExtendedTextVisible)
 				{
 					// This reuses the toggle handler, which flips DIVExtendedTextContent.Visible.

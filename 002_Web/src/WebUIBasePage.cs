@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DevExpress.Web;
+using Web.WebUserControls;
 using Web.BusinessFunctions;
 using DorneTia;
 using static Web.ResourceTools;
@@ -307,7 +308,7 @@ $('select').blur(function ()
                     // Show a message box with the error message in case of an exception outside of a try{} catch{} block
                     MessageBox.Show(this, "ApplicationError", this.Resource.GetString("MessageTitleError"), ex.Message, Global.GetFormatedException(ex, Request),
                        MessageBox.eButtons.OK, MessageBox.eIcon.Error, showSendEmailInformation, new List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.OK, this.Window.GetRefreshMainScript(false)) },
-                       eventLog == null ? null : (int?)eventLog.ID);
+                       eventLog == null ? null : (int?)eventLog.ID, false, cWindow.eRegisterScriptType.Default);
                 }
             }
             catch

@@ -193,7 +193,7 @@ sealed class Session : IRewriteContext
 			return true;
 		}
 		catch (HandledError) { return false; }
-		catch (Exception e) when (e is SqlError or PostgresException or NpgsqlException or InvalidCastException or OverflowException or FormatException)
+		catch (Exception e) when (e is not IOException)
 		{
 			SendError(e);
 			return false;
@@ -207,7 +207,8 @@ sealed class Session : IRewriteContext
 			SqlError s => s,
 			PostgresException p => Errors.Map(p, database, currentLead),
 			OverflowException => new SqlError(8115, "Arithmetic overflow error converting expression to data type numeric."),
-			_ => new SqlError(50000, e.Message)
+			NpgsqlException or InvalidCastException or FormatException => new SqlError(50000, e.Message),
+			_ => new SqlError(50000, $"{e.GetType().Name}: {e.Message}")
 		};
 		Program.Trace(spid, "error", $"{error.Number}: {error.Message}");
 		w.Message(error.Number, error.State, error.Class, error.Message);
@@ -266,7 +267,7 @@ sealed class Session : IRewriteContext
 				}
 			}
 			catch (HandledError) { failed = true; }
-			catch (Exception e) when (e is SqlError or PostgresException or NpgsqlException or InvalidCastException or OverflowException or FormatException)
+			catch (Exception e) when (e is not IOException)
 			{
 				SendError(e);
 				failed = true;
@@ -318,7 +319,7 @@ sealed class Session : IRewriteContext
 			}
 			w.Done(TdsWriter.TokenDone, 0, 0, 0);
 		}
-		catch (Exception e) when (e is SqlError or PostgresException or NpgsqlException)
+		catch (Exception e) when (e is not IOException)
 		{
 			SendError(e);
 			w.Done(TdsWriter.TokenDone, TdsWriter.DoneError, 0, 0);

@@ -126,6 +126,7 @@ namespace Web.BusinessFunctions
             {
                 DocumentHeader target = CompanyDatabase.DocumentHeaders.Single(dh => dh.ID == TargetDocumentHeaderID);
                 TerminalConfiguration terminalConfiguration = GetTerminalConfiguration(target.TerminalConfigurationID);
+                ServiceZone serviceZone = CompanyDatabase.ServiceZones.Single(sz => sz.ID == terminalConfiguration.ServiceZoneID);
                 Currency currency = new BFCurrency(CompanyDatabase).GetCurrencyInfo(target.DocumentCurrencyID);
                 BFArticle bfArticle = new BFArticle(CompanyDatabase, generalConfiguration);
                 BFDocumentCalculation bfCalc = new BFDocumentCalculation(CompanyDatabase, generalConfiguration);
@@ -137,7 +138,7 @@ namespace Web.BusinessFunctions
                     if (!LoadFromDocumentDetailID(documentDetailID, out detail))
                         continue;
                     string articleCode = detail.Article?.ArticleCode ?? detail.TypedArticleCode;
-                    if (CheckAvailableInServiceZone && !detail.IsDescriptive && !bfArticle.IsAvailableForServiceZone(detail.ArticleID, terminalConfiguration.ServiceZoneID))
+                    if (CheckAvailableInServiceZone && !detail.IsDescriptive && !bfArticle.IsAvailableForServiceZone(serviceZone, detail.ArticleID))
                     {
                         AddSkipped(SkippedDocumentDetails, eCopyDocumentDetailResult.NotAvailableInServiceZone, articleCode);
                         continue;

@@ -705,7 +705,7 @@ namespace Web.BusinessFunctions
                                 articleID,
                                 userAccountID,
                                 BFArticle.eArticlePriceChangeLocation.AutomaticTaxUpdate,
-                                CalculateFromPricesWithoutTaxes ? BFArticle.eSalePriceCalculationSource.PriceTaxExcluded : BFArticle.eSalePriceCalculationSource.PriceTaxIncluded);
+                                CalculateFromPricesWithoutTaxes ? BFArticle.eSalePriceCalculationSource.SalePriceWithoutTaxes : BFArticle.eSalePriceCalculationSource.SalePriceWithTaxes);
                         }
                     }
 

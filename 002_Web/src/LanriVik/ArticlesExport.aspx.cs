@@ -123,7 +123,7 @@ namespace Web.LanriVik
                 // so the page can find the file again in the temporary folder without exposing the
                 // disk path.
                 String linkDownload = String.Format("<a href='{0}' target='ExportedArticles'><img src='{2}download.png' border='0' align='absmiddle'/>{1}</a> ({3})",
-                    String.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (int)PathTools.eContentType.Temporary, Path.GetFileName(bfImportExport.ExportArticlesSettings.ResultFullFilename)),
+                    String.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.Temporary, Path.GetFileName(bfImportExport.ExportArticlesSettings.ResultFullFilename)),
                     Path.GetFileName(bfImportExport.ExportArticlesSettings.ResultFullFilename),
                     this.CurrentSession.Style.ImagesPath,
                     Global.GetFormatedMemorySize(Resource, fileinfoResultFullFilename.Length, eMemorySizeUnit.Default)

@@ -115,7 +115,7 @@ namespace Web.LanriVik
 
                 BindForm();
 
-                if (CertificationTools.CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry))
+                if (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry))
                 {
                     MessageBox.Show(
                     this,
@@ -312,7 +312,7 @@ namespace Web.LanriVik
             this.TRLastDocumentNumber.Visible = true;
             this.TRNextDocumentNumber.Visible = true;
 
-            this.TRYear.Visible = selectedDocumentSerial.Yearly || (CertificationTools.CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && selectedDocumentType.SAFTUtilizationType != SAFTUtilizationType.None);
+            this.TRYear.Visible = selectedDocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && selectedDocumentType.SAFTUtilizationType != SAFTUtilizationType.None);
 
             this.Window.Resize(450, 240);
 
@@ -435,7 +435,7 @@ namespace Web.LanriVik
             long numberToSet;
 
             // Validar se é utilizado SAFT e ver se o documento a emitir pertence a uma série já utilizada.
-            if (CertificationTools.CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && selectedDocumentType.EntityType == DocumentTypeEntityType.SaleDocument &&
+            if (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && selectedDocumentType.EntityType == DocumentTypeEntityType.SaleDocument &&
                 (selectedDocumentType.TransactionType == DocumentTypeTransationType.Billing || selectedDocumentType.TransactionType == DocumentTypeTransationType.WayBill))
             {
                 DocumentHeader lastDocument = new Web.BusinessFunctions.BFDocument(CompanyDatabase, generalConfiguration).GetLastDocumentHeaderOnSerial(selectedDocumentSerial, CurrentSession.CompanyCertificationCountry, selectedDocumentType.ID, selectedYear, selectedWarehouse?.ID, selectedTerminalConfiguration?.ID);

@@ -10,6 +10,7 @@ using System.Web.UI;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using System.Data.Linq;
+using System.Linq.Dynamic.Core;
 
 namespace Web.LanriVik
 {
@@ -99,26 +100,26 @@ namespace Web.LanriVik
                     entityType = eEntityType.Customer;
                     // Each entity filter also admits entities that are both customer and supplier.
                     // Each document type filter is further limited to the transaction type.
-                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerSupplier);
-                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.CustomerSupplier, (byte)eTransactionType.Standard);
+                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier, (byte)eTransactionType.Standard);
                     break;
                 case eDocumentIssueType.SupplierStandard:
                     transactionType = eTransactionType.Standard;
                     entityType = eEntityType.Supplier;
-                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerSupplier);
-                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerSupplier, (byte)eTransactionType.Standard);
+                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier, (byte)eTransactionType.Standard);
                     break;
                 case eDocumentIssueType.CustomerOrder:
                     transactionType = eTransactionType.Order;
                     entityType = eEntityType.Customer;
-                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerSupplier);
-                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.CustomerSupplier, (byte)eTransactionType.Order);
+                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier, (byte)eTransactionType.Order);
                     break;
                 case eDocumentIssueType.SupplierOrder:
                     transactionType = eTransactionType.Order;
                     entityType = eEntityType.Supplier;
-                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerSupplier);
-                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerSupplier, (byte)eTransactionType.Order);
+                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier, (byte)eTransactionType.Order);
                     break;
             }
 

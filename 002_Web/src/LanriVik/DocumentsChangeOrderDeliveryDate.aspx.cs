@@ -3,6 +3,7 @@ using System.Linq;
 using DorneTia;
 using System.Collections.Generic;
 using Web.ReportTools;
+using System.Linq.Dynamic.Core;
 
 namespace Web.LanriVik
 {
@@ -80,26 +81,26 @@ namespace Web.LanriVik
                 case eDocumentIssueType.CustomerStandard:
                     this.transactionType = eTransactionType.Standard;
                     this.entityType = eEntityType.Customer;
-                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.Both);
-                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.Both, (byte)eTransactionType.Standard);
+                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier);
+                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier, (byte)eTransactionType.Standard);
                     break;
                 case eDocumentIssueType.SupplierStandard:
                     this.transactionType = eTransactionType.Standard;
                     this.entityType = eEntityType.Supplier;
-                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.Both);
-                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.Both, (byte)eTransactionType.Standard);
+                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier);
+                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier, (byte)eTransactionType.Standard);
                     break;
                 case eDocumentIssueType.CustomerOrder:
                     this.transactionType = eTransactionType.Order;
                     this.entityType = eEntityType.Customer;
-                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.Both);
-                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.Both, (byte)eTransactionType.Order);
+                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier);
+                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier, (byte)eTransactionType.Order);
                     break;
                 case eDocumentIssueType.SupplierOrder:
                     this.transactionType = eTransactionType.Order;
                     this.entityType = eEntityType.Supplier;
-                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.Both);
-                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.Both, (byte)eTransactionType.Order);
+                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier);
+                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier, (byte)eTransactionType.Order);
                     break;
             }
 

@@ -12,6 +12,7 @@ using System.Web.UI.WebControls;
 using Web.WebUserControls;
 using Web.ReportTools;
 using System.Threading;
+using System.Linq.Dynamic.Core;
 
 namespace Web.LanriVik
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.LanriVik
 {
@@ -88,26 +89,26 @@ namespace Web.LanriVik
                     // The CustomQuery strings use numeric enum values and accept the specific
                     // party type or Both; the same strings are reused as dynamic LINQ filters in
                     // ValidateEntity and ValidateDocumentType.
-                    wucHLEntityCode.CustomQuery = String.Format("(EntityType={0} || EntityType={1})", (Byte)eEntityType.Customer, (Byte)eEntityType.Both);
-                    wucHLDocumentType.CustomQuery = String.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (Byte)eEntityType.Customer, (Byte)eEntityType.Both, (Byte)eTransactionType.Standard);
+                    wucHLEntityCode.CustomQuery = String.Format("(EntityType={0} || EntityType={1})", (Byte)eEntityType.Customer, (Byte)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = String.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (Byte)eEntityType.Customer, (Byte)eEntityType.CustomerAndSupplier, (Byte)eTransactionType.Standard);
                     break;
                 case eDocumentIssueType.SupplierStandard:
                     transactionType = eTransactionType.Standard;
                     entityType = eEntityType.Supplier;
-                    wucHLEntityCode.CustomQuery = String.Format("(EntityType={0} || EntityType={1})", (Byte)eEntityType.Supplier, (Byte)eEntityType.Both);
-                    wucHLDocumentType.CustomQuery = String.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (Byte)eEntityType.Supplier, (Byte)eEntityType.Both, (Byte)eTransactionType.Standard);
+                    wucHLEntityCode.CustomQuery = String.Format("(EntityType={0} || EntityType={1})", (Byte)eEntityType.Supplier, (Byte)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = String.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (Byte)eEntityType.Supplier, (Byte)eEntityType.CustomerAndSupplier, (Byte)eTransactionType.Standard);
                     break;
                 case eDocumentIssueType.CustomerOrder:
                     transactionType = eTransactionType.Order;
                     entityType = eEntityType.Customer;
-                    wucHLEntityCode.CustomQuery = String.Format("(EntityType={0} || EntityType={1})", (Byte)eEntityType.Customer, (Byte)eEntityType.Both);
-                    wucHLDocumentType.CustomQuery = String.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (Byte)eEntityType.Customer, (Byte)eEntityType.Both, (Byte)eTransactionType.Order);
+                    wucHLEntityCode.CustomQuery = String.Format("(EntityType={0} || EntityType={1})", (Byte)eEntityType.Customer, (Byte)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = String.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (Byte)eEntityType.Customer, (Byte)eEntityType.CustomerAndSupplier, (Byte)eTransactionType.Order);
                     break;
                 case eDocumentIssueType.SupplierOrder:
                     transactionType = eTransactionType.Order;
                     entityType = eEntityType.Supplier;
-                    wucHLEntityCode.CustomQuery = String.Format("(EntityType={0} || EntityType={1})", (Byte)eEntityType.Supplier, (Byte)eEntityType.Both);
-                    wucHLDocumentType.CustomQuery = String.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (Byte)eEntityType.Supplier, (Byte)eEntityType.Both, (Byte)eTransactionType.Order);
+                    wucHLEntityCode.CustomQuery = String.Format("(EntityType={0} || EntityType={1})", (Byte)eEntityType.Supplier, (Byte)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = String.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (Byte)eEntityType.Supplier, (Byte)eEntityType.CustomerAndSupplier, (Byte)eTransactionType.Order);
                     break;
             }
             // Update is called after CustomQuery is set so the help lists use the filter for this

@@ -13,6 +13,7 @@ using Web.BusinessFunctions;
 using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.LanriVik
 {
@@ -163,29 +164,29 @@ namespace Web.LanriVik
                     // The entity and document type help lists are limited to the page's side
                     // (customer or supplier, or both) and, for document types, to the transaction
                     // type. ValidateEntity and ValidateDocumentType reuse these same filters.
-                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.Both);
-                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.Both, (byte)transactionType);
+                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier);
+                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier, (byte)transactionType);
                     break;
 
                 case eDocumentIssueType.SupplierStandard:
                     this.transactionType = eTransactionType.Standard;
                     this.entityType = eEntityType.Supplier;
-                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.Both);
-                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.Both, (byte)transactionType);
+                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier);
+                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier, (byte)transactionType);
                     break;
 
                 case eDocumentIssueType.CustomerOrder:
                     this.transactionType = eTransactionType.Order;
                     this.entityType = eEntityType.Customer;
-                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.Both);
-                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.Both, (byte)transactionType);
+                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier);
+                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Customer, (byte)eEntityType.CustomerAndSupplier, (byte)transactionType);
                     break;
 
                 case eDocumentIssueType.SupplierOrder:
                     this.transactionType = eTransactionType.Order;
                     this.entityType = eEntityType.Supplier;
-                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.Both);
-                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.Both, (byte)transactionType);
+                    this.wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier);
+                    this.wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (byte)eEntityType.Supplier, (byte)eEntityType.CustomerAndSupplier, (byte)transactionType);
                     break;
             }
 
@@ -236,7 +237,7 @@ namespace Web.LanriVik
                 if (this.DocumentIssueType == eDocumentIssueType.CustomerStandard || this.DocumentIssueType == eDocumentIssueType.CustomerOrder)
                 {
                     var listCancelReasons = CompanyDatabase.RequestCancelReasons
-                        .Where(cr => cr.IsActive && (cr.Type == (byte)eRequestCancelReasonType.Financial || cr.Type == (byte)eRequestCancelReasonType.Both))
+                        .Where(cr => cr.IsActive && (cr.Type == (byte)eCancelReasonType.Document || cr.Type == (byte)eCancelReasonType.All))
                         .OrderBy(cr => cr.Description);
                     // Value "0" is the empty entry that ValidateCancelReason and
                     // ConfirmDocumentRemove treat as "no reason".

@@ -7,6 +7,7 @@ using DorneTia;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.LanriVik
 {
@@ -85,26 +86,26 @@ namespace Web.LanriVik
                     transactionType = eTransactionType.Standard;
                     entityType = eEntityType.Customer;
                     // Entities flagged Both are offered for customer and supplier pages alike.
-                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (int)DorneTia.eEntityType.Customer, (int)DorneTia.eEntityType.Both);
-                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (int)DorneTia.eDocumentTypeEntityType.Customer, (int)DorneTia.eEntityType.Both, (int)DorneTia.eDocumentTypeTransactionType.Standard);
+                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (int)eEntityType.Customer, (int)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (int)eEntityType.Customer, (int)eEntityType.CustomerAndSupplier, (int)eTransactionType.Standard);
                     break;
                 case eDocumentIssueType.SupplierStandard:
                     transactionType = eTransactionType.Standard;
                     entityType = eEntityType.Supplier;
-                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (int)DorneTia.eEntityType.Supplier, (int)DorneTia.eEntityType.Both);
-                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (int)DorneTia.eDocumentTypeEntityType.Supplier, (int)DorneTia.eEntityType.Both, (int)DorneTia.eDocumentTypeTransactionType.Standard);
+                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (int)eEntityType.Supplier, (int)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (int)eEntityType.Supplier, (int)eEntityType.CustomerAndSupplier, (int)eTransactionType.Standard);
                     break;
                 case eDocumentIssueType.CustomerOrder:
                     transactionType = eTransactionType.Order;
                     entityType = eEntityType.Customer;
-                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (int)DorneTia.eEntityType.Customer, (int)DorneTia.eEntityType.Both);
-                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (int)DorneTia.eDocumentTypeEntityType.Customer, (int)DorneTia.eEntityType.Both, (int)DorneTia.eDocumentTypeTransactionType.Order);
+                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (int)eEntityType.Customer, (int)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (int)eEntityType.Customer, (int)eEntityType.CustomerAndSupplier, (int)eTransactionType.Order);
                     break;
                 case eDocumentIssueType.SupplierOrder:
                     transactionType = eTransactionType.Order;
                     entityType = eEntityType.Supplier;
-                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (int)DorneTia.eEntityType.Supplier, (int)DorneTia.eEntityType.Both);
-                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (int)DorneTia.eDocumentTypeEntityType.Supplier, (int)DorneTia.eEntityType.Both, (int)DorneTia.eDocumentTypeTransactionType.Order);
+                    wucHLEntityCode.CustomQuery = string.Format("(EntityType={0} || EntityType={1})", (int)eEntityType.Supplier, (int)eEntityType.CustomerAndSupplier);
+                    wucHLDocumentType.CustomQuery = string.Format("(EntityType={0} || EntityType={1}) && TransactionType={2}", (int)eEntityType.Supplier, (int)eEntityType.CustomerAndSupplier, (int)eTransactionType.Order);
                     break;
             }
             wucHLEntityCode.Update();
@@ -166,7 +167,7 @@ namespace Web.LanriVik
 
             // The finish message closes the window when dismissed. The Session entry is not
             // cleared, so a second Yes postback would resolve the same list again.
-            MessageBox.Show((Web.ReportTools.WebUIBaseDefinitions)this, "UtilsDocumentsResolveOrderFinished", "", Resource.GetString("UtilsDocumentsResolveOrderFinished"), string.Empty, 
+            MessageBox.Show((WebUIBaseDefinitions)this, "UtilsDocumentsResolveOrderFinished", "", Resource.GetString("UtilsDocumentsResolveOrderFinished"), string.Empty, 
                 MessageBox.eButtons.OK, MessageBox.eIcon.Information, false, Window.GetCleanCloseScript(), null, false, cWindow.eRegisterScriptType.ScriptManagerRegisterStartupScript);
         }
 
@@ -379,11 +380,11 @@ namespace Web.LanriVik
             } 
             // Only non-supplier types need numeric input. Supplier numbers may hold letters and
             // are upper-cased below before the comparison.
-            if (DocumentType.EntityType != (int)eDocumentTypeEntityType.Supplier)
+            if (DocumentType.EntityType != (int)eEntityType.Supplier)
             {
-                if (!txtDocumentFromNumber.Text.IsValidInt64())
+                if (!IsValidInt64(txtDocumentFromNumber.Text))
                     cvDocumentFromNumber.IsValid = false;
-                if (!txtDocumentToNumber.Text.IsValidInt64())
+                if (!IsValidInt64(txtDocumentToNumber.Text))
                     cvDocumentToNumber.IsValid = false;
                 if (!cvDocumentFromNumber.IsValid || !cvDocumentToNumber.IsValid)
                     return false;
@@ -448,7 +449,7 @@ namespace Web.LanriVik
             // Supplier numbers are free text, so the range is a string comparison done by the
             // database. "10" sorts before "9" here, so a range of 9 to 10 finds nothing unless
             // GetCorrectDocumentNumberForDatabaseQuery pads the values.
-            if (DocumentType.EntityType == (int)eDocumentTypeEntityType.Supplier)
+            if (DocumentType.EntityType == (int)eEntityType.Supplier)
             {
                 vDocumentsToResolveOrders = vDocumentsToResolveOrders.Where(dtd => dtd.DocumentNumber.CompareTo(documentFromNumber) >= 0
                                                 && dtd.DocumentNumber.CompareTo(documentToNumber) <= 0);
@@ -504,7 +505,7 @@ namespace Web.LanriVik
 
                 // Answering Yes posts back through lbConfirmDocumentResolveOrder, which is where
                 // the orders are actually resolved.
-                MessageBox.Show((Web.ReportTools.WebUIBaseDefinitions)this, "UtilsDocumentsResolveOrderConfirmation", "", confirmResolveOrdersMessage, sbDocumentsToResolveOrders.ToString(),
+                MessageBox.Show((WebUIBaseDefinitions)this, "UtilsDocumentsResolveOrderConfirmation", "", confirmResolveOrdersMessage, sbDocumentsToResolveOrders.ToString(),
                     MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.Yes, this.lbConfirmDocumentResolveOrder) },false,true);
             }
             else

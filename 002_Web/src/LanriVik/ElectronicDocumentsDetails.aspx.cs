@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using Web.WebUserControls;
 using DorneTia;
 using System.Linq;
-using ETPH;
+using static Web.ETPH;
 using Web.EDI;
 
 namespace Web.LanriVik

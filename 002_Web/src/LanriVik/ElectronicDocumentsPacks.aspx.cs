@@ -11,7 +11,7 @@ using Web.WebUserControls;
 using System.Collections.Generic;
 using DorneTia;
 using System.Linq;
-using ETPH;
+using static Web.ETPH;
 using Web.EDI;
 
 namespace Web.LanriVik
@@ -243,7 +243,7 @@ namespace Web.LanriVik
             }
 
             //Makes request
-            ETPH.ETPH webService = new ETPH.ETPH(null);
+            ETPH webService = new ETPH(null);
             ETPH.cBuyPackResult buyPackResult = webService.ElectronicDocumentsBuyPack(CurrentSession.ApplicationInfo.Registration.SerialNumber,
                                                                                       CurrentSession.UserAccount.ID,
                                                                                       CurrentSession.UserAccount.UserLogin,
@@ -364,7 +364,7 @@ namespace Web.LanriVik
                                       Resource.GetString("ElectronicDocumentsFooterMessage") + Environment.NewLine +
                                       Resource.GetString("GenericEmailFooter");
 
-                        if (this.generalConfiguration.EmailMessageType == eEmailNotificationType.MESSAGE_HTML)
+                        if (this.generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML)
                         {
                             // Converted only for HTML mail, to match IsHTML below.
                             body = body.AsHTML();
@@ -376,7 +376,7 @@ namespace Web.LanriVik
                             To = electronicDocumentsConfiguration.BalanceInformationEmail,
                             Subject = subject,
                             Body = body,
-                            IsHTML = this.generalConfiguration.EmailMessageType == eEmailNotificationType.MESSAGE_HTML,
+                            IsHTML = this.generalConfiguration.EmailMessageType == (byte)eEmailMessageType.HTML,
                         };
                         EmailTools.SendEmail(logTools,
                                              this.CompanyDatabase,

@@ -168,7 +168,7 @@ namespace Web.LanriVik
                     BCC = emailLogToPreview.BCC,
                     Subject = emailLogToPreview.Subject,
                     Body = emailLogToPreview.Body,
-                    IsHTML = emailLogToPreview.MessageType == (byte)eEmailLogMessageType.HTML,
+                    IsHTML = emailLogToPreview.MessageType == (byte)eEmailMessageType.HTML,
                     AddToLog = false, // To disable adding it to EmailLog
                     EmailSendResult = (eEmailSendResult)emailLogToPreview.SendResult
                 };

@@ -130,7 +130,7 @@ namespace Web.LanriVik
             {
                 FileInfo fileInfo = new FileInfo(bfImportExport.ExportEntitiesSettings.ResultFullFilename);
                 string extraInfo = string.Format("<a href='{0}' target='ExportedArticles'><img src='{2}download.png' border='0' align='absmiddle'/>{1}</a> ({3})",
-                        string.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)App_Lib.External.ContentCommon.eContentType.EntitiesFile, Path.GetFileName(bfImportExport.ExportEntitiesSettings.ResultFullFilename)),
+                        string.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.Temporary, Path.GetFileName(bfImportExport.ExportEntitiesSettings.ResultFullFilename)),
                         Path.GetFileName(bfImportExport.ExportEntitiesSettings.ResultFullFilename),
                         CurrentSession.Style.ImagesPath,
                         Global.GetFormatedMemorySize(Resource, fileInfo.Length, eMemorySizeUnit.Default));

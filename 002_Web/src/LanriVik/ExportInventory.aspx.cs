@@ -63,9 +63,9 @@ namespace Web.LanriVik
                 ddlFormat.Items.Add(new ListItem(Resource.GetString("InventoryExportFormatXML"), ((byte)eInventoryExportFormat.XML).ToString()));
                 ddlFormat.Items.Add(new ListItem(Resource.GetString("InventoryExportFormatCSV"), ((byte)eInventoryExportFormat.CSV).ToString()));
                
-                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCostPrice).ToString()));
-                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossCostPrice).ToString()));
-                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCostPrice).ToString()));
+                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCost).ToString()));
+                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossCost).ToString()));
+                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCost).ToString()));
 
 
                 wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
@@ -305,7 +305,7 @@ namespace Web.LanriVik
                 WarehouseFromCode = intWarehouseFromCode,
                 WarehouseToCode = (intWarehouseToCode > 0) ? (int?)intWarehouseToCode : null,
                 IsFileAvailable = false,
-                ExportResult = (byte)eInventoryExportResult.InProgress
+                ExportResult = (byte)eInventoryExportResult.Undefined
             };
 
             // The two-step progress covers the directory check and the export. It is replaced by
@@ -328,7 +328,7 @@ namespace Web.LanriVik
             {
                 ErrorMessage = Resource.GetString("ExportInventoryErrorCreatingDirectories");
                 exportOK = false;
-                inventoryExportLog.ExportResult = (byte)eInventoryExportResult.ErrorCheckingDestinationFolder;
+                inventoryExportLog.ExportResult = (byte)eInventoryExportResult.ErrorCreatingExportDirectory;
                 EventLog eventLog = LogTools.Add(LogTools.eType.FatalError, Resource.GetString("ExportInventoryErrorSubject"), Global.GetFormatedException(ex, PageRequest));
                 if (eventLog != null)
                 {
@@ -377,14 +377,14 @@ namespace Web.LanriVik
                     {
                         // Both a build failure and a cancel during the build get this result. A
                         // cancel is later rewritten to Canceled.
-                        inventoryExportLog.ExportResult = (byte)eInventoryExportResult.ErrorGeneratingXML;
+                        inventoryExportLog.ExportResult = (byte)eInventoryExportResult.ErrorCreatingFile;
                     }
                 }
                 catch (Exception ex)
                 {
                     ErrorMessage = Resource.GetString("ExportInventoryErrorException");
                     exportOK = false;
-                    inventoryExportLog.ExportResult = (byte)eInventoryExportResult.UnknownError;
+                    inventoryExportLog.ExportResult = (byte)eInventoryExportResult.Exception;
                     EventLog eventLog = this.LogTools.Add(LogTools.eType.FatalError, Resource.GetString("ExportInventoryErrorSubject"), Global.GetFormatedException(ex, PageRequest));
                     if (eventLog != null)
                     {
@@ -412,7 +412,7 @@ namespace Web.LanriVik
                     }
                     else
                     {
-                        inventoryExportLog.ExportResult = (byte)eInventoryExportResult.ErrorValidatingXMLAgainstSchema;
+                        inventoryExportLog.ExportResult = (byte)eInventoryExportResult.ErrorValidatingAgainstSchema;
                     }
                 }
             }
@@ -439,7 +439,7 @@ namespace Web.LanriVik
 
             if (exportOK)
             {
-                inventoryExportLog.ExportResult = (byte)eInventoryExportResult.OK;
+                inventoryExportLog.ExportResult = (byte)eInventoryExportResult.AllOk;
             }
             else
             {
@@ -450,7 +450,7 @@ namespace Web.LanriVik
                 }
                 else
                 {
-                    inventoryExportLog.ExportResult = (byte)eInventoryExportResult.Canceled;
+                    inventoryExportLog.ExportResult = (byte)eInventoryExportResult.CanceledByUser;
                 }
             }
 
@@ -461,7 +461,7 @@ namespace Web.LanriVik
             if (exportOK)
             {
                 string Url = string.Format("<a href='{0}' target='ExportedInventoryFile'><img src='{2}download.png' border='0' align='absmiddle'/>{1}</a>"
-                    , string.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eContentType.ExportsStockExportedFile, inventoryExportLog.ID)
+                    , string.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.Inventory, inventoryExportLog.ID)
                     , inventoryExportLog.Filename
                     , CurrentSession.Style.ImagesPath);
 
@@ -629,15 +629,15 @@ namespace Web.LanriVik
                 decimal value = 0;
                 // If no price type matches, the value stays 0. The value is only written when the
                 // price row is visible.
-                if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.NetCostPrice).ToString())
+                if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.NetCost).ToString())
                 {
                     value = (decimal)quantity * s.NetCostPrice;
                 }
-                else if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.GrossCostPrice).ToString())
+                else if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.GrossCost).ToString())
                 {
                     value = (decimal)quantity * s.GrossCostPrice;
                 }
-                else if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.AverageCostPrice).ToString())
+                else if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.AverageCost).ToString())
                 {
                     value = (decimal)quantity * s.AverageCostPrice;
                 }

@@ -77,8 +77,8 @@ namespace Web.LanriVik
                 }
                 this.ddlSource.Items.Add(new ListItem(this.Resource.GetString("InventoryExportSourceInventory"), ((byte)InventoryExportLog.eSource.IntegratesInventory).ToString()));
                 this.ddlSource.Items.Add(new ListItem(this.Resource.GetString("InventoryExportSourceTransactions"), ((byte)InventoryExportLog.eSource.IntegratesLastTransactions).ToString()));
-                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetUnitCost).ToString()));
-                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossUnitCost).ToString()));
+                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCost).ToString()));
+                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossCost).ToString()));
                 this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCost).ToString()));
 
                 this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
@@ -644,11 +644,11 @@ namespace Web.LanriVik
                 quantity = Math.Round(quantity, this.generalConfiguration.QuantityNumberOfDecimals);
 
                 decimal costPrice = 0;
-                if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.NetUnitCost).ToString())
+                if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.NetCost).ToString())
                 {
                     costPrice = stock.NetCostPrice;
                 }
-                else if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.GrossUnitCost).ToString())
+                else if (this.ddlPriceType.SelectedValue == ((byte)ePriceType.GrossCost).ToString())
                 {
                     costPrice = stock.GrossCostPrice;
                 }

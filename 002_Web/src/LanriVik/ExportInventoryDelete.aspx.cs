@@ -53,23 +53,23 @@ namespace Web.LanriVik
         this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportRemoveExportResultAll"), ""));
         // The empty value means "all results" and becomes -1 in the confirm handler; the other
         // values are the byte codes stored in ExportResult.
-        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultAllOk"), ((byte) CSVParser.ExportResultElementResult.AllOk).ToString ()));
-        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultErrorCreatingExportDirectory"), ((byte) CSVParser.ExportResultElementResult.ErrorCreatingExportDirectory).ToString ()));
-        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultErrorCreatingFile"), ((byte) CSVParser.ExportResultElementResult.ErrorCreatingFile).ToString ()));
-        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultErrorValidatingAgainstSchema"), ((byte) CSVParser.ExportResultElementResult.ErrorValidatingAgainstSchema).ToString ()));
-        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultCanceledByUser"), ((byte) CSVParser.ExportResultElementResult.CanceledByUser).ToString ()));
-        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultException"), ((byte) CSVParser.ExportResultElementResult.Exception).ToString ()));
+        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultAllOk"), ((byte) eInventoryExportResult.AllOk).ToString ()));
+        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultErrorCreatingExportDirectory"), ((byte) eInventoryExportResult.ErrorCreatingExportDirectory).ToString ()));
+        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultErrorCreatingFile"), ((byte) eInventoryExportResult.ErrorCreatingFile).ToString ()));
+        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultErrorValidatingAgainstSchema"), ((byte) eInventoryExportResult.ErrorValidatingAgainstSchema).ToString ()));
+        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultCanceledByUser"), ((byte) eInventoryExportResult.CanceledByUser).ToString ()));
+        this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultException"), ((byte) eInventoryExportResult.Exception).ToString ()));
         if (this.CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
         {
           // NoContent is offered only to Cape Verde companies, matching the result list on the
           // Cape Verde list page.
-          this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultNoContent"), ((byte) CSVParser.ExportResultElementResult.NoContent).ToString ()));
+          this.ddlInventoryExportLogExportResult.Items.Add (new ListItem (Resource.GetString ("InventoryExportResultNoContent"), ((byte) eInventoryExportResult.NoContent).ToString ()));
         }
         
         // Add ExportFormat ComboBox items
         this.ddlInventoryExportLogExportFormat.Items.Add (new ListItem (Resource.GetString ("InventoryExportRemoveExportFormatAll"), ""));
-        this.ddlInventoryExportLogExportFormat.Items.Add (new ListItem (Resource.GetString ("InventoryExportFormatXML"), ((byte) eDataExportFormat.XML).ToString ()));
-        this.ddlInventoryExportLogExportFormat.Items.Add (new ListItem (Resource.GetString ("InventoryExportFormatCSV"), ((byte) eDataExportFormat.CSV).ToString ()));
+        this.ddlInventoryExportLogExportFormat.Items.Add (new ListItem (Resource.GetString ("InventoryExportFormatXML"), ((byte) eInventoryExportFormat.XML).ToString ()));
+        this.ddlInventoryExportLogExportFormat.Items.Add (new ListItem (Resource.GetString ("InventoryExportFormatCSV"), ((byte) eInventoryExportFormat.CSV).ToString ()));
 
         this.wucButtonConfirm.InitButton ("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
         this.wucButtonCancel.InitButton ("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);

@@ -16,6 +16,7 @@ using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
 using ValleBex;
+using System.Linq.Dynamic.Core;
 
 namespace Web.LanriVik
 {

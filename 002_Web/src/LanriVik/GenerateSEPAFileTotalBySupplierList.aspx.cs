@@ -12,6 +12,7 @@ using Web.WebUserControls;
 using System.Web.UI.HtmlControls;
 using Web.ReportTools;
 using System.Threading;
+using System.Linq.Dynamic.Core;
 
 namespace Web.LanriVik
 {
@@ -374,7 +375,7 @@ namespace Web.LanriVik
                 UserAccountID = CurrentSession.UserAccount.ID,
                 TerminalConfigurationID = CurrentSession.TerminalConfiguration.ID,
                 IsFileAvailable = false,
-                ExportResult = (byte)enumSEPAExportResult.UnknownError
+                ExportResult = (byte)eSEPAExportResult.Undefined
             };
             // Only checked suppliers count, and only those inside the current filter unless no
             // filter is active. The same condition is used by Confirm and by the export loop, and
@@ -394,14 +395,14 @@ namespace Web.LanriVik
             {
                 ErrorMessage = Resource.GetString("GenerateSEPAFileErrorCreatingDirectory");
                 FileGeneratedSuccessfuly = false;
-                SEPAExportLog.ExportResult = (byte)enumSEPAExportResult.DirectoryAccessError;
+                SEPAExportLog.ExportResult = (byte)eSEPAExportResult.ErrorCreatingExportDirectory;
                 DorneTia.EventLog evl = LogTools.Add(Web.LogTools.eType.FatalError, Resource.GetString("GenerateSEPAFileErrorSubject"), Global.GetFormatedException(e, PageRequest));
                 if (evl != null)
                     SEPAExportLog.EventLogID = evl.ID;
             }
             // The XML debtor block needs the company's IBAN and SWIFT. Without them generation
             // stops before any file is opened.
-            if (CurrentSession.Company.SEPAFileFormat == (byte)enumSEPAFileFormat.XML)
+            if (CurrentSession.Company.SEPAFileFormat == (byte)eSEPAFileFormat.XML)
             {
                 if(string.IsNullOrEmpty(CurrentSession.Company.IBAN) || string.IsNullOrEmpty(CurrentSession.Company.SWIFT))
                 {
@@ -414,7 +415,7 @@ namespace Web.LanriVik
                 "SEPA",
                 CurrentSession.TerminalConfiguration.Code,
                 CurrentSession.UserAccount.ID,
-                (CurrentSession.Company.SEPAFileFormat == (byte)enumSEPAFileFormat.XML) ? "xml" : "txt");
+                (CurrentSession.Company.SEPAFileFormat == (byte)eSEPAFileFormat.XML) ? "xml" : "txt");
             SEPAExportLog.Filename = sepaFilename;
             string sepaFilePath = PathTools.GetDynamicContentDiskPath(Web.PathTools.eContentType.Exports, CurrentSession.Company.Number, sepaFilename);
             // With no selected suppliers, no file is written and the export is logged as failed.
@@ -428,14 +429,14 @@ namespace Web.LanriVik
                     decimal sepaTotal = 0;
                     //set encoding according to the file type
                     System.Text.Encoding encoding = System.Text.Encoding.UTF8;
-                    if (CurrentSession.Company.SEPAFileFormat == (byte)enumSEPAFileFormat.TXT)
+                    if (CurrentSession.Company.SEPAFileFormat == (byte)eSEPAFileFormat.PS2)
                         encoding = System.Text.Encoding.Default;
                     using (StreamWriter writer = new StreamWriter(sepaFilePath, false, encoding))
                     {
                         foreach (cSupplier supplier in listSuppliers.Where(ls => ls.cbSelectSupplier.Checked == true && (ls.Filtered || AllSuppliersFiltered == true)))
                         {
                             cBankDetail selectedBankdetail = supplier.SupplierBankDetailList.Where(sbdl => sbdl.BankDetailID == supplier.SupplierSelectedBankDetailID).SingleOrDefault();
-                            if (CurrentSession.Company.SEPAFileFormat == (byte)enumSEPAFileFormat.TXT)
+                            if (CurrentSession.Company.SEPAFileFormat == (byte)eSEPAFileFormat.PS2)
                             {
                                 writer.Write(selectedBankdetail.IBAN + "\t");
                                 // The text format has fixed-width columns. The name is cut or
@@ -494,7 +495,7 @@ namespace Web.LanriVik
                             sepaCount++;
                         }
 
-                        if (CurrentSession.Company.SEPAFileFormat == (byte)enumSEPAFileFormat.XML)
+                        if (CurrentSession.Company.SEPAFileFormat == (byte)eSEPAFileFormat.XML)
                         {
                             StringBuilder genericContent = new StringBuilder();
                             genericContent.AppendLine("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
@@ -561,7 +562,7 @@ namespace Web.LanriVik
                         }
                     }
                     //operações a efetuar nos ficheiros
-                    if (FileGeneratedSuccessfuly == true && CurrentSession.Company.SEPAFileFormat == (byte)enumSEPAFileFormat.XML)
+                    if (FileGeneratedSuccessfuly == true && CurrentSession.Company.SEPAFileFormat == (byte)eSEPAFileFormat.XML)
                     {
                         DorneTia.EventLog evl;
                         // Validation runs on the file already on disk, so the writer must have
@@ -569,7 +570,7 @@ namespace Web.LanriVik
                         FileGeneratedSuccessfuly = ValidateXML(sepaFilePath, out ErrorMessage, out evl);
                         if (evl != null)
                             SEPAExportLog.EventLogID = evl.ID;
-                        if (FileGeneratedSuccessfuly == false) SEPAExportLog.ExportResult = (byte)enumSEPAExportResult.ValidateXMLError;
+                        if (FileGeneratedSuccessfuly == false) SEPAExportLog.ExportResult = (byte)eSEPAExportResult.ErrorValidatingAgainstSchema;
                     }
 
                     //if all is well
@@ -577,7 +578,7 @@ namespace Web.LanriVik
                     {
                         SEPAExportLog.IsFileAvailable = true;
                         Message = string.Format("<a href='{0}' target='GeneratedSEPAFile'><img src='{2}download.png' border='0' align='absmiddle'/>{1}</a>",
-                            CurrentSession.Path.HTTP.DownloadPage + "?type=" + (byte)enumDownloadFileType.DownloadPage_SEPAFile + "&filename=" + Page.Server.UrlEncode(sepaFilename),
+                            CurrentSession.Path.HTTP.DownloadPage + "?type=" + (byte)eDownloadType.SEPA + "&filename=" + Page.Server.UrlEncode(sepaFilename),
                             sepaFilename, CurrentSession.Style.ImagesPath);
                     }
                 }
@@ -585,7 +586,7 @@ namespace Web.LanriVik
                 {
                     ErrorMessage = Resource.GetString("GenerateSEPAFileErrorException");
                     FileGeneratedSuccessfuly = false;
-                    SEPAExportLog.ExportResult = (byte)enumSEPAExportResult.RALBEVANWinmaxException;
+                    SEPAExportLog.ExportResult = (byte)eSEPAExportResult.Exception;
                     DorneTia.EventLog evl = LogTools.Add(Web.LogTools.eType.FatalError, Resource.GetString("GenerateSEPAFileErrorSubject"), Global.GetFormatedException(e, PageRequest));
                     if (evl != null)
                         SEPAExportLog.EventLogID = evl.ID;
@@ -606,7 +607,7 @@ namespace Web.LanriVik
             // to set a specific result. The log otherwise keeps UnknownError or the result
             // recorded on failure.
             if (FileGeneratedSuccessfuly == true && atLeastOneSupplierIsSelected == true)
-                SEPAExportLog.ExportResult = (byte)enumSEPAExportResult.Successful;
+                SEPAExportLog.ExportResult = (byte)eSEPAExportResult.AllOk;
             CompanyDatabase.SEPAExportLogs.InsertOnSubmit(SEPAExportLog);
             CompanyDatabase.SubmitChanges();
             if ((FileGeneratedSuccessfuly == true & atLeastOneSupplierIsSelected == true))

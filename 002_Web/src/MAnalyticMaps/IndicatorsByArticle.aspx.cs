@@ -164,8 +164,8 @@ namespace Web.MAnalyticMaps
                     ddlCustomReport.SelectedIndex = 0;
                 }
 
-                ListItem ItemOrderByCode = new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrder.Code).ToString());
-                ListItem ItemOrderByDesignation = new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)ReportTools.eOrder.Designation).ToString());
+                ListItem ItemOrderByCode = new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString());
+                ListItem ItemOrderByDesignation = new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)ReportTools.eOrderBy.Designation).ToString());
                 Global.AddSafeItemToDropdown(ref ddlOrder, ItemOrderByCode, false);
                 Global.AddSafeItemToDropdown(ref ddlOrder, ItemOrderByDesignation, false);
 

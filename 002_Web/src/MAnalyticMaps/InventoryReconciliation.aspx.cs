@@ -253,8 +253,8 @@ namespace Web.MAnalyticMaps
                 Global.AddSafeItemToDropdown(ref ddlDocType, liDocTypeRTF);
                 Global.AddSafeItemToDropdown(ref ddlDocType, liDocTypeCSV);
 
-                ListItem liCustomReportApplication = new ListItem(Resource.GetString("InventoryReconciliationReportApplication"), ((Byte)eReportApplication.Application).ToString());
-                ListItem liCustomReportCustom = new ListItem(Resource.GetString("InventoryReconciliationReportCustom"), ((Byte)eReportApplication.Custom).ToString());
+                ListItem liCustomReportApplication = new ListItem(Resource.GetString("InventoryReconciliationReportApplication"), ((Byte)ReportTools.eReportSource.Application).ToString());
+                ListItem liCustomReportCustom = new ListItem(Resource.GetString("InventoryReconciliationReportCustom"), ((Byte)ReportTools.eReportSource.Custom).ToString());
 
                 Global.AddSafeItemToDropdown(ref ddlCustomReport, liCustomReportApplication);
                 Global.AddSafeItemToDropdown(ref ddlCustomReport, liCustomReportCustom);

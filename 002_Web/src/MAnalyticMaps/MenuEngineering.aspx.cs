@@ -1,5 +1,4 @@
 using Web.WebUserControls;
-using Unit = System.Web.UI.WebControls.Unit;
 namespace Web.MAnalyticMaps
 {
     using System;
@@ -10,6 +9,7 @@ namespace Web.MAnalyticMaps
     using System.Web.UI.WebControls;
     using DorneTia;
     using BusinessFunctions;
+    using Unit = System.Web.UI.WebControls.Unit;
 
 
     public partial class MenuEngineering : WebUIBasePage

@@ -136,8 +136,8 @@ namespace Web.MFiles
                 ddlValueType.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceValueTypeDifferenceBetweenDocumentTotalWithoutTaxesAndDetailsWithoutTaxesFromSpecifiedTaxRate"), ((byte)9).ToString()));
                 ddlValueType.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceValueTypeDifferenceBetweenDocumentTotalAppliedTaxesAndDetailsAppliedTaxesFromSpecifiedTaxRate"), ((byte)8).ToString()));
 
-                // Value 12 is offered only for Sisges; the other types never list it.
-                if (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Sisges))
+                // Value 12 is offered only for Sage; the other types never list it.
+                if (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Sage))
                 {
                     ddlValueType.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceValueTypeDifferenceBetweenDocumentTotalWithoutTaxesPlusTaxesDocumentTotal"), ((byte)12).ToString()));
                 }
@@ -219,16 +219,16 @@ namespace Web.MFiles
             ddlValueType_SelectedIndexChanged(null, null);
             ddlTaxFee_SelectedIndexChanged(null, null);
 
-            TRTaxClassReverted.Visible = (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Winmax) ||
-                                          accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Primavera));
+            TRTaxClassReverted.Visible = (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.PrimaveraLP75) ||
+                                          accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.PrimaveraLP9));
 
-            TRDepartmentCode.Visible = (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Sisges));
+            TRDepartmentCode.Visible = (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Sage));
 
-            TRExportEntity.Visible = (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Winmax) ||
-                                     accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Primavera));
+            TRExportEntity.Visible = (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.PrimaveraLP75) ||
+                                     accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.PrimaveraLP9));
 
-            TRExportEntityType.Visible = (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Winmax) ||
-                                         accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.Primavera));
+            TRExportEntityType.Visible = (accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.PrimaveraLP75) ||
+                                         accountingInterface.ApplicationType == ((byte)eAccountingInterfaceApplicationType.PrimaveraLP9));
 
             txtAccount.Focus();
         }

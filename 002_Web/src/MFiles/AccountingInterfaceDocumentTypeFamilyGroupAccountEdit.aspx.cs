@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using DorneTia;
 using Web.WebUserControls;
 using Web.BusinessFunctions;
+using static Web.MFiles.AccountingInterfaceExport;
 
 namespace Web.MFiles
 {
@@ -199,15 +200,15 @@ namespace Web.MFiles
             // stays selected.
             ddlTaxFee_SelectedIndexChanged(null, null);
 
-            // Account type, reverted tax class and the entity export options apply only to SAFT
-            // and SII interfaces.
-            bool visibilityDocumentTypeFamilyGroupAccountsFields = (accountingInterface.ApplicationType == (byte)eAccountingInterfaceType.SAFT ||
-                                                                    accountingInterface.ApplicationType == (byte)eAccountingInterfaceType.SII);
+            // Account type, reverted tax class and the entity export options apply only to the
+            // Primavera interfaces.
+            bool visibilityDocumentTypeFamilyGroupAccountsFields = (accountingInterface.ApplicationType == (byte)eAccountingInterfaceApplicationType.PrimaveraLP75 ||
+                                                                    accountingInterface.ApplicationType == (byte)eAccountingInterfaceApplicationType.PrimaveraLP9);
 
             TRAccountType.Visible = visibilityDocumentTypeFamilyGroupAccountsFields;
             TRTaxClassReverted.Visible = visibilityDocumentTypeFamilyGroupAccountsFields;
 
-            TRDepartmentCode.Visible = accountingInterface.ApplicationType == (byte)eAccountingInterfaceType.POC;
+            TRDepartmentCode.Visible = accountingInterface.ApplicationType == (byte)eAccountingInterfaceApplicationType.Sage;
 
             TRExportEntity.Visible = visibilityDocumentTypeFamilyGroupAccountsFields;
             TRExportEntityType.Visible = visibilityDocumentTypeFamilyGroupAccountsFields;

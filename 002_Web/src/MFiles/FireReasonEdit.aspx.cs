@@ -105,7 +105,7 @@ namespace Web.MFiles
                     // The selection window writes its choices to the session key that ConfirmForm
                     // reads. When no ID is present, ID 0 is passed.
                     Window.Open("FireReasonServiceZones", Resource.GetString("FireReasonPreparationCentersServiceZones"),
-                        string.Format("{0}ServiceZoneSelection.aspx?editType={1}&fireReasonID={2}&fireReasonDesignation={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)PreparationCenterSelection.eEditType.FireReason, PageOperationID.GetValueOrDefault(), Server.UrlEncode(txtDesignation.Text), GetPageOperationURLParameters("&")),
+                        string.Format("{0}ServiceZoneSelection.aspx?editType={1}&fireReasonID={2}&fireReasonDesignation={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)ServiceZoneSelection.eEditType.FireReasons, PageOperationID.GetValueOrDefault(), Server.UrlEncode(txtDesignation.Text), GetPageOperationURLParameters("&")),
                         650, 330);
                     break;
 

@@ -89,7 +89,7 @@ namespace Web.MFiles
                     case eEditType.PMSInterfaceFamilies:
                         Window.Open("PMSInterfaceSubDepartmentRelation",
                             string.Format(Resource.GetString("PMSInterfaceAssignFamiliesToSubDepartments"), Server.UrlDecode(Request.QueryString["PMSInterfaceDesignation"]), serviceZoneDesignation),
-                            string.Format("{0}PMSInterfaceRelations.aspx?EditType={1}&PMSInterfaceID={2}&serviceZoneID={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)PMSInterfaceArticlePaymentTypeRelationsEdit.eEditType.Families, Request.QueryString["PMSInterfaceID"], ItemID, GetPageOperationURLParameters("&", true)),
+                            string.Format("{0}PMSInterfaceRelations.aspx?EditType={1}&PMSInterfaceID={2}&serviceZoneID={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)PMSInterfaceRelations.eEditType.Families, Request.QueryString["PMSInterfaceID"], ItemID, GetPageOperationURLParameters("&", true)),
                             540,
                             380,
                             cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
@@ -97,7 +97,7 @@ namespace Web.MFiles
                     case eEditType.PMSInterfacePaymentTypes:
                         Window.Open("PMSInterfaceSubDepartmentRelation",
                             string.Format(Resource.GetString("PMSInterfaceAssignPaymentTypesToSubDepartments"), Server.UrlDecode(Request.QueryString["PMSInterfaceDesignation"]), serviceZoneDesignation),
-                            string.Format("{0}PMSInterfaceRelations.aspx?EditType={1}&PMSInterfaceID={2}&serviceZoneID={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)PMSInterfaceArticlePaymentTypeRelationsEdit.eEditType.PaymentTypes, Request.QueryString["PMSInterfaceID"], ItemID, GetPageOperationURLParameters("&", true)),
+                            string.Format("{0}PMSInterfaceRelations.aspx?EditType={1}&PMSInterfaceID={2}&serviceZoneID={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)PMSInterfaceRelations.eEditType.PaymentTypes, Request.QueryString["PMSInterfaceID"], ItemID, GetPageOperationURLParameters("&", true)),
                             540,
                             380,
                             cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
@@ -108,7 +108,7 @@ namespace Web.MFiles
                         //For firing - fire reason
                         Window.Open("FireReasonPreparationCenterRelation",
                             String.Format(Resource.GetString("FireReasonPreparationCenterRelation"), Server.UrlDecode(Request.QueryString["FireReasonDesignation"]), serviceZoneDesignation),
-                            String.Format("{0}PreparationCenterSelection.aspx?EditType={1}&FireReasonID={2}&serviceZoneID={3}{4}", this.CurrentSession.Path.HTTP.MFiles, (byte)ReasonEdit.eEditType.PreparationCenter, Request.QueryString["FireReasonID"], ItemID, this.GetPageOperationURLParameters("&", true)),
+                            String.Format("{0}PreparationCenterSelection.aspx?EditType={1}&FireReasonID={2}&serviceZoneID={3}{4}", this.CurrentSession.Path.HTTP.MFiles, (byte)PreparationCenterSelection.eEditType.FireReason, Request.QueryString["FireReasonID"], ItemID, this.GetPageOperationURLParameters("&", true)),
                             440,
                             330,
                             Web.WebUserControls.cWindow.DefaultPropertiesModal | Web.WebUserControls.cWindow.eWindowProperties.Draggable);

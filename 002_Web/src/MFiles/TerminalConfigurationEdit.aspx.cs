@@ -1669,7 +1669,7 @@ namespace Web.MFiles
                                                                                                        this.CurrentSession.TerminalConfiguration, 
                                                                                                        this.CurrentSession.UserAccount, 
                                                                                                        Address, Port);
-            if (cashPaymentManagementSystem.Ping() == cCashPaymentManagementSystem.eReturnCode.Successful)
+            if (cashPaymentManagementSystem.Ping() == CashPaymentManagementSystem.OperationResult.OK)
             {
                 MessageBox.Show(this, "PeripheralToolsPingCashPaymentManagementSystem",
                                 "", this.Resource.GetFormatedString("PeripheralToolsPingCashPaymentManagementSystemSuccessful", new object[] { Address, Port }),
@@ -1699,7 +1699,7 @@ namespace Web.MFiles
                                                                               this.CurrentSession.UserAccount, 
                                                                               modelType, 
                                                                               Address, Port);
-            if (cardPaymentTerminal.Ping() == cCardPaymentTerminal.eReturnCode.Successful)
+            if (cardPaymentTerminal.Ping() == CardPaymentTerminal.OperationResult.OK)
             {
                 MessageBox.Show(this, "PeripheralToolsPingardPaymentTerminal",
                                 "", this.Resource.GetFormatedString("PeripheralToolsPingCardPaymentTerminalSuccessful", new object[] { Address, Port }),

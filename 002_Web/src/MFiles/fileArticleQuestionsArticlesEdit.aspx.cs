@@ -10,6 +10,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Collections.Generic;
 using Web.WebUserControls;
 using DorneTia;
+using static Web.MFiles.ArticleQuestions;
 
 namespace Web.MFiles
 {
@@ -43,7 +44,7 @@ namespace Web.MFiles
 
             // Set on every request so the lookup help lists only General and Service articles.
             // ConfirmForm checks the same two types again on the server.
-            wucHLArticleCode.CustomQuery = string.Format("(ArticleType=={0} || ArticleType=={1})", (byte)cArticle.eType.General, (byte)cArticle.eType.Service); 
+            wucHLArticleCode.CustomQuery = string.Format("(ArticleType=={0} || ArticleType=={1})", (byte)eArticleType.Regular, (byte)eArticleType.Service); 
             wucHLArticleCode.HelpWindowProperties = 0;
             WebServiceCall.UpdateOnChange(ScriptManager1, txtArticleCode, lblArticleDesignation, "GetArticleDesignationFromCode", rfvArticleCode);
             RegisterTextboxHelp(txtArticleCode, wucHLArticleCode);
@@ -87,7 +88,7 @@ namespace Web.MFiles
                 return;
             }
 
-            if (selectedArticle.ArticleType != (byte)cArticle.eType.General && selectedArticle.ArticleType != (byte)cArticle.eType.Service)
+            if (selectedArticle.ArticleType != (byte)eArticleType.Regular && selectedArticle.ArticleType != (byte)eArticleType.Service)
             {
                 rfvArticleCode.IsValid = false;
                 wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleQuestionArticleCantBeMenu"), false);

@@ -137,7 +137,7 @@ namespace Web.MTransactions
             txtDocumentYear.Text = serverDateTime.Year.ToString();
             // SAF-T countries default to communication documents only; elsewhere no SAF-T filter
             // is applied.
-            Global.SetSafeDropdownValue(ref ddlSAFTDocumentsToInclude, CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) ? (int?)eDocumentIssueSaftDocument.AT_CommunicationDocuments : (int?)eDocumentIssueSaftDocument.None);
+            Global.SetSafeDropdownValue(ref ddlSAFTDocumentsToInclude, CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) ? (int?)eDocumentTypeSAFTGroup.TransportDocument : (int?)eDocumentTypeSAFTGroup.All);
             cbExcludeImported.Checked = true;
             cbExcludeDeleted.Checked = true;
             // Keeping line relations is offered only for SAF-T countries when the target is a
@@ -255,11 +255,11 @@ namespace Web.MTransactions
             TRExcludeDeleted.Visible = (DocumentImportType() == eDocumentImportType.Group || DocumentImportType() == eDocumentImportType.Period);
 
             //Global Order Entities
-            TRGlobalOrderEntities.Visible = DocumentHeader.InternalType == (byte)eDocumentOrderSourceRelation.OrderToGlobalOrder;
+            TRGlobalOrderEntities.Visible = DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder;
 
 
             // Global orders show the four entity ordering lists, so the window grows by 120 by 20.
-            if (DocumentHeader.InternalType == (byte)eDocumentOrderSourceRelation.OrderToGlobalOrder)
+            if (DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder)
             {
                 height += 20;
                 width += 120;
@@ -269,16 +269,16 @@ namespace Web.MTransactions
             // window heights differ because range modes show more rows.
             if (DocumentImportType() == eDocumentImportType.Individual)
             {
-                Global.SetSafeDropdownValue(ref ddlSAFTDocumentsToInclude, (int)eDocumentIssueSaftDocument.None);
+                Global.SetSafeDropdownValue(ref ddlSAFTDocumentsToInclude, (int)eDocumentTypeSAFTGroup.All);
                 Window.Resize(550 + width, 355 + height);
                 txtDocumentEntityCode.Focus();
             }
             else if (DocumentImportType() == eDocumentImportType.Group || DocumentImportType() == eDocumentImportType.Period)
             {
                 if (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry))
-                    Global.SetSafeDropdownValue(ref ddlSAFTDocumentsToInclude, (int)eDocumentIssueSaftDocument.AT_CommunicationDocuments);
+                    Global.SetSafeDropdownValue(ref ddlSAFTDocumentsToInclude, (int)eDocumentTypeSAFTGroup.TransportDocument);
                 else
-                    Global.SetSafeDropdownValue(ref ddlSAFTDocumentsToInclude, (int)eDocumentIssueSaftDocument.None);
+                    Global.SetSafeDropdownValue(ref ddlSAFTDocumentsToInclude, (int)eDocumentTypeSAFTGroup.All);
 
                 Window.Resize(550 + width, 420 + height);
                 txtEntityFromCode.Focus();
@@ -825,6 +825,172 @@ namespace Web.MTransactions
         }
 
         #endregion Métodos Auxiliares
+
+        #region ConfirmForm
+
+        /// <summary>
+        /// Looks up the closed documents that match the criteria and keeps them in session for
+        /// the next window: the preview of the one document on an individual import, the
+        /// selection list on a group or period import. The issuing window reads the same session
+        /// entry when the import is confirmed.
+        /// </summary>
+        private void ConfirmForm()
+        {
+            if (!ValidateFields())
+                return;
+
+            eDocumentImportType importType = DocumentImportType();
+
+            ImportDocuments = new BFImportExport.cImportDocuments()
+            {
+                ShowDocument = TRShowDocument.Visible && cbShowDocument.Checked,
+                AffectStock = cbAffectStock.Checked,
+                KeepDetailsRelation = TRKeepDetailsRelation.Visible && cbKeepDetailsRelation.Checked,
+                ImportPromotions = (eDocumentImportingPromotionsProcedure)Convert.ToByte(ddlImportingPromotionsProcedure.SelectedValue),
+                ImportingTaxFees = (eDocumentImportingTaxFeesProcedure)Convert.ToByte(ddlImportingTaxFeesProcedure.SelectedValue),
+                DocumentImportType = importType
+            };
+
+            if (TRGlobalOrderEntities.Visible)
+            {
+                ImportDocuments.GlobalOrdersEntitySelectionOrder = new DropDownList[] { ddlGlobalOrderEntitySelectionOrder1, ddlGlobalOrderEntitySelectionOrder2, ddlGlobalOrderEntitySelectionOrder3, ddlGlobalOrderEntitySelectionOrder4 }
+                    .Where(ddl => ddl.SelectedIndex >= 0).Select(ddl => (eEntitySelectionOrder)Convert.ToByte(ddl.SelectedValue)).ToArray();
+            }
+
+            int currentDocumentHeaderID = DocumentHeader.ID;
+            IQueryable<DocumentHeader> query = CompanyDatabase.DocumentHeaders.Where(dh => dh.IsClosed && dh.ID != currentDocumentHeaderID);
+
+            if (importType == eDocumentImportType.Individual)
+            {
+                int documentTypeID = DocumentType.ID;
+                int documentSerialID = DocumentSerial.ID;
+                string documentNumber = txtDocumentNumber.Text;
+                long documentNumberPart;
+                bool isNumber = long.TryParse(documentNumber, out documentNumberPart);
+
+                query = query.Where(dh => dh.DocumentTypeID == documentTypeID && dh.DocumentSerialID == documentSerialID
+                    && (dh.DocumentNumber == documentNumber || (isNumber && dh.DocumentNumberPartNumber == documentNumberPart)));
+
+                if (EntityID > 0)
+                    query = query.Where(dh => dh.EntityID == EntityID);
+                if (TRDocumentYear.Visible && DocumentYear != null)
+                    query = query.Where(dh => dh.DocumentDate.Year == DocumentYear);
+            }
+            else
+            {
+                DateTime dateFrom = Convert.ToDateTime(txtDocumentDateFrom.Text).Date;
+                DateTime dateTo = Convert.ToDateTime(txtDocumentDateTo.Text).Date.AddDays(1);
+                query = query.Where(dh => dh.DocumentDate >= dateFrom && dh.DocumentDate < dateTo);
+
+                if (txtEntityFromCode.Text.Length > 0)
+                {
+                    int entityFromCode = Convert.ToInt32(txtEntityFromCode.Text);
+                    query = query.Where(dh => dh.Entity.Code >= entityFromCode);
+                }
+                if (txtEntityToCode.Text.Length > 0)
+                {
+                    int entityToCode = Convert.ToInt32(txtEntityToCode.Text);
+                    query = query.Where(dh => dh.Entity.Code <= entityToCode);
+                }
+
+                if (importType == eDocumentImportType.Group)
+                {
+                    int documentTypeID = DocumentType.ID;
+                    int documentSerialID = DocumentSerial.ID;
+                    query = query.Where(dh => dh.DocumentTypeID == documentTypeID && dh.DocumentSerialID == documentSerialID);
+
+                    if (DocumentType.EntityType != (byte)eEntityType.None)
+                    {
+                        long numberFrom = Convert.ToInt64(txtDocumentNumberFrom.Text);
+                        long numberTo = Convert.ToInt64(txtDocumentNumberTo.Text);
+                        query = query.Where(dh => dh.DocumentNumberPartNumber >= numberFrom && dh.DocumentNumberPartNumber <= numberTo);
+                    }
+                    else
+                    {
+                        string numberFrom = txtDocumentNumberFrom.Text.ToUpper();
+                        string numberTo = txtDocumentNumberTo.Text.ToUpper();
+                        query = query.Where(dh => dh.DocumentNumber.CompareTo(numberFrom) >= 0 && dh.DocumentNumber.CompareTo(numberTo) <= 0);
+                    }
+                }
+                else
+                {
+                    if (!string.IsNullOrEmpty(DocumentTypeFromCode))
+                        query = query.Where(dh => dh.DocumentType.Code.CompareTo(DocumentTypeFromCode) >= 0);
+                    if (!string.IsNullOrEmpty(DocumentTypeToCode))
+                        query = query.Where(dh => dh.DocumentType.Code.CompareTo(DocumentTypeToCode) <= 0);
+                }
+
+                if (cbExcludeDeleted.Checked)
+                    query = query.Where(dh => !dh.IsDeleted);
+                if (cbExcludeImported.Checked)
+                    query = query.Where(dh => !CompanyDatabase.DocumentRelations.Any(dr => dr.SourceDocumentHeaderID == dh.ID));
+            }
+
+            if (selectedWarehouse != null)
+                query = query.Where(dh => dh.SourceWarehouseID == selectedWarehouse.ID);
+            if (selectedTerminalConfiguration != null)
+                query = query.Where(dh => dh.TerminalConfigurationID == selectedTerminalConfiguration.ID);
+
+            // A SAF-T group other than All keeps only the documents whose type belongs to it.
+            eDocumentTypeSAFTGroup saftGroup = TRSAFTDocumentsToInclude.Visible ? (eDocumentTypeSAFTGroup)Convert.ToByte(ddlSAFTDocumentsToInclude.SelectedValue) : eDocumentTypeSAFTGroup.All;
+
+            int uniqueID = 0;
+            foreach (DocumentHeader documentHeader in query.OrderBy(dh => dh.DocumentDate).ThenBy(dh => dh.ID).ToList())
+            {
+                if (saftGroup != eDocumentTypeSAFTGroup.All)
+                {
+                    CertificationTools.cSAFTDocument saftDocument = string.IsNullOrEmpty(documentHeader.DocumentTypeSAFTCode) ? null : CertificationTools.GetSAFTDocumentFromCode(CurrentSession.CompanyCertificationCountry, documentHeader.DocumentTypeSAFTCode);
+                    eDocumentTypeSAFTGroup documentSAFTGroup = saftDocument == null ? eDocumentTypeSAFTGroup.None : saftDocument.Group;
+                    if (documentSAFTGroup != saftGroup)
+                        continue;
+                }
+
+                BFImportExport.cDocument importDocument = new BFImportExport.cDocument(uniqueID++)
+                {
+                    DocumentHeaderID = documentHeader.ID,
+                    DocumentSerialID = documentHeader.DocumentSerialID,
+                    DocumentHeader = documentHeader,
+                    DocumentTypeCode = documentHeader.DocumentType.Code,
+                    DocumentTypeDesignation = documentHeader.DocumentType.Designation,
+                    DocumentNumber = bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader),
+                    DocumentYear = documentHeader.DocumentDate.Year,
+                    EntityID = documentHeader.EntityID,
+                    EntityCode = documentHeader.Entity != null ? (int?)documentHeader.Entity.Code : null,
+                    EntityName = documentHeader.EntityName,
+                    DocumentCurrency = CompanyDatabase.Currencies.Where(c => c.ID == documentHeader.DocumentCurrencyID).Single(),
+                    DocumentDate = documentHeader.DocumentDate,
+                    Imported = CompanyDatabase.DocumentRelations.Any(dr => dr.SourceDocumentHeaderID == documentHeader.ID),
+                    DocumentTotal = documentHeader.Total,
+                    DocumentTypeSAFTCode = documentHeader.DocumentTypeSAFTCode
+                };
+                // A single document is already chosen by its number.
+                importDocument.cbImport.Checked = importType == eDocumentImportType.Individual;
+                ImportDocuments.Documents.Add(importDocument);
+            }
+
+            if (!ImportDocuments.Documents.Any())
+            {
+                wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString(importType == eDocumentImportType.Individual ? "DocumentIssueImportDocumentsIndividualNotFound" : "DocumentIssueImportDocumentsGroupNotFound"), false);
+                return;
+            }
+
+            Session[SESSION_NAME_DOCUMENT_IMPORT_DOCUMENTS] = ImportDocuments;
+
+            if (importType == eDocumentImportType.Individual)
+            {
+                Window.Open("DocumentIssueImportDocumentsPreview", "|DocumentIssueImportDocumentsPreview",
+                    string.Format("{0}DocumentIssueImportDocumentsPreview.aspx?id={1}&OnConfirmFunction=ImportDocuments&ParentWindowID={2}", CurrentSession.Path.HTTP.MTransactions, ImportDocuments.Documents.First().DocumentHeaderID, Window.ParentID),
+                    980, DocumentIssueImportDocumentsPreview.GetDocumentPreviewWindowHeight(CurrentSession.TerminalConfiguration.VisualInterface), cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
+            }
+            else
+            {
+                Window.Open("DocumentIssueImportDocumentsGroup", "|DocumentsIssueTransactionsImportDocuments",
+                    string.Format("{0}DocumentIssueImportDocumentsGroup.aspx?ImportType={1}&DocumentWindowID={2}", CurrentSession.Path.HTTP.MTransactions, (byte)importType, Window.ParentID),
+                    980, DocumentIssueImportDocumentsPreview.GetDocumentPreviewWindowHeight(CurrentSession.TerminalConfiguration.VisualInterface), cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
+            }
+        }
+
+        #endregion ConfirmForm
 
         private void wucButton_OnCommand(string command, string argument)
         {

@@ -391,6 +391,83 @@ namespace Web.MTransactions
         #region Methods
 
         /// <summary>
+        /// Lists the documents related to this one: those it settles or that settle it, and those
+        /// its lines came from or went to, once each; and, apart, the references of external
+        /// documents its lines came from. Both lists are kept in session while the same document
+        /// is shown.
+        /// </summary>
+        private void DrawTableOfRelatedDocuments()
+        {
+            List<cDocumentRelation> relatedDocuments;
+            List<string> externalReferences;
+            int documentHeaderID = DocumentHeader.ID;
+
+            if (!IsPostBack || Session[SESSION_NAME_DOCUMENT_INFO_RELATED_DOCUMENTS_AND_DETAILS] == null || Session[SESSION_NAME_DOCUMENT_INFO_RELATED_DOCUMENTS_FROM_EXTERNAL_DETAIL] == null)
+            {
+                relatedDocuments = CompanyDatabase.DocumentRelations.Where(dr => dr.SourceDocumentHeaderID == documentHeaderID || dr.TargetDocumentHeaderID == documentHeaderID)
+                    .Select(dr => new cDocumentRelation() { SourceDocumentHeaderID = dr.SourceDocumentHeaderID, TotalInSourceDocumentCurrency = dr.TotalInSourceDocumentCurrency, TargetDocumentHeaderID = dr.TargetDocumentHeaderID, TotalInTargetDocumentCurrency = dr.TotalInTargetDocumentCurrency }).ToList();
+
+                // Line relations: the lines of this document that came from other documents, and
+                // the lines of other documents that came from this one.
+                var lineRelations = (from ddr in CompanyDatabase.DocumentDetailRelations
+                                     join sourceDetail in CompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals sourceDetail.ID
+                                     join targetDetail in CompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals targetDetail.ID
+                                     where sourceDetail.DocumentHeaderID == documentHeaderID || targetDetail.DocumentHeaderID == documentHeaderID
+                                     select new { SourceDocumentHeaderID = sourceDetail.DocumentHeaderID, TargetDocumentHeaderID = targetDetail.DocumentHeaderID }).Distinct().ToList();
+
+                foreach (var lineRelation in lineRelations.Where(lr => lr.SourceDocumentHeaderID != lr.TargetDocumentHeaderID))
+                {
+                    if (!relatedDocuments.Any(rd => rd.SourceDocumentHeaderID == lineRelation.SourceDocumentHeaderID && rd.TargetDocumentHeaderID == lineRelation.TargetDocumentHeaderID))
+                    {
+                        relatedDocuments.Add(new cDocumentRelation() { SourceDocumentHeaderID = lineRelation.SourceDocumentHeaderID, TargetDocumentHeaderID = lineRelation.TargetDocumentHeaderID });
+                    }
+                }
+
+                externalReferences = CompanyDatabase.DocumentDetailRelations
+                    .Where(ddr => ddr.DocumentDetail.DocumentHeaderID == documentHeaderID && ddr.SourceDocumentReference != null && ddr.SourceDocumentReference != "")
+                    .Select(ddr => ddr.SourceDocumentReference).Distinct().ToList();
+
+                Session[SESSION_NAME_DOCUMENT_INFO_RELATED_DOCUMENTS_AND_DETAILS] = relatedDocuments;
+                Session[SESSION_NAME_DOCUMENT_INFO_RELATED_DOCUMENTS_FROM_EXTERNAL_DETAIL] = externalReferences;
+            }
+            else
+            {
+                relatedDocuments = (List<cDocumentRelation>)Session[SESSION_NAME_DOCUMENT_INFO_RELATED_DOCUMENTS_AND_DETAILS];
+                externalReferences = (List<string>)Session[SESSION_NAME_DOCUMENT_INFO_RELATED_DOCUMENTS_FROM_EXTERNAL_DETAIL];
+            }
+
+            bool even = true;
+            foreach (int relatedDocumentHeaderID in relatedDocuments.Select(rd => rd.SourceDocumentHeaderID == documentHeaderID ? rd.TargetDocumentHeaderID : rd.SourceDocumentHeaderID).Distinct())
+            {
+                DorneTia.DocumentHeader relatedDocument = CompanyDatabase.DocumentHeaders.Where(dh => dh.ID == relatedDocumentHeaderID).SingleOrDefault();
+                if (relatedDocument == null)
+                {
+                    continue;
+                }
+
+                Currency currency = CompanyDatabase.Currencies.Where(c => c.ID == relatedDocument.DocumentCurrencyID).Single();
+                HtmlTableRow row = HTMLTools.CreateNewRow(even);
+                even = !even;
+                HTMLTools.AddCell(row, "cDocumentIssueDocumentInfoRelatedDocumentsDocumentType", relatedDocument.DocumentType.Designation, "left");
+                HTMLTools.AddCell(row, "cDocumentIssueDocumentInfoRelatedDocumentsDocumentNumber", bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, relatedDocument), "right");
+                HTMLTools.AddCell(row, "cDocumentIssueDocumentInfoRelatedDocumentsDocumentDate", relatedDocument.DocumentDate.ToShortDateString(), "center");
+                HTMLTools.AddCell(row, "cDocumentIssueDocumentInfoRelatedDocumentsTotal", relatedDocument.Total.ToString(Global.GetValueStringFormat(currency.DocumentDecimals, true)), "right");
+                TABLERelatedInternalDocuments.Rows.Add(row);
+            }
+
+            even = true;
+            foreach (string externalReference in externalReferences)
+            {
+                HtmlTableRow row = HTMLTools.CreateNewRow(even);
+                even = !even;
+                HTMLTools.AddCell(row, "cDocumentIssueDocumentInfoRelatedDocumentsExternalReference", externalReference, "left");
+                TABLERelatedExternalDocuments.Rows.Add(row);
+            }
+            panelRelatedExternalDocuments.Visible = externalReferences.Any();
+            lblRelatedExternalDocuments.Visible = externalReferences.Any();
+        }
+
+        /// <summary>
         /// Writes content to the operations disk log for the current company number.
         /// </summary>
         private void mly(string content)

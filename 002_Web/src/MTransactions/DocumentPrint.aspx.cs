@@ -513,6 +513,76 @@ namespace Web.MTransactions
 
         #endregion
 
+        /// <summary>
+        /// Fills the fields from the form and lists the closed documents of the type and serial in
+        /// the date and number ranges, for the entity, warehouse and terminal when given, with one
+        /// text line per document for the confirmation. Invalid fields give an empty list.
+        /// </summary>
+        private void RefreshDocumentsToPrint()
+        {
+            listDocumentsToPrint = new List<cDocument>();
+            sbDocumentsToPrint = new StringBuilder();
+
+            if (!ValidateFields())
+            {
+                return;
+            }
+
+            int documentTypeID = DocumentType.ID;
+            int documentSerialID = DocumentSerial.ID;
+            DateTime fromDate = FromDate.Date;
+            DateTime toDate = ToDate.Date.AddDays(1);
+
+            IQueryable<DocumentHeader> query = CompanyDatabase.DocumentHeaders.Where(dh => dh.IsClosed && dh.DocumentTypeID == documentTypeID && dh.DocumentSerialID == documentSerialID && dh.DocumentDate >= fromDate && dh.DocumentDate < toDate);
+
+            // Supplier documents keep the supplier's text number; the others are compared by their
+            // numeric part.
+            if (DocumentType.EntityType == (int)eEntityType.Supplier)
+            {
+                query = query.Where(dh => dh.DocumentNumber.CompareTo(documentFromNumber) >= 0 && dh.DocumentNumber.CompareTo(documentToNumber) <= 0);
+            }
+            else
+            {
+                long numberFrom = Convert.ToInt64(txtDocumentFromNumber.Text);
+                long numberTo = Convert.ToInt64(txtDocumentToNumber.Text);
+                query = query.Where(dh => dh.DocumentNumberPartNumber >= numberFrom && dh.DocumentNumberPartNumber <= numberTo);
+            }
+
+            if (Entity != null)
+            {
+                int entityID = Entity.ID;
+                query = query.Where(dh => dh.EntityID == entityID);
+            }
+            if (selectedWarehouse != null)
+            {
+                int warehouseID = selectedWarehouse.ID;
+                query = query.Where(dh => dh.SourceWarehouseID == warehouseID);
+            }
+            if (selectedTerminalConfiguration != null)
+            {
+                int terminalConfigurationID = selectedTerminalConfiguration.ID;
+                query = query.Where(dh => dh.TerminalConfigurationID == terminalConfigurationID);
+            }
+
+            foreach (DocumentHeader documentHeader in query.OrderBy(dh => dh.DocumentDate).ThenBy(dh => dh.DocumentNumberPartNumber).ThenBy(dh => dh.ID))
+            {
+                cDocument document = new cDocument()
+                {
+                    DocumentHeader = documentHeader,
+                    DocumentTypeDesignation = DocumentType.Designation,
+                    DocumentNumber = bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader),
+                    DocumentNumberPartNumber = documentHeader.DocumentNumberPartNumber,
+                    DocumentDate = documentHeader.DocumentDate,
+                    EntityName = documentHeader.EntityName,
+                    SourceWarehouseID = documentHeader.SourceWarehouseID,
+                    TerminalConfigurationID = documentHeader.TerminalConfigurationID
+                };
+
+                listDocumentsToPrint.Add(document);
+                sbDocumentsToPrint.AppendLine(string.Format("{0} {1} {2:d} {3}", document.DocumentTypeDesignation, document.DocumentNumber, document.DocumentDate, document.EntityName));
+            }
+        }
+
         #region buttons
 
         void wucButton_OnCommand(string command, string argument)
@@ -679,19 +749,19 @@ namespace Web.MTransactions
 
                 string saveFilename = Global.GetSafeFilename(string.Format("{0:yyyyMMdd}_{1}_{2:yyyyMMdd}_{3:yyyyMMdd}_{4}_{5}.pdf", currentDateTime, txtDocumentType.Text.ToUpper(), FromDate, ToDate, CurrentSession.TerminalConfiguration.Code, DateTime.Now.Ticks));
                 string fileFullDiskPath = Web.PathTools.GetDynamicContentDiskPath(Web.PathTools.eContentType.Temporary, CurrentSession.Company.Number, saveFilename);
-                string fileFullHTTPPath = string.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)DownloadPage.eType.TemporaryFile, Server.UrlEncode(saveFilename));
+                string fileFullHTTPPath = string.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.Temporary, Server.UrlEncode(saveFilename));
 
                 PDFTools pdfTools = new Web.PDFTools();
                 // If the merge returns false, cleanScript stays empty and the progress box closes
                 // without opening a window.
                 if (pdfTools.MergeFiles(bfPrint.listFullDiskExportFilename, fileFullDiskPath))
                 {
-                    cleanScript = Web.WebUIBasePage.cWindow.CleanOpenWindowScript(reportMethods.GetOpenReportWindowScript((WebUIBasePage)this.Page, string.Format("ViewReport{0}", DateTime.Now.Ticks), Resource.GetFormatedString("DocumentPrintMergedDocuments", txtDocumentType.Text.ToUpper(), FromDate.ToShortDateString(), ToDate.ToShortDateString()), fileFullHTTPPath, false));
+                    cleanScript = cWindow.CleanOpenWindowScript(reportMethods.GetOpenReportWindowScript((WebUIBasePage)this.Page, string.Format("ViewReport{0}", DateTime.Now.Ticks), Resource.GetFormatedString("DocumentPrintMergedDocuments", txtDocumentType.Text.ToUpper(), FromDate.ToShortDateString(), ToDate.ToShortDateString()), fileFullHTTPPath, false));
                 }
             }
             else if (bfPrint.listFullDiskExportFilename.Count() == 1)
             {
-                cleanScript = Web.WebUIBasePage.cWindow.CleanOpenWindowScript(reportMethods.GetOpenReportWindowScript((WebUIBasePage)this.Page, string.Format("ViewReport{0}", DateTime.Now.Ticks), Resource.GetFormatedString("DocumentIssuePrintPreview", firstDocumentPrinted.DocumentTypeDesignation, firstDocumentPrinted.DocumentNumber, firstDocumentPrinted.DocumentDate), bfPrint.listFullHTTPExportFilename.First(), false));
+                cleanScript = cWindow.CleanOpenWindowScript(reportMethods.GetOpenReportWindowScript((WebUIBasePage)this.Page, string.Format("ViewReport{0}", DateTime.Now.Ticks), Resource.GetFormatedString("DocumentIssuePrintPreview", firstDocumentPrinted.DocumentTypeDesignation, firstDocumentPrinted.DocumentNumber, firstDocumentPrinted.DocumentDate), bfPrint.listFullHTTPExportFilename.First(), false));
             }
             else
             {

@@ -5,6 +5,7 @@ using DorneTia;
 using Web.WebUserControls;
 using System.ServiceModel.Channels;
 using Web.BusinessFunctions;
+using System.Linq;
 
 namespace Web.MTransactions
 {
@@ -43,6 +44,32 @@ namespace Web.MTransactions
 			if (!closing)
 			{
 				DrawRelatedDocuments();
+			}
+		}
+
+		/// <summary>
+		/// One row per document the document of the movement (the page operation ID) is related
+		/// to: its type and number, currency, total and the part of it the relation covers.
+		/// </summary>
+		private void DrawRelatedDocuments()
+		{
+			int documentHeaderID = PageOperationID ?? 0;
+			bool even = true;
+
+			foreach (DocumentRelation documentRelation in CompanyDatabase.DocumentRelations.Where(dr => dr.SourceDocumentHeaderID == documentHeaderID).OrderBy(dr => dr.ID))
+			{
+				DocumentHeader relatedDocument = CompanyDatabase.DocumentHeaders.Where(dh => dh.ID == documentRelation.TargetDocumentHeaderID).Single();
+				Currency currency = CompanyDatabase.Currencies.Where(c => c.ID == relatedDocument.DocumentCurrencyID).Single();
+
+				System.Web.UI.HtmlControls.HtmlTableRow row = HTMLTools.CreateNewRow(even);
+				even = !even;
+
+				HTMLTools.AddCell(row, "cEntityCurrentAccountRelatedDocumentsDocNumber", string.Format("{0} {1}", relatedDocument.DocumentType.Code, bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, relatedDocument)), "left");
+				HTMLTools.AddCell(row, "cEntityCurrentAccountRelatedDocumentsCurrency", currency.CurrencyCode, "center");
+				HTMLTools.AddCell(row, "cEntityCurrentAccountRelatedDocumentsTotal", relatedDocument.Total.ToString(Global.GetValueStringFormat(currency.DocumentDecimals, true)), "right");
+				HTMLTools.AddCell(row, "cEntityCurrentAccountRelatedDocumentsTotalReference", documentRelation.TotalInTargetDocumentCurrency.ToString(Global.GetValueStringFormat(currency.DocumentDecimals, true)), "right");
+
+				TABLERelatedDocuments.Rows.Add(row);
 			}
 		}
 

@@ -122,7 +122,8 @@ namespace Web.ReportTools
 		Date = 2,
 		Top = 3,
 		ArticleNDateArticle = 4,
-		ArticleNDateDeliveredNArticle = 5
+		ArticleNDateDeliveredNArticle = 5,
+		DeliveredDate = 6
 	}
 
 	public enum ePercentageAlterationType
@@ -157,5 +158,38 @@ namespace Web.ReportTools
 		Active = 0,
 		Inactive = 1,
 		Both = 2
+	}
+
+	/// <summary>
+	/// Value of ddlPricesToShow: the price the report shows for each article.
+	/// </summary>
+	public enum eArticlePriceDocumentToShow
+	{
+		SalePrice = 0,
+		CostPrice = 1,
+		SupplierBuyPrice = 2
+	}
+
+	/// <summary>
+	/// Value of ddlValorization: the price the inventory is valued at.
+	/// </summary>
+	public enum eArticleTotalIn
+	{
+		NetCostPrice = 0
+	}
+
+	/// <summary>
+	/// Value of ddlDocumentDueType.
+	/// </summary>
+	public enum eDocumentDueType
+	{
+	}
+
+	/// <summary>
+	/// Value of ddlStockType: Global is the stock of all warehouses together.
+	/// </summary>
+	public enum eStockType
+	{
+		Global = 0
 	}
 }

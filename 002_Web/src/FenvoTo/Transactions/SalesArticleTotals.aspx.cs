@@ -214,17 +214,17 @@ namespace Web.FenvoTo.Transactions
 				}
 
 				this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToScreen"), 
-					((byte)eSendReportTo.Screen).ToString()));
+					((byte)eReportSendTo.Screen).ToString()));
 
 				// In SaaS mode the printer target is not offered, so only Screen and File appear.
 				if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-					this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), ((byte)eSendReportTo.Printer).ToString()));
+					this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
 
-				this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), ((byte)eSendReportTo.File).ToString()));
+				this.ddlSendTo.Items.Add(new ListItem(this.Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
 
 				// Screen is the default target. The value is the byte value of the enum as text,
 				// matching how the items were added.
-				this.ddlSendTo.SelectedValue = ((byte)eSendReportTo.Screen).ToString();
+				this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
 				this.ddlArticlesOfTypeMenu.Items.Add(new ListItem(this.Resource.GetString("ArticlesOfTypeMenuShowMenu"), ((byte)eArticlesOfTypeMenu.Menu).ToString()));
 
@@ -276,8 +276,8 @@ namespace Web.FenvoTo.Transactions
 				}
 
 				// Order values are the byte values of eReportCustomerOrderByType as text.
-				this.ddlOrder.Items.Add(new ListItem(this.Resource.GetString("ReportOrderByCode"), ((byte)eReportCustomerOrderByType.Code).ToString()));
-				this.ddlOrder.Items.Add(new ListItem(this.Resource.GetString("ReportOrderByDesignation"), ((byte)eReportCustomerOrderByType.Designation).ToString()));
+				this.ddlOrder.Items.Add(new ListItem(this.Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+				this.ddlOrder.Items.Add(new ListItem(this.Resource.GetString("ReportOrderByDesignation"), ((byte)ReportTools.eOrderBy.Designation).ToString()));
 
 				// The progress image is looked up by id inside the UpdateProgress template. If it
 				// is absent, the image path is left unchanged.

@@ -439,11 +439,11 @@ namespace Web.MReports.Files
             {
                 get
                 {
-                    if (this.Type == (byte)eTaxMethod.FixedAmount)
+                    if (this.Type == (byte)eTaxFeeType.FixedAmount)
                     {
                         return this.FixedAmount.ToString(Global.GetValueStringFormat(this.valueDecimals)) + " " + this.localCurrencyCode;
                     }
-                    else if (this.Type == (byte)eTaxMethod.FixedAmountWithQuantity)
+                    else if (this.Type == (byte)eTaxFeeType.FixedAmountWithQuantity)
                     {
                         var taxFeeRateFixedAmount = this.FixedAmount.ToString(Global.GetValueStringFormat(4));
 

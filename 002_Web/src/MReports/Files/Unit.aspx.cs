@@ -77,8 +77,8 @@ namespace Web.MReports.Files
             {
                 BindReport();
                 //
-                wucButtonConfirm.InitButton("Confirm", "", Configuration.ePermissionLevel.Create, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", Configuration.ePermissionLevel.Create, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 //
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
@@ -293,7 +293,7 @@ namespace Web.MReports.Files
             //
             query = query.OrderBy(orderField);
             //
-            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)DefaultYesNo.Yes));
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
             //
             rpt.Document.Printer.PrinterName = "";
             // The query is materialised here, so it runs against the read-only snapshot before the

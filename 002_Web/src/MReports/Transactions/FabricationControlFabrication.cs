@@ -141,8 +141,8 @@ namespace Web.MReports.Transactions
                     ddlCustomReport.SelectedIndex = 0;
                 }
 
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)Web.ReportTools.eReportOrderBy.ByCode).ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)Web.ReportTools.eReportOrderBy.ByDesignation).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)ReportTools.eOrderBy.Designation).ToString()));
 
                 HtmlImage AjaxProgress = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");
                 if (AjaxProgress != null) AjaxProgress.Src = string.Format("{0}ajaxload2.gif", CurrentSession.Style.ImagesPath);

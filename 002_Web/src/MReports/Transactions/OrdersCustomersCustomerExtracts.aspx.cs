@@ -213,8 +213,8 @@ namespace Web.MReports.Transactions
                     this.ddlCustomReport.SelectedIndex = 0;
                 }
 
-                this.ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDate"), ((byte)eArticlesOrderBy.Date).ToString()));
-                this.ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDeliveredDate"), ((byte)eArticlesOrderBy.DeliveredDate).ToString()));
+                this.ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDate"), ((byte)ReportTools.eOrderBy.Date).ToString()));
+                this.ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDeliveredDate"), ((byte)ReportTools.eOrderBy.DeliveredDate).ToString()));
 
                 ddlOrderStatus.Items.Add(new ListItem(Resource.GetString("ReportOrderStatusAll"), "0"));
                 ddlOrderStatus.Items.Add(new ListItem(Resource.GetString("ReportOrderStatusToLiquidate"), "1"));

@@ -158,8 +158,8 @@ namespace Web.MReports.Transactions
                     this.ddlCustomReport.SelectedIndex = 0;
                 }
 
-                this.ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)eOrderReportUIControl.OrderByCode).ToString()));
-                this.ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByName"), ((byte)eOrderReportUIControl.OrderByName).ToString()));
+                this.ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+                this.ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByName"), ((byte)ReportTools.eOrderBy.Name).ToString()));
 
                 var updateProgressControl = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");
 

@@ -102,7 +102,7 @@ namespace Web.MReports.Transactions
 
                 bfReports.FillShippingTypesSelectOptions(ddlShippingTypes);
 
-                List<DorneTia.eEntityType> supplierEntityType = new List<DorneTia.eEntityType> { DorneTia.eEntityType.Supplier };
+                List<eEntityType> supplierEntityType = new List<eEntityType> { eEntityType.Supplier };
                 bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, CurrentSession.CompanyCertificationCountry, supplierEntityType, false, false);
 
                 bfReports.FillCurrencySelectOptions(ddlCurrencies);

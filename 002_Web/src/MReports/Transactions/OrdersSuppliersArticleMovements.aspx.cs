@@ -177,8 +177,8 @@ namespace Web.MReports.Transactions
                     ddlCustomReport.SelectedIndex = 0;
                 }
 
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)eDocumentArticlesCantByOrderType.ByCode).ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)eDocumentArticlesCantByOrderType.ByDesignation).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)ReportTools.eOrderBy.Designation).ToString()));
 
                 HtmlImage progressImage = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");
                 if (progressImage != null)

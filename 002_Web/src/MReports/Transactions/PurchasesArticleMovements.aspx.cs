@@ -307,8 +307,8 @@ namespace Web.MReports.Transactions
                 }
 
                 // order by
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), eReportOrderBy.Code.GetHashCode().ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), eReportOrderBy.Designation.GetHashCode().ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ReportTools.eOrderBy.Code.GetHashCode().ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ReportTools.eOrderBy.Designation.GetHashCode().ToString()));
 
                 HtmlImage ajaxProgress = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");
                 // The progress image may be absent from the template, so its source is set only

@@ -323,7 +323,7 @@ namespace Web.MReports.Transactions
 
             // Runs on every load, postbacks included, so the currency box stays in line with the
             // dropdown.
-            if (Convert.ToByte(ddlCurrencyToUse.SelectedValue) == (byte)eReportCurrencyToUse.Other)
+            if (Convert.ToByte(ddlCurrencyToUse.SelectedValue) == (byte)ReportTools.eCurrencyToUse.Other)
             {
                 txtCurrencyCode.Enabled = true;
                 wucCurrencyHelpListCode.Visible = true;
@@ -809,7 +809,7 @@ namespace Web.MReports.Transactions
             {
                 if (cbGroupedByFamily.Checked)
                 {
-                    if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ePurchasesArticleTotalsOrderBy.Code)
+                    if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code)
                     {
                         rpt.DataSource = listArticleMovements
                             .OrderBy(l => l.StockUnitCode)
@@ -832,7 +832,7 @@ namespace Web.MReports.Transactions
                 }
                 else
                 {
-                    if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ePurchasesArticleTotalsOrderBy.Code)
+                    if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code)
                     {
                         rpt.DataSource = listArticleMovements
                             .OrderBy(l => l.BaseUnitCode)
@@ -852,7 +852,7 @@ namespace Web.MReports.Transactions
             {
                 if (cbGroupedByFamily.Checked)
                 {
-                    if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ePurchasesArticleTotalsOrderBy.Code)
+                    if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code)
                     {
                         rpt.DataSource = listArticleMovements
                             .OrderBy(l => l.FamilyCode)
@@ -873,7 +873,7 @@ namespace Web.MReports.Transactions
                 }
                 else
                 {
-                    if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ePurchasesArticleTotalsOrderBy.Code)
+                    if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code)
                     {
                         rpt.DataSource = listArticleMovements
                             .OrderBy(l => l.ArticleCode)
@@ -931,7 +931,7 @@ namespace Web.MReports.Transactions
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByFamily") + " : " + (groupedByFamily ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByUnit") + " : " + (groupedByUnit ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportIncludeTaxes") + " : " + (includeTaxes ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
-            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ePurchasesArticleTotalsOrderBy.Code ? Resource.GetString("ReportOrderByCode") : Resource.GetString("ReportOrderByDesignation")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code ? Resource.GetString("ReportOrderByCode") : Resource.GetString("ReportOrderByDesignation")));
 
             if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition))
             {

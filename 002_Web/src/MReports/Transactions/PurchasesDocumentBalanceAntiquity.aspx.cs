@@ -1,3 +1,4 @@
+using Web.ReportTools;
 namespace Web.MReports.Transactions
 {
     using DorneTia;

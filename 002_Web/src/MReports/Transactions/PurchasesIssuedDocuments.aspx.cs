@@ -131,8 +131,8 @@ namespace Web.MReports.Transactions
                     ddlCustomReport.SelectedIndex = 0;
                 }
 
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)eReportOrderBy.Code).ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByName"), ((byte)eReportOrderBy.Name).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByName"), ((byte)ReportTools.eOrderBy.Name).ToString()));
 
                 //Initialize ajax actions
                 var ajaxImage = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");

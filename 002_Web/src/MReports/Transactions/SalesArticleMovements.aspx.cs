@@ -221,14 +221,14 @@ namespace Web.MReports.Transactions
                 TRShowTaxes.Visible = (CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.CapeVerde);
 
                 // enviar para
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eSendToType.Screen).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // The printer choice is left out in the SaaS working model, so only screen and
                 // file are offered there.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eSendToType.Printer).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eSendToType.File).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
                 // Screen is the default, and it is always in the list.
-                ddlSendTo.SelectedValue = ((byte)eSendToType.Screen).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 //Mostra artigos do stock/associados ou apenas o menu
                 ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowMenu"), ((Byte)eArticlesOfTypeMenu.Menu).ToString()));
@@ -269,8 +269,8 @@ namespace Web.MReports.Transactions
                 ddlShow.SelectedValue = ((byte)eListState.ExcludeDeleted).ToString();
 
                 // mostrar ordenação por código/designação
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)eArticlesOrder.Code).ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)eArticlesOrder.Designation).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)ReportTools.eOrderBy.Designation).ToString()));
 
                 // alterar imagem da ajax progress de acordo com o tema
                 HtmlImage progressImage = (System.Web.UI.HtmlControls.HtmlImage)UpdateProgress1.FindControl("AjaxProgress");

@@ -232,8 +232,8 @@ namespace Web.MReports.Transactions
                     ddlCustomReport.SelectedIndex = 0;
                 }
 
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)eReportOrderBy.Code).ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)eReportOrderBy.Designation).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)ReportTools.eOrderBy.Designation).ToString()));
 
                 HtmlImage AjaxProgress = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");
                 if (AjaxProgress != null)
@@ -407,7 +407,7 @@ namespace Web.MReports.Transactions
             //Report Query
             var queryDocument = from vrm in reportCompanyDatabase.ViewReportDocumentDetails
                                 where vrm.DocumentDate >= fromDate && vrm.DocumentDate < toDate &&
-                                vrm.TransactionType == (byte)eDocumentTransactionType.Normal && vrm.EntityType == (byte)eEntityType.Customer &&
+                                vrm.TransactionType == (byte)eTransactionType.Normal && vrm.EntityType == (byte)eEntityType.Customer &&
                                 vrm.IsDeleted == false && vrm.IsClosed == true
                                 select new
                                 {
@@ -728,7 +728,7 @@ namespace Web.MReports.Transactions
 
             if (groupedByUnit)
             {
-                if (Convert.ToByte(this.ddlOrder.SelectedValue) == (byte)eReportOrderBy.Code) //If ordering by Code
+                if (Convert.ToByte(this.ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code) //If ordering by Code
                 {
                     // Only rows whose profit (net sales minus accumulated cost) is at least the
                     // typed minimum are kept. For example, with a minimum of 10.00, TotalLiq 150
@@ -744,7 +744,7 @@ namespace Web.MReports.Transactions
             }
             else
             {
-                if (Convert.ToByte(this.ddlOrder.SelectedValue) == (byte)eReportOrderBy.Code) //If ordering by Code
+                if (Convert.ToByte(this.ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code) //If ordering by Code
                 {
                     rpt.DataSource = listArticleMovements.Where(l => l.TotalLiq - l.ArticlePrice >= Convert.ToDecimal(txtMinimumValue.Text)).OrderBy(l => l.ArticleCode).ToList();
                 }

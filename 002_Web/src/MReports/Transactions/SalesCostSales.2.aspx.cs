@@ -6,6 +6,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Web.ReportTools;
 
 #endregion
 
@@ -94,7 +95,7 @@ namespace Web.MReports.Transactions {
       var currencyLocal = bfCurrency.GetCurrencyInfo( generalConfiguration.LocalCurrencyID );
       DorneTia.Currency reportCurrency;
 
-      if ( currencyToUse == eCurrencyType.Local ) {
+      if ( currencyToUse == ReportTools.eCurrencyToUse.Local ) {
         reportCurrency = currencyLocal;
       } else {
         // If the code in the text box matches no currency, reportCurrency comes from
@@ -527,7 +528,7 @@ namespace Web.MReports.Transactions {
         var selectedCurrencyCodes = bfReports.GetDropdownListSelectionString( selResult2.Item1 );
         ReportMethod.AddDynamicQuery( Resource.GetString( "ReportCurrencies" ) + ": " + selectedCurrencyCodes );
 
-        ReportMethod.AddDynamicQuery( Resource.GetString( "ReportCurrency" ) + " : " + ( currencyToUse == eCurrencyType.Local ? Resource.GetString( "ReportCurrencyLocal" ) : currencyCode ) );
+        ReportMethod.AddDynamicQuery( Resource.GetString( "ReportCurrency" ) + " : " + ( currencyToUse == ReportTools.eCurrencyToUse.Local ? Resource.GetString( "ReportCurrencyLocal" ) : currencyCode ) );
       }
 
       ReportMethod.AddDynamicQuery( Resource.GetString( "ReportCalculationType" ) + " : " + ddlCalculationType.SelectedItem.Text );

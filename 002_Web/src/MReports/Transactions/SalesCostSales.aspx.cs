@@ -207,13 +207,13 @@ namespace Web.MReports.Transactions
                     TRCurrency.Visible = false;
                 }
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportOption.Normal).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // The printer destination is offered only outside the SaaS working model.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportOption.Printer).ToString()));
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportOption.File).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
                 // Screen is the default destination.
-                ddlSendTo.SelectedValue = ((byte)eReportOption.Normal).ToString();
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowMenu"), ((byte)eArticlesOfTypeMenu.ShowMenu).ToString()));
                 ddlArticlesOfTypeMenu.Items.Add(new ListItem(Resource.GetString("ArticlesOfTypeMenuShowComponents"), ((byte)eArticlesOfTypeMenu.ShowComponents).ToString()));

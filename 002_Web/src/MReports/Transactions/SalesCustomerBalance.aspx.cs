@@ -143,8 +143,8 @@ namespace Web.MReports.Transactions
 					Global.SetSafeDropdownValue(ref ddlYear, currentDateTime.Year - 1);
 				}
 
-				ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)(eReportOrderBy.Code)).ToString()));
-				ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportCustomerName"), ((byte)(eReportOrderBy.Name)).ToString()));
+				ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)(ReportTools.eOrderBy.Code)).ToString()));
+				ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportCustomerName"), ((byte)(ReportTools.eOrderBy.Name)).ToString()));
 
 				// Para determinar o destino a dar ao ficheiro
 				ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)(eReportSendTo.Screen)).ToString()));
@@ -516,11 +516,11 @@ namespace Web.MReports.Transactions
 			ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
 
 			// Sorts the aggregated rows, not the documents, by code or by name.
-			if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)eReportOrderBy.Code)
+			if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code)
 			{
 				rpt.DataSource = dicCustomerBalance.Values.OrderBy(c => c.EntityCode).ToList();
 			}
-			else if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)eReportOrderBy.Name)
+			else if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Name)
 			{
 				rpt.DataSource = dicCustomerBalance.Values.OrderBy(c => c.EntityName).ToList();
 			}
@@ -564,7 +564,7 @@ namespace Web.MReports.Transactions
 				// Shows "local" or the code of the chosen conversion currency.
 				ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
 			}
-			ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + (Convert.ToByte(ddlOrder.SelectedValue) == (byte)eReportOrderBy.Code ? Resource.GetString("ReportOrderByCode") : Resource.GetString("ReportOrderByName")));
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code ? Resource.GetString("ReportOrderByCode") : Resource.GetString("ReportOrderByName")));
 			if (IsReadOnlyDatabase(reportCompanyDatabase)) ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
 			ReportMethod.ApplyDynamicQuery(rpt);
 

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using DorneTia;
+using Web.ReportTools;
 
 namespace Web.MReports.Transactions
 {
@@ -81,7 +82,7 @@ namespace Web.MReports.Transactions
             DorneTia.Currency reportCurrency = null;
             // Local currency uses the company default currency. Otherwise the currency typed in
             // txtCurrencyCode is looked up by code.
-            if (currencyToUse == eCurrencyType.LocalCurrency)
+            if (currencyToUse == ReportTools.eCurrencyToUse.Local)
             {
                 reportCurrency = defCurrency;
             }
@@ -102,7 +103,7 @@ namespace Web.MReports.Transactions
             // removes repeated projected rows.
             var documentDetailsQueryable = (from vrdd in reportCompanyDatabase.ViewReportDocumentDetails
                               where vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate
-                              && vrdd.TransactionType == (int)eDocumentTransactionType.ArticleTransaction
+                              && vrdd.TransactionType == (int)eTransactionType.Normal
                               && vrdd.EntityType == (int)eEntityType.Customer
                               && vrdd.IsDeleted == false
                               && vrdd.IsClosed == true select new { vrdd, documentCurrency = bfCurrency.GetCurrencyInfo(vrdd.DocumentCurrencyID) }).Select(x => new
@@ -361,7 +362,7 @@ namespace Web.MReports.Transactions
             // An empty printer name is assigned before the report runs.
             rpt.Document.Printer.PrinterName = "";
             
-            if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)eResumeTableOrderBy.Code)
+            if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code)
             {
                 // The customer range is applied again to the accumulated movements, which then
                 // feed the report ordered by code or by name.
@@ -416,10 +417,10 @@ namespace Web.MReports.Transactions
             {
                 var selectedCurrencies = bfReports.GetDropdownListSelectionString(currencies.Item1);
                 ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + selectedCurrencies);
-                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == eCurrencyType.LocalCurrency ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == ReportTools.eCurrencyToUse.Local ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
             }
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportPricesToShow") + ": " + ddlPricesToShow.SelectedItem + " - " + Resource.GetString("ReportMinimumValue") + ": " + txtMinimumValue.Text);
-            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + (Convert.ToByte(ddlOrder.SelectedValue) == (byte)eResumeTableOrderBy.Code ? Resource.GetString("ReportOrderByCode") : Resource.GetString("ReportOrderByDesignation")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code ? Resource.GetString("ReportOrderByCode") : Resource.GetString("ReportOrderByDesignation")));
             if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition))
             {
                 ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesShowOnly") + " : " + (articlesShow == eArticlesShow.ArticlesMenu ? Resource.GetString("ReportArticles") : Resource.GetString("ReportArticlesComposition")));

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
-using static Web.ReportTools.PathTools;
+using static Web.PathTools;
 
 namespace Web.MReports.Transactions
 {
@@ -264,8 +264,8 @@ namespace Web.MReports.Transactions
                     ddlCustomReport.SelectedIndex = 0;
                 }
 
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)eReportOrderType.ByOrdinate).ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportCustomerName"), ((byte)eReportOrderType.ByName).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportCustomerName"), ((byte)ReportTools.eOrderBy.Name).ToString()));
 
                 // The progress image is found inside the UpdateProgress template, so it may be
                 // missing; the null check keeps the page from failing in that case.

@@ -68,14 +68,14 @@ namespace Web.MReports.Transactions {
                 TROnlySAFTDocuments.Visible = CertificationTools.HasSAFT(this.CurrentSession.CompanyCertificationCountry);
                 cbOnlySAFTDocuments.Checked = CertificationTools.HasSAFT(this.CurrentSession.CompanyCertificationCountry);
 
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eSendTo.ScreenPreview).ToString()));
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 // Printing is offered only outside SaaS, where the server can reach a report
                 // printer.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS) {
-                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eSendTo.Printer).ToString()));
+                    ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 }
-                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eSendTo.File).ToString()));
-                ddlSendTo.SelectedValue = ((byte)eSendTo.ScreenPreview).ToString();
+                ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
+                ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 txtTargetYear.Focus();
 
@@ -227,7 +227,7 @@ namespace Web.MReports.Transactions {
 
                 // Printer output opens no window, so script stays empty and the box simply closes
                 // at the end.
-                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eSendTo.Printer) {
+                if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer) {
                     printExportError = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
                 else {
@@ -254,7 +254,7 @@ namespace Web.MReports.Transactions {
                     LogTools.Add(Web.LogTools.eType.FatalError, printExportError.Message, Global.GetFormatedException(printExportError, this.PageRequest));
 
                     ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1,
-                        Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eSendTo.Printer ?
+                        Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ?
                         Resource.GetString("ReportErrorPrinting") :
                         Resource.GetString("ReportErrorRunning"), false, false);
 

@@ -202,8 +202,8 @@ namespace Web.MReports.Transactions
                     ddlCustomReport.SelectedIndex = 0;
                 }
 
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)eReportOrderBy.ByCode).ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)eReportOrderBy.ByDesignation).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((byte)ReportTools.eOrderBy.Designation).ToString()));
 
                 HtmlImage img = ((HtmlImage)UpdateProgress1.FindControl("AjaxProgress"));
                 if (img != null)

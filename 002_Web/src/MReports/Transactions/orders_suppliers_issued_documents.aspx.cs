@@ -115,8 +115,8 @@ namespace Web.MReports.Transactions
                 }
 
                 // Order By
-                this.ddlOrder.Items.Add(new ListItem(this.Resource.GetString("ReportOrderByCode"), ((byte)(eReportOrderBy.CODE)).ToString()));
-                this.ddlOrder.Items.Add(new ListItem(this.Resource.GetString("ReportOrderByName"), ((byte)(eReportOrderBy.NAME)).ToString()));
+                this.ddlOrder.Items.Add(new ListItem(this.Resource.GetString("ReportOrderByCode"), ((byte)(ReportTools.eOrderBy.Code)).ToString()));
+                this.ddlOrder.Items.Add(new ListItem(this.Resource.GetString("ReportOrderByName"), ((byte)(ReportTools.eOrderBy.Name)).ToString()));
 
                 // The progress image lives inside the UpdateProgress template, so it is looked up
                 // by ID and may be missing.
