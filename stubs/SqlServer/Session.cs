@@ -762,8 +762,7 @@ sealed class Session : IRewriteContext
 			if (!Execute(sql, new Scope())) throw new HandledError();
 			return;
 		}
-		string name = null;
-		while (k < toks.Count && (toks[k].IsName || toks[k].IsSym("."))) { if (toks[k].IsName) name = toks[k].Text; k++; }
+		string name = Procedure.ReadName(toks, ref k);
 		var args = new List<Argument>();
 		var sources = new List<Tok>();
 		foreach (var part in SplitArguments(toks, k, toks.Count))
@@ -852,6 +851,19 @@ sealed class Procedure
 	public static Procedure Find(Catalog catalog, string name) =>
 		catalog.Procedures.TryGetValue(name, out var text) ? parsed.GetOrAdd(text, Parse) : null;
 
+	/// <summary>A (possibly qualified) name such as [dbo].[proc]: the last part; stops at the first part that no dot follows.</summary>
+	public static string ReadName(List<Tok> toks, ref int k)
+	{
+		string name = null;
+		while (k < toks.Count && toks[k].IsName)
+		{
+			name = toks[k++].Text;
+			if (k < toks.Count && toks[k].IsSym(".")) k++;
+			else break;
+		}
+		return name;
+	}
+
 	static Procedure Parse(string text)
 	{
 		var toks = TSql.Lex(text);
@@ -859,7 +871,7 @@ sealed class Procedure
 		if (toks[k].Is("OR")) k += 2;
 		k++;
 		var p = new Procedure();
-		while (k < toks.Count && (toks[k].IsName || toks[k].IsSym("."))) { if (toks[k].IsName) p.Name = toks[k].Text; k++; }
+		p.Name = ReadName(toks, ref k);
 		int asAt = k;
 		int depth = 0;
 		for (; asAt < toks.Count; asAt++)

@@ -324,13 +324,13 @@ static class TSql
 		return i;
 	}
 
-	/// <summary>The PostgreSQL type for a T-SQL one; column says it is a table column (tinyint keeps its own domain).</summary>
+	/// <summary>The PostgreSQL type for a T-SQL one; column says it is a table column.</summary>
 	public static string PgType(string name, int? size, int? scale, bool column)
 	{
 		switch (name.ToLowerInvariant())
 		{
 			case "bit": return "boolean";
-			case "tinyint": return column ? "dbo.tinyint" : "smallint";
+			case "tinyint": return "dbo.tinyint";
 			case "smallint": return "smallint";
 			case "int": case "integer": return "integer";
 			case "bigint": return "bigint";

@@ -181,7 +181,7 @@ namespace Web.LanriVik
                 txtQuantity.ID = String.Format("txtQuantity{0}", listID);
                 txtQuantity.CssClass = "cFormNumericTextBox";
                 txtQuantity.Text = 1.ToString();
-                txtQuantity.Width = new Unit(65, UnitType.Pixel);
+                txtQuantity.Width = new Unit(65, System.Web.UI.WebControls.UnitType.Pixel);
                 txtQuantity.MaxLength = 4;
 
                 rvQuantityValidator = new RangeValidator();
@@ -388,6 +388,66 @@ namespace Web.LanriVik
                                  410,
                                  cWindow.DefaultProperties | cWindow.eWindowProperties.Draggable);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Fills listArticles with the active articles in the form's ranges, ordered by code, each
+        /// with what its labels print: families, sale and base units, bar code, sale taxes,
+        /// ingredients, allergenics and margins. All start selected with quantity 1.
+        /// </summary>
+        private void ProcessArticlesList()
+        {
+            BFArticle bfArticle = new BFArticle(CompanyDatabase, generalConfiguration);
+            listArticles = new List<cArticle>();
+
+            var articles = ArticlesUtilsFilter.Filter(CompanyDatabase.Articles.Where(a => a.IsActive), txtFromArticleCode.Text, txtToArticleCode.Text, txtFromFamilyCode.Text, txtToFamilyCode.Text,
+                    txtFromSubFamilyCode.Text, txtToSubFamilyCode.Text, txtFromSubSubFamilyCode.Text, txtToSubSubFamilyCode.Text, txtFromSubSubSubFamilyCode.Text, txtToSubSubSubFamilyCode.Text)
+                .OrderBy(a => a.ArticleCode).ToList();
+
+            foreach (DorneTia.Article article in articles)
+            {
+                DorneTia.Unit sellUnit = article.Unit3;
+                DorneTia.Unit baseUnit = sellUnit.BaseUnitID.HasValue ? sellUnit.Unit1 : sellUnit;
+
+                listArticles.Add(new cArticle(listArticles.Count)
+                {
+                    Order = 1,
+                    ArticleID = article.ID,
+                    ArticleCode = article.ArticleCode,
+                    ArticleDesignation = article.Designation,
+                    ArticleType = article.ArticleType,
+                    ShouldDoStockControl = article.ShouldDoStockControl,
+                    FamilyCode = article.Family.FamilyCode.ToString(),
+                    FamilyDesignation = article.Family.Designation,
+                    SubFamilyCode = article.SubFamilyID.HasValue ? article.SubFamily.Code.ToString() : "",
+                    SubFamilyDesignation = article.SubFamilyID.HasValue ? article.SubFamily.Designation : "",
+                    SubSubFamilyCode = article.SubSubFamilyID.HasValue ? article.SubSubFamily.Code.ToString() : "",
+                    SubSubFamilyDesignation = article.SubSubFamilyID.HasValue ? article.SubSubFamily.Designation : "",
+                    SubSubSubFamilyCode = article.SubSubSubFamilyID.HasValue ? article.SubSubSubFamily.Code.ToString() : "",
+                    SubSubSubFamilyDesignation = article.SubSubSubFamilyID.HasValue ? article.SubSubSubFamily.Designation : "",
+                    ShortDesignation = article.ShortDesignation,
+                    ExternalRemarks = article.ExternalRemarks ?? "",
+                    Ingredients = article.Ingredients ?? "",
+                    Allergenics = bfArticle.GetArticleAllergenicsDesignation(article.ID),
+                    EditionYear = article.EditionYear ?? "",
+                    SellUnitCode = sellUnit.UnitCode,
+                    SellUnitDesignation = sellUnit.Designation,
+                    BaseUnitCode = baseUnit.UnitCode,
+                    BaseUnitDesignation = baseUnit.Designation,
+                    UnitAbsoluteValue = sellUnit.AbsoluteValue,
+                    UnitType = (eUnitType)article.UnitType,
+                    ConversionFactor = sellUnit.ConversionFactor,
+                    ArticleBarCode = article.LabelsArticleBarCode ?? "",
+                    ArticleTaxFee = string.Join(" ", bfArticle.GetArticleTaxes(article.ID, eTaxAppliesTo.SalesOnly).Select(t => t.Designation)),
+                    PriceGroup = "A",
+                    ProfitMarginPercentage1 = article.ProfitMarginPercentage1,
+                    ProfitMarginPercentage2 = article.ProfitMarginPercentage2,
+                    ProfitMarginPercentage3 = article.ProfitMarginPercentage3,
+                    ProfitMarginPercentage4 = article.ProfitMarginPercentage4,
+                    ProfitMarginPercentage5 = article.ProfitMarginPercentage5,
+                    PrintBasePrice = article.LabelsArticlePrintBasePrice
+                });
             }
         }
 

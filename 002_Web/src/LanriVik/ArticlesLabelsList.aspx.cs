@@ -847,58 +847,58 @@ namespace Web.LanriVik
           SalesPrice5WithTaxesFeesWithCurrencyAndUnit = string.Format("{0} {1} {2}", localCurrencyCode, salesPrice5WithTaxesFeesWithUnit, articleInfo.SellUnitCode)
         };
 
-        if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPrice1))
+        if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPrice1))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPrice1WithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPrice1WithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPrice2))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPrice2))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPrice2WithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPrice2WithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPrice3))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPrice3))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPrice3WithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPrice3WithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPrice4))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPrice4))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPrice4WithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPrice4WithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPrice5))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPrice5))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPrice5WithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPrice5WithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
         #region SalesPrice6-9 & Extra & Hold
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPrice6))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPrice6))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPrice6WithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPrice6WithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPrice7))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPrice7))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPrice7WithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPrice7WithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPrice8))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPrice8))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPrice8WithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPrice8WithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPrice9))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPrice9))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPrice9WithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPrice9WithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPriceExtra))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPriceExtra))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPriceExtraWithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPriceExtraWithTaxesFeesWithCurrencyAndBaseUnit : "";
         }
-        else if (priceType == ExtensionsExtensionMethods.AsByte(eSalesPrice.SalesPriceHold))
+        else if (priceType == ExtensionsExtensionMethods.AsByte(eArticleLabelsPriceType.SalesPriceHold))
         {
           articleToPrint.LabelArticlePrice = articleToPrint.SalesPriceHoldWithTaxesFeesWithCurrency;
           articleToPrint.LabelArticlePriceInBaseUnit = printBasePrice ? articleToPrint.SalesPriceHoldWithTaxesFeesWithCurrencyAndBaseUnit : "";
@@ -1018,7 +1018,7 @@ namespace Web.LanriVik
         {
           if (!string.IsNullOrEmpty(CurrentSession.TerminalConfiguration.PrinterLabels))
           {
-            if (CurrentSession.TerminalConfiguration.PrinterLabelsConnectionType == (byte)ePrinterConnectionType.TCP_IP && rpt is InternalReports.cActiveReport)
+            if (CurrentSession.TerminalConfiguration.PrinterLabelsConnectionType == (byte)ePeripheralConnectionType.RemoteTCPIP && rpt is InternalReports.cActiveReport)
             {
               #region Send RAW String to Printer using Peripheral Tools
               cPeripheralTools peripheralTools = new cPeripheralTools(CompanyDatabase, CurrentSession.TerminalConfiguration,

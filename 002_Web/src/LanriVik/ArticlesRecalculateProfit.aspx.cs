@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -242,6 +244,43 @@ namespace Web.LanriVik
             // background job runs after this request ends and cannot rely on the current session
             // being available.
             Global.CallMethodInANewThread(UpdateArticlesProfitMarginThread);
+        }
+
+        /// <summary>
+        /// Runs on its own thread: recalculates the profit margins of the articles in the form's
+        /// ranges from their prices, the progress box following each article.
+        /// </summary>
+        private void UpdateArticlesProfitMarginThread()
+        {
+            try
+            {
+                BusinessFunctions.BFArticle bfArticle = new BusinessFunctions.BFArticle(CompanyDatabase, generalConfiguration);
+                List<int> articleIDs = ArticlesUtilsFilter.Filter(CompanyDatabase.Articles, txtFromArticleCode.Text, txtToArticleCode.Text, txtFromFamilyCode.Text, txtToFamilyCode.Text,
+                    txtFromSubFamilyCode.Text, txtToSubFamilyCode.Text, txtFromSubSubFamilyCode.Text, txtToSubSubFamilyCode.Text, txtFromSubSubSubFamilyCode.Text, txtToSubSubSubFamilyCode.Text)
+                    .Select(a => a.ID).ToList();
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, articleIDs.Count, 0, Resource.GetString("UtilsArticlesRecalculateProfitProgressBoxUpdating"), false, true);
+                int processedCount = 0;
+                foreach (int articleID in articleIDs)
+                {
+                    bfArticle.RecalculateProfit(articleID, userAccountID);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, ++processedCount);
+                }
+
+                if (processedCount > 0)
+                {
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, articleIDs.Count, processedCount, Resource.GetString("UtilsArticlesRecalculateProfitUpdated"), false, true);
+                }
+                else
+                {
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, articleIDs.Count, processedCount, Resource.GetString("UtilsArticlesRecalculateProfitNoArticlesFound"), false, false);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("UtilsArticlesRecalculateProfitErrorUpdating"), false, false);
+            }
         }
 
 

@@ -456,5 +456,85 @@ namespace Web.LanriVik
             // so a confirmed run is always logged before it starts.
             Global.CallMethodInANewThread(UpdateArticlesPriceThread);
         }
+
+        /// <summary>
+        /// Runs on its own thread: changes each sale price with a value of the price rows (of the
+        /// chosen currency, or of every currency) of the articles in the form's ranges by that
+        /// percentage or amount, added or subtracted, rounded with the currency's article
+        /// rounding. The price changed is the one with or without taxes as chosen; the other one
+        /// is then rebuilt from it and, when asked, the profit margins are recalculated.
+        /// </summary>
+        private void UpdateArticlesPriceThread()
+        {
+            try
+            {
+                string[] levels = { "1", "2", "3", "4", "5", "6", "7", "8", "9", "Extra", "Hold" };
+                TextBox[] valueTextBoxes = { txtPrice1UpdateValue, txtPrice2UpdateValue, txtPrice3UpdateValue, txtPrice4UpdateValue, txtPrice5UpdateValue, txtPrice6UpdateValue,
+                    txtPrice7UpdateValue, txtPrice8UpdateValue, txtPrice9UpdateValue, txtPriceExtraUpdateValue, txtPriceHoldUpdateValue };
+                DropDownList[] typeDropDownLists = { ddlPrice1UpdateType, ddlPrice2UpdateType, ddlPrice3UpdateType, ddlPrice4UpdateType, ddlPrice5UpdateType, ddlPrice6UpdateType,
+                    ddlPrice7UpdateType, ddlPrice8UpdateType, ddlPrice9UpdateType, ddlPriceExtraUpdateType, ddlPriceHoldUpdateType };
+
+                // Type 0 adds and 1 subtracts; a value that does not convert changes nothing.
+                decimal[] changes = new decimal[levels.Length];
+                for (int i = 0; i < levels.Length; i++)
+                {
+                    decimal value;
+                    ConvertToDecimal(valueTextBoxes[i].Text, out value);
+                    changes[i] = typeDropDownLists[i].SelectedValue == "1" ? -value : value;
+                }
+                bool isPercentage = ddlUpdateType.SelectedValue == "0";
+                bool withTaxes = ddlPrices.SelectedValue == "0";
+                int currencyID = Convert.ToInt32(ddlCurrency.SelectedValue);
+                bool recalculateProfit = cbRecalculateProfit.Checked;
+
+                BFArticle bfArticle = new BFArticle(CompanyDatabase, generalConfiguration);
+                BFCalculation bfCalculation = new BFCalculation(CompanyDatabase, generalConfiguration);
+                var articleIDs = ArticlesUtilsFilter.Filter(CompanyDatabase.Articles, txtFromArticleCode.Text, txtToArticleCode.Text, txtFromFamilyCode.Text, txtToFamilyCode.Text,
+                    txtFromSubFamilyCode.Text, txtToSubFamilyCode.Text, txtFromSubSubFamilyCode.Text, txtToSubSubFamilyCode.Text, txtFromSubSubSubFamilyCode.Text, txtToSubSubSubFamilyCode.Text)
+                    .Select(a => a.ID).ToList();
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, articleIDs.Count, 0, Resource.GetString("UtilsArticlesUpdatePricesAutomaticProgressBoxUpdating"), false, true);
+                int processedCount = 0;
+                foreach (int articleID in articleIDs)
+                {
+                    foreach (ArticlePrice articlePrice in CompanyDatabase.ArticlePrices.Where(ap => ap.ArticleID == articleID && (currencyID == -1 || ap.CurrencyID == currencyID)).ToList())
+                    {
+                        for (int i = 0; i < levels.Length; i++)
+                        {
+                            if (changes[i] != 0)
+                            {
+                                var property = typeof(ArticlePrice).GetProperty("SalesPrice" + levels[i] + (withTaxes ? "WithTaxesFees" : "WithoutTaxesFees"));
+                                decimal price = (decimal)property.GetValue(articlePrice, null);
+                                price = isPercentage ? price * (1 + changes[i] / 100) : price + changes[i];
+                                property.SetValue(articlePrice, bfCalculation.Round(Math.Max(price, 0), articlePrice.Currency.ArticleRounding), null);
+                            }
+                        }
+                    }
+                    CompanyDatabase.SubmitChanges();
+
+                    bfArticle.RecalculateSalePrices(currentWorkingDateTime, articleID, userAccountID, BFArticle.eArticlePriceChangeLocation.UtilAutomaticPriceChange,
+                        withTaxes ? BFArticle.eSalePriceCalculationSource.SalePriceWithTaxes : BFArticle.eSalePriceCalculationSource.SalePriceWithoutTaxes);
+                    if (recalculateProfit)
+                    {
+                        bfArticle.RecalculateProfit(articleID, userAccountID);
+                    }
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, ++processedCount);
+                }
+
+                if (processedCount > 0)
+                {
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, articleIDs.Count, processedCount, Resource.GetString("UtilsArticlesUpdatePricesAutomaticPricesUpdated"), false, true);
+                }
+                else
+                {
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, articleIDs.Count, processedCount, Resource.GetString("UtilsArticlesUpdatePricesAutomaticNoArticlesFound"), false, false);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("UtilsArticlesUpdatePricesAutomaticErrorUpdating"), false, false);
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using System.Web;
 using System.Web.UI;
@@ -312,6 +313,60 @@ namespace Web.LanriVik
             // The update runs on another thread and this handler returns at once. The page does
             // not wait for the price update to finish.
             Global.CallMethodInANewThread(new ThreadStart(UpdateArticlesProfitMarginThread));
+        }
+
+        /// <summary>
+        /// Runs on its own thread: gives the articles in the form's ranges the profit margin typed
+        /// for each ticked sale price and rebuilds their sale prices from cost and margin, the
+        /// progress box following each article.
+        /// </summary>
+        private void UpdateArticlesProfitMarginThread()
+        {
+            try
+            {
+                string[] levels = { "1", "2", "3", "4", "5", "6", "7", "8", "9", "Extra", "Hold" };
+                CheckBox[] checkBoxes = { cbProfitMarginPercentage1, cbProfitMarginPercentage2, cbProfitMarginPercentage3, cbProfitMarginPercentage4, cbProfitMarginPercentage5, cbProfitMarginPercentage6,
+                    cbProfitMarginPercentage7, cbProfitMarginPercentage8, cbProfitMarginPercentage9, cbProfitMarginPercentageExtra, cbProfitMarginPercentageHold };
+                TextBox[] textBoxes = { txtProfitMarginPercentage1, txtProfitMarginPercentage2, txtProfitMarginPercentage3, txtProfitMarginPercentage4, txtProfitMarginPercentage5, txtProfitMarginPercentage6,
+                    txtProfitMarginPercentage7, txtProfitMarginPercentage8, txtProfitMarginPercentage9, txtProfitMarginPercentageExtra, txtProfitMarginPercentageHold };
+
+                BFArticle bfArticle = new BFArticle(CompanyDatabase, generalConfiguration);
+                List<int> articleIDs = ArticlesUtilsFilter.Filter(CompanyDatabase.Articles, txtFromArticleCode.Text, txtToArticleCode.Text, txtFromFamilyCode.Text, txtToFamilyCode.Text,
+                    txtFromSubFamilyCode.Text, txtToSubFamilyCode.Text, txtFromSubSubFamilyCode.Text, txtToSubSubFamilyCode.Text, txtFromSubSubSubFamilyCode.Text, txtToSubSubSubFamilyCode.Text)
+                    .Select(a => a.ID).ToList();
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, articleIDs.Count, 0, Resource.GetString("UtilsArticlesUpdatePricesChangeProfitMarginProgressBoxUpdating"), false, true);
+                int processedCount = 0;
+                foreach (int articleID in articleIDs)
+                {
+                    DorneTia.Article article = CompanyDatabase.Articles.Single(a => a.ID == articleID);
+                    for (int i = 0; i < levels.Length; i++)
+                    {
+                        if (checkBoxes[i].Checked)
+                        {
+                            typeof(DorneTia.Article).GetProperty("ProfitMarginPercentage" + levels[i]).SetValue(article, (Single)ConvertToDecimal(textBoxes[i].Text), null);
+                        }
+                    }
+                    CompanyDatabase.SubmitChanges();
+
+                    bfArticle.RecalculateSalePrices(currentWorkingDateTime, articleID, userAccountID, BFArticle.eArticlePriceChangeLocation.UtilProfitMargin, BFArticle.eSalePriceCalculationSource.CostPrice);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, ++processedCount);
+                }
+
+                if (processedCount > 0)
+                {
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, articleIDs.Count, processedCount, Resource.GetString("UtilsArticlesUpdatePricesChangeProfitMarginUpdated"), false, true);
+                }
+                else
+                {
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, articleIDs.Count, processedCount, Resource.GetString("UtilsArticlesUpdatePricesChangeProfitMarginNoArticlesFound"), false, false);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("UtilsArticlesUpdatePricesChangeProfitMarginErrorUpdating"), false, false);
+            }
         }
 
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using System.Web;
 using System.Web.Security;
@@ -495,6 +496,33 @@ namespace Web.LanriVik
             // currency is selected, the checkbox is disabled but keeps its checked state, and that
             // state is still sent to the list page.
             cbRecalculateProfit.Enabled = Convert.ToInt32(ddlCurrency.SelectedValue) == generalConfiguration.LocalCurrencyID;
+        }
+
+        /// <summary>
+        /// Puts in the session the prices (with or without taxes, as chosen) in the chosen
+        /// currency of the articles in the form's ranges, ordered by code, for the list window to
+        /// edit. With no article in the ranges a warning is shown and false is returned.
+        /// </summary>
+        private bool GetArticles()
+        {
+            int currencyID = Convert.ToInt32(ddlCurrency.SelectedValue);
+            bool taxesIncluded = Convert.ToByte(ddlPrices.SelectedValue) == 0;
+            Currency currency = CompanyDatabase.Currencies.Single(c => c.ID == currencyID);
+
+            var articles = ArticlesUtilsFilter.Filter(CompanyDatabase.Articles, txtFromArticleCode.Text, txtToArticleCode.Text, txtFromFamilyCode.Text, txtToFamilyCode.Text,
+                    txtFromSubFamilyCode.Text, txtToSubFamilyCode.Text, txtFromSubSubFamilyCode.Text, txtToSubSubFamilyCode.Text, txtFromSubSubSubFamilyCode.Text, txtToSubSubSubFamilyCode.Text)
+                .OrderBy(a => a.ArticleCode)
+                .Select(a => new { Article = a, ArticlePrice = CompanyDatabase.ArticlePrices.FirstOrDefault(ap => ap.ArticleID == a.ID && ap.CurrencyID == currencyID && ap.GroupPrice == "A") })
+                .ToList();
+
+            if (!articles.Any())
+            {
+                wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("UtilsArticlesUpdatePricesManualNoArticlesFound"));
+                return false;
+            }
+
+            Session[SESSION_NAME_ARTICLES_PRICES_TO_UPDATE] = articles.Select(a => new cArticlePricesToUpdate(a.Article, a.ArticlePrice, taxesIncluded, currency.ArticleDecimals)).ToList();
+            return true;
         }
 
         private void wucButton_OnCommand(string command, string argument)

@@ -435,8 +435,8 @@ namespace Web.LanriVik
             long numberToSet;
 
             // Validar se é utilizado SAFT e ver se o documento a emitir pertence a uma série já utilizada.
-            if (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && selectedDocumentType.EntityType == DocumentTypeEntityType.SaleDocument &&
-                (selectedDocumentType.TransactionType == DocumentTypeTransationType.Billing || selectedDocumentType.TransactionType == DocumentTypeTransationType.WayBill))
+            if (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && selectedDocumentType.EntityType == (byte)eEntityType.Customer &&
+                (selectedDocumentType.TransactionType == (byte)eTransactionType.Standard || selectedDocumentType.TransactionType == (byte)eTransactionType.Transfer))
             {
                 DocumentHeader lastDocument = new Web.BusinessFunctions.BFDocument(CompanyDatabase, generalConfiguration).GetLastDocumentHeaderOnSerial(selectedDocumentSerial, CurrentSession.CompanyCertificationCountry, selectedDocumentType.ID, selectedYear, selectedWarehouse?.ID, selectedTerminalConfiguration?.ID);
 

@@ -592,7 +592,7 @@ namespace Web.LanriVik
             }
 
             MessageBox.Show(this, "UtilsDocumentsChangeDateFinished", "", Resource.GetString("UtilsDocumentsChangeDateFinished"), "",
-                MessageBox.eButtons.Ok, MessageBox.eIcon.Success, false, Window.GetCleanCloseScript());
+                MessageBox.eButtons.OK, MessageBox.eIcon.Information, false, Window.GetCleanCloseScript());
         }
 
         #endregion

@@ -113,7 +113,7 @@ namespace Web.LanriVik
             wucHLEntityCode.Update();
             wucHLDocumentType.Update();
 
-            Web.WebServiceCall.UpdateOnChange(this.ScriptManager1, this.txtEntityCode, this.lblEntityName, "GetEntityNameFromCode", rvEntity, false, wucHLEntityCode.CustomQuery);
+            WebServiceCall.UpdateOnChange(this.ScriptManager1, this.txtEntityCode, this.lblEntityName, "GetEntityNameFromCode", rvEntity, false, wucHLEntityCode.CustomQuery);
             RegisterTextboxHelp(txtEntityCode, wucHLEntityCode);
             RegisterTextboxHelp(txtDocumentTypeCode, wucHLDocumentType);
 

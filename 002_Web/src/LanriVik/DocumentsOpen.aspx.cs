@@ -365,7 +365,7 @@ namespace Web.LanriVik
                 bool isDocumentStockControl = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.StockControlExistencesAndInventory);
                 string message;
                 eDocumentReopenResult reopenResult = bfDocument.ReopenDocument(isDocumentStockControl, CurrentSession.CompanyCertificationCountry, _DocumentHeader.ID, out message);
-                if (reopenResult == eDocumentReopenResult.OK)
+                if (reopenResult == eDocumentReopenResult.Success)
                 {
                     // Sucesso
                     MessageBox.Show(this, "UtilsDocumentsOpenFinished", "", Resource.GetString("UtilsDocumentsOpenFinished"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Information, false, Window.GetCleanCloseScript());
@@ -378,7 +378,7 @@ namespace Web.LanriVik
                     // Only the Exception outcome is logged; other failures only show their
                     // resource message to the user.
                     if (reopenResult == eDocumentReopenResult.Exception)
-                        LogTools.Add(LogTools.eType.Warning, bfDocument.LastException.Message, Summary: Global.GetFormatedException(bfDocument.LastException, Request));
+                        LogTools.Add(LogTools.eType.Warning, bfDocument.LastException.Message, Body: Global.GetFormatedException(bfDocument.LastException, Request));
                 }
             }
             else

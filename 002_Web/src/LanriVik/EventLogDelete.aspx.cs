@@ -52,9 +52,9 @@ namespace Web.LanriVik
                     DateTime dtTo = string.IsNullOrEmpty(txtEventLogToOSDate.Text) ? DateTime.MaxValue : Convert.ToDateTime(txtEventLogToOSDate.Text);
 
                     if (tmpLogType < 0)
-                        this.LogTools.AddToDisk(this.Page, LogTools.eType.Warning, Resource.GetFormatedString("EventLogRemovingAll", dtFrom, dtTo));
+                        this.LogTools.AddToDisk(this, LogTools.eType.Warning, Resource.GetFormatedString("EventLogRemovingAll", dtFrom, dtTo));
                     else
-                        this.LogTools.AddToDisk(this.Page, LogTools.eType.Warning, Resource.GetFormatedString("EventLogRemovingSpecificType", tmpLogType, ((LogTools.eType)tmpLogType).ToString(), dtFrom, dtTo));
+                        this.LogTools.AddToDisk(this, LogTools.eType.Warning, Resource.GetFormatedString("EventLogRemovingSpecificType", tmpLogType, ((LogTools.eType)tmpLogType).ToString(), dtFrom, dtTo));
 
                     CompanyDatabase.EventLogs.DeleteAllOnSubmit(
                         from eventLog in CompanyDatabase.EventLogs

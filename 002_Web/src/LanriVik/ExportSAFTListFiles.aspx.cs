@@ -71,12 +71,12 @@ namespace Web.LanriVik
 
             // For monthly exports the disk check uses the start month's file name, and if that
             // file is missing no links are shown at all.
-            if (SAFTExportLog.ExportPeriod == (byte)BusinessFunctions.eExportSAFTPeriod.Monthly)
+            if (SAFTExportLog.ExportPeriod == (byte)eSAFTExportPeriod.Monthly)
                 fileDownloadNameOnDisk = String.Format(SAFTExportLog.Filename, SAFTExportLog.StartDate.Month);
 
             if (File.Exists(PathTools.GetDynamicContentDiskPath(PathTools.eContentType.ExportsSAFT, CurrentSession.Company.Number, new string[] { String.Format("{0:0000}", SAFTExportLog.StartDate.Year) }, fileDownloadNameOnDisk, true)))
             {
-                if (SAFTExportLog.ExportPeriod != (byte)BusinessFunctions.eExportSAFTPeriod.Monthly)
+                if (SAFTExportLog.ExportPeriod != (byte)eSAFTExportPeriod.Monthly)
                     sb.AppendFormat("<img src='{1}download.png' border='0' /><a href='{0}' target='_blank'>{2}</a><br />", string.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, ((byte)PathTools.eContentType.ExportsSAFT), SAFTExportLog.ID), CurrentSession.Style.ImagesPath, fileDownloadNameOnDisk);
                 else
                     for (int i = SAFTExportLog.StartDate.Month; i <= SAFTExportLog.EndDate.Month; i++)

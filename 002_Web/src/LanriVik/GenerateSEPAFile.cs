@@ -320,6 +320,59 @@ namespace Web.LanriVik
             wucFileList1.UpdateFileList(false);
             return true;
         }
+        /// <summary>
+        /// The supplier receipts paid by bank transfer (a payment whose type has the SAF-T code
+        /// TB), newest first, kept in the session between requests. With none, the list holds a
+        /// single null, which the other members read as "no receipts".
+        /// </summary>
+        private void LoadReceipts()
+        {
+            if (Session[SESSION_NAME_SUPPLIER_RECEIPTS] != null)
+            {
+                listReceipts = (List<cReceipt>)Session[SESSION_NAME_SUPPLIER_RECEIPTS];
+                return;
+            }
+
+            var receipts = (from dh in CompanyDatabase.DocumentHeaders
+                            where dh.IsReceipt && !dh.IsDeleted && !dh.IsCanceled && dh.EntityType == (byte)eEntityType.Supplier && dh.EntityID != null
+                               && CompanyDatabase.DocumentHeaderPayments.Any(p => p.DocumentHeaderID == dh.ID && p.PaymentType.SAFTCode == "TB")
+                            orderby dh.DocumentDate descending
+                            select new
+                            {
+                                dh.ID, dh.EntityID, EntityCode = dh.Entity.Code, dh.EntityName, EntityType = dh.Entity.EntityType, dh.EntityAddress, dh.EntityZipCode, dh.EntityLocation, dh.EntityCountryID,
+                                dh.DocumentTypeID, DocumentTypeCode = dh.DocumentType.Code, DocumentTypeDesignation = dh.DocumentType.Designation, dh.DocumentNumber,
+                                dh.DocumentCurrencyID, DocumentCurrencyCode = dh.Currency.CurrencyCode, dh.DocumentDate, dh.Total
+                            }).ToList();
+
+            listReceipts = receipts.Select(r => new cReceipt(r.ID, false)
+            {
+                EntityID = r.EntityID,
+                EntityCode = r.EntityCode,
+                EntityName = r.EntityName,
+                EntityType = r.EntityType,
+                EntityAddress = r.EntityAddress,
+                EntityZipCode = r.EntityZipCode,
+                EntityLocation = r.EntityLocation,
+                EntityCountryID = r.EntityCountryID,
+                DocumentHeaderID = r.ID,
+                DocumentTypeID = r.DocumentTypeID,
+                DocumentTypeCode = r.DocumentTypeCode,
+                DocumentTypeDesignation = r.DocumentTypeDesignation,
+                DocumentNumber = r.DocumentNumber,
+                DocumentCurrencyID = r.DocumentCurrencyID,
+                DocumentCurrencyCode = r.DocumentCurrencyCode,
+                DocumentDate = r.DocumentDate,
+                DocumentTotal = r.Total
+            }).ToList();
+
+            if (!listReceipts.Any())
+            {
+                listReceipts.Add(null);
+            }
+
+            Session[SESSION_NAME_SUPPLIER_RECEIPTS] = listReceipts;
+        }
+
         private List<cReceipt> ConvertReceiptListCurrenciesToLocalCurrency()
         {
             // Uses the first general configuration row as the source of the local currency.

@@ -171,22 +171,22 @@ namespace Web.LanriVik
             {
                 if (ENUMtransactionType == eTransactionType.Order)
                 {
-                    qryCustomContent = CompanyDatabase.CustomContents.Where(cc => cc.UsedIn == (byte)eCustomContentUsedIn.CustomerOrder);
+                    qryCustomContent = CompanyDatabase.CustomContents.Where(cc => cc.UsedIn == (byte)eCustomContentUsedIn.CustomerOrders);
                 }
                 else
                 {
-                    qryCustomContent = CompanyDatabase.CustomContents.Where(cc => cc.UsedIn == (byte)eCustomContentUsedIn.Document);
+                    qryCustomContent = CompanyDatabase.CustomContents.Where(cc => cc.UsedIn == (byte)eCustomContentUsedIn.CustomerDocuments);
                 }
             }
             else
             {
                 if (ENUMtransactionType == eTransactionType.Order)
                 {
-                    qryCustomContent = CompanyDatabase.CustomContents.Where(cc => cc.UsedIn == (byte)eCustomContentUsedIn.SupplierOrder);
+                    qryCustomContent = CompanyDatabase.CustomContents.Where(cc => cc.UsedIn == (byte)eCustomContentUsedIn.SupplierOrders);
                 }
                 else
                 {
-                    qryCustomContent = CompanyDatabase.CustomContents.Where(cc => cc.UsedIn == (byte)eCustomContentUsedIn.Entity);
+                    qryCustomContent = CompanyDatabase.CustomContents.Where(cc => cc.UsedIn == (byte)eCustomContentUsedIn.SupplierDocuments);
                 }
             }
 
@@ -530,6 +530,188 @@ namespace Web.LanriVik
             return lstSearchResult;
         }
 
+
+        /// <summary>
+        /// Searches the given text in the line designations and remarks and in the document
+        /// remarks, one result per matching line.
+        /// </summary>
+        private List<cSearchResult> SearchText(DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType, string searchContent)
+        {
+            List<cSearchResult> lstSearchResult = new List<cSearchResult>();
+
+            ProgressBox.SetInfo(this, ProgressBox.eStates.Running, 0, 1, Resource.GetString("UtilsSearchingText"), false, false);
+            this.AddSearchResults(ref lstSearchResult, CompanyDatabase.DocumentDetails.Where(dd => dd.Designation.Contains(searchContent) || dd.Remarks.Contains(searchContent) || dd.DocumentHeader.Remarks.Contains(searchContent)),
+                                  dtFromDate, transactionType, entityType);
+            ProgressBox.SetInfo(this, ProgressBox.eStates.Running, 1, 1, Resource.GetString("UtilsSearchingText"), false, false);
+
+            return lstSearchResult;
+        }
+
+        /// <summary>
+        /// The documents whose value of the custom content field matches: text containing it, the
+        /// same decimal, the same day or the same yes/no, one result per document with the value.
+        /// </summary>
+        private List<cSearchResult> SearchCustomContent(DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType, int customContentID, eCustomContentValueType valueType,
+                                                        string textValue, decimal decimalValue, DateTime dateValue, bool boolValue)
+        {
+            ProgressBox.SetInfo(this, ProgressBox.eStates.Running, 0, 1, Resource.GetString("UtilsSearchingCustomContent"), false, false);
+
+            var values = CompanyDatabase.DocumentHeaderCustomContents.Where(dhcc => dhcc.CustomContentID == customContentID);
+            switch (valueType)
+            {
+                case eCustomContentValueType.Text:
+                    values = values.Where(dhcc => dhcc.ValueText.Contains(textValue));
+                    break;
+                case eCustomContentValueType.Decimal:
+                    values = values.Where(dhcc => dhcc.ValueDecimal == decimalValue);
+                    break;
+                case eCustomContentValueType.Date:
+                    DateTime nextDay = dateValue.Date.AddDays(1);
+                    values = values.Where(dhcc => dhcc.ValueDate >= dateValue.Date && dhcc.ValueDate < nextDay);
+                    break;
+                case eCustomContentValueType.Boolean:
+                    values = values.Where(dhcc => dhcc.ValueBit == boolValue);
+                    break;
+            }
+
+            var rows = (from dhcc in values
+                        join dh in this.GetSearchDocuments(dtFromDate, transactionType, entityType) on dhcc.DocumentHeaderID equals dh.ID
+                        orderby dh.DocumentDate
+                        select new { dh.ID, dh.DocumentType.Code, dh.DocumentType.Designation, dh.DocumentNumber, dh.DocumentDate, EntityCode = (int?)dh.Entity.Code, dh.EntityName,
+                                     dhcc.ValueText, dhcc.ValueDecimal, dhcc.ValueDate, dhcc.ValueBit }).ToList();
+
+            ProgressBox.SetInfo(this, ProgressBox.eStates.Running, 1, 1, Resource.GetString("UtilsSearchingCustomContent"), false, false);
+
+            return rows.Select((row, index) => new cSearchResult
+            {
+                ID = index + 1,
+                DocumentHeaderID = row.ID,
+                DocumentInformation = string.Format("{0} {1}", row.Code, row.DocumentNumber),
+                DocumentTypeCode = row.Code,
+                DocumentTypeDesignation = row.Designation,
+                DocumentNumber = row.DocumentNumber,
+                DocumentDate = row.DocumentDate,
+                EntityCode = row.EntityCode,
+                EntityName = row.EntityName,
+                ValueText = row.ValueText,
+                ValueDecimal = row.ValueDecimal,
+                ValueDate = row.ValueDate,
+                ValueBit = row.ValueBit
+            }).ToList();
+        }
+
+        /// <summary>
+        /// Lines whose serial number, controlled in stock (the article's registered serial), is the one searched.
+        /// </summary>
+        private void SearchDirectSerialNumberOnDocumentDetails(BFDocument BFDocument, ref List<cSearchResult> lstSearchResult, DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType, string searchContent)
+        {
+            this.AddSearchResults(ref lstSearchResult, CompanyDatabase.DocumentDetails.Where(dd => CompanyDatabase.DocumentDetailSerialNumbers.Any(ddsn => ddsn.DocumentDetailID == dd.ID
+                                      && CompanyDatabase.ArticleSerialNumbers.Any(asn => asn.ID == ddsn.ArticleSerialNumberID && asn.SerialNumber.ToUpper() == searchContent))),
+                                  dtFromDate, transactionType, entityType);
+        }
+
+        /// <summary>
+        /// Lines with a component whose stock-controlled serial number is the one searched.
+        /// </summary>
+        private void SearchDirectSerialNumberOnDocumentDetailsComponents(BFDocument BFDocument, ref List<cSearchResult> lstSearchResult, DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType, string searchContent)
+        {
+            this.AddSearchResults(ref lstSearchResult, CompanyDatabase.DocumentDetails.Where(dd => CompanyDatabase.DocumentDetailCompositions.Any(ddc => ddc.DocumentDetailID == dd.ID
+                                      && CompanyDatabase.DocumentDetailCompositionSerialNumbers.Any(ddcsn => ddcsn.DocumentDetailCompositionID == ddc.ID
+                                          && CompanyDatabase.ArticleSerialNumbers.Any(asn => asn.ID == ddcsn.ArticleSerialNumberID && asn.SerialNumber.ToUpper() == searchContent)))),
+                                  dtFromDate, transactionType, entityType);
+        }
+
+        /// <summary>
+        /// Lines whose serial number, only registered on the line (no stock serial), is the one
+        /// searched.
+        /// </summary>
+        private void SearchRegistrationSerialNumberOnDocumentDetails(BFDocument BFDocument, ref List<cSearchResult> lstSearchResult, DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType, string searchContent)
+        {
+            this.AddSearchResults(ref lstSearchResult, CompanyDatabase.DocumentDetails.Where(dd => CompanyDatabase.DocumentDetailSerialNumbers.Any(ddsn => ddsn.DocumentDetailID == dd.ID
+                                      && ddsn.ArticleSerialNumberID == null && ddsn.SerialNumber.ToUpper() == searchContent)),
+                                  dtFromDate, transactionType, entityType);
+        }
+
+        /// <summary>
+        /// Lines with a component whose registered-only serial number is the one searched.
+        /// </summary>
+        private void SearchRegistrationSerialNumberOnDocumentDetailsComponents(BFDocument BFDocument, ref List<cSearchResult> lstSearchResult, DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType, string searchContent)
+        {
+            this.AddSearchResults(ref lstSearchResult, CompanyDatabase.DocumentDetails.Where(dd => CompanyDatabase.DocumentDetailCompositions.Any(ddc => ddc.DocumentDetailID == dd.ID
+                                      && CompanyDatabase.DocumentDetailCompositionSerialNumbers.Any(ddcsn => ddcsn.DocumentDetailCompositionID == ddc.ID
+                                          && ddcsn.ArticleSerialNumberID == null && ddcsn.SerialNumber.ToUpper() == searchContent))),
+                                  dtFromDate, transactionType, entityType);
+        }
+
+        /// <summary>
+        /// Lines of the batch searched.
+        /// </summary>
+        private void SearchBatchOnDocumentDetails(BFDocument BFDocument, ref List<cSearchResult> lstSearchResult, DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType, string searchContent)
+        {
+            this.AddSearchResults(ref lstSearchResult, CompanyDatabase.DocumentDetails.Where(dd => CompanyDatabase.DocumentDetailBatches.Any(ddb => ddb.DocumentDetailID == dd.ID
+                                      && CompanyDatabase.ArticleBatches.Any(ab => ab.ID == ddb.ArticleBatchID && ab.Designation.ToUpper() == searchContent))),
+                                  dtFromDate, transactionType, entityType);
+        }
+
+        /// <summary>
+        /// Lines with a component of the batch searched.
+        /// </summary>
+        private void SearchBatchOnDocumentDetailsComponents(BFDocument BFDocument, ref List<cSearchResult> lstSearchResult, DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType, string searchContent)
+        {
+            this.AddSearchResults(ref lstSearchResult, CompanyDatabase.DocumentDetails.Where(dd => CompanyDatabase.DocumentDetailCompositions.Any(ddc => ddc.DocumentDetailID == dd.ID
+                                      && CompanyDatabase.DocumentDetailCompositionBatches.Any(ddcb => ddcb.DocumentDetailCompositionID == ddc.ID
+                                          && CompanyDatabase.ArticleBatches.Any(ab => ab.ID == ddcb.ArticleBatchID && ab.Designation.ToUpper() == searchContent)))),
+                                  dtFromDate, transactionType, entityType);
+        }
+
+        /// <summary>
+        /// The documents dated from dtFromDate of the transaction type and entity type chosen; 99
+        /// and All take every type.
+        /// </summary>
+        private IQueryable<DocumentHeader> GetSearchDocuments(DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType)
+        {
+            IQueryable<DocumentHeader> documents = CompanyDatabase.DocumentHeaders.Where(dh => dh.DocumentDate >= dtFromDate);
+            if ((byte)transactionType != 99)
+            {
+                documents = documents.Where(dh => dh.TransactionType == (byte)transactionType);
+            }
+            if (entityType != eEntityType.All)
+            {
+                documents = documents.Where(dh => dh.EntityType == (byte)entityType);
+            }
+            return documents;
+        }
+
+        /// <summary>
+        /// Adds one result per line found in the documents searched, in date order; the IDs go on
+        /// numbering the whole list.
+        /// </summary>
+        private void AddSearchResults(ref List<cSearchResult> lstSearchResult, IQueryable<DocumentDetail> documentDetails, DateTime dtFromDate, eTransactionType transactionType, eEntityType entityType)
+        {
+            var rows = (from dd in documentDetails
+                        join dh in this.GetSearchDocuments(dtFromDate, transactionType, entityType) on dd.DocumentHeaderID equals dh.ID
+                        orderby dh.DocumentDate, dd.SortOrder
+                        select new { dh.ID, dh.DocumentType.Code, dh.DocumentType.Designation, dh.DocumentNumber, dh.DocumentDate, dd.TypedArticleCode, ArticleDesignation = dd.Designation,
+                                     EntityCode = (int?)dh.Entity.Code, dh.EntityName }).ToList();
+
+            foreach (var row in rows)
+            {
+                lstSearchResult.Add(new cSearchResult
+                {
+                    ID = lstSearchResult.Count + 1,
+                    DocumentHeaderID = row.ID,
+                    DocumentInformation = string.Format("{0} {1}", row.Code, row.DocumentNumber),
+                    DocumentTypeCode = row.Code,
+                    DocumentTypeDesignation = row.Designation,
+                    DocumentNumber = row.DocumentNumber,
+                    DocumentDate = row.DocumentDate,
+                    ArticleCode = row.TypedArticleCode,
+                    ArticleDesignation = row.ArticleDesignation,
+                    EntityCode = row.EntityCode,
+                    EntityName = row.EntityName
+                });
+            }
+        }
         
         #endregion
     }

@@ -17,12 +17,12 @@ namespace Web.LanriVik
         /// Starts as an empty list so the grid binds to no rows when the session holds no search
         /// results.
         /// </summary>
-        public List<cSearchResult> listSearchResult = new List<cSearchResult>();
+        public List<Search.cSearchResult> listSearchResult = new List<Search.cSearchResult>();
 
         /// <summary>
         /// Resultados da pesquisa
         /// </summary>
-        public List<cSearchResult> SearchResultsListValues
+        public List<Search.cSearchResult> SearchResultsListValues
         {
             // Reloads from session on every read, so each bind sees the results currently stored
             // there rather than a copy taken at init.
@@ -50,8 +50,8 @@ namespace Web.LanriVik
 
         private void LoadSearchResults()
         {
-            if (Session[cSearchBase.SESSION_NAME_SEARCH_RESULT] != null)
-                listSearchResult = (List<cSearchResult>)Session[cSearchBase.SESSION_NAME_SEARCH_RESULT];
+            if (Session[Search.SESSION_NAME_SEARCH_RESULT] != null)
+                listSearchResult = (List<Search.cSearchResult>)Session[Search.SESSION_NAME_SEARCH_RESULT];
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -63,7 +63,7 @@ namespace Web.LanriVik
                 // Serial searches get a shorter column set with no article columns, and the date
                 // column is sortable only here. Any other or missing search type falls into the
                 // article layout, because a missing value converts to zero.
-                if (Convert.ToByte(Request.QueryString["searchtype"]) == (byte)cProductSearch.eProductSearchTypes.Serials)
+                if (Convert.ToByte(Request.QueryString["searchtype"]) == (byte)eSearchType.SerialNumber)
                 {
                     // The hidden ID column carries the key that the Select command later receives
                     // as ItemID.
@@ -99,7 +99,7 @@ namespace Web.LanriVik
 
                 // Throws if the session title entry is missing, for example after the session
                 // expires.
-                Window.SetTitle(Session[cSearchBase.SESSION_NAME_SEARCH_RESULT_TITLE].ToString());
+                Window.SetTitle(Session[Search.SESSION_NAME_SEARCH_RESULT_TITLE].ToString());
             }
         }
 
@@ -114,7 +114,7 @@ namespace Web.LanriVik
                 case wucFileList.eCommandType.Select:
                     // Single throws when no result or more than one result has this ID, which also
                     // happens if the session list changed since the grid was drawn.
-                    cSearchResult sr = SearchResultsListValues.Where(r => r.ID == Convert.ToInt32(ItemID)).Single();
+                    Search.cSearchResult sr = SearchResultsListValues.Where(r => r.ID == Convert.ToInt32(ItemID)).Single();
                     DocumentIssue.OpenDocumentWindow(this, sr.DocumentHeaderID, eDocumentIssueType.NotDefined, false, false);
                     break;
 

@@ -141,6 +141,19 @@ namespace Web.LanriVik
         #region funcoes principais
 
         /// <summary>
+        /// The documents dated from StartDate to the end of EndDate, in date order. Whether each
+        /// one needs communicating is decided per document while sending.
+        /// </summary>
+        private List<DorneTia.DocumentHeader> GetDocuments(DateTime StartDate, DateTime EndDate)
+        {
+            DateTime fromDate = StartDate.Date;
+            DateTime toDate = EndDate.Date.AddDays(1);
+
+            return CompanyDatabase.DocumentHeaders.Where(dh => dh.DocumentDate >= fromDate && dh.DocumentDate < toDate)
+                                                  .OrderBy(dh => dh.DocumentDate).ThenBy(dh => dh.ID).ToList();
+        }
+
+        /// <summary>
         /// Função que envia os documentos para a AT no respetivo periodo.
         /// </summary>
         private void SendDocumentsThread()
@@ -187,7 +200,7 @@ namespace Web.LanriVik
                     // Documents that need no communication are skipped but were already counted in
                     // iTotal. So iSend equals iTotal only when every document required
                     // communication and succeeded.
-                    if (bfImportExport.TACommunicationDocumentRequiresCommunication(document, true) != eTACommunicationStatus.None)
+                    if (bfImportExport.TACommunicationDocumentRequiresCommunication(document, true).HasValue)
                     {
                         BFImportExport.cTACommunicationResult result = bfImportExport.TACommunicateDocument(eTACommunicationType.ImediatAndQueue, CurrentSession.Company,
                             document, this.Resource, writeToDailyFile);
@@ -217,7 +230,7 @@ namespace Web.LanriVik
                                     Body = this.Resource.GetString("TributaryAuthorityDocumentCommunicationError") +
                                         "<br /><br />" +
                                         result.ErrorMessageExtended,
-                                    LogType = (byte)eLogsDB.TributaryAuthorityCommunication,
+                                    LogType = (byte)LogTools.eType.WebserviceCallError,
                                     UserAccountID = CurrentSession.UserAccount.ID
                                 });
 

@@ -115,10 +115,10 @@ namespace Web.LanriVik
             string DestinationFilePath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.Temporary, CurrentSession.Company.Number, DestinationFileName);
             //
             bool applicationDateChangeIsManual =
-                generalConfiguration.EndOfDayType == MDefinitions.CommonDefinitions.eEndOfDayType.Manual
-                || (generalConfiguration.EndOfDayType == MDefinitions.CommonDefinitions.eEndOfDayType.ManualByZone
+                generalConfiguration.EndOfDayType == (byte)eGeneralConfigurationEndOfDayType.ManualGeneral
+                || (generalConfiguration.EndOfDayType == (byte)eGeneralConfigurationEndOfDayType.DefinedByTerminal
                     && (int)CurrentSession.TerminalConfiguration.EndOfDayType == 1)
-                || (generalConfiguration.EndOfDayType == MDefinitions.CommonDefinitions.eEndOfDayType.ZoneLink
+                || (generalConfiguration.EndOfDayType == (byte)eGeneralConfigurationEndOfDayType.DefinedByServiceZone
                     && CurrentSession.TerminalConfiguration.ServiceZone.EndOfDayType == 1);
 
             //

@@ -609,7 +609,7 @@ namespace Web.MAnalyticMaps
                 BusinessFunctions.BFPMS BFPMS = new BusinessFunctions.BFPMS(db);
                 BusinessFunctions.BFPMS.eErrorNumber pmsResult = BFPMS.GetGuestsInPeriod(pmsinterface.ID, Convert.ToDateTime(txtFromDate.Text), Convert.ToDateTime(txtToDate.Text), out lGIP);
 
-                if (pmsResult != BusinessFunctions.BFPMS.eErrorNumber.NoError)
+                if (pmsResult != BusinessFunctions.BFPMS.eErrorNumber.OperationSuccessfully)
                 {
                     if (BFPMS.LastException != null)
                     {

@@ -152,8 +152,8 @@ namespace Web.MAnalyticMaps
                 SetDatesDropdownListsDefaults();
 
                 //Botones
-                wucUpdateChart.InitButton("Filter", "", wucButton.eImages.Filter, wucButton.eState.Enable);
-                wucButtonClose.InitButton("Close", "", wucButton.eImages.None, wucButton.eState.Enable);
+                wucUpdateChart.InitButton("Filter", "", wucButton.eType.Search, wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
                 wucButtonClose.Linkbutton.Focus();
 

@@ -126,7 +126,7 @@ namespace Web.MFiles
                 }
 
                 ddlAccountType.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceAccountTypeFinancial"), ((byte)eAccountingInterfaceAccountType.Financial).ToString()));
-                ddlAccountType.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceAccountTypeAnalitic"), ((byte)eAccountingInterfaceAccountType.Analytic).ToString()));
+                ddlAccountType.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceAccountTypeAnalitic"), ((byte)eAccountingInterfaceAccountType.Analitic).ToString()));
                 ddlAccountType.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceAccountTypeCostCenter"), ((byte)eAccountingInterfaceAccountType.CostCenter).ToString()));
                 ddlAccountType.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceAccountTypeFunctionalPlan"), ((byte)eAccountingInterfaceAccountType.FunctionalPlan).ToString()));
                 ddlAccountType.Items.Add(new ListItem(Resource.GetString("AccountingInterfaceAccountTypeFlux"), ((byte)eAccountingInterfaceAccountType.Flux).ToString()));

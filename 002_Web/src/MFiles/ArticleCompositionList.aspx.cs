@@ -66,7 +66,7 @@ namespace Web.MFiles
             lblValidator.CssClass = "cValidators";
             lblValidator.Text = "*";
             lblValidator.Visible = false;
-            Status = eObjectStatus.None;
+            Status = eObjectStatus.Unchanged;
          }
 
          public bool Deleted
@@ -232,10 +232,10 @@ namespace Web.MFiles
                   {
                      cArticleComponent tmp = component.First();
                      tmp.editingDocumentDetailComponent.SortOrder++;
-                     if (tmp.Status == eObjectStatus.None)
+                     if (tmp.Status == eObjectStatus.Unchanged)
                         tmp.Status = eObjectStatus.Updated;
                      artcomponent.editingDocumentDetailComponent.SortOrder--;
-                     if (artcomponent.Status == eObjectStatus.None)
+                     if (artcomponent.Status == eObjectStatus.Unchanged)
                         artcomponent.Status = eObjectStatus.Updated;
                   }
                }
@@ -255,10 +255,10 @@ namespace Web.MFiles
                   {
                      cArticleComponent tmp = component.First();
                      tmp.editingDocumentDetailComponent.SortOrder--;
-                     if (tmp.Status == eObjectStatus.None)
+                     if (tmp.Status == eObjectStatus.Unchanged)
                         tmp.Status = eObjectStatus.Updated;
                      artcomponent.editingDocumentDetailComponent.SortOrder++;
-                     if (artcomponent.Status == eObjectStatus.None)
+                     if (artcomponent.Status == eObjectStatus.Unchanged)
                         artcomponent.Status = eObjectStatus.Updated;
                   }
                }
@@ -434,6 +434,85 @@ namespace Web.MFiles
          this.txtHowToPrepare.Text = TemporaryArticleComponents.HowToPrepare;
          this.txtHowToServe.Text = TemporaryArticleComponents.HowToServe;
          SetFocus(ddlArticleProductionType);
+      }
+
+      /// <summary>
+      /// Loads the composition kept in session by the article edit page (SESSION_NAME_ARTICLECOMPOSITION).
+      /// The first time it is read from the stored components, images and production settings of
+      /// the article (the source article for a clone) and kept in session. The working copy this
+      /// window edits (SESSION_NAME_ARTICLE_TEMPORARY_COMPOSITION) starts as a copy of it.
+      /// </summary>
+      private void LoadArticleComponents()
+      {
+         if (Session[SESSION_NAME_ARTICLECOMPOSITION] != null)
+         {
+            ArticleComponents = (cArticleComponents)Session[SESSION_NAME_ARTICLECOMPOSITION];
+         }
+         else
+         {
+            ArticleComponents = new cArticleComponents();
+            ArticleComponents.ArticleCompositionPriceType = (ePriceTypeOnComposition)generalConfiguration.CompositionPriceCostCalculationType;
+
+            if (PageOperationID.HasValue)
+            {
+               Article article = CompanyDatabase.Articles.SingleOrDefault(a => a.ID == PageOperationID.Value);
+               if (article != null)
+               {
+                  ArticleComponents.ArticleProductionType = (eArticleProductionType)article.ProductionType;
+                  ArticleComponents.MinimumDoses = article.MinimumDoses;
+                  ArticleComponents.CompositionDoses = article.CompositionDoses.GetValueOrDefault();
+                  ArticleComponents.CompositionDosesUnitID = article.CompositionDosesUnitID;
+                  ArticleComponents.ConfectionTimeInSeconds = article.ConfectionTimeInSeconds;
+                  ArticleComponents.HowToPrepare = article.HowToPrepare;
+                  ArticleComponents.HowToServe = article.HowToServe;
+               }
+
+               foreach (ArticleComposition articleComposition in CompanyDatabase.ArticleCompositions.Where(ac => ac.ArticleID == PageOperationID.Value).OrderBy(ac => ac.SortOrder).ToList())
+               {
+                  cArticleComponent articleComponent = new cArticleComponent(articleComposition.ID);
+                  articleComponent.OriginalID = articleComposition.ID;
+                  articleComponent.Article = articleComposition.Article1;
+                  articleComponent.editingDocumentDetailComponent.SortOrder = articleComposition.SortOrder;
+                  articleComponent.editingDocumentDetailComponent.Quantity = articleComposition.Quantity;
+                  articleComponent.editingDocumentDetailComponent.QuantityX = articleComposition.QuantityX;
+                  articleComponent.editingDocumentDetailComponent.QuantityY = articleComposition.QuantityY;
+                  articleComponent.editingDocumentDetailComponent.QuantityZ = articleComposition.QuantityZ;
+                  articleComponent.editingDocumentDetailComponent.Print = articleComposition.Print;
+                  if (articleComposition.Unit != null)
+                  {
+                     articleComponent.Unit = articleComposition.Unit;
+                     articleComponent.UnitCode = articleComposition.Unit.UnitCode;
+                     articleComponent.UnitDesignation = articleComposition.Unit.Designation;
+                     articleComponent.editingDocumentDetailComponent.UnitID = articleComposition.Unit.ID;
+                     articleComponent.editingDocumentDetailComponent.UnitAbsoluteValue = articleComposition.Unit.AbsoluteValue;
+                  }
+                  if (articleComposition.Warehouse != null)
+                  {
+                     articleComponent.WarehouseID = articleComposition.Warehouse.ID;
+                     articleComponent.WarehouseCode = articleComposition.Warehouse.WarehouseCode;
+                  }
+                  ArticleComponents.Add(articleComposition.ID, articleComponent);
+               }
+
+               foreach (ArticleCompositionImage image in CompanyDatabase.ArticleCompositionImages.Where(aci => aci.ArticleID == PageOperationID.Value).OrderBy(aci => aci.SortOrder).ToList())
+               {
+                  ArticleComponents.Images.Add(new cArticleCompositionImage(image, PageOperation == ePageOperation.Clone, false));
+               }
+            }
+
+            Session[SESSION_NAME_ARTICLECOMPOSITION] = ArticleComponents;
+         }
+
+         if (Session[SESSION_NAME_ARTICLE_TEMPORARY_COMPOSITION] != null)
+         {
+            TemporaryArticleComponents = (cArticleComponents)Session[SESSION_NAME_ARTICLE_TEMPORARY_COMPOSITION];
+         }
+         else
+         {
+            TemporaryArticleComponents = new cArticleComponents();
+            CopyComposition(ArticleComponents, TemporaryArticleComponents);
+            Session[SESSION_NAME_ARTICLE_TEMPORARY_COMPOSITION] = TemporaryArticleComponents;
+         }
       }
 
       private void CopyComposition(cArticleComponents Source, cArticleComponents Destination)
@@ -917,7 +996,7 @@ namespace Web.MFiles
                // asked. Answering No or Cancel afterwards does not undo this.
                CopyComposition(TemporaryArticleComponents, ArticleComponents);
 
-               if (generalConfiguration.CompositionUpdateProductPricesType != (byte)eCompositionUpdateProductPricesType.DontChangePrices)
+               if (generalConfiguration.CompositionUpdateProductPricesType != (byte)eCompositionUpdateProductPricesType.None)
                {
                   // Switches to the configured cost-calculation price type before redrawing, so
                   // txtArticleCompositionTotal holds the total the confirmation message quotes and
@@ -944,7 +1023,7 @@ namespace Web.MFiles
                      string tmpAuxString = "ArticleCompositionEditChangeCostPricesConfirmationMessage";
                      // The message text differs by setting, but the amounts shown are the same:
                      // current net and gross cost against the computed total.
-                     if (generalConfiguration.CompositionUpdateProductPricesType == ((byte)eCompositionUpdateProductPricesType.ChangeCostAndSalePrices))
+                     if (generalConfiguration.CompositionUpdateProductPricesType == ((byte)eCompositionUpdateProductPricesType.CostAndSalePrices))
                      {
                         tmpAuxString = "ArticleCompositionEditChangeCostAndSalePricesConfirmationMessage";
                      }

@@ -138,7 +138,7 @@ namespace Web.MFiles {
                                 return;
                             }
                         }
-                        if (Convert.ToByte(ddlShouldDoStockControl.SelectedValue) == (byte)Web.BusinessFunctions.BFArticle.eStockControl.ControlBySerialNumber && Convert.ToByte(ddlTypeOfSerialNumber.SelectedValue) == (byte)eTypeOfControlOfSerialNumber.None)
+                        if (Convert.ToByte(ddlShouldDoStockControl.SelectedValue) == (byte)eShouldDoStockControl.YesBySerialNumber && Convert.ToByte(ddlTypeOfSerialNumber.SelectedValue) == (byte)eTypeOfControlOfSerialNumber.None)
                         {
                             wucMessagePanel1.ShowMessage(Web.WebUserControls.wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleControlsStockBySerialNumberButSerialNumberTypeNotDefined"), false);
                             MultiView1.ActiveViewIndex = 5;
@@ -292,7 +292,7 @@ namespace Web.MFiles {
                             // itself. Any other value uses the visible text of the chosen barcode.
                             article.LabelsArticleBarCode = ddlLabelsArticleBarCode.SelectedValue == "0" ? txtCode.Text : ddlLabelsArticleBarCode.SelectedItem.Text;
 
-                            if (article.ArticleType == (byte)eArticleType.Production)
+                            if (article.ArticleType == (byte)eArticleType.Composition)
                             {
                                 // Composition header fields come from the composition editor when
                                 // it was opened. Otherwise a clone copies them from the source
@@ -725,7 +725,7 @@ namespace Web.MFiles {
                                     else
                                     {
                                         if (articleInformativeTax.IsSelected)
-                                            CompanyDatabase.ArticleSaleTaxFees.InsertOnSubmit(new DorneTia.ArticleSaleTaxFee() { ArticleID = article.ID, TaxFeeRateID = articleInformativeTax.ID, TaxUse = (byte)Web.BusinessFunctions.BFTaxes.eTaxUse.InformativeOnly });
+                                            CompanyDatabase.ArticleSaleTaxFees.InsertOnSubmit(new DorneTia.ArticleSaleTaxFee() { ArticleID = article.ID, TaxFeeRateID = articleInformativeTax.ID, TaxUse = (byte)eTaxUse.InformativeOnly });
                                     }
                                 }
                                 CompanyDatabase.SubmitChanges();
@@ -735,7 +735,7 @@ namespace Web.MFiles {
                             {
                                 // When the informative tax editor was not opened, a clone copies
                                 // the source's InformativeOnly sale taxes.
-                                foreach (DorneTia.ArticleSaleTaxFee articleSaleTaxFee in CompanyDatabase.ArticleSaleTaxFees.Where(astf => astf.ArticleID == PageOperationID && astf.TaxUse == (byte)Web.BusinessFunctions.BFTaxes.eTaxUse.InformativeOnly))
+                                foreach (DorneTia.ArticleSaleTaxFee articleSaleTaxFee in CompanyDatabase.ArticleSaleTaxFees.Where(astf => astf.ArticleID == PageOperationID && astf.TaxUse == (byte)eTaxUse.InformativeOnly))
                                     CompanyDatabase.ArticleSaleTaxFees.InsertOnSubmit(new DorneTia.ArticleSaleTaxFee() { ArticleID = article.ID, TaxFeeRateID = articleSaleTaxFee.TaxFeeRateID, TaxUse = articleSaleTaxFee.TaxUse });
                                 CompanyDatabase.SubmitChanges();
                             }
@@ -877,7 +877,7 @@ namespace Web.MFiles {
                                 if (Session[ArticlePricesGroupList.SESSION_NAME_ARTICLEMATRIXGROUPPRICES] != null)
                                 {
                                     foreach (ArticlePricesGroupList.cArticleMatrix articlematrix in ((ArticlePricesGroupList.cArticleMatrixes)Session[ArticlePricesGroupList.SESSION_NAME_ARTICLEMATRIXGROUPPRICES]).List.Values)
-                                        if (articlematrix.Status != eObjectStatus.Nothing)
+                                        if (articlematrix.Status != eObjectStatus.Unchanged)
                                         {
                                             // Updated variants only change their price group. New
                                             // variants are inserted only when their group is not
@@ -906,7 +906,7 @@ namespace Web.MFiles {
                                 {
                                     foreach (ArticleMatrixEdit.cDimension dimension in ((ArticleMatrixEdit.cDimensions)Session[ArticleMatrixEdit.SESSION_NAME_ARTICLEDIMENSIONS]).List.Values)
                                     {
-                                        if (dimension.FinalStatus != eObjectStatus.Nothing)
+                                        if (dimension.FinalStatus != eObjectStatus.Unchanged)
                                         {
                                             if (dimension.FinalStatus == eObjectStatus.Inserted)
                                                 CompanyDatabase.ArticleDimensions.InsertOnSubmit(new DorneTia.ArticleDimension() { ArticleID = article.ID, DimensionID = dimension.ID, ExibitionOrder = dimension.FinalExibitionOrder });
@@ -1009,7 +1009,7 @@ namespace Web.MFiles {
 
                             CompanyDatabase.SubmitChanges();
 
-                            if (article.ArticleType == (byte)eArticleType.Production)
+                            if (article.ArticleType == (byte)eArticleType.Composition)
                             {
                                 if (Session[ArticleCompositionList.SESSION_NAME_ARTICLECOMPOSITION] != null)
                                 {
@@ -1407,7 +1407,7 @@ namespace Web.MFiles {
 
                             //---
                             if (PageOperation == ePageOperation.Edit)
-                                if ((generalConfiguration.CompositionPriceCostCalculationType == Web.BusinessFunctions.BFArticle.ePriceCostCalculationType.ComponentsWithVariablePrices || generalConfiguration.CompositionPriceCostCalculationType == Web.BusinessFunctions.BFArticle.ePriceCostCalculationType.ComponentsWithVariableCosts))
+                                if ((generalConfiguration.CompositionPriceCostCalculationType == (byte)Web.BusinessFunctions.BFArticle.ePriceCostCalculationType.ComponentsWithVariablePrices || generalConfiguration.CompositionPriceCostCalculationType == (byte)Web.BusinessFunctions.BFArticle.ePriceCostCalculationType.ComponentsWithVariableCosts))
                             {
                                 // This applies only to Edit with variable component pricing. The
                                 // stored cost, for the local currency and price group "A", is
@@ -1418,7 +1418,7 @@ namespace Web.MFiles {
                                 Dictionary<string, Web.BusinessFunctions.BFArticle.cArticlePrice> dicCurrencyPrices;
                                 if (dicPrices.TryGetValue(generalConfiguration.LocalCurrencyID, out dicCurrencyPrices))
                                     dicCurrencyPrices.TryGetValue("A", out articlePrice);
-                                if ((generalConfiguration.CompositionPriceCostCalculationType == Web.BusinessFunctions.BFArticle.ePriceCostCalculationType.ComponentsWithVariablePrices && (originalArticlePrice != null ? originalArticlePrice.GrossCostPrice : 0) != (articlePrice != null ? articlePrice.GrossCostPrice : 0)) || (generalConfiguration.CompositionPriceCostCalculationType == Web.BusinessFunctions.BFArticle.ePriceCostCalculationType.ComponentsWithVariableCosts && (originalArticlePrice != null ? originalArticlePrice.NetCostPrice : 0) != (articlePrice != null ? articlePrice.NetCostPrice : 0)))
+                                if ((generalConfiguration.CompositionPriceCostCalculationType == (byte)Web.BusinessFunctions.BFArticle.ePriceCostCalculationType.ComponentsWithVariablePrices && (originalArticlePrice != null ? originalArticlePrice.GrossCostPrice : 0) != (articlePrice != null ? articlePrice.GrossCostPrice : 0)) || (generalConfiguration.CompositionPriceCostCalculationType == (byte)Web.BusinessFunctions.BFArticle.ePriceCostCalculationType.ComponentsWithVariableCosts && (originalArticlePrice != null ? originalArticlePrice.NetCostPrice : 0) != (articlePrice != null ? articlePrice.NetCostPrice : 0)))
                                     bfArticle.ProcessArticleAfterPriceChange(currentWorkingDateTime, Convert.ToInt32(PageOperationID.Value), CurrentSession.UserAccount.ID, generalConfiguration.LocalCurrencyID, "A", false, Web.BusinessFunctions.BFArticle.eArticlePriceChangeLocation.ArticleFile);
                             }
 
@@ -1491,7 +1491,7 @@ namespace Web.MFiles {
                     }
                 }
                 if (registerError)
-                    LogTools.Add(LogTools.eType.GUI, ex.Message, Global.GetFormatedException(ex, Request));
+                    LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request));
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), errorMessage, false);
             }
         }

@@ -374,7 +374,7 @@ namespace Web.MFiles
                     {
                         this.Window.Open("ArticleSuppliers",
                             String.Format(Resource.GetString("ArticleSuppliersList"), this.txtDesignation.Text),
-                            String.Format("{0}{1}?ArticleDesignation={2}&ArticleType={3}&UnitTypeID={4}&UnitID={5}&ArticleEntityType={6}{7}", this.CurrentSession.Path.HTTP.MFiles, "ArticleEntityList.aspx", Global.GetSafeURLEncode(this, this.txtDesignation.Text), this.ddlType.SelectedValue, this.ddlUnitType.SelectedValue, this.ddlPurchaseUnit.SelectedValue, ((Byte)eArticleEntityType.Entity).ToString(), this.GetPageOperationURLParameters("&")),
+                            String.Format("{0}{1}?ArticleDesignation={2}&ArticleType={3}&UnitTypeID={4}&UnitID={5}&ArticleEntityType={6}{7}", this.CurrentSession.Path.HTTP.MFiles, "ArticleEntityList.aspx", Global.GetSafeURLEncode(this, this.txtDesignation.Text), this.ddlType.SelectedValue, this.ddlUnitType.SelectedValue, this.ddlPurchaseUnit.SelectedValue, ((Byte)eArticleEntityType.Supplier).ToString(), this.GetPageOperationURLParameters("&")),
                             920, 370, WebUserControls.cWindow.DefaultProperties);
                     }
                     break;

@@ -138,7 +138,7 @@ namespace Web.MFiles
             {
                 // Under the average-cost and weak net-cost rules the margin is a markup on cost:
                 // sale 150, cost 100 gives 150/100*100-100 = 50.
-                if (SalePriceCalculationRule == eSalePriceCalculationRule.AverageCostPriceWeak || SalePriceCalculationRule == eSalePriceCalculationRule.AverageCostPrice ||
+                if (SalePriceCalculationRule == eSalePriceCalculationRule.AverageCostPriceWeak || SalePriceCalculationRule == eSalePriceCalculationRule.AverageCostPriceStrong ||
                   SalePriceCalculationRule == eSalePriceCalculationRule.NetCostPriceWeak)
                 {
                     if (CostPrice != 0)

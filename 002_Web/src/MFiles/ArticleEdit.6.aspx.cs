@@ -314,10 +314,10 @@ namespace Web.MFiles
             // normalised text. For example, with 2 decimals, 3.456 is shown rounded to 2 decimal
             // places.
             txtGrossCostPrice.Text = grossCostPrice.ToString(Global.GetValueStringFormat(objCurrency.ArticleDecimals));
-            // Sale prices follow the gross cost only under the Cost or CostPurchase rules.
+            // Sale prices follow the gross cost only under the gross cost rules.
             // Otherwise only the gross cost of the other currencies is synced, and only when that
             // option is on.
-            if (canUpdateSalePrices && (generalConfiguration.SalePriceCalculationRule == (int)eSalePriceCalculationRule.Cost || generalConfiguration.SalePriceCalculationRule == (int)eSalePriceCalculationRule.CostPurchase))
+            if (canUpdateSalePrices && (generalConfiguration.SalePriceCalculationRule == (int)eSalePriceCalculationRule.GrossCostPriceWeak || generalConfiguration.SalePriceCalculationRule == (int)eSalePriceCalculationRule.GrossCostPriceStrong))
             {
                 UpdateSalePricesAfterCostPriceChanged(false);
                 SetCurrentArticlePrice();
@@ -343,9 +343,9 @@ namespace Web.MFiles
             DorneTia.Currency objCurrency = GetSelectedCurrency();
 
             txtNetCostPrice.Text = netCostPrice.ToString(Global.GetValueStringFormat(objCurrency.ArticleDecimals));
-            // Net cost drives sale prices only under the last-purchase or average-purchase rules.
-            // This mirrors the gross-cost case, where Cost and CostPurchase apply.
-            if (canUpdateSalePrices && (generalConfiguration.SalePriceCalculationRule == (int)eSalePriceCalculationRule.LastPurchasePrice || generalConfiguration.SalePriceCalculationRule == (int)eSalePriceCalculationRule.AveragePurchasePrice))
+            // Net cost drives sale prices only under the net cost rules.
+            // This mirrors the gross-cost case, where the gross cost rules apply.
+            if (canUpdateSalePrices && (generalConfiguration.SalePriceCalculationRule == (int)eSalePriceCalculationRule.NetCostPriceWeak || generalConfiguration.SalePriceCalculationRule == (int)eSalePriceCalculationRule.NetCostPriceStrong))
             {
                 UpdateSalePricesAfterCostPriceChanged(false);
                 SetCurrentArticlePrice();

@@ -687,7 +687,7 @@ namespace Web.MFiles
                 // sets the dropdown lists with the data that comes from the previous page
                 // (2 of them are set automatically because their enabled state does not matter)
                 this.TRCurrency.Visible = this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies);
-                this.TRGroupPrice.Visible = this.Request.QueryString["ArticleType"] == ((byte)eArticleType.Good).ToString();
+                this.TRGroupPrice.Visible = this.Request.QueryString["ArticleType"] == ((byte)eArticleType.Regular).ToString();
                 // Supplier-only rows (preferred flag, entity article code, currency, group,
                 // purchase unit, gross cost price) and customer-only rows (sell unit, sales
                 // prices) are toggled together. The hidden rows still bind values, so the price
@@ -1428,7 +1428,7 @@ namespace Web.MFiles
 
                 // gets the information about the entity from the database
                 IQueryable<Entity> eQuery = from e in this.CompanyDatabase.Entities
-                                            where e.Code == entityCode && (e.EntityType == (byte)CompanyEntityType || e.EntityType == (byte)eEntityType.Both)
+                                            where e.Code == entityCode && (e.EntityType == (byte)CompanyEntityType || e.EntityType == (byte)eEntityType.CustomerAndSupplier)
                                             select e;
                 if (eQuery.Any())
                 {
@@ -1589,7 +1589,7 @@ namespace Web.MFiles
                     this.articleEntity = existingArticleEntity;
 
                     // since the page operation is insert and this object has to be updated or created, the ArticleEntityType must be supplier/customer type
-                    this.articleEntity.ArticleEntityType = (byte)eArticleEntityType.Both;
+                    this.articleEntity.ArticleEntityType = (byte)eArticleEntityType.CustomerAndSupplier;
                 }
                 else
                 {

@@ -388,6 +388,88 @@ namespace Web.MFiles
             RefreshGrid(null);
         }
 
+        /// <summary>
+        /// Binds the grid with the active articles that match the filter (article code range,
+        /// family code ranges and a part of the designation), in the chosen sort. With CheckAll,
+        /// every filtered article is first ticked (true) or unticked (false), across all pages.
+        /// </summary>
+        private void RefreshGrid(Boolean? CheckAll)
+        {
+            IQueryable<Article> articles = CompanyDatabase.Articles.Where(a => a.IsActive);
+
+            string fromArticleCode = txtFromArticleCode.Text.Trim().ToUpper();
+            string toArticleCode = txtToArticleCode.Text.Trim().ToUpper();
+            if (fromArticleCode.Length > 0)
+                articles = articles.Where(a => a.ArticleCode.CompareTo(fromArticleCode) >= 0);
+            if (toArticleCode.Length > 0)
+                articles = articles.Where(a => a.ArticleCode.CompareTo(toArticleCode) <= 0);
+
+            int code;
+            if (int.TryParse(txtFromFamilyCode.Text, out code))
+                articles = articles.Where(a => a.Family.FamilyCode >= code);
+            if (int.TryParse(txtToFamilyCode.Text, out code))
+                articles = articles.Where(a => a.Family.FamilyCode <= code);
+            if (int.TryParse(txtFromSubFamilyCode.Text, out code))
+                articles = articles.Where(a => a.SubFamily.Code >= code);
+            if (int.TryParse(txtToSubFamilyCode.Text, out code))
+                articles = articles.Where(a => a.SubFamily.Code <= code);
+            if (int.TryParse(txtFromSubSubFamilyCode.Text, out code))
+                articles = articles.Where(a => a.SubSubFamily.Code >= code);
+            if (int.TryParse(txtToSubSubFamilyCode.Text, out code))
+                articles = articles.Where(a => a.SubSubFamily.Code <= code);
+            if (int.TryParse(txtFromSubSubSubFamilyCode.Text, out code))
+                articles = articles.Where(a => a.SubSubSubFamily.Code >= code);
+            if (int.TryParse(txtToSubSubSubFamilyCode.Text, out code))
+                articles = articles.Where(a => a.SubSubSubFamily.Code <= code);
+
+            string designation = txtWithArticleDesignation.Text.Trim();
+            if (designation.Length > 0)
+                articles = articles.Where(a => a.Designation.Contains(designation));
+
+            List<cListArticle> listArticles = articles.Select(a => new cListArticle
+            {
+                ID = a.ID,
+                Code = a.ArticleCode,
+                Designation = a.Designation,
+                FamilyCode = a.Family.FamilyCode,
+                SubFamilyCode = (int?)a.SubFamily.Code,
+                SubSubFamilyCode = (int?)a.SubSubFamily.Code,
+                SubSubSubFamilyCode = (int?)a.SubSubSubFamily.Code
+            }).ToList();
+
+            if (CheckAll.HasValue)
+            {
+                foreach (cListArticle listArticle in listArticles)
+                {
+                    CheckOrUncheckArticle(listArticle.ID, CheckAll.Value);
+                }
+            }
+
+            foreach (cListArticle listArticle in listArticles)
+            {
+                listArticle.Selected = IsArticleSelected(listArticle.ID);
+            }
+
+            // The sort expression names a property of the listed article.
+            System.Reflection.PropertyInfo sortProperty = typeof(cListArticle).GetProperty(ViewState["SortExpression"].ToString()) ?? typeof(cListArticle).GetProperty("Code");
+            listArticles = ((SortDirection)ViewState["SortDirection"] == SortDirection.Ascending)
+                ? listArticles.OrderBy(la => sortProperty.GetValue(la, null)).ToList()
+                : listArticles.OrderByDescending(la => sortProperty.GetValue(la, null)).ToList();
+
+            gvServiceZoneArticles.DataSource = listArticles;
+            gvServiceZoneArticles.DataBind();
+            // A filter that leaves fewer pages moves back to the last page there is.
+            if (gvServiceZoneArticles.PageCount > 0 && gvServiceZoneArticles.PageIndex >= gvServiceZoneArticles.PageCount)
+            {
+                gvServiceZoneArticles.PageIndex = gvServiceZoneArticles.PageCount - 1;
+                gvServiceZoneArticles.DataBind();
+            }
+
+            lblPageCount.Text = string.Format("{0} / {1}", gvServiceZoneArticles.PageCount == 0 ? 0 : gvServiceZoneArticles.PageIndex + 1, gvServiceZoneArticles.PageCount);
+            btnFirst.Enabled = btnPrev.Enabled = gvServiceZoneArticles.PageIndex > 0;
+            btnNext.Enabled = btnLast.Enabled = gvServiceZoneArticles.PageIndex < gvServiceZoneArticles.PageCount - 1;
+        }
+
         protected void fileList_Sorting(object sender, GridViewSortEventArgs e)
         {
             // Clicking the current sort column flips the direction. Clicking a new column always

@@ -52,7 +52,7 @@ namespace Web.MFiles
                     {
                         // For a clone, OriginalID is 0 and status New, so every attribute is
                         // written as new on save and no usage check applies when it is removed.
-                        Attributes.Add(da.ID, new DimensionEdit.cAttribute() { ID = da.ID, OriginalID = (PageOperation == WebUIBaseDefinitions.ePageOperation.Clone ? 0 : da.ID), Code = da.Code, Designation = da.Designation, IsActive = da.IsActive, Status = (eObjectStatus)(PageOperation == WebUIBaseDefinitions.ePageOperation.Clone ? eObjectStatus.New : eObjectStatus.Unchanged) });
+                        Attributes.Add(da.ID, new DimensionEdit.cAttribute() { ID = da.ID, OriginalID = (PageOperation == WebUIBaseDefinitions.ePageOperation.Clone ? 0 : da.ID), Code = da.Code, Designation = da.Designation, IsActive = da.IsActive, Status = (eObjectStatus)(PageOperation == WebUIBaseDefinitions.ePageOperation.Clone ? eObjectStatus.Inserted : eObjectStatus.Unchanged) });
                     }
                 }
 
@@ -122,10 +122,10 @@ namespace Web.MFiles
                     bool Exist = false, ImportExist = false;
                     // Usage counts only on generic article lines whose matrix refers to this ID in
                     // any of the five attribute slots.
-                    Exist = CompanyDatabase.DocumentDetails.Join(CompanyDatabase.ArticleMatrixes, dd => dd.ArticleMatrixID, am => am.ID, (dd, am) => new { dd, am }).Where(am => (am.dd.ArticleType == (int)eArticleType.Generic && (am.am.DimensionAttribute1ID == ID || am.am.DimensionAttribute2ID == ID || am.am.DimensionAttribute3ID == ID || am.am.DimensionAttribute4ID == ID || am.am.DimensionAttribute5ID == ID)) ).Select(dd => dd.dd).Any();
+                    Exist = CompanyDatabase.DocumentDetails.Join(CompanyDatabase.ArticleMatrixes, dd => dd.ArticleMatrixID, am => am.ID, (dd, am) => new { dd, am }).Where(am => (am.dd.ArticleType == (int)eArticleType.Matrix && (am.am.DimensionAttribute1ID == ID || am.am.DimensionAttribute2ID == ID || am.am.DimensionAttribute3ID == ID || am.am.DimensionAttribute4ID == ID || am.am.DimensionAttribute5ID == ID)) ).Select(dd => dd.dd).Any();
                     // Inventory count lines are checked the same way, and either kind of use
                     // blocks removal.
-                    ImportExist = CompanyDatabase.InventoryDetails.Join(CompanyDatabase.ArticleMatrixes, dd => dd.ArticleMatrixID, am => am.ID, (id, am) => new { id, am }).Where(am => (am.id.ArticleType == (int)eArticleType.Generic && (am.am.DimensionAttribute1ID == ID || am.am.DimensionAttribute2ID == ID || am.am.DimensionAttribute3ID == ID || am.am.DimensionAttribute4ID == ID || am.am.DimensionAttribute5ID == ID)) ).Select(id => id).Any();
+                    ImportExist = CompanyDatabase.InventoryDetails.Join(CompanyDatabase.ArticleMatrixes, dd => dd.ArticleMatrixID, am => am.ID, (id, am) => new { id, am }).Where(am => (am.id.ArticleType == (int)eArticleType.Matrix && (am.am.DimensionAttribute1ID == ID || am.am.DimensionAttribute2ID == ID || am.am.DimensionAttribute3ID == ID || am.am.DimensionAttribute4ID == ID || am.am.DimensionAttribute5ID == ID)) ).Select(id => id).Any();
 
                     if(Exist || ImportExist)
                     {

@@ -103,7 +103,7 @@ namespace Web.MFiles
                 listEntityClient.EnumItems = new ListItemCollection();
                 listEntityClient.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeCustomer"), ((byte)eEntityType.Customer).ToString()));
                 listEntityClient.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeSupplier"), ((byte)eEntityType.Supplier).ToString()));
-                listEntityClient.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeOther"), ((byte)eEntityType.Other_Entity).ToString()));
+                listEntityClient.EnumItems.Add(new ListItem(Resource.GetString("EntityTypeOther"), ((byte)eEntityType.Other).ToString()));
 
                 // The field order here sets the cell indexes used by eColumn: ID is 1 and Mark is
                 // 2. Index 0 is assumed to belong to the list control itself.

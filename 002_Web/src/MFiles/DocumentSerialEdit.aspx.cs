@@ -572,7 +572,7 @@ namespace Web.MFiles
                             }
                         }
                     }
-                    this.LogTools.Add(LogTools.eType.Error, this.Resource.GetFormatedString("DocumentSerialErrorTaxAuthorityFinalizeSerieSubject", this.DocumentSerial.Designation), (this.Resource.GetFormatedString("DocumentSerialErrorTaxAuthorityFinalizeSerieBody", this.DocumentSerial.Designation) + System.Environment.NewLine + stringBuilder.ToString()).AsHTML());
+                    this.LogTools.Add(LogTools.eType.FatalError, this.Resource.GetFormatedString("DocumentSerialErrorTaxAuthorityFinalizeSerieSubject", this.DocumentSerial.Designation), (this.Resource.GetFormatedString("DocumentSerialErrorTaxAuthorityFinalizeSerieBody", this.DocumentSerial.Designation) + System.Environment.NewLine + stringBuilder.ToString()).AsHTML());
                     MessageBox.Show(this, "DocumentSerialErrorTaxAuthorityFinalizeSerie", "", this.Resource.GetString("DocumentSerialErrorTaxAuthorityFinalizeSerie"), stringBuilder.ToString(), MessageBox.eButtons.OK, MessageBox.eIcon.Warning, false);
                     return false;
                 }

@@ -355,15 +355,15 @@ namespace Web.MFiles
                 // Load price types - Purchase side
                 this.ddlPriceType.Items.Add(new ListItem(
                     this.Resource.GetString("PriceTypeAverageCostPrice"),
-                    ((byte)ePriceType.AverageCostPrice).ToString()
+                    ((byte)ePriceType.AverageCost).ToString()
                 ));
                 this.ddlPriceType.Items.Add(new ListItem(
                     this.Resource.GetString("PriceTypeNetCostPrice"),
-                    ((byte)ePriceType.NetCostPrice).ToString()
+                    ((byte)ePriceType.NetCost).ToString()
                 ));
                 this.ddlPriceType.Items.Add(new ListItem(
                     this.Resource.GetString("PriceTypeGrossCostPrice"),
-                    ((byte)ePriceType.GrossCostPrice).ToString()
+                    ((byte)ePriceType.GrossCost).ToString()
                 ));
 
                 // Load authorization status
@@ -383,7 +383,7 @@ namespace Web.MFiles
                 // Load Default Units
                 this.ddlDefaultUnit.Items.Add(new ListItem(
                     this.Resource.GetString("DocumentTypeUnitDefault"),
-                    ((byte)eDocumentTypeDefaultUnit.DefinedByEntity).ToString()
+                    ((byte)eDocumentTypeDefaultUnit.Default).ToString()
                 ));
                 this.ddlDefaultUnit.Items.Add(new ListItem(
                     this.Resource.GetString("DocumentTypeUnitPurchase"),
@@ -641,7 +641,7 @@ namespace Web.MFiles
                         ddlEntityType.Items.Remove(removeItem);
                     }
                 }
-                ddlSalePriceCalculationType.SelectedValue = ((byte)eSalePriceCalculationType.NoSalePrice).ToString();
+                ddlSalePriceCalculationType.SelectedValue = ((byte)eSalePriceCalculationType.None).ToString();
                 ddlSalePriceCalculationType.Enabled = false;
                 this.cbAffectsArticleAveragePrices.Checked = false;
                 this.cbAffectsArticleAveragePrices.Enabled = false;
@@ -665,7 +665,7 @@ namespace Web.MFiles
                 // selection moves to another entry.
                 ListItem removeItem = ddlEntityType.Items.FindByValue(((byte)eEntityType.Supplier).ToString());
                 ddlEntityType.Items.Remove(removeItem);
-                ddlSalePriceCalculationType.SelectedValue = ((byte)eSalePriceCalculationType.NoSalePrice).ToString();
+                ddlSalePriceCalculationType.SelectedValue = ((byte)eSalePriceCalculationType.None).ToString();
                 ddlSalePriceCalculationType.Enabled = false;
                 this.cbAffectsSalesPersonSales.Checked = false;
                 this.cbAffectsSalesPersonSales.Enabled = false;
@@ -673,7 +673,7 @@ namespace Web.MFiles
                 this.cbCanUsePMS.Enabled = false;
                 this.cbGeneratesReceipt.Checked = false;
                 this.cbGeneratesReceipt.Enabled = false;
-                ddlSAFTUtilizationType.SelectedValue = ((byte)eSAFTDocumentUtilizationType.Normal).ToString();
+                ddlSAFTUtilizationType.SelectedValue = ((byte)eSAFTDocumentUtilizationType.Regular).ToString();
                 ddlSAFTUtilizationType.Enabled = false;
             }
             else if (ddlTransactionType.SelectedValue == ((byte)eTransactionType.Fabrication).ToString())
@@ -701,7 +701,7 @@ namespace Web.MFiles
                 // ddlSAFTCode_SelectIndexChanged at the end then shows the hash controls.
                 ddlSAFTCode.SelectedValue = "";
                 ddlSAFTCode.Enabled = false;
-                ddlSAFTUtilizationType.SelectedValue = ((byte)eSAFTDocumentUtilizationType.Normal).ToString();
+                ddlSAFTUtilizationType.SelectedValue = ((byte)eSAFTDocumentUtilizationType.Regular).ToString();
                 ddlSAFTUtilizationType.Enabled = false;
             }
             else if (ddlTransactionType.SelectedValue == ((byte)eTransactionType.Budgeting).ToString())
@@ -714,7 +714,7 @@ namespace Web.MFiles
                 // budget keeps its stored price type.
                 if (this.PageOperation == ePageOperation.Insert)
                 {
-                    Global.SetSafeDropdownValue(ref this.ddlPriceType, (byte)ePriceType.NetCostPrice);
+                    Global.SetSafeDropdownValue(ref this.ddlPriceType, (byte)ePriceType.NetCost);
                 }
                 Global.SetSafeDropdownValue(ref this.ddlStockTransactionType, "=");
                 this.ddlStockTransactionType.Enabled = false;
@@ -810,7 +810,7 @@ namespace Web.MFiles
                 this.cbCanUsePMS.Enabled = false;
                 this.cbPricesIncludeTax.Checked = false;
                 this.cbPricesIncludeTax.Enabled = false;
-                Global.SetSafeDropdownValue(ref this.ddlSAFTUtilizationType, (byte)eSAFTDocumentUtilizationType.Normal);
+                Global.SetSafeDropdownValue(ref this.ddlSAFTUtilizationType, (byte)eSAFTDocumentUtilizationType.Regular);
                 TRUseTemporaryNumbering.Visible = false;
             }
             else
@@ -821,9 +821,9 @@ namespace Web.MFiles
 
                 // Tax-inclusive prices are re-enabled only when the price type is not a cost
                 // price. checkPriceType locks it for cost prices.
-                if (!(ddlPriceType.SelectedValue == ((byte)ePriceType.AverageCostPrice).ToString()
-                        || ddlPriceType.SelectedValue == ((byte)ePriceType.NetCostPrice).ToString()
-                        || ddlPriceType.SelectedValue == ((byte)ePriceType.GrossCostPrice).ToString()))
+                if (!(ddlPriceType.SelectedValue == ((byte)ePriceType.AverageCost).ToString()
+                        || ddlPriceType.SelectedValue == ((byte)ePriceType.NetCost).ToString()
+                        || ddlPriceType.SelectedValue == ((byte)ePriceType.GrossCost).ToString()))
                 {
                     cbPricesIncludeTax.Enabled = true;
                 }
@@ -880,9 +880,9 @@ namespace Web.MFiles
         {
             // Cost price types are tax-exclusive, so the tax-inclusive box is cleared and locked.
             // Suppliers, fabrication and budgeting keep their own lock.
-            if (ddlPriceType.SelectedValue == ((byte)ePriceType.AverageCostPrice).ToString()
-                || ddlPriceType.SelectedValue == ((byte)ePriceType.NetCostPrice).ToString()
-                || ddlPriceType.SelectedValue == ((byte)ePriceType.GrossCostPrice).ToString())
+            if (ddlPriceType.SelectedValue == ((byte)ePriceType.AverageCost).ToString()
+                || ddlPriceType.SelectedValue == ((byte)ePriceType.NetCost).ToString()
+                || ddlPriceType.SelectedValue == ((byte)ePriceType.GrossCost).ToString())
             {
                 this.cbPricesIncludeTax.Checked = false;
                 this.cbPricesIncludeTax.Enabled = false;
@@ -1000,7 +1000,7 @@ namespace Web.MFiles
             {
                 this.cbAffectsSalesPersonSales.Enabled = true;
                 this.cbCanUsePMS.Enabled = true;
-                if (ddlPriceType.SelectedValue != ((byte)ePriceType.AverageCostPrice).ToString() && ddlPriceType.SelectedValue != ((byte)ePriceType.NetCostPrice).ToString() && ddlPriceType.SelectedValue != ((byte)ePriceType.GrossCostPrice).ToString())
+                if (ddlPriceType.SelectedValue != ((byte)ePriceType.AverageCost).ToString() && ddlPriceType.SelectedValue != ((byte)ePriceType.NetCost).ToString() && ddlPriceType.SelectedValue != ((byte)ePriceType.GrossCost).ToString())
                 {
                     this.cbPricesIncludeTax.Enabled = true;
                 }
@@ -1451,7 +1451,7 @@ namespace Web.MFiles
                     {
                         sbMsg.AppendFormat("- {0}<br />", Resource.GetString("DocumentTypeStockControlByBatch"));
                     }
-                    if (((ddlSAFTUtilizationType.SelectedValue == ((byte)eSAFTDocumentUtilizationType.ManualNumbering).ToString()) != (alternativeDocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.ManualNumbering)))
+                    if (((ddlSAFTUtilizationType.SelectedValue == ((byte)eSAFTDocumentUtilizationType.Manual).ToString()) != (alternativeDocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Manual)))
                     {
                         sbMsg.AppendFormat("- {0}<br />", Resource.GetString("DocumentTypeSAFTIsManualDocument"));
                     }
@@ -1735,7 +1735,7 @@ namespace Web.MFiles
                 // here because the dropdown value could have changed after checkEntityType set it.
                 if (ddlEntityType.SelectedValue == ((byte)eEntityType.Supplier).ToString())
                 {
-                    Global.SetSafeDropdownValue(ref this.ddlSAFTUtilizationType, (byte)eSAFTDocumentUtilizationType.Normal);
+                    Global.SetSafeDropdownValue(ref this.ddlSAFTUtilizationType, (byte)eSAFTDocumentUtilizationType.Regular);
                 }
                 #endregion
                 #region [Buy_Requests only for StockDecrease]
@@ -2104,9 +2104,9 @@ namespace Web.MFiles
                         }
                         // Only the ManualNumbering and Recovery flags are logged, each as Yes/No.
                         // A change between two other utilization types adds no line.
-                        if (((ddlSAFTUtilizationType.SelectedValue == ((byte)eSAFTDocumentUtilizationType.ManualNumbering).ToString()) != (documentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.ManualNumbering)))
+                        if (((ddlSAFTUtilizationType.SelectedValue == ((byte)eSAFTDocumentUtilizationType.Manual).ToString()) != (documentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Manual)))
                         {
-                            messageLog += string.Format("{0}: {1} -> {2}<br />", this.Resource.GetString("DocumentTypeSAFTIsManualDocument"), (documentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.ManualNumbering ? this.Resource.GetString("TextYes") : this.Resource.GetString("TextNo")), (ddlSAFTUtilizationType.SelectedValue == ((byte)eSAFTDocumentUtilizationType.ManualNumbering).ToString() ? this.Resource.GetString("TextYes") : this.Resource.GetString("TextNo")));
+                            messageLog += string.Format("{0}: {1} -> {2}<br />", this.Resource.GetString("DocumentTypeSAFTIsManualDocument"), (documentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Manual ? this.Resource.GetString("TextYes") : this.Resource.GetString("TextNo")), (ddlSAFTUtilizationType.SelectedValue == ((byte)eSAFTDocumentUtilizationType.Manual).ToString() ? this.Resource.GetString("TextYes") : this.Resource.GetString("TextNo")));
                         }
                         if (((ddlSAFTUtilizationType.SelectedValue == ((byte)eSAFTDocumentUtilizationType.Recovery).ToString()) != (documentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Recovery)))
                         {
@@ -2226,7 +2226,7 @@ namespace Web.MFiles
                     if (messageLog != "")
                     {
                         messageLog = Resource.GetFormatedString("DocumentTypeChangeUserInfo", new object[] { CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin }) + "<br /><br />" + messageLog;
-                        LogTools.Add(LogTools.eType.AppChanges, Resource.GetFormatedString("DocumentTypeChangeLog", new object[] { this.documentType.Code }), messageLog);
+                        LogTools.Add(LogTools.eType.Warning, Resource.GetFormatedString("DocumentTypeChangeLog", new object[] { this.documentType.Code }), messageLog);
                     }
                     #endregion
                 }
@@ -2442,7 +2442,7 @@ namespace Web.MFiles
                 }
                 if (writeErrorLog)
                 {
-                    this.LogTools.Add(LogTools.eType.Error, ex.Message, Global.GetFormatedException(ex, Request));
+                    this.LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request));
                 }
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), errorMsg, false);
             }

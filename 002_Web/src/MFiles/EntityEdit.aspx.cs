@@ -666,7 +666,7 @@ namespace Web.MFiles
                             // Article type cannot be Service
                             switch (type)
                             {
-                                case (byte)eArticleEntityType.Consumer:
+                                case (byte)eArticleEntityType.Customer:
                                     {
                                         hasCustomersDocuments = true;
                                         break;
@@ -676,7 +676,7 @@ namespace Web.MFiles
                                         hasSuppliersDocuments = true;
                                         break;
                                     }
-                                case (byte)eArticleEntityType.ConsumerAndSupplier:
+                                case (byte)eArticleEntityType.CustomerAndSupplier:
                                     {
                                         hasCustomersDocuments = true;
                                         hasSuppliersDocuments = true;
@@ -727,7 +727,7 @@ namespace Web.MFiles
 
                 wucButtonEntityDigitalArchive.Visible = wucButtonEntityDigitalArchive.Visible && CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.DigitalArchive);
 
-                txtCreditLimit.Enabled = IsMenuOptionAvailable(eMenuOption.fileEntityChangeCreditLimit, null, eOptionCheck.CanRead);
+                txtCreditLimit.Enabled = IsMenuOptionAvailable("fileEntityChangeCreditLimit", null, eOptionCheck.CanRead);
 
                 // The form is bound before the dependent-visibility handlers below, which read the
                 // bound values.
@@ -811,12 +811,12 @@ namespace Web.MFiles
             // Cost-based price types are offered only when prices do not include taxes.
             if (Convert.ToByte(ddlPricesWithTaxesFeesIncluded.SelectedValue) != (byte)eEntityPricesWithTaxesFeesIncluded.Yes)
             {
-                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCostPrice).ToString()));
-                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCostPrice).ToString()));
-                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossCostPrice).ToString()));
+                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCost).ToString()));
+                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCost).ToString()));
+                ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossCost).ToString()));
             }
 
-            ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeDefinedOnDocumentType"), ((byte)ePriceType.Defined).ToString()));
+            ddlPriceType.Items.Add(new ListItem(Resource.GetString("PriceTypeDefinedOnDocumentType"), ((byte)ePriceType.DefinedOnDocumentType).ToString()));
 
             // The earlier choice is restored only if it is still in the list.
             if (LastSelectedPriceType != null)
@@ -1844,7 +1844,7 @@ namespace Web.MFiles
                     {
                         Information = $"{Resource.GetFormatedString("EntityChangeUserInfo", CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin)}<br /><br />{Information}";
 
-                        this.LogTools.Add(LogTools.eType.Entity, 
+                        this.LogTools.Add(LogTools.eType.Warning, 
                             Resource.GetFormatedString("EntityChangeLog", entity.Code), Information, null);
                     }
                 }
@@ -1883,7 +1883,7 @@ namespace Web.MFiles
                     entity.PaymentConditionID = null;
                 // Without the credit limit permission the stored limit is left as it was, even if
                 // the field was changed in the browser.
-                if (IsMenuOptionAvailable(eMenuOption.fileEntityChangeCreditLimit, null, eOptionCheck.CanRead))
+                if (IsMenuOptionAvailable("fileEntityChangeCreditLimit", null, eOptionCheck.CanRead))
                     entity.CreditLimit = WebUIBaseDefinitions.ConvertToDecimal(txtCreditLimit.Text);
                 if (SalesPersonID > 0)
                     entity.SalesPersonID = SalesPersonID;
@@ -2112,7 +2112,7 @@ namespace Web.MFiles
                         // Unknown items are those loaded from the source entity and left
                         // untouched; on a clone they still need to be written, so they are treated
                         // like inserts.
-                        if (contact.Status == eObjectStatus.Updated || contact.Status == eObjectStatus.Inserted || (contact.Status == eObjectStatus.Unknown && PageOperation == ePageOperation.Clone))
+                        if (contact.Status == eObjectStatus.Updated || contact.Status == eObjectStatus.Inserted || (contact.Status == eObjectStatus.Unchanged && PageOperation == ePageOperation.Clone))
                         {
                             EntityContact DatabaseContact = null;
                             // On a clone the OriginalID points at the source entity's row, which
@@ -2219,7 +2219,7 @@ namespace Web.MFiles
                     // Actualizar e inserir Endereços
                     foreach (cAddress address in Addresses.List.Values)
                     {
-                        if (address.Status == eObjectStatus.Updated || address.Status == eObjectStatus.Inserted || (address.Status == eObjectStatus.Unknown && PageOperation == ePageOperation.Clone))
+                        if (address.Status == eObjectStatus.Updated || address.Status == eObjectStatus.Inserted || (address.Status == eObjectStatus.Unchanged && PageOperation == ePageOperation.Clone))
                         {
                             EntityAddress DatabaseAddress = null;
 
@@ -2306,7 +2306,7 @@ namespace Web.MFiles
                     // Actualizar e inserir bank details.
                     foreach (cBankDetail bankDetail in BankDetails.List.Values)
                     {
-                        if (bankDetail.Status == eObjectStatus.Updated || bankDetail.Status == eObjectStatus.Inserted || (bankDetail.Status == eObjectStatus.Unknown && PageOperation == ePageOperation.Clone))
+                        if (bankDetail.Status == eObjectStatus.Updated || bankDetail.Status == eObjectStatus.Inserted || (bankDetail.Status == eObjectStatus.Unchanged && PageOperation == ePageOperation.Clone))
                         {
                             EntityBankDetail DatabaseBankDetail = null;
                             if (bankDetail.OriginalID > 0 && PageOperation != ePageOperation.Clone)
@@ -2386,7 +2386,7 @@ namespace Web.MFiles
                     // Actualizar e inserir settlements.
                     foreach (cSettlement settlement in Settlements.List.Values)
                     {
-                        if (settlement.Status == eObjectStatus.Updated || settlement.Status == eObjectStatus.Inserted || (settlement.Status == eObjectStatus.Unknown && PageOperation == ePageOperation.Clone))
+                        if (settlement.Status == eObjectStatus.Updated || settlement.Status == eObjectStatus.Inserted || (settlement.Status == eObjectStatus.Unchanged && PageOperation == ePageOperation.Clone))
                         {
                             SettlementEntity DatabaseSettlement = null;
                             if (settlement.OriginalID > 0 && PageOperation != ePageOperation.Clone)
@@ -2455,7 +2455,7 @@ namespace Web.MFiles
 
                 if (logWarningCreatedWithoutConsentGDPR)
                 {
-                    this.LogTools.Add(LogTools.eType.Entity, 
+                    this.LogTools.Add(LogTools.eType.Warning, 
                         Resource.GetFormatedString("EntityCreatedWithoutConsentGDPRSubject", entity.Code), Resource.GetFormatedString("EntityCreatedWithoutConsentGDPRBody", entity.Code, CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin), null);
                 }
 
@@ -2495,7 +2495,7 @@ namespace Web.MFiles
                     }
                 }
                 if (ShowMessage)
-                    this.LogTools.Add(LogTools.eType.ObjectDatabase, ex.Message, Global.GetFormatedException(ex, Request), null);
+                    this.LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request), null);
 
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Message, false);
             }

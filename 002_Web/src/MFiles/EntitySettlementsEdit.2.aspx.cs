@@ -324,6 +324,113 @@ namespace Web.MFiles
             OverrideFormKeyEscape(Window.GetCloseScript());
         }
 
+        #region Statistics
+
+        /// <summary>
+        /// Totals of one period: document count, sum and average, in the chosen currency.
+        /// </summary>
+        private class cPeriodTotals
+        {
+            public int Count;
+            public decimal Total;
+
+            public decimal Average
+            {
+                get { return Count == 0 ? 0 : Total / Count; }
+            }
+        }
+
+        /// <summary>
+        /// Fills the statistics of the entity's closed, not deleted documents with transaction
+        /// type 0: the first and last document, and for all of them, the current working year and
+        /// the previous year, the document count, the average document, the total and the
+        /// variation of the average (against the previous year for a year, and against the
+        /// average of all documents for the current year in the total column). Amounts are
+        /// converted to the chosen currency.
+        /// </summary>
+        private void UpdateStatistics()
+        {
+            Web.BusinessFunctions.BFCurrency bfCurrency = new Web.BusinessFunctions.BFCurrency(this.CompanyDatabase);
+            Web.BusinessFunctions.BFCalculation bfCalculation = new Web.BusinessFunctions.BFCalculation(this.CompanyDatabase, this.generalConfiguration);
+            Currency statisticsCurrency = bfCurrency.GetCurrencyInfo(Convert.ToInt32(this.ddlCurrency.SelectedValue));
+            int currentYear = Global.GetCurrentWorkingDate(this.generalConfiguration, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Company).Year;
+
+            List<DocumentHeader> documents = this.CompanyDatabase.DocumentHeaders
+                .Where(dh => dh.EntityID == this.PageOperationID && dh.TransactionType == 0 && !dh.IsDeleted && dh.IsClosed)
+                .OrderBy(dh => dh.DocumentDate).ThenBy(dh => dh.ID).ToList();
+
+            cPeriodTotals allTotals = new cPeriodTotals();
+            cPeriodTotals currentYearTotals = new cPeriodTotals();
+            cPeriodTotals previousYearTotals = new cPeriodTotals();
+            cPeriodTotals yearBeforePreviousTotals = new cPeriodTotals();
+
+            foreach (DocumentHeader document in documents)
+            {
+                decimal total = bfCalculation.ConvertCurrency(bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID), document.Total, statisticsCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+
+                allTotals.Count++;
+                allTotals.Total += total;
+
+                cPeriodTotals yearTotals = document.DocumentDate.Year == currentYear ? currentYearTotals
+                                         : document.DocumentDate.Year == currentYear - 1 ? previousYearTotals
+                                         : document.DocumentDate.Year == currentYear - 2 ? yearBeforePreviousTotals
+                                         : null;
+                if (yearTotals != null)
+                {
+                    yearTotals.Count++;
+                    yearTotals.Total += total;
+                }
+            }
+
+            Web.BusinessFunctions.BFDocument bfDocument = new Web.BusinessFunctions.BFDocument(this.CompanyDatabase, this.generalConfiguration);
+            this.lblFirstDocumentInfo.Text = documents.Any() ? this.GetDocumentDescription(bfDocument, documents.First()) : "";
+            this.lblLastDocumentInfo.Text = documents.Any() ? this.GetDocumentDescription(bfDocument, documents.Last()) : "";
+
+            string valueFormat = Global.GetValueStringFormat(statisticsCurrency.DocumentDecimals);
+
+            this.lblTotalInfo.Text = this.Resource.GetString("EntityStatisticsTotal");
+            this.lblTotalDocumentCountInfo.Text = allTotals.Count.ToString();
+            this.lblTotalDocumentAverageInfo.Text = allTotals.Average.ToString(valueFormat);
+            this.lblTotalDocumentTotalYearInfo.Text = allTotals.Total.ToString(valueFormat);
+            this.lblTotalDocumentAverageVariationInfo.Text = GetVariation(currentYearTotals.Average, allTotals.Average);
+
+            this.lblCurrentYearInfo.Text = this.Resource.GetFormatedString("EntityStatisticsCurrentYear", currentYear);
+            this.lblCurrentYearDocumentCountInfo.Text = currentYearTotals.Count.ToString();
+            this.lblCurrentYearDocumentAverageInfo.Text = currentYearTotals.Average.ToString(valueFormat);
+            this.lblCurrentYearDocumentTotalYearInfo.Text = currentYearTotals.Total.ToString(valueFormat);
+            this.lblCurrentYearDocumentAverageVariationInfo.Text = GetVariation(currentYearTotals.Average, previousYearTotals.Average);
+
+            this.lblPreviousYearInfo.Text = this.Resource.GetFormatedString("EntityStatisticsPreviousYear", currentYear - 1);
+            this.lblPreviousYearDocumentCountInfo.Text = previousYearTotals.Count.ToString();
+            this.lblPreviousYearDocumentAverageInfo.Text = previousYearTotals.Average.ToString(valueFormat);
+            this.lblPreviousYearDocumentTotalYearInfo.Text = previousYearTotals.Total.ToString(valueFormat);
+            this.lblPreviousYearDocumentAverageVariationInfo.Text = GetVariation(previousYearTotals.Average, yearBeforePreviousTotals.Average);
+        }
+
+        /// <summary>
+        /// Document type code, number and date, through the EntityStatisticsDocumentFormat
+        /// resource.
+        /// </summary>
+        private string GetDocumentDescription(Web.BusinessFunctions.BFDocument bfDocument, DocumentHeader document)
+        {
+            return this.Resource.GetFormatedString("EntityStatisticsDocumentFormat", document.DocumentType.Code, bfDocument.GetDocumentNumberInVisualFormat(this.CurrentSession.CompanyCertificationCountry, document), document.DocumentDate.ToShortDateString());
+        }
+
+        /// <summary>
+        /// Percentage change from the base to the value, with two decimals, e.g. 150 against 120
+        /// gives "25.00 %"; empty when the base is zero.
+        /// </summary>
+        private static string GetVariation(decimal value, decimal baseValue)
+        {
+            if (baseValue == 0)
+            {
+                return "";
+            }
+            return string.Format("{0:0.00} %", (value - baseValue) * 100 / baseValue);
+        }
+
+        #endregion
+
         #region Control events
 
         protected void ddlCurrency_SelectedIndexChanged(object sender, EventArgs e)

@@ -102,21 +102,21 @@ namespace Web.MFiles {
                 //
                 // Preenche dropdownlist de regras de actualização dos preços de venda
                 //
-                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleGrossCostPriceWeak"), "" + (byte)eSalePriceCalculationRule.GrossCostPrice));
+                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleGrossCostPriceWeak"), "" + (byte)eSalePriceCalculationRule.GrossCostPriceWeak));
                 // Each list item stores the enum value cast to byte as its text value. Binding and
                 // saving depend on that matching the stored configuration, so reordering these
                 // lines only changes the display order.
-                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleGrossCostPriceStrong"), "" + (byte)eSalePriceCalculationRule.GrossCostPriceWhenAvailable));
-                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleNetCostPriceWeak"), "" + (byte)eSalePriceCalculationRule.NetCostPrice));
-                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleNetCostPriceStrong"), "" + (byte)eSalePriceCalculationRule.NetCostPriceWhenAvailable));
-                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleAverageCostPriceWeak"), "" + (byte)eSalePriceCalculationRule.AverageCostPrice));
-                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleAverageCostPriceStrong"), "" + (byte)eSalePriceCalculationRule.AverageCostPriceWhenAvailable));
+                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleGrossCostPriceStrong"), "" + (byte)eSalePriceCalculationRule.GrossCostPriceStrong));
+                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleNetCostPriceWeak"), "" + (byte)eSalePriceCalculationRule.NetCostPriceWeak));
+                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleNetCostPriceStrong"), "" + (byte)eSalePriceCalculationRule.NetCostPriceStrong));
+                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleAverageCostPriceWeak"), "" + (byte)eSalePriceCalculationRule.AverageCostPriceWeak));
+                this.ddlSalePriceCalculationRule.Items.Add(new ListItem(Resource.GetString("SalePriceCalculationRuleAverageCostPriceStrong"), "" + (byte)eSalePriceCalculationRule.AverageCostPriceStrong));
 
                 //
                 // Preenche dropdownlist de regras de actualização dos preços médios
                 //
-                this.ddlAverageCostPriceCalculationRule.Items.Add(new ListItem(Resource.GetString("AverageCostPriceCalculationRuleTotal"), "" + (byte)eAverageCostPriceCalculationRule.TotalStock));
-                this.ddlAverageCostPriceCalculationRule.Items.Add(new ListItem(Resource.GetString("AverageCostPriceCalculationRuleParcial"), "" + (byte)eAverageCostPriceCalculationRule.PartialStock));
+                this.ddlAverageCostPriceCalculationRule.Items.Add(new ListItem(Resource.GetString("AverageCostPriceCalculationRuleTotal"), "" + (byte)eAverageCostPriceCalculationRule.Total));
+                this.ddlAverageCostPriceCalculationRule.Items.Add(new ListItem(Resource.GetString("AverageCostPriceCalculationRuleParcial"), "" + (byte)eAverageCostPriceCalculationRule.Parcial));
 
                 //
                 // Preenche dropdownlist das regras de actualização dos preços ao constituir/desconstituir artigos
@@ -128,8 +128,8 @@ namespace Web.MFiles {
                 //
                 // Preenche dropdownlist do stock por omissão dos artigos a constituir
                 //
-                this.ddlCompositionDefaultStockType.Items.Add(new ListItem(Resource.GetString("CompositionDefaultStockTypeOnline"), "" + (byte)eCompositionDefaultStockType.OnlineStock));
-                this.ddlCompositionDefaultStockType.Items.Add(new ListItem(Resource.GetString("CompositionDefaultStockTypeFabrication"), "" + (byte)eCompositionDefaultStockType.FictionalStock));
+                this.ddlCompositionDefaultStockType.Items.Add(new ListItem(Resource.GetString("CompositionDefaultStockTypeOnline"), "" + (byte)eArticleProductionType.Online));
+                this.ddlCompositionDefaultStockType.Items.Add(new ListItem(Resource.GetString("CompositionDefaultStockTypeFabrication"), "" + (byte)eArticleProductionType.Fabrication));
 
                 //
                 // Preenche dropdownlist da ordernação da ficha de inventário
@@ -198,9 +198,9 @@ namespace Web.MFiles {
                 //
                 // Preenche dropdownlist de nivel de aviso na introdução de identificação tributária contra prazo/NIF não válido
                 //
-                this.ddlEntityIdentificationLegalLimitationsWarningLevel.Items.Add(new ListItem(Resource.GetString("EntityIdentificationLegalLimitationsWarningLevelDisabled"), "" + (byte)eEntityIdentificationLegalLimitationsWarningLevel.None));
-                this.ddlEntityIdentificationLegalLimitationsWarningLevel.Items.Add(new ListItem(Resource.GetString("EntityIdentificationLegalLimitationsWarningLevelWarn"), "" + (byte)eEntityIdentificationLegalLimitationsWarningLevel.ShowWarning));
-                this.ddlEntityIdentificationLegalLimitationsWarningLevel.Items.Add(new ListItem(Resource.GetString("EntityIdentificationLegalLimitationsWarningLevelWarnAndLimit"), "" + (byte)eEntityIdentificationLegalLimitationsWarningLevel.ShowWarningAndDontAllowToContinue));
+                this.ddlEntityIdentificationLegalLimitationsWarningLevel.Items.Add(new ListItem(Resource.GetString("EntityIdentificationLegalLimitationsWarningLevelDisabled"), "" + (byte)eEntityIdentificationLegalLimitationsWarningLevel.Disabled));
+                this.ddlEntityIdentificationLegalLimitationsWarningLevel.Items.Add(new ListItem(Resource.GetString("EntityIdentificationLegalLimitationsWarningLevelWarn"), "" + (byte)eEntityIdentificationLegalLimitationsWarningLevel.Warn));
+                this.ddlEntityIdentificationLegalLimitationsWarningLevel.Items.Add(new ListItem(Resource.GetString("EntityIdentificationLegalLimitationsWarningLevelWarnAndLimit"), "" + (byte)eEntityIdentificationLegalLimitationsWarningLevel.WarnAndLimit));
 
                 //
                 // Preenche dropdownlist de tipo de fecho de dia no POS
@@ -332,9 +332,9 @@ namespace Web.MFiles {
                 //
                 // Preenche dropdownlist de nivel de aviso na recolha de lotes fora do intervalo válido na Portugal
                 //
-                this.ddlOutdatedBatchWarningLevel.Items.Add(new ListItem(Resource.GetString("OutdatedBatchWarningLevelDisabled"), "" + (byte)eOutdatedBatchWarningLevel.None));
-                this.ddlOutdatedBatchWarningLevel.Items.Add(new ListItem(Resource.GetString("OutdatedBatchWarningLevelWarn"), "" + (byte)eOutdatedBatchWarningLevel.ShowWarning));
-                this.ddlOutdatedBatchWarningLevel.Items.Add(new ListItem(Resource.GetString("OutdatedBatchWarningLevelWarnAndLimit"), "" + (byte)eOutdatedBatchWarningLevel.ShowWarningAndDontAllowToContinue));
+                this.ddlOutdatedBatchWarningLevel.Items.Add(new ListItem(Resource.GetString("OutdatedBatchWarningLevelDisabled"), "" + (byte)eOutdatedBatchWarningLevel.Disabled));
+                this.ddlOutdatedBatchWarningLevel.Items.Add(new ListItem(Resource.GetString("OutdatedBatchWarningLevelWarn"), "" + (byte)eOutdatedBatchWarningLevel.Warn));
+                this.ddlOutdatedBatchWarningLevel.Items.Add(new ListItem(Resource.GetString("OutdatedBatchWarningLevelWarnAndLimit"), "" + (byte)eOutdatedBatchWarningLevel.WarnAndLimit));
 
 
                 //

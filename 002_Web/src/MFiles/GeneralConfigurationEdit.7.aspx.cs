@@ -355,7 +355,7 @@ namespace Web.MFiles
                 // before the save, so it stays even if a later step fails.
                 if (sb.Length > 0)
                 {
-                    LogTools.Add(LogTools.eType.Update, Resource.GetString("GeneralConfigurationChangeLog"), Resource.GetFormatedString("GeneralConfigurationChangeUserInfo", CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin) + "<br /><br />" + sb.ToString());
+                    LogTools.Add(LogTools.eType.Warning, Resource.GetString("GeneralConfigurationChangeLog"), Resource.GetFormatedString("GeneralConfigurationChangeUserInfo", CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin) + "<br /><br />" + sb.ToString());
                 }
 
                 // Atualizar os dados
@@ -938,7 +938,7 @@ namespace Web.MFiles
             {
                 // Any failure is logged with the request details and shown as a generic error.
                 // Steps that were committed before the failure stay saved.
-                LogTools.Add(LogTools.eType.Exception, ex.Message, Global.GetFormatedException(ex, Request));
+                LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request));
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("GeneralConfigurationUpdateError"));
             }
         }

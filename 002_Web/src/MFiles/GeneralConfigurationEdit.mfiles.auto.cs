@@ -378,8 +378,8 @@ namespace Web.MFiles
 
                 // These price types do not depend on how many sale prices are visible, so they
                 // stay valid whatever the reduction is.
-                availablePriceTypes.Add((int)ePriceType.UseLast);
-                availablePriceTypes.Add((int)ePriceType.CommonDefault);
+                availablePriceTypes.Add((int)ePriceType.DefinedOnDocumentType);
+                availablePriceTypes.Add((int)ePriceType.Default);
                 availablePriceTypes.Add((int)ePriceType.AverageCost);
                 availablePriceTypes.Add((int)ePriceType.GrossCost);
                 availablePriceTypes.Add((int)ePriceType.NetCost);
@@ -418,9 +418,9 @@ namespace Web.MFiles
                     strMessage += "<br />";
                 }
 
-                // Only promotional-price promotions carry a meaningful price type, so other
+                // Only price type promotions carry a meaningful price type, so other
                 // promotion types are not checked even if their PriceType is out of range.
-                IQueryable<Promotion> promotions = CompanyDatabase.Promotions.Where(p => p.Type == (byte)ePromotionType.PromotionalPrice &&
+                IQueryable<Promotion> promotions = CompanyDatabase.Promotions.Where(p => p.Type == (byte)ePromotionType.PriceType &&
                                                                                          !availablePriceTypes.Contains((int)p.PriceType));
 
                 if (promotions.Any())

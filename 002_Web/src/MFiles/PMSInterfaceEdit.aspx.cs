@@ -425,11 +425,11 @@ namespace Web.MFiles
 					break;
 				case "AssignFamilies":
 					Window.Open("PMSInterfaceFamiliesServiceZones", Resource.GetString("PMSInterfaceFamiliesServiceZones"),
-						String.Format("{0}ServiceZoneSelection.aspx?editType={1}&PMSInterfaceID={2}&PMSInterfaceDesignation={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)ServiceZoneSelection.eEditType.PMSInterfaceSubDepartmentRelations_Families, PageOperationID.GetValueOrDefault(), Server.UrlEncode(txtDesignation.Text), GetPageOperationURLParameters("&")), 650, 330);
+						String.Format("{0}ServiceZoneSelection.aspx?editType={1}&PMSInterfaceID={2}&PMSInterfaceDesignation={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)ServiceZoneSelection.eEditType.PMSInterfaceFamilies, PageOperationID.GetValueOrDefault(), Server.UrlEncode(txtDesignation.Text), GetPageOperationURLParameters("&")), 650, 330);
 					break;
 				case "AssignPaymentTypes":
 					Window.Open("PMSInterfacePaymentTypesServiceZones", Resource.GetString("PMSInterfacePaymentTypesServiceZones"),
-						String.Format("{0}ServiceZoneSelection.aspx?editType={1}&PMSInterfaceID={2}&PMSInterfaceDesignation={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)ServiceZoneSelection.eEditType.PMSInterfaceSubDepartmentRelations_PaymentTypes, PageOperationID.GetValueOrDefault(), Server.UrlEncode(txtDesignation.Text), GetPageOperationURLParameters("&")), 650, 330);
+						String.Format("{0}ServiceZoneSelection.aspx?editType={1}&PMSInterfaceID={2}&PMSInterfaceDesignation={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)ServiceZoneSelection.eEditType.PMSInterfacePaymentTypes, PageOperationID.GetValueOrDefault(), Server.UrlEncode(txtDesignation.Text), GetPageOperationURLParameters("&")), 650, 330);
 					break;
 			}
 		}

@@ -465,7 +465,7 @@ namespace Web.MFiles
                 {
                     // The full exception is logged, and the user sees only a generic update error.
                     // The window stays open so the input can be corrected.
-                    this.LogTools.Add(LogTools.eType.Exception, ex.Message, Global.GetFormatedException(ex, Request));
+                    this.LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request));
                     wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("PaymentTypeUpdateError"), false);
                 }
             }

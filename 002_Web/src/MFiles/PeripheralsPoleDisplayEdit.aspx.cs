@@ -214,7 +214,7 @@ namespace Web.MFiles
                     // other failure is logged as an error.
                     if (showDefaultMessage)
                     {
-                        this.LogTools.Add(LogTools.eType.Error, ex.Message, Global.GetFormatedException(ex, this.Request));
+                        this.LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, this.Request));
                     }
 
                     this.wucMessagePanel1.ShowMessage(this.Resource.GetString("MessageTitleAttention"), errorMessage, false);

@@ -98,10 +98,10 @@ namespace Web.MFiles
                 // remote connection types are listed there.
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                 {
-                    ddlPrinterConnectionType.Items.Add(new ListItem(Resource.GetString("PeripheralConnectionTypeLocal"), ((byte)ePeripheralConnectionType.DirectNetwork).ToString()));
+                    ddlPrinterConnectionType.Items.Add(new ListItem(Resource.GetString("PeripheralConnectionTypeLocal"), ((byte)ePeripheralConnectionType.Local).ToString()));
                 }
-                ddlPrinterConnectionType.Items.Add(new ListItem(Resource.GetString("PeripheralConnectionTypeRemote"), ((byte)ePeripheralConnectionType.RemoteProgram).ToString()));
-                ddlPrinterConnectionType.Items.Add(new ListItem(Resource.GetString("PeripheralConnectionTypeRemoteXML"), ((byte)ePeripheralConnectionType.RemoteXmlProgram).ToString()));
+                ddlPrinterConnectionType.Items.Add(new ListItem(Resource.GetString("PeripheralConnectionTypeRemote"), ((byte)ePeripheralConnectionType.Remote).ToString()));
+                ddlPrinterConnectionType.Items.Add(new ListItem(Resource.GetString("PeripheralConnectionTypeRemoteXML"), ((byte)ePeripheralConnectionType.RemoteXML).ToString()));
 
                 ddlPrinterProcessedBy.Items.Add(new ListItem(Resource.GetString("PeripheralProcessedByServer"), ((byte)ePeripheralProcessedBy.Server).ToString()));
                 ddlPrinterProcessedBy.Items.Add(new ListItem(Resource.GetString("PeripheralProcessedByClient"), ((byte)ePeripheralProcessedBy.Client).ToString()));
@@ -128,8 +128,8 @@ namespace Web.MFiles
                 {
                     ddlMonitorColumnsNumber.Items.Add(new ListItem(i.ToString(), i.ToString()));
                 }
-                ddlMonitorSortType.Items.Add(new ListItem(Resource.GetString("PreparationCenterMonitorSortTypeAscending"), ((byte)ePreparationCenterMonitorSortType.RequestOrderFirst).ToString()));
-                ddlMonitorSortType.Items.Add(new ListItem(Resource.GetString("PreparationCenterMonitorSortTypeDescending"), ((byte)ePreparationCenterMonitorSortType.RequestOrderLast).ToString()));
+                ddlMonitorSortType.Items.Add(new ListItem(Resource.GetString("PreparationCenterMonitorSortTypeAscending"), ((byte)ePreparationCenterMonitorSortType.Ascending).ToString()));
+                ddlMonitorSortType.Items.Add(new ListItem(Resource.GetString("PreparationCenterMonitorSortTypeDescending"), ((byte)ePreparationCenterMonitorSortType.Descending).ToString()));
                 ddlMonitorSoundType.Items.Add(new ListItem(Resource.GetString("PreparationCenterMonitorSoundTypeNone"), ((byte)ePreparationCenterMonitorSoundType.None).ToString()));
                 ddlMonitorSoundType.Items.Add(new ListItem(Resource.GetString("PreparationCenterMonitorSoundTypeVoices"), ((byte)ePreparationCenterMonitorSoundType.Voices).ToString()));
                 ddlMonitorSoundType.Items.Add(new ListItem(Resource.GetString("PreparationCenterMonitorSoundTypeBell"), ((byte)ePreparationCenterMonitorSoundType.Bell).ToString()));
@@ -150,7 +150,7 @@ namespace Web.MFiles
 
             // The tooltip text is a resource key, and UpdateTooltip resolves it. The "|IMG:"
             // suffix names an icon to embed in the tooltip.
-            if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteProgram)
+            if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.Remote)
             {
                 // Tooltip Printer
                 lblPrinter.ToolTip = String.Format("PreparationCenterPrinterForRemoteConnection{0}{1}refreshPrinters.png", '|', "IMG:");
@@ -161,12 +161,12 @@ namespace Web.MFiles
             }
             ResourceTools.UpdateTooltip(lblPrinter);
 
-            if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteProgram)
+            if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.Remote)
             {
                 // Tooltip Printer Address
                 lblPrinterAddress.ToolTip = String.Format("PreparationCenterPrinterRemoteAddress{0}{1}testRemote.png", '|', "IMG:");
             }
-            else if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteXmlProgram)
+            else if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteXML)
             {
                 // Tooltip Printer RemoteXML ePOS address hints
                 lblPrinterAddress.ToolTip = "PreparationCenterPrinterRemoteXMLAddress";
@@ -220,7 +220,7 @@ namespace Web.MFiles
             // RemoteXml addresses are full URLs kept verbatim in one text box. The other
             // connection types are split into an address box and a port box, and the port defaults
             // to 3000 when the stored value carries none.
-            if (preparationCenter.PrinterConnectionType == (byte)ePeripheralConnectionType.RemoteXmlProgram) {
+            if (preparationCenter.PrinterConnectionType == (byte)ePeripheralConnectionType.RemoteXML) {
                 txtPrinterAddress.Text = preparationCenter.PrinterAddress;
             } else {
                 txtPrinterAddress.Text = remote.GetAddressFromURL(preparationCenter.PrinterAddress);
@@ -231,7 +231,7 @@ namespace Web.MFiles
             // For a remote program the printer list belongs to the remote machine, not this
             // server. The server's printers loaded in Page_Load are therefore dropped before the
             // stored printer is selected.
-            if (preparationCenter.PrinterConnectionType == (byte)ePeripheralConnectionType.RemoteProgram)
+            if (preparationCenter.PrinterConnectionType == (byte)ePeripheralConnectionType.Remote)
             {
                 ddlPrinter.Items.Clear();
                 ddlPrinter.Items.Add(new ListItem(""));
@@ -342,18 +342,18 @@ namespace Web.MFiles
         #region Printer Handlers
         protected void ddlPrinterConnectionType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            TRPrinterAddress.Visible = ((Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteProgram) || (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteXmlProgram));
-            TRPrinterAddressPort.Visible = (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteProgram);
-            TRPrinterProcessedBy.Visible = (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteXmlProgram);
-            ibRefreshPrinters.Visible = (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteProgram);
+            TRPrinterAddress.Visible = ((Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.Remote) || (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteXML));
+            TRPrinterAddressPort.Visible = (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.Remote);
+            TRPrinterProcessedBy.Visible = (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteXML);
+            ibRefreshPrinters.Visible = (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.Remote);
 
-            if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.DirectNetwork)
+            if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.Local)
             {
-                // DirectNetwork prints through printers installed on this web server, so the list
+                // Local prints through printers installed on this web server, so the list
                 // comes from the server itself.
                 RefreshPrinter(SystemInfo.Server.GetInstalledPrinters().ToArray());
             }
-            else if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteProgram)
+            else if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.Remote)
             {
                 // Only a user-initiated change of type resets the address and port. During the
                 // first BindForm call IsPostBack is false, so the stored values survive.
@@ -368,7 +368,7 @@ namespace Web.MFiles
                 // machine.
                 RefreshPrinter(new[] { ddlPrinter.SelectedValue });
             }
-            else if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteXmlProgram)
+            else if (Convert.ToByte(ddlPrinterConnectionType.SelectedValue) == (byte)ePeripheralConnectionType.RemoteXML)
             {
                 if (IsPostBack)
                 {
@@ -470,7 +470,7 @@ namespace Web.MFiles
                 preparationCenter.PrinterConnectionType = Convert.ToByte(ddlPrinterConnectionType.SelectedValue);
                 preparationCenter.PrinterProcessedBy = Convert.ToByte(ddlPrinterProcessedBy.SelectedValue);
                 preparationCenter.PrinterAddress = txtPrinterAddress.Text;
-                if (preparationCenter.PrinterConnectionType == (byte)ePeripheralConnectionType.RemoteProgram)
+                if (preparationCenter.PrinterConnectionType == (byte)ePeripheralConnectionType.Remote)
                 {
                     if (!String.IsNullOrEmpty(txtPrinterAddressPort.Text)) preparationCenter.PrinterAddress += ":" + txtPrinterAddressPort.Text;
                     else preparationCenter.PrinterAddress += ":" + 3000;

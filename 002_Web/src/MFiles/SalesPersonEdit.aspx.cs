@@ -481,7 +481,7 @@ namespace Web.MFiles {
                     }
                 }
                 
-                if (showUnknownMessage) LogTools.Add(LogTools.eType.Exception, ex.Message, Global.GetFormatedException(ex, Request), null);
+                if (showUnknownMessage) LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request), null);
 
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), message, false);
             }

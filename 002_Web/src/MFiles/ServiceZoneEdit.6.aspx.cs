@@ -991,7 +991,7 @@ namespace Web.MFiles
                     // An edit that changes nothing writes no audit entry.
                     if (stringBuilder.Length > 0)
                     {
-                        LogTools.Add(LogTools.eType.WorkingModeDeliveryChange, Resource.GetFormatedString("ServiceZoneChangeLog", serviceZone.Code), Resource.GetFormatedString("ServiceZoneChangeUserInfo", CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin) + "<br /><br />" + stringBuilder.ToString());
+                        LogTools.Add(LogTools.eType.Warning, Resource.GetFormatedString("ServiceZoneChangeLog", serviceZone.Code), Resource.GetFormatedString("ServiceZoneChangeUserInfo", CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin) + "<br /><br />" + stringBuilder.ToString());
                     }
                 }
 
@@ -1566,7 +1566,7 @@ namespace Web.MFiles
 
                 if (logError)
                 {
-                    LogTools.Add(LogTools.eType.Error, exception.Message, Global.GetFormatedException(exception, Request));
+                    LogTools.Add(LogTools.eType.FatalError, exception.Message, Global.GetFormatedException(exception, Request));
                 }
 
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), errorMessage, false);

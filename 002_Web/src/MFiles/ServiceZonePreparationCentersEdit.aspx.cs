@@ -61,7 +61,7 @@ namespace Web.MFiles
 
                 Window.Open("ServiceZonePreparationCentersArticles",
                             string.Format(Resource.GetString("ServiceZonePreparationCenterArticles"), Server.UrlDecode(Request.QueryString["serviceZoneDesignation"]), preparationCenterDesignation),
-                            string.Format("{0}ArticleSelection.aspx?EditType={1}&PreparationCenterID={2}{3}", CurrentSession.Path.HTTP.MFiles, (byte)ArticleSelection.eEditType.ServiceZone, ItemID, GetPageOperationURLParameters("&", true)),
+                            string.Format("{0}ArticleSelection.aspx?EditType={1}&PreparationCenterID={2}{3}", CurrentSession.Path.HTTP.MFiles, (byte)ArticleSelection.eEditType.ServiceZonePreparationCenterArticles, ItemID, GetPageOperationURLParameters("&", true)),
                             650,
                             430,
                             cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);

@@ -73,7 +73,7 @@ namespace Web.MFiles
                     case eEditType.PreparationCenter:
                         Window.Open("ServiceZoneArticles",
                             string.Format(Resource.GetString("PreparationCenterServiceZoneArticleSelection"), Server.UrlDecode(Request.QueryString["preparationCenterDesignation"]), serviceZoneDesignation),
-                            string.Format("{0}ArticleSelection.aspx?editType={1}&preparationCenterID={2}&serviceZoneID={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)ArticleSelection.eEditType.ServiceZone, Request.QueryString["preparationCenterID"], ItemID, GetPageOperationURLParameters("&", true)),
+                            string.Format("{0}ArticleSelection.aspx?editType={1}&preparationCenterID={2}&serviceZoneID={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)ArticleSelection.eEditType.ServiceZonePreparationCenterArticles, Request.QueryString["preparationCenterID"], ItemID, GetPageOperationURLParameters("&", true)),
                             650,
                             380 + ((generalConfiguration.MaximumSubFamilyLevel ?? 2) * 20),
                             cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
@@ -81,7 +81,7 @@ namespace Web.MFiles
                     case eEditType.Categories:
                         Window.Open("ServiceZoneArticles",
                             string.Format(Resource.GetString("CategoriesServiceZoneArticleSelection"), Server.UrlDecode(Request.QueryString["categoryDesignation"]), serviceZoneDesignation),
-                            string.Format("{0}ArticleSelection.aspx?editType={1}&categoryID={2}&subcategoryID={5}&serviceZoneID={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)ArticleSelection.eEditType.CategoryServiceZone, Request.QueryString["categoryID"], ItemID, GetPageOperationURLParameters("&", true), Request.QueryString["subcategoryID"]),
+                            string.Format("{0}ArticleSelection.aspx?editType={1}&categoryID={2}&subcategoryID={5}&serviceZoneID={3}{4}", CurrentSession.Path.HTTP.MFiles, (byte)ArticleSelection.eEditType.ServiceZoneCategoryArticles, Request.QueryString["categoryID"], ItemID, GetPageOperationURLParameters("&", true), Request.QueryString["subcategoryID"]),
                             650,
                             380 + ((generalConfiguration.MaximumSubFamilyLevel ?? 2) * 20),
                             cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);

@@ -56,9 +56,9 @@ namespace Web.MFiles
 
                 ListPriceTypes.Add(new ListItem(Resource.GetString("PriceTypeDefault"), ((byte)ePriceType.Default).ToString()));
                 FillWithPriceTypes<ePriceType>(generalConfiguration.VisibleSalePrices, ref ListPriceTypes, "SalesPrice{0}", "PriceTypeSalesPrice{0}");
-                ListPriceTypes.Add(new ListItem(Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCostPrice).ToString()));
-                ListPriceTypes.Add(new ListItem(Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossCostPrice).ToString()));
-                ListPriceTypes.Add(new ListItem(Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCostPrice).ToString()));
+                ListPriceTypes.Add(new ListItem(Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCost).ToString()));
+                ListPriceTypes.Add(new ListItem(Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossCost).ToString()));
+                ListPriceTypes.Add(new ListItem(Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCost).ToString()));
 
                 // Reading from the database happens only on first entry for Add or Clone, loading
                 // the configuration of PageOperationID.

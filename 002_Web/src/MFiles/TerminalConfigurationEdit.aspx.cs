@@ -248,9 +248,9 @@ namespace Web.MFiles
 
                 this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeDefault"), ((int)ePriceType.Default).ToString()));
                 this.FillWithPriceTypes<ePriceType>(this.generalConfiguration.VisibleSalePrices, ref this.ddlPriceType, "SalesPrice{0}", "PriceTypeSalesPrice{0}");
-                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCostPrice).ToString()));
-                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCostPrice).ToString()));
-                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossCostPrice).ToString()));
+                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeAverageCostPrice"), ((byte)ePriceType.AverageCost).ToString()));
+                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeNetCostPrice"), ((byte)ePriceType.NetCost).ToString()));
+                this.ddlPriceType.Items.Add(new ListItem(this.Resource.GetString("PriceTypeGrossCostPrice"), ((byte)ePriceType.GrossCost).ToString()));
                 this.ddlDefaultOptionAfterLogin.Items.Add(new ListItem(this.Resource.GetString("DefaultOptionAfterLoginMainPage"), ((byte)eDefaultOptionAfterLogin.MainPage).ToString()));
                 if (this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionDocumentIssuePOS))
                 {

@@ -99,8 +99,8 @@ namespace Web.MFiles
 			}
 
 			AddLog(Resource.GetString("TerminalConfigurationScaleConnectionType") + ": " + Resource.GetString("PeripheralConnectionType" + ((ePeripheralConnectionType)sessionTerminalConfiguration.ScaleConnectionType).ToString()));
-			// A remote address is shown only for the Remote and RD connection types.
-			if(sessionTerminalConfiguration.ScaleConnectionType == (int)ePeripheralConnectionType.Remote || sessionTerminalConfiguration.ScaleConnectionType == (int)ePeripheralConnectionType.RD)
+			// A remote address is shown only for the remote connection types.
+			if(sessionTerminalConfiguration.ScaleConnectionType == (int)ePeripheralConnectionType.Remote || sessionTerminalConfiguration.ScaleConnectionType == (int)ePeripheralConnectionType.RemoteTCPIP)
 				AddLog(Resource.GetString("TerminalConfigurationScaleAddress") + ": " + PeripheralTools.Scale.GetRemoteAddress());
 			AddLog(Resource.GetString("TerminalConfigurationScale") + ": " + PeripheralTools.Scale.GetScale().Designation);
 			AddLog(Resource.GetString("TerminalConfigurationScaleSerialPortName") + ": " + sessionTerminalConfiguration.ScaleSerialPortName + ", " + sessionTerminalConfiguration.ScaleSerialPortBaudRate + ", " + Resource.GetString("SerialPortParity" + ((eSerialPortParity)sessionTerminalConfiguration.ScaleSerialPortParity).ToString()) + ", " + sessionTerminalConfiguration.ScaleSerialPortDataBits + ", " + Resource.GetString("SerialPortStopBits" + ((eSerialPortStopBits)sessionTerminalConfiguration.ScaleSerialPortStopBits).ToString()));

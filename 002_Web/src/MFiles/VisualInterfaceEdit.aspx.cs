@@ -321,7 +321,7 @@ namespace Web.MFiles
 
                     if (FEL)
                     {
-                        LogTools.Add(LogTools.eType.Error, ex.Message, Global.GetFormatedException(ex, Request), null);
+                        LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request), null);
                     }
 
                     wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), message, false);

@@ -186,7 +186,7 @@ namespace Web.MLetters
             int documentIndex = 0, documentCount = 0, printCount = 0;
 
             //OBTER O TEMPLATE
-            printOption = cbPrintPreview.Checked || Global.ApplicationWorkingModel == eApplicationWorkingModel.SaaS ? eDocumentPrintOptions.AsPDF : eDocumentPrintOptions.Print;
+            printOption = cbPrintPreview.Checked || Global.ApplicationWorkingModel == eApplicationWorkingModel.SaaS ? eDocumentPrintOptions.Preview : eDocumentPrintOptions.Print;
 
             String template;
             // Item value 1 of ddlCustomReport selects the company's custom template; Page_Load

@@ -585,7 +585,7 @@ namespace Web.MTransactions
           wucHLArticleCode.CustomQuery = string.Format("ArticleType!={0}", (byte)eArticleType.Composition);
           break;
         case eDocumentIssueType.Fabrication:
-          wucHLArticleCode.CustomQuery = string.Format("ArticleType={0} && ProductionType={1}", (byte)eArticleType.Fabricated, (byte)eArticleProductionType.ProductionOrder);
+          wucHLArticleCode.CustomQuery = string.Format("ArticleType={0} && ProductionType={1}", (byte)eArticleType.Composition, (byte)eArticleProductionType.Fabrication);
           break;
         case eDocumentIssueType.Budgeting:
           // Budgeting keeps whatever filters are already set.

@@ -390,7 +390,7 @@ namespace Web.MTransactions
                         // configured, the line has an article with a stock value, and the article
                         // is not a composite with production type 0. On any other line the cell is
                         // left blank.
-                        if (ShouldDoStockControl && !DocumentDetail.IsDescriptive && DocumentDetail.Article.ShouldDoStockControl != (byte)eArticleShouldDoStockControl.Do && DocumentDetail.QuantityInStock != null && !(DocumentDetail.ArticleType == (int)eArticleType.Composite && DocumentDetail.ProductionType == 0))
+                        if (ShouldDoStockControl && !DocumentDetail.IsDescriptive && DocumentDetail.Article.ShouldDoStockControl != (byte)eArticleShouldDoStockControl.Do && DocumentDetail.QuantityInStock != null && !(DocumentDetail.ArticleType == (int)eArticleType.Composition && DocumentDetail.ProductionType == 0))
                         {
                             HTMLTools.AddCell(TableRow, "cDocumentIssueDocumentDetailCurrentAvailableStock", BFDocument.GetBudgetingDocumentDetailQuantityInStock(DocumentDetail.ID).ToString(Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals)), "right");
                         }
@@ -402,7 +402,7 @@ namespace Web.MTransactions
 
                     if (DocumentHeader.TransactionType == (int)eAccountStockMovementType.Input)
                     {
-                        if (ShouldDoStockControl && !DocumentDetail.IsDescriptive && DocumentDetail.Article.ShouldDoStockControl != (byte)eArticleShouldDoStockControl.Do && DocumentDetail.QuantityInStock != null && !(DocumentDetail.ArticleType == (int)eArticleType.Composite && DocumentDetail.ProductionType == 0))
+                        if (ShouldDoStockControl && !DocumentDetail.IsDescriptive && DocumentDetail.Article.ShouldDoStockControl != (byte)eArticleShouldDoStockControl.Do && DocumentDetail.QuantityInStock != null && !(DocumentDetail.ArticleType == (int)eArticleType.Composition && DocumentDetail.ProductionType == 0))
                         {
                             HTMLTools.AddCell(TableRow, "cDocumentIssueDocumentDetailQuantityRequiredToPurchase", BFDocument.GetBudgetingDocumentDetailQuantityRequiredToPurchase(DocumentDetail.ID).ToString(Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals)), "right");
                         }

@@ -257,7 +257,7 @@ namespace Web.MTransactions
         /// reload. In that case cost prices are not written here, and the caller skips asking for
         /// line remarks so two prompts never compete.
         /// </summary>
-        private bool ProcessCostPriceChanging(bool IsGoingToReload, cEditingDocumentDetail editingDocumentDetail, bool SkipAskingConfirmation)
+        private bool ProcessCostPriceChanging(bool IsGoingToReload, cEditingDocumentDetail editingDocumentDetail, bool SkipAskingConfirmation = false)
         {
             if ((DocumentIssueType == eDocumentIssueType.SupplierStandard) && (DocumentHeader.StockTransactionType == "+"))
             {
@@ -459,7 +459,7 @@ namespace Web.MTransactions
         {
             // This checks the page's EditingDocumentDetail, not the parameter, but applies the
             // change to the detail passed by reference.
-            if (EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.HybridComponentsParent)
+            if (EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.Composition)
             {
                 new BFDocument(CompanyDatabase, generalConfiguration).SetComponentParentQuantity(ref editingDocumentDetail);
             }

@@ -71,7 +71,7 @@ namespace Web.MTransactions
             {
                 // Any line being edited is discarded first so it does not hold a detail that is
                 // about to be removed.
-                ResetEditingDocumentDetail(documentDetailCanBeNull: false);
+                ResetEditingDocumentDetail();
 
                 BFDocument bfd = new BFDocument(CompanyDatabase, generalConfiguration);
                 DateTime currentDateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
@@ -165,7 +165,7 @@ namespace Web.MTransactions
                 ResetEditingDocumentDetail(true);
             }
 
-            if (ExtraInformation.Editable == Web.eYesNo.Yes)
+            if (ExtraInformation.Editable == eDocumentIsEditableResult.Yes)
             {
                 // Asks to close only when editing is allowed and the document either already
                 // existed and is not temporary or has lines, or is new with lines, and the user

@@ -142,7 +142,7 @@ namespace Web.MTransactions
                 EditingDocumentDetail.DocumentDiscountPercentage = DocumentHeader.DocumentDiscountPercentage;
                 //Atualizar o detalhe, não é necessário calcular as existencias
                 if (EditingDocumentDetail.IsDescriptive == false)
-                    RecalculateDetailValues(ref EditingDocumentDetail, importArticle.orderDocumentHeader.PricesIncludeTax ? eDocumentDetailOriginalValueField.UnitPriceBeforeTax : eDocumentDetailOriginalValueField.UnitPrice);
+                    RecalculateDetailValues(ref EditingDocumentDetail, importArticle.orderDocumentHeader.PricesIncludeTax ? eDocumentDetailOriginalValueField.UnitaryPriceWithTaxesBeforeDiscounts : eDocumentDetailOriginalValueField.UnitaryPriceWithoutTaxesBeforeDiscounts);
                 //Gerar os números de série que é necessário gerar (antes de inserir o documento de detalhe pois se não seria um update que eu não faria prendido com o foreign key)
                 if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
                 {
@@ -165,7 +165,7 @@ namespace Web.MTransactions
                     linkedDetailsOrigDetailsAndSalesDetails.Add(OriginalDocumentDetailID, EditingDocumentDetail.ID);
 
                 // This is called after the insert, and with no automatic save.
-                ProcessCostPriceChanging(saveAutomaticaly: false, editingDocumentDetail: EditingDocumentDetail);
+                ProcessCostPriceChanging(IsGoingToReload: false, editingDocumentDetail: EditingDocumentDetail);
             }
 
             //se gerou algum documento de orgiem então atualizar os children para ficar ligado ao agregado pai principal

@@ -85,7 +85,7 @@ namespace Web.MTransactions
                                 // Customer-side documents (standard, orders and budgets) accept
                                 // customers, entities of both kinds, and employees. Supplier-side
                                 // documents accept only suppliers and entities of both kinds.
-                                isValidEntityType = entity.EntityType == (byte)eEntityType.Customer || entity.EntityType == (byte)eEntityType.CustomerAndSupplier || entity.EntityType == (byte)eEntityType.Employee;
+                                isValidEntityType = entity.EntityType == (byte)eEntityType.Customer || entity.EntityType == (byte)eEntityType.CustomerAndSupplier || entity.EntityType == (byte)eEntityType.Other;
                                 break;
                             case eDocumentIssueType.SupplierStandard:
                             case eDocumentIssueType.SupplierOrder:

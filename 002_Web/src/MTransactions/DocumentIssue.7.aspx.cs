@@ -48,8 +48,8 @@ namespace Web.MTransactions
                 //Check if article type is valid for this document type
                 bool isValid = true;
                 string message = Resource.GetString("DocumentIssueErrorInvalidArticleType");
-                // Sale and repair allow any type except short articles. Fabrication allows only
-                // short articles with fabrication production type, and only once per document.
+                // Sale, order and budgeting documents allow any article type. Fabrication allows only
+                // composition articles with fabrication production type, and only once per document.
                 switch (DocumentIssueType)
                 {
                     case eDocumentIssueType.CustomerStandard:
@@ -57,12 +57,12 @@ namespace Web.MTransactions
                     case eDocumentIssueType.SupplierStandard:
                     case eDocumentIssueType.SupplierOrder:
                     case eDocumentIssueType.Budgeting:
-                        //Normally short (story board) and fabrication articles will not be shown in new documents, but might stay in the documents if the type changes
+                        //Normally fabrication articles will not be shown in new documents, but might stay in the documents if the type changes
                         //so we must allow articles to be issued.
-                        isValid = articleInfo.ArticleType != (byte)eArticleType.ArticleShort;
+                        isValid = true;
                         break;
                     case eDocumentIssueType.Fabrication:
-                        isValid = articleInfo.ArticleType == (byte)eArticleType.ArticleShort && articleInfo.ProductionType == (byte)eProductionType.Fabrication;
+                        isValid = articleInfo.ArticleType == (byte)eArticleType.Composition && articleInfo.ProductionType == (byte)eArticleProductionType.Fabrication;
                         message = Resource.GetString("DocumentIssueErrorInvalidArticleTypeForFabrication");
 
                         //If it's a fabrication document it shouldn't have more than one row for the same article.

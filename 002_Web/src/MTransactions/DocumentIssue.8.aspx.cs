@@ -615,7 +615,7 @@ namespace Web.MTransactions
             bfCalculation.RecalculateDocumentValues(DocumentHeader, newDocumentDetails);
             // Rounded totals replace ExtraInformation only in this rounding mode. Otherwise the
             // existing totals are kept.
-            if (generalConfiguration.DocumentTotalsRoundingType == (int)eDocumentTotalsRoundingType.TotalsRoundingAndSameTaxesValue)
+            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                 ExtraInformation.DocumentTotals = bfCalculation.GetRoundedDocumentTotals(DocumentHeader.ID, DocumentForeign.DocumentCurrency.DocumentRounding);
             ShowDocumentValues();
         }

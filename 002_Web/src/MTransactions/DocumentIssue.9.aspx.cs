@@ -246,7 +246,7 @@ namespace Web.MTransactions
                 EntityID              = BaseDocumentHeader.EntityID,
                 SourceWarehouseID     = BaseDocumentHeader.SourceWarehouseID,
                 TargetWarehouseID     = BaseDocumentHeader.TargetWarehouseID,
-                InternalType          = DocumentInternalType
+                InternalType          = (byte)DocumentInternalType
             });
 
             if (NewDocumentHeader != null)
@@ -432,7 +432,7 @@ namespace Web.MTransactions
                     LoadTargetWarehouse();
 
                     //recalcula os totais do documento caso estejam arredondados ao documento
-                    if (DocumentHeader != null && generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.Document)
+                    if (DocumentHeader != null && generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                     {
                         // Only when totals are rounded per document are the rounded totals
                         // fetched. This relies on LoadDocumentCurrency having run just before.
@@ -657,7 +657,7 @@ namespace Web.MTransactions
                     }
                 }
 
-                DocumentHeader NewDocument = CreateNewDocumentHeaderFrom(CompanyDatabase, DocumentHeader);
+                DocumentHeader NewDocument = CreateNewDocumentHeaderFrom(CompanyDatabase, DocumentHeader, false);
 
                 if ((eDocumentEntityType)NewDocument.EntityType != eDocumentEntityType.SimpleSale)
                 {

@@ -346,21 +346,15 @@ namespace Web.MTransactions
                 ShowDocument();
 
                 #region Set Focus to Entity Code Field
-                // A new non-memory document starts on the entity code, an open one on the article
+                // A new document starts on the entity code, an open one on the article
                 // code, and a closed one on a button, because its fields cannot be edited.
-                if (PageOperation == WebUIBaseDefinitions.ePageOperation.Insert &&
-                    DocumentHeader.TransactionType != (int)eTransactionType.Memory)
+                if (PageOperation == WebUIBaseDefinitions.ePageOperation.Insert)
                 {
                     FocusFieldClientID = txtEntityCode.ClientID;
                 }
                 else if (!DocumentHeader.IsClosed)
                 {
                     FocusFieldClientID = txtArticleCode.ClientID;
-                }
-                else if (DocumentHeader.TransactionType == (int)eTransactionType.Retail ||
-                         DocumentHeader.TransactionType == (int)eTransactionType.Memory)
-                {
-                    FocusFieldClientID = wucButtonExit.Linkbutton.ClientID;
                 }
                 else
                 {
@@ -438,7 +432,7 @@ namespace Web.MTransactions
                 {
                     cGenericMessage message = (cGenericMessage)Session[SESSION_NAME_DOCUMENT_GENERIC_MESSAGE_AFTER_LOAD];
 
-                    if (message.type == eGenericMessageType.Message)
+                    if (message.type == eGenericMessageType.Footer)
                     {
                         wucMessagePanel1.ShowMessage(message.Icon, message.Title, message.Message);
                     }

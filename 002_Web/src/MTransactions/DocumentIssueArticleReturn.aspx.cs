@@ -193,6 +193,50 @@ namespace Web.MTransactions
             OverrideFormKeyEscape(Window.GetCloseScript());
         }
 
+        /// <summary>
+        /// The issues in stock in the document's source warehouse whose return week has come, of
+        /// the articles the document's supplier provides, each ticked for its whole quantity in
+        /// the article's stock unit. The list lives in session so the rows and their controls
+        /// survive the postbacks.
+        /// </summary>
+        private void LoadArticlesToReturn()
+        {
+            if (DocumentHeader == null)
+            {
+                return;
+            }
+
+            if (IsPostBack && Session[SESSION_NAME_DOCUMENT_ISSUE_ARTICLERETURN] != null)
+            {
+                listArticlesToReturn = (List<cArticleToReturn>)Session[SESSION_NAME_DOCUMENT_ISSUE_ARTICLERETURN];
+                return;
+            }
+
+            DateTime workingDate = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
+            int currentYear = workingDate.Year;
+            int currentWeek = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(workingDate, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+            int warehouseID = DocumentHeader.SourceWarehouseID;
+            int? entityID = DocumentHeader.EntityID;
+
+            var issuesInStock = from stock in CompanyDatabase.ArticleStockByIssueNumbers
+                                where stock.ArticleStock.WarehouseID == warehouseID && stock.Current > 0
+                                      && (stock.ArticleIssueNumber.ReturnYear < currentYear || (stock.ArticleIssueNumber.ReturnYear == currentYear && stock.ArticleIssueNumber.ReturnWeek <= currentWeek))
+                                      && CompanyDatabase.ArticleEntities.Any(ae => ae.ArticleID == stock.ArticleStock.ArticleID && ae.EntityID == entityID)
+                                select stock;
+
+            listArticlesToReturn = new List<cArticleToReturn>();
+            int id = 0;
+            foreach (ArticleStockByIssueNumber issueInStock in issuesInStock.ToList())
+            {
+                Article article = issueInStock.ArticleStock.Article;
+                DorneTia.Unit unit = CompanyDatabase.Units.Where(u => u.ID == article.StockUnitID).Single();
+
+                listArticlesToReturn.Add(new cArticleToReturn(id++, article, unit, issueInStock.ArticleIssueNumber, issueInStock.Current / unit.AbsoluteValue, generalConfiguration.QuantityNumberOfDecimals));
+            }
+
+            Session[SESSION_NAME_DOCUMENT_ISSUE_ARTICLERETURN] = listArticlesToReturn;
+        }
+
         #endregion Load
 
         /// <summary>

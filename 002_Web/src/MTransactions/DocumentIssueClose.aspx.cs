@@ -115,7 +115,7 @@ namespace Web.MTransactions
                     {
                         // When setup fails, confirming is hidden, since the fields could never be
                         // validated.
-                        LogTools.Add(LogTools.eType.ClientError, ex.Message, Global.GetFormatedException(ex));
+                        LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
 
                         this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentCloseErrorValidationCustomContent"));
                         this.wucButtonConfirm.Visible                                                                               = false;
@@ -516,7 +516,7 @@ namespace Web.MTransactions
 
             if (Web.EDI.Communication.IsExternal(electronicDocumentType))
             {
-                this.ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsEletronicCommunication"), ((byte)(eDocumentPrintOptions.EletronicCommunicationWithEATD)).ToString()));
+                this.ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsEletronicCommunication"), ((byte)(eDocumentPrintOptions.EletronicCommunication)).ToString()));
                 this.ddlPrintOptions.Enabled = false;
                 if (!Web.EDI.Communication.CanGeneratePDF(electronicDocumentType))
                 {
@@ -744,7 +744,7 @@ namespace Web.MTransactions
 
                 this.ddlShippingType_SelectedIndexChanged(null, null);
             }
-            else if(generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.AfterRoundTotals)
+            else if(generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
             {
                 if (generalConfiguration.UseTaxIncludedHandlingShipCosts)
                 {
@@ -905,7 +905,7 @@ namespace Web.MTransactions
                         {
                             Currency localCurrency = new Web.BusinessFunctions.BFCurrency(CompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
                             Web.BusinessFunctions.BFCalculation bfCalculations = new Web.BusinessFunctions.BFCalculation(CompanyDatabase, generalConfiguration);
-                            handlingShippingValue = bfCalculations.ConvertCurrency(localCurrency, handlingShippingValue, DocumentForeign.DocumentCurrency, eCurrencyRoundType.Document, (DocumentHeader.EntityType == (byte)eEntityType.Supplier) ? eCurrencyPriceType.PurchasePrice : eCurrencyPriceType.SalePrice);
+                            handlingShippingValue = bfCalculations.ConvertCurrency(localCurrency, handlingShippingValue, DocumentForeign.DocumentCurrency, eCurrencyRoundType.Document, (DocumentHeader.EntityType == (byte)eEntityType.Supplier) ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
                         }
                     }
 
@@ -1059,9 +1059,9 @@ namespace Web.MTransactions
                 return false;
             }
 
-            // With AfterRoundTotals, the value is rounded to the currency's rounding so it matches
+            // When totals are rounded when closing the document, the value is rounded to the currency's rounding so it matches
             // how totals are rounded.
-            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.AfterRoundTotals)
+            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
             {
                 discountValue                                   = this.bfCalc.Round(discountValue, this.bfCalc.GetDecimalsFromRounding(DocumentForeign.DocumentCurrency.DocumentRounding));
             }
@@ -1107,7 +1107,7 @@ namespace Web.MTransactions
 
                     handlingShippingValue               = bfCalculations.GenericCalculation(handlingShippingValue, handlingShippingTaxFeesRates, null, bfDocCalc.GetTaxFeeListFromExemptions(DocumentHeader), null, null, null, null).Value;
 
-                    if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.AfterRoundTotals)
+                    if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                     {
                         handlingShippingValue           = bfCalculations.Round(handlingShippingValue, bfCalculations.GetDecimalsFromRounding(DocumentForeign.DocumentCurrency.DocumentRounding));
                     }
@@ -1116,9 +1116,9 @@ namespace Web.MTransactions
 
             decimal documentTotal;
 
-            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.AfterRoundTotals)
+            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
             {
-                // Two bases are used. The AfterRoundTotals base comes from the rounded totals in
+                // Two bases are used. The base used when totals are rounded when closing the document comes from the rounded totals in
                 // Session, where the stored discount is subtracted. The other base comes from the
                 // header, where the stored discount is added back. In both cases the stored
                 // shipping is taken out and replaced with the value currently entered.
@@ -1155,7 +1155,7 @@ namespace Web.MTransactions
                 return false;
             }
 
-            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.AfterRoundTotals)
+            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
             {
                 handlingShipping                                = this.bfCalc.Round(handlingShipping, this.bfCalc.GetDecimalsFromRounding(DocumentForeign.DocumentCurrency.DocumentRounding));
             }
@@ -1325,7 +1325,7 @@ namespace Web.MTransactions
                     {
                         eHasCorrectTaxesForDocumentResult validateResult  = new BusinessFunctions.BFTax(CompanyDatabase, generalConfiguration).ValidateDocumentDetailTaxFees(CurrentSession.CompanyCertificationCountry, handlingShippingTaxFees, null);
 
-                        if (validateResult != eHasCorrectTaxesForDocumentResult.Valid)
+                        if (validateResult != eHasCorrectTaxesForDocumentResult.AllOk)
                         {
                             String errorMessage     = "";
                             
@@ -1492,7 +1492,7 @@ namespace Web.MTransactions
                                                                                                         this.txtEntityPhone.Text, this.txtEntityMobilePhone.Text, this.txtEntityFax.Text, this.txtEntityEmail.Text,
                                                                                                         this.txtEntityWebPage.Text, entityCountry.Code);
 
-            if (entityValidationResult != CertificationTools.eEntityValidationResult.Valid)
+            if (entityValidationResult != CertificationTools.eEntityValidationResult.AllOk)
             {
                 this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("EntityInformationIsRequired"));
 
@@ -1752,7 +1752,7 @@ namespace Web.MTransactions
                         // field, so the user stays on the tab.
                         focus                           = DocumentClose.CustomContents.List.First();
 
-                        LogTools.Add(LogTools.eType.ClientError, validationResult.Exception.Message, Global.GetFormatedException(validationResult.Exception));
+                        LogTools.Add(LogTools.eType.FatalError, validationResult.Exception.Message, Global.GetFormatedException(validationResult.Exception));
 
                         this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentCloseErrorValidationCustomContent"));
                     }
@@ -1783,7 +1783,7 @@ namespace Web.MTransactions
                 }
             }
 
-            if (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && ValidateDocumentContent && generalConfiguration.EntityIdentificationLegalLimitationsWarningLevel != (byte)eEntityIdentificationLegalLimitationsWarningLevel.NoWarning)
+            if (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && ValidateDocumentContent && generalConfiguration.EntityIdentificationLegalLimitationsWarningLevel != (byte)eEntityIdentificationLegalLimitationsWarningLevel.Disabled)
             {
                 List<eDocumentContentForSAFTDocumentValidationResult>   baseContentValidationResult;
                 List<eDocumentContentForSAFTDocumentValidationResult>   alternativeContentValidationResult;
@@ -1830,13 +1830,13 @@ namespace Web.MTransactions
                         alternativeResults.AppendFormat("- {0}<br />", Global.Capitalize(Resource.GetString("DocumentContentForSAFTDocumentValidationResult" + result.ToString())));
                     }
 
-                    // The close is blocked when the level is Blocking, when there is no
-                    // alternative document type, or when the alternative is also invalid. Only the
-                    // suggestion level adds the alternative's problems to the message.
-                    if (generalConfiguration.EntityIdentificationLegalLimitationsWarningLevel == (byte)eEntityIdentificationLegalLimitationsWarningLevel.Blocking 
+                    // The close is blocked when the level is WarnAndLimit, when there is no
+                    // alternative document type, or when the alternative is also invalid. Only the Warn
+                    // level (suggestion) adds the alternative's problems to the message.
+                    if (generalConfiguration.EntityIdentificationLegalLimitationsWarningLevel == (byte)eEntityIdentificationLegalLimitationsWarningLevel.WarnAndLimit 
                         || !alternativeContentValidationResult.Any() || alternativeContentValidationResult.First() != eDocumentContentForSAFTDocumentValidationResult.Valid)
                     {
-                        if (generalConfiguration.EntityIdentificationLegalLimitationsWarningLevel == (byte)eEntityIdentificationLegalLimitationsWarningLevel.ShowAlternativeSuggestion && alternativeContentValidationResult.Any() && alternativeContentValidationResult.First() != eDocumentContentForSAFTDocumentValidationResult.Valid)
+                        if (generalConfiguration.EntityIdentificationLegalLimitationsWarningLevel == (byte)eEntityIdentificationLegalLimitationsWarningLevel.Warn && alternativeContentValidationResult.Any() && alternativeContentValidationResult.First() != eDocumentContentForSAFTDocumentValidationResult.Valid)
                         {
                             DorneTia.DocumentType documentType = new BFDocumentType(CompanyDatabase).GetDocumentTypeInfo((int)alternativeDocumentTypeID);
 
@@ -2079,9 +2079,9 @@ namespace Web.MTransactions
 
             bfDocCalc.RecalculateDocumentValues(DocumentHeader.ID);
 
-            // With AfterRoundTotals, the rounded totals kept in Session are refreshed so the next
+            // When totals are rounded when closing the document, the rounded totals kept in Session are refreshed so the next
             // opening of this form reads values that match the recalculated document.
-            if (this.generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.AfterRoundTotals)
+            if (this.generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
             {
                 this.ExtraInformation.DocumentTotals            = this.bfDocCalc.GetRoundedDocumentTotals(this.DocumentHeader.ID, this.DocumentForeign.DocumentCurrency.DocumentRounding);
                 Session["DocumentExtraInformation"]             = this.ExtraInformation;

@@ -76,7 +76,7 @@ namespace Web.MTransactions
                 String TaxDesignation = documentHeaderTotalTaxesFee.TaxFee.Designation;
                 // Percentage taxes show their rate next to the name. Any other type shows its
                 // fixed amount in document currency decimals.
-                if (documentHeaderTotalTaxesFee.Type == (byte)BusinessFunctions.BFDocumentCalculation.RoundTaxFeeTypeEnum.Percentage)
+                if (documentHeaderTotalTaxesFee.Type == (byte)eTaxFeeType.Percentage)
                 {
                     TaxDesignation += String.Format(" {0}%", documentHeaderTotalTaxesFee.Percentage.ToString(Global.GetPercentageStringFormat()));
                 }
@@ -217,9 +217,9 @@ namespace Web.MTransactions
             {
                 List<cDocumentHeaderTotalTaxesFee> listTotalTaxes = null;
 
-                if (this.generalConfiguration.DocumentTotalsRoundingType == BusinessFunctions.BFDocumentCalculation.RoundTaxFeeTypeEnum.CurrencyDecimals)
+                if (this.generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                 {
-                    // In currency-decimals rounding mode the taxes come from the cached rounded
+                    // When totals are rounded when closing the document the taxes come from the cached rounded
                     // totals. Otherwise they come from the stored rows, keeping only taxes whose
                     // behavior is Include.
                     listTotalTaxes = this.ExtraInformation.DocumentTotals.TotalTaxesFees;
@@ -321,7 +321,7 @@ namespace Web.MTransactions
             
             // Values come from the same source as the tax lines: cached rounded totals in
             // currency-decimals mode, the stored header otherwise.
-            if (this.generalConfiguration.DocumentTotalsRoundingType == BusinessFunctions.BFDocumentCalculation.RoundTaxFeeTypeEnum.CurrencyDecimals)
+            if (this.generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
             {
                 this.txtTotalWithoutTaxesBeforeDiscounts.Text = this.ExtraInformation.DocumentTotals.TotalWithoutTaxesBeforeDiscounts.ToString(Global.GetValueStringFormat(this.DocumentForeign.DocumentCurrency.DocumentDecimals));
                 this.txtTotalWithoutTaxesAfterDiscounts.Text = this.ExtraInformation.DocumentTotals.TotalWithoutTaxesAfterDiscounts.ToString(Global.GetValueStringFormat(this.DocumentForeign.DocumentCurrency.DocumentDecimals));
@@ -361,9 +361,9 @@ namespace Web.MTransactions
             {
                 totalTaxFee.DocumentHeaderTotalTaxesFee.TotalAffected = ConvertToDecimal(totalTaxFee.txtTotalAffected.Text);
 
-                if (this.generalConfiguration.DocumentTotalsRoundingType == BusinessFunctions.BFDocumentCalculation.RoundTaxFeeTypeEnum.CurrencyDecimals)
+                if (this.generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                 {
-                    // In currency-decimals mode the entered base is rounded with the currency
+                    // When totals are rounded when closing the document the entered base is rounded with the currency
                     // rounding before being shown again.
                     totalTaxFee.DocumentHeaderTotalTaxesFee.TotalAffected = new BFCalculation(CompanyDatabase, generalConfiguration).Round(totalTaxFee.DocumentHeaderTotalTaxesFee.TotalAffected, this.DocumentForeign.DocumentCurrency.DocumentRounding);
                 }
@@ -423,7 +423,7 @@ namespace Web.MTransactions
                 Decimal old_total = totalTaxFee.DocumentHeaderTotalTaxesFee.Total;
                 totalTaxFee.DocumentHeaderTotalTaxesFee.Total = ConvertToDecimal(totalTaxFee.txtTotal.Text);
 
-                if (this.generalConfiguration.DocumentTotalsRoundingType == BusinessFunctions.BFDocumentCalculation.RoundTaxFeeTypeEnum.CurrencyDecimals)
+                if (this.generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                 {
                     totalTaxFee.DocumentHeaderTotalTaxesFee.Total = new BFCalculation(CompanyDatabase, generalConfiguration).Round(totalTaxFee.DocumentHeaderTotalTaxesFee.Total, this.DocumentForeign.DocumentCurrency.DocumentRounding);
                 }
@@ -582,9 +582,9 @@ namespace Web.MTransactions
             // only the header ID.
             CompanyDatabase.SubmitChanges();
 
-            if (this.generalConfiguration.DocumentTotalsRoundingType == BusinessFunctions.BFDocumentCalculation.RoundTaxFeeTypeEnum.CurrencyDecimals)
+            if (this.generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
             {
-                // In currency-decimals rounding mode the cached totals in session are refreshed.
+                // When totals are rounded when closing the document the cached totals in session are refreshed.
                 // The calling window reads its values from there after the notification below.
                 this.ExtraInformation.DocumentTotals = new BFDocumentCalculation(this.CompanyDatabase, this.generalConfiguration).GetRoundedDocumentTotals(this.DocumentHeader.ID, this.DocumentForeign.DocumentCurrency.DocumentRounding);
                 Session["DocumentExtraInformation"] = ExtraInformation;

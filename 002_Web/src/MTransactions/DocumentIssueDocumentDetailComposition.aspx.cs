@@ -882,7 +882,7 @@ namespace Web.MTransactions
                     // so the user can retry or cancel.
                     if (!BussinessDocument.ReplaceDocumentDetail(stockControl, DocumentHeader, EditingDocumentDetail.ID, ref EditingDocumentDetail, Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company)))
                     {
-                        LogTools.Add(LogTools.eType.Error, BussinessDocument.LastException.Message, Global.GetFormatedException(BussinessDocument.LastException, Request));
+                        LogTools.Add(LogTools.eType.FatalError, BussinessDocument.LastException.Message, Global.GetFormatedException(BussinessDocument.LastException, Request));
                         wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueErrorSavingChangesInComposition"), false);
                         return;
                     }

@@ -82,9 +82,9 @@ namespace Web.MTransactions
             wucHLArticleCode.HelpWindowProperties = wucFileList.eFileListQueryProperties.None;
             this.WucHLWarehouseCode.HelpWindowProperties = wucFileList.eFileListQueryProperties.None;
 
-            // Se for necessario filtrar os artigos, ex: (artigo.ArticleType == (byte)eArticleType.Article || artigo.ArticleType == (byte)eArticleType.Composition))
+            // Se for necessario filtrar os artigos, ex: (artigo.ArticleType == (byte)eArticleType.Regular || artigo.ArticleType == (byte)eArticleType.Composition))
             wucHLArticleCode.CustomQuery = string.Format(
-                "(ArticleType=={0} || ArticleType=={1})", ((byte)eArticleType.Article), ((byte)eArticleType.Composition));
+                "(ArticleType=={0} || ArticleType=={1})", ((byte)eArticleType.Regular), ((byte)eArticleType.Composition));
 
             WebServiceCall.UpdateOnChange(this.ScriptManager1, this.txtWarehouseCode, this.lblWarehouseDesignation, 
                 "GetWarehouseDesignationFromCode", this.cvWarehouseCode, false);
@@ -324,7 +324,7 @@ namespace Web.MTransactions
                 this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleCompositionEditArticleCodeError"), false);
                 return;
             }
-            if (articleComponentVerification.ArticleType != (byte)eArticleType.Article && articleComponentVerification.ArticleType != (byte)eArticleType.Composition)
+            if (articleComponentVerification.ArticleType != (byte)eArticleType.Regular && articleComponentVerification.ArticleType != (byte)eArticleType.Composition)
             {
                 this.rfvArticleCode.IsValid = false;
                 this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleCompositionEditIncorrectArticleType"), false);

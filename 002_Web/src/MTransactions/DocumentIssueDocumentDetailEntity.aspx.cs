@@ -221,6 +221,86 @@ namespace Web.MTransactions
             // The command is always reported as handled, whatever its type.
             return true;
         }
+        /// <summary>
+        /// Reads the document and the line being edited from session and lists the suppliers of
+        /// the line's article, or every active supplier, each with its article code, currency,
+        /// price group, purchase unit, last purchase date and cost prices per purchase unit; the
+        /// most recent purchase is marked. The list stays in session until the choice of entities
+        /// changes.
+        /// </summary>
+        private void LoadInformation()
+        {
+            documentHeader = (DorneTia.DocumentHeader)Session["Document"];
+            EditingDocumentDetail = (cEditingDocumentDetail)Session["DocumentDetail"];
+
+            if (documentHeader == null || EditingDocumentDetail == null)
+            {
+                Window.Close();
+                return;
+            }
+
+            if (Session[SESSION_NAME_DETAIL_ENTITIES] != null)
+            {
+                ArticleEntities = (cArticleEntities)Session[SESSION_NAME_DETAIL_ENTITIES];
+                return;
+            }
+
+            eEntitiesInlist entitiesInList = ddlEntitiesInList.SelectedIndex >= 0 ? (eEntitiesInlist)Convert.ToByte(ddlEntitiesInList.SelectedValue) : defaultEntitiesInlist;
+            int articleID = EditingDocumentDetail.ArticleID;
+
+            ArticleEntities = new cArticleEntities();
+
+            List<ArticleEntity> articleEntities = CompanyDatabase.ArticleEntities.Where(ae => ae.ArticleID == articleID).ToList();
+            foreach (ArticleEntity articleEntity in articleEntities)
+            {
+                ArticleEntities.Add(new cArticleEntity(articleEntity, articleEntity.Entity, articleEntity.Currency, CompanyDatabase.Units.Where(u => u.ID == articleEntity.PurchaseUnitID).SingleOrDefault(), generalConfiguration));
+            }
+
+            if (entitiesInList == eEntitiesInlist.AllSuppliers)
+            {
+                foreach (Entity entity in CompanyDatabase.Entities.Where(e => e.IsActive && (e.EntityType == (byte)eEntityType.Supplier || e.EntityType == (byte)eEntityType.CustomerAndSupplier)).OrderBy(e => e.Name).ToList())
+                {
+                    if (!articleEntities.Any(ae => ae.EntityID == entity.ID))
+                    {
+                        ArticleEntities.Add(new cArticleEntity(entity, entity.Currency, null, generalConfiguration));
+                    }
+                }
+            }
+
+            DateTime? latestPurchase = null;
+            foreach (cArticleEntity articleEntity in ArticleEntities.List.Values)
+            {
+                int entityID = articleEntity.EntityID;
+                Currency currency = bfCurrency.GetCurrencyInfo(articleEntity.CurrencyID ?? generalConfiguration.LocalCurrencyID);
+                ArticlePrice articlePrice = bfArticle.GetArticlePriceInfo(articleID, currency.ID, string.IsNullOrEmpty(articleEntity.GroupPrice) ? "A" : articleEntity.GroupPrice);
+
+                if (articlePrice != null)
+                {
+                    articleEntity.GrossCostPrice = articlePrice.GrossCostPrice * (decimal)articleEntity.PurchaseUnitFactor;
+                    articleEntity.NetCostPrice = articlePrice.NetCostPrice * (decimal)articleEntity.PurchaseUnitFactor;
+                }
+                articleEntity.FormatedGrossCostPrice = articleEntity.GrossCostPrice.ToString(Global.GetValueStringFormat(currency.ArticleDecimals));
+                articleEntity.FormatedNetCostPrice = articleEntity.NetCostPrice.ToString(Global.GetValueStringFormat(currency.ArticleDecimals));
+
+                articleEntity.DateLastPurchase = (from dd in CompanyDatabase.DocumentDetails
+                                                  join dh in CompanyDatabase.DocumentHeaders on dd.DocumentHeaderID equals dh.ID
+                                                  where dd.ArticleID == articleID && dh.EntityID == entityID && dh.EntityType == (byte)eEntityType.Supplier && dh.IsClosed && !dh.IsDeleted
+                                                  orderby dh.DocumentDate descending
+                                                  select (DateTime?)dh.DocumentDate).FirstOrDefault();
+
+                if (articleEntity.DateLastPurchase.HasValue && (!latestPurchase.HasValue || articleEntity.DateLastPurchase > latestPurchase))
+                {
+                    latestPurchase = articleEntity.DateLastPurchase;
+                }
+            }
+
+            foreach (cArticleEntity articleEntity in ArticleEntities.List.Values)
+            {
+                articleEntity.IsLastestPurchase = latestPurchase.HasValue && articleEntity.DateLastPurchase == latestPurchase;
+            }
+
+            Session[SESSION_NAME_DETAIL_ENTITIES] = ArticleEntities;
+        }
         #endregion
 
         #region Sessions

@@ -342,5 +342,65 @@ namespace Web.MTransactions {
       }
     }
 
+    /// <summary>
+    /// Lists what the filtered stock-controlled articles need in the document's source warehouse
+    /// to go from below their minimum up to their maximum (or minimum when no maximum is set),
+    /// counting the pending orders as chosen. Each line gets the supplier found by the selection
+    /// order and, when asked, that supplier's price. The list goes to session and the preview
+    /// opens; the issuing window imports from it.
+    /// </summary>
+    private void ConfirmForm() {
+      eAccountCurrentOrders accountCurrentOrders = (eAccountCurrentOrders)Convert.ToByte(this.ddlAccountCurrentOrders.SelectedValue);
+      ePriceToUse priceToUse = (ePriceToUse)Convert.ToByte(this.ddlPriceToUse.SelectedValue);
+      eEntitySelectionOrder[] entitySelectionOrder = new DropDownList[] { this.ddlEntitySelectionOrder1, this.ddlEntitySelectionOrder2, this.ddlEntitySelectionOrder3 }
+        .Where(ddl => ddl.SelectedIndex >= 0).Select(ddl => (eEntitySelectionOrder)Convert.ToByte(ddl.SelectedValue)).ToArray();
+
+      int warehouseID = this.DocumentHeader.SourceWarehouseID;
+      IQueryable<DorneTia.Article> articles = DocumentIssueImportStock.FilterArticles(this.CompanyDatabase.Articles.Where(a => a.IsActive && a.ShouldDoStockControl != (byte)eShouldDoStockControl.No),
+        this.txtFromArticleCode.Text, this.txtToArticleCode.Text, this.txtFromFamilyCode.Text, this.txtToFamilyCode.Text, this.txtFromSubFamilyCode.Text, this.txtToSubFamilyCode.Text,
+        this.txtFromSubSubFamilyCode.Text, this.txtToSubSubFamilyCode.Text, "", "");
+
+      IQueryable<DorneTia.ArticleStock> stocks = from stock in this.CompanyDatabase.ArticleStocks
+                                                 join article in articles on stock.ArticleID equals article.ID
+                                                 where stock.WarehouseID == warehouseID
+                                                 select stock;
+
+      BusinessFunctions.BFDocument bfDocument = new BusinessFunctions.BFDocument(this.CompanyDatabase, this.generalConfiguration);
+      BusinessFunctions.BFUnit bfUnit = new BusinessFunctions.BFUnit(this.CompanyDatabase);
+      this.ImportArticles = new cImportArticles();
+      int uniqueID = 0;
+
+      foreach(DorneTia.ArticleStock stock in stocks.OrderBy(s => s.Article.ArticleCode).ToList()) {
+        double available = stock.Current;
+        if(accountCurrentOrders == eAccountCurrentOrders.YesFromCustomers || accountCurrentOrders == eAccountCurrentOrders.YesFromBoth) available -= stock.OrderedFromCustomers;
+        if(accountCurrentOrders == eAccountCurrentOrders.YesFromSuppliers || accountCurrentOrders == eAccountCurrentOrders.YesFromBoth) available += stock.OrderedToSuppliers;
+
+        double quantity = (stock.Maximum > stock.Minimum ? stock.Maximum : stock.Minimum) - available;
+        if(available >= stock.Minimum || quantity <= 0) continue;
+
+        double unitAbsoluteValue = bfUnit.GetAbsoluteValueFromUnitID(stock.Article.StockUnitID);
+        cImportArticle importArticle = new cImportArticle((uniqueID++).ToString());
+        bfDocument.SetDocumentDetailWithArticleInformation(this.CurrentSession.CompanyCertificationCountry, ref this.DocumentHeader, this.DocumentForeign.DocumentCurrency, ref importArticle.EditingDocumentDetail, stock.Article,
+          new BusinessFunctions.BFDocument.cSetDocumentDetailOverwriteInformation() { UserAccountID = this.CurrentSession.UserAccount.ID, ArticleMatrix = stock.ArticleMatrix, UnitID = stock.Article.StockUnitID, UnitAbsoluteValue = unitAbsoluteValue, Quantity = quantity / unitAbsoluteValue });
+
+        int? entityID = bfDocument.GetArticleEntity(stock.ArticleID, this.DocumentHeader.EntityID, eEntityType.Supplier, entitySelectionOrder);
+        if(entityID.HasValue) {
+          importArticle.Entity = this.CompanyDatabase.Entities.Where(e => e.ID == entityID.Value).Single();
+          bfDocument.SetEntityInDocumentDetail(this.DocumentHeader, ref importArticle.EditingDocumentDetail, entityID.Value, priceToUse == ePriceToUse.FromEntity);
+        }
+
+        this.ImportArticles.List.Add(importArticle);
+      }
+
+      if(!this.ImportArticles.List.Any()) {
+        this.wucMessagePanel1.ShowMessage(WebUserControls.wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueImportAutomaticNoArticlesFromFilter"), false);
+        return;
+      }
+
+      this.Session[SESSION_NAME_DOCUMENT_IMPORT_AUTOMATIC] = this.ImportArticles;
+      this.Window.Open("DocumentIssueImportAutomaticPreview", "|DocumentIssueImportAutomaticPreview", string.Format("{0}DocumentIssueImportAutomaticPreview.aspx?DocumentsWindowID={1}", this.CurrentSession.Path.HTTP.MTransactions, this.Window.ParentID),
+        DocumentIssue.WINDOW_SIZE_WIDTH, DocumentIssue.WINDOW_SIZE_HEIGHT, WebUserControls.cWindow.DefaultProperties | WebUserControls.cWindow.eWindowProperties.Dialog);
+    }
+
   }
 }

@@ -93,7 +93,7 @@ namespace Web.MTransactions
                 var descriptiveArticleID = generalConfiguration.DescriptiveArticleID.GetValueOrDefault();
 
                 var irs = CompanyDatabase.Articles
-                                         .Where(a => a.IsActive && a.ID != descriptiveArticleID && (a.ArticleType == (int)eArticleType.Merchandise || a.ArticleType == (int)eArticleType.Service))
+                                         .Where(a => a.IsActive && a.ID != descriptiveArticleID && (a.ArticleType == (int)eArticleType.Regular))
                                          .OrderBy(a => a.Designation)
                                          .Select(a => new { a.ID, a.ArticleCode, a.Designation, a.SellUnitID });
 

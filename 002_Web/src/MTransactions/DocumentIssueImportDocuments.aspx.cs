@@ -298,7 +298,7 @@ namespace Web.MTransactions
             lblDocumentNumberFrom.Text = Resource.GetString("TransactionDocumentPrintDocumentFromNumberWithoutSerial");
             lblDocumentNumberTo.Text = Resource.GetString("TransactionDocumentPrintDocumentToNumberWithoutSerial");
 
-            if (DocumentType != null && DocumentType.EntityType == (byte)eEntityType.None)
+            if (DocumentType != null && DocumentType.EntityType == (byte)eEntityType.Other)
             {
                 txtDocumentNumberFrom.Text = "";
                 // Types with no entity use alphanumeric numbers, so the range becomes empty to 30
@@ -768,7 +768,7 @@ namespace Web.MTransactions
 
                 // Numeric ranges apply only to types with an entity; types with EntityType None
                 // accept any text range.
-                if (DocumentType != null && DocumentType.EntityType != (byte)eEntityType.None)
+                if (DocumentType != null && DocumentType.EntityType != (byte)eEntityType.Other)
                 {
                     if (!txtDocumentNumberFrom.Text.IsValidInt64())
                         cvDocumentNumberFrom.IsValid = false;
@@ -899,7 +899,7 @@ namespace Web.MTransactions
                     int documentSerialID = DocumentSerial.ID;
                     query = query.Where(dh => dh.DocumentTypeID == documentTypeID && dh.DocumentSerialID == documentSerialID);
 
-                    if (DocumentType.EntityType != (byte)eEntityType.None)
+                    if (DocumentType.EntityType != (byte)eEntityType.Other)
                     {
                         long numberFrom = Convert.ToInt64(txtDocumentNumberFrom.Text);
                         long numberTo = Convert.ToInt64(txtDocumentNumberTo.Text);

@@ -368,7 +368,7 @@ namespace Web.MTransactions
                 {
                     BF.BFCalculation bfCalculation = new BF.BFCalculation(this.CompanyDatabase, generalConfiguration);
                     Decimal fixedValue = bfCalculation.ConvertCurrency(localCurrency, DocumentDetailTaxFee.FixedAmount, this.PreviewDocument.DocumentCurrency,
-                        eCurrencyRoundType.Article, PreviewDocument.DocumentHeader.EntityType == 1 ? eCurrencyPriceType.PurchasingPrice : eCurrencyPriceType.SellingPrice);
+                        eCurrencyRoundType.Article, PreviewDocument.DocumentHeader.EntityType == 1 ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
                     Label += string.Format(" {0}", fixedValue.ToString(Global.GetValueStringFormat(PreviewDocument.DocumentCurrency.ArticleDecimals)));
                 }
                 cell.Controls.Add(new LiteralControl(Label));

@@ -272,6 +272,79 @@ namespace Web.MTransactions
             }
         }
 
+        /// <summary>
+        /// The lines still to deliver of the closed, unsettled orders of the document's entity for
+        /// its source warehouse and, when typed, for the article: one unticked row per line, each
+        /// order preceded by a descriptive row naming it when asked. The list lives in session so
+        /// the rows and their controls survive the postbacks; the issuing window imports from it.
+        /// </summary>
+        private void LoadOrders()
+        {
+            if (Session[SESSION_NAME_DOCUMENT_IMPORT_ORDERS] != null)
+            {
+                listImportArticles = (List<cImportArticle>)Session[SESSION_NAME_DOCUMENT_IMPORT_ORDERS];
+                return;
+            }
+
+            listImportArticles = new List<cImportArticle>();
+            BFDocument bfDocument = new BFDocument(CompanyDatabase, generalConfiguration);
+
+            int documentHeaderID = DocumentHeader.ID;
+            int? entityID = DocumentHeader.EntityID;
+            byte entityType = DocumentHeader.EntityType;
+            int warehouseID = DocumentHeader.SourceWarehouseID;
+            string articleCode = txtArticleCode.Text.Trim().ToUpper();
+            int uniqueID = 0;
+
+            foreach (DocumentHeader orderDocumentHeader in CompanyDatabase.DocumentHeaders
+                .Where(dh => dh.TransactionType == (byte)eTransactionType.Order && dh.IsClosed && !dh.IsDeleted && !dh.IsOrderLiquidated
+                    && dh.EntityID == entityID && dh.EntityType == entityType && dh.SourceWarehouseID == warehouseID && dh.ID != documentHeaderID)
+                .OrderBy(dh => dh.DocumentDate).ThenBy(dh => dh.ID).ToList())
+            {
+                int orderDocumentHeaderID = orderDocumentHeader.ID;
+                List<DocumentDetail> pendingDetails = CompanyDatabase.DocumentDetails
+                    .Where(dd => dd.DocumentHeaderID == orderDocumentHeaderID && !dd.IsCanceled && !dd.IsDescriptive && dd.Quantity > dd.DeliveredQuantity)
+                    .OrderBy(dd => dd.SortOrder).ToList();
+
+                if (articleCode.Length > 0)
+                {
+                    pendingDetails = pendingDetails.Where(dd => dd.Article.ArticleCode.ToUpper() == articleCode).ToList();
+                }
+
+                if (!pendingDetails.Any())
+                {
+                    continue;
+                }
+
+                if (cbShowDocument.Checked)
+                {
+                    AddDescriptionToList((uniqueID++).ToString(), orderDocumentHeader, string.Format("{0} {1} {2}", orderDocumentHeader.DocumentType.Designation, bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, orderDocumentHeader), orderDocumentHeader.DocumentDate.ToShortDateString()), true);
+                }
+
+                foreach (DocumentDetail orderDocumentDetail in pendingDetails)
+                {
+                    cEditingDocumentDetail editingOrderDocumentDetail;
+                    if (!bfDocument.LoadFromDocumentDetailID(orderDocumentDetail.ID, out editingOrderDocumentDetail))
+                    {
+                        continue;
+                    }
+
+                    cImportArticle importArticle = new cImportArticle((uniqueID++).ToString())
+                    {
+                        orderDocumentDetail = orderDocumentDetail,
+                        orderDocumentHeader = orderDocumentHeader,
+                        EditingOrderDocumentDetail = editingOrderDocumentDetail,
+                        MaximumQuantityToImport = orderDocumentDetail.Quantity - orderDocumentDetail.DeliveredQuantity
+                    };
+
+                    Check(importArticle, false);
+                    listImportArticles.Add(importArticle);
+                }
+            }
+
+            Session[SESSION_NAME_DOCUMENT_IMPORT_ORDERS] = listImportArticles;
+        }
+
         #region Table Control
 
         /// <summary>
@@ -783,7 +856,7 @@ namespace Web.MTransactions
                 else
                     importArticle.EditingOrderDocumentDetail.QuantityForTotal = importArticle.EditingOrderDocumentDetail.Quantity;
                 new BFDocumentCalculation(CompanyDatabase, generalConfiguration).RecalculateDocumentDetailValues(DocumentHeader, DocumentForeign.DocumentCurrency, ref importArticle.EditingOrderDocumentDetail,
-                    (importArticle.orderDocumentHeader.PricesIncludeTax ? eDocumentDetailOriginalValueField.WithTaxes : eDocumentDetailOriginalValueField.WithoutTaxes));
+                    (importArticle.orderDocumentHeader.PricesIncludeTax ? eDocumentDetailOriginalValueField.UnitaryPriceWithTaxesBeforeDiscounts : eDocumentDetailOriginalValueField.UnitaryPriceWithoutTaxesBeforeDiscounts));
 
                 // The settle checkbox is offered only while less than the remaining quantity is
                 // being imported. ConfirmForm ignores it when hidden.

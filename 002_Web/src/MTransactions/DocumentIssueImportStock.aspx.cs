@@ -254,6 +254,115 @@ namespace Web.MTransactions
         #region Methods
 
         private cImportArticles ImportArticles = new cImportArticles();
+
+        /// <summary>
+        /// Narrows the articles to the code range and the family range. The sub-family ranges can
+        /// only be filled in within one family, so they are compared by their own codes. Empty or
+        /// non-numeric codes leave that side open.
+        /// </summary>
+        internal static IQueryable<Article> FilterArticles(IQueryable<Article> articles, string fromArticleCode, string toArticleCode, string fromFamilyCode, string toFamilyCode,
+            string fromSubFamilyCode, string toSubFamilyCode, string fromSubSubFamilyCode, string toSubSubFamilyCode, string fromSubSubSubFamilyCode, string toSubSubSubFamilyCode)
+        {
+            if (fromArticleCode.HasContent()) articles = articles.Where(a => a.ArticleCode.CompareTo(fromArticleCode) >= 0);
+            if (toArticleCode.HasContent()) articles = articles.Where(a => a.ArticleCode.CompareTo(toArticleCode) <= 0);
+
+            int fromCode, toCode;
+            if (int.TryParse(fromFamilyCode, out fromCode)) articles = articles.Where(a => a.Family.FamilyCode >= fromCode);
+            if (int.TryParse(toFamilyCode, out toCode)) articles = articles.Where(a => a.Family.FamilyCode <= toCode);
+
+            int fromSubCode, toSubCode;
+            if (int.TryParse(fromSubFamilyCode, out fromSubCode)) articles = articles.Where(a => a.SubFamily.Code >= fromSubCode);
+            if (int.TryParse(toSubFamilyCode, out toSubCode)) articles = articles.Where(a => a.SubFamily.Code <= toSubCode);
+
+            int fromSubSubCode, toSubSubCode;
+            if (int.TryParse(fromSubSubFamilyCode, out fromSubSubCode)) articles = articles.Where(a => a.SubSubFamily.Code >= fromSubSubCode);
+            if (int.TryParse(toSubSubFamilyCode, out toSubSubCode)) articles = articles.Where(a => a.SubSubFamily.Code <= toSubSubCode);
+
+            int fromSubSubSubCode, toSubSubSubCode;
+            if (int.TryParse(fromSubSubSubFamilyCode, out fromSubSubSubCode)) articles = articles.Where(a => a.SubSubSubFamily.Code >= fromSubSubSubCode);
+            if (int.TryParse(toSubSubSubFamilyCode, out toSubSubSubCode)) articles = articles.Where(a => a.SubSubSubFamily.Code <= toSubSubSubCode);
+
+            return articles;
+        }
+
+        /// <summary>
+        /// Lists the stock to import: with Current, the stock of the articles in the warehouse
+        /// range, lines of the same article joined; with BelowMinimum, what the articles under
+        /// their minimum in the warehouse need to reach their maximum (or minimum when no maximum
+        /// is set). The list goes to session and the preview opens; the issuing window imports
+        /// from it.
+        /// </summary>
+        private void GenerateListToImport()
+        {
+            eDocumentIssueImportStockType importType = (eDocumentIssueImportStockType)Convert.ToByte(this.ddlImportType.SelectedValue);
+            IQueryable<Warehouse> warehouses = CompanyDatabase.Warehouses;
+            short warehouseCode;
+
+            if (importType == eDocumentIssueImportStockType.Current)
+            {
+                short fromWarehouseCode, toWarehouseCode;
+                if (short.TryParse(this.txtFromWarehouseCode.Text, out fromWarehouseCode)) warehouses = warehouses.Where(w => w.WarehouseCode >= fromWarehouseCode);
+                if (short.TryParse(this.txtToWarehouseCode.Text, out toWarehouseCode)) warehouses = warehouses.Where(w => w.WarehouseCode <= toWarehouseCode);
+            }
+            else
+            {
+                if (!short.TryParse(this.txtWarehouseCode.Text, out warehouseCode))
+                {
+                    this.rvWarehouseCode.IsValid = false;
+                    wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("ValidationGeneralMessage"), false);
+                    return;
+                }
+                warehouses = warehouses.Where(w => w.WarehouseCode == warehouseCode);
+            }
+
+            List<int> warehouseIDs = warehouses.Select(w => w.ID).ToList();
+            IQueryable<Article> articles = FilterArticles(CompanyDatabase.Articles.Where(a => a.IsActive), this.txtFromArticleCode.Text, this.txtToArticleCode.Text, this.txtFromFamilyCode.Text, this.txtToFamilyCode.Text,
+                this.txtFromSubFamilyCode.Text, this.txtToSubFamilyCode.Text, this.txtFromSubSubFamilyCode.Text, this.txtToSubSubFamilyCode.Text, this.txtFromSubSubSubFamilyCode.Text, this.txtToSubSubSubFamilyCode.Text);
+
+            IQueryable<ArticleStock> stocks = from stock in CompanyDatabase.ArticleStocks
+                                              join article in articles on stock.ArticleID equals article.ID
+                                              where warehouseIDs.Contains(stock.WarehouseID)
+                                              select stock;
+
+            stocks = importType == eDocumentIssueImportStockType.Current ? stocks.Where(s => s.Current > 0) : stocks.Where(s => s.Current < s.Minimum);
+
+            BFDocument bfDocument = new BFDocument(CompanyDatabase, generalConfiguration);
+            BFUnit bfUnit = new BFUnit(CompanyDatabase);
+            this.ImportArticles = new cImportArticles() { AddQuantities = true, AffectStock = true };
+            int uniqueID = 0;
+
+            foreach (ArticleStock stock in stocks.OrderBy(s => s.Article.ArticleCode).ToList())
+            {
+                double quantity = importType == eDocumentIssueImportStockType.Current ? stock.Current : (stock.Maximum > stock.Current ? stock.Maximum : stock.Minimum) - stock.Current;
+                double unitAbsoluteValue = bfUnit.GetAbsoluteValueFromUnitID(stock.Article.StockUnitID);
+
+                cImportArticle importArticle = new cImportArticle((uniqueID++).ToString());
+                bfDocument.SetDocumentDetailWithArticleInformation(CurrentSession.CompanyCertificationCountry, ref DocumentHeader, DocumentForeign.DocumentCurrency, ref importArticle.EditingDocumentDetail, stock.Article,
+                    new BFDocument.cSetDocumentDetailOverwriteInformation() { UserAccountID = CurrentSession.UserAccount.ID, ArticleMatrix = stock.ArticleMatrix, UnitID = stock.Article.StockUnitID, UnitAbsoluteValue = unitAbsoluteValue, Quantity = quantity / unitAbsoluteValue });
+
+                cImportArticle articleWithSameStructure = GetArticleWithSameStructure(importArticle);
+                if (articleWithSameStructure != null)
+                {
+                    JoinQuantities(ref articleWithSameStructure, importArticle);
+                    new BFDocumentCalculation(CompanyDatabase, generalConfiguration).RecalculateDocumentDetailValues(DocumentHeader, DocumentForeign.DocumentCurrency, ref articleWithSameStructure.EditingDocumentDetail,
+                        DocumentHeader.PricesIncludeTax ? eDocumentDetailOriginalValueField.UnitaryPriceWithTaxesBeforeDiscounts : eDocumentDetailOriginalValueField.UnitaryPriceWithoutTaxesBeforeDiscounts);
+                }
+                else
+                {
+                    this.ImportArticles.List.Add(importArticle);
+                }
+            }
+
+            if (!this.ImportArticles.List.Any())
+            {
+                wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueImportStockNoArticlesFromFilter"), false);
+                return;
+            }
+
+            Session[SESSION_NAME_DOCUMENT_IMPORT_STOCK] = this.ImportArticles;
+            Window.Open("DocumentIssueImportStockPreview", "|DocumentIssueImportStockImport", string.Format("{0}DocumentIssueImportStockPreview.aspx?DocumentsWindowID={1}", CurrentSession.Path.HTTP.MTransactions, Window.ParentID),
+                DocumentIssue.WINDOW_SIZE_WIDTH, DocumentIssue.WINDOW_SIZE_HEIGHT, cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
+        }
                 
         public class cImportArticles
         {

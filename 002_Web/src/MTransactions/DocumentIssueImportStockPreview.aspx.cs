@@ -568,7 +568,7 @@ namespace Web.MTransactions
             {
                 if (!importArticle.lblPropertiesValidator.Visible
                 && importArticle.EditingDocumentDetail.Article.TypeOfSerialNumber != (int)eTypeOfControlOfSerialNumber.None
-                && !(DocumentHeader.EntityType == (int)eEntityType.Suppliers
+                && !(DocumentHeader.EntityType == (int)eEntityType.Supplier
                         && DocumentHeader.TransactionType == (int)eTransactionType.Order
                         && DocumentHeader.StockTransactionType == "+"
                         && importArticle.EditingDocumentDetail.Article.TypeOfSerialNumber == (int)eTypeOfControlOfSerialNumber.InEntrance)

@@ -178,10 +178,10 @@ namespace Web.MTransactions
 
             #region Bind Document Totals Fields that are not Closed When they exist on DocumentTotals
 
-            // While the document is still open and totals are rounded per line, the stored header
+            // While the document is still open and totals are rounded when closing the document, the stored header
             // totals are replaced by the ones recalculated in ExtraInformation.DocumentTotals;
             // closed documents, or other rounding types, always show the header values read above.
-            if (!DocumentHeader.IsClosed && generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.PerLine)
+            if (!DocumentHeader.IsClosed && generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
             {
                 totalWithoutTaxesBeforeDiscounts = ExtraInformation.DocumentTotals.TotalWithoutTaxesBeforeDiscounts;
                 totalDiscountsWithoutTaxes = ExtraInformation.DocumentTotals.TotalDiscountsWithoutTaxes;
@@ -235,7 +235,7 @@ namespace Web.MTransactions
             // entity types use the purchase price. The document's triangulation price is passed
             // for both triangulation arguments.
             lblTotalInLocalCurrencyValue.Text = bfCalculation.ConvertCurrency(DocumentForeign.DocumentCurrency, total,
-                localCurrency, eCurrencyRoundType.Document, DocumentHeader.EntityType == (byte)eDocumentCreditType.ARDocument ? eCurrencyPriceType.Standard : eCurrencyPriceType.Purchase,
+                localCurrency, eCurrencyRoundType.Document, DocumentHeader.EntityType == (byte)eDocumentCreditType.ARDocument ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase,
                 DocumentHeader.TriangulationCurrencyPrice, DocumentHeader.TriangulationCurrencyPrice).ToString(Global.GetValueStringFormat(localCurrency.DocumentDecimals));
 
             #region Bind Document Payment Types

@@ -16,6 +16,7 @@ using System.Xml.Linq;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
 using DorneTia;
+using System.Web.UI.HtmlControls;
 
 #endregion
 
@@ -411,7 +412,7 @@ namespace Web.MTransactions
                 // the lines of other documents that came from this one.
                 var lineRelations = (from ddr in CompanyDatabase.DocumentDetailRelations
                                      join sourceDetail in CompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals sourceDetail.ID
-                                     join targetDetail in CompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals targetDetail.ID
+                                     join targetDetail in CompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals (int?)targetDetail.ID
                                      where sourceDetail.DocumentHeaderID == documentHeaderID || targetDetail.DocumentHeaderID == documentHeaderID
                                      select new { SourceDocumentHeaderID = sourceDetail.DocumentHeaderID, TargetDocumentHeaderID = targetDetail.DocumentHeaderID }).Distinct().ToList();
 

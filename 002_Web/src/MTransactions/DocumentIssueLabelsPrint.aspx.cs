@@ -532,18 +532,18 @@ public partial class DocumentIssueLabelsPrint : WebUIBasePage
             // is visible.
             Global.SetSafeDropdownValue(ref this.ddlPriceType, new int?((int)(eArticleLabelsPriceType.SalesPrice1)));
  
-            ddlBarCodeType.Items.Add(new ListItem(Resource.GetString("PrinterLabelsBarCodeDefault"), ((int)eArticleLabelsBarCodeType.TypeDefault).ToString()));
-            ddlBarCodeType.Items.Add(new ListItem(Resource.GetString("PrinterLabelsBarCodeCode39"), ((int)eArticleLabelsBarCodeType.Type1236).ToString()));
-            ddlBarCodeType.Items.Add(new ListItem(Resource.GetString("PrinterLabelsBarCodeEAN13"), ((int)eArticleLabelsBarCodeType.TypeEAN13).ToString()));
-            ddlBarCodeType.Items.Add(new ListItem(Resource.GetString("PrinterLabelsBarCodeEAN8"), ((int)eArticleLabelsBarCodeType.TypeEAN8).ToString()));
+            ddlBarCodeType.Items.Add(new ListItem(Resource.GetString("PrinterLabelsBarCodeDefault"), ((int)eLabelsBarCodeType.Default).ToString()));
+            ddlBarCodeType.Items.Add(new ListItem(Resource.GetString("PrinterLabelsBarCodeCode39"), ((int)eLabelsBarCodeType.Code39).ToString()));
+            ddlBarCodeType.Items.Add(new ListItem(Resource.GetString("PrinterLabelsBarCodeEAN13"), ((int)eLabelsBarCodeType.EAN13).ToString()));
+            ddlBarCodeType.Items.Add(new ListItem(Resource.GetString("PrinterLabelsBarCodeEAN8"), ((int)eLabelsBarCodeType.EAN8).ToString()));
 
             Global.SetSafeDropdownValue(ref this.ddlBarCodeType, new int?((int)this.CurrentSession.TerminalConfiguration.PrinterLabelsBarCodeType));
 
             //Abrir no Screen
-            ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)(eReportSendTo.StartFile)).ToString()));
+            ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)(eReportSendTo.Screen)).ToString()));
             ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)(eReportSendTo.Printer)).ToString()));
             ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)(eReportSendTo.File)).ToString()));
-            ddlSendTo.SelectedValue = ((byte)(eReportSendTo.StartFile)).ToString();
+            ddlSendTo.SelectedValue = ((byte)(eReportSendTo.Screen)).ToString();
 
 
             this.ddlLabelTemplate.Focus();
@@ -611,6 +611,165 @@ public partial class DocumentIssueLabelsPrint : WebUIBasePage
     #endregion
 
     #region Report Methods
+
+    /// <summary>
+    /// Builds one label row per unit to print of each line (article, family, units, barcode,
+    /// the document it came from, issue number, batch and serial number, and its local currency
+    /// prices in every form the templates use), sorts the rows as chosen, then loads the chosen
+    /// label template and runs it with them. An error is returned, not thrown.
+    /// </summary>
+    private Exception runRpt()
+    {
+        try
+        {
+            DorneTia.Currency localCurrency = new BusinessFunctions.BFCurrency(this.CompanyDatabase).GetCurrencyInfo(this.generalConfiguration.LocalCurrencyID);
+            string valueFormat = Global.GetValueStringFormat(localCurrency.ArticleDecimals);
+            DocumentHeader documentHeader = this.CompanyDatabase.DocumentHeaders.Where(dh => dh.ID == this.DocumentHeaderID).SingleOrDefault();
+            string[] priceNames = new string[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "Extra", "Hold" };
+
+            this.listArticles = new List<cArticle>();
+
+            foreach (cLabelDetail labelDetail in this.listLabelDetailsToPrint)
+            {
+                int quantity;
+                if (!int.TryParse(labelDetail.txtQuantity.Text, out quantity) || quantity <= 0)
+                {
+                    continue;
+                }
+
+                Article article = this.CompanyDatabase.Articles.Where(a => a.ID == labelDetail.ArticleID).Single();
+                DorneTia.Unit sellUnit = this.CompanyDatabase.Units.Where(u => u.ID == article.SellUnitID).Single();
+                DorneTia.Unit baseUnit = this.CompanyDatabase.Units.Where(u => u.UnitType == article.UnitType && u.AbsoluteValue == 1).FirstOrDefault() ?? sellUnit;
+                ArticlePrice articlePrice = this.CompanyDatabase.ArticlePrices.Where(ap => ap.ArticleID == article.ID && ap.CurrencyID == localCurrency.ID && ap.GroupPrice == "A").FirstOrDefault();
+                ArticleBarCode articleBarCode = this.CompanyDatabase.ArticleBarCodes.Where(ab => ab.ArticleID == article.ID).FirstOrDefault();
+                ArticleIssueNumber articleIssueNumber = this.CompanyDatabase.ArticleIssueNumbers.Where(ain => ain.ID == labelDetail.ArticleIssueNumberID).SingleOrDefault();
+
+                for (int copy = 0; copy < quantity; copy++)
+                {
+                    cArticle label = new cArticle()
+                    {
+                        ArticleID = article.ID,
+                        Order = 1,
+                        ArticleCode = labelDetail.ArticleCode,
+                        ArticleDesignation = labelDetail.ArticleDesignation,
+                        ShortDesignation = article.ShortDesignation,
+                        ArticleType = labelDetail.ArticleType,
+                        ShouldDoStockControl = labelDetail.ShouldDoStockControl,
+                        ArticleRemarks = labelDetail.ArticleRemarks,
+                        ExternalRemarks = article.ExternalRemarks,
+                        Ingredients = article.Ingredients,
+                        EditionYear = article.EditionYear,
+                        FamilyCode = article.Family.FamilyCode.ToString(),
+                        FamilyDesignation = article.Family.Designation,
+                        SubFamilyCode = article.SubFamily != null ? article.SubFamily.Code.ToString() : "",
+                        SubFamilyDesignation = article.SubFamily != null ? article.SubFamily.Designation : "",
+                        SubSubFamilyCode = article.SubSubFamily != null ? article.SubSubFamily.Code.ToString() : "",
+                        SubSubFamilyDesignation = article.SubSubFamily != null ? article.SubSubFamily.Designation : "",
+                        CurrencyCode = localCurrency.CurrencyCode,
+                        SellUnitCode = sellUnit.UnitCode,
+                        SellUnitDesignation = sellUnit.Designation,
+                        BaseUnitCode = baseUnit.UnitCode,
+                        BaseUnitDesignation = baseUnit.Designation,
+                        UnitAbsoluteValue = sellUnit.AbsoluteValue,
+                        ConversionFactor = sellUnit.AbsoluteValue / baseUnit.AbsoluteValue,
+                        ArticleBarCode = articleBarCode != null ? articleBarCode.BarcodeID : article.ArticleCode,
+                        DocumentDate = documentHeader != null ? documentHeader.DocumentDate.ToShortDateString() : "",
+                        EntityCode = documentHeader != null && documentHeader.Entity != null ? documentHeader.Entity.Code.ToString() : "",
+                        EntityName = documentHeader != null ? documentHeader.EntityName : "",
+                        SAFTPTInvoiceNo = documentHeader != null ? new BusinessFunctions.BFDocument(this.CompanyDatabase, this.generalConfiguration).GetDocumentNumberInVisualFormat(this.CurrentSession.CompanyCertificationCountry, documentHeader) : "",
+                        ArticleIssueNumber = articleIssueNumber != null ? articleIssueNumber.IssueNumber : "",
+                        ArticleReturnWeek = articleIssueNumber != null ? articleIssueNumber.ReturnWeek.ToString() : "",
+                        ArticleReturnYear = articleIssueNumber != null ? articleIssueNumber.ReturnYear.ToString() : "",
+                        BatchDesignation = labelDetail.BatchDesignation,
+                        BatchRemarks = labelDetail.BatchRemarks,
+                        BatchValidity = labelDetail.BatchValidity,
+                        BatchStockReturnDate = labelDetail.BatchStockReturnDate,
+                        BatchProductionDate = labelDetail.BatchProductionDate,
+                        BatchPackingDate = labelDetail.BatchPackingDate,
+                        ArticleSerialnumber = labelDetail.Serialnumber
+                    };
+
+                    if (articlePrice != null)
+                    {
+                        label.AverageCostPrice = articlePrice.AverageCostPrice.ToString(valueFormat);
+                        label.AverageSalePrice = articlePrice.AverageSalePrice.ToString(valueFormat);
+                        label.GrossCostPrice = articlePrice.GrossCostPrice.ToString(valueFormat);
+                        label.NetCostPrice = articlePrice.NetCostPrice.ToString(valueFormat);
+
+                        // Each sale price is given per sale unit (plain, with unit, with currency,
+                        // with currency and unit) and per base unit, as the templates name them.
+                        foreach (string priceName in priceNames)
+                        {
+                            foreach (string taxes in new string[] { "WithoutTaxesFees", "WithTaxesFees" })
+                            {
+                                string name = "SalesPrice" + priceName + taxes;
+                                decimal basePrice = (decimal)typeof(ArticlePrice).GetProperty(name).GetValue(articlePrice, null);
+                                string unitPrice = (basePrice * (decimal)sellUnit.AbsoluteValue).ToString(valueFormat);
+
+                                SetLabelValue(label, name, unitPrice);
+                                SetLabelValue(label, name + "WithUnit", unitPrice);
+                                SetLabelValue(label, name + "InBaseUnit", basePrice.ToString(valueFormat));
+                                SetLabelValue(label, name + "WithCurrency", string.Format("{0} {1}", unitPrice, localCurrency.CurrencyCode));
+                                SetLabelValue(label, name + "WithCurrencyAndUnit", string.Format("{0} {1}/{2}", unitPrice, localCurrency.CurrencyCode, sellUnit.UnitCode));
+                                SetLabelValue(label, name + "WithBaseUnit", string.Format("{0}/{1}", basePrice.ToString(valueFormat), baseUnit.UnitCode));
+                            }
+                        }
+                        label.LabelArticlePrice = label.SalesPrice1WithTaxesFeesWithCurrency;
+                        label.LabelArticlePriceInBaseUnit = label.SalesPrice1WithTaxesFeesInBaseUnit;
+                    }
+
+                    this.listArticles.Add(label);
+                }
+            }
+
+            LabelTemplate labelTemplate = this.CompanyDatabase.LabelTemplates.Where(lt => lt.Filename == this.ddlLabelTemplate.SelectedValue).First();
+            rpt = InternalReports.LoadReport(labelTemplate.Content.ToArray(), labelTemplate.Filename, Resource);
+
+            PrinterDriver printerDriver = this.CompanyDatabase.PrinterDrivers.Where(pd => pd.ID == this.CurrentSession.TerminalConfiguration.PrinterDriverID).SingleOrDefault();
+            if (printerDriver != null)
+            {
+                rpt.SetPrinterDriver(printerDriver);
+            }
+            rpt.SetPrinterName("");
+
+            switch (this.orderIndex)
+            {
+                case ReportTools.eOrderBy.Designation:
+                    rpt.SetDataSource(this.listArticles.OrderBy(a => a.ArticleDesignation).ToList());
+                    break;
+                default:
+                    rpt.SetDataSource(this.listArticles.OrderBy(a => a.ArticleCode).ToList());
+                    break;
+            }
+            rpt.Restart();
+
+            eLabelsBarCodeType barCodeType = (eLabelsBarCodeType)Convert.ToInt32(this.ddlBarCodeType.SelectedValue);
+            if (barCodeType != eLabelsBarCodeType.Default)
+            {
+                rpt.SetBarCodeStyle("ArticleBarCode", barCodeType);
+            }
+
+            rpt.Run();
+        }
+        catch (Exception ex)
+        {
+            return ex;
+        }
+
+        return null;
+    }
+
+    /// <summary>
+    /// Sets a text value of a label row by its property name, for the names the row has.
+    /// </summary>
+    private static void SetLabelValue(cArticle label, string propertyName, string value)
+    {
+        System.Reflection.PropertyInfo property = typeof(cArticle).GetProperty(propertyName);
+        if (property != null && property.PropertyType == typeof(string))
+        {
+            property.SetValue(label, value, null);
+        }
+    }
 
     /// <summary>
     /// Runs on the worker thread. It builds the report, then prints it or exports it, and reports

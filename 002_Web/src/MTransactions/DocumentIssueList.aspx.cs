@@ -63,7 +63,7 @@ namespace Web.MTransactions
 
             // Without menu access the window is closed and OnInit returns early. In that case the
             // business-function objects are set, but the row-count settings are never computed.
-            if (!IsMenuOptionAvailable(DocumentIssue.GetMenuOptionIDForDocumentIssueType(DocumentIssueType), out PageOptionAccess))
+            if (!IsMenuOptionAvailable(DocumentIssue.GetMenuOptionIDForDocumentIssueType(DocumentIssueType, ""), out PageOptionAccess))
             {
                 Window.Close();
                 return;

@@ -35,7 +35,7 @@ namespace Web.MTransactions
 
             // A property-matrix article needs a chosen matrix variant. The dialog is opened with
             // CallDetailConfirmation, so confirming it can try the detail again.
-            if (RetVal && EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.PropertyMatrix && !EditingDocumentDetail.ArticleMatrixID.HasValue)
+            if (RetVal && EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.Matrix && !EditingDocumentDetail.ArticleMatrixID.HasValue)
             {
                 RetVal = false;
                 DocumentDetailsEvents(null, new CommandEventArgs("DetailPropertyMatrix", (int)eDetailPropertiesDialogAction.Insert), eDetailEventOnExternalWindowConfirmation.CallDetailConfirmation);
@@ -48,7 +48,7 @@ namespace Web.MTransactions
                 RetVal = ValidateEditingDetailEntity(false);
             }
 
-            if (RetVal && EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.PropertyIssueNumber && !EditingDocumentDetail.ArticleIssueNumberID.HasValue)
+            if (RetVal && EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.Magazine && !EditingDocumentDetail.ArticleIssueNumberID.HasValue)
             {
                 RetVal = false;
                 DocumentDetailsEvents(null, new CommandEventArgs("DetailPropertyMagazine", (int)eDetailPropertiesDialogAction.Insert), eDetailEventOnExternalWindowConfirmation.CallDetailConfirmation);
@@ -112,7 +112,7 @@ namespace Web.MTransactions
 
             // Components are checked everywhere except orders and budgeting. Outside industrial
             // transformation, lines whose production type is Fabrication are skipped.
-            if (RetVal && DocumentHeader.TransactionType != eTransactionType.Order.AsByte() && DocumentHeader.TransactionType != eTransactionType.Budgeting.AsByte() && EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.ArticleComposition)
+            if (RetVal && DocumentHeader.TransactionType != eTransactionType.Order.AsByte() && DocumentHeader.TransactionType != eTransactionType.Budgeting.AsByte() && EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.Composition)
             {
                 if (DocumentHeader.TransactionType == (byte)eTransactionType.IndustrialTransformation || EditingDocumentDetail.ProductionType != eArticleProductionType.Fabrication)
                 {
@@ -145,7 +145,7 @@ namespace Web.MTransactions
                 // has its own message. A result not listed in the switch still rejects the detail,
                 // but without any message.
                 eHasCorrectTaxesForDocumentResult ht = new BFTax(CompanyDatabase, generalConfiguration).DocumentDetailHasCorrectTaxes(CurrentSession.CompanyCertificationCountry, DocumentHeader, EditingDocumentDetail);
-                if (ht != eHasCorrectTaxesForDocumentResult.OK)
+                if (ht != eHasCorrectTaxesForDocumentResult.AllOk)
                 {
                     RetVal = false;
                     switch (ht)
@@ -620,7 +620,7 @@ namespace Web.MTransactions
             {
                 // Negative stock is allowed only when both the article and the configuration
                 // permit it. Composition articles are always checked.
-                if (!EditingDocumentDetail.Article.TransactionatelWithNegativeStock || !generalConfiguration.TransactionatedWithNegativeStock || EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.ArticleComposition)
+                if (!EditingDocumentDetail.Article.TransactionatelWithNegativeStock || !generalConfiguration.TransactionatedWithNegativeStock || EditingDocumentDetail.Article.ArticleType == (byte)eArticleType.Composition)
                 {
                     // An ID of 0 means the detail is new. An existing detail goes through the
                     // replace check instead.

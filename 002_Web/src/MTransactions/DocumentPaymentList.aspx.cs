@@ -176,13 +176,13 @@ namespace Web.MTransactions
                 if (Global.ApplicationWorkingModel == eApplicationWorkingModel.SaaS)
                 {
                     ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsDontPreview"), ((byte)eDocumentPrintOptions.DontPrintDontPreview).ToString()));
-                    ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsPreview"), ((byte)eDocumentPrintOptions.PreviewDontPrint).ToString()));
+                    ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsPreview"), ((byte)eDocumentPrintOptions.Preview).ToString()));
                 }
                 else
                 {
                     ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsDontPrintDontPreview"), ((byte)eDocumentPrintOptions.DontPrintDontPreview).ToString()));
-                    ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsPreview"), ((byte)eDocumentPrintOptions.PreviewDontPrint).ToString()));
-                    ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsPrint"), ((byte)eDocumentPrintOptions.PrintDontPreview).ToString()));
+                    ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsPreview"), ((byte)eDocumentPrintOptions.Preview).ToString()));
+                    ddlPrintOptions.Items.Add(new ListItem(Resource.GetString("DocumentPrintOptionsPrint"), ((byte)eDocumentPrintOptions.Print).ToString()));
                 }
 
                 // The blank "0" entry means no payment type, and it is turned into a null payment
@@ -352,7 +352,7 @@ namespace Web.MTransactions
                     // A type with no report defaults to neither printing nor previewing. SaaS
                     // always previews, because printing is not offered there.
                     if (!string.IsNullOrEmpty(documentType.ReportName))
-                        defaultPrintOption = documentType.PrintPreview || Global.ApplicationWorkingModel == eApplicationWorkingModel.SaaS ? eDocumentPrintOptions.PreviewDontPrint : eDocumentPrintOptions.PrintDontPreview;
+                        defaultPrintOption = documentType.PrintPreview || Global.ApplicationWorkingModel == eApplicationWorkingModel.SaaS ? eDocumentPrintOptions.Preview : eDocumentPrintOptions.Print;
                     Global.SetSafeDropdownValue(ref ddlPrintOptions, (byte)defaultPrintOption);
 
                     Global.SetSafeDropdownValue(ref ddlPrintReportName, documentType.ReportName);
@@ -454,7 +454,7 @@ namespace Web.MTransactions
             DorneTia.Currency currentCurrency = GetSelectedCurrency();
             foreach (DocumentPayment.cDocumentToPay dtp in documentsToPay.Where(dtp => dtp.cbPay.Checked && !dtp.lblValueToLiquidateValidator.Visible))
             {
-                decimal valueToLiquidate = bfCalc.ConvertCurrency(dtp.DocumentCurrency, dtp.ValueToLiquidate, currentCurrency, eCurrencyRoundType.Document, dtp.EntityType == eEntityType.Supplier ? eCurrencyPriceType.SupplierPriceType : eCurrencyPriceType.CustomerPriceType);
+                decimal valueToLiquidate = bfCalc.ConvertCurrency(dtp.DocumentCurrency, dtp.ValueToLiquidate, currentCurrency, eCurrencyRoundType.Document, dtp.EntityType == eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
                 // A transaction type with no sign ("B" or "N") adds nothing to the total.
                 switch (GetDocumentSignalForTotal(selectedEntityType, dtp.DocumentCurrentAccountTransactionType))
                 {
@@ -549,7 +549,7 @@ namespace Web.MTransactions
                     BFCalculation bfCalc = new BFCalculation(CompanyDatabase, generalConfiguration);
                     // The remaining amount is converted into the document currency so it can be
                     // compared with what is still open.
-                    decimal remainValueOnDocumentCurrency = bfCalc.ConvertCurrency(currentCurrency, remainingValue, selectedDocumentToPay.DocumentCurrency, eCurrencyRoundType.Document, (selectedDocumentToPay.EntityType == eEntityType.Supplier ? eCurrencyPriceType.SupplierPriceType : eCurrencyPriceType.CustomerPriceType));
+                    decimal remainValueOnDocumentCurrency = bfCalc.ConvertCurrency(currentCurrency, remainingValue, selectedDocumentToPay.DocumentCurrency, eCurrencyRoundType.Document, (selectedDocumentToPay.EntityType == eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale));
 
                     // For example, with 100 remaining: a document with 60 open is selected in
                     // full, while one with 150 open is set to take 100.
@@ -588,7 +588,7 @@ namespace Web.MTransactions
             BFCalculation bfCalc = new BFCalculation(CompanyDatabase, generalConfiguration);
             // The remaining amount still includes this row's old value when the row was checked.
             // It is converted into the document currency for the limit below.
-            decimal remainValue = bfCalc.ConvertCurrency(currentCurrency, GetRemainingValue(), selectedDocumentToPay.DocumentCurrency, eCurrencyRoundType.Document, (selectedDocumentToPay.EntityType == eEntityType.Supplier ? eCurrencyPriceType.SupplierPriceType : eCurrencyPriceType.CustomerPriceType));
+            decimal remainValue = bfCalc.ConvertCurrency(currentCurrency, GetRemainingValue(), selectedDocumentToPay.DocumentCurrency, eCurrencyRoundType.Document, (selectedDocumentToPay.EntityType == eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale));
 
             decimal auxValueToLiquidate = 0;
             if (ConvertToDecimal(selectedDocumentToPay.txtValueToLiquidate.Text, out auxValueToLiquidate))  
@@ -916,9 +916,9 @@ namespace Web.MTransactions
                 return false;
             }
 
-            // In a compensated payment every checked document must share one current account
+            // In a payment of type Several every checked document must share one current account
             // transaction type.
-            if (Convert.ToByte(ddlType.SelectedValue) == (byte)eDocumentPaymentType.Compensated)
+            if (Convert.ToByte(ddlType.SelectedValue) == (byte)eDocumentPaymentType.Several)
             {
                 //verify if we have selected different current account transactions
                 if (documentsToPay.Where(dtp => dtp.cbPay.Checked).Select(dtp => dtp.CurrentAccountTransactionType).Distinct().Count() > 1)
@@ -1061,14 +1061,14 @@ namespace Web.MTransactions
 
                     
                 }
-                else if (Convert.ToByte(ddlPrintOptions.SelectedValue) != (byte)eDocumentPrintOptions.PreviewDontPrint)
+                else if (Convert.ToByte(ddlPrintOptions.SelectedValue) != (byte)eDocumentPrintOptions.Preview)
                 {
                     string message = "";
-                    // Several documents paid as compensated produce several receipts, so no single
+                    // Several documents paid with type Several produce several receipts, so no single
                     // number is quoted. Otherwise the first receipt is named.
                     if (pm.ListDocuments.Count() > 1)
                     {                        
-                        if (Convert.ToByte(ddlType.SelectedValue) == (byte)eDocumentPaymentType.Compensated)
+                        if (Convert.ToByte(ddlType.SelectedValue) == (byte)eDocumentPaymentType.Several)
                             message = Resource.GetString("DocumentPaymentPayedSeveralDocumentsWithSeveralReceipts");
                         else
                             message = Resource.GetFormatedString("DocumentPaymentPayedSeveralDocumentsWithOneReceipt", pm.ListReceiptOrPaymentOrderDocumentHeaders.First().DocumentType.Code, bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, pm.ListReceiptOrPaymentOrderDocumentHeaders.First()), pm.ListReceiptOrPaymentOrderDocumentHeaders.First().DocumentDate.ToShortDateString());

@@ -695,7 +695,7 @@ namespace Web.MTransactions
                         Page = this,
                         DocumentHeader = doc.DocumentHeader,
                         Template = reportTemplate,
-                        DocumentPrintOptions = (printInPDFWithPreview ? eDocumentPrintOptions.ShowFullDiskPDFWithPreview : eDocumentPrintOptions.ShowFullDiskPDF),
+                        DocumentPrintOptions = (printInPDFWithPreview ? eDocumentPrintOptions.GenerateOnly : eDocumentPrintOptions.Print),
                         wucMessagePanel1 = this.wucMessagePanel1,
                         UniqueID = ID++,
                         PrinterName = ddlPrinterName.SelectedValue

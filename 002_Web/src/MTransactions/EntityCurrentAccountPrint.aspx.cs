@@ -13,6 +13,7 @@ using Web.ReportTools;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Data.Linq.SqlClient;
+using System.Collections.Generic;
 
 namespace Web.MTransactions
 {
@@ -221,6 +222,96 @@ namespace Web.MTransactions
 				rpt = null;
 				ReportMethod = null;
 			}
+		}
+
+		/// <summary>
+		/// Loads the layout (the company's own version when chosen), fills it with the entity's
+		/// movements under the filters the statement was opened with, an opening row summing the
+		/// movements before the from-date and a running balance, and runs it. An error is
+		/// returned, not thrown.
+		/// </summary>
+		private Exception runRpt()
+		{
+			try
+			{
+				int entityID = entity.ID;
+				var query = CompanyDatabase.EntityCurrentAccounts
+					.Join(CompanyDatabase.DocumentHeaders, eca => eca.DocumentHeaderID, dh => dh.ID, (eca, dh) => new { eca, dh })
+					.Where(h => h.eca.EntityID == entityID)
+					.OrderBy(h => h.eca.ValueDate).ThenBy(h => h.eca.ID)
+					.Select(h => new EntityCurrentAccountEdit.EntityCurrentAccountView()
+					{
+						ID = h.eca.ID,
+						ValueDate = h.eca.ValueDate,
+						Description = h.eca.Description,
+						DocumentHeaderID = h.eca.DocumentHeaderID,
+						DocumentHeaderEntityType = (eEntityType)h.dh.EntityType,
+						DocumentHeaderTotal = h.dh.Total,
+						DocumentHeaderTotalLiquidated = h.dh.TotalLiquidated,
+						Credit = h.eca.Credit,
+						Debit = h.eca.Debit,
+						Balance = h.eca.Debit - h.eca.Credit
+					});
+
+				if (DocumentsToShow == EntityCurrentAccountEdit.eEntityCurrentAccoutDocumentStateView.NotPayed)
+					query = query.Where(m => m.DocumentHeaderTotal != m.DocumentHeaderTotalLiquidated);
+				else if (DocumentsToShow == EntityCurrentAccountEdit.eEntityCurrentAccoutDocumentStateView.Payed)
+					query = query.Where(m => m.DocumentHeaderTotal == m.DocumentHeaderTotalLiquidated);
+
+				if (DocumentsEntityToShow == eEntityType.Customer.AsValuedString())
+					query = query.Where(m => m.DocumentHeaderEntityType == eEntityType.Customer);
+				else if (DocumentsEntityToShow == eEntityType.Supplier.AsValuedString())
+					query = query.Where(m => m.DocumentHeaderEntityType == eEntityType.Supplier);
+
+				List<EntityCurrentAccountEdit.EntityCurrentAccountView> movements = new List<EntityCurrentAccountEdit.EntityCurrentAccountView>();
+				if (Global.IsValidDate(FromDateBalanceParam))
+				{
+					DateTime fromDate = Convert.ToDateTime(FromDateBalanceParam);
+					var previous = query.Where(m => m.ValueDate < fromDate).ToList();
+					movements.Add(new EntityCurrentAccountEdit.EntityCurrentAccountView()
+					{
+						ValueDate = fromDate.AddDays(-1),
+						Description = Resource.GetString("EntityCurrentAccountEditSum"),
+						Credit = previous.Sum(m => m.Credit),
+						Debit = previous.Sum(m => m.Debit),
+						Balance = previous.Sum(m => m.Debit) - previous.Sum(m => m.Credit)
+					});
+					query = query.Where(m => m.ValueDate >= fromDate);
+				}
+				movements.AddRange(query);
+
+				for (int i = 1; i < movements.Count; i++)
+				{
+					movements[i].Balance += movements[i - 1].Balance;
+				}
+
+				ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsEntityCurrentAccount, CurrentSession.Company.Number, ReportName, customReportRow.Visible && Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+				rpt.Document.Printer.PrinterName = "";
+				rpt.DataSource = movements;
+				rpt.Restart();
+				ResourceTools.SetResource(Resource, rpt);
+
+				DorneTia.Currency localCurrency = new BFCurrency(CompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+				ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+				ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+				ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(localCurrency.DocumentDecimals, true));
+
+				ReportMethod.ClearDynamicQuery();
+				ReportMethod.AddDynamicQuery(string.Format("{0} - {1}", entity.Code, entity.Name));
+				if (Global.IsValidDate(FromDateBalanceParam))
+				{
+					ReportMethod.AddDynamicQuery(FromDateBalanceParam);
+				}
+				ReportMethod.ApplyDynamicQuery(rpt, "lblDynamicQuery");
+
+				rpt.Run(false);
+			}
+			catch (Exception ex)
+			{
+				return ex;
+			}
+
+			return null;
 		}
 
 		private void LoadEntity()

@@ -271,7 +271,7 @@ namespace Web.MTransactions
             const string cOperationRecord_POStransactionDocumentsIssueIdiom = "POStransactionDocumentsIssueIdiom";
             // Changing language also needs the Idioms licence option, not only the menu
             // permission.
-            if (IsMenuOptionAvailable(cOperationRecord_POStransactionDocumentsIssueIdiom) && this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(Winmax4.Shared.cApplicationInfo.eLicenseOptionType.Idioms))
+            if (IsMenuOptionAvailable(cOperationRecord_POStransactionDocumentsIssueIdiom) && this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.Idioms))
             {
                 this.divPOSChangeIdiom.Attributes["onclick"] = "ChangeIdiom();";
                 this.divPOSChangeIdiom.Attributes["onmousedown"] = "ChangeSysButtonImage('down','POSChangeIdiom');";
@@ -670,7 +670,7 @@ namespace Web.MTransactions
 
             const string cOperationRecord_POStransactionDocumentsIssueCheckArticleListStock = "POStransactionDocumentsIssueCheckArticleListStock";
             // The stock list needs the stock control licence option as well as the menu option.
-            if (IsMenuOptionAvailable(cOperationRecord_POStransactionDocumentsIssueCheckArticleListStock) && this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(Winmax4.Shared.cApplicationInfo.eLicenseOptionType.StockControlExistencesAndInventory))
+            if (IsMenuOptionAvailable(cOperationRecord_POStransactionDocumentsIssueCheckArticleListStock) && this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.StockControlExistencesAndInventory))
             {
                 this.divPOSCheckArticleListStock.Attributes["onclick"] = "ShowArticleListStock();";
                 this.divPOSCheckArticleListStock.Attributes["onmousedown"] = "ChangeSysButtonImage('down','POSCheckArticleListStock');";
@@ -1187,7 +1187,7 @@ namespace Web.MTransactions
                 // Starting from a closed document is required when the configuration demands the
                 // original document or the certification country is not Portugal. Only Portugal
                 // without that requirement goes straight to TryDev().
-                if (generalConfiguration.RequiresOriginalDocumentToReturnOfGoods || CurrentSession.CompanyCertificationCountry != cEnums.eCountry.Portugal)
+                if (generalConfiguration.RequiresOriginalDocumentToReturnOfGoods || CurrentSession.CompanyCertificationCountry != CertificationTools.eCertificationCountry.Portugal)
                 {
                     // The argument 1 opens the closed documents dialog for a return.
                     this.divPOSButtonReturnOfGoods.Attributes["onclick"] = "OpenClosedDocumentsDialog(1);";

@@ -42,7 +42,7 @@ namespace Web.MTransactions
 
 			eDocumentPrintResult epr = bfPrint.GenerateAndPrintReport(new BusinessFunctions.BFPrint.cGenerateAndPrintReportOptions { ReportType = Web.ReportTools.eReportType.POSDocuments, Page = this, DocumentHeader = documentHeader, DocumentPrintOptions = printoptions, IsGift = false, Archive = documentHeader.DocumentType.ArchivePrintedDocument });
 			// On failure, the message is shown and no preview is set.
-			if (epr != eDocumentPrintResult.Ok)
+			if (epr != eDocumentPrintResult.Success)
 			{
 				ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueErrorPrintingDocument"));
 				return;
@@ -75,7 +75,7 @@ namespace Web.MTransactions
 			Web.BusinessFunctions.BFPrint bfPrint = new Web.BusinessFunctions.BFPrint(GetNewCompanyDatabaseContext(), this.CurrentSession.ApplicationInfo, ref ContentToBeProcessedByClient);
 
 			eDocumentPrintResult epr = bfPrint.GenerateAndPrintReport(new Web.BusinessFunctions.BFPrint.cGenerateAndPrintReportOptions { ReportType = Web.ReportTools.eReportType.POSDocuments, Page = this, DocumentHeader = this.DocumentHeader, DocumentPrintOptions = printoptions, IsGift = false });
-			if (epr != eDocumentPrintResult.Ok)
+			if (epr != eDocumentPrintResult.Success)
 			{
 				ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueErrorPrintingDocument"));
 				return;
@@ -95,7 +95,7 @@ namespace Web.MTransactions
 
 				// A failed gift ticket stops here, leaving the preview fields empty even though
 				// the main copy was generated.
-				if (epr != eDocumentPrintResult.Ok)
+				if (epr != eDocumentPrintResult.Success)
 				{
 					ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueErrorPrintingDocument"));
 					return;

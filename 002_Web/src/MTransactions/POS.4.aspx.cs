@@ -39,7 +39,7 @@ namespace Web.MTransactions
             if (!documentHeader.IsClosed)
             {
                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSSendDocumentToPMSErrorDocumentClosed"));
-                LogTools.Add(LogTools.eType.Normal, "PMS", Resource.GetString("POSSendDocumentToPMSErrorDocumentClosed"));
+                LogTools.Add(LogTools.eType.Information, "PMS", Resource.GetString("POSSendDocumentToPMSErrorDocumentClosed"));
                 return false;
             }
 
@@ -52,7 +52,7 @@ namespace Web.MTransactions
                 if (listDocumentPayments.Count() == 0)
                 {
                     ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSSendDocumentToPMSErrorNoPayments"));
-                    LogTools.Add(LogTools.eType.Normal, "PMS", Resource.GetString("POSSendDocumentToPMSErrorNoPayments"));
+                    LogTools.Add(LogTools.eType.Information, "PMS", Resource.GetString("POSSendDocumentToPMSErrorNoPayments"));
                     return false;
                 }
 
@@ -61,7 +61,7 @@ namespace Web.MTransactions
                 if ((listDocumentPayments.Count() > 1) && (!string.IsNullOrEmpty(documentHeader.FolioNumber)))
                 {
                     ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSSendDocumentToPMSErrorPaymentNotForTotal"));
-                    LogTools.Add(LogTools.eType.Normal, "PMS", Resource.GetString("POSSendDocumentToPMSErrorPaymentNotForTotal"));
+                    LogTools.Add(LogTools.eType.Information, "PMS", Resource.GetString("POSSendDocumentToPMSErrorPaymentNotForTotal"));
                     return false;
                 }
 
@@ -103,7 +103,7 @@ namespace Web.MTransactions
                     if (eerrornumber != BFPMS.eErrorNumber.OperationSuccessfully)
                     {
                         ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("PMSInterfaceErrorExceptionError"));
-                        LogTools.Add(LogTools.eType.Normal, "PMS", eerrornumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorExceptionError"));
+                        LogTools.Add(LogTools.eType.Information, "PMS", eerrornumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorExceptionError"));
                         return false;
                     }
 
@@ -130,7 +130,7 @@ namespace Web.MTransactions
                         if (eerrornumber != BFPMS.eErrorNumber.OperationSuccessfully)
                         {
                             ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("PMSInterfaceErrorExceptionError"));
-                            LogTools.Add(LogTools.eType.Normal, "PMS", eerrornumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorExceptionError"));
+                            LogTools.Add(LogTools.eType.Information, "PMS", eerrornumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorExceptionError"));
                             return false;
                         }
 
@@ -154,7 +154,7 @@ namespace Web.MTransactions
                         if (eerrornumber == BFPMS.eErrorNumber.ErrorWinmaxDateAndPMSDateDoNotMatch)
                         {
                             ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("PMSInterfaceErrorWinmaxDateAndPMSDateDoNotMatch"));
-                            LogTools.Add(LogTools.eType.Normal, "PMS", eerrornumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorWinmaxDateAndPMSDateDoNotMatch"));
+                            LogTools.Add(LogTools.eType.Information, "PMS", eerrornumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorWinmaxDateAndPMSDateDoNotMatch"));
                             return false;
                         }
 
@@ -167,7 +167,7 @@ namespace Web.MTransactions
                             if (eerrornumber == BFPMS.eErrorNumber.FolioNumberDoesntExist)
                             {
                                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("PMSInterfaceErrorFolioNumberDoesntExist"));
-                                LogTools.Add(LogTools.eType.Normal, "PMS", eerrornumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorFolioNumberDoesntExist") + String.Format("<br> PMSID={0}   folionumber={1}  ", pmsInterface.ID.ToString(), documentHeader.FolioNumber));
+                                LogTools.Add(LogTools.eType.Information, "PMS", eerrornumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorFolioNumberDoesntExist") + String.Format("<br> PMSID={0}   folionumber={1}  ", pmsInterface.ID.ToString(), documentHeader.FolioNumber));
                                 return false;
                             }
 
@@ -175,25 +175,25 @@ namespace Web.MTransactions
                             if (PMSReservationStatus == "G" || PMSReservationStatus == "C")
                             {
                                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSPmsFolioGuaranteed"));
-                                LogTools.Add(LogTools.eType.Normal, "PMS", Resource.GetString("POSButtonSendDocumentToPMS") + " - " + Resource.GetString("POSPmsFolioGuaranteed"));
+                                LogTools.Add(LogTools.eType.Information, "PMS", Resource.GetString("POSButtonSendDocumentToPMS") + " - " + Resource.GetString("POSPmsFolioGuaranteed"));
                                 return false;
                             }
                             else if (PMSReservationStatus == "A")
                             {
                                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSPmsFolioCanceled"));
-                                LogTools.Add(LogTools.eType.Normal, "PMS", Resource.GetString("POSButtonSendDocumentToPMS") + " - " + Resource.GetString("POSPmsFolioCanceled"));
+                                LogTools.Add(LogTools.eType.Information, "PMS", Resource.GetString("POSButtonSendDocumentToPMS") + " - " + Resource.GetString("POSPmsFolioCanceled"));
                                 return false;
                             }
                             else if (PMSReservationStatus == "O")
                             {
                                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSPmsFolioCheckOut"));
-                                LogTools.Add(LogTools.eType.Normal, "PMS", Resource.GetString("POSButtonSendDocumentToPMS") + " - " + Resource.GetString("POSPmsFolioCheckOut"));
+                                LogTools.Add(LogTools.eType.Information, "PMS", Resource.GetString("POSButtonSendDocumentToPMS") + " - " + Resource.GetString("POSPmsFolioCheckOut"));
                                 return false;
                             }
                             else if (PMSReservationStatus == "N")
                             {
                                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSPmsFolioNoShow"));
-                                LogTools.Add(LogTools.eType.Normal, "PMS", Resource.GetString("POSButtonSendDocumentToPMS") + " - " + Resource.GetString("POSPmsFolioNoShow"));
+                                LogTools.Add(LogTools.eType.Information, "PMS", Resource.GetString("POSButtonSendDocumentToPMS") + " - " + Resource.GetString("POSPmsFolioNoShow"));
                                 return false;
                             }
 
@@ -205,7 +205,7 @@ namespace Web.MTransactions
                                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), result);
                                 if (eerrornumber == BFPMS.eErrorNumber.Exception && objPMS.LastException != null)
                                     result = result + "<BR />" + Global.GetFormatedException(objPMS.LastException);
-                                LogTools.Add(LogTools.eType.Normal, "PMS", result);
+                                LogTools.Add(LogTools.eType.Information, "PMS", result);
                             }
 
                             eerrornumber = objPMS.GetGuestInformation(pmsInterface.ID, documentHeader.FolioNumber, out cguest);
@@ -282,7 +282,7 @@ namespace Web.MTransactions
                                 // The log line records the document type, visible number, date,
                                 // interface and folio. The folio is logged as "0" when there is
                                 // none.
-                                LogTools.Add(LogTools.eType.Normal, "PMS", string.Format(Resource.GetString("POSPMSErrorOnSendDocument"),
+                                LogTools.Add(LogTools.eType.Information, "PMS", string.Format(Resource.GetString("POSPMSErrorOnSendDocument"),
                                                                                        result,
                                                                                        documentHeader.DocumentType.Code,
                                                                                        bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader),
@@ -314,7 +314,7 @@ namespace Web.MTransactions
                                         ShowReturnMessage(Resource.GetString("POSAttention"), result);
                                         if (eerrornumber == BFPMS.eErrorNumber.Exception && objPMS.LastException != null)
                                             result = result + "<BR />" + Global.GetFormatedException(objPMS.LastException);
-                                        LogTools.Add(LogTools.eType.Normal, "PMS", string.Format(Resource.GetString("POSPMSErrorOnSendDocument"),
+                                        LogTools.Add(LogTools.eType.Information, "PMS", string.Format(Resource.GetString("POSPMSErrorOnSendDocument"),
                                                                                                result,
                                                                                                documentHeader.DocumentType.Code,
                                                                                                bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader),
@@ -329,7 +329,7 @@ namespace Web.MTransactions
                                     ShowReturnMessage(Resource.GetString("POSAttention"), res);
                                     if (eerrornumber == BFPMS.eErrorNumber.Exception && objPMS.LastException != null)
                                         res = res + "<BR />" + Global.GetFormatedException(objPMS.LastException);
-                                    LogTools.Add(LogTools.eType.Normal, "PMS", string.Format(Resource.GetString("POSPMSErrorOnSendDocument"),
+                                    LogTools.Add(LogTools.eType.Information, "PMS", string.Format(Resource.GetString("POSPMSErrorOnSendDocument"),
                                                                                             res,
                                                                                             documentHeader.DocumentType.Code,
                                                                                             bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader),

@@ -329,10 +329,10 @@ namespace Web.MTransactions
 
                                                     if (cpms.LastException != null)
                                                     {
-                                                        this.LogTools.Add(LogTools.eType.Comunication, cpms.LastException.Message, Global.GetFormatedException(cpms.LastException), null);
+                                                        this.LogTools.Add(LogTools.eType.Warning, cpms.LastException.Message, Global.GetFormatedException(cpms.LastException), null);
                                                     }
 
-                                                    this.LogTools.Add(LogTools.eType.Comunication, cpms.GetErrorMessage(LresultE), cpms.listCommandHistory.Aggregate((a, b) => a + ", " + b), null);
+                                                    this.LogTools.Add(LogTools.eType.Warning, cpms.GetErrorMessage(LresultE), cpms.listCommandHistory.Aggregate((a, b) => a + ", " + b), null);
 
                                                     return false;
                                                 }
@@ -372,9 +372,9 @@ namespace Web.MTransactions
                                     {
                                         if (cpms.LastException != null)
                                         {
-                                            this.LogTools.Add(LogTools.eType.Comunication, cpms.LastException.Message, Global.GetFormatedException(cpms.LastException), null);
+                                            this.LogTools.Add(LogTools.eType.Warning, cpms.LastException.Message, Global.GetFormatedException(cpms.LastException), null);
                                         }
-                                        this.LogTools.Add(LogTools.eType.Comunication, cpms.GetErrorMessage(LresultE), cpms.listCommandHistory.Aggregate((a, b) => a + ", " + b), null);
+                                        this.LogTools.Add(LogTools.eType.Warning, cpms.GetErrorMessage(LresultE), cpms.listCommandHistory.Aggregate((a, b) => a + ", " + b), null);
 
                                         ShowReturnMessage(Resource.GetString("POSAttention"), cpms.GetErrorMessage(LresultE) + "<br />");
 
@@ -403,10 +403,10 @@ namespace Web.MTransactions
 
                                                 if (cpms.LastException != null)
                                                 {
-                                                    this.LogTools.Add(LogTools.eType.Comunication, cpms.LastException.Message, Global.GetFormatedException(cpms.LastException), null);
+                                                    this.LogTools.Add(LogTools.eType.Warning, cpms.LastException.Message, Global.GetFormatedException(cpms.LastException), null);
                                                 }
 
-                                                this.LogTools.Add(LogTools.eType.Comunication, cpms.GetErrorMessage(LresultC), cpms.listCommandHistory.Aggregate((a, b) => a + ", " + b), null);
+                                                this.LogTools.Add(LogTools.eType.Warning, cpms.GetErrorMessage(LresultC), cpms.listCommandHistory.Aggregate((a, b) => a + ", " + b), null);
 
                                                 return false;
                                             }
@@ -688,7 +688,7 @@ namespace Web.MTransactions
 
                                     ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("PMSInterfaceErrorExceptionError"));
 
-                                    LogTools.Add(LogTools.eType.Validation, "PMS", peError.ToString() + " - " + Resource.GetString("PMSInterfaceErrorExceptionError"));
+                                    LogTools.Add(LogTools.eType.Warning, "PMS", peError.ToString() + " - " + Resource.GetString("PMSInterfaceErrorExceptionError"));
 
                                     txtPaymentOperationValues.Text = js.Serialize(jsonpayment);
 
@@ -719,7 +719,7 @@ namespace Web.MTransactions
                                     {
                                         jsonpayment.retvalue1 = "PMSNotValid";
                                         ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("PMSInterfaceErrorPeltetorDateAndPMSDateDoNotMatch"));
-                                        LogTools.Add(LogTools.eType.Validation, "PMS", peError.ToString() + " - " + Resource.GetString("PMSInterfaceErrorPeltetorDateAndPMSDateDoNotMatch"));
+                                        LogTools.Add(LogTools.eType.Warning, "PMS", peError.ToString() + " - " + Resource.GetString("PMSInterfaceErrorPeltetorDateAndPMSDateDoNotMatch"));
                                         txtPaymentOperationValues.Text = js.Serialize(jsonpayment);
                                         return false;
                                     }
@@ -789,7 +789,7 @@ namespace Web.MTransactions
                                     {
                                         jsonpayment.retvalue1 = "PMSNotValid";
                                         ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("PMSInterfaceErrorPeltetorDateAndPMSDateDoNotMatch"));
-                                        LogTools.Add(LogTools.eType.Validation, "PMS", peError.ToString() + " - " + Resource.GetString("PMSInterfaceErrorPeltetorDateAndPMSDateDoNotMatch"));
+                                        LogTools.Add(LogTools.eType.Warning, "PMS", peError.ToString() + " - " + Resource.GetString("PMSInterfaceErrorPeltetorDateAndPMSDateDoNotMatch"));
                                         txtPaymentOperationValues.Text = js.Serialize(jsonpayment);
                                         return false;
                                     }
@@ -1336,7 +1336,7 @@ namespace Web.MTransactions
                                 {
                                     Global.LogOperation(CurrentSession, generalConfiguration.LogOperations, eOperationLogType.POSClosingDocument, string.Format("DetailID = {0}  ArticleID = {1} ArticleDesignation={2}  Quantity={3}  DetailTotalWithoutDiscounts = {4} DetailTotal = {5} ", detail.ID.ToString(), detail.ArticleID.ToString(), detail.Designation, detail.Quantity.ToString(), detail.TotalWithTaxesBeforeDiscounts.ToString(), detail.TotalWithTaxes.ToString()));
                                 }
-                                this.LogTools.Add(LogTools.eType.Exception,
+                                this.LogTools.Add(LogTools.eType.FatalError,
                                     Resource.GetString("POSPaymentError"),
                                     Resource.GetString("POSDiferentValuesInTotals") + "(DocumentHeaderID=" + DocumentHeader.ID+")");
                                 listDocumentHeaderPayment.Clear();
@@ -1474,13 +1474,13 @@ namespace Web.MTransactions
                             {
                                 if (result == eCreateDocumentFromSelectedDocumentDetailsResult.Exception)
                                 {
-                                    this.LogTools.Add(LogTools.eType.Exception, bfDoc.LastException.Message, Global.GetFormatedException(bfDoc.LastException));
+                                    this.LogTools.Add(LogTools.eType.FatalError, bfDoc.LastException.Message, Global.GetFormatedException(bfDoc.LastException));
 
                                     ShowReturnMessage(Resource.GetString("POSPaymentExceptionError"), outMsg);
                                 }
                                 else
                                 {
-                                    this.LogTools.Add(LogTools.eType.Exception,
+                                    this.LogTools.Add(LogTools.eType.FatalError,
                                         string.Format(Resource.GetString("POSPaymentError")),
                                         outMsg);
 
@@ -1642,7 +1642,7 @@ namespace Web.MTransactions
                                         {
                                             messageError += "<BR />" + Global.GetFormatedException(bfPMS.LastException);
                                         }
-                                        this.LogTools.Add(LogTools.eType.Validation, "PMS", string.Format(Resource.GetString("POSPMSErrorOnPayment"), messageError, DocumentHeader.DocumentType.Code, bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, DocumentHeader), DocumentHeader.DocumentDate.ToShortDateString(), pms.Designation, (!string.IsNullOrEmpty(folio)) ? folio : "0"));
+                                        this.LogTools.Add(LogTools.eType.Warning, "PMS", string.Format(Resource.GetString("POSPMSErrorOnPayment"), messageError, DocumentHeader.DocumentType.Code, bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, DocumentHeader), DocumentHeader.DocumentDate.ToShortDateString(), pms.Designation, (!string.IsNullOrEmpty(folio)) ? folio : "0"));
                                     }
                                 }
                                 else
@@ -1662,7 +1662,7 @@ namespace Web.MTransactions
                                         }
                                         string pmsmessage = Resource.GetString("POSPMSErrorOnPayment");
                                         string logmsg = string.Format(pmsmessage, messageError, DocumentHeader.DocumentType.Code, bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, DocumentHeader), DocumentHeader.DocumentDate.ToShortDateString(), pms.Designation, (!string.IsNullOrEmpty(folio)) ? folio : "0");
-                                        this.LogTools.Add(LogTools.eType.Validation, "PMS", logmsg);
+                                        this.LogTools.Add(LogTools.eType.Warning, "PMS", logmsg);
                                         throw new Exception(logmsg + "<BR />" + Resource.GetString(BFPMS.GetErrorNumberResourceID(result, BFPMS.ePMSOperation.DocumentPayment)));
                                     }
                                     else
@@ -1678,7 +1678,7 @@ namespace Web.MTransactions
                                                     messageError += "<BR />" + Global.GetFormatedException(bfPMS.LastException);
                                                 }
 
-                                                this.LogTools.Add(LogTools.eType.Validation, "PMS", string.Format(Resource.GetString("POSPMSErrorOnPayment"), messageError, DocumentHeader.DocumentType.Code, bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, DocumentHeader), DocumentHeader.DocumentDate.ToShortDateString(), pms.Designation, (!string.IsNullOrEmpty(folio)) ? folio : "0"));
+                                                this.LogTools.Add(LogTools.eType.Warning, "PMS", string.Format(Resource.GetString("POSPMSErrorOnPayment"), messageError, DocumentHeader.DocumentType.Code, bfDoc.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, DocumentHeader), DocumentHeader.DocumentDate.ToShortDateString(), pms.Designation, (!string.IsNullOrEmpty(folio)) ? folio : "0"));
                                             }
                                         }
                                     }
@@ -1697,7 +1697,7 @@ namespace Web.MTransactions
                         // deliberately empty exceptions stay silent.
                         if (txtMessage.Text == "")
                         {
-                            this.LogTools.Add(LogTools.eType.Comunication, e.Message, Global.GetFormatedException(e));
+                            this.LogTools.Add(LogTools.eType.Warning, e.Message, Global.GetFormatedException(e));
                             if (e.Message != "")
                             {
                                 ShowReturnMessage(Resource.GetString("POSAttention"), e.Message);
@@ -1705,7 +1705,7 @@ namespace Web.MTransactions
                         }
                         else
                         {
-                            this.LogTools.Add(LogTools.eType.Comunication, txtMessage.Text, Global.GetFormatedException(e));
+                            this.LogTools.Add(LogTools.eType.Warning, txtMessage.Text, Global.GetFormatedException(e));
                         }
 
                         Global.LogOperation(CurrentSession, generalConfiguration.LogOperations, eOperationLogType.POSClosingDocument, "*********************** End Document Close with error " + txtMessage.Text + " - " + Global.GetFormatedException(e) + " **********************");

@@ -203,7 +203,7 @@ namespace Web.MTransactions {
             } catch (Exception ex) {
                 // LogTools may be null, and the message is shown to the user either way.
                 if (this.LogTools != null) {
-                    LogTools.Add(LogTools.eType.POSError, ex.Message, Global.GetFormatedException(ex, Request), null);
+                    LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request), null);
                 }
                 ShowReturnMessage(Resource.GetString("POSAttention"), ex.Message);
             }

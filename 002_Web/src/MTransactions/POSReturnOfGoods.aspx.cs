@@ -158,6 +158,49 @@ namespace Web.MTransactions {
             } 
         }
 
+        /// <summary>
+        /// The lines of the chosen closed document that can be returned (not canceled, not
+        /// descriptive and, in food and beverage mode, main lines only), each with the quantity
+        /// already returned through not deleted documents of the opposite current account sign.
+        /// </summary>
+        private List<cReturnDetail> getDocumentDetails()
+        {
+            DorneTia.DocumentHeader documentHeader = CompanyDatabase.DocumentHeaders.Where(dh => dh.ID == documentID).Single();
+            string currentAccountTransactionType = documentHeader.CurrentAccountTransactionType;
+            List<cReturnDetail> returnDetails = new List<cReturnDetail>();
+
+            foreach (DorneTia.DocumentDetail documentDetail in CompanyDatabase.DocumentDetails.Where(dd => dd.DocumentHeaderID == documentID && !dd.IsCanceled && !dd.IsDescriptive && (!bFoodAndBeverageMode || dd.ParentDocumentDetailID == null)).OrderBy(dd => dd.SortOrder).ToList())
+            {
+                int documentDetailID = documentDetail.ID;
+                double returnedQuantity = CompanyDatabase.DocumentDetailRelations
+                    .Where(ddr => ddr.SourceDocumentDetailID == documentDetailID && ddr.DocumentDetail != null && !ddr.DocumentDetail.DocumentHeader.IsDeleted && ddr.DocumentDetail.DocumentHeader.CurrentAccountTransactionType != currentAccountTransactionType)
+                    .Sum(ddr => (double?)ddr.Quantity) ?? 0;
+
+                returnDetails.Add(new cReturnDetail()
+                {
+                    detailID = documentDetail.ID,
+                    ArticleID = documentDetail.ArticleID,
+                    ArticleCode = documentDetail.Article.ArticleCode,
+                    ArticleDesignation = documentDetail.Designation,
+                    Quantity = documentDetail.Quantity,
+                    QuantityForTotal = documentDetail.QuantityForTotal,
+                    ReturnedQuantity = returnedQuantity,
+                    ReturnQuantity = 0,
+                    UnityID = documentDetail.UnitID,
+                    UnityCode = documentDetail.Unit.UnitCode,
+                    TotalWithTaxes = documentDetail.TotalWithTaxes,
+                    UnitaryPriceWithTaxesAfterDiscounts = documentDetail.UnitaryPriceWithTaxesAfterDiscounts,
+                    UnitAbsoluteValue = documentDetail.UnitAbsoluteValue,
+                    PromotionType = documentDetail.PromotionType,
+                    PromotionID = documentDetail.PromotionID,
+                    SortOrder = documentDetail.SortOrder,
+                    promotion = documentDetail.Promotion
+                });
+            }
+
+            return returnDetails;
+        }
+
         private void BuildDocumentDetailsTable(bool clearall = false)
         {
             if (clearall)

@@ -284,7 +284,7 @@ namespace Web.MTransactions
                                         if (!cbLeaveDocumentsOpen.Checked && !settlementToProcess.GeneratedDocumentHeader.IsClosed)
                                         {
                                             ProgressBox.SetInfo(Page, ProgressBox.eStates.EndedWithWarning, -1, -1, Resource.GetString("SettlementProcessErrorClosingDocument"), settlementToProcess.ErrorMessage, false, true, "");
-                                            LogTools.Add(LogTools.eType.Error, Resource.GetString("DocumentIssueErrorCantCloseDocument"), settlementToProcess.ErrorMessage, null);
+                                            LogTools.Add(LogTools.eType.FatalError, Resource.GetString("DocumentIssueErrorCantCloseDocument"), settlementToProcess.ErrorMessage, null);
                                             return;
                                         }
                                     }
@@ -339,7 +339,7 @@ namespace Web.MTransactions
                 errors += processingException.Message;
             }
             if (!string.IsNullOrEmpty(errors))
-                LogTools.Add(LogTools.eType.Error, Resource.GetString("SettlementProcessErrorCreatingDocuments"), errors, null);
+                LogTools.Add(LogTools.eType.FatalError, Resource.GetString("SettlementProcessErrorCreatingDocuments"), errors, null);
 
             DateTime currentWorkingDateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
             // The notification is marked outdated only when nothing remains due on today's working

@@ -132,7 +132,7 @@ namespace Web.MTransactions
       ExitTable();
     }
 
-    private string BillIdsList(List<int> lIds, bool splitted)
+    private string BillIdsList(List<int> lIds, bool splitted = false)
     {
       eCreateDocumentFromSelectedDocumentDetailsResult lastResult;
       DocumentHeader Billdocheader;
@@ -213,7 +213,7 @@ namespace Web.MTransactions
                 ReportType = ReportTools.eReportType.POSDocuments,
                 Page = webUIBasePage,
                 DocumentHeader = threadDocumentHeader,
-                DocumentPrintOptions = Billdocheader.DocumentType.PrintPreview ? eDocumentPrintOptions.PrintAndLeaveOnHoldOnErrorPrinting : eDocumentPrintOptions.Print
+                DocumentPrintOptions = Billdocheader.DocumentType.PrintPreview ? eDocumentPrintOptions.Preview : eDocumentPrintOptions.Print
               }
               );
             }
@@ -331,7 +331,7 @@ namespace Web.MTransactions
 
     private void DiscountOnDetailsFromButton(string parameter)
     {
-      if (!IsMenuOptionAvailable(GetMenuOptionIDWithoutDocumentIssueType(DocumentIssueType, "POStransactionDocumentsIssueDocumentChangeDiscounts"), CurrentSession.UserAccount.UserGroupID, eOptionCheck.CanRead))
+      if (!IsMenuOptionAvailable(DocumentIssue.GetMenuOptionIDWithoutDocumentIssueType(DocumentIssueType, "POStransactionDocumentsIssueDocumentChangeDiscounts"), CurrentSession.UserAccount.UserGroupID, eOptionCheck.CanRead))
         return;
 
       decimal discount;
@@ -355,7 +355,7 @@ namespace Web.MTransactions
 
     private void DiscountOnDetails(decimal discount, eDiscountType discounttype, List<int> listDocumentSelectedDetailIDs)
     {
-      if (!IsMenuOptionAvailable(GetMenuOptionIDWithoutDocumentIssueType(DocumentIssueType, "POStransactionDocumentsIssueDocumentChangeDiscounts"), CurrentSession.UserAccount.UserGroupID, eOptionCheck.CanRead))
+      if (!IsMenuOptionAvailable(DocumentIssue.GetMenuOptionIDWithoutDocumentIssueType(DocumentIssueType, "POStransactionDocumentsIssueDocumentChangeDiscounts"), CurrentSession.UserAccount.UserGroupID, eOptionCheck.CanRead))
         return;
 
       DiscountIDs(listDocumentSelectedDetailIDs, discounttype, discount);
@@ -449,7 +449,7 @@ namespace Web.MTransactions
 
     private void DocumentTip(string parameter)
     {
-      if (!IsMenuOptionAvailable(GetMenuOptionIDWithoutDocumentIssueType(DocumentIssueType, "POStransactionDocumentsIssueDocumentTip"), CurrentSession.UserAccount.UserGroupID, eOptionCheck.CanRead))
+      if (!IsMenuOptionAvailable(DocumentIssue.GetMenuOptionIDWithoutDocumentIssueType(DocumentIssueType, "POStransactionDocumentsIssueDocumentTip"), CurrentSession.UserAccount.UserGroupID, eOptionCheck.CanRead))
         return;
 
       if (!DocumentHeader.DocumentType.POSUseTip)

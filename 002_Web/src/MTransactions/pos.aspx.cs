@@ -206,6 +206,29 @@ namespace Web.MTransactions
 
         #region ClientSide Support
 
+        /// <summary>
+        /// The document state the page hands to its client script: pax (P), beeper number (B),
+        /// recalculation warning (RD), pax of a split (NP), tip (T), document discount percentage
+        /// (D) and value (DV), consumption classification of the document type (PX), and the
+        /// entity's tax reversions (ERTER, with their exemption reasons in ERTERI) and exemptions
+        /// (EETER, with the entity's exemption reason in EETERI).
+        /// </summary>
+        public class cJSONObject
+        {
+            public string P;
+            public string B;
+            public int RD;
+            public string NP;
+            public string T;
+            public string D;
+            public string DV;
+            public byte PX;
+            public string ERTER;
+            public string ERTERI;
+            public string EETER;
+            public string EETERI;
+        }
+
         public cJSONObject jsonObject;
 
         #endregion

@@ -399,9 +399,9 @@ namespace Web.MTransactions
                             {
                                 Currency docCurrency = bfCurrency.GetCurrencyInfo(documentHeader.DocumentCurrencyID);
 
-                                documentHeaderTotal = bfCalculation.ConvertCurrency(docCurrency, documentHeader.Total, this.localCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (byte)DorneTia.eEntityType.Customer ? eCurrencyPriceType.CurrencyPrice : eCurrencyPriceType.SystemCurrencyConvertionPrice, documentHeader.TriangulationCurrencyPrice, documentHeader.TriangulationCurrencyPrice);
+                                documentHeaderTotal = bfCalculation.ConvertCurrency(docCurrency, documentHeader.Total, this.localCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (byte)DorneTia.eEntityType.Customer ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase, documentHeader.TriangulationCurrencyPrice, documentHeader.TriangulationCurrencyPrice);
 
-                                docuementHeaderTotalLiquidated = bfCalculation.ConvertCurrency(docCurrency, documentHeader.TotalLiquidated, this.localCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (byte)DorneTia.eEntityType.Customer ? eCurrencyPriceType.CurrencyPrice : eCurrencyPriceType.SystemCurrencyConvertionPrice, documentHeader.TriangulationCurrencyPrice, documentHeader.TriangulationCurrencyPrice);
+                                docuementHeaderTotalLiquidated = bfCalculation.ConvertCurrency(docCurrency, documentHeader.TotalLiquidated, this.localCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (byte)DorneTia.eEntityType.Customer ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase, documentHeader.TriangulationCurrencyPrice, documentHeader.TriangulationCurrencyPrice);
                             }
 
                             decimal documentBalance = documentHeaderTotal - docuementHeaderTotalLiquidated;

@@ -769,7 +769,7 @@ namespace Web.SYVIRIO
                 //Caminho fisico do Ficheiro
                 string PCPath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.Temporary, CurrentSession.Company.Number, newFilename);
                 //Caminho em HTTP
-                string HTTPPath = string.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, ((byte)eContentDisposition.Plain), Uri.EscapeDataString(newFilename));
+                string HTTPPath = string.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, ((byte)eDownloadType.Temporary), Uri.EscapeDataString(newFilename));
                 System.IO.File.WriteAllText(PCPath, lines.ToString());
 
                 this.CustomRegisterClientScriptBlock("MWIExportToExcel", "window.open('" + System.Web.HttpUtility.JavaScriptStringEncode(HTTPPath) + "','mainwindow','toolbar=no');");

@@ -944,10 +944,10 @@ namespace Web.SYVIRIO
                   if (bPrint && string.IsNullOrEmpty(generalConfiguration.EmailSMTPServer)) { bPrint = false; }
                   if (bPrint && string.IsNullOrEmpty(generalConfiguration.EmailFromAddress)) { bPrint = false; }
 
-                  if (bPrint && documentHeader.TransactionType == (byte)eDocumentTransactionType.Order && (eDocumentAuthorizationStatus)documentHeader.AuthorizationStatus != eDocumentAuthorizationStatus.Authorized)
+                  if (bPrint && documentHeader.TransactionType == (byte)eTransactionType.Order && (eDocumentAuthorizationStatus)documentHeader.AuthorizationStatus != eDocumentAuthorizationStatus.Authorized)
                   {
-                     if (bPrint && documentHeader.EntityType == (byte)eDocumentEntityType.Customer && generalConfiguration.OnlySendCustomerOrdersByEmailIfAuthorized) { bPrint = false; }
-                     if (bPrint && documentHeader.EntityType == (byte)eDocumentEntityType.Supplier && generalConfiguration.OnlySendSupplierOrdersByEmailIfAuthorized) { bPrint = false; }
+                     if (bPrint && documentHeader.EntityType == (byte)eEntityType.Customer && generalConfiguration.OnlySendCustomerOrdersByEmailIfAuthorized) { bPrint = false; }
+                     if (bPrint && documentHeader.EntityType == (byte)eEntityType.Supplier && generalConfiguration.OnlySendSupplierOrdersByEmailIfAuthorized) { bPrint = false; }
                   }
 
 

@@ -18,6 +18,7 @@ using Web.ReportTools;
 using Web.BusinessFunctions;
 using static Web.WebUIBaseDefinitions;
 using static Web.Global;
+using Label = System.Web.UI.WebControls.Label;
 
 namespace Web.SYVIRIO
 {
@@ -610,7 +611,7 @@ namespace Web.SYVIRIO
                     if (!ValidateQuantities())
                         break;
 
-                    Window.Open("DocumentIssue", Resource.GetFormatedString("MWIDocumentIssueCreditNoteTitle", ddlStoreFilter.SelectedItem.Text), string.Format("SYVIRIO/DocumentIssue.aspx?storeCode={0}&docType={1}", ddlStoreFilter.SelectedValue, (byte)eMWIDocumentType.CreditNote), 500, 330, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
+                    Window.Open("DocumentIssue", Resource.GetFormatedString("MWIDocumentIssueCreditNoteTitle", ddlStoreFilter.SelectedItem.Text), string.Format("SYVIRIO/DocumentIssue.aspx?storeCode={0}&docType={1}", ddlStoreFilter.SelectedValue, (byte)eMWIDocumentIssueType.Credit), 500, 330, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
                     break;
 
                 case "IssueInvoice":
@@ -618,7 +619,7 @@ namespace Web.SYVIRIO
                     if (!ValidateQuantities())
                         break;
 
-                    Window.Open("DocumentIssue", Resource.GetFormatedString("MWIDocumentIssueInvoiceTitle", ddlStoreFilter.SelectedItem.Text), string.Format("SYVIRIO/DocumentIssue.aspx?storeCode={0}&docType={1}", ddlStoreFilter.SelectedValue, (byte)eMWIDocumentType.Invoice), 500, 330, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
+                    Window.Open("DocumentIssue", Resource.GetFormatedString("MWIDocumentIssueInvoiceTitle", ddlStoreFilter.SelectedItem.Text), string.Format("SYVIRIO/DocumentIssue.aspx?storeCode={0}&docType={1}", ddlStoreFilter.SelectedValue, (byte)eMWIDocumentIssueType.Invoice), 500, 330, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
                     break;
 
                 case "IssueTransportDoc":
@@ -626,7 +627,7 @@ namespace Web.SYVIRIO
                     if (!ValidateQuantities())
                         break;
 
-                    Window.Open("DocumentIssue", Resource.GetFormatedString("MWIDocumentIssueTransportDocTitle", ddlStoreFilter.SelectedItem.Text), string.Format("SYVIRIO/DocumentIssue.aspx?storeCode={0}&docType={1}", ddlStoreFilter.SelectedValue, (byte)eMWIDocumentType.TransportDocument), 500, 330, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
+                    Window.Open("DocumentIssue", Resource.GetFormatedString("MWIDocumentIssueTransportDocTitle", ddlStoreFilter.SelectedItem.Text), string.Format("SYVIRIO/DocumentIssue.aspx?storeCode={0}&docType={1}", ddlStoreFilter.SelectedValue, (byte)eMWIDocumentIssueType.Transport), 500, 330, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
                     break;
 
                 case "Clear":

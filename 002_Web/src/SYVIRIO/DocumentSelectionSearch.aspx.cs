@@ -216,6 +216,32 @@ namespace Web.SYVIRIO
             }
         }
 
+        /// <summary>
+        /// The documents issued from the transaction (its document relations of the same source),
+        /// as "type number" separated by commas.
+        /// </summary>
+        private Control GetAssociatedDocumentsControl(long transactionID)
+        {
+            HtmlGenericControl tdContent = new HtmlGenericControl();
+
+            BFMWI.cDocumentHeader transaction = DocumentFromSearch.SingleOrDefault(t => t.TransactionID == transactionID);
+            if (transaction != null)
+            {
+                byte source = (byte)transaction.Source;
+                var documents = (from relation in CompanyDatabase.MWIPeltetorDocumentRelations
+                                 where relation.TransactionID == transactionID && relation.Source == source
+                                 orderby relation.ID
+                                 select new { relation.DocumentHeader.DocumentType.Code, relation.DocumentHeader.DocumentNumber }).ToList();
+
+                Label labelAssociatedDocuments = new Label();
+                labelAssociatedDocuments.CssClass = "cFormLabel";
+                labelAssociatedDocuments.Text = string.Join(", ", documents.Select(d => string.Format("{0} {1}", d.Code, d.DocumentNumber)));
+                tdContent.Controls.Add(labelAssociatedDocuments);
+            }
+
+            return tdContent;
+        }
+
         private Control GetOriginalDocumentLink(long transactionID, string value)
         {
             HtmlGenericControl tdContent = new HtmlGenericControl();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web.UI.WebControls;
 using Web.WebUserControls;
 
@@ -133,6 +134,61 @@ namespace Web.SYVIRIO
         LoadStoreTerminals();
         return StoreTerminals.List.Values;
       }
+    }
+
+    /// <summary>
+    /// The store's terminals are built once from the database and kept in the session, so the
+    /// edits made here survive until the store is saved. A clone's terminals have store 0 and
+    /// status Inserted, so saving the new store inserts them.
+    /// </summary>
+    private void LoadStoreTerminals()
+    {
+      if (Session[SESSION_NAME_STORETERMINALS] == null)
+      {
+        if (PageOperationID.HasValue)
+        {
+          bool isClone = PageOperation == WebUIBaseDefinitions.ePageOperation.Clone;
+
+          foreach (DorneTia.StoreTerminalConfiguration storeTerminal in CompanyDatabase.StoreTerminalConfigurations.Where(st => st.StoreID == PageOperationID))
+          {
+            StoreTerminals.Add(storeTerminal.ID, new cStoreTerminal
+            {
+              ID = storeTerminal.ID,
+              OriginalID = isClone ? 0 : storeTerminal.ID,
+              StoreID = isClone ? 0 : storeTerminal.StoreID,
+              TerminalConfigurationID = storeTerminal.TerminalConfigurationID,
+              TerminalConfigurationCode = storeTerminal.TerminalConfiguration.Code,
+              TerminalConfigurationDesignation = storeTerminal.TerminalConfiguration.Designation,
+              InvoiceDocumentTypeID = storeTerminal.InvoiceDocumentTypeID,
+              InvoiceDocumentTypeCodeAndDesignation = GetDocumentTypeCodeAndDesignation(storeTerminal.InvoiceDocumentTypeID),
+              CreditNoteDocumentTypeID = storeTerminal.CreditNoteDocumentTypeID,
+              CreditNoteDocumentTypeCodeAndDesignation = GetDocumentTypeCodeAndDesignation(storeTerminal.CreditNoteDocumentTypeID),
+              TransportDocumentTypeID = storeTerminal.TransportDocumentTypeID,
+              TransportDocumentTypeCodeAndDesignation = GetDocumentTypeCodeAndDesignation(storeTerminal.TransportDocumentTypeID),
+              InvoiceElectronicDocumentTypeID = storeTerminal.InvoiceElectronicDocumentTypeID,
+              InvoiceElectronicDocumentTypeCodeAndDesignation = GetDocumentTypeCodeAndDesignation(storeTerminal.InvoiceElectronicDocumentTypeID),
+              CreditNoteElectronicDocumentTypeID = storeTerminal.CreditNoteElectronicDocumentTypeID,
+              CreditNoteElectronicDocumentTypeCodeAndDesignation = GetDocumentTypeCodeAndDesignation(storeTerminal.CreditNoteElectronicDocumentTypeID),
+              Status = isClone ? eObjectStatus.Inserted : eObjectStatus.Unchanged
+            });
+          }
+        }
+
+        Session[SESSION_NAME_STORETERMINALS] = StoreTerminals;
+      }
+      else
+      {
+        StoreTerminals = (cStoreTerminals)Session[SESSION_NAME_STORETERMINALS];
+      }
+    }
+
+    /// <summary>
+    /// "Code - designation" of the document type, or empty for none.
+    /// </summary>
+    private string GetDocumentTypeCodeAndDesignation(int? documentTypeID)
+    {
+      DorneTia.DocumentType documentType = documentTypeID.HasValue ? CompanyDatabase.DocumentTypes.SingleOrDefault(dt => dt.ID == documentTypeID.Value) : null;
+      return documentType == null ? "" : string.Format("{0} - {1}", documentType.Code, documentType.Designation);
     }
     #endregion
 

@@ -1,4 +1,4 @@
-namespace Web.FenvoTo.Transactions
+namespace Web.MReports.Transactions
 {
 	using System;
 	using System.Collections.Generic;
@@ -154,7 +154,6 @@ namespace Web.FenvoTo.Transactions
 		protected wucButton wucButtonCancel;
 		protected wucMessagePanel wucMessagePanel1;
 
-		private string report;
 
 		/// <summary>
 		/// Identifies this page's option for the base page.

@@ -176,10 +176,10 @@ namespace Web.MReports.POS
                 FromArticleCode = txtArticleFromCode.Text,
                 ToArticleCode = txtArticleToCode.Text,
                 ReportSource = (eReportSource?)Convert.ToByte(ddlCustomReport.SelectedValue),
-                ReportSendTo = (eReportSendTo?)Convert.ToByte(ddlSendTo.SelectedValue),
+                ReportSendTo = (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue),
                 DocumentFormat = eDocumentFormat.Pdf,
                 OnlySAFTDocuments = cbOnlySAFTDocuments.Checked,
-                ReportType = (ddlReportType.SelectedValue == "0") ? eEndOfDayReportType.Normal : eEndOfDayReportType.Minimal,
+                ReportType = (ddlReportType.SelectedValue == "0") ? eEndOfDayReportType.Terminal : eEndOfDayReportType.ServiceZone,
             });
 
             report.GenerateAndPrint();

@@ -171,7 +171,7 @@ namespace Web.MReports.POS
                 this.ddlSendTo.SelectedValue = ((byte)eReportSendTo.File).ToString();
                 // "1" stands for a full report and "0" for a summary; lnkPrint_Click treats any
                 // value other than "0" as Full.
-                this.ddlReportType.SelectedValue = generalConfiguration.EndOfDayReportType == eEndOfDayReportType.Full ? "1" : "0";
+                this.ddlReportType.SelectedValue = generalConfiguration.EndOfDayReportType == (byte)eEndOfDayReportType.ServiceZone ? "1" : "0";
                 this.txtDatePickerFormat.Text = Global.JQueryDatePickerShortDateFormat();
             }
         }
@@ -206,7 +206,7 @@ namespace Web.MReports.POS
                                                                                                         ReportSendTo = (eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue),
                                                                                                         DocumentFormat = Web.ReportTools.eDocumentFormat.Pdf,
                                                                                                         OnlySAFTDocuments = this.cbOnlySAFTDocuments.Checked,
-                                                                                                        ReportType = this.ddlReportType.SelectedValue == "0" ? eEndOfDayReportType.Summary : eEndOfDayReportType.Full
+                                                                                                        ReportType = this.ddlReportType.SelectedValue == "0" ? eEndOfDayReportType.Terminal : eEndOfDayReportType.ServiceZone
             });
 
 

@@ -157,7 +157,7 @@ namespace Web.MReports.POS
 
                 // Any configured type other than Detailed falls back to Standard, so the dropdown
                 // always gets a value it holds.
-                this.ddlReportType.SelectedValue = this.generalConfiguration.EndOfDayReportType == (byte)eEndOfDayReportType.Detailed ? ((byte)eEndOfDayReportType.Detailed).ToString() : ((byte)eEndOfDayReportType.Standard).ToString();
+                this.ddlReportType.SelectedValue = this.generalConfiguration.EndOfDayReportType == (byte)eEndOfDayReportType.ServiceZone ? ((byte)eEndOfDayReportType.ServiceZone).ToString() : ((byte)eEndOfDayReportType.Terminal).ToString();
 
                 this.txtDatePickerFormat.Text = Web.Global.JQueryDatePickerShortDateFormat();
             }
@@ -182,7 +182,7 @@ namespace Web.MReports.POS
             FormFields.ReportSendTo = (eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue);
             FormFields.DocumentFormat = eDocumentFormat.Pdf;
             // Any value other than "0" is taken as Detailed.
-            FormFields.ReportType = this.ddlReportType.SelectedValue == "0" ? eEndOfDayReportType.Standard : eEndOfDayReportType.Detailed;
+            FormFields.ReportType = this.ddlReportType.SelectedValue == "0" ? eEndOfDayReportType.Terminal : eEndOfDayReportType.ServiceZone;
 
             // The content holder is passed in here and read back after GenerateAndPrint, so
             // printing done by the client is queued on this same object.

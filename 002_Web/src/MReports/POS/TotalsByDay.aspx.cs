@@ -180,7 +180,7 @@ namespace Web.MReports.POS
                 // Index 1 selects the custom layout when the company has its own copy of the
                 // report file; otherwise the standard layout at index 0 is kept and the row stays
                 // hidden.
-                if (Web.CoreTools.PathTools.HasCustomVersionOfFile(Web.CoreTools.PathTools.eContentType.ReportsPOS, CurrentSession.Company.Number, report))
+                if (PathTools.HasCustomVersionOfFile(PathTools.eContentType.ReportsPOS, CurrentSession.Company.Number, report))
                 {
                     //Show custom row
                     customReportRow.Visible = true;
@@ -288,7 +288,7 @@ namespace Web.MReports.POS
         {
             // The hidden field value is HTML-decoded before parsing because the client stores its
             // response encoded.
-            Web.CoreTools.cPeripheralTools.cClientResponse clientResponse = Web.CoreTools.cPeripheralTools.ParseClientResponse(Resource, Server.HtmlDecode(this.hfPrintingFromClientResult.Value));
+            cPeripheralTools.cClientResponse clientResponse = cPeripheralTools.ParseClientResponse(Resource, Server.HtmlDecode(this.hfPrintingFromClientResult.Value));
 
             LogTools.Add(Web.LogTools.eType.PrintError, clientResponse.Exception.Message, Global.GetFormatedException(clientResponse.Exception, this.Page.Request));
 

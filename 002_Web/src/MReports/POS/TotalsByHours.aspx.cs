@@ -197,7 +197,7 @@ namespace Web.MReports.POS
             // FromDate takes only the date part, so the report always starts at midnight of the
             // chosen day, whatever time the working date carries. Report type "0" maps to Z, and
             // any other value maps to end of day.
-            TotalsByHoursReport TotalsByHoursReport = new TotalsByHoursReport(Shared, new TotalsByHoursReport.cFormFields() { FromDate = date.Date, ReportSource = (ReportTools.eReportSource)Convert.ToByte(this.ddlCustomReport.SelectedValue), ReportSendTo = (eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue), DocumentFormat = eDocumentFormat.Pdf, OnlySAFTDocuments = this.cbOnlySAFTDocuments.Checked, ReportType = (this.ddlReportType.SelectedValue == "0") ? eEndOfDayReportType.Z : eEndOfDayReportType.EndOfDay });
+            TotalsByHoursReport TotalsByHoursReport = new TotalsByHoursReport(Shared, new TotalsByHoursReport.cFormFields() { FromDate = date.Date, ReportSource = (ReportTools.eReportSource)Convert.ToByte(this.ddlCustomReport.SelectedValue), ReportSendTo = (eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue), DocumentFormat = eDocumentFormat.Pdf, OnlySAFTDocuments = this.cbOnlySAFTDocuments.Checked, ReportType = (this.ddlReportType.SelectedValue == "0") ? eEndOfDayReportType.Terminal : eEndOfDayReportType.ServiceZone });
 
             TotalsByHoursReport.GenerateAndPrint();
             // On failure the last exception is logged and a generic message is shown. The dialog

@@ -175,7 +175,7 @@ public partial class TotalsByPaymentTypes : Web.WebUIBasePage
 
             // The dropdown value "1" means End1 and "0" means End2. lnkPrint_Click maps them back
             // the same way, so the two mappings must be kept in step.
-            ddlReportType.SelectedValue = generalConfiguration.EndOfDayReportType == (byte)eEndOfDayReportType.End1 ? "1" : "0";
+            ddlReportType.SelectedValue = generalConfiguration.EndOfDayReportType == (byte)eEndOfDayReportType.ServiceZone ? "1" : "0";
 
 			txtDatePickerFormat.Text = Global.JQueryDatePickerShortDateFormat();
 		}
@@ -211,7 +211,7 @@ public partial class TotalsByPaymentTypes : Web.WebUIBasePage
             ReportSendTo = (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue),
             DocumentFormat = eDocumentFormat.Pdf,
             OnlySAFTDocuments = cbOnlySAFTDocuments.Checked,
-            ReportType = (eEndOfDayReportType)(ddlReportType.SelectedValue == "0" ? (byte)eEndOfDayReportType.End2 : (byte)eEndOfDayReportType.End1)
+            ReportType = (eEndOfDayReportType)(ddlReportType.SelectedValue == "0" ? (byte)eEndOfDayReportType.Terminal : (byte)eEndOfDayReportType.ServiceZone)
         });
 
         TPTReport.GenerateAndPrint();

@@ -47,7 +47,7 @@ namespace Web.MReports.Transactions
 
             // Registers the client progress-box function that the Confirm path later drives with
             // SetInfo.
-            ProgressBox.ProgressMessageBoxJavascriptFunction(this, Resource.GetString("ProgressBoxTitle"));
+            ProgressBox.ProgressMessageBoxJavascriptFunction(this, Resource.GetString("ProgressBoxTitle"), "", "Confirm");
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -61,8 +61,8 @@ namespace Web.MReports.Transactions
             {
                 BindReport();
 
-                wucButtonConfirm.InitButton("Confirm", 0);
-                wucButtonCancel.InitButton("Cancel", 0);
+                wucButtonConfirm.InitButton("Confirm", "", 0);
+                wucButtonCancel.InitButton("Cancel", "", 0);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 ddlType.Items.Add(new ListItem(Resource.GetString("ElectronicPaymentTypeAll"), ""));

@@ -881,7 +881,7 @@ namespace Web.MReports.Transactions
             // Resizes the form and shows or hides the export format row to match the selected send
             // target.
             ReportMethods.SetReportsFormWindowSize(640, 480,
-                this, Web.AccessTools.PathTools.eContentType.ReportsTransactions,
+                this, PathTools.eContentType.ReportsTransactions,
                 CurrentSession.Company.Number, report,
                 (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue),
                 ref exportRow, ref ddlDocType, ReportMethod, this.panelFormFields);

@@ -156,8 +156,8 @@ namespace Web.MReports.Transactions {
                     ddlCustomReport.SelectedIndex = 0;
                 }
             
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((Byte)ReportOrderBy.Code).ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((Byte)ReportOrderBy.Designation).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((Byte)ReportTools.eOrderBy.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByDesignation"), ((Byte)ReportTools.eOrderBy.Designation).ToString()));
 
 
                 HtmlImage ajaxProgresImage = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");

@@ -114,7 +114,7 @@ namespace Web.MReports.Transactions
 
                 wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
                 wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.OnClick = global::Web.Window.GetCloseScript();
+                wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 //Show line if anyone of the Composition options are available
                 TRArticlesShow.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition);

@@ -103,7 +103,7 @@ namespace Web.MReports.Transactions
 
             wucButtonConfirm.OnButtonClick += wucButton_OnCommand;
 
-            ProgressBox.ProgressMessageBoxJavascriptFunction(this, Resource.GetString("ProgressBoxTitle"));
+            ProgressBox.ProgressMessageBoxJavascriptFunction(this, Resource.GetString("ProgressBoxTitle"), "", "Confirm");
         }
 
         protected void Page_Load(object sender, EventArgs e)

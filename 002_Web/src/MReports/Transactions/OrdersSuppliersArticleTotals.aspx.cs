@@ -9,15 +9,6 @@ using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
-using Error = cError;
-using GetTableOrViewColumns = DorneTia.GetTableOrViewColumns;
-using LoginFailureAction = Web.LogTools.eLoginFailureAction;
-using ProgressBox = Web.WebUserControls.wucMessagePanel;
-using Resource = cResources.Resources;
-using TableNames = Web.LogTools.eType;
-using User = DorneTia.User;
-using UserIP = cCommon.UserIP;
-using UserLogged = cCommon.UserLogged;
 using Unit = DorneTia.Unit;
 
 namespace Web.MReports.Transactions

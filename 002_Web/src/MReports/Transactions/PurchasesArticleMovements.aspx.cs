@@ -33,7 +33,6 @@ namespace Web.MReports.Transactions
         private DateTime toDate;
         private eCurrencyToUse currencyToUse;
         private eArticlesShow articlesShow;
-        private string report;
 
         HttpRequest PageRequest;
 

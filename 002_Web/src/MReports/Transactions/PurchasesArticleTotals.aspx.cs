@@ -10,7 +10,7 @@ using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
-using ResourceTools = Web.ReportTools.ResourceTools;
+using ResourceTools = Web.ResourceTools;
 using Unit = DorneTia.Unit;
 
 namespace Web.MReports.Transactions

@@ -251,7 +251,7 @@ namespace Web.MReports.Transactions
                     (vrdh.TransactionType == (int)eTransactionType.Document) && 
                     (vrdh.EntityType == (byte)eEntityType.Supplier) && 
                     (vrdh.IsDeleted == false) && 
-                    (vrdh.InternalType != (short)DocumentInternalType.Order) && 
+                    (vrdh.InternalType != (short)eDocumentInternalType.GlobalOrder) && 
                     (vrdh.IsClosed == true))
                 .Select(vrdh => new { vrdh, documentCurrency = bfCurrency.GetCurrencyInfo(vrdh.DocumentCurrencyID) })
                 .Select(ds => new

@@ -15,7 +15,6 @@ namespace Web.MReports.Transactions
 
         private ActiveReport rpt = new ActiveReport();
         private ReportTools.ReportMethods ReportMethod = new ReportTools.ReportMethods();
-        private string report = "";
 
         #region class cArticleMovement
         /// <summary>

@@ -310,7 +310,7 @@ namespace Web.MReports.Transactions
 			ApplySubFamilyFilter();
 			ApplySubSubFamilyFilter();
             // Verificação da seleção caso não seja a moeda do sistema, ativa apenas o helpList
-            if (Convert.ToByte(ddlCurrencyToUse.SelectedValue) == (Byte)CurrencyTools.eCurrencyToUse.CurrencyDocument)
+            if (Convert.ToByte(ddlCurrencyToUse.SelectedValue) == (Byte)ReportTools.eCurrencyToUse.CurrencyDocument)
             {
                 txtCurrencyCode.Enabled = true;
                 wucCurrencyHelpListCode.Visible = true;

@@ -599,7 +599,7 @@ namespace Web.MReports.Transactions
 
             #endregion
 
-            foreach (Web.ReportTools.cReportDocumentDetail record in queryDocument)
+            foreach (Web.MReports.cReportDocumentDetail record in queryDocument)
             {
                 // The sign of a row starts as the view's operation type. Tare documents flip it,
                 // so a "+" line counts as "-" and the other way round. Any value other than "+" on

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Data.SqlTypes;
 using System.Web.UI.WebControls;
-using MD    = MasterData;
 using WM4CD = DorneTia;
 using Web.WebUserControls;
 

@@ -114,7 +114,7 @@ namespace Web.MReports.Transactions {
 
         // Where
         where vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate &&
-          vrdd.TransactionType == (int) ViewReportUtils.eReportDocumentTransactionType.Sales &&
+          vrdd.TransactionType == (int) eTransactionType.Sale &&
           vrdd.EntityType == 0 &&
           vrdd.IsDeleted == false && vrdd.IsClosed == true &&
           vrdd.IsDescriptive == false
@@ -282,9 +282,9 @@ namespace Web.MReports.Transactions {
       // Menu lines are stored both as a composition line and as component lines. Exactly one of
       // the two is kept, so a menu's value is not counted twice.
       if ( articlesOfTypeMenuValue == ( (int) eArticlesOfTypeMenu.ShowMenu ).ToString() ) {
-        result = result.Where( ds => ds.InternalType != eDocumentDetailInternalType.Component );
+        result = result.Where( ds => ds.InternalType != eDocumentDetailInternalType.MenuComponent );
       } else {
-        result = result.Where( ds => ds.InternalType != eDocumentDetailInternalType.Composition );
+        result = result.Where( ds => ds.InternalType != eDocumentDetailInternalType.MenuArticle );
       }
 
       foreach ( var record in result ) {

@@ -153,7 +153,6 @@ namespace Web.MReports.Transactions
         protected wucButton wucButtonCancel;
         protected wucMessagePanel wucMessagePanel1;
 
-        private string report;
 
         public override string PageOptionID { get { return "reportTransactionsSalesCostSales"; } }
 

@@ -22,7 +22,6 @@ namespace Web.MReports.Transactions
         private System.Web.HttpRequest PageRequest;
         private ReportTools.eArticlesShow articlesShow;
         private ReportTools.eArticlesOfTypeMenu articlesOfTypeMenu;
-        private string report;
         #endregion Private variables
 
         #region Controls

@@ -391,11 +391,11 @@ namespace Web.MReports.Transactions
             // counted twice.
             if (articlesOfTypeMenu == eArticlesOfTypeMenu.Menus)
             {
-                documentDetailsList = documentDetailsList.Where(ds => ds.InternalType != eDocumentDetailInternalType.QuestionAnswerOption);
+                documentDetailsList = documentDetailsList.Where(ds => ds.InternalType != eDocumentDetailInternalType.MenuComponent);
             }
             else
             {
-                documentDetailsList = documentDetailsList.Where(ds => ds.InternalType != eDocumentDetailInternalType.Question);
+                documentDetailsList = documentDetailsList.Where(ds => ds.InternalType != eDocumentDetailInternalType.MenuArticle);
             }
 
             #endregion
@@ -473,7 +473,7 @@ namespace Web.MReports.Transactions
 
             // The customized layout is loaded only when the user picked the custom report option.
             // That option is shown only when a custom file exists.
-            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)eSAFTCustomReportSelection.Customized));
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)ReportTools.eReportSource.Custom));
 
             //Evitar que apareça o print preview no relatório
             rpt.Document.Printer.PrinterName = "";

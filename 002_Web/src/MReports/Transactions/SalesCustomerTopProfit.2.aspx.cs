@@ -249,7 +249,7 @@ namespace Web.MReports.Transactions
             }
             else
             {
-                documentDetailsQueryable = documentDetailsQueryable.Where(ds => ds.InternalType != eDocumentDetailInternalType.Menu);
+                documentDetailsQueryable = documentDetailsQueryable.Where(ds => ds.InternalType != eDocumentDetailInternalType.MenuArticle);
             }
 
             // Enumerating the query runs it against the database. Every filter above must be
@@ -413,7 +413,7 @@ namespace Web.MReports.Transactions
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + selectedShippingTypes);
             // Currency selections and the report currency are only listed when the transaction
             // currencies license option is available.
-            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(new TransactionsPlusUtilities.cApplicationInfo.eLicenseOptionType[] { TransactionsPlusUtilities.cApplicationInfo.eLicenseOptionType.TransactionCurrencies }))
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.TransactionCurrencies }))
             {
                 var selectedCurrencies = bfReports.GetDropdownListSelectionString(currencies.Item1);
                 ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + selectedCurrencies);

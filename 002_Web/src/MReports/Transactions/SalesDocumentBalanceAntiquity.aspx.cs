@@ -357,7 +357,7 @@ namespace Web.MReports.Transactions
                 }, k.ReportOperationType, k.DocumentDate);
             }
 
-            ReportMethod.LoadLayout(rpt, Web.ReportTools.PathTools.GetFullReportName(Web.ReportTools.PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report,
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report,
                 Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
             // The printer name is cleared before the data is bound.
             rpt.Document.Printer.PrinterName = "";

@@ -164,7 +164,7 @@ namespace Web.MReports.Transactions
             bfReports = new BFReports(CompanyDatabase, Resource);
 
             //se estiver a mudar a série activa apenas refresca a série
-            if (IsPostBack && Request[this.postEventSourceID] == "" && Request[this.postEventArgumentID] == "onDocumentTypeDdlSelection")
+            if (IsPostBack && Request[postEventSourceID] == "" && Request[postEventArgumentID] == "onDocumentTypeDdlSelection")
             {
                 RefreshActiveDocumentSerials();
             }
@@ -223,8 +223,8 @@ namespace Web.MReports.Transactions
                 }
 
                 //Orderby order by (Code or Name)
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)DocumentMethods.eOrderDocumentByCode.Code).ToString()));
-                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByName"), ((byte)DocumentMethods.eOrderDocumentByCode.Name).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByCode"), ((byte)ReportTools.eOrderBy.Code).ToString()));
+                ddlOrder.Items.Add(new ListItem(Resource.GetString("ReportOrderByName"), ((byte)ReportTools.eOrderBy.Name).ToString()));
 
 
                 HtmlImage imgProgress = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");

@@ -417,11 +417,11 @@ namespace Web.MReports.Transactions
             // one of the two kinds stops the same sale from being counted twice.
             if (this.ddlArticlesOfTypeMenu.SelectedValue == ((byte)eArticlesOfTypeMenu.ShowMenu).ToString())
             {
-                query = query.Where(ds => ds.InternalType != eDocumentDetailInternalType.ComponentLine);
+                query = query.Where(ds => ds.InternalType != eDocumentDetailInternalType.MenuComponent);
             }
             else
             {
-                query = query.Where(ds => ds.InternalType != eDocumentDetailInternalType.CompositionLine);
+                query = query.Where(ds => ds.InternalType != eDocumentDetailInternalType.MenuArticle);
             }
 
             #endregion

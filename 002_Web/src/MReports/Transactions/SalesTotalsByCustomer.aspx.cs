@@ -133,7 +133,7 @@ namespace Web.MReports.Transactions
 
                 this.bfReports.FillShippingTypesSelectOptions(this.ddlShippingTypes);
 
-                var documentTypes = new List<Webmax.eEntityType> { Webmax.eEntityType.Customer };
+                var documentTypes = new List<eEntityType> { eEntityType.Customer };
                 bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, CurrentSession.CompanyCertificationCountry, documentTypes);
 
                 bfReports.FillCurrencySelectOptions(this.ddlCurrencies);
@@ -282,9 +282,9 @@ namespace Web.MReports.Transactions
                           where rDocumentHeader.DocumentDate >= fromDate
                           && rDocumentHeader.DocumentDate < toDate
                           && rDocumentHeader.TransactionType == 0
-                          && rDocumentHeader.EntityType == (int)Webmax.eEntityType.Customer
+                          && rDocumentHeader.EntityType == (int)eEntityType.Customer
                           && rDocumentHeader.IsDeleted == false
-                          && rDocumentHeader.InternalType != (int)Webmax.eDocumentInternalType.BeforeBalance
+                          && rDocumentHeader.InternalType != (int)eDocumentInternalType.BeforeBalance
                           && rDocumentHeader.IsClosed == true
                           let documentCurrency = bfCurrency.GetCurrencyInfo(rDocumentHeader.DocumentCurrencyID)
                           select new

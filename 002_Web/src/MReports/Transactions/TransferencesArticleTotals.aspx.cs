@@ -14,7 +14,6 @@ using System.Data.SqlTypes;
 using System.Web.UI.HtmlControls;
 using DataDynamics.ActiveReports;
 using Web.BusinessFunctions;
-using static Web.WebUIBaseUserControl;
 using Unit = DorneTia.Unit;
 #endregion
 
