@@ -61,6 +61,41 @@ nohup dotnet "$RUN/sqlserver/SqlServer.dll" --port "$SQL_PORT" --pg "Host=127.0.
 echo $! >"$RUN/sqlserver.pid"
 wait_port "$SQL_PORT" "SQL Server stand-in"
 
+# The global database, on first start: created and filled by its script (batches split on GO)
+if [ ! -f "$RUN/dbinit.exe" ]; then
+    cat >"$RUN/dbinit.cs" <<'EOF_CS'
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Text.RegularExpressions;
+class DbInit
+{
+    // args: server connection string (ending with ';'), database name, script file
+    static void Main(string[] args)
+    {
+        using (var master = new SqlConnection(args[0] + "Initial Catalog=master"))
+        {
+            master.Open();
+            var exists = new SqlCommand("SELECT DB_ID(@name)", master);
+            exists.Parameters.AddWithValue("@name", args[1]);
+            if (!(exists.ExecuteScalar() is DBNull)) return;
+            new SqlCommand("CREATE DATABASE [" + args[1].Replace("]", "]]") + "]", master).ExecuteNonQuery();
+        }
+        using (var database = new SqlConnection(args[0] + "Initial Catalog=" + args[1]))
+        {
+            database.Open();
+            foreach (string batch in Regex.Split(File.ReadAllText(args[2]), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                if (batch.Trim().Length > 0) new SqlCommand(batch, database).ExecuteNonQuery();
+        }
+        Console.WriteLine("Created the global database " + args[1]);
+    }
+}
+EOF_CS
+    mcs -nologo -r:System.Data -out:"$RUN/dbinit.exe" "$RUN/dbinit.cs"
+fi
+GLOBAL_DATABASE=$(sed -n 's/.*key="DatabaseName" value="\([^"]*\)".*/\1/p' "$SITE/web.config")
+mono "$RUN/dbinit.exe" "Data Source=127.0.0.1,$SQL_PORT;User ID=sa;Password=sa;ConnectRetryCount=0;" "$GLOBAL_DATABASE" "$SITE/DatabaseScripts/Global.sql"
+
 # The web server
 cat >"$RUN/nginx.conf" <<EOF
 worker_processes 1;

@@ -29,7 +29,7 @@ namespace Web.MTransactions
 
     private void ProcessCloseAndPrint()
     {
-      bool isGlobalOrder = DocumentHeader.InternalType == (byte)eDocumentHeaderInternalType.GlobalOrder;
+      bool isGlobalOrder = DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder;
       bool globalOrderStillHasDetails = false;
 
       List<cProcessDocument> listProcessDocuments = new List<cProcessDocument>();
@@ -182,7 +182,7 @@ namespace Web.MTransactions
             string fullDiskExportFolder = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.Temporary, CurrentSession.Company.Number, fullDiskFilename);
             string fullHTTPExportFilename = string.Format("{0}?type={1}&filename={2}",
               CurrentSession.Path.HTTP.DownloadPage,
-              (byte)eContentType.Temporary,
+              (byte)eDownloadType.Temporary,
               fullDiskFilename);
 
             PDFTools pdfTools = new PDFTools();
@@ -598,14 +598,12 @@ namespace Web.MTransactions
 
     private void RefreshInternalType()
     {
-      // The type is reset first, so a document can stop being POS or global when its document type
+      // The type is reset first, so a document can stop being a global order when its document type
       // or entity changes.
-      DocumentHeader.InternalType = (byte)eDocumentHeaderInternalType.None;
-      if (DocumentHeader.DocumentType != null && DocumentHeader.DocumentType.ApplicationType == (byte)eCalcSelectedModuleType.POS)
-        DocumentHeader.InternalType = (byte)eDocumentHeaderInternalType.POS;
-      else if (!DocumentHeader.EntityID.HasValue && DocumentIssueType == eDocumentIssueType.SupplierOrder)
+      DocumentHeader.InternalType = (byte)eDocumentInternalType.Standard;
+      if (!DocumentHeader.EntityID.HasValue && DocumentIssueType == eDocumentIssueType.SupplierOrder)
       {
-        DocumentHeader.InternalType = (byte)eDocumentHeaderInternalType.GlobalOrder;
+        DocumentHeader.InternalType = (byte)eDocumentInternalType.GlobalOrder;
         DocumentHeader.EntityName = Resource.GetString("DocumentIssueGlobalOrderEntityName");
       }
     }

@@ -51,7 +51,7 @@ namespace Web.MTransactions
             // The previous internal type is kept so the details are redrawn further down only when
             // RefreshInternalType actually changes it.
             Byte previousInternalType = DocumentHeader.InternalType;
-            DocumentHeader.InternalType = (byte)eDocumentHeaderInternalType.Normal;
+            DocumentHeader.InternalType = (byte)eDocumentInternalType.Standard;
 
             TRRetemptionAtSourcePercentage.Visible = false;
 

@@ -166,7 +166,7 @@ namespace Web.MTransactions
 
         private List<string> listMenuHiddenOptions = new List<string>();
 
-        private cExtraInformation ExtraInformation = new cExtraInformation(eDocumentInternalType.DocumentOut);
+        private cExtraInformation ExtraInformation = new cExtraInformation(DefaultLinesPerPageOnOpenedDocuments);
 
         private Dictionary<int, TaxFee> dicCachedTaxFees = new Dictionary<int, TaxFee>();
 
@@ -391,23 +391,23 @@ namespace Web.MTransactions
 
         private void ShowDocumentEditDetails()
         {
-            // Entity columns appear only for cost documents. Taxes and both discounts are hidden
-            // for Fabrication, Budgeting and cost documents, while the price and total columns are
+            // Entity columns appear only for global orders. Taxes and both discounts are hidden
+            // for Fabrication, Budgeting and global orders, while the price and total columns are
             // hidden only for Fabrication. The header cells and the editing cells must follow the
             // same rules, or the columns drift apart.
-            TDEditingDetailsHeaderEntityCode.Visible = (eDocumentInternalType)DocumentHeader.InternalType == eDocumentInternalType.DocumentCost;
-            TDEditingDetailsHeaderEntityName.Visible = (eDocumentInternalType)DocumentHeader.InternalType == eDocumentInternalType.DocumentCost;
-            TDEditingDetailsHeaderTaxes.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.DocumentCost;
+            TDEditingDetailsHeaderEntityCode.Visible = (eDocumentInternalType)DocumentHeader.InternalType == eDocumentInternalType.GlobalOrder;
+            TDEditingDetailsHeaderEntityName.Visible = (eDocumentInternalType)DocumentHeader.InternalType == eDocumentInternalType.GlobalOrder;
+            TDEditingDetailsHeaderTaxes.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.GlobalOrder;
             TDEditingDetailsHeaderUnitaryPrice.Visible = DocumentIssueType != eDocumentIssueType.Fabrication;
-            TDEditingDetailsHeaderDiscount1.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.DocumentCost;
-            TDEditingDetailsHeaderDiscount2.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.DocumentCost;
+            TDEditingDetailsHeaderDiscount1.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.GlobalOrder;
+            TDEditingDetailsHeaderDiscount2.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.GlobalOrder;
             TDEditingDetailsHeaderTotal.Visible = DocumentIssueType != eDocumentIssueType.Fabrication;
-            TDEditingDetailsEntityCode.Visible = (eDocumentInternalType)DocumentHeader.InternalType == eDocumentInternalType.DocumentCost;
-            TDEditingDetailsEntityName.Visible = (eDocumentInternalType)DocumentHeader.InternalType == eDocumentInternalType.DocumentCost;
-            TDEditingDetailsTaxes.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.DocumentCost;
+            TDEditingDetailsEntityCode.Visible = (eDocumentInternalType)DocumentHeader.InternalType == eDocumentInternalType.GlobalOrder;
+            TDEditingDetailsEntityName.Visible = (eDocumentInternalType)DocumentHeader.InternalType == eDocumentInternalType.GlobalOrder;
+            TDEditingDetailsTaxes.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.GlobalOrder;
             TDEditingDetailsUnitaryPrice.Visible = DocumentIssueType != eDocumentIssueType.Fabrication;
-            TDEditingDetailsDiscount1.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.DocumentCost;
-            TDEditingDetailsDiscount2.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.DocumentCost;
+            TDEditingDetailsDiscount1.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.GlobalOrder;
+            TDEditingDetailsDiscount2.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && (eDocumentInternalType)DocumentHeader.InternalType != eDocumentInternalType.GlobalOrder;
             TDEditingDetailsTotal.Visible = DocumentIssueType != eDocumentIssueType.Fabrication;
         }
 

@@ -476,7 +476,7 @@ namespace Web.MTransactions
             {
                 FocusFieldClientID = txtDesignation.ClientID;
             }
-            else if ((DocumentHeader.InternalType == (byte)eDocumentHeaderInternalType.ReceiptNote)
+            else if ((DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder)
                 && txtEditingDetailsEntityCode.Enabled && string.IsNullOrEmpty(txtEditingDetailsEntityCode.Text))
             {
                 FocusFieldClientID = txtEditingDetailsEntityCode.ClientID;

@@ -339,7 +339,7 @@ namespace Web.MTransactions
             }
 
             // Internal exits need every line to carry an entity.
-            if ((byte)DocumentHeader.InternalType == (byte)eInternalDocumentType.InternalExit)
+            if ((byte)DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder)
             {
                 if (!bfDocument.AllDetailsHaveEntity(DocumentHeader.ID))
                 {

@@ -60,7 +60,7 @@ namespace Web.MTransactions
                 cbAffectStock.Checked = true;
                 FillGlobalOrderEntitySelectionOptions();
 
-                TRGlobalOrderEntities.Visible = DocumentHeader.InternalType == (byte)eDocumentIssueInternalType.GlobalOrder;
+                TRGlobalOrderEntities.Visible = DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder;
                 fuImportFile.Focus();
             }
 
@@ -240,7 +240,7 @@ namespace Web.MTransactions
                     WorkingDateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company)
                 };
 
-                if (DocumentHeader.InternalType == (byte)eDocumentIssueInternalType.GlobalOrder)
+                if (DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder)
                 {
                     bfImportExport.ImportDocumentDetailsSettings.GlobalOrdersEntitySelectionOrder = new eEntitySelectionOrder[] {
                         (eEntitySelectionOrder) Convert.ToByte(ddlGlobalOrderEntitySelectionOrder1.SelectedValue),

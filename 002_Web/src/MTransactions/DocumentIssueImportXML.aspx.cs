@@ -59,7 +59,7 @@ namespace Web.MTransactions
                 cbAffectStock.Checked = true;
                 FillGlobalOrderEntitySelectionOptions();
 
-                TRGlobalOrderEntities.Visible = DocumentHeader.InternalType == (byte)eDocumentIssueInternalType.GlobalOrder;
+                TRGlobalOrderEntities.Visible = DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder;
                 fuImportFile.Focus();
             }
 
@@ -193,7 +193,7 @@ namespace Web.MTransactions
                     WorkingDateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company)
                 };
 
-                if (DocumentHeader.InternalType == (byte)eDocumentIssueInternalType.GlobalOrder)
+                if (DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder)
                 {
                     bfImportExport.ImportDocumentDetailsSettings.GlobalOrdersEntitySelectionOrder = new eEntitySelectionOrder[] {
                         (eEntitySelectionOrder) Convert.ToByte(ddlGlobalOrderEntitySelectionOrder1.SelectedValue),

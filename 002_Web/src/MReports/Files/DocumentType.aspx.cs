@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DataDynamics.ActiveReports;
 using Web.BusinessFunctions;
 using Web.ReportTools;
@@ -166,6 +167,82 @@ namespace Web.MReports.Files
         }
       }
     }
+    /// <summary>
+    /// Builds the document type query from the page choices and runs the report into rpt; the
+    /// caller sends it to the printer or exports it.
+    /// </summary>
+    private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+    {
+      string orderByDescr = "";
+      string showDescr = this.Resource.GetString("ReportBothShow");
+
+      (List<string> Selections, bool AllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(this.ddlDocumentType);
+
+      var data =
+        from documentType in reportCompanyDatabase.DocumentTypes
+        select new
+        {
+          documentType.Code,
+          documentType.Designation,
+          documentType.EntityType,
+          documentType.TransactionType,
+          documentType.SAFTCode,
+          documentType.CurrentAccountTransactionType,
+          documentType.StockTransactionType,
+          documentType.IsActive
+        };
+
+      if (!selectedDocumentTypeCodes.AllSelected)
+      {
+        data = data.Where(ds => selectedDocumentTypeCodes.Selections.Contains(ds.Code));
+      }
+
+      switch (this.showIndex)
+      {
+        case eShow.Active:
+          data = data.Where(ds => ds.IsActive == true);
+          showDescr = this.Resource.GetString("ReportActiveShow");
+          break;
+        case eShow.Inactive:
+          data = data.Where(ds => ds.IsActive == false);
+          showDescr = this.Resource.GetString("ReportInActiveShow");
+          break;
+      }
+
+      if (this.orderIndex == eOrderBy.Designation)
+      {
+        data = data.OrderBy(ds => ds.Designation);
+        orderByDescr = this.Resource.GetString("DocumentTypeDesignation");
+      }
+      else
+      {
+        data = data.OrderBy(ds => ds.Code);
+        orderByDescr = this.Resource.GetString("DocumentTypeCode");
+      }
+
+      ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(this.ddlCustomReport.SelectedValue) == 1));
+      rpt.Document.Printer.PrinterName = "";
+      rpt.DataSource = data.ToList();
+      rpt.Restart();
+
+      ResourceTools.SetResource(Resource, rpt);
+
+      ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+      ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+
+      ReportMethod.ClearDynamicQuery();
+      ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", this.Resource.GetString("ReportDocumentTypes"), bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Selections)));
+      ReportMethod.AddDynamicQuery(String.Format("{0} {1}", this.Resource.GetString("ReportOrderBy"), orderByDescr));
+      ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", this.Resource.GetString("ReportShow"), showDescr));
+      if (IsReadOnlyDatabase(reportCompanyDatabase))
+      {
+        ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+      }
+      ReportMethod.ApplyDynamicQuery(rpt, "lblDynamicQuery");
+
+      rpt.Run(false);
+    }
+
     private void ProcessReport()
     {
       string scriptToSend = "";
