@@ -345,7 +345,7 @@ namespace Web.MTransactions
 
                         if (SwapPresentingValues == eDocumentIssuePresentedValues.Updated && DocumentIssueType == eDocumentIssueType.Budgeting)
                         {
-                            if (DocumentHeader.FieldToAddPercentage == (byte)eBudgetingAddPercentageToField.UnitaryPrice)
+                            if (DocumentHeader.FieldToAddPercentage == (byte)eBudgetingAddPercentageToField.Price)
                             {
                                 // The percentage is added as a surcharge. A price of 50 with a 10
                                 // percent addition shows as 55. This happens only in the Updated

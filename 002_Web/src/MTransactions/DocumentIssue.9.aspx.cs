@@ -410,7 +410,7 @@ namespace Web.MTransactions
 
                     SetPriceType();
 
-                    DocumentHeader.FieldToAddPercentage = (byte)eDocumentAddPercentageFieldType.None;
+                    DocumentHeader.FieldToAddPercentage = null;
                     DocumentHeader.PercentageToAdd      = 0;
 
                     SetDocumentCurrency(generalConfiguration.LocalCurrencyID);
@@ -704,7 +704,7 @@ namespace Web.MTransactions
                     // Temporary documents are numbered with a duplicate check, and the others are
                     // numbered against all documents. The number and serial parts are stored
                     // separately alongside the formatted number.
-                    NewDocument.DocumentNumber = BFDocument.GetNextDocumentNumber(DocumentSerial, SelectedDocumentType, CurrentSession.CompanyCertificationCountry, NewDocument.DocumentDate.Year, SourceWarehouse, TerminalConfiguration, (BFDocument.IsTemporaryDocument(CurrentSession.CompanyCertificationCountry, NewDocument) ? eDocumentNumberingProcessingType.CheckForDuplicateDocuments : eDocumentNumberingProcessingType.ConsiderAllDocuments), eDocumentSerialFormatType.Database, out DocumentSerialPartNumber, out DocumentSerialPartPreNumberSerial, out DocumentNumberPartYear);
+                    NewDocument.DocumentNumber = BFDocument.GetNextDocumentNumber(DocumentSerial, SelectedDocumentType, CurrentSession.CompanyCertificationCountry, NewDocument.DocumentDate.Year, SourceWarehouse, TerminalConfiguration, (BFDocument.IsTemporaryDocument(CurrentSession.CompanyCertificationCountry, NewDocument) ? eDocumentNumberingProcessingType.Temporary : eDocumentNumberingProcessingType.Final), eDocumentSerialFormatType.Database, out DocumentSerialPartNumber, out DocumentSerialPartPreNumberSerial, out DocumentNumberPartYear);
 
                     NewDocument.DocumentNumberPartNumber = DocumentSerialPartNumber;
                     NewDocument.DocumentNumberPartSerial = DocumentSerialPartPreNumberSerial;

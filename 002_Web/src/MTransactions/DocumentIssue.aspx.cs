@@ -221,8 +221,8 @@ namespace Web.MTransactions
                 // The item value is the enum's byte value as text, for example Quantity becomes
                 // its numeric code, so reading it back must parse a byte into
                 // eBudgetingAddPercentageToField.
-                ddlFieldToAddPercentage.Items.Add(new ListItem(Resource.GetString("BudgetingAddPercentageToFieldQuantity"), ((byte)BFDocument.eBudgetingAddPercentageToField.Quantity).ToString()));
-                ddlFieldToAddPercentage.Items.Add(new ListItem(Resource.GetString("BudgetingAddPercentageToFieldPrice"), ((byte)BFDocument.eBudgetingAddPercentageToField.Price).ToString()));
+                ddlFieldToAddPercentage.Items.Add(new ListItem(Resource.GetString("BudgetingAddPercentageToFieldQuantity"), ((byte)eBudgetingAddPercentageToField.Quantity).ToString()));
+                ddlFieldToAddPercentage.Items.Add(new ListItem(Resource.GetString("BudgetingAddPercentageToFieldPrice"), ((byte)eBudgetingAddPercentageToField.Price).ToString()));
             }
         }
     }
