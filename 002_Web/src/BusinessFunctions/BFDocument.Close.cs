@@ -74,6 +74,11 @@ namespace Web.BusinessFunctions
             public byte? InternalType;
 
             /// <summary>
+            /// The service zone of the table; the terminal's own zone when not given.
+            /// </summary>
+            public int? ServiceZoneID;
+
+            /// <summary>
             /// Set by GetDocumentFromTableNumberOrCreateNew: true when the document was created,
             /// false when the table's open document was found.
             /// </summary>

@@ -780,7 +780,7 @@ namespace Web.BusinessFunctions
         /// Moves the stock of a detail: in or out of its warehouse (and the opposite way in the
         /// target warehouse of a transfer), or back when reverting.
         /// </summary>
-        private void SetDocumentDetailStock(bool UpdateStock, DocumentHeader DocumentHeader, cEditingDocumentDetail Detail, bool Revert)
+        internal void SetDocumentDetailStock(bool UpdateStock, DocumentHeader DocumentHeader, cEditingDocumentDetail Detail, bool Revert)
         {
             if (!UpdateStock || Detail.IsDescriptive || Detail.StockTransactionType == "=" || string.IsNullOrEmpty(Detail.StockTransactionType))
                 return;

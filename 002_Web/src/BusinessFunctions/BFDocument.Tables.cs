@@ -42,19 +42,19 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
-        /// The open document of a table (and split), or a new one of the service zone's POS sale
-        /// type linked to the table. Parameters.CreatedNew tells which.
+        /// The open document of a table, or a new one of the service zone's POS sale type linked
+        /// to the table. Parameters.CreatedNew tells which. A table holds one open document; its
+        /// splits are marked on the details (DocumentDetail.TableSplitNumber).
         /// </summary>
         public DocumentHeader GetDocumentFromTableNumberOrCreateNew(NewEmptyDocument Parameters)
         {
             Parameters.CreatedNew = false;
             TerminalConfiguration terminalConfiguration = Parameters.TerminalConfiguration;
-            int serviceZoneID = terminalConfiguration.ServiceZoneID;
-            int? split = Parameters.TableSplitNumber;
+            int serviceZoneID = Parameters.ServiceZoneID ?? terminalConfiguration.ServiceZoneID;
 
             if (Parameters.TableNumber.HasValue)
             {
-                DocumentHeader existing = GetTableDocuments(serviceZoneID, Parameters.TableNumber.Value).Where(dh => dh.TableSplitNumber == split).OrderBy(dh => dh.ID).FirstOrDefault();
+                DocumentHeader existing = GetTableDocuments(serviceZoneID, Parameters.TableNumber.Value).OrderBy(dh => dh.ID).FirstOrDefault();
                 if (existing != null)
                 {
                     SetTableStatus(existing.ID, (byte)Global.eTableStatus.TableInUse, Parameters.UserAccountID, terminalConfiguration.ID);
@@ -281,8 +281,10 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
-        /// Pays part of a table: the selected details move to a new split document, which is
-        /// closed as the payment document; the rest stays on the table's document.
+        /// Pays part of a table: the selected details move to a new document, which takes the
+        /// payments (and tip) already entered on the table's document and is closed as the
+        /// payment document; the rest stays on the table's document. KeepDocumentHeader is the
+        /// paid document.
         /// </summary>
         public eCreateDocumentFromSelectedDocumentDetailsResult CreatePayAndClosedDocumentFromDocumentDetailIDs(cApplicationInfo ApplicationInfo, WebUIBaseDefinitions.cCurrentSession.cPath Path, CertificationTools.eCertificationCountry certificationCountry, ValleBex.Company Company,
                                                                                                                  ResourceTools.cResource Resource, TerminalConfiguration TerminalConfiguration, UserAccount UserAccount, DocumentHeader DocumentHeader, int TableNumber, int? TableSplitNumber,
@@ -295,7 +297,6 @@ namespace Web.BusinessFunctions
                 if (DocumentDetailIDs == null || !DocumentDetailIDs.Any())
                     return eCreateDocumentFromSelectedDocumentDetailsResult.NoDocumentDetailsSelected;
 
-                int nextSplit = (GetTableDocuments(TerminalConfiguration.ServiceZoneID, TableNumber).Max(dh => dh.TableSplitNumber) ?? 0) + 1;
                 NewEmptyDocument parameters = new NewEmptyDocument()
                 {
                     ApplicationInfo = ApplicationInfo,
@@ -309,12 +310,19 @@ namespace Web.BusinessFunctions
                     EntityID = DocumentHeader.EntityID,
                     IsPOS = true,
                     TableNumber = TableNumber,
-                    TableSplitNumber = nextSplit
+                    TableSplitNumber = TableSplitNumber
                 };
-                DocumentHeader splitDocument = GetDocumentFromTableNumberOrCreateNew(parameters);
+                DocumentHeader splitDocument = CreateNewEmptyDocumentHeader(parameters);
                 if (splitDocument == null)
                     return eCreateDocumentFromSelectedDocumentDetailsResult.CouldntCreateSplit;
                 splitDocument.Pax = Pax;
+                splitDocument.POSTipValue = DocumentHeader.POSTipValue;
+                splitDocument.POSTipPercentage = DocumentHeader.POSTipPercentage;
+                DocumentHeader.POSTipValue = null;
+                DocumentHeader.POSTipPercentage = null;
+                int sourceID = DocumentHeader.ID;
+                foreach (DocumentHeaderPayment payment in CompanyDatabase.DocumentHeaderPayments.Where(p => p.DocumentHeaderID == sourceID))
+                    payment.DocumentHeaderID = splitDocument.ID;
                 CompanyDatabase.SubmitChanges();
 
                 MoveDocumentDetails(DocumentDetailIDs, splitDocument.ID, false, true);
@@ -344,7 +352,7 @@ namespace Web.BusinessFunctions
                 CompanyDatabase.TableRelations.DeleteAllOnSubmit(CompanyDatabase.TableRelations.Where(tr => tr.DocumentHeaderID == splitDocument.ID));
                 CompanyDatabase.SubmitChanges();
 
-                KeepDocumentHeader = CompanyDatabase.DocumentHeaders.Single(dh => dh.ID == DocumentHeader.ID);
+                KeepDocumentHeader = CompanyDatabase.DocumentHeaders.Single(dh => dh.ID == splitDocument.ID);
                 return eCreateDocumentFromSelectedDocumentDetailsResult.AllOk;
             }
             catch (Exception ex)

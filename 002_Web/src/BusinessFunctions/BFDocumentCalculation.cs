@@ -868,9 +868,9 @@ namespace Web.BusinessFunctions
                 documentHeader.TotalTaxesApplied = documentHeader.TotalHandlingShippingWithTaxes - documentHeader.TotalHandlingShippingWithoutTaxes;
                 documentHeader.DocumentHeaderTotalTaxesFees.Clear();
 
-                // Every line of the document is read here, and each is summed by the helper that
+                // Every line of the document but canceled requests is read here, and each is summed by the helper that
                 // matches the rounding type. The helpers themselves skip NotToAffect lines.
-                foreach (var documentDetail in CompanyDatabase.DocumentDetails.Where(dd => dd.DocumentHeaderID == documentHeader.ID))
+                foreach (var documentDetail in CompanyDatabase.DocumentDetails.Where(dd => dd.DocumentHeaderID == documentHeader.ID && !dd.IsCanceled))
                 {
                     if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.RoundNearestOnTax)
                         AddDocumentValuesFromDocumentDetailUsingNewRoundSystem(bfCalc, ref documentHeader, documentCurrency, documentDetail);

@@ -724,6 +724,70 @@ namespace Web.LanriVik
         }
 
 
+        /// <summary>
+        /// The stock at the end of the export's end date of each article, summed over the
+        /// warehouses in the export's code range (0 or empty leaves a side open), in base units,
+        /// with the local currency cost prices. With the Inventory source the quantities counted
+        /// by the inventories of that date are taken; otherwise the stock of the stock-controlled
+        /// articles at that moment. Articles without stock are left out.
+        /// </summary>
+        private List<cStock> GetStock(DorneTiaDataContext reportCompanyDatabase, InventoryExportLog InventoryExportLog)
+        {
+            int fromCode = InventoryExportLog.WarehouseFromCode ?? 0;
+            int toCode = InventoryExportLog.WarehouseToCode ?? 0;
+            List<int> warehouseIDs = reportCompanyDatabase.Warehouses.Where(w => (fromCode == 0 || w.WarehouseCode >= fromCode) && (toCode == 0 || w.WarehouseCode <= toCode))
+                                                                     .Select(w => w.ID).ToList();
+
+            Dictionary<int, double> quantities = new Dictionary<int, double>();
+            if (!warehouseIDs.Any())
+            {
+                return new List<cStock>();
+            }
+            if (InventoryExportLog.Source == (byte)eInventorySource.Inventory)
+            {
+                DateTime day = InventoryExportLog.EndDate.Date;
+                DateTime nextDay = day.AddDays(1);
+                var inventoryLines = (from id in reportCompanyDatabase.InventoryDetails
+                                      join ih in reportCompanyDatabase.InventoryHeaders on id.InventoryHeaderID equals ih.ID
+                                      where ih.InventoryDate >= day && ih.InventoryDate < nextDay && warehouseIDs.Contains(ih.WarehouseID)
+                                      select new { id.ArticleID, id.NewQuantity, id.UnitAbsoluteValue }).ToList();
+                foreach (var line in inventoryLines)
+                {
+                    double quantity;
+                    quantities.TryGetValue(line.ArticleID, out quantity);
+                    quantities[line.ArticleID] = quantity + line.NewQuantity * line.UnitAbsoluteValue;
+                }
+            }
+            else
+            {
+                BusinessFunctions.BFArticle bfArticle = new BusinessFunctions.BFArticle(reportCompanyDatabase, generalConfiguration);
+                foreach (int articleID in reportCompanyDatabase.Articles.Where(a => a.ShouldDoStockControl != 0).Select(a => a.ID).ToList())
+                {
+                    quantities[articleID] = bfArticle.GetStockOnDate(InventoryExportLog.EndDate.Date.AddDays(1), warehouseIDs, articleID, null, null, null, null, null, null);
+                }
+            }
+
+            List<cStock> result = new List<cStock>();
+            foreach (Article article in reportCompanyDatabase.Articles.OrderBy(a => a.ArticleCode).ToList().Where(a => quantities.ContainsKey(a.ID) && quantities[a.ID] != 0))
+            {
+                ArticlePrice articlePrice = reportCompanyDatabase.ArticlePrices.FirstOrDefault(ap => ap.ArticleID == article.ID && ap.CurrencyID == generalConfiguration.LocalCurrencyID && ap.GroupPrice == "A");
+                result.Add(new cStock
+                {
+                    ArticleCode = article.ArticleCode,
+                    ArticleCategory = (eArticleCategory)article.Category,
+                    ArticleDesignation = article.Designation,
+                    ArticleNumberCode = string.IsNullOrEmpty(article.LabelsArticleBarCode) ? article.ArticleCode : article.LabelsArticleBarCode,
+                    StockUnitCode = article.Unit2.UnitCode,
+                    StockUnitAbsoluteValue = article.Unit2.AbsoluteValue,
+                    QuantityInBaseUnit = quantities[article.ID],
+                    GrossCostPrice = articlePrice != null ? articlePrice.GrossCostPrice : 0,
+                    NetCostPrice = articlePrice != null ? articlePrice.NetCostPrice : 0,
+                    AverageCostPrice = articlePrice != null ? articlePrice.AverageCostPrice : 0
+                });
+            }
+            return result;
+        }
+
         private class cStock
         {
             public string ArticleCode = "";

@@ -562,6 +562,120 @@ namespace Web.LanriVik
             return true;
         }
 
+        /// <summary>
+        /// One Product entry for each article with stock in the file: its SAF-T type, code,
+        /// description and number code (its bar code, or its code when it has none).
+        /// </summary>
+        bool ExportProductsTable(DorneTiaDataContext reportCompanyDatabase, InventoryExportLog inventoryExportLog)
+        {
+            this.ProgressInfo = ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ExportSAFTProgressBoxExportingMasterFilesReadingExistingArticles"), true, true);
+            List<cStock> products = GetStock(reportCompanyDatabase, inventoryExportLog).GroupBy(s => s.ArticleID).Select(g => g.First()).OrderBy(s => s.ArticleCode).ToList();
+
+            string[] productTypeCodes = { "P", "S", "O", "E", "I" };
+            this.ProgressInfo = ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ExportSAFTProgressBoxExportingMasterFilesExportingExistingArticles"), true, true);
+            foreach (cStock product in products)
+            {
+                if (ProgressInfo.State == ProgressBox.eStates.Canceled)
+                {
+                    return false;
+                }
+
+                StartElement("Product");
+                Element("ProductType", product.SAFTType < productTypeCodes.Length ? productTypeCodes[product.SAFTType] : "O");
+                Element("ProductCode", this.xmlTools.GetSafeContent(product.ArticleCode, 60));
+                Element("ProductDescription", this.xmlTools.GetSafeContent(product.ArticleDesignation, 200));
+                Element("ProductNumberCode", this.xmlTools.GetSafeContent(product.ArticleNumberCode, 60));
+                EndElement("Product");
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The stock at the end of the export's end date of each article in each warehouse of the
+        /// export's code range (0 or empty leaves a side open), in base units, with the local
+        /// currency cost prices. With the Inventory source the quantities counted by the
+        /// inventories of that date are taken; otherwise the stock of the stock-controlled
+        /// articles at that moment. Lines without stock are left out.
+        /// </summary>
+        private List<cStock> GetStock(DorneTiaDataContext reportCompanyDatabase, InventoryExportLog InventoryExportLog)
+        {
+            int fromCode = InventoryExportLog.WarehouseFromCode ?? 0;
+            int toCode = InventoryExportLog.WarehouseToCode ?? 0;
+            var warehouses = reportCompanyDatabase.Warehouses.Where(w => (fromCode == 0 || w.WarehouseCode >= fromCode) && (toCode == 0 || w.WarehouseCode <= toCode))
+                                                             .OrderBy(w => w.WarehouseCode).Select(w => new { w.ID, w.WarehouseCode }).ToList();
+            List<int> warehouseIDs = warehouses.Select(w => w.ID).ToList();
+
+            // Quantity by warehouse and article.
+            Dictionary<Tuple<int, int>, double> quantities = new Dictionary<Tuple<int, int>, double>();
+            if (InventoryExportLog.Source == (byte)eInventorySource.Inventory)
+            {
+                DateTime day = InventoryExportLog.EndDate.Date;
+                DateTime nextDay = day.AddDays(1);
+                var inventoryLines = (from id in reportCompanyDatabase.InventoryDetails
+                                      join ih in reportCompanyDatabase.InventoryHeaders on id.InventoryHeaderID equals ih.ID
+                                      where ih.InventoryDate >= day && ih.InventoryDate < nextDay && warehouseIDs.Contains(ih.WarehouseID)
+                                      select new { ih.WarehouseID, id.ArticleID, id.NewQuantity, id.UnitAbsoluteValue }).ToList();
+                foreach (var line in inventoryLines)
+                {
+                    Tuple<int, int> key = Tuple.Create(line.WarehouseID, line.ArticleID);
+                    double quantity;
+                    quantities.TryGetValue(key, out quantity);
+                    quantities[key] = quantity + line.NewQuantity * line.UnitAbsoluteValue;
+                }
+            }
+            else
+            {
+                BFArticle bfArticle = new BFArticle(reportCompanyDatabase, this.generalConfiguration);
+                foreach (int articleID in reportCompanyDatabase.Articles.Where(a => a.ShouldDoStockControl != 0).Select(a => a.ID).ToList())
+                {
+                    foreach (int warehouseID in warehouseIDs)
+                    {
+                        quantities[Tuple.Create(warehouseID, articleID)] = bfArticle.GetStockOnDate(InventoryExportLog.EndDate.Date.AddDays(1), new List<int> { warehouseID }, articleID, null, null, null, null, null, null);
+                    }
+                }
+            }
+
+            List<int> articleIDs = quantities.Where(q => q.Value != 0).Select(q => q.Key.Item2).Distinct().ToList();
+            Dictionary<int, Article> articles = reportCompanyDatabase.Articles.ToList().Where(a => articleIDs.Contains(a.ID)).ToDictionary(a => a.ID);
+
+            List<cStock> result = new List<cStock>();
+            foreach (var warehouse in warehouses)
+            {
+                foreach (Article article in articles.Values.OrderBy(a => a.ArticleCode))
+                {
+                    double quantity;
+                    if (!quantities.TryGetValue(Tuple.Create(warehouse.ID, article.ID), out quantity) || quantity == 0)
+                    {
+                        continue;
+                    }
+
+                    ArticlePrice articlePrice = reportCompanyDatabase.ArticlePrices.FirstOrDefault(ap => ap.ArticleID == article.ID && ap.CurrencyID == this.generalConfiguration.LocalCurrencyID && ap.GroupPrice == "A");
+                    DorneTia.Unit stockUnit = article.Unit2;
+                    DorneTia.Unit baseUnit = stockUnit.BaseUnitID.HasValue ? stockUnit.Unit1 : stockUnit;
+                    result.Add(new cStock
+                    {
+                        ArticleCategory = (eArticleCategory)article.Category,
+                        ArticleID = article.ID,
+                        SAFTType = article.SAFTType,
+                        ArticleCode = article.ArticleCode,
+                        BarcodeID = article.LabelsArticleBarCode ?? "",
+                        ArticleDesignation = article.Designation,
+                        ArticleNumberCode = string.IsNullOrEmpty(article.LabelsArticleBarCode) ? article.ArticleCode : article.LabelsArticleBarCode,
+                        StockUnitCode = stockUnit.UnitCode,
+                        InventoryUnitCode = baseUnit.UnitCode,
+                        QuantityInBaseUnit = quantity,
+                        StockUnitConversionFactor = stockUnit.ConversionFactor,
+                        StockUnitAbsoluteValue = stockUnit.AbsoluteValue,
+                        GrossCostPrice = articlePrice != null ? articlePrice.GrossCostPrice : 0,
+                        AverageCostPrice = articlePrice != null ? articlePrice.AverageCostPrice : 0,
+                        NetCostPrice = articlePrice != null ? articlePrice.NetCostPrice : 0,
+                        WarehouseID = warehouse.WarehouseCode
+                    });
+                }
+            }
+            return result;
+        }
+
         bool ExportTaxTable(DorneTiaDataContext reportCompanyDatabase, DateTime StartDate, DateTime EndDate)
         {
             this.ProgressInfo = ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ExportSAFTProgressBoxExportingMasterFilesReadingTaxTable"), true, true);
@@ -599,7 +713,7 @@ namespace Web.LanriVik
                     }
                     // A fixed amount is written only for "IS" rates that are calculated as an
                     // amount.
-                    if ((taxFee.SAFTCode == "IS") && (tfr.CalculationType == (byte)FeeCalculation.eType.Amount))
+                    if ((taxFee.SAFTCode == "IS") && (tfr.CalculationType == (byte)eTaxFeeRateCalculationType.Fixed))
                     {
                         Element("TaxAmount", this.xmlTools.ConvertDecimalToXML(tfr.FixedAmount));
                     }

@@ -229,9 +229,9 @@ namespace Web.MFiles
                 }
 
                 // Cash payment management systems
-                this.ddlCashPaymentManagementSystemModelType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemModelType" + ((byte)eCashPaymentManagementSystemModelType.Sheqel).ToString()), ((byte)eCashPaymentManagementSystemModelType.Sheqel).ToString()));
-                this.ddlCashPaymentManagementSystemModelType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemModelType" + ((byte)eCashPaymentManagementSystemModelType.Cashlogy).ToString()), ((byte)eCashPaymentManagementSystemModelType.Cashlogy).ToString()));
-                this.ddlCashPaymentManagementSystemModelType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemModelType" + ((byte)eCashPaymentManagementSystemModelType.WipayPort).ToString()), ((byte)eCashPaymentManagementSystemModelType.WipayPort).ToString()));
+                this.ddlCashPaymentManagementSystemModelType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemModelType" + ((byte)eCashPaymentManagementSystemModelType.None).ToString()), ((byte)eCashPaymentManagementSystemModelType.None).ToString()));
+                this.ddlCashPaymentManagementSystemModelType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemModelType" + ((byte)eCashPaymentManagementSystemModelType.CashlogyPOS1500).ToString()), ((byte)eCashPaymentManagementSystemModelType.CashlogyPOS1500).ToString()));
+                this.ddlCashPaymentManagementSystemModelType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemModelType" + ((byte)eCashPaymentManagementSystemModelType.VNE).ToString()), ((byte)eCashPaymentManagementSystemModelType.VNE).ToString()));
 
                 // Card payment terminals
                 this.ddlCardPaymentTerminalModelType.Items.Add(new ListItem(this.Resource.GetString("CardPaymentTerminalModelType" + ((byte)eCardPaymentTerminalType.PayRange).ToString()), ((byte)eCardPaymentTerminalType.PayRange).ToString()));
@@ -1154,10 +1154,10 @@ namespace Web.MFiles
                 }
                 else
                 {
-                    // With no port typed, the default depends on the model: 443 for WipayPort,
+                    // With no port typed, the default depends on the model: 443 for VNE,
                     // 8092 for every other model. Example: address "cash1" with model Cashlogy is
                     // stored as "cash1:8092".
-                    this.terminalConfiguration.CashPaymentManagementSystemAddress = this.terminalConfiguration.CashPaymentManagementSystemAddress + ":" + ((this.terminalConfiguration.CashPaymentManagementSystemModelType != (byte)eCashPaymentManagementSystemModelType.WipayPort) ? (8092).ToString() : "443");
+                    this.terminalConfiguration.CashPaymentManagementSystemAddress = this.terminalConfiguration.CashPaymentManagementSystemAddress + ":" + ((this.terminalConfiguration.CashPaymentManagementSystemModelType != (byte)eCashPaymentManagementSystemModelType.VNE) ? (8092).ToString() : "443");
                 }
                 this.terminalConfiguration.CashPaymentManagementSystemEndOfDayType = System.Convert.ToByte(this.ddlCashPaymentManagementSystemEndOfDayType.SelectedValue);
                 this.terminalConfiguration.CashPaymentManagementSystemFundValue = System.Convert.ToDecimal(this.txtCashPaymentManagementSystemFundValue.Text);
@@ -1751,7 +1751,7 @@ namespace Web.MFiles
         protected void ddlCashPaymentManagementSystemModelType_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.TRCashPaymentManagementSystemCashlogyOptions.Visible = (this.ddlCashPaymentManagementSystemModelType.SelectedValue ==
-                                                                         ((byte)eCashPaymentManagementSystemModelType.Cashlogy).ToString());
+                                                                         ((byte)eCashPaymentManagementSystemModelType.CashlogyPOS1500).ToString());
         }
 
         #endregion

@@ -482,7 +482,7 @@ namespace Web.MTransactions
             wucMessagePanel1 = this.wucMessagePanel1,
             CanUseDifferentThread = canUseDifferentThread,
             CanSignDocuments = canSignDocuments
-          }) == BFPrint.eResultCode.Successfull)
+          }) == eDocumentPrintResult.Success)
           {
             BFDocument bfDoc = new BFDocument(CompanyDatabase, generalConfiguration);
 

@@ -124,9 +124,9 @@ namespace Web.MTransactions
                     DocumentHeader.EntityWebPage = DocumentHeader.Entity.WebPage;
 
                     // Withholding at source is applied only when the company works with it, the
-                    // entity can be affected, and the entity is not eFatura. In every other case
+                    // entity can be affected, and the entity does not use EDI. In every other case
                     // the percentage is forced to 0 and the tax type is cleared.
-                    if (generalConfiguration.WorksWithRetemptionAtSource && DocumentHeader.Entity.CanAffectRetemptionAtSource && DocumentHeader.Entity.ElectronicDocumentsType != (byte)eEntityElectronicDocumentsType.eFatura)
+                    if (generalConfiguration.WorksWithRetemptionAtSource && DocumentHeader.Entity.CanAffectRetemptionAtSource && DocumentHeader.Entity.ElectronicDocumentsType != (byte)eEntityElectronicDocumentsType.EDI)
                     {
                         DocumentHeader.RetemptionAtSourcePercentage = DocumentHeader.Entity.RetemptionAtSourcePercentage;
                         SetRetemptionAtSourceType(CertificationTools.GetDefaultRetemptionAtSourceTaxType(CurrentSession.CompanyCertificationCountry));
@@ -355,7 +355,7 @@ namespace Web.MTransactions
             DocumentHeader.PricesIncludeTax = PricesIncludeTax;
             // Default on the entity keeps the document type's value. Yes or No overrides it, and
             // only then is the price type re-evaluated, since a cost price type may no longer fit.
-            if (Entity != null && Entity.PricesWithTaxesFeesIncluded != (byte)eEntityPricesWithTaxesFeesIncluded.Default)
+            if (Entity != null && Entity.PricesWithTaxesFeesIncluded != (byte)eEntityPricesWithTaxesFeesIncluded.UseDocumentDefault)
             {
                 switch ((eEntityPricesWithTaxesFeesIncluded)Entity.PricesWithTaxesFeesIncluded)
                 {
@@ -550,7 +550,7 @@ namespace Web.MTransactions
 
             // The last price type used in this issue mode, kept in session, is one of the inputs,
             // so the user's earlier choice can carry over between documents.
-            ePriceType priceType = new BFDocument(CompanyDatabase, generalConfiguration).GetPriceType(entityType, (ePriceType?)DocumentHeader.DocumentType?.PriceType, (ePriceType?)DocumentHeader.Entity?.PriceType, (ePriceType?)CurrentSession.TerminalConfiguration.PriceType, (eDefaultPriceType?)generalConfiguration.PriceType, (ePriceType?)Session[GetSessionNameForPreviousPriceType(DocumentIssueType)], null);
+            ePriceType priceType = new BFDocument(CompanyDatabase, generalConfiguration).GetPriceType(entityType, (ePriceType)(DocumentHeader.DocumentType?.PriceType ?? 0), (ePriceType?)DocumentHeader.Entity?.PriceType, (ePriceType)CurrentSession.TerminalConfiguration.PriceType, (eDefaultPriceType)generalConfiguration.PriceType, (ePriceType?)Session[GetSessionNameForPreviousPriceType(DocumentIssueType)], null);
 
             SetPriceType(priceType);
         }

@@ -105,9 +105,9 @@ namespace Web.MTransactions
             var EntityBF = new BFEntity(CompanyDatabase, generalConfiguration);
             var ShowDocumentDetailProperties = false;
 
-            // Detail properties and delete controls are shown only when the editable flag is left
-            // undefined and the user can read the remove option.
-            if (ExtraInformation.Editable == eExtraBoolean.Undefined)
+            // Detail properties and delete controls are shown only when the document is editable
+            // and the user can read the remove option.
+            if (ExtraInformation.Editable == eDocumentIsEditableResult.Yes)
                 ShowDocumentDetailProperties = IsMenuOptionAvailable("transactionDocumentsIssueTransactionsRemove", null, eOptionCheck.CanRead);
 
             TABLEDocumentDetails.Rows.Clear();
@@ -135,15 +135,15 @@ namespace Web.MTransactions
 
             // The column visibility rules here must match the per-row rules further down, or the
             // header and row cells drift out of line.
-            TaxesCell.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.POSTable;
+            TaxesCell.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.GlobalOrder;
             UnitaryPriceCell.Visible = DocumentIssueType != eDocumentIssueType.Fabrication;
             CurrentAvailabelStockCell.Visible = DocumentIssueType == eDocumentIssueType.Budgeting;
             QuantityRequiredToPurchaseCell.Visible = DocumentIssueType == eDocumentIssueType.Budgeting;
-            DiscountPercentage1Cell.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.POSTable;
-            DiscountPercentage2Cell.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.POSTable;
+            DiscountPercentage1Cell.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.GlobalOrder;
+            DiscountPercentage2Cell.Visible = DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.GlobalOrder;
             TotalCell.Visible = DocumentIssueType != eDocumentIssueType.Fabrication;
-            EntityCodeCell.Visible = DocumentHeader.InternalType == (int)eDocumentInternalType.POSTable;
-            EntityNameCell.Visible = DocumentHeader.InternalType == (int)eDocumentInternalType.POSTable;
+            EntityCodeCell.Visible = DocumentHeader.InternalType == (int)eDocumentInternalType.GlobalOrder;
+            EntityNameCell.Visible = DocumentHeader.InternalType == (int)eDocumentInternalType.GlobalOrder;
 
             // Delete controls are hidden while the sort order is being edited, so reordering and
             // deleting never show together.
@@ -212,10 +212,10 @@ namespace Web.MTransactions
                 if (Session[SESSION_NAME_SWAP_PRESENTING_VALUES] != null)
                     SwapPresentingValues = (eDocumentIssuePresentedValues)Session[SESSION_NAME_SWAP_PRESENTING_VALUES];
 
-                // For input documents, budgeting quantities are worked out before any row is
+                // For budgeting documents, budgeting quantities are worked out before any row is
                 // built, and the resulting dictionaries are stored in session. The stock columns
                 // below read these figures per line.
-                if (DocumentHeader.TransactionType == (int)eAccountStockMovementType.Input)
+                if (DocumentHeader.TransactionType == (int)eTransactionType.Budgeting)
                 {
                     BFDocument.CalculateBudgetingQuantities(DocumentHeader.ID, (eBudgetingAddPercentageToField)(DocumentHeader.FieldToAddPercentage ?? 0), DocumentHeader.PercentageToAdd, SwapPresentingValues);
 
@@ -381,16 +381,16 @@ namespace Web.MTransactions
                         HTMLTools.AddCell(TableRow, "cDocumentIssueDocumentDetailQuantity", "", "right");
                     }
 
-                    // The stock and purchase-quantity cells are added only for input documents,
+                    // The stock and purchase-quantity cells are added only for budgeting documents,
                     // while the matching header cells are shown only for budgeting. The number of
                     // cells in each row must line up with the header row.
-                    if (DocumentHeader.TransactionType == (int)eAccountStockMovementType.Input)
+                    if (DocumentHeader.TransactionType == (int)eTransactionType.Budgeting)
                     {
                         // A stock figure is shown only when stock control is licensed and
                         // configured, the line has an article with a stock value, and the article
                         // is not a composite with production type 0. On any other line the cell is
                         // left blank.
-                        if (ShouldDoStockControl && !DocumentDetail.IsDescriptive && DocumentDetail.Article.ShouldDoStockControl != (byte)eArticleShouldDoStockControl.Do && DocumentDetail.QuantityInStock != null && !(DocumentDetail.ArticleType == (int)eArticleType.Composition && DocumentDetail.ProductionType == 0))
+                        if (ShouldDoStockControl && !DocumentDetail.IsDescriptive && DocumentDetail.Article.ShouldDoStockControl != (byte)eShouldDoStockControl.Yes && DocumentDetail.QuantityInStock != null && !(DocumentDetail.ArticleType == (int)eArticleType.Composition && DocumentDetail.ProductionType == 0))
                         {
                             HTMLTools.AddCell(TableRow, "cDocumentIssueDocumentDetailCurrentAvailableStock", BFDocument.GetBudgetingDocumentDetailQuantityInStock(DocumentDetail.ID).ToString(Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals)), "right");
                         }
@@ -400,9 +400,9 @@ namespace Web.MTransactions
                         }
                     }
 
-                    if (DocumentHeader.TransactionType == (int)eAccountStockMovementType.Input)
+                    if (DocumentHeader.TransactionType == (int)eTransactionType.Budgeting)
                     {
-                        if (ShouldDoStockControl && !DocumentDetail.IsDescriptive && DocumentDetail.Article.ShouldDoStockControl != (byte)eArticleShouldDoStockControl.Do && DocumentDetail.QuantityInStock != null && !(DocumentDetail.ArticleType == (int)eArticleType.Composition && DocumentDetail.ProductionType == 0))
+                        if (ShouldDoStockControl && !DocumentDetail.IsDescriptive && DocumentDetail.Article.ShouldDoStockControl != (byte)eShouldDoStockControl.Yes && DocumentDetail.QuantityInStock != null && !(DocumentDetail.ArticleType == (int)eArticleType.Composition && DocumentDetail.ProductionType == 0))
                         {
                             HTMLTools.AddCell(TableRow, "cDocumentIssueDocumentDetailQuantityRequiredToPurchase", BFDocument.GetBudgetingDocumentDetailQuantityRequiredToPurchase(DocumentDetail.ID).ToString(Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals)), "right");
                         }
@@ -500,14 +500,14 @@ namespace Web.MTransactions
                         OrderCell = new HtmlTableCell();
                     }
 
-                    NewTaxesCell.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.POSTable);
+                    NewTaxesCell.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.GlobalOrder);
                     NewUnitaryPriceCell.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication);
-                    NewDiscountPercentage1Cell.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.POSTable);
-                    NewDiscountPercentage2Cell.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.POSTable);
+                    NewDiscountPercentage1Cell.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.GlobalOrder);
+                    NewDiscountPercentage2Cell.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication && DocumentIssueType != eDocumentIssueType.Budgeting && DocumentHeader.InternalType != (int)eDocumentInternalType.GlobalOrder);
                     NewTotalCell.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication);
 
-                    NewEntityCodeCell.Visible = (DocumentHeader.InternalType == (int)eDocumentInternalType.POSTable);
-                    NewEntityNameCell.Visible = (DocumentHeader.InternalType == (int)eDocumentInternalType.POSTable);
+                    NewEntityCodeCell.Visible = (DocumentHeader.InternalType == (int)eDocumentInternalType.GlobalOrder);
+                    NewEntityNameCell.Visible = (DocumentHeader.InternalType == (int)eDocumentInternalType.GlobalOrder);
 
                     if (!ShowDocumentDetailProperties || ExtraInformation.IsEditingSortOrder)
                         DeleteCompoundCell.Visible = false;

@@ -302,31 +302,30 @@ namespace Web.MTransactions
                     break;
             }
 
-            // Serial numbers apply only to non-Fixed, non-CostTransfer transactions, and only to
+            // Serial numbers apply only to non-Order, non-Budgeting transactions, and only to
             // articles with a serial number type, and only if the license option is present. The
             // license check comes last, after the cheaper field tests.
-            if ((eDocumentTransactionType)DocumentHeader.TransactionType != eDocumentTransactionType.Fixed && (eDocumentTransactionType)DocumentHeader.TransactionType != eDocumentTransactionType.CostTransfer && (eArticleControlSerialNumberType)documentDetail.Article.TypeOfSerialNumber != 0 && ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
+            if (DocumentHeader.TransactionType != (byte)eTransactionType.Order && DocumentHeader.TransactionType != (byte)eTransactionType.Budgeting && (eTypeOfControlOfSerialNumber)documentDetail.Article.TypeOfSerialNumber != eTypeOfControlOfSerialNumber.None && ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
             {
                 list.Add(GetDocumentDetailProperty(Page, "SerialNumber" + documentDetail.ID, "DocumentIssueSerialNumber.png", "DetailPropertySerialNumber", ((int)documentDetail.ID).ToString(), "DocumentIssuePropertySerialNumber"));
             }
 
             // Batches additionally need batch stock control on the document type, and an article
-            // that distinguishes stock by serial number and batch. Refund transactions are
-            // excluded here but are not excluded for serial numbers.
-            if ((eDocumentTransactionType)DocumentHeader.TransactionType != eDocumentTransactionType.Fixed && (eDocumentTransactionType)DocumentHeader.TransactionType != eDocumentTransactionType.Refund && (eDocumentTransactionType)DocumentHeader.TransactionType != eDocumentTransactionType.CostTransfer && DocumentHeader.DocumentType.StockControlByBatch && (eArticleShouldDoStockControl)documentDetail.Article.ShouldDoStockControl == eArticleShouldDoStockControl.DistinguishBySerialNumberAndBatch && ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
+            // that controls stock by batch.
+            if (DocumentHeader.TransactionType != (byte)eTransactionType.Order && DocumentHeader.TransactionType != (byte)eTransactionType.Budgeting && DocumentHeader.DocumentType.StockControlByBatch && (eShouldDoStockControl)documentDetail.Article.ShouldDoStockControl == eShouldDoStockControl.YesByBatch && ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
             {
                 list.Add(GetDocumentDetailProperty(Page, "Batches" + documentDetail.ID, "DocumentIssueBatches.png", "DetailPropertyBatches", ((int)documentDetail.ID).ToString(), "DocumentIssuePropertyBatches"));
             }
 
             // This runs a database query per detail line to find any relation whose source is an
             // order.
-            if ((eDocumentTransactionType)DocumentHeader.TransactionType != eDocumentTransactionType.Fixed && (eDocumentTransactionType)DocumentHeader.TransactionType != eDocumentTransactionType.Refund && (eDocumentTransactionType)DocumentHeader.TransactionType != eDocumentTransactionType.CostTransfer && Page.CompanyDatabase.DocumentDetailRelations.Any((DocumentDetailRelation ddor) => ddor.SourceIsFromOrder && ddor.DocumentDetailID == (int)documentDetail.ID))
+            if (DocumentHeader.TransactionType != (byte)eTransactionType.Order && DocumentHeader.TransactionType != (byte)eTransactionType.Budgeting && Page.CompanyDatabase.DocumentDetailRelations.Any((DocumentDetailRelation ddor) => ddor.SourceIsFromOrder && ddor.DocumentDetailID == (int)documentDetail.ID))
             {
                 list.Add(GetDocumentDetailProperty(Page, "Order" + documentDetail.ID, "DocumentIssueOrders.png", "DetailPropertyOrder", ((int)documentDetail.ID).ToString(), "DocumentIssuePropertyOrder"));
             }
 
-            // Shown only on closed Fixed documents where less has been delivered than ordered.
-            if (DocumentHeader.IsClosed && (eDocumentTransactionType)DocumentHeader.TransactionType == eDocumentTransactionType.Fixed && documentDetail.DeliveredQuantity < documentDetail.Quantity)
+            // Shown only on closed orders where less has been delivered than ordered.
+            if (DocumentHeader.IsClosed && DocumentHeader.TransactionType == (byte)eTransactionType.Order && documentDetail.DeliveredQuantity < documentDetail.Quantity)
             {
                 list.Add(GetDocumentDetailProperty(Page, "ResolveOrder" + documentDetail.ID, "DocumentIssueResolveOrder.png", "DetailPropertyResolveOrder", ((int)documentDetail.ID).ToString(), "DocumentIssuePropertyResolveOrder"));
             }
@@ -610,11 +609,11 @@ namespace Web.MTransactions
             {
                 if (DocumentHeader.HasDigitalArchive)
                 {
-                    wucButtonDigitalArchive.SetType(wucButton.eType.DigitalArchiveContainsFile);
+                    wucButtonDigitalArchive.SetType(wucButton.eType.Orange);
                 }
                 else
                 {
-                    wucButtonDigitalArchive.SetType(wucButton.eType.DigitalArchive);
+                    wucButtonDigitalArchive.SetType(wucButton.eType.Normal);
                 }
             }
         }

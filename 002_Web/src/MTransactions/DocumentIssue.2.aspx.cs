@@ -275,7 +275,7 @@ namespace Web.MTransactions
                         // Manual sale price calculation asks the user before anything is written.
                         // Automatic calculation skips this step and passes recalculateSalePrices
                         // to the background cost update further down.
-                        if (CostPriceUsedInSalePriceCalculationChanged && DocumentHeader.DocumentType.SalePriceCalculationType == (byte)eSalePriceCalculationType.Manual)
+                        if (CostPriceUsedInSalePriceCalculationChanged && DocumentHeader.DocumentType.SalePriceCalculationType == (byte)eSalePriceCalculationType.AskConfirmation)
                         {
                             // The detail is kept in Session so the price window, which opens
                             // separately, can read it. When the page is about to reload, only a

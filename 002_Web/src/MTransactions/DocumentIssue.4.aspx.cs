@@ -46,10 +46,10 @@ namespace Web.MTransactions
             // single line ID.
             Session[SESSION_NAME_DOCUMENTDETAIL_ID_TO_REMOVE] = "ALL";
 
-            MessageBox.Show(this, "FileListDeleteAskConfirmation", "", Resource.GetString("DocumentDetailRemoveAll"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, deleteConfirmationResponseActions: new List<MessageBox.cResponseAction>()
+            MessageBox.Show(this, "FileListDeleteAskConfirmation", "", Resource.GetString("DocumentDetailRemoveAll"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction>()
             {
                     new MessageBox.cResponseAction(MessageBox.eButton.Yes,lbConfirmDeleteRow),
-            }, consumedBtnEvent: true);
+            });
 
         }
         #endregion
@@ -176,11 +176,11 @@ namespace Web.MTransactions
 
             if (askToCloseDocument)
             {
-                MessageBox.Show(this, "ShouldCloseDocumentBeforeExititing", Resource.GetString("DocumentIssueQuestionCloseDocumentBeforeExititingTitle"), Resource.GetString("DocumentIssueQuestionCloseDocumentBeforeExititingText"), "", MessageBox.eButtons.YesNoCancel, MessageBox.eIcon.Question, deleteConfirmationResponseActions: new List<MessageBox.cResponseAction>()
+                MessageBox.Show(this, "ShouldCloseDocumentBeforeExititing", Resource.GetString("DocumentIssueQuestionCloseDocumentBeforeExititingTitle"), Resource.GetString("DocumentIssueQuestionCloseDocumentBeforeExititingText"), "", MessageBox.eButtons.YesNoCancel, MessageBox.eIcon.Question, false, new List<MessageBox.cResponseAction>()
                  {
                     new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbCloseDocumentAndExit),
                     new MessageBox.cResponseAction(MessageBox.eButton.No, lbExitDocumentWithoutClosing)
-                 }, consumedBtnEvent: true);
+                 });
                 return;
             }
 
@@ -214,7 +214,7 @@ namespace Web.MTransactions
         protected void lbCloseDocumentAndExit_Command(object sender, CommandEventArgs e)
         {
             // Printing is requested only when the user can read the close menu option.
-            StartDocumentClosingProcedure(this.IsMenuOptionAvailable(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, SESSION_NAME_DOCUMENT_CLOSE), optionCheck: eOptionCheck.CanRead), true);
+            StartDocumentClosingProcedure(this.IsMenuOptionAvailable(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, SESSION_NAME_DOCUMENT_CLOSE), null, eOptionCheck.CanRead), true);
         }
         #endregion
 
@@ -294,7 +294,7 @@ namespace Web.MTransactions
             ResetEditingDocumentDetail(true);
 
             //Definir data atual como data do documento, apenas para utilizadores manuais e que não seja a edição de um documento de compra fornecedor.
-            if (DocumentIssueType != eDocumentIssueType.SupplierStandard && DocumentIssueType != eDocumentIssueType.SupplierOrder && bfDocument.IsTemporaryDocument(CurrentSession.CompanyCertificationCountry, DocumentHeader) && DocumentHeader.DocumentType.SAFTUtilizationType == (byte)CertificationTools.SAFTUtilizationType.None)
+            if (DocumentIssueType != eDocumentIssueType.SupplierStandard && DocumentIssueType != eDocumentIssueType.SupplierOrder && bfDocument.IsTemporaryDocument(CurrentSession.CompanyCertificationCountry, DocumentHeader) && DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Regular)
             {
                 SetDocumentDate(Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), true);
             }
@@ -430,10 +430,10 @@ namespace Web.MTransactions
                     // The print choice is kept in session so the confirmation handler can resume
                     // with the same value after the postback.
                     Session[SESSION_NAME_DOCUMENT_CLOSE_PRINT] = PrintDocument;
-                    MessageBox.Show(this, "CreditDocumentCloseWithoutDetailRelationConfirmation", "", Resource.GetString("CreditDocumentCloseWithoutDetailRelationConfirmationMessage"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, deleteConfirmationResponseActions: new List<MessageBox.cResponseAction>()
+                    MessageBox.Show(this, "CreditDocumentCloseWithoutDetailRelationConfirmation", "", Resource.GetString("CreditDocumentCloseWithoutDetailRelationConfirmationMessage"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction>()
                     {
                             new MessageBox.cResponseAction(MessageBox.eButton.Yes,lbConfirmCloseCreditDocumentWithoutDetailRelation),
-                    }, consumedBtnEvent: true);
+                    });
 
                     return;
 
@@ -458,18 +458,6 @@ namespace Web.MTransactions
                 height = 150;
             }
 
-
-            if (DocumentHeader.DocumentType.SAFTUtilizationType == (byte)CertificationTools.SAFTUtilizationType.Payment)
-            {
-                width = 640;
-                height = 430;
-            }
-
-            if (DocumentHeader.DocumentType.SAFTUtilizationType == (byte)CertificationTools.SAFTUtilizationType.FullPayment)
-            {
-                width = 640;
-                height = 430;
-            }
 
             if (generalConfiguration.RetailCanUseValueDiscount)
             {

@@ -362,8 +362,8 @@ namespace Web.MTransactions
                     this.ddlIssueReasonCode.Items.Add(new ListItem(Resource.GetString("CVIssueReasonCode0"), "0"));
                 }
 
-                TRManualDocumentIdentification.Visible                                                                      = (DocumentHeader.DocumentType.SAFTUtilizationType == (int)eDocumentTypeSAFTUtilizationType.ManuallyAssigned);
-                TRRecoveryDocumentIdentification.Visible                                                                    = (DocumentHeader.DocumentType.SAFTUtilizationType == (int)eDocumentTypeSAFTUtilizationType.ID2);
+                TRManualDocumentIdentification.Visible                                                                      = (DocumentHeader.DocumentType.SAFTUtilizationType == (int)eSAFTDocumentUtilizationType.Manual);
+                TRRecoveryDocumentIdentification.Visible                                                                    = (DocumentHeader.DocumentType.SAFTUtilizationType == (int)eSAFTDocumentUtilizationType.Recovery);
 
                 // The tax point date is shown for customer documents except FS documents and "C"
                 // current account movements.
@@ -817,11 +817,11 @@ namespace Web.MTransactions
 
             this.txtHandlingShipping_TextChanged(null, null);
 
-            if (DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ManuallyAssigned)
+            if (DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Manual)
             {
                 this.txtManualDocumentIdentification.Focus();
             }
-            else if (DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ID2)
+            else if (DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Recovery)
             {
                 this.txtRecoveryDocumentIdentification.Focus();
             }
@@ -856,8 +856,8 @@ namespace Web.MTransactions
             // Example: a date at midnight, a clock of 14:00, a zone offset of 0 and a 2-hour
             // vehicle give a load time of 16:10 and an unload time of 17:10.
             if (this.DocumentHeader.DocumentDate == this.DocumentHeader.DocumentDate.Date
-                && (DocumentHeader.EntityType == (byte)eEntityType.Supplier || DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ManuallyAssigned 
-                                                     || DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ID2))
+                && (DocumentHeader.EntityType == (byte)eEntityType.Supplier || DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Manual 
+                                                     || DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Recovery))
             {
                 DocumentHeader.LoadDateTime     = Global.JoinDateTime(DocumentHeader.DocumentDate, DateTime.Now).AddHours(CurrentSession.Company.WorkingDateTimeZoneAddHour).AddMinutes(10).AddHours(waitingHours);
             }
@@ -870,8 +870,8 @@ namespace Web.MTransactions
             this.txtLoadTime.Text               = String.Format("{0:HH:mm}", DocumentHeader.LoadDateTime);
 
             if (this.DocumentHeader.DocumentDate == this.DocumentHeader.DocumentDate.Date
-                && (DocumentHeader.EntityType == (byte)eEntityType.Supplier || DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ManuallyAssigned 
-                                                    || DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ID2))
+                && (DocumentHeader.EntityType == (byte)eEntityType.Supplier || DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Manual 
+                                                    || DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Recovery))
             {
                 DocumentHeader.UnloadDateTime   = Global.JoinDateTime(DocumentHeader.DocumentDate, DateTime.Now).AddHours(CurrentSession.Company.WorkingDateTimeZoneAddHour).AddHours(1).AddMinutes(10).AddHours(waitingHours);
             }
@@ -1280,13 +1280,13 @@ namespace Web.MTransactions
 
             DateTime currentDateTime    = Global.GetCurrentWorkingDateTime(this.generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
 
-            if (this.DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ManuallyAssigned && String.IsNullOrEmpty(this.txtManualDocumentIdentification.Text.Trim()))
+            if (this.DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Manual && String.IsNullOrEmpty(this.txtManualDocumentIdentification.Text.Trim()))
             {
                 wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueCloseMustDefineManualDocumentIdentification"));
                 this.rvfManualDocumentIdentification.IsValid = false;
                 return;
             }
-            else if (this.DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ID2 && String.IsNullOrEmpty(this.txtRecoveryDocumentIdentification.Text.Trim()))
+            else if (this.DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Recovery && String.IsNullOrEmpty(this.txtRecoveryDocumentIdentification.Text.Trim()))
             {
                 wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueCloseMustDefineRecoveryDocumentIdentification"));
                 this.rvfRecoveryDocumentIdentification.IsValid = false;
@@ -1936,11 +1936,11 @@ namespace Web.MTransactions
                 DocumentClose.EntityCVReceiverTypeCode  = null;
             }
 
-            if (DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ManuallyAssigned)
+            if (DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Manual)
             {
                 DocumentHeader.ManualDocumentIdentification = this.txtManualDocumentIdentification.Text.ToUpper();
             }
-            else if(DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.ID2)
+            else if(DocumentHeader.DocumentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Recovery)
             {
                 DocumentHeader.ManualDocumentIdentification = this.txtRecoveryDocumentIdentification.Text.ToUpper();
             }

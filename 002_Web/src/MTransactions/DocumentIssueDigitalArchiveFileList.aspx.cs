@@ -89,7 +89,7 @@ namespace Web.MTransactions
 
             if (!bfDigitalArchive.CanAddMoreContent(Database, CurrentSession.ApplicationInfo.Registration))
             {
-                wucMessagePanel1.ShowMessage(WebUserControls.wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("DigitalArchiveNoMoreSpaceAvailable"), blnFast: false);
+                wucMessagePanel1.ShowMessage(WebUserControls.wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("DigitalArchiveNoMoreSpaceAvailable"));
 
                 return false;
             }
@@ -113,7 +113,7 @@ namespace Web.MTransactions
                 // forces a reload.
                 if (Session[SESSION_NAME_DOCUMENT_DIGITAL_ARCHIVE] == null)
                 {
-                    var strFolderDigitalArchive = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.DocumentsDigitalArchive, CurrentSession.Company.Number, subFolders, "", blnCreateSubFolders: true);
+                    var strFolderDigitalArchive = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.DocumentsDigitalArchive, CurrentSession.Company.Number, subFolders, "");
                     if (!Directory.Exists(strFolderDigitalArchive))
                     {
                         try
@@ -145,7 +145,7 @@ namespace Web.MTransactions
                         // from disk and the document date stands in for the file date.
                         if (!item.FileSizeInBytes.HasValue || !item.CreationDate.HasValue)
                         {
-                            var strFilePath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.DocumentsDigitalArchive, CurrentSession.Company.Number, subFolders, item.Filename, blnCreateSubFolders: true);
+                            var strFilePath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.DocumentsDigitalArchive, CurrentSession.Company.Number, subFolders, item.Filename);
                             if (File.Exists(strFilePath))
                             {
                                 var fileInfo = new FileInfo(strFilePath);
@@ -274,9 +274,9 @@ namespace Web.MTransactions
                     // came from. An entry with neither is dropped from the list without any
                     // database delete.
                     if (digitalArchive.DocumentHeaderDigitalArchiveID > 0)
-                        bfDigitalArchive.DeleteDocumentDigitalArchive(CurrentSession.Company.Number, digitalArchive.DocumentHeaderDigitalArchiveID, blnSavePendingChanges: true);
+                        bfDigitalArchive.DeleteDocumentDigitalArchive(CurrentSession.Company.Number, digitalArchive.DocumentHeaderDigitalArchiveID);
                     else if (digitalArchive.ElectronicDocumentsDigitalArchiveID > 0)
-                        bfDigitalArchive.DeleteElectronicDocumentDigitalArchive(digitalArchive.ElectronicDocumentsDigitalArchiveID, blnSavePendingChanges: true);
+                        bfDigitalArchive.DeleteElectronicDocumentDigitalArchive(digitalArchive.ElectronicDocumentsDigitalArchiveID);
 
                     dicDigitalArchive.Remove(uniqueID);
 
@@ -293,7 +293,7 @@ namespace Web.MTransactions
 
                 // Also runs when the key was not found, so a stale row simply disappears on
                 // redraw.
-                wucFileList1.UpdateFileList(forceReload: false);
+                wucFileList1.UpdateFileList();
             }
             catch (Exception exc)
             {
@@ -338,7 +338,7 @@ namespace Web.MTransactions
                         Window.Open("DigitalArchiveEdit",
                                     "|DigitalArchiveEditTitle",
                                     string.Format("{0}DocumentIssueDigitalArchiveEdit.aspx?id={1}", CurrentSession.Path.HTTP.MTransactions, ItemID),
-                                    intWidth: 580, intHeight: 210);
+                                    Width: 580, Height: 210);
                     }
 
                     break;
@@ -349,7 +349,7 @@ namespace Web.MTransactions
                         Window.Open("DigitalArchiveEdit",
                                     "|DigitalArchiveInsertTitle",
                                     string.Format("{0}DocumentIssueDigitalArchiveEdit.aspx", CurrentSession.Path.HTTP.MTransactions),
-                                    intWidth: 580, intHeight: 160);
+                                    Width: 580, Height: 160);
                     }
                     break;
 
@@ -363,7 +363,7 @@ namespace Web.MTransactions
 
                     // On exit, the parent window reloads its document content so it reflects the
                     // files added or removed here.
-                    Window.ExecuteJavascript(Window.ParentID, "RefreshDocumentContent();", blnCloseCurrentDropDown: Window.ID);
+                    Window.ExecuteJavascript(Window.ParentID, "RefreshDocumentContent();", Window.ID);
 
                     break;
 

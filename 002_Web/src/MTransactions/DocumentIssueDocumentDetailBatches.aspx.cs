@@ -678,7 +678,7 @@ namespace Web.MTransactions
                         // LoadBatches from discarding this list.
                         Session[SESSION_NAME_DOCUMENT_DETAIL_BATCHES_NEW_BATCH_ID] = changedBatch.ID;
                         Session[SESSION_NAME_DOCUMENT_DETAIL_BATCHES_QUANTITY_NOT_ASSIGNED] = quantityNotAssigned.ToString(Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
-                        MessageBox.Show(this, "CreateNewBatch", Resource.GetString("DocumentIssueDocumentDetailBatchesShouldCreateNewBatchTitle"), Resource.GetString("DocumentIssueDocumentDetailBatchesShouldCreateNewBatchText"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Question, responseActionList: new List<MessageBox.cResponseAction> { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbCreateNewBatch) });
+                        MessageBox.Show(this, "CreateNewBatch", Resource.GetString("DocumentIssueDocumentDetailBatchesShouldCreateNewBatchTitle"), Resource.GetString("DocumentIssueDocumentDetailBatchesShouldCreateNewBatchText"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Question, false, new List<MessageBox.cResponseAction> { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbCreateNewBatch) });
 
 
                     }
@@ -1091,7 +1091,7 @@ namespace Web.MTransactions
                         MessageBox.cResponseAction ok = new MessageBox.cResponseAction(MessageBox.eButton.OK, lbRefreshParentAndClose);
                         ok.JavascriptToExecute = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
-                        MessageBox.Show(this, "BatchesQuantityChanged", "", Resource.GetString("DocumentIssueDocumentDetailBatchesQuantityChanged"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Warning, responseActionList: new List<MessageBox.cResponseAction> { ok });
+                        MessageBox.Show(this, "BatchesQuantityChanged", "", Resource.GetString("DocumentIssueDocumentDetailBatchesQuantityChanged"), "", MessageBox.eButtons.OK, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction> { ok });
                     }
 
                     return false;

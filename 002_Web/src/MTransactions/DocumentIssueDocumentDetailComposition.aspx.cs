@@ -344,7 +344,7 @@ namespace Web.MTransactions
                 }
 
 
-                if (DocumentHeader.TransactionType == (byte)eDocumentTransactionType.BudgetingArticlesList)
+                if (DocumentHeader.TransactionType == (byte)eTransactionType.Budgeting)
                 {
                     TDCurrentAvailableStock.Visible = true;
                     TDQuantityRequiredToPurchase.Visible = true;
@@ -394,7 +394,7 @@ namespace Web.MTransactions
             bool evenLine = true;
 
             BFDocument businessDocument = new BFDocument(CompanyDatabase, generalConfiguration);
-            if ((DocumentHeader.TransactionType == (byte)eDocumentTransactionType.BudgetingArticlesList) &&
+            if ((DocumentHeader.TransactionType == (byte)eTransactionType.Budgeting) &&
                 (Session["DocumentIssueBudgetingCalculationDictionaries"] != null))
             {
                 businessDocument.SetBudgetingCalculationDictionaries((BFDocument.cBudgetingCalculationDictionaries)Session["DocumentIssueBudgetingCalculationDictionaries"]);
@@ -415,7 +415,7 @@ namespace Web.MTransactions
                 Label lblArticleComponementDesignation = new Label();
                 lblArticleComponementDesignation.Text = cArticleComponement.editingDocumentDetailComponent.Designation;
 
-                if (DocumentHeader.TransactionType == (byte)eDocumentTransactionType.BudgetingArticlesList)
+                if (DocumentHeader.TransactionType == (byte)eTransactionType.Budgeting)
                 {
                     lblArticleComponementDesignation.CssClass = "spanStyle cDocumentIssueArticleCompositionDesignationLabelBudgeting";
                     HTMLTools.AddCell(TR, "cDocumentIssueArticleCompositionDesignationBudgeting", "left", lblArticleComponementDesignation);
@@ -434,7 +434,7 @@ namespace Web.MTransactions
                 // the percentage is added to the displayed quantity. For example, 10 with
                 // PercentageToAdd 15 shows 11.5. Only the display changes; the stored Quantity
                 // does not.
-                if ((documentIssuePresentedValues == eDocumentIssuePresentedValues.Updated) && (DocumentHeader.TransactionType == (byte)eDocumentTransactionType.BudgetingArticlesList))
+                if ((documentIssuePresentedValues == eDocumentIssuePresentedValues.Updated) && (DocumentHeader.TransactionType == (byte)eTransactionType.Budgeting))
                 {
                     if (DocumentHeader.FieldToAddPercentage == 0)
                     {
@@ -448,7 +448,7 @@ namespace Web.MTransactions
                 // example 11.5 × 24 = 276.
                 HTMLTools.AddCell(TR, "cDocumentIssueArticleCompositionTotalQuantity", (quantity * cArticleComponement.editingDocumentDetailComponent.ParentTotalQuantity).ToString(Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals)), "right");
 
-                if (DocumentHeader.TransactionType == (byte)eDocumentTransactionType.BudgetingArticlesList)
+                if (DocumentHeader.TransactionType == (byte)eTransactionType.Budgeting)
                 {
                     // Stock figures are shown only when stock is accounted and licensed, the
                     // article is stock-controlled and has a known stock quantity, and it is not a
@@ -467,7 +467,7 @@ namespace Web.MTransactions
                     }
                 }
 
-                if (DocumentHeader.TransactionType == (byte)eDocumentTransactionType.BudgetingArticlesList)
+                if (DocumentHeader.TransactionType == (byte)eTransactionType.Budgeting)
                 {
                     if ((showStock) &&
                         (cArticleComponement.Article.ShouldDoStockControl != 0) &&
@@ -485,7 +485,7 @@ namespace Web.MTransactions
                 HTMLTools.AddCell(TR, "cDocumentIssueArticleCompositionWarehouse", ((cArticleComponement.WarehouseCode != null) && (cArticleComponement.WarehouseCode > 0)) ? cArticleComponement.WarehouseCode.ToString()
                                                                                                                                                                : "", "right");
 
-                if (DocumentHeader.TransactionType != (byte)eDocumentTransactionType.BudgetingArticlesList)
+                if (DocumentHeader.TransactionType != (byte)eTransactionType.Budgeting)
                 {
                     HTMLTools.AddCell(TR, "cDocumentIssueArticleCompositionPrint", ((cArticleComponement.editingDocumentDetailComponent.Print) ? "&radic;" : "&nbsp;"), "center");
                 }
@@ -610,10 +610,9 @@ namespace Web.MTransactions
                     break;
             }
 
-            // Serial numbers are not offered on purchase quotations or budgeting lists, and only
+            // Serial numbers are not offered on budgeting lists, and only
             // when the article tracks serial numbers and the license allows it.
-            if ((DocumentHeader.TransactionType != (byte)eDocumentTransactionType.PurchaseQuotation) &&
-                (DocumentHeader.TransactionType != (byte)eDocumentTransactionType.BudgetingArticlesList) &&
+            if ((DocumentHeader.TransactionType != (byte)eTransactionType.Budgeting) &&
                 (articlecomponent.Article.TypeOfSerialNumber != 0) &&
                 CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesSerialNumbersAndBatches))
             {
@@ -621,9 +620,8 @@ namespace Web.MTransactions
             }
 
             // Batches apply only to articles whose ShouldDoStockControl is 2, again not on
-            // quotations or budgeting lists.
-            if ((DocumentHeader.TransactionType != (byte)eDocumentTransactionType.PurchaseQuotation) &&
-                (DocumentHeader.TransactionType != (byte)eDocumentTransactionType.BudgetingArticlesList) &&
+            // budgeting lists.
+            if ((DocumentHeader.TransactionType != (byte)eTransactionType.Budgeting) &&
                 (articlecomponent.Article.ShouldDoStockControl == 2))
             {
                 AddDocumentDetailProperty("Batches" + articlecomponent.ID, cell, "DocumentIssueBatches.png", "DetailPropertyBatches", articlecomponent.ID.ToString(), "DocumentIssuePropertyBatches");
@@ -1006,12 +1004,6 @@ namespace Web.MTransactions
             bool validComposition = true;
 
             wucMessagePanel1.ClearMessage();
-
-            // Purchase quotations are never validated. This returns after the message is cleared
-            // but before the labels are reset, so validator labels from an earlier run keep their
-            // state.
-            if (DocumentHeader.TransactionType == (byte)eDocumentTransactionType.PurchaseQuotation)
-                return true;
 
             foreach (cArticleComponent cArticleComponement in ArticleComponents.List.Values.Where(ac => !ac.Deleted).OrderBy(ac => ac.editingDocumentDetailComponent.SortOrder))
             {

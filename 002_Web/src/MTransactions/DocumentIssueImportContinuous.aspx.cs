@@ -158,11 +158,11 @@ namespace Web.MTransactions
         {
             if (!IsPostBack)
             {
-                wucButtonFilter.InitButton("Filter", "", Web.WebUserControls.wucButton.eType.normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonFilter.InitButton("Filter", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonFilter.OnClick = "if(validContent(true)) {document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';} else return false;";
-                wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.save, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonConfirm.OnClick = "if(validContent(true)) {document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';} else return false;";
-                wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.save, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 AjaxProgress.Src = String.Format("{0}ajaxload2.gif", CurrentSession.Style.ImagesPath);

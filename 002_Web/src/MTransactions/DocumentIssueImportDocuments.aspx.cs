@@ -653,7 +653,7 @@ namespace Web.MTransactions
                         // restarts numbering yearly or the type is a SAF-T support document.
                         if (DocumentImportType() == eDocumentImportType.Individual)
                             TRDocumentYear.Visible = DocumentSerial.Yearly ||
-                                (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != (int)eSAFTDocumentUtilization.None);//SAF-T Support Document Types
+                                (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != (int)eSAFTDocumentUtilizationType.Regular);//SAF-T Support Document Types
                     }
                 }
 

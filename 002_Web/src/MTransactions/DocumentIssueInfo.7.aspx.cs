@@ -242,7 +242,7 @@ namespace Web.MTransactions
                 }
                 if (string.IsNullOrEmpty(tADocCodeID) && !string.IsNullOrEmpty(txtTAInformationTADocCodeID.Text))
                 {
-                    MessageBox.Show(this, "DocumentIssueInfoConfirmUpdatingTransportDocumentIdentification", "", Resource.GetString("DocumentIssueInfoConfirmUpdatingTransportDocumentIdentification"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, focusForm: false, new List<MessageBox.cResponseAction>
+                    MessageBox.Show(this, "DocumentIssueInfoConfirmUpdatingTransportDocumentIdentification", "", Resource.GetString("DocumentIssueInfoConfirmUpdatingTransportDocumentIdentification"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction>
                     {
                         new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbConfirmToUpdateTransportDocumentIdentification)
                     });

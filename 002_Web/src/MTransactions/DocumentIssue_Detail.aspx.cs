@@ -41,9 +41,9 @@ namespace Web.MTransactions
                 DocumentDetailsEvents(null, new CommandEventArgs("DetailPropertyMatrix", (int)eDetailPropertiesDialogAction.Insert), eDetailEventOnExternalWindowConfirmation.CallDetailConfirmation);
             }
 
-            // Outflow charge documents check the editing detail's entity here, before the serial,
+            // Global orders check the editing detail's entity here, before the serial,
             // batch and component checks.
-            if (RetVal && DocumentHeader.InternalType == (byte)eDocumentTypeInternalType.InventoryChargeOutflowDocument)
+            if (RetVal && DocumentHeader.InternalType == (byte)eDocumentInternalType.GlobalOrder)
             {
                 RetVal = ValidateEditingDetailEntity(false);
             }
@@ -519,7 +519,7 @@ namespace Web.MTransactions
         private double GetStock(cEditingDocumentDetail documentDetail)
         {
             BFArticle bf = new BFArticle(CompanyDatabase, generalConfiguration);
-            return (double)(bf.GetStock(DocumentForeign.SourceWarehouse.ID, documentDetail.ArticleID, documentDetail.ArticleMatrixID, documentDetail.ArticleIssueNumberID) / EditingDocumentDetail.Unit.AbsoluteValue);
+            return (double)(bf.GetStock(DocumentForeign.SourceWarehouse.ID, documentDetail.ArticleID, documentDetail.ArticleMatrixID, documentDetail.ArticleIssueNumberID, null, null, null) / EditingDocumentDetail.Unit.AbsoluteValue);
         }
 
         /// <summary>
@@ -559,7 +559,7 @@ namespace Web.MTransactions
             {
                 if (bf.LastException != null)
                 {
-                    this.LogTools.Add(LogTools.eType.FatalError, bf.LastException.Message, bf.LastException.GetFormatedException(Request));
+                    this.LogTools.Add(LogTools.eType.FatalError, bf.LastException.Message, Global.GetFormatedException(bf.LastException, Request));
                 }
 
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueErrorUpdatingDocumentDetail"));

@@ -125,7 +125,7 @@ namespace Web.MTransactions
                     CertificationTools.GetSAFTDocumentFromCode(CurrentSession.CompanyCertificationCountry, dt.SAFTCode);
                     // Where the certification country uses SAF-T, only types whose SAF-T
                     // utilization is Issued are listed.
-                    if (dt.SAFTUtilizationType == (int)eDocumentSAFTUtilizationType.Issued)
+                    if (dt.SAFTUtilizationType == (int)eSAFTDocumentUtilizationType.Regular)
                     {
                         ddlImportDocumentsDocumentType.Items.Add(new System.Web.UI.WebControls.ListItem(dt.Code + " - " + dt.Designation, Convert.ToString(dt.ID)));
                     }

@@ -189,7 +189,7 @@ namespace Web.MTransactions
                     DocumentSerial = CompanyDatabase.DocumentSerials.Where(ds => ds.ID == DocumentSerialID).Single();
                     // The year row is shown for yearly serials. It is also shown when the
                     // company's country uses SAF-T and the document type takes part in it.
-                    TRYear.Visible = (DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != eSAFTUtilizationType.No));
+                    TRYear.Visible = (DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != (byte)eSAFTDocumentUtilizationType.Regular));
                 }
             }
 

@@ -149,7 +149,7 @@ namespace Web.MTransactions
 
                 // Icon and title follow showAttention, which is set by every warning or error
                 // branch above.
-                wucMessagePanel1.ShowMessage(showAttention ? wucMessagePanel.eIcon.Attention : wucMessagePanel.eIcon.Information,
+                wucMessagePanel1.ShowMessage(showAttention ? wucMessagePanel.eIcon.Warning : wucMessagePanel.eIcon.Information,
                                              Resource.GetString(showAttention ? "MessageTitleAttention" : "MessageTitleInformation"),
                                              message,
                                              false);

@@ -140,7 +140,7 @@ namespace Web.MTransactions
 
             if (!IsPostBack)
             {
-                wucButtonDateFilter.InitButton("DateFilter", "", wucButton.eButtonIcons.DateFilter, wucButton.eState.Enable);
+                wucButtonDateFilter.InitButton("DateFilter", "", wucButton.eType.Search, wucButton.eState.Enable);
 
                 Entity entity = CompanyDatabase.Entities.Where(e => e.ID == PageOperationID).SingleOrDefault();
 
@@ -159,7 +159,7 @@ namespace Web.MTransactions
                         this.lblEntityName.Text = (entity.Name.Length > 60) ? entity.Name.Substring(0, 60) : entity.Name;
 
                         // The customer/supplier filter row is shown only for supplier entities.
-                        if (entity.EntityType == (byte)DorneTia.eEntityType.Supplier)
+                        if (entity.EntityType == (byte)eEntityType.Supplier)
                         {
                             EntityCurrentAccountEditDocumentsEntityRow.Visible = true;
                         }
@@ -252,7 +252,7 @@ namespace Web.MTransactions
                     this.imgEntityIcon.ImageUrl = string.Format("{0}Entity{1}Small.png", CurrentSession.Style.ImagesPath, bfEntity.GetColorName(entityStatusColor));
                     this.imgEntityIcon.ToolTip = string.Format("EntityIcon{0}", bfEntity.GetColorName(entityStatusColor));
 
-                    imgEntityIcon.UpdateTooltip();
+                    ResourceTools.UpdateTooltip(imgEntityIcon);
                 }
                 this.txtFromDate.Focus();
             }
@@ -399,9 +399,9 @@ namespace Web.MTransactions
                             {
                                 Currency docCurrency = bfCurrency.GetCurrencyInfo(documentHeader.DocumentCurrencyID);
 
-                                documentHeaderTotal = bfCalculation.ConvertCurrency(docCurrency, documentHeader.Total, this.localCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (byte)DorneTia.eEntityType.Customer ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase, documentHeader.TriangulationCurrencyPrice, documentHeader.TriangulationCurrencyPrice);
+                                documentHeaderTotal = bfCalculation.ConvertCurrency(docCurrency, documentHeader.Total, this.localCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (byte)eEntityType.Customer ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase, documentHeader.TriangulationCurrencyPrice, documentHeader.TriangulationCurrencyPrice);
 
-                                docuementHeaderTotalLiquidated = bfCalculation.ConvertCurrency(docCurrency, documentHeader.TotalLiquidated, this.localCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (byte)DorneTia.eEntityType.Customer ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase, documentHeader.TriangulationCurrencyPrice, documentHeader.TriangulationCurrencyPrice);
+                                docuementHeaderTotalLiquidated = bfCalculation.ConvertCurrency(docCurrency, documentHeader.TotalLiquidated, this.localCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (byte)eEntityType.Customer ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase, documentHeader.TriangulationCurrencyPrice, documentHeader.TriangulationCurrencyPrice);
                             }
 
                             decimal documentBalance = documentHeaderTotal - docuementHeaderTotalLiquidated;
@@ -420,7 +420,7 @@ namespace Web.MTransactions
 
                     if (!string.IsNullOrEmpty(img.ImageUrl))
                     {
-                        img.UpdateTooltip(this);
+                        ResourceTools.UpdateTooltip(img, this);
                         // The cell indices here and in RowDataBound follow the order in which
                         // fields are added in Page_Load. Adding, removing or reordering fields
                         // shifts them.

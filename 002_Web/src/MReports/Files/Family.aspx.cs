@@ -267,6 +267,121 @@ namespace Web.MReports.Files
         }
         #endregion
 
+        #region report
+        /// <summary>
+        /// A line of the report: a family, or one of its sub-families, or one of their
+        /// sub-sub-families, with the codes and designations of the levels above it.
+        /// </summary>
+        private class cFamilyLine
+        {
+            public int FamilyCode { get; set; }
+            public string FamilyDesignation { get; set; }
+            public bool IsActive { get; set; }
+            public int? SubFamilyCode { get; set; }
+            public string SubFamilyDesignation { get; set; }
+            public int? SubSubFamilyCode { get; set; }
+            public string SubSubFamilyDesignation { get; set; }
+        }
+
+        /// <summary>
+        /// Reads a code range from two text boxes; an empty or non-numeric box leaves that end open.
+        /// </summary>
+        private static void GetCodeRange(string fromCode, string toCode, out int from, out int to)
+        {
+            if (!int.TryParse(fromCode, out from))
+                from = int.MinValue;
+            if (!int.TryParse(toCode, out to))
+                to = int.MaxValue;
+        }
+
+        /// <summary>
+        /// Builds the family lines from the page choices and runs the report into rpt; the caller
+        /// sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom, familyTo, subFamilyFrom, subFamilyTo, subSubFamilyFrom, subSubFamilyTo;
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            GetCodeRange(familyFromCode, familyToCode, out familyFrom, out familyTo);
+            GetCodeRange(subFamilyFromCode, subFamilyToCode, out subFamilyFrom, out subFamilyTo);
+            GetCodeRange(subSubFamilyFromCode, subSubFamilyToCode, out subSubFamilyFrom, out subSubFamilyTo);
+
+            IQueryable<DorneTia.Family> families = reportCompanyDatabase.Families.Where(f => f.FamilyCode >= familyFrom && f.FamilyCode <= familyTo);
+
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    families = families.Where(f => f.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    families = families.Where(f => !f.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            List<DorneTia.Family> familyList = families.ToList();
+            List<int> familyIDs = familyList.Select(f => f.ID).ToList();
+            List<DorneTia.SubFamily> subFamilyList = reportCompanyDatabase.SubFamilies.Where(sf => familyIDs.Contains(sf.FamilyID) && sf.Code >= subFamilyFrom && sf.Code <= subFamilyTo).ToList();
+            List<int> subFamilyIDs = subFamilyList.Select(sf => sf.ID).ToList();
+            List<DorneTia.SubSubFamily> subSubFamilyList = reportCompanyDatabase.SubSubFamilies.Where(ssf => subFamilyIDs.Contains(ssf.SubFamilyID) && ssf.Code >= subSubFamilyFrom && ssf.Code <= subSubFamilyTo).ToList();
+
+            // Each family is followed by its sub-families, and each sub-family by its
+            // sub-sub-families, whichever order the families take.
+            string orderByDescr;
+            if (orderIndex == ReportTools.eOrderBy.Designation)
+            {
+                familyList = familyList.OrderBy(f => f.Designation).ThenBy(f => f.FamilyCode).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                familyList = familyList.OrderBy(f => f.FamilyCode).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            List<cFamilyLine> lines = new List<cFamilyLine>();
+            foreach (DorneTia.Family family in familyList)
+            {
+                lines.Add(new cFamilyLine() { FamilyCode = family.FamilyCode, FamilyDesignation = family.Designation, IsActive = family.IsActive });
+                foreach (DorneTia.SubFamily subFamily in subFamilyList.Where(sf => sf.FamilyID == family.ID).OrderBy(sf => sf.Code))
+                {
+                    lines.Add(new cFamilyLine() { FamilyCode = family.FamilyCode, FamilyDesignation = family.Designation, IsActive = family.IsActive, SubFamilyCode = subFamily.Code, SubFamilyDesignation = subFamily.Designation });
+                    foreach (DorneTia.SubSubFamily subSubFamily in subSubFamilyList.Where(ssf => ssf.SubFamilyID == subFamily.ID).OrderBy(ssf => ssf.Code))
+                    {
+                        lines.Add(new cFamilyLine() { FamilyCode = family.FamilyCode, FamilyDesignation = family.Designation, IsActive = family.IsActive, SubFamilyCode = subFamily.Code, SubFamilyDesignation = subFamily.Designation, SubSubFamilyCode = subSubFamily.Code, SubSubFamilyDesignation = subSubFamily.Designation });
+                    }
+                }
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = lines;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+
+            ReportMethod.ClearDynamicQuery();
+            if (familyFromCode != "" || familyToCode != "")
+                ReportMethod.AddDynamicQuery(String.Format("{0}: {1} - {2}", Resource.GetString("ReportFamily"), familyFromCode, familyToCode));
+            if (subFamilyFromCode != "" || subFamilyToCode != "")
+                ReportMethod.AddDynamicQuery(String.Format("{0}: {1} - {2}", Resource.GetString("ReportSubFamily"), subFamilyFromCode, subFamilyToCode));
+            if (subSubFamilyFromCode != "" || subSubFamilyToCode != "")
+                ReportMethod.AddDynamicQuery(String.Format("{0}: {1} - {2}", Resource.GetString("ReportSubSubFamily"), subSubFamilyFromCode, subSubFamilyToCode));
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            ReportMethod.ApplyDynamicQuery(rpt, "lblDynamicQuery");
+
+            rpt.Run(false);
+        }
+        #endregion
+
         #region UI Methods
         protected void txtFromFamilyCode_TextChanged(object sender, EventArgs e)
         {
