@@ -20,6 +20,8 @@ namespace DorneTia
 		
 		private int _UserAccountID;
 		
+		private string _OptionID;
+		
 		private EntityRef<UserAccount> _UserAccount;
 		
 	#region Extensibility Method Definitions
@@ -30,6 +32,8 @@ namespace DorneTia
 	partial void OnIDChanged();
 	partial void OnUserAccountIDChanging(int value);
 	partial void OnUserAccountIDChanged();
+    partial void OnOptionIDChanging(string value);
+    partial void OnOptionIDChanged();
 	#endregion
 		
 		public ToolboxShortcut()
@@ -78,6 +82,26 @@ namespace DorneTia
 					this._UserAccountID = value;
 					this.SendPropertyChanged("UserAccountID");
 					this.OnUserAccountIDChanged();
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_OptionID", DbType="VarChar(50) NOT NULL", CanBeNull=false)]
+		public string OptionID
+		{
+			get
+			{
+				return this._OptionID;
+			}
+			set
+			{
+				if ((this._OptionID != value))
+				{
+					this.OnOptionIDChanging(value);
+					this.SendPropertyChanging();
+					this._OptionID = value;
+					this.SendPropertyChanged("OptionID");
+					this.OnOptionIDChanged();
 				}
 			}
 		}

@@ -28,7 +28,6 @@ namespace Web
         public const string SESSION_NAME_SHOW_ERROR_ON_MAIN = "ShowErrorOnMain";
         public const string SESSION_NAME_SCRIPT_TO_EXECUTE_ON_MAIN_PAGE_LOAD = "ScriptToExecuteOnMainPageLoad";
         public const string FATAL_ERROR_SESSION_NAME = "FatalErrorInfo";
-        private const string USER_GROUP_ACCESS_CACHE_NAME = "UserGroupAccessCache";
 
         #endregion
 
@@ -387,7 +386,7 @@ namespace Web
             OverrideFormKey(27, Script, "OverrideFormKeyEscape");
         }
 
-        public void OverrideFormKeyEnter(wucButton Button, bool OnlyOutsideTextAreas)
+        public void OverrideFormKeyEnter(wucButton Button, bool OnlyOutsideTextAreas = false)
         {
             OverrideFormKey(13, GetButtonClickScript(Button), "OverrideFormKeyEnter", OnlyOutsideTextAreas);
         }
@@ -453,13 +452,22 @@ namespace Web
 
         public bool IsMenuOptionAvailable(string OptionID, int? UserGroupID, out cPageOptionAccess Access)
         {
+            return IsMenuOptionAvailable(eUserGroupAccessOptionType.Menu, OptionID, UserGroupID, out Access);
+        }
+
+        /// <summary>
+        /// An option of the type (menu, app, API ...) is available when the licence allows it and
+        /// the group may read it; the group's rights are returned in Access.
+        /// </summary>
+        public bool IsMenuOptionAvailable(eUserGroupAccessOptionType OptionType, string OptionID, int? UserGroupID, out cPageOptionAccess Access)
+        {
             Access = new cPageOptionAccess(false, false);
             if (!IsMenuOptionLicensed(OptionID))
             {
                 return false;
             }
-            Access = new cPageOptionAccess(HasAccess(OptionID, UserGroupID, eOptionCheck.CanRead), HasAccess(OptionID, UserGroupID, eOptionCheck.CanEdit),
-                HasAccess(OptionID, UserGroupID, eOptionCheck.CanInsert), HasAccess(OptionID, UserGroupID, eOptionCheck.CanDelete));
+            Access = new cPageOptionAccess(HasAccess(OptionType, OptionID, UserGroupID, eOptionCheck.CanRead), HasAccess(OptionType, OptionID, UserGroupID, eOptionCheck.CanEdit),
+                HasAccess(OptionType, OptionID, UserGroupID, eOptionCheck.CanInsert), HasAccess(OptionType, OptionID, UserGroupID, eOptionCheck.CanDelete));
             return Access.CanRead;
         }
 
@@ -473,7 +481,7 @@ namespace Web
             {
                 UserGroupID = CurrentSession.UserAccount.UserGroupID;
             }
-            return UserGroupID == null || HasAccess(OptionID, UserGroupID, OptionCheck);
+            return UserGroupID == null || HasAccess(eUserGroupAccessOptionType.Menu, OptionID, UserGroupID, OptionCheck);
         }
 
         private bool IsMenuOptionLicensed(string OptionID)
@@ -506,34 +514,41 @@ namespace Web
         }
 
         /// <summary>
-        /// While the menu is drawn the group's rights are kept in a cache, so each option does not
-        /// query the database again.
+        /// The groups' access rows, kept while a whole menu or map is checked (KeepUserGroupAccessInCache)
+        /// so that each option does not query the database again; null otherwise.
         /// </summary>
-        private bool HasAccess(string OptionID, int? UserGroupID, eOptionCheck OptionCheck)
+        protected List<UserGroupAccess> cacheUserGroupAccess;
+
+        /// <summary>
+        /// As BFUser decides it: support and supervisor sessions may do everything; a group may do
+        /// what its access row for the option says, and everything on an option without a row.
+        /// </summary>
+        private bool HasAccess(eUserGroupAccessOptionType OptionType, string OptionID, int? UserGroupID, eOptionCheck OptionCheck)
         {
-            Dictionary<string, bool> cache = Context.Items[USER_GROUP_ACCESS_CACHE_NAME] as Dictionary<string, bool>;
-            string key = string.Format("{0}|{1}|{2}", UserGroupID, OptionID, OptionCheck);
-            bool result;
-            if (cache != null && cache.TryGetValue(key, out result))
+            if (CurrentSession.AccessType == eAccessType.Support || CurrentSession.AccessType == eAccessType.Supervisor)
             {
-                return result;
+                return true;
             }
-            result = new BFUser(CompanyDatabase).HasAccessToMenuOption(UserGroupID, OptionID, CurrentSession.AccessType, OptionCheck);
-            if (cache != null)
-            {
-                cache[key] = result;
-            }
-            return result;
+            UserGroupAccess access = cacheUserGroupAccess != null
+                ? cacheUserGroupAccess.FirstOrDefault(uga => uga.UserGroupID == UserGroupID && uga.OptionType == (byte)OptionType && uga.OptionID == OptionID)
+                : new BFUser(CompanyDatabase).GetUserGroupAccessInfo(OptionType, UserGroupID.Value, OptionID, null, null);
+            return access == null || Allows(access, OptionCheck);
+        }
+
+        private static bool Allows(UserGroupAccess Access, eOptionCheck OptionCheck)
+        {
+            return OptionCheck == eOptionCheck.CanRead && Access.CanRead || OptionCheck == eOptionCheck.CanEdit && Access.CanEdit
+                || OptionCheck == eOptionCheck.CanInsert && Access.CanInsert || OptionCheck == eOptionCheck.CanDelete && Access.CanDelete;
         }
 
         public void KeepUserGroupAccessInCache()
         {
-            Context.Items[USER_GROUP_ACCESS_CACHE_NAME] = new Dictionary<string, bool>();
+            cacheUserGroupAccess = CompanyDatabase.UserGroupAccesses.ToList();
         }
 
         public void RemoveUserGroupAccessInCache()
         {
-            Context.Items.Remove(USER_GROUP_ACCESS_CACHE_NAME);
+            cacheUserGroupAccess = null;
         }
 
         /// <summary>

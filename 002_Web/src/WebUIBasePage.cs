@@ -223,7 +223,7 @@ $('select').blur(function ()
         /// </summary>
         /// <param name="dicParametersToAddOrReplace">Dictionary with the parameters/values to add/replace in the page URL</param>
         /// <returns>Parameters in url format</returns>
-        public string GetPageURLParameters(Dictionary<string, string> dicParametersToAddOrReplace)
+        public string GetPageURLParameters(Dictionary<string, string> dicParametersToAddOrReplace = null)
         {
             return this.GetPageURLParameters("?", dicParametersToAddOrReplace);
         }

@@ -909,6 +909,70 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
+        /// The family-group account lines of the document type: each line of the document (not
+        /// descriptive nor canceled) whose family falls in a family group with account lines gives
+        /// one row per line, signed by its stock movement; handling and shipping account lines
+        /// take the header's handling and shipping values. Rows of zero are skipped.
+        /// </summary>
+        private void ExportAccountsFromDocumentTypeFamilyGroup(AccountingInterface accountingInterface, DateTime currentDate, DocumentHeader documentHeader, Currency documentCurrency, Warehouse sourceWarehouse, Warehouse targetWarehouse, Currency LocalCurrency, ref Dictionary<string, int> dicLot)
+        {
+            DorneTiaDataContext reportCompanyDatabase = this.options.ProcessingCompanyDatabase;
+            eAccountingInterfaceApplicationType applicationType = (eAccountingInterfaceApplicationType)accountingInterface.ApplicationType;
+            eAccountingInterfaceDocumentNumberingType numberingType = (eAccountingInterfaceDocumentNumberingType)accountingInterface.DocumentNumberingType;
+
+            List<DocumentTypeFamilyGroupAccount> accounts = reportCompanyDatabase.DocumentTypeFamilyGroupAccounts.Where(dtfga => dtfga.DocumentTypeID == documentHeader.DocumentTypeID).ToList();
+            if (!accounts.Any())
+            {
+                return;
+            }
+
+            Entity entity = null;
+            if (documentHeader.EntityID != null)
+            {
+                entity = CompanyDatabase.Entities.Where(e => e.ID == documentHeader.EntityID).Single();
+            }
+
+            List<DocumentTypeFamilyGroupAccount> familyAccounts = accounts.Where(a => a.FamilyGroupType == (byte)eAccountingFamilyGroupType.Family && a.FamilyGroupID != null).ToList();
+            if (familyAccounts.Any())
+            {
+                foreach (DocumentDetail documentDetail in reportCompanyDatabase.DocumentDetails.Where(dd => dd.DocumentHeaderID == documentHeader.ID && !dd.IsDescriptive && !dd.IsCanceled).OrderBy(dd => dd.SortOrder).ToList())
+                {
+                    int familyCode = reportCompanyDatabase.Families.Where(f => f.ID == documentDetail.FamilyID).Select(f => f.FamilyCode).Single();
+                    int? subFamilyCode = documentDetail.SubFamilyID == null ? null : reportCompanyDatabase.SubFamilies.Where(sf => sf.ID == documentDetail.SubFamilyID).Select(sf => (int?)sf.Code).SingleOrDefault();
+                    FamilyGroup familyGroup = GetFamilyGroup(reportCompanyDatabase, familyCode, subFamilyCode);
+                    if (familyGroup == null)
+                    {
+                        continue;
+                    }
+
+                    foreach (DocumentTypeFamilyGroupAccount account in familyAccounts.Where(a => a.FamilyGroupID == familyGroup.ID))
+                    {
+                        string lotKey = this.GetLotKey(applicationType, documentHeader.ID, documentHeader.DocumentDate, this.GetCorrectAccount(account.Account, entity, sourceWarehouse, targetWarehouse), this.GetCorrectAccount(account.AccountReflected, entity, sourceWarehouse, targetWarehouse), familyGroup.ID, account.TaxFeeRateID ?? -1);
+                        cValue value = GetValueFromDocument(reportCompanyDatabase, eExportType.DocumentTypeFamilyGroup, documentHeader, documentCurrency, documentDetail, (eAccountingInterfaceValueType)account.ValueType, account.TaxFeeRateID, null, LocalCurrency, accountingInterface.DecimalCount, lotKey, ref dicLot);
+                        if (value.Value != 0)
+                        {
+                            cValue taxValue = GetValueFromDocument(reportCompanyDatabase, eExportType.DocumentTypeFamilyGroup, documentHeader, documentCurrency, documentDetail, eAccountingInterfaceValueType.TotalTaxesApplied, null, null, LocalCurrency, accountingInterface.DecimalCount, lotKey, ref dicLot);
+                            AddExportRow(account, currentDate, documentHeader, sourceWarehouse, targetWarehouse, applicationType, numberingType, familyGroup.ID, familyGroup.Designation, documentDetail.StockTransactionType, value, taxValue);
+                        }
+                    }
+                }
+            }
+
+            foreach (DocumentTypeFamilyGroupAccount account in accounts.Where(a => a.FamilyGroupType == (byte)eAccountingFamilyGroupType.HandlingShipping))
+            {
+                // Handling and shipping rows use group -1 in the lot key, apart from document-type
+                // rows (group 0) and family groups (their IDs).
+                string lotKey = this.GetLotKey(applicationType, documentHeader.ID, documentHeader.DocumentDate, this.GetCorrectAccount(account.Account, entity, sourceWarehouse, targetWarehouse), this.GetCorrectAccount(account.AccountReflected, entity, sourceWarehouse, targetWarehouse), -1, account.TaxFeeRateID ?? -1);
+                cValue value = GetHandlingShippingValueFromDocument(eExportType.DocumentTypeFamilyGroup, documentHeader, documentCurrency, (eAccountingInterfaceValueType)account.ValueType, LocalCurrency, accountingInterface.DecimalCount, lotKey, ref dicLot);
+                if (value.Value != 0)
+                {
+                    cValue taxValue = GetHandlingShippingValueFromDocument(eExportType.DocumentTypeFamilyGroup, documentHeader, documentCurrency, eAccountingInterfaceValueType.TotalTaxesApplied, LocalCurrency, accountingInterface.DecimalCount, lotKey, ref dicLot);
+                    AddExportRow(account, currentDate, documentHeader, sourceWarehouse, targetWarehouse, applicationType, numberingType, null, "", documentHeader.StockTransactionType, value, taxValue);
+                }
+            }
+        }
+
+        /// <summary>
         /// Rows with the same GetKey, which is date, type code, document number and entity code,
         /// always get the same number, so all lines of one document entry share it. For new keys
         /// with AllGraphics numbering, the number counts up from 1 per date and document type

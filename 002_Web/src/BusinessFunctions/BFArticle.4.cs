@@ -124,7 +124,7 @@ namespace Web.BusinessFunctions
             {
                 // && binds tighter than ||, so this means a client invoice, or any stock
                 // adjustment.
-                if (documentHeader.TransactionType == (int)eTransactionType.Invoice && documentHeader.EntityType == (int)EntityType.Client ||
+                if (documentHeader.TransactionType == (int)eTransactionType.Invoice && documentHeader.EntityType == (int)DorneTia.eEntityType.Client ||
                     documentHeader.TransactionType == (int)eTransactionType.StockAdjustment)
                 {
                     return true;

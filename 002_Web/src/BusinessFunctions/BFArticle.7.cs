@@ -271,7 +271,20 @@ namespace Web.BusinessFunctions
         /// </summary>
         public bool HasCorrectSerialNumbersForQuantity(eTypeOfControlOfSerialNumber TypeOfControl, List<DocumentDetailSerialNumber> SerialNumbers, int Quantity)
         {
-            List<string> numbers = (SerialNumbers ?? new List<DocumentDetailSerialNumber>()).Select(s => (s.SerialNumber ?? "").Trim().ToUpper()).ToList();
+            return HasCorrectSerialNumbersForQuantity(TypeOfControl, (SerialNumbers ?? new List<DocumentDetailSerialNumber>()).Select(s => s.SerialNumber), Quantity);
+        }
+
+        /// <summary>
+        /// The same check for the serial numbers of a component of a composed article.
+        /// </summary>
+        public bool HasCorrectSerialNumbersForQuantity(eTypeOfControlOfSerialNumber TypeOfControl, List<DocumentDetailCompositionSerialNumber> SerialNumbers, int Quantity)
+        {
+            return HasCorrectSerialNumbersForQuantity(TypeOfControl, (SerialNumbers ?? new List<DocumentDetailCompositionSerialNumber>()).Select(s => s.SerialNumber), Quantity);
+        }
+
+        private bool HasCorrectSerialNumbersForQuantity(eTypeOfControlOfSerialNumber TypeOfControl, IEnumerable<string> SerialNumbers, int Quantity)
+        {
+            List<string> numbers = SerialNumbers.Select(s => (s ?? "").Trim().ToUpper()).ToList();
             if (numbers.Any(n => n.Length == 0) || numbers.Distinct().Count() != numbers.Count)
                 return false;
             switch (TypeOfControl)

@@ -392,7 +392,7 @@ namespace Web.BusinessFunctions
         /// Pays one document in full with a payment type (electronic payments): a receipt of the
         /// service zone's receipt type, paid and closed.
         /// </summary>
-        public cCreateReceiptOrPaymentOrderInfo PayDocument(cApplicationInfo ApplicationInfo, WebUIBaseDefinitions.cCurrentSession.cPath Path, ResourceTools.cResource Resource, ValleBex.Company Company, int DocumentHeaderID, int PaymentTypeID)
+        public cCreateReceiptOrPaymentOrderInfo PayDocument(cApplicationInfo ApplicationInfo, WebUIBaseDefinitions.cCurrentSession.cPath Path, ResourceTools.cResource Resource, ValleBex.Company Company, int DocumentHeaderID, int? PaymentTypeID)
         {
             DocumentHeader documentHeader = CompanyDatabase.DocumentHeaders.Single(dh => dh.ID == DocumentHeaderID);
             TerminalConfiguration terminalConfiguration = GetTerminalConfiguration(documentHeader.TerminalConfigurationID);

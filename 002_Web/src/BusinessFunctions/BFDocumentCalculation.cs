@@ -1535,7 +1535,8 @@ namespace Web.BusinessFunctions
         /// </summary>
         public void CalculateTip(ref DorneTia.DocumentHeader documentHeader)
         {
-            var documentCurrency = CompanyDatabase.Currencies.Single(c => c.ID == documentHeader.DocumentCurrencyID);
+            int documentCurrencyID = documentHeader.DocumentCurrencyID;
+            var documentCurrency = CompanyDatabase.Currencies.Single(c => c.ID == documentCurrencyID);
             BFCalculation bfCalc = new BFCalculation(CompanyDatabase, generalConfiguration);
 
             if ((documentHeader.POSTipPercentage != null && documentHeader.POSTipPercentage != 0) && (documentHeader.POSTipValue == null || documentHeader.POSTipValue == 0))

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Text;
 using System.Data.Linq;
 using DorneTia;
@@ -335,6 +336,34 @@ namespace Web.BusinessFunctions
             }
 
             return serials;
+        }
+
+        /// <summary>
+        /// The active, unblocked serials of a document type valid on the date (today when none):
+        /// for an electronic type, those signing its kind of document (EDI, or PDF for the
+        /// others) when the licence and provider allow it; otherwise those that sign nothing.
+        /// </summary>
+        private List<DocumentSerial> InternalGetActiveSerials(cApplicationInfo applicationInfo, int DocumentTypeID, DateTime? Date, eEntityElectronicDocumentsType? electronicDocumentsType)
+        {
+            DateTime date = (Date ?? DateTime.Today).Date;
+            var serials = from dts in CompanyDatabase.DocumentTypeSerials
+                          join ds in CompanyDatabase.DocumentSerials on dts.DocumentSerialID equals ds.ID
+                          where dts.DocumentTypeID == DocumentTypeID && ds.IsActive && !ds.IsBlocked &&
+                                (ds.DateBegin == null || ds.DateBegin <= date) && (ds.DateEnd == null || ds.DateEnd >= date)
+                          select ds;
+
+            if (electronicDocumentsType != null && electronicDocumentsType != eEntityElectronicDocumentsType.None)
+            {
+                if (!Web.EDI.Communication.IsAvailable(applicationInfo, CompanyDatabase, electronicDocumentsType))
+                    return new List<DocumentSerial>();
+                byte signType = electronicDocumentsType == eEntityElectronicDocumentsType.EDI ? (byte)eSignDocumentsType.EDI : (byte)eSignDocumentsType.PDF;
+                serials = serials.Where(ds => ds.SignDocumentsType == signType || ds.SignDocumentsType == (byte)eSignDocumentsType.Both);
+            }
+            else
+            {
+                serials = serials.Where(ds => ds.SignDocumentsType == (byte)eSignDocumentsType.None);
+            }
+            return serials.OrderBy(ds => ds.Designation).ToList();
         }
 
         // ----------------------------------------------------------------------------

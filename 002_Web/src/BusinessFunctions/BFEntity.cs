@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Web.UI.WebControls;
 using Web.ReportTools;
 using static Web.ResourceTools;
@@ -72,7 +73,7 @@ namespace Web.BusinessFunctions
             eEntityIconColor IconColor = GetEntityStatusColor(entity);
             Image.ImageUrl = String.Format("{0}Entity{1}Small.png", Page.CurrentSession.Style.ImagesPath, GetColorName(IconColor));
             Image.ToolTip = String.Format("EntityIcon{0}", GetColorName(IconColor));
-            Peltetor4.Utility.ResourceTools.UpdateTooltip(Image);
+            ResourceTools.UpdateTooltip(Image);
 
         }
 

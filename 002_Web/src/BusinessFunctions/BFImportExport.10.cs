@@ -11,12 +11,12 @@ namespace Web.BusinessFunctions
     {
         /// <summary>
         /// Processes the import of document details from an import document which is on the 
-        /// "ImportDocumentDetailsSettings.XMLPeltetor4Document" variable.
+        /// "ImportDocumentDetailsSettings.XMLWinmax4Document" variable.
         /// On return, the variable "ReasonsNotProcessed" holds the list of details not imported.
         /// </summary>
         public void ProcessImportDocumentDetailsFromXMLDocument()
         {
-            XmlElement rootElement = ImportDocumentDetailsSettings.XMLPeltetor4Document.DocumentElement;
+            XmlElement rootElement = ImportDocumentDetailsSettings.XMLWinmax4Document.DocumentElement;
             BFCalculation calcDb = new BFCalculation(this.CompanyDatabase, this.generalConfiguration);
             BFDocument docDb = new BFDocument(this.CompanyDatabase, this.generalConfiguration);
             BFDocumentCalculation docCalc = new BFDocumentCalculation(this.CompanyDatabase, this.generalConfiguration);
@@ -99,8 +99,8 @@ namespace Web.BusinessFunctions
 
                 // get article code can also get the possible correct article and depending on the findArticleIn the others can be set to null
                 if (!artDb.GetArticleFromCode(
-                    articleCode: xmlTools.GetString(detailNode, "ArticleCode"), 
-                    supplierEntityIDForSupplierBarcodeLookup: entityCodeOfSupplierDocument,
+                    xmlTools.GetString(detailNode, "ArticleCode"), 
+                    entityCodeOfSupplierDocument,
                     out DorneTia.Article articleInfo,
                     out DorneTia.ArticleMatrix articleMatrixInfo,
                     out DorneTia.ArticleIssueNumber articleIssueNumberInfo))
@@ -668,7 +668,7 @@ namespace Web.BusinessFunctions
 
                 /******* Taxes OK? *******/
                 if (taxDb.DocumentDetailHasCorrectTaxes(this.ImportDocumentDetailsSettings.CompanyCertificationCountry
-                    , this.ImportDocumentDetailsSettings.DocumentHeader, documentDetail) != Web.MTransactions.cValidateTaxResult.eResult.Ok)
+                    , this.ImportDocumentDetailsSettings.DocumentHeader, documentDetail) != eHasCorrectTaxesForDocumentResult.AllOk)
                 {
                     ImportDocumentDetailsSettings.ReasonsNotProcessed.Add(eNotImportedReason.InvalidTaxes, null);
                     ImportDocumentDetailsSettings.ProgressCurrent++;

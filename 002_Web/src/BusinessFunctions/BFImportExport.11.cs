@@ -6,6 +6,7 @@ using System.Xml;
 using System.Xml.Schema;
 using Web.MTransactions;
 using DorneTia;
+using Unit = DorneTia.Unit;
 using System.Runtime.ConstrainedExecution;
 using System.Data.SqlClient;
 using Newtonsoft.Json.Linq;

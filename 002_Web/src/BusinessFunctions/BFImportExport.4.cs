@@ -131,7 +131,7 @@ namespace Web.BusinessFunctions
                 // the internal fee.
                 internalTaxFeeRate = (from tfr in CompanyDatabase.TaxFeeRates
                                       where tfr.TaxFeeID == internalTaxFee.ID &&
-                                            tfr.SAFTDesignationID == (byte)SAFTDesignation.IVA23
+                                            tfr.SAFTDesignationID == (byte)eTaxFeeRateSAFTDesignation.Normal
                                       select tfr)
                                         .FirstOrDefault();
             }

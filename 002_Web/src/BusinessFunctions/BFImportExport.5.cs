@@ -135,7 +135,8 @@ namespace Web.BusinessFunctions
 
         private string GetXMLValue(decimal value, int? decimals = null)
         {
-            value = value.Round(decimals);
+            if (decimals.HasValue)
+                value = Math.Round(value, decimals.Value, MidpointRounding.AwayFromZero);
             // The current culture's currency decimal separator is swapped for a dot, so 1234,50
             // under a comma culture becomes 1234.50 before trimming.
             string strValue = value.ToString().Replace(Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator, ".");
@@ -144,14 +145,16 @@ namespace Web.BusinessFunctions
 
         private string GetXMLValue(float value, int? decimals = null)
         {
-            value = value.Round(decimals);
+            if (decimals.HasValue)
+                value = (float)Math.Round(value, decimals.Value, MidpointRounding.AwayFromZero);
             string strValue = value.ToString().Replace(Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator, ".");
             return TrimNonSigZeros(strValue);
         }
 
         private string GetXMLValue(double value, int? decimals = null)
         {
-            value = value.Round(decimals);
+            if (decimals.HasValue)
+                value = Math.Round(value, decimals.Value, MidpointRounding.AwayFromZero);
             string strValue = value.ToString().Replace(Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator, ".");
             return TrimNonSigZeros(strValue);
         }

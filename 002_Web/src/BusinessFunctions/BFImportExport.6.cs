@@ -520,5 +520,45 @@ namespace Web.BusinessFunctions
 
 			return eExportDocumentToXMLDocumentResult.AllOk;
 		}
+
+		/// <summary>
+		/// The invoices a credit note refers to (UBL BillingReference): the documents it was made
+		/// from, with their dates, then each external reference given on the document (separated
+		/// by ";" or ",").
+		/// </summary>
+		private string AddCreditNoteReferences(int documentHeaderID, string externalDocumentsRelation)
+		{
+			StringBuilder lStrXMLBuilder = new StringBuilder();
+
+			var lSourceDocuments = (from dr in CompanyDatabase.DocumentRelations
+									join dh in CompanyDatabase.DocumentHeaders on dr.SourceDocumentHeaderID equals dh.ID
+									where dr.TargetDocumentHeaderID == documentHeaderID
+									orderby dh.DocumentDate, dh.ID
+									select new { dh.DocumentNumber, dh.DocumentDate }).Distinct().ToList();
+
+			foreach (var lSourceDocument in lSourceDocuments)
+			{
+				lStrXMLBuilder.AppendLine(" <cac:BillingReference>");
+				lStrXMLBuilder.AppendLine("     <cac:InvoiceDocumentReference>");
+				lStrXMLBuilder.AppendLine("         <cbc:ID>" + SecurityElement.Escape(lSourceDocument.DocumentNumber) + "</cbc:ID>");
+				lStrXMLBuilder.AppendLine("         <cbc:IssueDate>" + Saphety.GetDate(lSourceDocument.DocumentDate) + "</cbc:IssueDate>");
+				lStrXMLBuilder.AppendLine("     </cac:InvoiceDocumentReference>");
+				lStrXMLBuilder.AppendLine(" </cac:BillingReference>");
+			}
+
+			if (externalDocumentsRelation.HasContent())
+			{
+				foreach (string lStrReference in externalDocumentsRelation.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(r => r.Trim()).Where(r => r.Length > 0))
+				{
+					lStrXMLBuilder.AppendLine(" <cac:BillingReference>");
+					lStrXMLBuilder.AppendLine("     <cac:InvoiceDocumentReference>");
+					lStrXMLBuilder.AppendLine("         <cbc:ID>" + SecurityElement.Escape(lStrReference) + "</cbc:ID>");
+					lStrXMLBuilder.AppendLine("     </cac:InvoiceDocumentReference>");
+					lStrXMLBuilder.AppendLine(" </cac:BillingReference>");
+				}
+			}
+
+			return lStrXMLBuilder.ToString();
+		}
 	}
 }

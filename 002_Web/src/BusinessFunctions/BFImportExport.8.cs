@@ -695,13 +695,13 @@ namespace Web.BusinessFunctions
 
             if (documentHeader.TotalHandlingShippingWithoutTaxes != 0)
             {
-                var retVal = businessFunctionCalculation.GenericCalculation(documentHeader.TotalHandlingShippingWithoutTaxes, handlingShippingTaxesTaxRates, null, businessFunctionDocumentCalculation.GetTaxFeeListFromExemptions(documentHeader));
+                var retVal = businessFunctionCalculation.GenericCalculation(documentHeader.TotalHandlingShippingWithoutTaxes, handlingShippingTaxesTaxRates, null, businessFunctionDocumentCalculation.GetTaxFeeListFromExemptions(documentHeader), null, null, null, null);
 
                 documentHeader.TotalHandlingShippingWithTaxes = retVal.Value;
             }
             else if (documentHeader.TotalHandlingShippingWithTaxes != 0)
             {
-                var retVal = businessFunctionCalculation.GenericCalculation(documentHeader.TotalHandlingShippingWithTaxes, null, handlingShippingTaxesTaxRates, businessFunctionDocumentCalculation.GetTaxFeeListFromExemptions(documentHeader));
+                var retVal = businessFunctionCalculation.GenericCalculation(documentHeader.TotalHandlingShippingWithTaxes, null, handlingShippingTaxesTaxRates, businessFunctionDocumentCalculation.GetTaxFeeListFromExemptions(documentHeader), null, null, null, null);
 
                 documentHeader.TotalHandlingShippingWithoutTaxes = retVal.Value;
             }
@@ -763,7 +763,7 @@ namespace Web.BusinessFunctions
             if (documentHeader.IsPOS)
             {
                 var userGroupId = CompanyDatabase.UserAccounts.Where(ua => ua.ID == props.UserAccountID).Single().UserGroupID;
-                var paymentTypeIDs = businessFunctionPaymentType.GetListPaymentTypeIDsAccess(userGroupId, terminalConfiguration.ServiceZoneID);
+                var paymentTypeIDs = businessFunctionPaymentType.GetListPaymentTypeIDsAccess(userGroupId, terminalConfiguration.ServiceZoneID, eAccessType.Normal, false, null, null, null);
 
                 byte sortOrder = 0;
 

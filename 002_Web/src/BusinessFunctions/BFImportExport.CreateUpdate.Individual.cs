@@ -433,9 +433,9 @@ namespace Web.BusinessFunctions
                     entityAddress.ZipCode = Encryption.GenericEncryptWithKey(xmlTools.GetString(nodeAddress, "ZipCode", "", (bImportIfExists_Update && !string.IsNullOrEmpty(entityAddress.ZipCode) ? Encryption.GenericDecryptWithKey(entityAddress.ZipCode) : "")));
                     entityAddress.Location = Encryption.GenericEncryptWithKey(xmlTools.GetString(nodeAddress, "Location", "", (bImportIfExists_Update && !string.IsNullOrEmpty(entityAddress.Location) ? Encryption.GenericDecryptWithKey(entityAddress.Location) : "")));
                     entityAddress.CountryID = entityAddressCountry.ID;
-					string tmpPhone = xmlTools.GetString(nodeAddress, "Phone", "", (bImportIfExists_Update && !string.IsNullOrEmpty(entityAddress.Phone) ? Encryption.GenericDecryptWithKey(entityAddress.Phone) : ""));
-                    entityAddress.Phone = Encryption.GenericEncryptWithKey(tmpPhone);
-                    entityAddress.PhoneSearch = Encryption.SimpleEncryptOneWay(tmpPhone);
+					string tmpAddressPhone = xmlTools.GetString(nodeAddress, "Phone", "", (bImportIfExists_Update && !string.IsNullOrEmpty(entityAddress.Phone) ? Encryption.GenericDecryptWithKey(entityAddress.Phone) : ""));
+                    entityAddress.Phone = Encryption.GenericEncryptWithKey(tmpAddressPhone);
+                    entityAddress.PhoneSearch = Encryption.SimpleEncryptOneWay(tmpAddressPhone);
                     entityAddress.Fax = Encryption.GenericEncryptWithKey(xmlTools.GetString(nodeAddress, "Fax", "", (bImportIfExists_Update && !string.IsNullOrEmpty(entityAddress.Fax) ? Encryption.GenericDecryptWithKey(entityAddress.Fax) : "")));
 
                     // An ID of 0 or less marks a new, unsaved row. Only new rows get the owner ID

@@ -122,6 +122,21 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
+        /// What is left of a detail for documents of a current account transaction type: minus
+        /// the quantity already taken from it by details of live documents of that type. Example:
+        /// 4 units of an invoice line already credited give -4.
+        /// </summary>
+        private double GetDocumentDetailBalance(string CurrentAccountTransactionType, int DocumentDetailID)
+        {
+            double taken = (from ddr in CompanyDatabase.DocumentDetailRelations
+                            join dd in CompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals dd.ID
+                            join dh in CompanyDatabase.DocumentHeaders on dd.DocumentHeaderID equals dh.ID
+                            where ddr.SourceDocumentDetailID == DocumentDetailID && !dh.IsDeleted && !dh.IsCanceled && dh.CurrentAccountTransactionType == CurrentAccountTransactionType
+                            select (double?)ddr.Quantity).Sum() ?? 0;
+            return -taken;
+        }
+
+        /// <summary>
         /// Caps quantities on debit or bidirectional import candidates ("D" or "B") when the target
         /// is a credit document ("C") with entity type 0. When importDocument is given, only that
         /// document is adjusted; otherwise every document in importDocuments is checked.

@@ -962,6 +962,77 @@ namespace Web.BusinessFunctions
             return ret;
         }
 
+        /// <summary>
+        /// The stock articles of the filter (code and family ranges), each one expanded into its batches, serial numbers, issue numbers or variants, counted
+        /// in its stock unit. Inactive articles come in only when they have stock in the
+        /// inventory's warehouse, and with IncludeWarehouseArticlesOnly only articles with stock
+        /// settings there. Gives Canceled when the run is canceled, Processing otherwise.
+        /// </summary>
+        private eAddArticlesToInventoryResult GetNewArticlesForInventory(BFInventory.cInsertArticlesFilter filter, int inventoryHeaderID, Func<bool> Cancel, Action<bool, int, int, string> Progress,
+            bool IncludeWarehouseArticlesOnly, bool IncludeInactiveArticlesWithStock, out List<cArticleForInventory> listArticlesForInventory)
+        {
+            listArticlesForInventory = new List<cArticleForInventory>();
+            InventoryHeader inventoryHeader = CompanyDatabase.InventoryHeaders.Where(ih => ih.ID == inventoryHeaderID).Single();
+            int warehouseID = inventoryHeader.WarehouseID;
+
+            var query = from a in CompanyDatabase.Articles
+                        join f in CompanyDatabase.Families on a.FamilyID equals f.ID
+                        join sf in CompanyDatabase.SubFamilies on a.SubFamilyID equals sf.ID into sfs
+                        from sf in sfs.DefaultIfEmpty()
+                        join ssf in CompanyDatabase.SubSubFamilies on a.SubSubFamilyID equals ssf.ID into ssfs
+                        from ssf in ssfs.DefaultIfEmpty()
+                        where a.ShouldDoStockControl != 0
+                        select new { Article = a, FamilyCode = f.FamilyCode, SubFamilyCode = (int?)sf.Code, SubSubFamilyCode = (int?)ssf.Code };
+
+            if (!string.IsNullOrEmpty(filter.FromArticleCode))
+                query = query.Where(q => string.Compare(q.Article.ArticleCode, filter.FromArticleCode) >= 0);
+            if (!string.IsNullOrEmpty(filter.ToArticleCode))
+                query = query.Where(q => string.Compare(q.Article.ArticleCode, filter.ToArticleCode) <= 0);
+            if (filter.FromFamilyCode.HasValue)
+                query = query.Where(q => q.FamilyCode >= filter.FromFamilyCode.Value);
+            if (filter.ToFamilyCode.HasValue)
+                query = query.Where(q => q.FamilyCode <= filter.ToFamilyCode.Value);
+            if (filter.FromSubFamilyCode.HasValue)
+                query = query.Where(q => q.SubFamilyCode >= filter.FromSubFamilyCode.Value);
+            if (filter.ToSubFamilyCode.HasValue)
+                query = query.Where(q => q.SubFamilyCode <= filter.ToSubFamilyCode.Value);
+            if (filter.FromSubSubFamilyCode.HasValue)
+                query = query.Where(q => q.SubSubFamilyCode >= filter.FromSubSubFamilyCode.Value);
+            if (filter.ToSubSubFamilyCode.HasValue)
+                query = query.Where(q => q.SubSubFamilyCode <= filter.ToSubSubFamilyCode.Value);
+            if (IncludeWarehouseArticlesOnly)
+                query = query.Where(q => CompanyDatabase.ArticleStocks.Any(ast => ast.ArticleID == q.Article.ID && ast.WarehouseID == warehouseID));
+
+            List<Article> articles = query.OrderBy(q => q.Article.ArticleCode).Select(q => q.Article).ToList();
+            BFArticle bfArticle = new BFArticle(CompanyDatabase, generalConfiguration);
+            Dictionary<int, Unit> units = CompanyDatabase.Units.ToDictionary(u => u.ID);
+
+            int progressCounter = 0;
+            foreach (Article article in articles)
+            {
+                if (Progress != null)
+                {
+                    Progress.Invoke(false, articles.Count, progressCounter++, "InventoryInsertArticlesProgressBoxPreparing");
+                }
+                if (Cancel != null && Cancel.Invoke() == true)
+                {
+                    return eAddArticlesToInventoryResult.Canceled;
+                }
+                if (!article.IsActive && !(IncludeInactiveArticlesWithStock && bfArticle.GetStock(warehouseID, article.ID, null, null, null, null, null) != 0))
+                {
+                    continue;
+                }
+                Unit unit;
+                if (!units.TryGetValue(article.StockUnitID, out unit))
+                {
+                    continue;
+                }
+                listArticlesForInventory.AddRange(GetArticlesForInventory(article, unit));
+            }
+
+            return eAddArticlesToInventoryResult.Processing;
+        }
+
         private void SetInventoryStatus(int inventoryHeaderID, eInventoryStatus status)
         {
             CompanyDatabase.InventoryHeaders

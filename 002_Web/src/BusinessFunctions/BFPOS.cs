@@ -4,6 +4,7 @@ using System.Linq;
 using DorneTia;
 using static Web.CertificationTools;
 using static Web.InternalReports;
+using Web.MTransactions;
 
 namespace Web.BusinessFunctions
 {
@@ -34,6 +35,7 @@ namespace Web.BusinessFunctions
             CouldntCreateDocument = 7,
             CouldntCopyDetails = 8,
             CouldntCloseDocument = 9,
+            AllOk = 10,
             ErrorException = 99
         }
 
@@ -70,7 +72,11 @@ namespace Web.BusinessFunctions
 
         public enum eTransferDetailsResult
         {
-            AllOk = 0
+            AllOk = 0,
+            InvalidTable = 1,
+            InvalidDetailIds = 2,
+            CouldntCreateDocument = 3,
+            Exception = 99
         }
 
         public enum eUpdateRequestStatus
@@ -497,9 +503,9 @@ namespace Web.BusinessFunctions
                 return eInventoryAddArticleResult.RequiresIssueNumber;
             if (article.ArticleType == (byte)eArticleType.Matrix && Request.ArticleMatrix == null)
                 return eInventoryAddArticleResult.RequiresMatrix;
-            if (UseSerialNumbersAndBatches && article.ShouldDoStockControl == (byte)eArticleShouldDoStockControl.ByBatch && !Request.Batches.Any())
+            if (UseSerialNumbersAndBatches && article.ShouldDoStockControl == (byte)eShouldDoStockControl.YesByBatch && !Request.Batches.Any())
                 return eInventoryAddArticleResult.RequiresBatch;
-            if (UseSerialNumbersAndBatches && article.ShouldDoStockControl == (byte)eArticleShouldDoStockControl.BySerialNumber
+            if (UseSerialNumbersAndBatches && article.ShouldDoStockControl == (byte)eShouldDoStockControl.YesBySerialNumber
                 && !Request.SerialNumbers.Any() && Request.SerialNumberType != eTypeOfControlOfSerialNumber.Registration)
                 return eInventoryAddArticleResult.RequiresSerialNumber;
             return eInventoryAddArticleResult.AllOk;
@@ -636,7 +642,7 @@ namespace Web.BusinessFunctions
                 catch (Exception ex)
                 {
                     LastException = ex;
-                    Settings.LogTools?.Add(LogTools.eType.Exception, ex.Message, Global.GetFormatedException(ex));
+                    Settings.LogTools?.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
                     result = eDocumentPrintResult.Exception;
                 }
                 if (result != eDocumentPrintResult.Success)
@@ -867,7 +873,7 @@ namespace Web.BusinessFunctions
             catch (Exception ex)
             {
                 LastException = ex;
-                Settings.LogTools?.Add(LogTools.eType.Exception, ex.Message, Global.GetFormatedException(ex));
+                Settings.LogTools?.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
                 return eTransferDetailsResult.Exception;
             }
         }
@@ -936,7 +942,7 @@ namespace Web.BusinessFunctions
             catch (Exception ex)
             {
                 LastException = ex;
-                Settings.LogTools?.Add(LogTools.eType.Exception, ex.Message, Global.GetFormatedException(ex));
+                Settings.LogTools?.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
                 result.Status = eBillRequestsStatus.ErrorException;
             }
             return result;
@@ -980,7 +986,7 @@ namespace Web.BusinessFunctions
                 }
 
                 BFPaymentType bfPaymentType = new BFPaymentType(CompanyDatabase);
-                List<int> allowedPaymentTypeIDs = bfPaymentType.GetListPaymentTypeIDsAccess(user.UserGroupID, Settings.ServiceZone.ID, eAccessType.Normal, true, null, null, null);
+                List<int> allowedPaymentTypeIDs = bfPaymentType.GetAvailablePaymentTypes(user.UserGroupID, Settings.ServiceZone.ID).Select(pt => pt.ID).ToList();
                 List<PaymentType> paymentTypes = new List<PaymentType>();
                 foreach (cPayment payment in Settings.Payments)
                 {
@@ -995,7 +1001,7 @@ namespace Web.BusinessFunctions
                         result.Status = ePaymentRequestsStatus.PaymentTypeLimitAchieved;
                         return result;
                     }
-                    if (paymentType.CurrentAccountTransferType != 0 && (!documentHeader.EntityID.HasValue || documentHeader.EntityID == generalConfiguration.DefaultCustomerEntityID))
+                    if (paymentType.CurrentAccountTransferType != 0 && !documentHeader.EntityID.HasValue)
                     {
                         result.Status = ePaymentRequestsStatus.InvalidPaymentToEntityCurrentAccount;
                         return result;
@@ -1058,7 +1064,7 @@ namespace Web.BusinessFunctions
                         Settings.TerminalConfiguration, user, documentHeader, (Settings.Tablenumber ?? documentHeader.TableNumber).Value, documentHeader.TableSplitNumber, details.Select(dd => dd.ID).ToList(), null, out paidDocument, out message);
                     if (splitResult != eCreateDocumentFromSelectedDocumentDetailsResult.AllOk)
                     {
-                        Settings.LogTools?.Add(LogTools.eType.Error, Settings.Resource.GetString("POSPaymentError"), message);
+                        Settings.LogTools?.Add(LogTools.eType.FatalError, Settings.Resource.GetString("POSPaymentError"), message);
                         result.Status = ePaymentRequestsStatus.Exception;
                         return result;
                     }
@@ -1083,7 +1089,7 @@ namespace Web.BusinessFunctions
                     bfDoc.CloseDocument(closeProperties);
                     if (!closeProperties.Closed)
                     {
-                        Settings.LogTools?.Add(LogTools.eType.Error, Settings.Resource.GetString("POSPaymentError"), closeProperties.ErrorMessage);
+                        Settings.LogTools?.Add(LogTools.eType.FatalError, Settings.Resource.GetString("POSPaymentError"), closeProperties.ErrorMessage);
                         result.Status = ePaymentRequestsStatus.Exception;
                         return result;
                     }
@@ -1098,7 +1104,7 @@ namespace Web.BusinessFunctions
             catch (Exception ex)
             {
                 LastException = ex;
-                Settings.LogTools?.Add(LogTools.eType.Exception, ex.Message, Global.GetFormatedException(ex));
+                Settings.LogTools?.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
                 result.Status = ePaymentRequestsStatus.Exception;
             }
             return result;

@@ -631,5 +631,49 @@ namespace Web.BusinessFunctions
                 }
             }
         }
+
+        /// <summary>
+        /// Adds the printable components of a kit line below it, indented, with their quantity
+        /// for the whole line and, when the template prints component prices, their price and
+        /// total without taxes. Stock documents print no prices.
+        /// </summary>
+        private void AddComponentsToReport(BFDocument bfDoc, DorneTia.ReportTemplate ReportTemplate, DorneTia.Currency DocumentCurrency, DorneTia.Currency FormatCurrency, eTransactionType TransactionType, ref List<cReportDocumentDetail> listReportDocumentDetails, int DocumentDetailID)
+        {
+            bool printPrices = ReportTemplate != null && ReportTemplate.PrintComponentPrice && TransactionType != eTransactionType.StockTransfer;
+
+            var components = (from ddc in CompanyDatabase.DocumentDetailCompositions
+                              join a in CompanyDatabase.Articles on ddc.ArticleComponentID equals a.ID
+                              join u in CompanyDatabase.Units on ddc.UnitID equals u.ID
+                              where ddc.DocumentDetailID == DocumentDetailID && ddc.ParentDocumentDetailCompositionID == null && ddc.Print
+                              orderby ddc.SortOrder
+                              select new { Composition = ddc, Article = a, Unit = u }).ToList();
+
+            foreach (var component in components)
+            {
+                double quantity = component.Composition.Quantity * component.Composition.ParentTotalQuantity;
+                string designation = "   " + component.Composition.Designation;
+                listReportDocumentDetails.Add(new cReportDocumentDetail
+                {
+                    ArticleID = component.Article.ID,
+                    ArticleCode = "   " + component.Article.ArticleCode,
+                    ArticleDesignation = designation,
+                    ArticleShortDesignation = designation,
+                    ArticleDesignationWithExtraContent = designation,
+                    ArticleShortDesignationWithExtraContent = designation,
+                    ArticleLongDesignationWithExtraContent = designation,
+                    FamilyID = component.Composition.FamilyID,
+                    Unit = component.Unit.UnitCode,
+                    Quantity = Global.GetFormatedValue(FormatCurrency, quantity, generalConfiguration.QuantityNumberOfDecimals),
+                    QuantityX = Global.GetFormatedValue(FormatCurrency, component.Composition.QuantityX, generalConfiguration.QuantityNumberOfDecimals),
+                    QuantityY = Global.GetFormatedValue(FormatCurrency, component.Composition.QuantityY, generalConfiguration.QuantityNumberOfDecimals),
+                    QuantityZ = Global.GetFormatedValue(FormatCurrency, component.Composition.QuantityZ, generalConfiguration.QuantityNumberOfDecimals),
+                    UnitaryPrice = printPrices ? Global.GetFormatedValue(FormatCurrency, component.Composition.UnitaryPriceWithoutTaxes, DocumentCurrency.ArticleDecimals) : "",
+                    UnitaryPriceWithoutTaxesBeforeDiscounts = printPrices ? Global.GetFormatedValue(FormatCurrency, component.Composition.UnitaryPriceWithoutTaxes, DocumentCurrency.ArticleDecimals) : "",
+                    Total = printPrices ? Global.GetFormatedValue(FormatCurrency, component.Composition.TotalWithoutTaxes, DocumentCurrency.ArticleDecimals) : "",
+                    TotalWithoutTaxes = printPrices ? Global.GetFormatedValue(FormatCurrency, component.Composition.TotalWithoutTaxes, DocumentCurrency.ArticleDecimals) : "",
+                    CanBeGrouped = false
+                });
+            }
+        }
     }
 }

@@ -83,7 +83,7 @@ namespace Web.BusinessFunctions
                 // matches text inside detailed designations.
                 if (taxSummary != null && !(taxes.Contains(taxSummary.TaxIdentificationLetter)))
                 {
-                    if (taxContent == eDetailTaxContent.OnlyLetters)
+                    if (taxContent == eDetailTaxContent.IdentificationLetters)
                     {
                         if (taxes != "")
                         {

@@ -99,7 +99,7 @@ namespace Web.BusinessFunctions
                             {
                                 var DocumentTypeInfo = new BFDocumentType(CompanyDatabase).GetDocumentTypeInfo(options.DocumentHeader.DocumentTypeID);
                                 var Subject = options.Resource.GetFormatedString("DocumentIssuePrintErrorInvalidHash2Subject", new[] { String.Format("{0} {1} {2}", DocumentTypeInfo.Code, bfDoc.GetDocumentNumberInVisualFormat(options.CompanyCertificationCountry, options.DocumentHeader), options.DocumentHeader.DocumentYear) });
-                                options.LogTools.Add(LogTools.eType.Exception, Subject, Subject);
+                                options.LogTools.Add(LogTools.eType.FatalError, Subject, Subject);
                             }
                             if (options.wucMessagePanel1 != null)
                             {
@@ -473,7 +473,7 @@ namespace Web.BusinessFunctions
                             {
                                 if (options.LogTools != null)
                                 {
-                                    options.LogTools.Add(LogTools.eType.Error, errorArchiveDocument.Message, Global.GetFormatedException(errorArchiveDocument, options.Page != null ? options.Page.Request : null));
+                                    options.LogTools.Add(LogTools.eType.FatalError, errorArchiveDocument.Message, Global.GetFormatedException(errorArchiveDocument, options.Page != null ? options.Page.Request : null));
                                 }
                                 if (options.wucMessagePanel1 != null)
                                 {
@@ -579,7 +579,7 @@ namespace Web.BusinessFunctions
                 {
                     if (exGenerate is PrintException)
                     {
-                        options.LogTools.Add(LogTools.eType.Exception, exGenerate.Message, ((PrintException)exGenerate).ExtendedMessage);
+                        options.LogTools.Add(LogTools.eType.PrintError, exGenerate.Message, ((PrintException)exGenerate).ExtendedMessage);
                     }
                     else
                     {
@@ -595,7 +595,7 @@ namespace Web.BusinessFunctions
                         }
                         catch { }
 
-                        options.LogTools.Add(LogTools.eType.Exception, exGenerate.Message, Global.GetFormatedException(exGenerate, Request));
+                        options.LogTools.Add(LogTools.eType.PrintError, exGenerate.Message, Global.GetFormatedException(exGenerate, Request));
                     }
                 }
                 else

@@ -414,7 +414,7 @@ namespace Web.LanriVik
       {
         if (record.cbSelectArticle.Checked)
         {
-          if (record.ArticleType == ExtensionsExtensionMethods.AsByte(eArticleType.ConfigurableArticle)) //Type=3 - Configurable Article (Matrix)
+          if (record.ArticleType == ExtensionsExtensionMethods.AsByte(eArticleType.Matrix)) //Type=3 - Configurable Article (Matrix)
           {
             if (!record.ListMatrix.Any())
             {
@@ -952,7 +952,7 @@ namespace Web.LanriVik
       #endregion
 
       #region Set Barcode Style
-      if (barCodeType != (byte)eLabelsBarCodeType.NoBarCode)
+      if (barCodeType != (byte)eLabelsBarCodeType.Default)
       {
         try
         {
@@ -1014,7 +1014,7 @@ namespace Web.LanriVik
       {
         Exception two = null;
 
-        if (sendTo == (byte)eReportSendTo.ToPrinter)
+        if (sendTo == (byte)eReportSendTo.Printer)
         {
           if (!string.IsNullOrEmpty(CurrentSession.TerminalConfiguration.PrinterLabels))
           {
@@ -1047,7 +1047,7 @@ namespace Web.LanriVik
         if (two != null) //ERROR: Situation might be due to the preparation/sending the report to the printer/export or when the export detects the preview window was closed inmediatly
         {
           this.LogTools.Add(LogTools.eType.FatalError, two.Message, Global.GetFormatedException(two, PageRequest));
-          ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (sendTo == (ExtensionsExtensionMethods.AsByte(eReportSendTo.ToPrinter)) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning")), false);
+          ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (sendTo == (ExtensionsExtensionMethods.AsByte(eReportSendTo.Printer)) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning")), false);
           return;
         }
       }
@@ -1078,7 +1078,7 @@ namespace Web.LanriVik
           }
         case "Confirm":
           {
-            if (sendTo == (ExtensionsExtensionMethods.AsByte(eReportSendTo.ToPrinter)) && string.IsNullOrEmpty(CurrentSession.TerminalConfiguration.PrinterLabels))
+            if (sendTo == (ExtensionsExtensionMethods.AsByte(eReportSendTo.Printer)) && string.IsNullOrEmpty(CurrentSession.TerminalConfiguration.PrinterLabels))
             {
               wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticlesLabelsNoPrintedDefined"), false);
               return;
@@ -1135,7 +1135,7 @@ namespace Web.LanriVik
         //add Designation Cell
         HTMLTools.AddCell(locRow, "cUTILSARTICLESLABELSLISTArticleDesignation", record.ArticleDesignation, "left");
 
-        if (record.ArticleType == (byte)eArticleType.ConfigurableArticle) //Type=3 - Configurable Art/Matrix
+        if (record.ArticleType == (byte)eArticleType.Matrix) //Type=3 - Configurable Art/Matrix
         {
           string functionName = Window.GetOpenScript(
             "utilsArticlesLabelsListMatrixQuantities",

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Data.Linq;
 using System.Linq.Expressions;
@@ -294,6 +295,227 @@ namespace Web.LanriVik
         }
 
         /// <summary>
+        /// Runs on its own thread: rebuilds the stock of the articles in the form's ranges that do
+        /// stock control, in the warehouses of its code range. Their stock is reset (the ordered
+        /// quantities are kept); with an inventory date the inventories of that day give the
+        /// starting quantities and only later movements count, otherwise every movement counts.
+        /// The movements (lines and components of documents not deleted, and later inventories)
+        /// are applied again in date order. A later inventory sets the stock to its count, and its
+        /// previous quantity becomes the stock rebuilt up to it.
+        /// </summary>
+        private void RecalculateStockThread()
+        {
+            try
+            {
+                int fromWarehouseCode, toWarehouseCode;
+                int.TryParse(txtFromWarehouseCode.Text, out fromWarehouseCode);
+                int.TryParse(txtToWarehouseCode.Text, out toWarehouseCode);
+                if (toWarehouseCode == 0)
+                {
+                    toWarehouseCode = 9999;
+                }
+                DateTime? inventoryDate = ConvertToDateTime(txtInventoryDate.Text);
+                DateTime? startDate = inventoryDate.HasValue ? inventoryDate.Value.Date.AddDays(1) : (DateTime?)null;
+                bool hasStockLicensed = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.StockControlExistencesAndInventory);
+
+                BFArticle bfArticle = new BFArticle(CompanyDatabase, generalConfiguration);
+                Dictionary<int, int> warehouseCodes = CompanyDatabase.Warehouses.Where(w => w.WarehouseCode >= fromWarehouseCode && w.WarehouseCode <= toWarehouseCode)
+                                                                               .ToDictionary(w => w.ID, w => (int)w.WarehouseCode);
+                Dictionary<int, eShouldDoStockControl> articles = ArticlesUtilsFilter.Filter(CompanyDatabase.Articles.Where(a => a.ShouldDoStockControl != (byte)eShouldDoStockControl.No),
+                        txtFromArticleCode.Text, txtToArticleCode.Text, txtFromFamilyCode.Text, txtToFamilyCode.Text, txtFromSubFamilyCode.Text, txtToSubFamilyCode.Text,
+                        txtFromSubSubFamilyCode.Text, txtToSubSubFamilyCode.Text, txtFromSubSubSubFamilyCode.Text, txtToSubSubSubFamilyCode.Text)
+                    .Select(a => new { a.ID, a.ShouldDoStockControl }).ToList().ToDictionary(a => a.ID, a => (eShouldDoStockControl)a.ShouldDoStockControl);
+
+                if (!articles.Any())
+                {
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, 0, 0, Resource.GetString("UtilsArticlesRecalculateStockNoArticlesFound"), false, false);
+                    return;
+                }
+
+                // Reset
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, articles.Count, 0, Resource.GetString("UtilsArticlesRecalculateStockResetProgressBoxUpdating"), false, true);
+                int processedCount = 0;
+                foreach (int articleID in articles.Keys)
+                {
+                    bfArticle.ResetArticleStock(articleID, fromWarehouseCode, toWarehouseCode, false);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, ++processedCount);
+                }
+
+                // Movements
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 1, 0, Resource.GetString("UtilsArticlesRecalculateStockProgressBoxGettingTransactions"), false, true);
+                List<cStockTransaction> startingInventory = new List<cStockTransaction>();
+                List<cStockTransaction> transactions = new List<cStockTransaction>();
+
+                var inventoryLines = (from id in CompanyDatabase.InventoryDetails
+                                      join ih in CompanyDatabase.InventoryHeaders on id.InventoryHeaderID equals ih.ID
+                                      where ih.IsClosed && (inventoryDate == null || ih.InventoryDate >= inventoryDate.Value.Date)
+                                      select new { id, ih }).ToList();
+                foreach (var line in inventoryLines.Where(l => articles.ContainsKey(l.id.ArticleID) && warehouseCodes.ContainsKey(l.ih.WarehouseID)))
+                {
+                    cStockTransaction transaction = new cStockTransaction { ArticleID = line.id.ArticleID, Date = line.ih.InventoryDate, InventoryHeader = line.ih, InventoryDetail = line.id,
+                                                                            SourceWarehouseID = line.ih.WarehouseID, SourceWarehouseCode = warehouseCodes[line.ih.WarehouseID],
+                                                                            ShouldDoStockControl = articles[line.id.ArticleID] };
+                    if (inventoryDate.HasValue && line.ih.InventoryDate < startDate.Value)
+                        startingInventory.Add(transaction);
+                    else
+                        transactions.Add(transaction);
+                }
+
+                eTransactionType[] stockTransactionTypes = { eTransactionType.Standard, eTransactionType.StockTransfer, eTransactionType.Fabrication };
+                List<byte> transactionTypes = stockTransactionTypes.Select(t => (byte)t).ToList();
+                var documentLines = (from dd in CompanyDatabase.DocumentDetails
+                                     join dh in CompanyDatabase.DocumentHeaders on dd.DocumentHeaderID equals dh.ID
+                                     where !dh.IsDeleted && dd.StockTransactionType != "=" && transactionTypes.Contains(dh.TransactionType) && (startDate == null || dh.DocumentDate >= startDate.Value)
+                                     select new { dd, dh }).ToList();
+                foreach (var line in documentLines)
+                {
+                    int sourceWarehouseID = line.dd.SourceWarehouseID ?? line.dh.SourceWarehouseID;
+                    if (articles.ContainsKey(line.dd.ArticleID) && (warehouseCodes.ContainsKey(sourceWarehouseID) || (line.dh.TargetWarehouseID.HasValue && warehouseCodes.ContainsKey(line.dh.TargetWarehouseID.Value))))
+                    {
+                        transactions.Add(new cStockTransaction { ArticleID = line.dd.ArticleID, Date = line.dh.DocumentDate, DocumentHeader = line.dh, DocumentDetail = line.dd,
+                                                                 SourceWarehouseID = sourceWarehouseID, TargetWarehouseID = line.dh.TargetWarehouseID, ShouldDoStockControl = articles[line.dd.ArticleID] });
+                    }
+                }
+
+                var componentLines = (from ddc in CompanyDatabase.DocumentDetailCompositions
+                                      join dd in CompanyDatabase.DocumentDetails on ddc.DocumentDetailID equals dd.ID
+                                      join dh in CompanyDatabase.DocumentHeaders on dd.DocumentHeaderID equals dh.ID
+                                      where !dh.IsDeleted && dd.StockTransactionType != "=" && transactionTypes.Contains(dh.TransactionType) && (startDate == null || dh.DocumentDate >= startDate.Value)
+                                      select new { ddc, dd, dh }).ToList();
+                foreach (var line in componentLines)
+                {
+                    if (articles.ContainsKey(line.ddc.ArticleComponentID) && (warehouseCodes.ContainsKey(line.ddc.SourceWarehouseID) || (line.dh.TargetWarehouseID.HasValue && warehouseCodes.ContainsKey(line.dh.TargetWarehouseID.Value)))
+                        && CanUpdateStock(line.ddc.ParentDocumentDetailCompositionID))
+                    {
+                        transactions.Add(new cStockTransaction { ArticleID = line.ddc.ArticleComponentID, Date = line.dh.DocumentDate, DocumentHeader = line.dh, DocumentDetail = line.dd, DocumentDetailComposition = line.ddc,
+                                                                 SourceWarehouseID = line.ddc.SourceWarehouseID, TargetWarehouseID = line.dh.TargetWarehouseID, ShouldDoStockControl = articles[line.ddc.ArticleComponentID] });
+                    }
+                }
+
+                // The stock rebuilt so far, by article, warehouse and matrix, in base units.
+                Dictionary<Tuple<int, int, int?>, double> rebuiltStock = new Dictionary<Tuple<int, int, int?>, double>();
+                Action<int, int, int?, double> addToRebuiltStock = (articleID, warehouseID, articleMatrixID, quantity) =>
+                {
+                    Tuple<int, int, int?> key = Tuple.Create(articleID, warehouseID, articleMatrixID);
+                    double current;
+                    rebuiltStock.TryGetValue(key, out current);
+                    rebuiltStock[key] = current + quantity;
+                };
+
+                foreach (cStockTransaction transaction in startingInventory)
+                {
+                    InventoryDetail inventoryDetail = transaction.InventoryDetail;
+                    double quantity = inventoryDetail.NewQuantity * inventoryDetail.UnitAbsoluteValue;
+                    bfArticle.SetStock(hasStockLicensed, transaction.ArticleID, transaction.SourceWarehouseID, quantity, inventoryDetail.ArticleMatrixID, inventoryDetail.ArticleIssueNumberID,
+                                       inventoryDetail.ArticleBatchID, inventoryDetail.ArticleSerialNumberID, "+", eTransactionType.Standard, eEntityType.Other);
+                    addToRebuiltStock(transaction.ArticleID, transaction.SourceWarehouseID, inventoryDetail.ArticleMatrixID, quantity);
+                }
+
+                List<cStockTransaction> orderedTransactions = transactions.OrderBy(t => t.Date).ToList();
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, orderedTransactions.Count, 0, Resource.GetString("UtilsArticlesRecalculateStockProgressBoxUpdating"), false, true);
+                processedCount = 0;
+                foreach (cStockTransaction transaction in orderedTransactions)
+                {
+                    if (transaction.InventoryDetail != null)
+                    {
+                        // The count replaces the stock rebuilt up to the inventory, which becomes
+                        // its previous quantity.
+                        InventoryDetail inventoryDetail = transaction.InventoryDetail;
+                        Tuple<int, int, int?> key = Tuple.Create(transaction.ArticleID, transaction.SourceWarehouseID, inventoryDetail.ArticleMatrixID);
+                        double previousQuantity;
+                        rebuiltStock.TryGetValue(key, out previousQuantity);
+                        double newQuantity = inventoryDetail.NewQuantity * inventoryDetail.UnitAbsoluteValue;
+                        double difference = newQuantity - previousQuantity;
+                        bfArticle.SetStock(hasStockLicensed, transaction.ArticleID, transaction.SourceWarehouseID, Math.Abs(difference), inventoryDetail.ArticleMatrixID, inventoryDetail.ArticleIssueNumberID,
+                                           inventoryDetail.ArticleBatchID, inventoryDetail.ArticleSerialNumberID, difference >= 0 ? "+" : "-", eTransactionType.Standard, eEntityType.Other);
+                        rebuiltStock[key] = newQuantity;
+                        inventoryDetail.PreviousQuantity = inventoryDetail.UnitAbsoluteValue != 0 ? previousQuantity / inventoryDetail.UnitAbsoluteValue : previousQuantity;
+                    }
+                    else
+                    {
+                        DocumentHeader documentHeader = transaction.DocumentHeader;
+                        DocumentDetail documentDetail = transaction.DocumentDetail;
+                        string stockTransactionType = documentDetail.StockTransactionType;
+                        double quantity;
+                        int? articleMatrixID = null;
+                        int? articleIssueNumberID = null;
+                        List<int> batchIDs = new List<int>();
+                        List<double> batchQuantities = new List<double>();
+                        List<int?> serialNumberIDs = new List<int?>();
+
+                        if (transaction.DocumentDetailComposition != null)
+                        {
+                            DocumentDetailComposition composition = transaction.DocumentDetailComposition;
+                            quantity = composition.Quantity * composition.ParentTotalQuantity * composition.UnitAbsoluteValue;
+                            // In a fabrication the components go the opposite way of the fabricated article.
+                            if (documentHeader.TransactionType == (byte)eTransactionType.Fabrication && composition.ProductionType == (byte)eArticleProductionType.Fabrication)
+                            {
+                                stockTransactionType = stockTransactionType == "+" ? "-" : "+";
+                            }
+                            foreach (var batch in CompanyDatabase.DocumentDetailCompositionBatches.Where(b => b.DocumentDetailCompositionID == composition.ID).ToList())
+                            {
+                                batchIDs.Add(batch.ArticleBatchID);
+                                batchQuantities.Add(batch.Quantity * composition.UnitAbsoluteValue);
+                            }
+                            serialNumberIDs = CompanyDatabase.DocumentDetailCompositionSerialNumbers.Where(sn => sn.DocumentDetailCompositionID == composition.ID).Select(sn => sn.ArticleSerialNumberID).ToList();
+                        }
+                        else
+                        {
+                            quantity = documentDetail.Quantity * documentDetail.UnitAbsoluteValue;
+                            articleMatrixID = documentDetail.ArticleMatrixID;
+                            articleIssueNumberID = documentDetail.ArticleIssueNumberID;
+                            foreach (var batch in CompanyDatabase.DocumentDetailBatches.Where(b => b.DocumentDetailID == documentDetail.ID).ToList())
+                            {
+                                batchIDs.Add(batch.ArticleBatchID);
+                                batchQuantities.Add(batch.Quantity * documentDetail.UnitAbsoluteValue);
+                            }
+                            serialNumberIDs = CompanyDatabase.DocumentDetailSerialNumbers.Where(sn => sn.DocumentDetailID == documentDetail.ID).Select(sn => sn.ArticleSerialNumberID).ToList();
+                        }
+
+                        eTransactionType transactionType = (eTransactionType)documentHeader.TransactionType;
+                        eEntityType entityType = (eEntityType)documentHeader.EntityType;
+                        int? sourceWarehouseID = warehouseCodes.ContainsKey(transaction.SourceWarehouseID) ? transaction.SourceWarehouseID : (int?)null;
+                        int? targetWarehouseID = transaction.TargetWarehouseID.HasValue && warehouseCodes.ContainsKey(transaction.TargetWarehouseID.Value) ? transaction.TargetWarehouseID : null;
+
+                        // With batches or serial numbers the stock moves by each of them, which
+                        // together make the line's quantity.
+                        if (batchIDs.Any())
+                        {
+                            for (int i = 0; i < batchIDs.Count; i++)
+                                bfArticle.SetStock(hasStockLicensed, transaction.ArticleID, sourceWarehouseID, targetWarehouseID, batchQuantities[i], articleMatrixID, articleIssueNumberID, batchIDs[i], null, stockTransactionType, transactionType, entityType);
+                        }
+                        else if (serialNumberIDs.Any())
+                        {
+                            foreach (int? serialNumberID in serialNumberIDs)
+                                bfArticle.SetStock(hasStockLicensed, transaction.ArticleID, sourceWarehouseID, targetWarehouseID, quantity / serialNumberIDs.Count, articleMatrixID, articleIssueNumberID, null, serialNumberID, stockTransactionType, transactionType, entityType);
+                        }
+                        else
+                        {
+                            bfArticle.SetStock(hasStockLicensed, transaction.ArticleID, sourceWarehouseID, targetWarehouseID, quantity, articleMatrixID, articleIssueNumberID, null, null, stockTransactionType, transactionType, entityType);
+                        }
+
+                        double sign = stockTransactionType == "+" ? 1 : -1;
+                        if (sourceWarehouseID.HasValue)
+                            addToRebuiltStock(transaction.ArticleID, sourceWarehouseID.Value, articleMatrixID, sign * quantity);
+                        if (targetWarehouseID.HasValue)
+                            addToRebuiltStock(transaction.ArticleID, targetWarehouseID.Value, articleMatrixID, -sign * quantity);
+                    }
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, ++processedCount);
+                }
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 1, 0, Resource.GetString("UtilsArticlesRecalculateStockUpdateInventoriesPreviousQuantity"), false, true);
+                CompanyDatabase.SubmitChanges();
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, articles.Count, articles.Count, Resource.GetString("UtilsArticlesRecalculateStockUpdated"), false, true);
+            }
+            catch (Exception ex)
+            {
+                LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("UtilsArticlesRecalculateStockErrorUpdating"), false, false);
+            }
+        }
+
+        /// <summary>
         /// Verifica se deve ou não atualiza o stock de uma composição com um determinado pai
         /// </summary>
         /// <param name="parentDocumentDetailCompositionID">ID da composição pai destino</param>
@@ -319,7 +541,7 @@ namespace Web.LanriVik
                 // or that is a production card of type ProductionArticle. Either one blocks the
                 // stock update for the whole chain below it.
                 if (composicao.ShouldDoStockControl == eShouldDoStockControl.No || (
-                        composicao.ArticleType == (byte)eArticleType.ProductionCard && composicao.ProductionType == (byte)ProductionType.ProductionArticle)
+                        composicao.ArticleType == (byte)eArticleType.Composition && composicao.ProductionType == (byte)eArticleProductionType.Fabrication)
                 )
                 {
                     return false;

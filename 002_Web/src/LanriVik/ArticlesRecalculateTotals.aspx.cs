@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Web.BusinessFunctions;
 using Web.WebUserControls;
@@ -282,6 +284,71 @@ namespace Web.LanriVik
             Global.CallMethodInANewThread(new ThreadStart(RecalculateTotalsThread));
         }
 
+        /// <summary>
+        /// Runs on its own thread: rebuilds the purchase and sale totals (and the average prices
+        /// made from them) of the articles in the form's ranges. Their totals are reset, then the
+        /// lines of the documents not deleted from the begin date (every date when none is given)
+        /// whose type affects the totals or the average prices are added again, in date order, in
+        /// the document's currency.
+        /// </summary>
+        private void RecalculateTotalsThread()
+        {
+            try
+            {
+                DateTime? beginDate = ConvertToDateTime(this.txtBeginDate.Text);
+                List<int> articleIDs = ArticlesUtilsFilter.Filter(this.CompanyDatabase.Articles, this.txtFromArticleCode.Text, this.txtToArticleCode.Text, this.txtFromFamilyCode.Text, this.txtToFamilyCode.Text,
+                        this.txtFromSubFamilyCode.Text, this.txtToSubFamilyCode.Text, this.txtFromSubSubFamilyCode.Text, this.txtToSubSubFamilyCode.Text, this.txtFromSubSubSubFamilyCode.Text, this.txtToSubSubSubFamilyCode.Text)
+                    .Select(a => a.ID).ToList();
+
+                if (!articleIDs.Any())
+                {
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, 0, 0, Resource.GetString("UtilsArticlesRecalculateTotalsNoArticlesFound"), false, false);
+                    return;
+                }
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, articleIDs.Count, 0, Resource.GetString("UtilsArticlesRecalculateTotalsResetProgressBoxUpdating"), false, true);
+                int processedCount = 0;
+                foreach (int articleID in articleIDs)
+                {
+                    this.CompanyDatabase.procResetArticleTotals(articleID, true);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, ++processedCount);
+                }
+
+                HashSet<int> articles = new HashSet<int>(articleIDs);
+                var lines = (from dd in this.CompanyDatabase.DocumentDetails
+                             join dh in this.CompanyDatabase.DocumentHeaders on dd.DocumentHeaderID equals dh.ID
+                             join dt in this.CompanyDatabase.DocumentTypes on dh.DocumentTypeID equals dt.ID
+                             where !dh.IsDeleted && dh.TransactionType == (byte)eTransactionType.Standard && (dt.AffectsArticleTransactionTotals || dt.AffectsArticleAveragePrices)
+                                && (beginDate == null || dh.DocumentDate >= beginDate.Value)
+                             orderby dh.DocumentDate, dd.ID
+                             select new { dd.ArticleID, dd.ArticleType, dd.ProductionType, dh.DocumentCurrencyID, dd.Quantity, dd.UnitAbsoluteValue, dd.TotalWithoutTaxes, dd.StockTransactionType,
+                                          dh.EntityType, dt.AffectsArticleTransactionTotals, dt.AffectsArticleAveragePrices, dh.DocumentDate }).ToList()
+                            .Where(l => articles.Contains(l.ArticleID)).ToList();
+
+                if (!lines.Any())
+                {
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, 0, 0, Resource.GetString("UtilsArticlesRecalculateTotalsNoTransactionsFound"), false, false);
+                    return;
+                }
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, lines.Count, 0, Resource.GetString("UtilsArticlesRecalculateTotalsProgressBoxUpdating"), false, true);
+                processedCount = 0;
+                foreach (var line in lines)
+                {
+                    this.CompanyDatabase.procSetArticleTotals(line.ArticleID, line.ArticleType, line.ProductionType, line.DocumentCurrencyID, "A", line.Quantity * line.UnitAbsoluteValue, line.TotalWithoutTaxes,
+                        line.StockTransactionType, line.EntityType == (byte)eEntityType.Customer, line.EntityType == (byte)eEntityType.Supplier, line.AffectsArticleTransactionTotals,
+                        line.AffectsArticleAveragePrices, this.generalConfiguration.AverageCostPriceCalculationRule, line.DocumentDate, null);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, ++processedCount);
+                }
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, lines.Count, processedCount, Resource.GetString("UtilsArticlesRecalculateTotalsUpdated"), false, true);
+            }
+            catch (Exception ex)
+            {
+                LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex));
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("UtilsArticlesRecalculateTotalsErrorUpdating"), false, false);
+            }
+        }
         #endregion
     }
 }

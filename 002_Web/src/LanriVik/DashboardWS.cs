@@ -1305,6 +1305,135 @@ namespace Web.LanriVik
 
         #endregion
 
+        #region Current Position Chart
+
+        /// <summary>
+        /// Builds a column chart of the company's current position in local currency: what
+        /// customers owe and have ordered and the stock at average cost count for it, what is owed
+        /// to suppliers and ordered from them counts against it, and a last column gives the total.
+        /// </summary>
+        private static HighCharts ProcessCurrentPositionChart()
+        {
+            DorneTia.DorneTiaDataContext Database = GetCompanyDatabase();
+            WebUIBaseDefinitions.cCurrentSession CurrentSession = GetCurrentSession();
+
+            ResourceTools.cResource Resource = null;
+            if (!string.IsNullOrEmpty(CurrentSession.UserAccount.Culture))
+            {
+                Resource = new ResourceTools.cResource(CurrentSession.UserAccount.Culture);
+            }
+            else
+            {
+                Resource = new ResourceTools.cResource(CurrentSession.Company.Culture);
+            }
+
+            DorneTia.GeneralConfiguration GeneralConfiguration = Database.GeneralConfigurations.Single();
+            DorneTia.Currency LocalCurrency = new BusinessFunctions.BFCurrency(Database).GetCurrencyInfo(GeneralConfiguration.LocalCurrencyID);
+            BusinessFunctions.BFCalculation BFCalculate = new BusinessFunctions.BFCalculation(Database, GeneralConfiguration);
+
+            #region Documents Query
+
+            // Open balance of the closed documents not deleted: standard ones give the debts and
+            // orders not yet liquidated give the ordered values, by entity type.
+            decimal customerDebt = 0, supplierDebt = 0, ordersFromCustomers = 0, ordersToSuppliers = 0;
+
+            var queryDocuments = from dh in Database.DocumentHeaders
+                                 join c in Database.Currencies on dh.DocumentCurrencyID equals c.ID
+                                 where
+                                     dh.IsClosed == true &&
+                                     dh.IsDeleted == false &&
+                                     dh.EntityID.HasValue &&
+                                     (dh.EntityType == eEntityType.Customer.AsByte() || dh.EntityType == eEntityType.Supplier.AsByte()) &&
+                                     ((dh.TransactionType == eTransactionType.Standard.AsByte() &&
+                                       (dh.InternalType == eDocumentInternalType.Standard.AsByte() || dh.InternalType == eDocumentInternalType.Delivery.AsByte())) ||
+                                      (dh.TransactionType == eTransactionType.Order.AsByte() && dh.IsOrderLiquidated == false)) &&
+                                     (dh.TotalLiquidated != dh.Total)
+                                 select new { DocumentCurrency = c, dh.EntityType, dh.TransactionType, dh.DocumentType.ReportOperationType, TotalToLiquidate = dh.Total - dh.TotalLiquidated, dh.TriangulationCurrencyPrice };
+
+            foreach (var item in queryDocuments)
+            {
+                decimal value = item.TotalToLiquidate;
+
+                if (item.DocumentCurrency.ID != LocalCurrency.ID)
+                {
+                    value = BFCalculate.ConvertCurrency(item.DocumentCurrency, value, LocalCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, item.TriangulationCurrencyPrice, item.TriangulationCurrencyPrice);
+                }
+
+                if (item.ReportOperationType == "-")
+                {
+                    value = -value;
+                }
+                else if (item.ReportOperationType != "+")
+                {
+                    continue;
+                }
+
+                bool isSupplier = item.EntityType == eEntityType.Supplier.AsByte();
+                if (item.TransactionType == eTransactionType.Order.AsByte())
+                {
+                    if (isSupplier) ordersToSuppliers += value; else ordersFromCustomers += value;
+                }
+                else
+                {
+                    if (isSupplier) supplierDebt += value; else customerDebt += value;
+                }
+            }
+
+            #endregion
+
+            #region Stock Query
+
+            // The stock of every warehouse at the local currency average cost of its article.
+            decimal currentStock = (from ast in Database.ArticleStocks
+                                    join ap in Database.ArticlePrices on ast.ArticleID equals ap.ArticleID
+                                    where ap.CurrencyID == LocalCurrency.ID && ap.GroupPrice == "A" && ast.Current > 0
+                                    select new { ast.Current, ap.AverageCostPrice }).ToList()
+                                   .Sum(s => (decimal)s.Current * s.AverageCostPrice);
+
+            #endregion
+
+            #region Chart
+
+            HighCharts hcChart = new HighCharts(Resource.GetString("DashboardCurrentPositionTitle"));
+
+            decimal currentPosition = customerDebt + ordersFromCustomers + currentStock - supplierDebt - ordersToSuppliers;
+
+            hcChart.Chart.Type = HighCharts.eChartType.Column;
+
+            hcChart.Options.Lang.NumericSymbols = Resource.GetString("DashboardNumericSymbols").Split(',').ToList<string>();
+            hcChart.Options.Lang.DecimalPoint = System.Threading.Thread.CurrentThread.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator;
+            hcChart.Options.Lang.ThousandsSep = System.Threading.Thread.CurrentThread.CurrentUICulture.NumberFormat.CurrencyGroupSeparator;
+
+            hcChart.Legend.Enabled = false;
+
+            hcChart.Tooltip.ValueSuffix = " " + LocalCurrency.CurrencyCode;
+            hcChart.Tooltip.ValueDecimals = LocalCurrency.DocumentDecimals;
+
+            HighCharts.cAxis yAxis = new HighCharts.cAxis();
+            yAxis.Title.Text = LocalCurrency.IntegerPlural;
+            hcChart.yAxis.Add(yAxis);
+
+            HighCharts.cAxis xAxis = new HighCharts.cAxis();
+            HighCharts.cSerie serie = new HighCharts.cSerie(Resource.GetString("DashboardCurrentPositionTotal"));
+
+            string[] categories = { "DashboardCurrentPositionTotalCustomerDebt", "DashboardCurrentPositionTotalOrdersFromCustomer", "DashboardCurrentPositionTotalCurrentStock",
+                                    "DashboardCurrentPositionTotalSupplierDebt", "DashboardCurrentPositionTotalOrdersToSupplier", "DashboardCurrentPositionTotalCurrentPosition" };
+            decimal[] values = { customerDebt, ordersFromCustomers, currentStock, -supplierDebt, -ordersToSuppliers, currentPosition };
+
+            for (int i = 0; i < categories.Length; i++)
+            {
+                xAxis.Categories.Add(Resource.GetString(categories[i]));
+                serie.Data.Add(new HighCharts.cDataValue() { Name = Resource.GetString(categories[i]), Y = values[i] });
+            }
+            hcChart.xAxis.Add(xAxis);
+            hcChart.Series.Add(serie);
+
+            return hcChart;
+            #endregion
+        }
+
+        #endregion
+
         #region Charts order && size changed
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace Web.MTransactions
                             cantCreateReason = this.ValidateEntityForCurrentDocument();
 
                         //validate if there is an inventory after this one to the same warehouse(s)
-                        if (cantCreateReason == eCantCreateDocumentReason.AllOK && DocumentHeader.StockTransactionType != "=" && DocumentHeader.TransactionType != (int)BFDocument.eDocumentHeaderTransactionType.WaitingForStock)
+                        if (cantCreateReason == eCantCreateDocumentReason.AllOK && DocumentHeader.StockTransactionType != "=" && DocumentHeader.TransactionType != (int)eTransactionType.Order)
                         {
                             // The inventory check is skipped when the stock transaction type is
                             // "=" or the document is waiting for stock. In those cases the
@@ -223,8 +223,8 @@ namespace Web.MTransactions
                 }
 
                 // Exactly one of ImportStock and ImportAutomatic is always disabled, depending on
-                // whether the internal type is ProcurementInDeposit.
-                if (DocumentHeader.InternalType == (int)BFDocumentType.eInternalType.ProcurementInDeposit)
+                // whether the document is a global order.
+                if (DocumentHeader.InternalType == (int)eDocumentInternalType.GlobalOrder)
                 {
                     listMenuDisabledOptions.Add(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, "TransactionsImportStock"));
                 }
@@ -232,7 +232,7 @@ namespace Web.MTransactions
                 {
                     listMenuDisabledOptions.Add(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, "TransactionsImportAutomatic"));
                 }
-                if (DocumentHeader.InternalType != (int)BFDocumentType.eInternalType.InternalRequisitions)
+                if (DocumentHeader.InternalType != (int)eDocumentInternalType.InternalRequisition)
                 {
                     listMenuDisabledOptions.Add(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, "TransactionsImportContinuous"));
                 }
@@ -308,7 +308,7 @@ namespace Web.MTransactions
             // The document date is editable only before saving and before any line exists. This
             // applies to supplier documents, and to types with a valid document type whose SAF-T
             // utilisation is anything but NotUtilized.
-            if (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && ((DocumentIssueType == eDocumentIssueType.SupplierStandard || (DocumentIssueType == eDocumentIssueType.SupplierOrder)) || (HasValidDocumentType() && DocumentHeader.DocumentType.SAFTUtilizationType != (int)BFDocumentType.eSAFTUtilization.NotUtilized)) && (!IsDocumentSaved() && !hasDetails) && !IsInsertingDetail())
+            if (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && ((DocumentIssueType == eDocumentIssueType.SupplierStandard || (DocumentIssueType == eDocumentIssueType.SupplierOrder)) || (HasValidDocumentType() && DocumentHeader.DocumentType.SAFTUtilizationType != (int)eSAFTDocumentUtilizationType.Regular)) && (!IsDocumentSaved() && !hasDetails) && !IsInsertingDetail())
             {
                 txtDocumentDate.Enabled = true;
                 wucCalendarDocumentDate.Visible = true;
@@ -336,18 +336,18 @@ namespace Web.MTransactions
             ddlSalesPerson.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed);
             TRPaymentCondition.Visible = (DocumentIssueType != eDocumentIssueType.Budgeting);
             ddlPaymentCondition.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && hasChangePaymentConditionAccess);
-            TRTargetWarehouse.Visible = (DocumentIssueType != eDocumentIssueType.Budgeting) && hasStockControlWarehousesLicenseOption && DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.Transfer;
+            TRTargetWarehouse.Visible = (DocumentIssueType != eDocumentIssueType.Budgeting) && hasStockControlWarehousesLicenseOption && DocumentHeader.TransactionType == (int)eTransactionType.Transfer;
             // The target warehouse applies only to transfers. Like the source warehouse, it is
             // locked by a warehouse fixed on the entity.
-            ddlTargetWarehouse.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.Transfer && !IsDocumentSaved() && !hasDetails && !IsInsertingDetail() && (DocumentHeader.EntityID == null || DocumentHeader.Entity.TargetWarehouseID == null));
+            ddlTargetWarehouse.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.TransactionType == (int)eTransactionType.Transfer && !IsDocumentSaved() && !hasDetails && !IsInsertingDetail() && (DocumentHeader.EntityID == null || DocumentHeader.Entity.TargetWarehouseID == null));
 
-            txtDeliveryDate.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.WaitingForStock);
-            wucCalendarDeliveryDate.Visible = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.WaitingForStock);
-            TRDeliveryDate.Visible = (DocumentIssueType != eDocumentIssueType.Budgeting && (DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.WaitingForStock));
+            txtDeliveryDate.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.TransactionType == (int)eTransactionType.Order);
+            wucCalendarDeliveryDate.Visible = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.TransactionType == (int)eTransactionType.Order);
+            TRDeliveryDate.Visible = (DocumentIssueType != eDocumentIssueType.Budgeting && (DocumentHeader.TransactionType == (int)eTransactionType.Order));
 
             // Price type is always shown on proformas. Otherwise it is shown only for open
             // documents whose billing account is not an entity.
-            TRPriceType.Visible = (DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.Proforma || (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.EntityType != (int)eEntityType.Supplier));
+            TRPriceType.Visible = (DocumentHeader.TransactionType == (int)eTransactionType.Budgeting || (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && DocumentHeader.EntityType != (int)eEntityType.Supplier));
             ddlPriceType.Enabled = (ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed) && (DocumentHeader.EntityType != (int)eEntityType.Supplier) && hasChangePriceTypeAccess;
 
             bool showDiscountInformation = true;
@@ -357,7 +357,7 @@ namespace Web.MTransactions
             // documents type is not 2.
             if (DocumentHeader.RetemptionAtSourcePercentage == 0)
             {
-                if (DocumentHeader.InternalType != (int)BFDocumentType.eInternalType.InternalConsumption && generalConfiguration.WorksWithRetemptionAtSource && entityToUse != null && entityToUse.CanAffectRetemptionAtSource)
+                if (DocumentHeader.DocumentType?.ApplicationType != (byte)eDocumentTypeApplicationType.InternalConsumption && generalConfiguration.WorksWithRetemptionAtSource && entityToUse != null && entityToUse.CanAffectRetemptionAtSource)
                 {
                     int? eDocumentsType = (int?)entityToUse.ElectronicDocumentsType;
                     showDiscountInformation = eDocumentsType != 2;
@@ -380,7 +380,7 @@ namespace Web.MTransactions
             TRDocumentDiscountPercentage.Visible = (DocumentIssueType != eDocumentIssueType.Budgeting) && (!showDiscountInformation && (DocumentHeader.DocumentDiscountPercentage != 0 || !generalConfiguration.WorksWithRetemptionAtSource));
             txtDocumentDiscountPercentage.Enabled = (hasChangeDiscountAccess && ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && !hasDetails && !IsInsertingDetail());
             wucNUDDocumentDiscountPercentage.Visible = (hasChangeDiscountAccess && ExtraInformation.Editable != eDocumentIsEditableResult.NoIsClosed && !hasDetails && !IsInsertingDetail());
-            TRAuthorizationStatus.Visible = (DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.WaitingForStock) && (DocumentIssueType != eDocumentIssueType.Budgeting);
+            TRAuthorizationStatus.Visible = (DocumentHeader.TransactionType == (int)eTransactionType.Order) && (DocumentIssueType != eDocumentIssueType.Budgeting);
             ddlAuthorizationStatus.Enabled = hasOrderInStandbyAccess;
 
             TRFieldToAddPercentage.Visible = (DocumentIssueType == eDocumentIssueType.Budgeting);
@@ -396,7 +396,7 @@ namespace Web.MTransactions
             TDHeaderMiddleContent.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication);
             TDHeaderTotalsContent.Visible = (DocumentIssueType != eDocumentIssueType.Fabrication);
 
-            if (DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.Proforma)
+            if (DocumentHeader.TransactionType == (int)eTransactionType.Budgeting)
             {
                 TDHeaderTotalsContent.Width = "280px";
             }
@@ -441,7 +441,7 @@ namespace Web.MTransactions
             }
 
             ibArticlePromotionProperty.Visible = false;
-            if (EditingDocumentDetail.PromotionType != (int)BFArticle.ePromotionType.NoPromotion)
+            if (EditingDocumentDetail.PromotionType != (int)ePromotionType.None)
             {
                 ibArticlePromotionProperty.ImageUrl = String.Format("{0}DocumentIssuePromotion.png", CurrentSession.Style.ImagesPath);
                 ibArticlePromotionProperty.ToolTip = Resource.GetString("DocumentIssuePropertyPromotion");
@@ -521,17 +521,17 @@ namespace Web.MTransactions
             // An ID above 0 means the document has been saved, which the digital archive needs.
             wucButtonDigitalArchive.Visible = DocumentHeader.ID > 0 && CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.DigitalArchive) && IsMenuOptionAvailable(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, "DocumentDigitalArchive"));
             // Outside SAF-T countries, closing without printing is always possible. In SAF-T
-            // countries it needs a precautionary document, an entity billing account, or
+            // countries it needs a supplier document, or
             // electronic sending turned on with a taxpayer ID that differs from the country
             // default.
-            wucButtonCloseWithoutPrinting.Visible = ((!CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) || DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.PrecautionaryDocument || DocumentHeader.EntityType == (int)eEntityType.Supplier || (generalConfiguration.TAComercialSendDocuments && !string.IsNullOrEmpty(DocumentHeader.EntityTaxPayerID) && DocumentHeader.EntityTaxPayerID != CertificationTools.GetDefaultTaxPayerID(CurrentSession.CompanyCertificationCountry))) && ExtraInformation.Editable == eDocumentIsEditableResult.Yes && isValid && IsMenuOptionAvailable(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, "DocumentCloseWithoutPrinting")));
+            wucButtonCloseWithoutPrinting.Visible = ((!CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) || DocumentHeader.EntityType == (int)eEntityType.Supplier || (generalConfiguration.TAComercialSendDocuments && !string.IsNullOrEmpty(DocumentHeader.EntityTaxPayerID) && DocumentHeader.EntityTaxPayerID != CertificationTools.GetDefaultTaxPayerID(CurrentSession.CompanyCertificationCountry))) && ExtraInformation.Editable == eDocumentIsEditableResult.Yes && isValid && IsMenuOptionAvailable(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, "DocumentCloseWithoutPrinting")));
             wucButtonClose.Visible = (ExtraInformation.Editable == eDocumentIsEditableResult.Yes && isValid && IsMenuOptionAvailable(GetMenuOptionIDForDocumentIssueType(DocumentIssueType, SESSION_NAME_DOCUMENT_CLOSE)));
             wucButtonPrintDocument.Visible = (ExtraInformation.Editable == eDocumentIsEditableResult.NoIsClosed && isValid);
 
-            // Only new, unconfirmed documents blocked by a later inventory get this prompt.
+            // Only new standard documents blocked by a later inventory get this prompt.
             // Choosing OK posts back ChangeStockTransactionToNone so the document no longer moves
             // stock.
-            if (isNewDocument && cantCreateReason == eCantCreateDocumentReason.InventoryForTheSameWarehouseAfter && DocumentHeader.TransactionType == (int)BFDocument.eDocumentHeaderTransactionType.NotConfirmed)
+            if (isNewDocument && cantCreateReason == eCantCreateDocumentReason.InventoryForTheSameWarehouseAfter && DocumentHeader.TransactionType == (int)eTransactionType.Standard)
             {
                 MessageBox.Show(this, 
                                 "DocumentIssueMustChangeStockTransactionToContinue", 
@@ -548,7 +548,7 @@ namespace Web.MTransactions
             {
                 // Continuous editing opens automatically only for valid internal requisitions. The
                 // session key check makes it open once, not on every postback.
-                if (isValid && cantCreateReason == eCantCreateDocumentReason.AllOK && DocumentHeader.InternalType == (int)BFDocumentType.eInternalType.InternalRequisitions && generalConfiguration.InternalRequisitionAutomaticContinuousEditing && Session[SESSION_NAME_OPENED_IMPORT_CONTINUOUS_EDITING] == null)
+                if (isValid && cantCreateReason == eCantCreateDocumentReason.AllOK && DocumentHeader.InternalType == (int)eDocumentInternalType.InternalRequisition && generalConfiguration.InternalRequisitionAutomaticContinuousEditing && Session[SESSION_NAME_OPENED_IMPORT_CONTINUOUS_EDITING] == null)
                 {
                     ProcessMenuOption("TransactionsImportContinuous");
                 }

@@ -31,9 +31,9 @@ namespace Web.MTransactions
                     eDocumentNumberingProcessingType DocumentNumberingProcessingType = eDocumentNumberingProcessingType.Temporary;
                     bool UseTemporaryNumbering = true;
 
-                    // Client documents always use temporary numbering; other entity types take the
+                    // Customer documents always use temporary numbering; other entity types take the
                     // setting stored on their document type.
-                    if (DocumentHeader.EntityType != eDocumentEntityType.Client)
+                    if (DocumentHeader.EntityType != (byte)eEntityType.Customer)
                     {
                         // First() throws if no document type row matches DocumentTypeID, so the
                         // type must exist in the database whenever it is non-zero.

@@ -378,7 +378,7 @@ namespace Web.MTransactions
                             }
                         }
 
-                        mBFDocument.InsertDocumentDetail(updateStock: true, DocumentHeader, ref importArticle.EditingDocumentDetail, Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company));
+                        mBFDocument.InsertDocumentDetail(true, DocumentHeader, ref importArticle.EditingDocumentDetail, Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company));
 
                         //update progress
                         currentItem++;
@@ -529,7 +529,7 @@ namespace Web.MTransactions
 
                         // Stock is updated only with the stock control license, whereas the stock
                         // import always passes true.
-                        mBFDocument.InsertDocumentDetail(updateStock: StockControlExistencesAndInventory, DocumentHeader, ref importArticle.EditingDocumentDetail, Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company));
+                        mBFDocument.InsertDocumentDetail(StockControlExistencesAndInventory, DocumentHeader, ref importArticle.EditingDocumentDetail, Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company));
 
                         //update progress
                         currentItem++;

@@ -215,9 +215,8 @@ namespace Web.MTransactions
             if (txtEntityCode.Text == "0")
             {
                 SetEntity(new int?());
-                // Retail sales invoices never open the generic-entity data dialog, even when the
-                // terminal asks for entity 0 data.
-                if (CurrentSession.TerminalConfiguration.AskEntity0Data && DocumentHeader.InternalType != (byte)eDocumentInternalType.RetailSalesInvoice)
+                // The generic-entity data dialog opens when the terminal asks for entity 0 data.
+                if (CurrentSession.TerminalConfiguration.AskEntity0Data)
                     Window.Open("DocumentIssueEntityInfo", Resource.GetString("DocumentIssueEntityInfoWindowTitle"), string.Format("{0}DocumentIssueEntityInfo.aspx", (object)CurrentSession.Path.HTTP.MTransactions), 550, 200, cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
             }
             else

@@ -648,7 +648,7 @@ namespace Web.MTransactions
                 BFDocument BFDocument = new BFDocument(CompanyDatabase, generalConfiguration);
 
                 //Em caso de documento normal e não temporário, antes de gravar e gerar novo número, vê se já existe na BD
-                if (DocumentHeader.EntityType == (byte)eDocumentEntityType.SimpleSale)
+                if (DocumentHeader.EntityType == (byte)eEntityType.Supplier)
                 {
                     if (BFDocument.DocumentExists(DocumentHeader.DocumentTypeID, DocumentHeader.DocumentDate.Year, DocumentHeader.DocumentNumber, DocumentHeader.EntityID))
                     {
@@ -659,7 +659,7 @@ namespace Web.MTransactions
 
                 DocumentHeader NewDocument = CreateNewDocumentHeaderFrom(CompanyDatabase, DocumentHeader, false);
 
-                if ((eDocumentEntityType)NewDocument.EntityType != eDocumentEntityType.SimpleSale)
+                if (NewDocument.EntityType != (byte)eEntityType.Supplier)
                 {
                     //Gera o número do documento caso não sejam documentos temporários.
 

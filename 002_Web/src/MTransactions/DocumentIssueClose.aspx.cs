@@ -217,10 +217,7 @@ namespace Web.MTransactions
             wucTVLoadAndUnload.multiview                                                                    = MVLoadAndUnload;
             List<Web.WebUserControls.wucTabView.cTab> tabs                                                  = new List<Web.WebUserControls.wucTabView.cTab>();
 
-            if (DocumentHeader.InternalType != (int)eDocumentInternalType.CreditNoteOtherValues)
-            {
-                tabs.Add(new Web.WebUserControls.wucTabView.cTab("|DocumentIssueCloseTabEntity", (int)eTabNumber.Entity));
-            }
+            tabs.Add(new Web.WebUserControls.wucTabView.cTab("|DocumentIssueCloseTabEntity", (int)eTabNumber.Entity));
 
             if (CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
             {
@@ -276,7 +273,7 @@ namespace Web.MTransactions
                     canSendDocumentsByEmail                                         = false;
                 }
 
-                if (canSendDocumentsByEmail && DocumentHeader.TransactionType == (byte)eTransactionType.Order && DocumentHeader.AuthorizationStatus != (byte)eAuthorizationStatus.Authorized)
+                if (canSendDocumentsByEmail && DocumentHeader.TransactionType == (byte)eTransactionType.Order && DocumentHeader.AuthorizationStatus != (byte)eDocumentAuthorizationStatus.Authorized)
                 {
                     if (canSendDocumentsByEmail && DocumentHeader.EntityType == (byte)eEntityType.Customer && generalConfiguration.OnlySendCustomerOrdersByEmailIfAuthorized)
                     {
@@ -410,7 +407,7 @@ namespace Web.MTransactions
                     // The "communicate to TA" option appears only for transport documents without
                     // an entity that actually need communication.
                     if (saftDocument.Group == eDocumentTypeSAFTGroup.TransportDocument && DocumentHeader.EntityID == null
-                        && new BusinessFunctions.BFImportExport(this.CompanyDatabase, this.CurrentSession.ApplicationInfo, CurrentSession.CompanyCertificationCountry).TACommunicationDocumentRequiresCommunication(DocumentHeader, true, true) != eDocumentTACommunicationRequiresCommunication.No)
+                        && new BusinessFunctions.BFImportExport(this.CompanyDatabase, this.CurrentSession.ApplicationInfo, CurrentSession.CompanyCertificationCountry).TACommunicationDocumentRequiresCommunication(DocumentHeader, true, true).HasValue)
                     {
                         this.TRCanCommunicateDocumentToTA.Visible                                               = true;
                     }
@@ -1880,7 +1877,7 @@ namespace Web.MTransactions
                     var serviceZone = CompanyDatabase.ServiceZones.Single(sz => sz.ID == CurrentSession.TerminalConfiguration.ServiceZoneID);
 
                     bool receivedLEDFromOffline;
-                    if (new Web.CV.Communication(CompanyDatabase, this.Resource, CurrentSession.ApplicationInfo, CurrentSession.Company).GetLED(serviceZone, DocumentHeader.DocumentNumberPartSerial, out receivedLEDFromOffline) == null)
+                    if (new Web.CV.Communication(CompanyDatabase, this.Resource, CurrentSession.ApplicationInfo, CurrentSession.Company, null, CurrentSession.UserAccount.ID).GetLED(serviceZone, DocumentHeader.DocumentNumberPartSerial, out receivedLEDFromOffline) == null)
                     {
                         this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Warning, Resource.GetString("MessageTitleAttention"), Resource.GetString("CapeVerdeOfflineCantGetNewLED"));
                         return;

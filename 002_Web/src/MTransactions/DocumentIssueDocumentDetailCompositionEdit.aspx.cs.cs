@@ -128,7 +128,7 @@ namespace Web.MTransactions
         {
             // For a New operation the article code comes from the component already present and is
             // locked.
-            if (this.PageOperation == eFormOperation.New)
+            if (this.PageOperation == ePageOperation.Insert)
             {
                 this.txtArticleCode.Text = articleComponent.Article.ArticleCode;
                 this.txtArticleCode.Enabled = false;

@@ -366,7 +366,7 @@ namespace Web.MTransactions
 
                 if (qTFee.Any())
                 {
-                    new BFTax(CompanyDatabase, generalConfiguration).FillTaxFeeRatesForTaxFee(ref taxWebControls.ddlTaxFeeRates, qTFee.First(), DocumentHeader.DocumentDate, EntityType, localCurrency, DocumentCurrency);
+                    new BFTax(CompanyDatabase, generalConfiguration).FillTaxFeeRatesForTaxFee(ref taxWebControls.ddlTaxFeeRates, qTFee.First(), DocumentHeader.DocumentDate, EntityType, localCurrency, DocumentCurrency, null, null, null, null, null);
 
                     bool HasMenuOptions4TaxesFile = SourceInfo == eSourceInfo.DocumentSession && AreMenuOptionsAvailable("fileTaxes", eOptionCheck.CanRead, eOptionCheck.CanInsert);
 
@@ -405,7 +405,7 @@ namespace Web.MTransactions
                     TaxFee taxFee = CompanyDatabase.TaxFees.Where(tf => tf.ID == Convert.ToInt32(taxWebControls.ddlTaxFee.SelectedValue)).First();
 
                     // Refills the row that opened the popup and selects the newly added rate.
-                    bfTax.FillTaxFeeRatesForTaxFee(ref taxWebControls.ddlTaxFeeRates, taxFee, DocumentHeader.DocumentDate, EntityType, localCurrency, DocumentCurrency, Convert.ToInt32(parameters[1]));
+                    bfTax.FillTaxFeeRatesForTaxFee(ref taxWebControls.ddlTaxFeeRates, taxFee, DocumentHeader.DocumentDate, EntityType, localCurrency, DocumentCurrency, Convert.ToInt32(parameters[1]), null, null, null, null);
 
                     // Other rows with the same tax are refilled so they also list the new rate,
                     // each keeping its own current selection when it is a positive ID.
@@ -416,7 +416,7 @@ namespace Web.MTransactions
                         if ((currentTaxWebControls.ddlTaxFeeRates.SelectedIndex >= 0) && (Convert.ToInt32(currentTaxWebControls.ddlTaxFeeRates.SelectedValue) > 0))
                             SelectedValue = Convert.ToInt32(currentTaxWebControls.ddlTaxFeeRates.SelectedValue);
 
-                        bfTax.FillTaxFeeRatesForTaxFee(ref currentTaxWebControls.ddlTaxFeeRates, taxFee, DocumentHeader.DocumentDate, EntityType, localCurrency, DocumentCurrency, SelectedValue);
+                        bfTax.FillTaxFeeRatesForTaxFee(ref currentTaxWebControls.ddlTaxFeeRates, taxFee, DocumentHeader.DocumentDate, EntityType, localCurrency, DocumentCurrency, SelectedValue, null, null, null, null);
                     }
                 }
             }

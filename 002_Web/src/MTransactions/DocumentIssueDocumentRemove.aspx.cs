@@ -50,11 +50,11 @@ namespace Web.MTransactions
 
                 imgMessageQuestion.ImageUrl = string.Format("{0}warning.png", CurrentSession.Style.ImagesPath);
 
-                // Cancel reasons are offered only for closed documents of the own company. The
+                // Cancel reasons are offered only for closed customer documents. The
                 // list holds a blank "0" entry plus the active reasons of type All or Document.
-                if (documentHeader.IsClosed && documentHeader.EntityType == (int)eEntityType.OwnCompany)
+                if (documentHeader.IsClosed && documentHeader.EntityType == (int)eEntityType.Customer)
                 {
-                    var reasons = CompanyDatabase.RequestCancelReasons.Where(cr => cr.IsActive && (cr.Type == (int)eRequestCancelReasonType.All || cr.Type == (int)eRequestCancelReasonType.Document)).OrderBy(cr => cr.Description);
+                    var reasons = CompanyDatabase.RequestCancelReasons.Where(cr => cr.IsActive && (cr.Type == (int)eCancelReasonType.All || cr.Type == (int)eCancelReasonType.Document)).OrderBy(cr => cr.Description);
 
                     ddlCancelReason.Items.Add(new System.Web.UI.WebControls.ListItem("", "0"));
                     foreach (RequestCancelReason reason in reasons)

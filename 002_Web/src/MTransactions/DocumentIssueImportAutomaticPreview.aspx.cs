@@ -211,7 +211,7 @@ namespace Web.MTransactions
                 HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticImport", "center", importArticle.cbImport);
                 HTMLTools.AddCell(TR, "cDocumentIssueImportAutomaticArticleCode", bfArticle.GetCodeForArticleIncludingType(importArticle.EditingDocumentDetail.Article, importArticle.EditingDocumentDetail.ArticleMatrixID, importArticle.EditingDocumentDetail.ArticleIssueNumber), "left");
 
-                string formatedDesignation = bfArticle.GetDesignationForArticleIncludingType(importArticle.EditingDocumentDetail.Article, importArticle.EditingDocumentDetail.ArticleMatrixID, importArticle.EditingDocumentDetail.ArticleIssueNumber);
+                string formatedDesignation = bfArticle.GetDesignationForArticleIncludingType(importArticle.EditingDocumentDetail.Article, importArticle.EditingDocumentDetail.ArticleMatrixID, importArticle.EditingDocumentDetail.ArticleIssueNumber, null, null, null, null);
                 string tdValue = formatedDesignation;
 
                 // The designation is cut to 30 characters for display. The full text is kept in

@@ -10,6 +10,7 @@ using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
 using Global = Web.Global;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MTransactions
 {
@@ -142,7 +143,7 @@ namespace Web.MTransactions
             cbExcludeDeleted.Checked = true;
             // Keeping line relations is offered only for SAF-T countries when the target is a
             // customer document for an entity with a SAF-T code.
-            TRKeepDetailsRelation.Visible = CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && !String.IsNullOrEmpty(DocumentHeader.DocumentTypeSAFTCode) && DocumentHeader.EntityType == (byte)eEntityType.Entity && DocumentHeader.TransactionType == (byte)eTransactionType.Customer;
+            TRKeepDetailsRelation.Visible = CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && !String.IsNullOrEmpty(DocumentHeader.DocumentTypeSAFTCode) && DocumentHeader.EntityType == (byte)eEntityType.Customer && DocumentHeader.TransactionType == (byte)eTransactionType.Customer;
 
             cbAffectStock.Checked = true;
             cbKeepDetailsRelation.Checked = true;
@@ -595,7 +596,7 @@ namespace Web.MTransactions
 
                 // Each listed ID is appended as "ID<>n", so those document types are excluded from
                 // the lookup, on top of any help-list CustomQuery.
-                var userDocumentTypes = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false);
+                var userDocumentTypes = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false, null, null, null);
                 foreach (var docTypeID in userDocumentTypes)
                 {
                     if (!string.IsNullOrEmpty(customQuery)) customQuery += " && ";
@@ -770,10 +771,10 @@ namespace Web.MTransactions
                 // accept any text range.
                 if (DocumentType != null && DocumentType.EntityType != (byte)eEntityType.Other)
                 {
-                    if (!txtDocumentNumberFrom.Text.IsValidInt64())
+                    if (!IsValidInt64(txtDocumentNumberFrom.Text))
                         cvDocumentNumberFrom.IsValid = false;
 
-                    if (!txtDocumentNumberTo.Text.IsValidInt64())
+                    if (!IsValidInt64(txtDocumentNumberTo.Text))
                         cvDocumentNumberTo.IsValid = false;
 
                     if (!cvDocumentNumberFrom.IsValid || !cvDocumentNumberTo.IsValid)

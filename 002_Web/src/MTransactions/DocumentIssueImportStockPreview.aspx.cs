@@ -263,7 +263,7 @@ namespace Web.MTransactions
                     "left");
                 HTMLTools.AddCell(tr, "cDocumentIssueImportStockArticleDesignation",
                     bfArticle.GetDesignationForArticleIncludingType(importArticle.EditingDocumentDetail.Article,
-                        importArticle.EditingDocumentDetail.ArticleMatrixID, importArticle.EditingDocumentDetail.ArticleIssueNumber),
+                        importArticle.EditingDocumentDetail.ArticleMatrixID, importArticle.EditingDocumentDetail.ArticleIssueNumber, null, null, null, null),
                     "left");
                 HTMLTools.AddCell(tr, "cDocumentIssueDocumentDetailUnit", importArticle.EditingDocumentDetail.Unit.UnitCode, "center").Attributes.Add("title",
                     string.Format("{0} - {1}", importArticle.EditingDocumentDetail.Unit.UnitCode, importArticle.EditingDocumentDetail.Unit.Designation));

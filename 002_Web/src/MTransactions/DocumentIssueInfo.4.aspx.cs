@@ -209,7 +209,6 @@ namespace Web.MTransactions
             lblTotalTaxesExemptedValue.Text = totalTaxesExempted.ToString(Global.GetValueStringFormat(DocumentForeign.DocumentCurrency.DocumentDecimals));
             lblTotalRetemptionAtSourceWithoutTaxesValue.Text = totalRetemptionAtSourceWithoutTaxes.ToString(Global.GetValueStringFormat(DocumentForeign.DocumentCurrency.DocumentDecimals));
             lblTotalRetemptionAtSourceWithoutTaxes.Text = Resource.GetString("DocumentIssueInfoTotalRetemptionAtSourceWithoutTaxes");
-            if (DocumentHeader.RetemptionAtSourcePercentage != 0 || DocumentHeader.InternalType != (byte)eDocumentInternalType.OriginalDocumentRetemptionAtSourceCapeVerde)
             {
                 byte? retemptionAtSourceTaxType = DocumentHeader.RetemptionAtSourceTaxType;
 
@@ -235,7 +234,7 @@ namespace Web.MTransactions
             // entity types use the purchase price. The document's triangulation price is passed
             // for both triangulation arguments.
             lblTotalInLocalCurrencyValue.Text = bfCalculation.ConvertCurrency(DocumentForeign.DocumentCurrency, total,
-                localCurrency, eCurrencyRoundType.Document, DocumentHeader.EntityType == (byte)eDocumentCreditType.ARDocument ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase,
+                localCurrency, eCurrencyRoundType.Document, DocumentHeader.EntityType == (byte)eEntityType.Customer ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase,
                 DocumentHeader.TriangulationCurrencyPrice, DocumentHeader.TriangulationCurrencyPrice).ToString(Global.GetValueStringFormat(localCurrency.DocumentDecimals));
 
             #region Bind Document Payment Types

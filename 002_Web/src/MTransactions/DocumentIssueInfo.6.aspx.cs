@@ -18,13 +18,7 @@ using ZXing.QrCode;
 using cGenerateAndPrintReportOptions = Web.BusinessFunctions.BFPrint.cGenerateAndPrintReportOptions;
 using cCVDocument = Web.CV.Communication.cDocument;
 using cDocument = Web.EDI.Communication.cDocument;
-using cDocumentLine = Web.EDI.Communication.cDocumentLine;
-using cDocumentLineContext = Web.EDI.Communication.cDocumentLineContext;
 using cEmailToSendPrintDocument = Web.BusinessFunctions.BFPrint.cEmailToSendPrintDocument;
-using cElectronicPaymentLine = Web.BusinessFunctions.BFElectronicPayment.cElectronicPaymentLine;
-using cElectronicPaymentTax = Web.BusinessFunctions.BFElectronicPayment.cElectronicPaymentTax;
-using cElectronicPaymentLegalText = Web.BusinessFunctions.BFElectronicPayment.cElectronicPaymentLegalText;
-using cElectronicPaymentWithholdingTax = Web.BusinessFunctions.BFElectronicPayment.cElectronicPaymentWithholdingTax;
 
 using Web.EDI;
 
@@ -50,11 +44,11 @@ namespace Web.MTransactions
             if (!string.IsNullOrEmpty(entityEmailAddressesForReceivingIssuedDocuments))
             {
                 var flag2 = false;
-                // When electronic information exists but its type is not PDF, flag2 stays false
+                // When electronic information exists but its type is EDI (not a PDF), flag2 stays false
                 // and flag stays false, so the generic error box is shown and nothing is sent.
                 if (DocumentHeaderElectronicInformation != null)
                 {
-                    if (DocumentHeaderElectronicInformation.ElectronicDocumentsType == (byte)eEntityElectronicDocumentsType.PDF)
+                    if (DocumentHeaderElectronicInformation.ElectronicDocumentsType != (byte)eEntityElectronicDocumentsType.EDI)
                     {
                         // SingleOrDefault throws if more than one archive row exists for the
                         // document header; zero rows takes the warning branch below.
@@ -67,7 +61,7 @@ namespace Web.MTransactions
                                 addToOperationLog = (string content) => BackgroundWork.DiskLog(eDiskLogType.Operations, CurrentSession.Company.Number, content);
                             }
 
-                            EDI.Communication communication = new EDI.Communication(CompanyDatabase, Resource, CurrentSession.ApplicationInfo, CurrentSession.CompanyCertificationCountry, CurrentSession.Company, new EDI.Communication.cDocument { DocumentHeaderID = DocumentHeader.ID, UserAccountID = DocumentHeader.UserAccountID }, dontUseBackgroundProcessing: false, addToOperationLog: addToOperationLog);
+                            EDI.Communication communication = new EDI.Communication(CompanyDatabase, Resource, CurrentSession.ApplicationInfo, CurrentSession.CompanyCertificationCountry, CurrentSession.Company, new EDI.Communication.cDocument { DocumentHeaderID = DocumentHeader.ID, UserAccountID = DocumentHeader.UserAccountID }, null, false, addToOperationLog);
                             flag2 = communication.SendEmail(electronicDocumentsDigitalArchive);
                         }
                         else
@@ -191,7 +185,7 @@ namespace Web.MTransactions
                     addToOperationLog = (string content) => BackgroundWork.DiskLog(eDiskLogType.Operations, CurrentSession.Company.Number, content);
                 }
 
-                var communication = new EDI.Communication(CompanyDatabase, Resource, CurrentSession.ApplicationInfo, CurrentSession.CompanyCertificationCountry, CurrentSession.Company, new EDI.Communication.cDocument { DocumentHeaderID = DocumentHeader.ID, UserAccountID = DocumentHeader.UserAccountID }, Web.EDI.Communication.GetSerializedFileContent(ediPdfContent), dontUseBackgroundProcessing: false, addToOperationLog: addToOperationLog);
+                var communication = new EDI.Communication(CompanyDatabase, Resource, CurrentSession.ApplicationInfo, CurrentSession.CompanyCertificationCountry, CurrentSession.Company, new EDI.Communication.cDocument { DocumentHeaderID = DocumentHeader.ID, UserAccountID = DocumentHeader.UserAccountID }, Web.EDI.Communication.GetSerializedFileContent(ediPdfContent), false, addToOperationLog);
                 communication.ParallelProcessDocument();
 
                 // Blocks the request thread, polling every 100 ms until processing ends; there is
@@ -232,7 +226,7 @@ namespace Web.MTransactions
                 // The refresh button stays visible for EDI while the document is still queued, and
                 // for other types until the last request status is Communicated; it is also shown
                 // whenever no stored information exists yet.
-                if (DocumentHeaderElectronicInformation != null && ((eEntityElectronicDocumentsType2 == eEntityElectronicDocumentsType.EDI && ElectronicDocumentsQueue != null) || (eEntityElectronicDocumentsType2 != eEntityElectronicDocumentsType.EDI && DocumentHeaderElectronicInformation.LastRequestStatus != (byte)Web.EDI.Communication.RequestStatus.Communicated)))
+                if (DocumentHeaderElectronicInformation != null && ((eEntityElectronicDocumentsType2 == eEntityElectronicDocumentsType.EDI && ElectronicDocumentsQueue != null) || (eEntityElectronicDocumentsType2 != eEntityElectronicDocumentsType.EDI && DocumentHeaderElectronicInformation.LastRequestStatus != (byte)Web.EDI.Communication.RequestStatus.Finished)))
                 {
                     flag = true;
                 }
@@ -356,7 +350,7 @@ namespace Web.MTransactions
                             IssueReasonDescription = DocumentHeaderCVQueue.IssueReasonDescription,
                             ReasonTypeCode = Convert.ToByte(ddlReasonTypeCode.SelectedValue), ReasonTypeDescription = txtReasonTypeDescription.Text
                         },
-                        dontUseBackgroundProcessing: true);
+                        CurrentSession.UserAccount.ID);
                 communication.ParallelProcessDocument();
 
                 while (!communication.Finished())
@@ -530,8 +524,8 @@ namespace Web.MTransactions
                 addToOperationLog = (string content) => BackgroundWork.DiskLog(eDiskLogType.Operations, CurrentSession.Company.Number, content);
             }
 
-            BusinessFunctions.BFElectronicPayment electronicPayment = new BusinessFunctions.BFElectronicPayment(CompanyDatabase, Resource, CurrentSession.ApplicationInfo, CurrentSession.Company, addToOperationLog: addToOperationLog);
-            electronicPayment.GenerateReference(DocumentHeader.ID, dontUseBackgroundProcessing: true);
+            BusinessFunctions.BFElectronicPayment electronicPayment = new BusinessFunctions.BFElectronicPayment(CompanyDatabase, Resource, CurrentSession.ApplicationInfo, CurrentSession.Company, logOperationCallback: addToOperationLog);
+            electronicPayment.GenerateReference(DocumentHeader.ID);
             ReloadElectronicPaymentInformation();
             UpdateElectronicPaymentInformation();
         }

@@ -144,14 +144,14 @@ namespace Web.MTransactions
 
         private void AddElecronicPaymentInfo(HtmlTable table, cElectronicPayments electronicPayment, bool even)
         {
-            HtmlTableRow htmlTableRow = HTMLTools.CreateNewRow(even, trhighlight: false, "");
+            HtmlTableRow htmlTableRow = HTMLTools.CreateNewRow(even, false, "");
             List<string> list = new List<string>();
             // The status cell joins the raw result status and its resource text with " - ". The
             // resource text is added only when one is found for that status.
             if (electronicPayment.ResultStatus.HasContent())
             {
                 list.Add(electronicPayment.ResultStatus);
-                string text = Resource.GetString(Web.BusinessFunctions.BFElectronicPayment.GetProcessingResultResource(electronicPayment.ResultStatus, forGridViewLogic: false));
+                string text = Resource.GetString(Web.BusinessFunctions.BFElectronicPayment.GetProcessingResultResource(electronicPayment.ResultStatus));
                 if (text.HasContent())
                 {
                     list.Add(text);
@@ -196,7 +196,7 @@ namespace Web.MTransactions
             {
                 DateTime dateTime = new DateTime(expiringDate.Value.Year, expiringDate.Value.Month, expiringDate.Value.Day, 23, 59, 59);
                 label.Text = dateTime.ToShortDateString() + " 23:59";
-                if (Web.BusinessFunctions.BFElectronicPayment.GetProcessingResultFromStatus(resultStatus, internalDomain: false) != Web.BusinessFunctions.BFElectronicPayment.eProcessingResult.Paid && dateTime < Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company))
+                if (Web.BusinessFunctions.BFElectronicPayment.GetProcessingResultFromStatus(resultStatus) != Web.BusinessFunctions.BFElectronicPayment.eProcessingResult.Paid && dateTime < Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company))
                 {
                     label.CssClass = "cFormLabelError";
                 }

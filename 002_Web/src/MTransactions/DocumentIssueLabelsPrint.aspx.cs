@@ -814,10 +814,10 @@ public partial class DocumentIssueLabelsPrint : WebUIBasePage
             {
                 if (!string.IsNullOrEmpty(this.CurrentSession.TerminalConfiguration.PrinterLabels))
                 {
-                    // Server-connected label printers print the report document through the
+                    // TCP/IP-connected label printers print the report document through the
                     // peripheral tools. That only works for active reports, so every other case
                     // prints through the report itself.
-                    if (this.CurrentSession.TerminalConfiguration.PrinterLabelsConnectionType == (byte)ePeripheralConnectionType.Server && rpt is InternalReports.cActiveReport)
+                    if (this.CurrentSession.TerminalConfiguration.PrinterLabelsConnectionType == (byte)ePeripheralConnectionType.RemoteTCPIP && rpt is InternalReports.cActiveReport)
                     {
                         cPeripheralTools peripheralTools = new cPeripheralTools(this.CompanyDatabase, this.CurrentSession.TerminalConfiguration, Global.GetCurrentIPAddress(this.Page), ePeripheralPrinterType.Labels, this.CurrentSession.TerminalConfiguration.POSPrintInRawMode);
                         if (!peripheralTools.Printer.PrintReport(((InternalReports.cActiveReport)(rpt)).GetReport().Document))

@@ -10,6 +10,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Unit = System.Web.UI.WebControls.Unit;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MTransactions
 {
@@ -179,7 +180,7 @@ namespace Web.MTransactions
                 //Selecionar tipos de documentos activos em ComboBox
                 cf_DocumentTypeID.EnumItems = new ListItemCollection();
 
-                listNotAvailableDocumentTypeIDs = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false);
+                listNotAvailableDocumentTypeIDs = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false, null, null, null);
 
                 foreach (DocumentType dt in CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive &&
                                                                                       !listNotAvailableDocumentTypeIDs.Contains(dt.ID) &&
@@ -404,7 +405,7 @@ namespace Web.MTransactions
                                 // Stops the load only when the series check fails and settings are
                                 // Mandatory. In that case CloseWindowScript closes the window from
                                 // the dialog.
-                                if (!bfTaxAuthority.CheckSerialsUniqueness(this, Resource, CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.CompanyCertificationCountry, CloseWindowScript)
+                                if (!bfTaxAuthority.CheckSerialsUniqueness(this, Resource, CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.CompanyCertificationCountry, CloseWindowScript, null)
                                     && atcudSettingsResult == CertificationTools.ATCUDSettingsResult.Mandatory)
                                 {
                                     return;
@@ -503,9 +504,9 @@ namespace Web.MTransactions
                 }
                 e.Row.Cells[eColumn.DocumentTotalWithoutTaxesAfterDiscounts].Text = TotalWithoutTaxes.ToString(Global.GetValueStringFormat(cur.DocumentDecimals));
                 e.Row.Cells[eColumn.DocumentTotalWithoutTaxesAfterDiscountsAfterAddingPercentage].Text = TotalWithoutTaxesAfterAddingPercentage.ToString(Global.GetValueStringFormat(cur.DocumentDecimals));
-                // Open documents under dynamic rounding are recomputed so the total reflects the
+                // Open documents, when totals are rounded when closing, are recomputed so the total reflects the
                 // currency's rounding. Closed documents show the stored total.
-                if (!(bool)DataBinder.Eval(e.Row.DataItem, "IsClosed") && generalConfiguration.DocumentTotalsRoundingType == (int)eDocumentTotalRoundingType.RoundDocumentTotalsDynamically)
+                if (!(bool)DataBinder.Eval(e.Row.DataItem, "IsClosed") && generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                 {
                     cDocumentTotals documentTotals = bfDocCalc.GetRoundedDocumentTotals((int)DataBinder.Eval(e.Row.DataItem, "ID"), cur.DocumentRounding);
                     e.Row.Cells[eColumn.DocumentTotal].Text = documentTotals.Total.ToString(Global.GetValueStringFormat(cur.DocumentDecimals));
@@ -586,7 +587,7 @@ namespace Web.MTransactions
             // Only active document types are counted here, so inactive types fall into neither
             // list.
             List<int> allIDs = CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive).Select(dt => dt.ID).ToList();
-            var availableIDs = bfDocumentType.GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false);
+            var availableIDs = bfDocumentType.GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false, null, null, null);
             var notAvailableIDs = allIDs.Except(availableIDs).ToList();
             // Builds whichever filter list is shorter. With 3 available types and 40 unavailable,
             // it writes 3 exclusion terms instead of 40 inclusion terms. Both branches test

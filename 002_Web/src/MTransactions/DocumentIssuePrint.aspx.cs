@@ -154,7 +154,7 @@ namespace Web.MTransactions
             // Preview is forced in SaaS even though the checkbox row is hidden there.
             GenerateReportOptions.DocumentPrintOptions = (cbPrintPreview.Checked || (Global.ApplicationWorkingModel == eApplicationWorkingModel.SaaS)) ? eDocumentPrintOptions.Preview : eDocumentPrintOptions.Print;
 
-            if (BFPrint.GenerateAndPrintReport(GenerateReportOptions) != eReturnValues.OK)
+            if (BFPrint.GenerateAndPrintReport(GenerateReportOptions) != eDocumentPrintResult.Success)
             {
                 // A PrintException is shown in a message box and the window is closed, but only
                 // when no OnConfirmFunction callback exists. Every other failure stays on the page

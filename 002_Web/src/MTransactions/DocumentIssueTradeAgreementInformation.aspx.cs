@@ -99,7 +99,7 @@ namespace Web.MTransactions
                                                                         ae.EntityID == Convert.ToInt32(Request.QueryString["entityID"]) &&
                                                                         ae.CurrencyID == Convert.ToInt32(Request.QueryString["currencyID"]) &&
                                                                         ae.GroupPrice == "A" &&
-                                                                        (ae.Type == (byte)eArticleEntityType.Information || ae.Type == (byte)articleEntityType)).SingleOrDefault();
+                                                                        (ae.Type == (byte)eArticleEntityType.CustomerAndSupplier || ae.Type == (byte)articleEntityType)).SingleOrDefault();
             if (articleEntity != null)
             {
                 // The price row must match the agreement's own currency. If no row exists this

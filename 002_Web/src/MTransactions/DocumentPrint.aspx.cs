@@ -14,6 +14,7 @@ using Web.ReportTools;
 
 using DorneTia;
 using Web.WebUserControls;
+using System.Linq.Dynamic.Core;
 
 namespace Web.MTransactions
 {

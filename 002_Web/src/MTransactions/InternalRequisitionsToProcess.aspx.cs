@@ -104,7 +104,7 @@ namespace Web.MTransactions
                                            && (selectedWarehouseID == null || dh.SourceWarehouseID == selectedWarehouseID)
                                            && (selectedDocumentTypeID == null || dh.DocumentTypeID == selectedDocumentTypeID)
                                            && dh.SourceWarehouseID != currentServiceZoneWarehouseID
-                                           && (!generalConfiguration.ConvertRequisitionsOnlyIfAuthorized || dh.AuthorizationStatus == (byte)eAuthorizationStatus.Approved)
+                                           && (!generalConfiguration.ConvertRequisitionsOnlyIfAuthorized || dh.AuthorizationStatus == (byte)eDocumentAuthorizationStatus.Authorized)
                                      orderby dh.DocumentDate descending, dh.DueDate descending
                                      select dh.ID).Take(2000).ToList();
 
@@ -186,7 +186,7 @@ namespace Web.MTransactions
 
                 this.ddlDocumentType.Items.Add(new ListItem(Resource.GetString("InternalRequisitionsToProcessDocumentTypeAll"), ""));
 
-                foreach (DorneTia.DocumentType selectedDocumentType in CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive && dt.ApplicationType == (byte)eDocumentApplicationType.StockTransactions).OrderBy(dt => dt.Designation))
+                foreach (DorneTia.DocumentType selectedDocumentType in CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive && dt.ApplicationType == (byte)eDocumentTypeApplicationType.InternalRequisition).OrderBy(dt => dt.Designation))
                 {
                     this.ddlDocumentType.Items.Add(new ListItem(string.Format("{0} - {1}", selectedDocumentType.Code, selectedDocumentType.Designation), selectedDocumentType.ID.ToString()));
                 }

@@ -61,7 +61,7 @@ namespace Web.MTransactions
         {
             get
             {
-                return eOption.transactionOrderDocumentsInStandby.ToString();
+                return "transactionOrderDocumentsInStandby";
             }
         }
 

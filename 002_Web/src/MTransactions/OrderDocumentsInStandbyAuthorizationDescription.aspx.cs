@@ -58,7 +58,7 @@ namespace Web.MTransactions
 
             if (!IsPostBack)
             {
-                if ((!DocumentHeader.IsClosed && IsMenuOptionAvailable(eOption.transactionDocumentIssueOrderInStandby.ToString())) || Request.QueryString["ChangeStatus"] != null)
+                if ((!DocumentHeader.IsClosed && IsMenuOptionAvailable("transactionDocumentIssueOrderInStandby")) || Request.QueryString["ChangeStatus"] != null)
                 {   //Has Permition and document is not closed
                     wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
                     wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
@@ -81,7 +81,7 @@ namespace Web.MTransactions
         }
         private void BindForm()
         {
-            if (IsMenuOptionAvailable(eOption.transactionDocumentIssueOrderInStandby.ToString()) || Request.QueryString["ChangeStatus"] != null)
+            if (IsMenuOptionAvailable("transactionDocumentIssueOrderInStandby") || Request.QueryString["ChangeStatus"] != null)
             {   //Has permission -> edit
                 TREdit.Visible = true;
                 TRView.Visible = false;

@@ -151,7 +151,7 @@ namespace Web.MTransactions
                         // The working date must match the PMS business date. Only the mismatch
                         // error stops the send here; other results of this call are ignored.
                         eerrornumber = objPMS.ValidateWorkingDate(pmsInterface.ID, currentDateTime);
-                        if (eerrornumber == BFPMS.eErrorNumber.ErrorWinmaxDateAndPMSDateDoNotMatch)
+                        if (eerrornumber == BFPMS.eErrorNumber.ErrorPeltetorDateAndPMSDateDoNotMatch)
                         {
                             ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("PMSInterfaceErrorWinmaxDateAndPMSDateDoNotMatch"));
                             LogTools.Add(LogTools.eType.Information, "PMS", eerrornumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorWinmaxDateAndPMSDateDoNotMatch"));

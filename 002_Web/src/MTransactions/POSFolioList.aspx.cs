@@ -90,7 +90,7 @@ namespace Web.MTransactions
                 Web.BusinessFunctions.BFPMS.eErrorNumber errorNumber = bfPMS.ValidateWorkingDate(Convert.ToInt32(this.ddlPMS.SelectedValue), Global.GetCurrentWorkingDate(this.generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company));
                 // A working-date mismatch stops before any list or header is drawn, leaving only
                 // the message.
-                if (errorNumber == Web.BusinessFunctions.BFPMS.eErrorNumber.ErrorWinmaxDateAndPMSDateDoNotMatch)
+                if (errorNumber == Web.BusinessFunctions.BFPMS.eErrorNumber.ErrorPeltetorDateAndPMSDateDoNotMatch)
                 {
                     this.txtMessage.Text = Resource.GetString("PMSInterfaceErrorWinmaxDateAndPMSDateDoNotMatch");
                     this.LogTools.Add(Web.LogTools.eType.Information, "PMS", errorNumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorWinmaxDateAndPMSDateDoNotMatch"));
@@ -100,7 +100,7 @@ namespace Web.MTransactions
                 // A failure here shows its message but still goes on to render with whatever list
                 // came back.
                 errorNumber = bfPMS.GetGuestsList(Convert.ToInt32(this.ddlPMS.SelectedValue), out wmGuests);
-                if (errorNumber != Web.BusinessFunctions.BFPMS.eErrorNumber.Ok)
+                if (errorNumber != Web.BusinessFunctions.BFPMS.eErrorNumber.OperationSuccessfully)
                 {
                     this.txtMessage.Text = Resource.GetString(Web.BusinessFunctions.BFPMS.GetErrorNumberResourceID(errorNumber, Web.BusinessFunctions.BFPMS.ePMSOperation.DocumentPayment));
                 }
@@ -138,7 +138,7 @@ namespace Web.MTransactions
                     getVersionErrorNumber = bfPMS.GetVersion(Convert.ToInt32(this.ddlPMS.SelectedValue), out pmsInterfaceMyVersion);
                     // Without a version the table cannot be laid out, so it returns after logging
                     // and leaves the list empty.
-                    if (getVersionErrorNumber != Web.BusinessFunctions.BFPMS.eErrorNumber.Ok)
+                    if (getVersionErrorNumber != Web.BusinessFunctions.BFPMS.eErrorNumber.OperationSuccessfully)
                     {
                         this.LogTools.Add(Web.LogTools.eType.Information, "PMS", getVersionErrorNumber.ToString() + " - " + Resource.GetString("PMSInterfaceErrorExceptionError"));
                         return;

@@ -116,7 +116,7 @@ namespace Web.MTransactions
             // zone's bill type are left out.
             foreach (DocumentType dt in CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive == true
                                                                         && dt.TransactionType == (int)eTransactionType.POS
-                                                                        && (dt.EntityType == (int)eDocumentTypeEntityType.All || dt.EntityType == (int)eDocumentTypeEntityType.DontCare)
+                                                                        && (dt.EntityType == (int)eEntityType.Customer || dt.EntityType == (int)eEntityType.Other)
                                                                         && !listDocumentTypesCantCreate.Contains(dt.ID)
                                                                         && !ListDocumentTypesUsedAsReceiptOrPaymentOrders.Contains(dt.ID) && dt.ID != CurrentSession.TerminalConfiguration.ServiceZone.BillDocumentTypeID).OrderBy(dt => dt.Designation))
             {
@@ -124,7 +124,7 @@ namespace Web.MTransactions
                 {
                     CertificationTools.GetSAFTDocumentFromCode(CurrentSession.CompanyCertificationCountry, dt.SAFTCode);
                     // Where the certification country uses SAF-T, only types whose SAF-T
-                    // utilization is Issued are listed.
+                    // utilization is Regular are listed.
                     if (dt.SAFTUtilizationType == (int)eSAFTDocumentUtilizationType.Regular)
                     {
                         ddlImportDocumentsDocumentType.Items.Add(new System.Web.UI.WebControls.ListItem(dt.Code + " - " + dt.Designation, Convert.ToString(dt.ID)));
@@ -291,7 +291,7 @@ namespace Web.MTransactions
         /// </summary>
         private IQueryable<DocumentHeader> getDocumentsToImport()
         {
-            List<int> listDocumentTypesCantRead = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false);
+            List<int> listDocumentTypesCantRead = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false, null, null, null);
 
             // This parses using the server's current culture, so the date the user enters must
             // follow that culture's short date format. A text that cannot be parsed throws.
@@ -302,8 +302,9 @@ namespace Web.MTransactions
             // newest documents come first.
             IQueryable<DocumentHeader> openDocs = CompanyDatabase.DocumentHeaders.Where(
                 /**/id => id.IsClosed == true &&
-                /**/        (id.InternalType == (int)eDocumentInternalType.Document ||
-                /**/        id.InternalType == (int)eDocumentInternalType.ReceiptOrPaymentOrder) &&
+                /**/        (id.InternalType == (int)eDocumentInternalType.Standard ||
+                /**/        id.InternalType == (int)eDocumentInternalType.Receipt ||
+                /**/        id.InternalType == (int)eDocumentInternalType.PaymentOrder) &&
                 /**/        id.DocumentDate.Date == FilterDate.Date &&
                 /**/        id.TransactionType != (int)eTransactionType.Budget &&
                 /**/        !listDocumentTypesCantRead.Contains(id.DocumentTypeID) &&

@@ -192,7 +192,7 @@ namespace Web.MTransactions
                         // States apply only to table documents. Editing needs CanEdit access to
                         // states for this document type and the user's group; otherwise the list
                         // is shown read-only.
-                        if (tableinfo.InternalType == (byte)eDocumentInternalType.POSTable)
+                        if (tableinfo.TableNumber != null)
                         {
                             BFState BFState = new BFState(CompanyDatabase);
                             BFState.FillDropDown(ref ddlState, tableinfo.DocumentTypeID, tableinfo.StateID);

@@ -63,7 +63,7 @@ namespace Web.MTransactions
 
                 //Cashlogy
 
-                if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType != (int)CashPaymentManagementSystem.eModel.None   
+                if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType != (int)eCashPaymentManagementSystemModelType.None   
                     && IsMenuOptionAvailable("POStransactionDocumentsIssueCashDrawerMovementCashlogy", default, eOptionCheck.CanRead))
                 {
                   
@@ -73,7 +73,7 @@ namespace Web.MTransactions
                     // When the Cashlogy connector screens are configured, only the back-office
                     // cell is shown and the checkbox panel is hidden; other machine models get the
                     // checkbox panel instead.
-                    if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType == (int)CashPaymentManagementSystem.eModel.Cashlogy && CurrentSession.TerminalConfiguration.CashPaymentManagementSystemCashlogyConnectorScreens)
+                    if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType == (int)eCashPaymentManagementSystemModelType.CashlogyPOS1500 && CurrentSession.TerminalConfiguration.CashPaymentManagementSystemCashlogyConnectorScreens)
                     {
                         TDCashlogy.Attributes.Add("class", "");
                         panelCashPaymentManagementSystem.CssClass = "HiddenControl";
@@ -205,7 +205,7 @@ namespace Web.MTransactions
         {
             try
             {
-                if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType == (int)CashPaymentManagementSystem.eModel.Cashlogy)
+                if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType == (int)eCashPaymentManagementSystemModelType.CashlogyPOS1500)
                 {
                     CashPaymentManagementSystem cashPaymentManagementSystem = new CashPaymentManagementSystem(this.Page, Resource, CompanyDatabase, CurrentSession.TerminalConfiguration, CurrentSession.UserAccount, null, null);
                     // Each {n} becomes "1" or "0" depending on whether the user may read the

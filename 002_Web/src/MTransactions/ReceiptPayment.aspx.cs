@@ -61,7 +61,7 @@ namespace Web.MTransactions
                 {
                     foreach (PaymentType pt in new BFPaymentType(CompanyDatabase).GetAvailablePaymentTypes(CurrentSession.UserAccount.UserGroupID, CurrentSession.TerminalConfiguration.ServiceZoneID).OrderBy(pt => pt.Designation))
                     {
-                        if (pt.ForceDocumentTypeID == null  &&  pt.CurrentAccountTransferType == eCurrentAccountTransferType.No)
+                        if (pt.ForceDocumentTypeID == null  &&  pt.CurrentAccountTransferType == (byte)DorneTia.PaymentType.eCurrentAccountTransferType.None)
                             ddlPaymentType.Items.Add(new ListItem(pt.Designation, pt.ID.ToString()));
                     }
                 }
@@ -501,7 +501,7 @@ namespace Web.MTransactions
         {
             // A redirect rebuilds the page from scratch and drops all view state. The current URL
             // parameters are kept.
-            Response.Redirect(string.Format("ReceiptPayment.aspx{0}", GetPageURLParameters()));
+            Response.Redirect(string.Format("ReceiptPayment.aspx{0}", GetPageURLParameters(null)));
         }
 #endregion
     }

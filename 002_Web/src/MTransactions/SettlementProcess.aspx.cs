@@ -61,7 +61,7 @@ namespace Web.MTransactions
                     MessageBox.Show(this,
                                     "SettlementProcessingAlreadyInProgress",
                                     "",
-                                    $"{Resource.GetFormatedString("SettlementProcessingAlreadyInProgressWithExtraInformation", new[] { current.UserAccountLogin, current.TerminalConfigurationCode, current.StartDateTime.ToShortDateString() + " " + current.StartDateTime.ToShortTimeString() })} ({current.CurrentOperation}/{current.TotalOperations})",
+                                    $"{Resource.GetFormatedString("SettlementProcessingAlreadyInProgressWithExtraInformation", new object[] { current.UserAccountLogin, current.TerminalConfigurationCode, current.StartDateTime.ToShortDateString() + " " + current.StartDateTime.ToShortTimeString() })} ({current.CurrentOperation}/{current.TotalOperations})",
                                     "",
                                     MessageBox.eButtons.OK,
                                     MessageBox.eIcon.Error,

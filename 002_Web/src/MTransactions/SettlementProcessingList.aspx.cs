@@ -234,7 +234,7 @@ namespace Web.MTransactions
             // The script opens the processed-documents window and closes this one. It is attached
             // to progress updates only after at least one document exists.
             string processedDocumentsScript = cWindow.CleanOpenWindowScript(Window.GetOpenScript("SettlementProcessedDocuments", Resource.GetString("SettlementProcessedDocuments"), string.Format("{0}SettlementProcessedDocuments.aspx", CurrentSession.Path.HTTP.MTransactions), 850, 370, cWindow.eWindowProperties.Resizable | cWindow.eWindowProperties.Center | cWindow.eWindowProperties.Modal, cWindow.eWindowNotification.Nothing, "", false, ""));
-            processedDocumentsScript += Window.GetCleanCloseScript(Window.ID, true);
+            processedDocumentsScript += Window.GetCleanCloseScript(Window.ID);
 
             try
             {

@@ -375,7 +375,7 @@ namespace Web.WebUserControls
             Register(GetExecuteJavascript(ParentID, KeepPage ? "RefreshListKeepPage();" : "ReloadList();", ID));
         }
 
-        public void RefreshParentListAndCloseCurrentWindow(bool KeepPage)
+        public void RefreshParentListAndCloseCurrentWindow(bool KeepPage = false)
         {
             Register(GetExecuteJavascript(ParentID, KeepPage ? "RefreshListKeepPage();" : "ReloadList();", ID) + GetCleanCloseScript());
         }

@@ -158,28 +158,28 @@ namespace Web.MReports.POS
                             if (this.Shared.TerminalConfiguration.RedirectedPrinterPOS == null)
                             {
                                 this.LastException = MyReport.PrintRpt(
-                                    CompanyDatabase: this.Shared.CompanyDatabase,
-                                    TerminalID: this.Shared.TerminalConfiguration.ID,
-                                    PrinterName: this.Shared.TerminalConfiguration.PrinterPOS,
-                                    ConnectionType: (ePeripheralConnectionType)this.Shared.TerminalConfiguration.PrinterPOSConnectionType,
-                                    ProcessedBy: (ePeripheralProcessedBy)this.Shared.TerminalConfiguration.PrinterPOSProcessedBy,
-                                    PeripheralIPAddress: this.Shared.TerminalConfiguration.PrinterPOSAddress,
-                                    PrintInRawMode: PrintInRawMode,
-                                    CurrentIP: this.Shared.CurrentIP,
-                                    ContentToBeProcessedByClient: ref this.Shared.ContentToBeProcessedByClient);
+                                    this.Shared.CompanyDatabase,
+                                    this.Shared.TerminalConfiguration.ID,
+                                    this.Shared.TerminalConfiguration.PrinterPOS,
+                                    (ePeripheralConnectionType)this.Shared.TerminalConfiguration.PrinterPOSConnectionType,
+                                    (ePeripheralProcessedBy)this.Shared.TerminalConfiguration.PrinterPOSProcessedBy,
+                                    this.Shared.TerminalConfiguration.PrinterPOSAddress,
+                                    PrintInRawMode,
+                                    this.Shared.CurrentIP,
+                                    ref this.Shared.ContentToBeProcessedByClient);
                             }
                             else
                             {
                                 this.LastException = MyReport.PrintRpt(
-                                    CompanyDatabase: this.Shared.CompanyDatabase,
-                                    TerminalID: this.Shared.TerminalConfiguration.ID,
-                                    PrinterName: this.Shared.TerminalConfiguration.RedirectedPrinterPOS,
-                                    ConnectionType: (ePeripheralConnectionType)this.Shared.TerminalConfiguration.RedirectedPrinterPOSConnectionType,
-                                    ProcessedBy: (ePeripheralProcessedBy)this.Shared.TerminalConfiguration.RedirectedPrinterPOSProcessedBy,
-                                    PeripheralIPAddress: this.Shared.TerminalConfiguration.RedirectedPrinterPOSAddress,
-                                    PrintInRawMode: PrintInRawMode,
-                                    CurrentIP: this.Shared.CurrentIP,
-                                    ContentToBeProcessedByClient: ref this.Shared.ContentToBeProcessedByClient);
+                                    this.Shared.CompanyDatabase,
+                                    this.Shared.TerminalConfiguration.ID,
+                                    this.Shared.TerminalConfiguration.RedirectedPrinterPOS,
+                                    (ePeripheralConnectionType)this.Shared.TerminalConfiguration.RedirectedPrinterPOSConnectionType,
+                                    (ePeripheralProcessedBy)this.Shared.TerminalConfiguration.RedirectedPrinterPOSProcessedBy,
+                                    this.Shared.TerminalConfiguration.RedirectedPrinterPOSAddress,
+                                    PrintInRawMode,
+                                    this.Shared.CurrentIP,
+                                    ref this.Shared.ContentToBeProcessedByClient);
                             }
                         }
                         else
@@ -187,15 +187,15 @@ namespace Web.MReports.POS
                             // The copy number goes to the export so each copy can get its own
                             // file.
                             this.LastException = MyReport.ExportRpt(
-                                Company: this.Shared.Company,
-                                TerminalConfiguration: this.Shared.TerminalConfiguration,
-                                Path: this.Shared.Path,
-                                ReportSendTo: this.FormFields.ReportSendTo,
-                                DocumentFormat: this.FormFields.DocumentFormat,
-                                DefaultZoomReports: this.Shared.TerminalConfiguration.DefaultZoomReports,
-                                ReportFileName: TerminalCashFlowReport.ReportFileName,
-                                TerminalCode: this.Shared.TerminalConfiguration.Code,
-                                Copies: i.ToString());
+                                this.Shared.Company,
+                                this.Shared.TerminalConfiguration,
+                                this.Shared.Path,
+                                this.FormFields.ReportSendTo,
+                                this.FormFields.DocumentFormat,
+                                this.Shared.TerminalConfiguration.DefaultZoomReports,
+                                TerminalCashFlowReport.ReportFileName,
+                                this.Shared.TerminalConfiguration.Code,
+                                i.ToString());
                             if (this.LastException == null)
                             {
                                 this.FullHTTPExportFilename.Add(MyReport.GetFullHTTPExportFilename());

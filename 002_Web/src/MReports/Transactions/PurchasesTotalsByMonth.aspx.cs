@@ -8,6 +8,8 @@ using DorneTia;
 using DataDynamics.ActiveReports;
 using System.Web;
 using System.Web.UI;
+using System.Linq;
+using Web.BusinessFunctions;
 
 namespace Web.MReports.Transactions
 {
@@ -530,6 +532,176 @@ namespace Web.MReports.Transactions
         /// target. It is also called on first load with null arguments, so it must not depend on
         /// sender or e.
         /// </summary>
+        /// <summary>
+        /// The totals of one month in the chosen year and in the year before, each document added
+        /// or subtracted as its document type's report operation says.
+        /// </summary>
+        private class cTotalsByMonth
+        {
+            public int Month { get; set; }
+            public string MonthDesignation { get; set; }
+            public int NumberDocuments { get; set; }
+            public decimal Total { get; set; }
+            public int LastYearNumberDocuments { get; set; }
+            public decimal LastYearTotal { get; set; }
+            public decimal Variation { get; set; }
+            public decimal VariationPercentage { get; set; }
+        }
+
+        /// <summary>
+        /// Sums the closed supplier documents of the chosen year and of the year before by month
+        /// and runs the report into rpt; the caller sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+
+            int targetYear = Convert.ToInt32(year);
+            lastYear = (targetYear - 1).ToString();
+            DateTime fromDate = new DateTime(targetYear - 1, 1, 1);
+            DateTime toDate = new DateTime(targetYear + 1, 1, 1);
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            var documentQuery = reportCompanyDatabase.ViewGlobalReportDocumentHeaders
+                .Where(vrdh => (vrdh.DocumentDate >= fromDate) && (vrdh.DocumentDate < toDate) &&
+                    (vrdh.TransactionType == (int)eTransactionType.Document) &&
+                    (vrdh.EntityType == (byte)eEntityType.Supplier) &&
+                    (vrdh.IsDeleted == false) &&
+                    (vrdh.IsClosed == true))
+                .Select(vrdh => new {
+                    DocumentCode = vrdh.DocumentTypeCode,
+                    vrdh.DocumentDate,
+                    vrdh.UserCode,
+                    vrdh.WarehouseSourceCode,
+                    vrdh.TerminalCode,
+                    EntityCode = vrdh.EntityCode == default(int?) ? 0 : (int)vrdh.EntityCode,
+                    vrdh.ReportOperationType,
+                    vrdh.CurrencyCode,
+                    vrdh.DocumentCurrencyID,
+                    vrdh.TriangulationCurrencyPrice,
+                    PaymentConditionCode = vrdh.PaymentConditionCode == null ? "" : vrdh.PaymentConditionCode,
+                    ShippingTypeCode = vrdh.ShippingTypeCode == null ? "" : vrdh.ShippingTypeCode,
+                    vrdh.Total
+                });
+
+            if ((warehouseFromCode != "0") || (warehouseToCode != "9999"))
+            {
+                int warehouseFrom = Convert.ToInt32(warehouseFromCode), warehouseTo = Convert.ToInt32(warehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.WarehouseSourceCode >= warehouseFrom && ds.WarehouseSourceCode <= warehouseTo);
+            }
+            if ((terminalFromCode != "0") || (terminalToCode != "9999"))
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                documentQuery = documentQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if ((entityFromCode != "0") || (entityToCode != "9999999"))
+            {
+                int entityFrom = Convert.ToInt32(entityFromCode), entityTo = Convert.ToInt32(entityToCode);
+                documentQuery = documentQuery.Where(ds => ds.EntityCode >= entityFrom && ds.EntityCode <= entityTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedShippingTypes.Item1.Contains(ds.ShippingTypeCode));
+            }
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedPaymentConditions.Item1.Contains(ds.PaymentConditionCode));
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documentQuery = documentQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentCode));
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+
+            List<cTotalsByMonth> totalsByMonth = new List<cTotalsByMonth>();
+            for (int month = 1; month <= 12; month++)
+            {
+                totalsByMonth.Add(new cTotalsByMonth() { Month = month, MonthDesignation = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(month) });
+            }
+
+            foreach (var document in documentQuery.ToList())
+            {
+                // A document that neither adds nor subtracts is left out of the totals.
+                decimal sign = document.ReportOperationType == eReportOperationType.Add ? 1 : document.ReportOperationType == eReportOperationType.Subtract ? -1 : 0;
+                if (sign == 0)
+                {
+                    continue;
+                }
+                decimal total = sign * bfCalculation.ConvertCurrency(bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID), document.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+                cTotalsByMonth month = totalsByMonth[document.DocumentDate.Month - 1];
+                if (document.DocumentDate.Year == targetYear)
+                {
+                    month.NumberDocuments++;
+                    month.Total += total;
+                }
+                else
+                {
+                    month.LastYearNumberDocuments++;
+                    month.LastYearTotal += total;
+                }
+            }
+
+            foreach (cTotalsByMonth month in totalsByMonth)
+            {
+                month.Variation = month.Total - month.LastYearTotal;
+                month.VariationPercentage = month.LastYearTotal == 0 ? 0 : Math.Round(month.Variation / Math.Abs(month.LastYearTotal) * 100, 2);
+            }
+            sumGlobalTotal = totalsByMonth.Sum(m => m.Total);
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = totalsByMonth;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblYear", year);
+            ReportMethod.SetReportLabelContent(rpt, "lblLastYear", lastYear);
+            ReportMethod.SetReportLabelContent(rpt, "lblGlobalTotal", sumGlobalTotal.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportYear") + ": " + year);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + entityFromCode + " " + Resource.GetString("ReportToSupplier") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         protected void ddlSendTo_SelectedIndexChanged(object sender, EventArgs e)
         {
             ReportTools.ReportMethods.SetReportsFormWindowSize(

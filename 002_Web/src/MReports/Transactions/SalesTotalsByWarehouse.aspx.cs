@@ -14,6 +14,8 @@ using DataDynamics.ActiveReports;
 using Web.BusinessFunctions;
 using DorneTia;
 using Web.WebUserControls;
+using System.Linq;
+using Web.ReportTools;
 
 namespace Web.MReports.Transactions
 {
@@ -372,6 +374,162 @@ namespace Web.MReports.Transactions
         //--------------------------------------------
         // EVENT SEND FORMAT CHANGED
         //--------------------------------------------
+        /// <summary>
+        /// The totals of one warehouse: the sum of the documents issued from it, each added or
+        /// subtracted as its document type's report operation says.
+        /// </summary>
+        private class cTotalsByWarehouse
+        {
+            public int WarehouseCode { get; set; }
+            public string WarehouseDesignation { get; set; }
+            public int NumberDocuments { get; set; }
+            public decimal TotalWithoutTaxesBeforeDiscounts { get; set; }
+            public decimal TotalWithoutTaxesAfterDiscounts { get; set; }
+            public decimal TotalTaxes { get; set; }
+            public decimal Total { get; set; }
+        }
+
+        /// <summary>
+        /// Sums the closed customer documents of the chosen period by warehouse and runs the report into
+        /// rpt; the caller sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            var documentQuery = reportCompanyDatabase.ViewGlobalReportDocumentHeaders
+                .Where(vrdh => (vrdh.DocumentDate >= fromDate) && (vrdh.DocumentDate < toDate) &&
+                    (vrdh.TransactionType == (int)eTransactionType.Document) &&
+                    (vrdh.EntityType == (byte)eEntityType.Customer) &&
+                    (vrdh.IsDeleted == false) &&
+                    (vrdh.IsClosed == true))
+                .Select(vrdh => new
+                {
+                    vrdh.DocumentHeaderID,
+                    DocumentCode = vrdh.DocumentTypeCode,
+                    vrdh.DocumentDate,
+                    vrdh.UserCode,
+                    vrdh.WarehouseSourceCode,
+                    vrdh.WarehouseSourceDesignation,
+                    vrdh.TerminalCode,
+                    EntityCode = vrdh.EntityCode == default(int?) ? 0 : (int)vrdh.EntityCode,
+                    vrdh.ReportOperationType,
+                    vrdh.CurrencyCode,
+                    vrdh.DocumentCurrencyID,
+                    vrdh.TriangulationCurrencyPrice,
+                    PaymentConditionCode = vrdh.PaymentConditionCode == null ? "" : vrdh.PaymentConditionCode,
+                    ShippingTypeCode = vrdh.ShippingTypeCode == null ? "" : vrdh.ShippingTypeCode,
+                    vrdh.TotalWithoutTaxesBeforeDiscounts,
+                    vrdh.TotalWithoutTaxesAfterDiscounts,
+                    vrdh.TotalTaxesApplied,
+                    vrdh.Total
+                });
+
+            if ((warehouseFromCode != "0") || (warehouseToCode != "9999"))
+            {
+                int warehouseFrom = Convert.ToInt32(warehouseFromCode), warehouseTo = Convert.ToInt32(warehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.WarehouseSourceCode >= warehouseFrom && ds.WarehouseSourceCode <= warehouseTo);
+            }
+            if ((terminalFromCode != "0") || (terminalToCode != "9999"))
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                documentQuery = documentQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if ((entityFromCode != "0") || (entityToCode != "9999999"))
+            {
+                int entityFrom = Convert.ToInt32(entityFromCode), entityTo = Convert.ToInt32(entityToCode);
+                documentQuery = documentQuery.Where(ds => ds.EntityCode >= entityFrom && ds.EntityCode <= entityTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedShippingTypes.Item1.Contains(ds.ShippingTypeCode));
+            }
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedPaymentConditions.Item1.Contains(ds.PaymentConditionCode));
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documentQuery = documentQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentCode));
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+
+            SortedDictionary<int, cTotalsByWarehouse> totalsByWarehouse = new SortedDictionary<int, cTotalsByWarehouse>();
+            foreach (var document in documentQuery.ToList())
+            {
+                // A document that neither adds nor subtracts is left out of the warehouse's totals.
+                decimal sign = document.ReportOperationType == eReportOperationType.Add ? 1 : document.ReportOperationType == eReportOperationType.Subtract ? -1 : 0;
+                if (sign == 0)
+                    continue;
+
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
+                int warehouseCode = document.WarehouseSourceCode ?? 0;
+                cTotalsByWarehouse warehouse;
+                if (!totalsByWarehouse.TryGetValue(warehouseCode, out warehouse))
+                {
+                    warehouse = new cTotalsByWarehouse() { WarehouseCode = warehouseCode, WarehouseDesignation = document.WarehouseSourceDesignation };
+                    totalsByWarehouse.Add(warehouseCode, warehouse);
+                }
+
+                warehouse.NumberDocuments++;
+                warehouse.TotalWithoutTaxesBeforeDiscounts += sign * bfCalculation.ConvertCurrency(documentCurrency, document.TotalWithoutTaxesBeforeDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+                warehouse.TotalWithoutTaxesAfterDiscounts += sign * bfCalculation.ConvertCurrency(documentCurrency, document.TotalWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+                warehouse.TotalTaxes += sign * bfCalculation.ConvertCurrency(documentCurrency, document.TotalTaxesApplied, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+                warehouse.Total += sign * bfCalculation.ConvertCurrency(documentCurrency, document.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = totalsByWarehouse.Values.ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + entityFromCode + " " + Resource.GetString("ReportToCustomer") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         protected void ddlSendTo_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The form size and the export format row follow the chosen destination, so this must
