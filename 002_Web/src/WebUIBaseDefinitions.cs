@@ -378,46 +378,68 @@ namespace Web
 
         public void OverrideFormKeyEscape(wucButton Button)
         {
-            OverrideFormKey(27, GetButtonClickScript(Button), "OverrideFormKeyEscape");
+            OverrideFormKeyEscape(GetButtonClickScript(Button.Linkbutton));
         }
 
         public void OverrideFormKeyEscape(string Script)
         {
-            OverrideFormKey(27, Script, "OverrideFormKeyEscape");
+            OverrideFormKey(this, 27, false, false, false, Script);
         }
 
         public void OverrideFormKeyEnter(wucButton Button, bool OnlyOutsideTextAreas = false)
         {
-            OverrideFormKey(13, GetButtonClickScript(Button), "OverrideFormKeyEnter", OnlyOutsideTextAreas);
+            OverrideFormKey(this, 13, false, false, false, (OnlyOutsideTextAreas ? SKIP_IN_TEXT_FIELDS : "") + GetButtonClickScript(Button.Linkbutton));
+        }
+
+        /// <summary>
+        /// Enter in the text box clicks the button when the condition holds; else the other script
+        /// runs (it may be "break", which leaves the key to the page).
+        /// </summary>
+        public void OverrideFormKeyEnter(TextBox TextBox, WebControl Button, string Condition, string ElseScript)
+        {
+            OverrideFormKey(this, 13, false, false, false, string.Format("if ((e.target || {{}}).id != '{0}') break; if ({1}) {{ {2} }} else {{ {3} }}",
+                TextBox.ClientID, Condition, GetButtonClickScript(Button), ElseScript));
         }
 
         public void OverrideFormKeyInsert(wucButton Button)
         {
-            OverrideFormKey(45, GetButtonClickScript(Button), "OverrideFormKeyInsert");
+            OverrideFormKey(this, 45, false, false, false, GetButtonClickScript(Button.Linkbutton));
         }
 
         public void OverrideFormKeySpace(wucButton Button)
         {
-            OverrideFormKey(32, GetButtonClickScript(Button), "OverrideFormKeySpace", true);
+            OverrideFormKey(this, 32, false, false, false, SKIP_IN_TEXT_FIELDS + GetButtonClickScript(Button.Linkbutton));
         }
 
-        private static string GetButtonClickScript(wucButton Button)
+        public void OverrideFormKeyMinus(WebControl Button)
         {
-            return string.Format("var b=document.getElementById('{0}'); if(b) b.click();", Button.Linkbutton.ClientID);
+            OverrideFormKey(this, 109, false, false, false, SKIP_IN_TEXT_FIELDS + GetButtonClickScript(Button));
+        }
+
+        public void OverrideFormKeyPlus(WebControl Button)
+        {
+            OverrideFormKey(this, 107, false, false, false, SKIP_IN_TEXT_FIELDS + GetButtonClickScript(Button));
+        }
+
+        private const string SKIP_IN_TEXT_FIELDS = "if (/^(INPUT|TEXTAREA|SELECT)$/.test((e.target || {}).tagName)) break; ";
+
+        private static string GetButtonClickScript(WebControl Button)
+        {
+            return string.Format("var b=document.getElementById('{0}'); if(b) b.click();", Button.ClientID);
         }
 
         /// <summary>
-        /// Runs the script when the key is pressed anywhere in the page; with SkipEditableFields the
-        /// key keeps its normal use inside text areas and text fields.
+        /// Runs the script when the key (with shift, alt and control as given) is pressed anywhere
+        /// in the page, instead of the key's own use; inside the script, "break" gives the key back
+        /// to the page. Text areas keep their keys.
         /// </summary>
-        private void OverrideFormKey(int KeyCode, string Script, string Key, bool SkipEditableFields = false)
+        public static void OverrideFormKey(Page Page, int KeyCode, bool Shift, bool Alt, bool Ctrl, string Script)
         {
             string script = string.Format(
-                "document.addEventListener('keydown', function(e) {{ if (e.keyCode == {0}) {{ var t = (e.target || {{}}).tagName; {1} e.preventDefault(); {2} }} }});",
-                KeyCode,
-                SkipEditableFields ? "if (t == 'TEXTAREA' || (t == 'INPUT' && " + KeyCode + " == 32)) return;" : "if (t == 'TEXTAREA') return;",
+                "document.addEventListener('keydown', function(e) {{ if (e.keyCode == {0} && e.shiftKey == {1} && e.altKey == {2} && e.ctrlKey == {3} && (e.target || {{}}).tagName != 'TEXTAREA') {{ switch (0) {{ default: {4}; e.preventDefault(); }} }} }});",
+                KeyCode, Shift ? "true" : "false", Alt ? "true" : "false", Ctrl ? "true" : "false",
                 Script.StartsWith("javascript:") ? Script.Substring("javascript:".Length) : Script);
-            ScriptManager.RegisterStartupScript(this, GetType(), Key, script, true);
+            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "OverrideFormKey" + script.GetHashCode(), script, true);
         }
 
         public void SetFocusAndSelect(Control Control)
@@ -635,6 +657,11 @@ namespace Web
             return decimal.TryParse(Value, NumberStyles.Number, CultureInfo.CurrentCulture, out Result);
         }
 
+        public static bool ConvertToDouble(string Value, out double Result)
+        {
+            return double.TryParse(Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out Result);
+        }
+
         public static float ConvertToFloat(string Value)
         {
             float result;
@@ -644,7 +671,7 @@ namespace Web
         public static double ConvertToDouble(string Value)
         {
             double result;
-            return double.TryParse(Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out result) ? result : 0;
+            return ConvertToDouble(Value, out result) ? result : 0;
         }
 
         public static int ConvertToInt(string Value)

@@ -9,6 +9,13 @@ namespace Web.BusinessFunctions
         public partial class cArticlePrice
         {
             /// <summary>
+            /// An empty price, filled by the caller.
+            /// </summary>
+            public cArticlePrice()
+            {
+            }
+
+            /// <summary>
             /// CTOR of class cArticlePrice
             /// </summary>
             public cArticlePrice(ArticlePrice articlePrice)

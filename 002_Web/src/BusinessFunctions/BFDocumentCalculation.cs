@@ -1387,6 +1387,28 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
+        /// The total to pay for some lines of a document (a part of a table): their tax rows added
+        /// up and rounded with the document currency's rounding, as the document total is. No
+        /// lines give 0.
+        /// </summary>
+        public decimal GetSelectedDocumentDetailsTotal(List<int> documentDetailIDs)
+        {
+            if (documentDetailIDs == null || !documentDetailIDs.Any())
+            {
+                return 0;
+            }
+
+            int firstID = documentDetailIDs.First();
+            DorneTia.DocumentHeader documentHeader = (from dd in CompanyDatabase.DocumentDetails
+                                                      join dh in CompanyDatabase.DocumentHeaders on dd.DocumentHeaderID equals dh.ID
+                                                      where dd.ID == firstID
+                                                      select dh).Single();
+            DorneTia.Currency documentCurrency = new BFCurrency(CompanyDatabase).GetCurrencyInfo(documentHeader.DocumentCurrencyID);
+
+            return GetRoundedDocumentTotals(GetPartialDocumentTotals(documentHeader, documentDetailIDs), documentCurrency.DocumentRounding).Total;
+        }
+
+        /// <summary>
         /// Single throws when the id matches no header.
         /// </summary>
         public cDocumentTotals GetRoundedDocumentTotals(Int32 documentHeaderID, decimal documentRounding)

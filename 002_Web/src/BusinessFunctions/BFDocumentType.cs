@@ -208,7 +208,7 @@ namespace Web.BusinessFunctions
         // PostCond.:   Dropdown list filled
         // ----------------------------------------------------------------------------
         public void FillListWithAvailableDocumentTypes(ref DropDownList dropDownList, int? defaultID, bool addEmpty,
-            eEntityType[] entityTypes, eTransactionType[] transactionTypes, string[] SAFTCodes,
+            eEntityType[] entityTypes, eTransactionType[] transactionTypes, string[] SAFTCodes = null,
             eDocumentTypeApplicationType[] applicationTypes = null, string[] currentAccountTransactionTypes = null,
             string[] stockTransactionTypes = null, string[] reportOperationTypes = null, List<int> IDsToIgnore = null,
             bool? DocumentSerialSignDocuments = null)
@@ -430,7 +430,7 @@ namespace Web.BusinessFunctions
         // PreCond.:    applicationInfo not null
         // PostCond.:   DropDownList filled
         // ----------------------------------------------------------------------------
-        public void FillWithActiveSerials(cApplicationInfo applicationInfo, ref DropDownList ddlDocumentSerials, int DocumenTypeID, DateTime Date, eEntityElectronicDocumentsType? electronicDocumentsType)
+        public void FillWithActiveSerials(cApplicationInfo applicationInfo, ref DropDownList ddlDocumentSerials, int DocumenTypeID, DateTime Date, eEntityElectronicDocumentsType? electronicDocumentsType = null)
         {
             // Passing a null date lists every active serial for the type, whatever the date.
             List<DocumentSerial> DocumentSerials = GetActiveSerials(applicationInfo, DocumenTypeID, null, electronicDocumentsType);

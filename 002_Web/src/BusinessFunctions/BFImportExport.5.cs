@@ -117,7 +117,7 @@ namespace Web.BusinessFunctions
             // returned; later ones on the same line are ignored.
             var dttfs = from ddttf in CompanyDatabase.DocumentDetailTotalTaxesFees
                         join tf in CompanyDatabase.TaxFees on ddttf.TaxFeeID equals tf.ID
-                        where ddttf.DocumentDetailID == documentDetailID && ddttf.Type == ((int)eTaxFeeType.Percentage).AsByte() && ddttf.TaxBehavior == ((int)eTaxBehavior.Applied).AsByte()
+                        where ddttf.DocumentDetailID == documentDetailID && ddttf.Type == (byte)eTaxFeeType.Percentage && ddttf.TaxBehavior == (byte)eTaxBehavior.Applied
                         orderby tf.ApplyOrder
                         select new { TaxFeeCVCode = tf.CVCode, taxFeeCVStampTaxCode = tf.CVStampTaxCode, Percentage = ddttf.Percentage };
 

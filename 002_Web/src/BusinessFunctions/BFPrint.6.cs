@@ -323,11 +323,11 @@ namespace Web.BusinessFunctions
         {
             // Entities of the Other type count as customer documents, except for supplier payment
             // checks.
-            bool isForCustomer = documentHeader.EntityType == (byte)eEntityType.Customer || (documentHeader.EntityType == (byte)eEntityType.Other && documentHeader.TransactionType != (byte)eTransactionType.Supplier.PaymentCheck);
+            bool isForCustomer = documentHeader.EntityType == (byte)eEntityType.Customer || (documentHeader.EntityType == (byte)eEntityType.Other && documentHeader.TransactionType != (byte)eTransactionType.PaymentCheck);
             bool isForSupplier = documentHeader.EntityType == (byte)eEntityType.Supplier;
-            bool isOrder = documentHeader.TransactionType == (byte)eTransactionType.Customer.Order;
-            bool isRequest = documentHeader.TransactionType == (byte)eTransactionType.Customer.Request;
-            bool isReceipt = documentHeader.TransactionType == (byte)eTransactionType.Customer.Receipt;
+            bool isOrder = documentHeader.TransactionType == (byte)eTransactionType.Order;
+            bool isRequest = documentHeader.TransactionType == (byte)eTransactionType.Request;
+            bool isReceipt = documentHeader.TransactionType == (byte)eTransactionType.Receipt;
             bool isRetail = !documentHeader.IsPOS && documentHeader.InternalType == (byte)eDocumentInternalType.Retail;
             bool isPOS = documentHeader.IsPOS && documentHeader.InternalType == (byte)eDocumentInternalType.Retail;
             bool isFabrication = !documentHeader.IsPOS && !isReceipt && !isOrder && !isRequest && !(documentHeader.InternalType == (byte)eDocumentInternalType.Retail);
@@ -516,7 +516,7 @@ namespace Web.BusinessFunctions
             // so that letter assignment continues across calls.
             listTaxesSummary = new BFTax(CompanyDatabase, generalConfiguration).GetDocumentTaxesSummary(
                  documentHeader.ID,
-                 report is InternalReports.cPeltetor4Report,
+                 report is InternalReports.cWinmax4Report,
                  taxBehavior,
                  new List<eTaxFeeType>() { eTaxFeeType.Percentage, eTaxFeeType.FixedAmount },
                  ref lastUsedTaxLetter);

@@ -689,7 +689,7 @@ namespace Web.BusinessFunctions
                     // the base unit, for example 0.05 × 120 = 6.00. A null quantity counts as 0,
                     // so the total becomes 0. Other rates print the fixed amount itself as the
                     // total.
-                    TaxTotals.AppendLine(Global.GetFormatedValue(formatCurrency, item.FixedAmount * item.TotalQuantityInBaseUnit.GetValueOrDefault(), documentCurrency.DocumentDecimals, true));
+                    TaxTotals.AppendLine(Global.GetFormatedValue(formatCurrency, item.FixedAmount * (decimal)item.TotalQuantityInBaseUnit.GetValueOrDefault(), documentCurrency.DocumentDecimals, true));
                 }
                 else
                 {
@@ -707,7 +707,7 @@ namespace Web.BusinessFunctions
                 if (item.TaxFeeRateCalculationType == eTaxFeeRateCalculationType.MultiplyQuantity)
                 {
                     report.SetTextBoxContent(string.Format("txtInformativeTaxQuantity{0}_{1}", tableCount, count), item.FormattedTotalQuantityInBaseUnit, false);
-                    report.SetTextBoxContent(string.Format("txtInformativeTaxTotal{0}_{1}", tableCount, count), Global.GetFormatedValue(formatCurrency, item.FixedAmount * item.TotalQuantityInBaseUnit.GetValueOrDefault(), documentCurrency.DocumentDecimals, true), false);
+                    report.SetTextBoxContent(string.Format("txtInformativeTaxTotal{0}_{1}", tableCount, count), Global.GetFormatedValue(formatCurrency, item.FixedAmount * (decimal)item.TotalQuantityInBaseUnit.GetValueOrDefault(), documentCurrency.DocumentDecimals, true), false);
                 }
                 else
                 {

@@ -269,23 +269,23 @@ namespace Web.BusinessFunctions
             // box shows the short date, a space and the short time, in the current culture's
             // format.
             DateTime now = DateTime.Now;
-            report.SetTextBoxContent(name: "txtSystemDateTime", content: String.Format("{0} {1}", now.ToShortDateString(), now.ToShortTimeString()));
-            report.SetTextBoxContent(name: "txtSystemDate", content: now.ToShortDateString());
-            report.SetTextBoxContent(name: "txtSystemTime", content: now.ToShortTimeString());
+            report.SetTextBoxContent(Name: "txtSystemDateTime", Content: String.Format("{0} {1}", now.ToShortDateString(), now.ToShortTimeString()));
+            report.SetTextBoxContent(Name: "txtSystemDate", Content: now.ToShortDateString());
+            report.SetTextBoxContent(Name: "txtSystemTime", Content: now.ToShortTimeString());
 
             if (options.UserAccount != null)
             {
-                report.SetTextBoxContent(name: "txtUserAccountLogin", content: options.UserAccount.UserLogin);
-                report.SetTextBoxContent(name: "txtUserAccountName", content: options.UserAccount.UserName);
+                report.SetTextBoxContent(Name: "txtUserAccountLogin", Content: options.UserAccount.UserLogin);
+                report.SetTextBoxContent(Name: "txtUserAccountName", Content: options.UserAccount.UserName);
             }
 
             if (options.TerminalConfiguration != null)
             {
-                report.SetTextBoxContent(name: "txtTerminalConfigurationCode", content: options.TerminalConfiguration.Code.ToString());
-                report.SetTextBoxContent(name: "txtTerminalConfigurationDesignation", content: options.TerminalConfiguration.Designation);
+                report.SetTextBoxContent(Name: "txtTerminalConfigurationCode", Content: options.TerminalConfiguration.Code.ToString());
+                report.SetTextBoxContent(Name: "txtTerminalConfigurationDesignation", Content: options.TerminalConfiguration.Designation);
             }
 
-            report.SetTextBoxContent(name:"txtCompanyCertificationCountryCode",content: CertificationTools.GetCountryCode(options.CompanyCertificationCountry));
+            report.SetTextBoxContent(Name: "txtCompanyCertificationCountryCode", Content: CertificationTools.GetCountryCode(options.CompanyCertificationCountry));
 
             return true;
         }

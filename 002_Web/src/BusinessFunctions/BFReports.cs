@@ -137,7 +137,7 @@ namespace Web.BusinessFunctions
         /// <param name="entityTypes">Lista dos tipos de entidade que pretendemos.</param>
         /// <param name="isCommercialDocument">Este bool indica se o documento é um documento comercial ou não. Para documentos comerciais só pretendemos os que fazem parte do grupo 1 do ficheiro SAF-T.</param>
         /// <param name="onlyTransactionalDocs">Indica se pretendemos que o dropdown seja preenchido apenas com documentos transacionais.</param>
-        public void FillDocumentTypesSelectOptions(System.Web.UI.HtmlControls.HtmlSelect ddlController, eCertificationCountry companyCertificationCountry, List<eEntityType> entityTypes, bool isCommercialDocument, bool onlyTransactionalDocs = true)
+        public void FillDocumentTypesSelectOptions(System.Web.UI.HtmlControls.HtmlSelect ddlController, eCertificationCountry companyCertificationCountry, List<eEntityType> entityTypes, bool isCommercialDocument = false, bool onlyTransactionalDocs = true)
         {
             // All is widened to Customer, Supplier and Other. The list is replaced, so the
             // caller's list is not changed.

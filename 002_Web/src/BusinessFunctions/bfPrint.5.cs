@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web;
 using System.IO;
 using System.Drawing.Printing;
+using Web.WebUserControls;
 
 namespace Web.BusinessFunctions
 {

@@ -264,7 +264,7 @@ namespace Web.MFiles
 
                     BusinessFunctions.BFTax bfTax = new BusinessFunctions.BFTax(CompanyDatabase, generalConfiguration);
 
-                    bfTax.FillTaxFeeRatesForTaxFee(ref ddlTaxFeeRate, selectedTaxFee, Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), eEntityType.Customer, localCurrency, localCurrency, DocumentTypeAccount.TaxFeeRateID);
+                    bfTax.FillTaxFeeRatesForTaxFee(ref ddlTaxFeeRate, selectedTaxFee, Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), eEntityType.Customer, localCurrency, localCurrency, DocumentTypeAccount.TaxFeeRateID, null, null, null, null);
                 }
             }
         }

@@ -239,7 +239,7 @@ namespace Web.MFiles
                     BFTax bft = new BFTax(CompanyDatabase, generalConfiguration);
                     // Rates are filtered by the current working date, for a customer entity, in
                     // local currency on both sides.
-                    bft.FillTaxFeeRatesForTaxFee(ref ddlTaxFeeRate, SelectedTaxFee, Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), eEntityType.Customer, localCurrency, localCurrency, DocumentTypeFamilyGroupAccount.TaxFeeRateID);
+                    bft.FillTaxFeeRatesForTaxFee(ref ddlTaxFeeRate, SelectedTaxFee, Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), eEntityType.Customer, localCurrency, localCurrency, DocumentTypeFamilyGroupAccount.TaxFeeRateID, null, null, null, null);
                 }
             }
         }

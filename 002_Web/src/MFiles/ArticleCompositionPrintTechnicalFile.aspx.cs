@@ -168,7 +168,7 @@ namespace Web.MFiles
                         (eDocumentFormat)Convert.ToByte(this.ddlDocType.SelectedValue),
                         CurrentSession.TerminalConfiguration.DefaultZoomReports,
                         rpt, ReportName,
-                        CurrentSession.TerminalConfiguration.Code);
+                        CurrentSession.TerminalConfiguration.Code, 0);
 
                     // The viewer window opens and this dialog closes only after a successful
                     // screen or file export. If the export fails, the dialog stays open with the

@@ -374,13 +374,13 @@ namespace Web.MFiles
 
 			#region Stock Type of Control
 			// Batches and serial numbers share one license option; the serial-number type then
-			// narrows them. An empty type selection keeps both enabled. Batches need the ByBatch
-			// type; serial numbers need any type other than NotAssigned.
+			// narrows them. An empty type selection keeps both enabled. Batches need the None
+			// type; serial numbers need any type other than Registration.
 			if (bUseBatches == true)
 			{
 				if (ddlTypeOfSerialNumber.SelectedValue != "")
 				{
-					bUseBatches = (Convert.ToByte(ddlTypeOfSerialNumber.SelectedValue) == (byte)eTypeOfSerialNumber.ByBatch);
+					bUseBatches = (Convert.ToByte(ddlTypeOfSerialNumber.SelectedValue) == (byte)eTypeOfControlOfSerialNumber.None);
 				}
 			}
 
@@ -388,7 +388,7 @@ namespace Web.MFiles
 			{
 				if (ddlTypeOfSerialNumber.SelectedValue != "")
 				{
-					bUseSerialNumbers = (Convert.ToByte(ddlTypeOfSerialNumber.SelectedValue) != (byte)eTypeOfSerialNumber.NotAssigned);
+					bUseSerialNumbers = (Convert.ToByte(ddlTypeOfSerialNumber.SelectedValue) != (byte)eTypeOfControlOfSerialNumber.Registration);
 				}
 			}
 
@@ -415,15 +415,15 @@ namespace Web.MFiles
 			// option caused.
 			eShouldDoStockControl eStockControl = (eShouldDoStockControl)Convert.ToByte(ddlShouldDoStockControl.SelectedValue);
 
-			// NotAssigned is offered only while stock is not controlled by serial number; when it
-			// is, NotAssigned is removed and the selection falls back to OnExitOnly.
+			// Registration is offered only while stock is not controlled by serial number; when it
+			// is, Registration is removed and the selection falls back to FullRegisterExternal.
 			if (eStockControl != eShouldDoStockControl.YesBySerialNumber)
 			{
-				Global.AddSafeItemToDropdown(ref ddlTypeOfSerialNumber, new ListItem(Resource.GetString("TypeOfControlOfSerialNumberRegistration"), ((byte)eTypeOfSerialNumber.NotAssigned).ToString()));
+				Global.AddSafeItemToDropdown(ref ddlTypeOfSerialNumber, new ListItem(Resource.GetString("TypeOfControlOfSerialNumberRegistration"), ((byte)eTypeOfControlOfSerialNumber.Registration).ToString()));
 			}
 			else
 			{
-				Global.RemoveItemFromDropdownValue(ref ddlTypeOfSerialNumber, (byte)eTypeOfSerialNumber.NotAssigned, (byte)eTypeOfSerialNumber.OnExitOnly);
+				Global.RemoveItemFromDropdownValue(ref ddlTypeOfSerialNumber, (byte)eTypeOfControlOfSerialNumber.Registration, (byte)eTypeOfControlOfSerialNumber.FullRegisterExternal);
 			}
 			#endregion
 

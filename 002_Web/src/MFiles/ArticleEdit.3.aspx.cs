@@ -67,8 +67,8 @@ namespace Web.MFiles
                 Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabIngredients", (int)eTab.Ingredients));
             }
             Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabMisc", (int)eTab.Misc));
-            // The bookstore tab is shown only for Service and Regular articles.
-            if (Convert.ToByte(this.ddlType.SelectedValue) == (Byte)eArticleType.Service || 
+            // The bookstore tab is shown only for Book and Regular articles.
+            if (Convert.ToByte(this.ddlType.SelectedValue) == (Byte)eArticleType.Book || 
                 Convert.ToByte(this.ddlType.SelectedValue) == (Byte)eArticleType.Regular)
             {
                 Tabs.Add(new WebUserControls.wucTabView.cTab("|ArticleTabBookstore", (int)eTab.Bookstore));
@@ -284,9 +284,9 @@ namespace Web.MFiles
         protected void ddlPOSReadLabelWithPriceQuantity_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The label digit rows are hidden for Matrix articles and when the label option is
-            // None.
-            this.TRPOSRealLabelIntegerPartDigitsHideIfMatrix.Visible = Convert.ToByte(this.ddlType.SelectedValue) != (byte)eArticleType.Matrix && Convert.ToByte(this.ddlPOSReadLabelWithPriceQuantity.SelectedValue) != (byte)ePOSReadLabelWithPriceQuantity.None;
-            this.TRPOSReadLabelDecimalPartDigitsHideIfMatrix.Visible = Convert.ToByte(this.ddlType.SelectedValue) != (byte)eArticleType.Matrix && Convert.ToByte(this.ddlPOSReadLabelWithPriceQuantity.SelectedValue) != (byte)ePOSReadLabelWithPriceQuantity.None;
+            // OnlyID.
+            this.TRPOSRealLabelIntegerPartDigitsHideIfMatrix.Visible = Convert.ToByte(this.ddlType.SelectedValue) != (byte)eArticleType.Matrix && Convert.ToByte(this.ddlPOSReadLabelWithPriceQuantity.SelectedValue) != (byte)eArticlePOSReadLabelWithPriceQuantity.OnlyID;
+            this.TRPOSReadLabelDecimalPartDigitsHideIfMatrix.Visible = Convert.ToByte(this.ddlType.SelectedValue) != (byte)eArticleType.Matrix && Convert.ToByte(this.ddlPOSReadLabelWithPriceQuantity.SelectedValue) != (byte)eArticlePOSReadLabelWithPriceQuantity.OnlyID;
         }
 
         #endregion Edit Form Events

@@ -35,7 +35,7 @@ namespace Web.MFiles
             CostPrice = CostPrice / coeficientePrecioCompra;
 
             Web.BusinessFunctions.BFCalculation.cGenericCalculationReturn calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                                                                                    new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage1.Text) });
+                                                                                                                    new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage1.Text) }, null, null);
             // Each price level repeats the same steps from its own margin box: calculate, round,
             // scale to the sell unit, then add taxes. Empty or invalid margin text goes through
             // ConvertToDecimal like any other value.
@@ -55,7 +55,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage2.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage2.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPrice2WithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -65,7 +65,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage3.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage3.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPrice3WithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -75,7 +75,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage4.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage4.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPrice4WithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -85,7 +85,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage5.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage5.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPrice5WithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -95,7 +95,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage6.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage6.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPrice6WithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -105,7 +105,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage7.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage7.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPrice7WithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -115,7 +115,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage8.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage8.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPrice8WithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -125,7 +125,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage9.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentage9.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPrice9WithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -135,7 +135,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentageExtra.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentageExtra.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPriceExtraWithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -145,7 +145,7 @@ namespace Web.MFiles
             // -
 
             calculatorReturn = BFC.GenericCalculation(CostPrice, null, null, null, null,
-                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentageHold.Text) });
+                                                      new List<decimal> { WebUIBaseDefinitions.ConvertToDecimal(txtProfitMarginPercentageHold.Text) }, null, null);
             rounder = BFC.Round(calculatorReturn.Value, currentCurrency.ArticleDecimals);
 
             txtSalesPriceHoldWithoutTaxesFees.Text = BFC.Round(rounder * coeficientePrecioVenta, currentCurrency.ArticleDecimals).ToString(Global.GetValueStringFormat(currentCurrency.ArticleDecimals));
@@ -333,8 +333,8 @@ namespace Web.MFiles
             // The configuration decides which side of each price is kept. When the price without
             // taxes is kept, the prices with taxes are recalculated from it. In both of these
             // modes the net prices stay as they are.
-            if (generalConfiguration.TaxFeeRateChangeArticleUpdateType == (int)eArticleTaxFeeRateChangeUpdateType.KeepWithoutTaxesFees ||
-                generalConfiguration.TaxFeeRateChangeArticleUpdateType == (int)eArticleTaxFeeRateChangeUpdateType.KeepSalesPrice)
+            if (generalConfiguration.TaxFeeRateChangeArticleUpdateType == (int)eTaxFeeRateChangeArticleUpdateType.AutomaticCalculateFromPricesWithoutTaxes ||
+                generalConfiguration.TaxFeeRateChangeArticleUpdateType == (int)eTaxFeeRateChangeArticleUpdateType.Manual)
             {
                 ApplySellTaxes(ref txtSalesPrice1WithoutTaxesFees, ref txtSalesPrice1WithTaxesFees, eTaxOperation.Add);
                 ApplySellTaxes(ref txtSalesPrice2WithoutTaxesFees, ref txtSalesPrice2WithTaxesFees, eTaxOperation.Add);
@@ -348,7 +348,7 @@ namespace Web.MFiles
                 ApplySellTaxes(ref txtSalesPriceExtraWithoutTaxesFees, ref txtSalesPriceExtraWithTaxesFees, eTaxOperation.Add);
                 ApplySellTaxes(ref txtSalesPriceHoldWithoutTaxesFees, ref txtSalesPriceHoldWithTaxesFees, eTaxOperation.Add);
             }
-            else if (generalConfiguration.TaxFeeRateChangeArticleUpdateType == (int)eArticleTaxFeeRateChangeUpdateType.KeepWithTaxesFees)
+            else if (generalConfiguration.TaxFeeRateChangeArticleUpdateType == (int)eTaxFeeRateChangeArticleUpdateType.AutomaticCalculateFromPricesWithTaxes)
             {
                 // Si el precio muestra los impuestos, recalcular los precios sin los impuestos
                 ApplySellTaxes(ref txtSalesPrice1WithTaxesFees, ref txtSalesPrice1WithoutTaxesFees, eTaxOperation.Remove);

@@ -90,7 +90,7 @@ namespace Web.MTransactions
 
                 // Delete and insert commands are offered only as far as the page option access
                 // allows.
-                wucFileList1.InitList("ViewInventoryLists", "InventoryDate desc", "ID", false, PageOptionAccess.CanDelete, true, null, FileListPageSize, new Unit(100, UnitType.Percentage), PageOptionAccess.CanInsert);
+                wucFileList1.InitList("ViewInventoryLists", "InventoryDate desc", "ID", false, PageOptionAccess.CanDelete, true, null, FileListPageSize, new Unit(100, UnitType.Percentage), PageOptionAccess.CanInsert, true);
             }
 
             // This runs on every request so the list height is reapplied after partial postbacks.

@@ -232,6 +232,200 @@ namespace Web.MReports.Files
             }
         }
 
+        /// <summary>
+        /// Builds the detailed entity lines from the page choices (each entity followed, when
+        /// asked, by its contacts and its other addresses) and runs the report into rpt; the
+        /// caller sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            int entityFrom = string.IsNullOrEmpty(entityFromCode) ? 0 : Convert.ToInt32(entityFromCode);
+            int entityTo = string.IsNullOrEmpty(entityToCode) ? int.MaxValue : Convert.ToInt32(entityToCode);
+            int discountLevelFrom = string.IsNullOrEmpty(discountLevelFromCode) ? 0 : Convert.ToInt32(discountLevelFromCode);
+            int discountLevelTo = string.IsNullOrEmpty(discountLevelToCode) ? byte.MaxValue : Convert.ToInt32(discountLevelToCode);
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            var entities = reportCompanyDatabase.Entities
+                .Where(e => e.Code >= entityFrom && e.Code <= entityTo && e.DiscountLevel >= discountLevelFrom && e.DiscountLevel <= discountLevelTo)
+                .Select(e => new cEntityDetailed()
+                {
+                    ID = e.ID,
+                    Code = e.Code,
+                    Name = e.Name,
+                    Address = e.Address,
+                    Email = e.Email,
+                    Phone = e.Phone,
+                    WebPage = e.WebPage,
+                    MobilePhone = e.MobilePhone,
+                    ZipCode = e.ZipCode,
+                    Location = e.Location,
+                    Fax = e.Fax,
+                    TaxPayerID = e.TaxPayerID,
+                    Remarks = e.Remarks,
+                    DiscountLevel = e.DiscountLevel,
+                    PriceType = e.PriceType,
+                    EntityType = e.EntityType,
+                    IsActive = e.IsActive,
+                    Balance = e.TotalDebit - e.TotalCredit,
+                    AreaCode = e.Area == null ? "" : e.Area.AreaCode,
+                    AreaDesignation = e.Area == null ? "" : e.Area.Designation,
+                    PaymentConditionCode = e.PaymentCondition == null ? "" : e.PaymentCondition.PaymentConditionCode,
+                    PaymentConditionDesignation = e.PaymentCondition == null ? "" : e.PaymentCondition.Designation,
+                    SalesPersonCode = e.SalesPerson == null ? "" : e.SalesPerson.SalesPersonCode,
+                    SalesPersonName = e.SalesPerson == null ? "" : e.SalesPerson.Name,
+                    CountryCode = e.Country.Code,
+                    CountryDesignation = e.Country.Designation
+                });
+
+            // A customer or supplier choice also takes the entities that are both.
+            switch ((eEntityType)entityType)
+            {
+                case eEntityType.Customer:
+                    entities = entities.Where(e => e.EntityType == (byte)eEntityType.Customer || e.EntityType == (byte)eEntityType.CustomerAndSupplier);
+                    break;
+                case eEntityType.Supplier:
+                    entities = entities.Where(e => e.EntityType == (byte)eEntityType.Supplier || e.EntityType == (byte)eEntityType.CustomerAndSupplier);
+                    break;
+                case eEntityType.CustomerAndSupplier:
+                case eEntityType.Other:
+                    entities = entities.Where(e => e.EntityType == entityType);
+                    break;
+            }
+
+            if (areaFromCode != "" || areaToCode != "ZZZ")
+            {
+                entities = entities.Where(e => string.Compare(e.AreaCode, areaFromCode) >= 0 && string.Compare(e.AreaCode, areaToCode) <= 0);
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                entities = entities.Where(e => string.Compare(e.SalesPersonCode, salesPersonFromCode) >= 0 && string.Compare(e.SalesPersonCode, salesPersonToCode) <= 0);
+            }
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                entities = entities.Where(e => selectedPaymentConditions.Item1.Contains(e.PaymentConditionCode));
+            }
+
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    entities = entities.Where(e => e.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    entities = entities.Where(e => !e.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            if (!showZeroBalance)
+            {
+                entities = entities.Where(e => e.Balance != 0);
+            }
+
+            string orderByDescr;
+            if (orderIndex == ReportTools.eOrderBy.Name || orderIndex == ReportTools.eOrderBy.Designation)
+            {
+                entities = groupByArea ? entities.OrderBy(e => e.AreaCode).ThenBy(e => e.Name) : entities.OrderBy(e => e.Name);
+                orderByDescr = Resource.GetString("ReportOrderByName");
+            }
+            else
+            {
+                entities = groupByArea ? entities.OrderBy(e => e.AreaCode).ThenBy(e => e.Code) : entities.OrderBy(e => e.Code);
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            listEntities.Clear();
+            foreach (cEntityDetailed entity in entities.ToList())
+            {
+                entity.GroupOrderField = groupByArea ? entity.AreaCode : "";
+                if (!showRemarks)
+                {
+                    entity.Remarks = "";
+                }
+                listEntities.Add(entity);
+
+                if (showAdditionalContacts)
+                {
+                    var contacts = reportCompanyDatabase.EntityContacts.Where(ec => ec.EntityID == entity.ID).OrderBy(ec => ec.Name).ToList();
+                    if (contacts.Count > 0)
+                    {
+                        listEntities.Add(new cEntityDetailed() { ID = entity.ID, Code = entity.Code, Name = entity.Name, AreaCode = entity.AreaCode, GroupOrderField = entity.GroupOrderField, IsContactsHeader = true });
+                    }
+                    foreach (DorneTia.EntityContact contact in contacts)
+                    {
+                        listEntities.Add(new cEntityDetailed()
+                        {
+                            ID = entity.ID,
+                            Code = entity.Code,
+                            Name = entity.Name,
+                            AreaCode = entity.AreaCode,
+                            GroupOrderField = entity.GroupOrderField,
+                            EntityAdditionalContactID = contact.ID,
+                            EntityAdditionalContactName = contact.Name,
+                            EntityAdditionalContactJobFunction = contact.JobFunction,
+                            EntityAdditionalContactEmail = contact.Email,
+                            EntityAdditionalContactMobilePhone = contact.MobilePhone
+                        });
+                    }
+                }
+
+                if (showAdditionalAddresses)
+                {
+                    var addresses = reportCompanyDatabase.EntityAddresses.Where(ea => ea.EntityID == entity.ID).OrderBy(ea => ea.Designation).Select(ea => new { ea.ID, ea.Designation, ea.Address, ea.ZipCode, CountryCode = ea.Country.Code }).ToList();
+                    if (addresses.Count > 0)
+                    {
+                        listEntities.Add(new cEntityDetailed() { ID = entity.ID, Code = entity.Code, Name = entity.Name, AreaCode = entity.AreaCode, GroupOrderField = entity.GroupOrderField, IsAddressesHeader = true });
+                    }
+                    foreach (var address in addresses)
+                    {
+                        listEntities.Add(new cEntityDetailed()
+                        {
+                            ID = entity.ID,
+                            Code = entity.Code,
+                            Name = entity.Name,
+                            AreaCode = entity.AreaCode,
+                            GroupOrderField = entity.GroupOrderField,
+                            EntityAdditionalAddressID = address.ID,
+                            EntityAdditionalAddressDesignation = address.Designation,
+                            EntityAdditionalAddressAddress = address.Address,
+                            EntityAdditionalAddressZipCode = address.ZipCode,
+                            EntityAdditionalAddressCountryCode = address.CountryCode
+                        });
+                    }
+                }
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listEntities;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(2));
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupHeader1", groupByArea);
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupFooter1", groupByArea);
+            ReportMethod.SetControlVisibility(rpt, "txtBalance", showBalance);
+            ReportMethod.SetControlVisibility(rpt, "lblBalance", showBalance);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromEntity") + " " + entityFromCode + " " + Resource.GetString("ReportToEntity") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArea") + " " + areaFromCode + " " + Resource.GetString("ReportToArea") + " " + areaToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         private void ProcessReport()
         {
             string htmlResult = "";

@@ -14,6 +14,7 @@ using System.Transactions;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Data;
 using Web.WebUserControls;
+using System.Linq;
 
 namespace Web.MReports.Files
 {
@@ -173,6 +174,149 @@ namespace Web.MReports.Files
                 // reports its state back to the browser.
                 Global.CallMethodInANewThread(new ThreadStart(this.ProcessReport));
             }
+        }
+
+        /// <summary>
+        /// A line of the report: one entity with its area, sales person and balance.
+        /// </summary>
+        private class cEntityResumed
+        {
+            public int Code { get; set; }
+            public string Name { get; set; }
+            public string TaxPayerID { get; set; }
+            public string Phone { get; set; }
+            public string MobilePhone { get; set; }
+            public string Email { get; set; }
+            public string AreaCode { get; set; }
+            public string AreaDesignation { get; set; }
+            public string SalesPersonCode { get; set; }
+            public string SalesPersonName { get; set; }
+            public string PaymentConditionCode { get; set; }
+            public byte DiscountLevel { get; set; }
+            public bool IsActive { get; set; }
+            public byte EntityType { get; set; }
+            public decimal Balance { get; set; }
+        }
+
+        /// <summary>
+        /// Builds the entity lines from the page choices and runs the report into rpt; the caller
+        /// sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            int entityFrom = string.IsNullOrEmpty(entityFromCode) ? 0 : Convert.ToInt32(entityFromCode);
+            int entityTo = string.IsNullOrEmpty(entityToCode) ? int.MaxValue : Convert.ToInt32(entityToCode);
+            int discountLevelFrom = string.IsNullOrEmpty(discountLevelFromCode) ? 0 : Convert.ToInt32(discountLevelFromCode);
+            int discountLevelTo = string.IsNullOrEmpty(discountLevelToCode) ? byte.MaxValue : Convert.ToInt32(discountLevelToCode);
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            var entities = reportCompanyDatabase.Entities
+                .Where(e => e.Code >= entityFrom && e.Code <= entityTo && e.DiscountLevel >= discountLevelFrom && e.DiscountLevel <= discountLevelTo)
+                .Select(e => new cEntityResumed()
+                {
+                    Code = e.Code,
+                    Name = e.Name,
+                    TaxPayerID = e.TaxPayerID,
+                    Phone = e.Phone,
+                    MobilePhone = e.MobilePhone,
+                    Email = e.Email,
+                    AreaCode = e.Area == null ? "" : e.Area.AreaCode,
+                    AreaDesignation = e.Area == null ? "" : e.Area.Designation,
+                    SalesPersonCode = e.SalesPerson == null ? "" : e.SalesPerson.SalesPersonCode,
+                    SalesPersonName = e.SalesPerson == null ? "" : e.SalesPerson.Name,
+                    PaymentConditionCode = e.PaymentCondition == null ? "" : e.PaymentCondition.PaymentConditionCode,
+                    DiscountLevel = e.DiscountLevel,
+                    IsActive = e.IsActive,
+                    EntityType = e.EntityType,
+                    Balance = e.TotalDebit - e.TotalCredit
+                });
+
+            // A customer or supplier choice also takes the entities that are both.
+            switch ((eEntityType)entityType)
+            {
+                case eEntityType.Customer:
+                    entities = entities.Where(e => e.EntityType == (byte)eEntityType.Customer || e.EntityType == (byte)eEntityType.CustomerAndSupplier);
+                    break;
+                case eEntityType.Supplier:
+                    entities = entities.Where(e => e.EntityType == (byte)eEntityType.Supplier || e.EntityType == (byte)eEntityType.CustomerAndSupplier);
+                    break;
+                case eEntityType.CustomerAndSupplier:
+                case eEntityType.Other:
+                    entities = entities.Where(e => e.EntityType == entityType);
+                    break;
+            }
+
+            if (areaFromCode != "" || areaToCode != "ZZZ")
+            {
+                entities = entities.Where(e => string.Compare(e.AreaCode, areaFromCode) >= 0 && string.Compare(e.AreaCode, areaToCode) <= 0);
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                entities = entities.Where(e => string.Compare(e.SalesPersonCode, salesPersonFromCode) >= 0 && string.Compare(e.SalesPersonCode, salesPersonToCode) <= 0);
+            }
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                entities = entities.Where(e => selectedPaymentConditions.Item1.Contains(e.PaymentConditionCode));
+            }
+
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    entities = entities.Where(e => e.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    entities = entities.Where(e => !e.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            if (!showZeroBalance)
+            {
+                entities = entities.Where(e => e.Balance != 0);
+            }
+
+            string orderByDescr;
+            if (orderIndex == ReportTools.eOrderBy.Name || orderIndex == ReportTools.eOrderBy.Designation)
+            {
+                entities = groupByArea ? entities.OrderBy(e => e.AreaCode).ThenBy(e => e.Name) : entities.OrderBy(e => e.Name);
+                orderByDescr = Resource.GetString("ReportOrderByName");
+            }
+            else
+            {
+                entities = groupByArea ? entities.OrderBy(e => e.AreaCode).ThenBy(e => e.Code) : entities.OrderBy(e => e.Code);
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = entities.ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(2));
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupHeader1", groupByArea);
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupFooter1", groupByArea);
+            ReportMethod.SetControlVisibility(rpt, "txtBalance", showBalance);
+            ReportMethod.SetControlVisibility(rpt, "lblBalance", showBalance);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromEntity") + " " + entityFromCode + " " + Resource.GetString("ReportToEntity") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArea") + " " + areaFromCode + " " + Resource.GetString("ReportToArea") + " " + areaToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
 
         private void ProcessReport()
