@@ -550,10 +550,10 @@ namespace Web
                     if (Company != null)
                     {
                         int CompanyID = Company.ID;
-                        Company.BackgroundWorkStatus = eCompanyBackgroundWorkStatus.StartingUp.AsByte();
+                        Company.BackgroundWorkStatus = eCompanyBackgroundWorkStatus.Checking.AsByte();
                         Company.BackgroundWorkStart = DateTime.Now;
                         Company.BackgroundWorkEnd = null;
-                        // StartingUp is saved before any work begins, so the stored status shows
+                        // Checking is saved before any work begins, so the stored status shows
                         // the job has started even if it later fails.
                         Database.SubmitChanges();
                         cApplicationInfo ApplicationInfo = new cApplicationInfo(CompanyID, false);

@@ -1965,7 +1965,7 @@ namespace Web
 		{
 			if (certificationCountry == eCertificationCountry.Angola)
 			{
-				if (SAFTExportPeriod == eSAFTExportPeriod.Year0)
+				if (SAFTExportPeriod == eSAFTExportPeriod.Yearly)
 				{
 					if (entityType == eEntityType.Customer)
 						return "F";
@@ -1974,8 +1974,8 @@ namespace Web
 					else
 						return "Q";
 				}
-				else if (SAFTExportPeriod == eSAFTExportPeriod.Year1 ||
-					SAFTExportPeriod == eSAFTExportPeriod.Year2)
+				else if (SAFTExportPeriod == eSAFTExportPeriod.Monthly ||
+					SAFTExportPeriod == eSAFTExportPeriod.Defined)
 				{
 					if (entityType == eEntityType.Customer)
 						return "P";
@@ -1986,7 +1986,7 @@ namespace Web
 				}
 			}
 
-			if (SAFTExportPeriod == eSAFTExportPeriod.Year0)
+			if (SAFTExportPeriod == eSAFTExportPeriod.Yearly)
 			{
 				return "F";
 			}

@@ -51,13 +51,13 @@ namespace Web
             if (invoicesDocumentType != null)
                 invoicesDocumentType.Hash = "a6VbRTF6U8yzKx5fNvrZVlVUt52ZDP8wmyimSPYHSzojf5oY5pzx4z6lM7VRboRwRcn3fEMTU3nedEqZh7HCJPQu5dilZpsM10cLIZ7XWeaCziEsfI/8Wdnn3lC9W4bI/tknAgT0UbW/dqehiPfxZKRuHZsB9SobfJU9x+qVWSI=";
 
-            // The working-document types use EntityType None. They are told apart only by
+            // The working-document types use EntityType Other. They are told apart only by
             // StockTransactionType.
-            DocumentType workSheetsDocumentType = CompanyDatabase.DocumentTypes.Where(dt => dt.Designation == Resource.GetString("DefaultDocumentType13Designation") && dt.TransactionType == (byte)eTransactionType.WorkingDocument && dt.EntityType == (byte)eEntityType.None && dt.CurrentAccountTransactionType == "N" && dt.StockTransactionType == "+" && dt.PricesIncludeTax == false && dt.InternalConsumption == false && dt.UseTemporaryNumbering == true && dt.SAFTCode == "" && (dt.Hash == null || dt.Hash == "")).FirstOrDefault();
+            DocumentType workSheetsDocumentType = CompanyDatabase.DocumentTypes.Where(dt => dt.Designation == Resource.GetString("DefaultDocumentType13Designation") && dt.TransactionType == (byte)eTransactionType.WorkingDocument && dt.EntityType == (byte)eEntityType.Other && dt.CurrentAccountTransactionType == "N" && dt.StockTransactionType == "+" && dt.PricesIncludeTax == false && dt.InternalConsumption == false && dt.UseTemporaryNumbering == true && dt.SAFTCode == "" && (dt.Hash == null || dt.Hash == "")).FirstOrDefault();
             if (workSheetsDocumentType != null)
                 workSheetsDocumentType.Hash = "TdErAqHi5h/OqjsAYWKPdo0JaMhF/W/Ieky6fg80JQ93ekgmuApu8/C6vqcKMoQQ9uSwxWRAYwBIYmsUq/RCa5Y4A+KJMkgt0aP1UDWHI6fRxjmDXNxAkUnPXPdn7085EE/MSOOSsXKil5cFStSyeTN4YKJau6ZzWn5zZ9TaOEo=";
 
-            DocumentType sheetsDocumentType = CompanyDatabase.DocumentTypes.Where(dt => dt.Designation == Resource.GetString("DefaultDocumentType14Designation") && dt.TransactionType == (byte)eTransactionType.WorkingDocument && dt.EntityType == (byte)eEntityType.None && dt.CurrentAccountTransactionType == "N" && dt.StockTransactionType == "-" && dt.PricesIncludeTax == false && dt.InternalConsumption == false && dt.UseTemporaryNumbering == true && dt.SAFTCode == "" && (dt.Hash == null || dt.Hash == "")).FirstOrDefault();
+            DocumentType sheetsDocumentType = CompanyDatabase.DocumentTypes.Where(dt => dt.Designation == Resource.GetString("DefaultDocumentType14Designation") && dt.TransactionType == (byte)eTransactionType.WorkingDocument && dt.EntityType == (byte)eEntityType.Other && dt.CurrentAccountTransactionType == "N" && dt.StockTransactionType == "-" && dt.PricesIncludeTax == false && dt.InternalConsumption == false && dt.UseTemporaryNumbering == true && dt.SAFTCode == "" && (dt.Hash == null || dt.Hash == "")).FirstOrDefault();
             if (sheetsDocumentType != null)
                 sheetsDocumentType.Hash = "nZQGF7e0L0qfDleahYdhGex6FmxdJWe8MsCoIu7CX+/XSiKMaJGC6a4TM5sqoj5BuPDlx+Yz9jrC2aMWvZGf/L6w44x0txgVRy6cB7V3w246PQQemw7eSTzgraNjV20Qw0Y0qSdGPE/z1PphevJbnDO6JHaMkMNDbuuQ0qyd4UA=";
 

@@ -176,11 +176,11 @@ namespace Web
                     DocumentType BudgetingDocumentType = BFDocumentType.GetDocumentTypeFromCode(Resource.GetString("DefaultDocumentType27DocumentTypeCode"));
                     if (BudgetingDocumentType != null)
                     {
-                        // Budgeting requires all three of designation, Budget entity type and
+                        // Budgeting requires all three of designation, Other entity type and
                         // Budget transaction type. If any one differs, no zone is changed, but
                         // SubmitChanges still runs.
                         if (BudgetingDocumentType.Designation == Resource.GetString("DefaultDocumentType27Designation") &&
-                            BudgetingDocumentType.EntityType == (byte)eEntityType.Budget &&
+                            BudgetingDocumentType.EntityType == (byte)eEntityType.Other &&
                             BudgetingDocumentType.TransactionType == (byte)eTransactionType.Budgeting)
                         {
                             foreach (ServiceZone ServiceZone in CompanyDatabase.ServiceZones.Where(sz => sz.BudgetingDocumentTypeID == null))
@@ -295,7 +295,7 @@ namespace Web
             if (BudgetingDocumentType != null)
             {
                 if (BudgetingDocumentType.Designation != Resource.GetString("DefaultDocumentType27Designation") ||
-                    BudgetingDocumentType.EntityType != (byte)eEntityType.Budget ||
+                    BudgetingDocumentType.EntityType != (byte)eEntityType.Other ||
                     BudgetingDocumentType.TransactionType != (byte)eTransactionType.Budgeting)
                 {
                     BudgetingDocumentType = null;

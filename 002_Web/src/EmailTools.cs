@@ -406,7 +406,7 @@ namespace Web
         /// Core send routine. Order matters: resolve recipients, filter them in test environments,
         /// build attachments, write the log row, send, then update the log row with the result. The
         /// log row is committed before sending, so a crash during SMTP still leaves a row with
-        /// SendResult DontDefined.
+        /// SendResult NotDefined.
         /// </summary>
         private static eEmailSendResult SendEmail(LogTools logTools, DorneTia.DorneTiaDataContext CompanyDatabase, DorneTia.TerminalConfiguration TerminalConfiguration, DorneTia.UserAccount UserAccount, string From, string To, string CC, string Bcc, string Subject, string Body, bool IsHTML, cEmailMessageAttachments Attachments, bool AddToLog, ValleBex.Company Company, out DorneTia.EmailLog EmailLog)
         {
@@ -528,9 +528,9 @@ namespace Web
                 EmailLog.Subject = Subject;
                 EmailLog.Body = Body;
                 // The log stores the enum as a byte, so every enum value must fit in 0 to 255.
-                EmailLog.MessageType = (byte)(IsHTML ? eEmailLogMessageType.HTML : eEmailLogMessageType.Text);
+                EmailLog.MessageType = (byte)(IsHTML ? eEmailMessageType.HTML : eEmailMessageType.Text);
                 EmailLog.OSDateTime = DateTime.Now;
-                EmailLog.SendResult = (byte)eEmailLogSendResult.DontDefined;
+                EmailLog.SendResult = (byte)eEmailSendResult.NotDefined;
                 if (!string.IsNullOrEmpty(CC))
                     EmailLog.CC = CC;
                 if (!string.IsNullOrEmpty(Bcc))

@@ -1852,4 +1852,110 @@ namespace Web
 	{
 		Yes = 1
 	}
+
+	/// <summary>
+	/// System.IO.Ports.Parity, as the terminal configuration stores it; read back by name for the
+	/// resource "SerialPortParity" + name.
+	/// </summary>
+	public enum eSerialPortParity
+	{
+		None = 0,
+		Odd = 1,
+		Even = 2,
+		Mark = 3,
+		Space = 4
+	}
+
+	/// <summary>
+	/// System.IO.Ports.StopBits, as the terminal configuration stores it; read back by name for the
+	/// resource "SerialPortStopBits" + name.
+	/// </summary>
+	public enum eSerialPortStopBits
+	{
+		None = 0,
+		One = 1,
+		Two = 2,
+		OnePointFive = 3
+	}
+
+	/// <summary>
+	/// GeneralConfiguration.SupplierDocumentsDefaultSerialNumbersEditMode: serial numbers typed one
+	/// by one, or taken in sequence (from stock).
+	/// </summary>
+	public enum eSerialNumberEditMode
+	{
+		Manual = 0,
+		Sequence = 1
+	}
+
+	/// <summary>
+	/// ServiceZone.ArticleListType: the zone's article list holds the blocked articles (0) or the
+	/// only available ones (1). Read back by name for the resource "ServiceZoneArticleListType" +
+	/// name, so each value keeps one name.
+	/// </summary>
+	public enum eServiceZoneArticleListType
+	{
+		AllAvailableExceptSelected = 0,
+		AllBlockedExceptSelected = 1
+	}
+
+	/// <summary>
+	/// ServiceZone.EndOfDayType; read back by name for the resource "ServiceZoneEndOfDayType" + name.
+	/// </summary>
+	public enum eServiceZoneEndOfDayType
+	{
+		Automatic = 0,
+		Manual = 1
+	}
+
+	/// <summary>
+	/// GeneralConfiguration.TaxFeeRateChangeArticleUpdateType: what a tax rate change does to the
+	/// articles' prices.
+	/// </summary>
+	public enum eTaxFeeRateChangeArticleUpdateType
+	{
+		Manual = 0,
+		AutomaticCalculateFromPricesWithoutTaxes = 1,
+		AutomaticCalculateFromPricesWithTaxes = 2
+	}
+
+	/// <summary>
+	/// GeneralConfiguration.UndefinedTerminalConfigurationAccess: a terminal number with no
+	/// configuration is refused (0) or gets a new default configuration (1).
+	/// </summary>
+	public enum eUndefinedTerminalConfigurationAccess
+	{
+		DontAllow = 0,
+		AllowAndCreateAutomatically = 1
+	}
+
+	/// <summary>
+	/// GeneralConfiguration.DigitsOfDimensionAttributes: the value is the number of digits of a
+	/// dimension attribute code (codes are padded to it and matrix codes split by it).
+	/// </summary>
+	public enum eDimensionAttributesDigitsType
+	{
+		DoubleDigits = 2
+	}
+
+	/// <summary>
+	/// ViewElectronicTransaction.TransactionType of the uses of credits: a document sent by EDI
+	/// (0), a document sent as PDF (1) and an external document archived (2); 3 is a pack
+	/// acquired.
+	/// </summary>
+	public enum eGeneralConfigurationElectronicTransactionType
+	{
+		EDI = 0,
+		PDF = 1,
+		REV = 2
+	}
+
+	/// <summary>
+	/// TableRelation.Status as the API gives it: a table with no document is Free (0); 1 and 2
+	/// are Global.eTableStatus.TableAvailable and TableInUse.
+	/// </summary>
+	public enum eTableStatus
+	{
+		Free = 0
+	}
 }

@@ -493,6 +493,14 @@ namespace Web
             return Access.CanRead;
         }
 
+        /// <summary>
+        /// True when the option is available with every one of the rights asked.
+        /// </summary>
+        public bool AreMenuOptionsAvailable(string OptionID, params eOptionCheck[] OptionChecks)
+        {
+            return OptionChecks.All(OptionCheck => IsMenuOptionAvailable(OptionID, null, OptionCheck));
+        }
+
         public bool IsMenuOptionAvailable(string OptionID, int? UserGroupID, eOptionCheck OptionCheck)
         {
             if (!IsMenuOptionLicensed(OptionID))
@@ -736,6 +744,11 @@ namespace Web
             return Math.Min(Math.Max(Value, Minimum), Maximum);
         }
 
+        public static T Limit<T>(T Value, T Minimum, T Maximum) where T : IComparable<T>
+        {
+            return Value.CompareTo(Minimum) < 0 ? Minimum : (Value.CompareTo(Maximum) > 0 ? Maximum : Value);
+        }
+
         #endregion
 
         #region class cCurrentSession
@@ -772,12 +785,23 @@ namespace Web
             public bool CheckedTaxAuthoritySeriesCommunication;
             public bool ValidatedSeriesUniqueness;
 
+            private readonly string root;
+
             public cCurrentSession(System.Web.HttpRequest Request)
             {
-                string root = Request.ApplicationPath.TrimEnd('/') + "/";
+                root = Request.ApplicationPath.TrimEnd('/') + "/";
                 Path = new cPath();
                 Style = new cStyle(root);
                 Script = new cScript(root);
+            }
+
+            /// <summary>
+            /// The style sheets of the style named (the user's), kept in the folder of that name
+            /// under Styles/; an empty name, or a style with no folder, gives the default ones.
+            /// </summary>
+            public void SetStyle(string Name)
+            {
+                Style = new cStyle(root, Name);
             }
 
             /// <summary>
@@ -927,9 +951,9 @@ namespace Web
                 public string POSKeyboard;
                 public string POSCalendar;
 
-                public cStyle(string Root)
+                public cStyle(string Root, string Name = "")
                 {
-                    ThemePath = Root + "Styles/";
+                    ThemePath = Root + "Styles/" + (!string.IsNullOrEmpty(Name) && System.IO.Directory.Exists(System.IO.Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, "Styles", Name)) ? Name + "/" : "");
                     ImagesPath = Root + "Images/";
                     ImagesPathMenu = ImagesPath + "Menu/";
                     DiskImagesPath = System.IO.Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, "Images") + System.IO.Path.DirectorySeparatorChar;

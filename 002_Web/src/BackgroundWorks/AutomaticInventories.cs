@@ -68,11 +68,11 @@ namespace Web.BackgroundWorks
                                 AutomaticInventoryQueue automaticInventoryQueue = CompanyDatabase.AutomaticInventoryQueues.SingleOrDefault(aiq => aiq.ID == automaticInventoryQueuesID);
                                 if (automaticInventoryQueue != null)
                                 {
-                                    // Entries marked ProcessingHasStopped are not processed but
+                                    // Entries marked FinishedProcessing are not processed but
                                     // are still removed from the queue below.
-                                    if (automaticInventoryQueue.Status != (byte)eAutomaticInventoryQueueStatus.ProcessingHasStopped) //hard stop, this request id has stop processing, we are acting as if all processed Status is ALREADY set to ProcessingHasStopped
+                                    if (automaticInventoryQueue.Status != (byte)eAutomaticInventoryQueueStatus.FinishedProcessing) //hard stop, this request id has stop processing, we are acting as if all processed Status is ALREADY set to FinishedProcessing
                                     {
-                                        if (automaticInventoryQueue.Status == (byte)eAutomaticInventoryQueueStatus.Idle)
+                                        if (automaticInventoryQueue.Status == (byte)eAutomaticInventoryQueueStatus.WaitingForScheduledStartDate)
                                         {
                                             log($"Started processing automatic inventory for warehouse with id {automaticInventoryQueue.WarehouseID}");
 

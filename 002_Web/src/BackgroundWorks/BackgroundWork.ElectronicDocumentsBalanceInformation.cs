@@ -42,9 +42,9 @@ namespace Web.BackgroundWorks
                     {
                         // An unrecognised type value matches no branch, so such a configuration is
                         // never due once it has a last date.
-                        if ((electronicDocumentsConfiguration.BalanceInformationType == (byte)eBalanceInformationType.Daily && electronicDocumentsConfiguration.LastBalanceInformationDate.Value.AddDays(1) < DateTime.Now) ||
-                            (electronicDocumentsConfiguration.BalanceInformationType == (byte)eBalanceInformationType.Weekly && electronicDocumentsConfiguration.LastBalanceInformationDate.Value.AddDays(7) < DateTime.Now) ||
-                            (electronicDocumentsConfiguration.BalanceInformationType == (byte)eBalanceInformationType.Montly && electronicDocumentsConfiguration.LastBalanceInformationDate.Value.AddMonths(1) < DateTime.Now))
+                        if ((electronicDocumentsConfiguration.BalanceInformationType == (byte)eElectronicDocumentsBalanceInformationType.Daily && electronicDocumentsConfiguration.LastBalanceInformationDate.Value.AddDays(1) < DateTime.Now) ||
+                            (electronicDocumentsConfiguration.BalanceInformationType == (byte)eElectronicDocumentsBalanceInformationType.Weekly && electronicDocumentsConfiguration.LastBalanceInformationDate.Value.AddDays(7) < DateTime.Now) ||
+                            (electronicDocumentsConfiguration.BalanceInformationType == (byte)eElectronicDocumentsBalanceInformationType.Monthly && electronicDocumentsConfiguration.LastBalanceInformationDate.Value.AddMonths(1) < DateTime.Now))
                         {
                             result = true;
                         }

@@ -287,13 +287,13 @@ namespace Web.EDI
                                 EntityElectronicDocumentsType == eEntityElectronicDocumentsType.EmailPDFsWithoutAttachment))
                             {
                                 DorneTia.ElectronicDocumentsConfiguration edc = CompanyDatabase.ElectronicDocumentsConfigurations.Single();
-                                if (edc.StorePDF == (byte)eGeneralConfigurationElectronicDocumentsStorePDF.RemotelyAndEmail)
+                                if (edc.StorePDF == (byte)eElectronicDocumentsStorePDF.DontEmailStoreLocalCopy)
                                 {
                                     EntityElectronicDocumentsType = eEntityElectronicDocumentsType.StoreLocalCopy;
-                                } else if (edc.StorePDF == (byte)eGeneralConfigurationElectronicDocumentsStorePDF.RemotelyOnly)
+                                } else if (edc.StorePDF == (byte)eElectronicDocumentsStorePDF.DontEmailStoreRemotely)
                                 {
                                     EntityElectronicDocumentsType = eEntityElectronicDocumentsType.StoreRemotely;
-                                } else if (edc.StorePDF == (byte)eGeneralConfigurationElectronicDocumentsStorePDF.RemotelyAndEmailToEntity)
+                                } else if (edc.StorePDF == (byte)eElectronicDocumentsStorePDF.StoreLocalCopyAndEmail)
                                 {
                                     EntityElectronicDocumentsType = eEntityElectronicDocumentsType.StoreLocalCopyAndEmail;
                                 }
@@ -547,7 +547,7 @@ namespace Web.EDI
 
             // In automatic mode a row whose last request failed is left alone until someone runs
             // it by hand.
-            if (!Automatic || electronicDocumentsQueue.LastRequestStatus != (byte)eElectronicDocumentsQueueRequestStatus.Error)
+            if (!Automatic || electronicDocumentsQueue.LastRequestStatus != (byte)RequestStatus.Error)
             {
                 // Every provider call is logged. The queue's request ID is filled in when the log
                 // carries none.
@@ -1427,7 +1427,7 @@ namespace Web.EDI
 
             DorneTia.ElectronicDocumentsQueue electronicDocumentsQueue = CompanyDatabase.ElectronicDocumentsQueues.Single(edq => edq.ID == electronicDocumentsQueueID);
 
-            if (!Automatic || electronicDocumentsQueue.LastRequestStatus != (byte)eElectronicDocumentsQueueRequestStatus.Error)
+            if (!Automatic || electronicDocumentsQueue.LastRequestStatus != (byte)RequestStatus.Error)
             {
                 SAFE.Communication SAFECommunication = SAFE.Communication.Get(CompanyDatabase, Company, ApplicationInfo.Registration.SerialNumber);
 

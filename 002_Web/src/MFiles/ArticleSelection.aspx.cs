@@ -311,12 +311,12 @@ namespace Web.MFiles
         {
             if (!IsPostBack)
             {
-                wucButtonExit.InitButton("Exit", "", (int)WebUserControls.wucButton.ButtonType.Standard, WebUserControls.wucButton.eState.Enable);
-                wucButtonFilter.InitButton("Filter", "", (int)WebUserControls.wucButton.ButtonType.FullWidth, WebUserControls.wucButton.eState.Enable);
-                wucButtonCheckAll.InitButton("CheckAll", "", (int)WebUserControls.wucButton.ButtonType.HalfWidth, WebUserControls.wucButton.eState.Enable);
-                wucButtonUncheckAll.InitButton("UncheckAll", "", (int)WebUserControls.wucButton.ButtonType.HalfWidth, WebUserControls.wucButton.eState.Enable);
-                wucButtonPrintAll.InitButton("PrintAll", "", (int)WebUserControls.wucButton.ButtonType.HalfWidth, WebUserControls.wucButton.eState.Enable);
-                wucButtonUnPrintAll.InitButton("UnPrintAll", "", (int)WebUserControls.wucButton.ButtonType.HalfWidth, WebUserControls.wucButton.eState.Enable);
+                wucButtonExit.InitButton("Exit", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonFilter.InitButton("Filter", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonCheckAll.InitButton("CheckAll", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonUncheckAll.InitButton("UncheckAll", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonPrintAll.InitButton("PrintAll", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonUnPrintAll.InitButton("UnPrintAll", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 
                 if (!PageOptionAccess.CanEdit)
                 {

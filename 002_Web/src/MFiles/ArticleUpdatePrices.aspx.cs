@@ -163,7 +163,7 @@ namespace Web.MFiles
                     // fails.
                     LogTools.Add(LogTools.eType.Warning, Resource.GetString("FamilyArticlePricesUpdate"), Resource.GetFormatedString("OperationByTerminal", CurrentSession.TerminalConfiguration.Designation, CurrentSession.TerminalConfiguration.Code) + "<br />" + Resource.GetFormatedString("OperationByUser", CurrentSession.UserAccount.UserName, CurrentSession.UserAccount.UserLogin) + "<br /><br />" + sb.ToString());
 
-                    ScriptManager.RegisterStartupScript(this, this.GetType(), "ProgressBox", String.Format(ProgressBox.GetMessageBoxProgressScript(this), "Confirm"), true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "ProgressBox", String.Format(ProgressBox.GetMessageBoxProgressScript(this, ""), "Confirm"), true);
 
                     // These fields are copied here, on the request thread, so the background
                     // method can read them without going back to CurrentSession.

@@ -64,10 +64,10 @@ namespace Web.MFiles
                 #endregion
                 #region · Controls ·
 
-                this.wucButtonWarehouses.InitButton("Warehouses", "", (byte)wucButton.eButtonType.Advanced, wucButton.eState.Enable);
-                this.wucButtonConfirm.InitButton("Confirm", "", (byte)wucButton.eButtonType.Main, wucButton.eState.Enable);
+                this.wucButtonWarehouses.InitButton("Warehouses", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 // Cancel only runs client script to close the window. It never posts back.
-                this.wucButtonCancel.InitButton("Cancel", "", (byte)wucButton.eButtonType.Main, wucButton.eState.Enable); this.wucButtonCancel.OnClick = Window.GetCloseScript();
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable); this.wucButtonCancel.OnClick = Window.GetCloseScript();
                 if (!this.PageOptionAccess.CanEdit)
                 {
                     // Read-only users can't save, so Cancel becomes Exit.

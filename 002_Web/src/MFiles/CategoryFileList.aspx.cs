@@ -121,7 +121,7 @@ namespace Web.MFiles
 				// The count is queried separately from the loop, so it is only the progress total.
 				// The foreach runs the query again.
 				var count = totalFamilies.Count();
-				ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, count, 0, Resource.GetString("CategoriesImportFromFamiliesProcessing"), false);
+				ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, count, 0, Resource.GetString("CategoriesImportFromFamiliesProcessing"), false, false);
 				var progress = 0;
 				foreach (var family in totalFamilies)
 				{

@@ -1472,7 +1472,7 @@ namespace Web.MFiles
                             , sbMsg.ToString()
                             , MessageBox.eButtons.YesNo
                             , MessageBox.eIcon.Warning
-                            , confirmButtons: new System.Collections.Generic.List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbConfirmDocumentType) }
+                            , false, new System.Collections.Generic.List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbConfirmDocumentType) }
                         );
                         return false;
                     }
@@ -1765,7 +1765,7 @@ namespace Web.MFiles
                             , ""
                             , MessageBox.eButtons.YesNo
                             , MessageBox.eIcon.Warning
-                            , confirmButtons: new System.Collections.Generic.List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbConfirmDocumentTypeWithInvalidHash) }
+                            , false, new System.Collections.Generic.List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbConfirmDocumentTypeWithInvalidHash) }
                         );
                         return;
                     }
@@ -1944,7 +1944,7 @@ namespace Web.MFiles
                 // here.
                 if (this.CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.Portugal)
                 {
-                    if (!new BFTaxAuthority(CompanyDatabase, CurrentSession.Company, CurrentSession.CompanyCertificationCountry, generalConfiguration).CheckSerialsUniqueness(this, Resource, CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.CompanyCertificationCountry, Window.GetCleanCloseScript(Window.ID, true), null, null, null)) return;
+                    if (!new BFTaxAuthority(CompanyDatabase, CurrentSession.Company, CurrentSession.CompanyCertificationCountry, generalConfiguration).CheckSerialsUniqueness(this, Resource, CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.CompanyCertificationCountry, Window.GetCleanCloseScript(Window.ID), null, null, null)) return;
                 }
 
                 #region [Insert-Update Document Type Registers]

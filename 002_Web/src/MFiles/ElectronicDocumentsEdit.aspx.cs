@@ -133,7 +133,7 @@ namespace Web.MFiles
                 ddlBalanceInformationType.Items.Add(new ListItem(Resource.GetString("ElectronicDocumentsBalanceInformationTypeMonthly"),   ((byte)eElectronicDocumentsBalanceInformationType.Monthly).ToString()));
                 // Capital value is limited to integers by a validator only, since it is stored as
                 // text.
-                revCapitalValue.ValidationExpression = Global.GetValidationExpressionForNumericField(System.Threading.Thread.CurrentThread, (byte)eNumericType.Integer, true);
+                revCapitalValue.ValidationExpression = Global.GetValidationExpressionForNumericField(System.Threading.Thread.CurrentThread, 0, true);
 
                 BindForm();
             }
@@ -353,7 +353,7 @@ namespace Web.MFiles
                     // lbConfirmSAFEAccountCancel.
                     if (ConfirmForm())
                     {
-                        MessageBox.Show(this, "ElectronicDocumentsSAFECancelAccountConfirmationMessage", "", Resource.GetString("ElectronicDocumentsSAFECancelAccountConfirmationMessage"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbConfirmSAFEAccountCancel, "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';") });
+                        MessageBox.Show(this, "ElectronicDocumentsSAFECancelAccountConfirmationMessage", "", Resource.GetString("ElectronicDocumentsSAFECancelAccountConfirmationMessage"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbConfirmSAFEAccountCancel, "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';", true) });
                     }
                     break;
                 case "SAFEAccountCancelProcessing":
@@ -430,8 +430,8 @@ namespace Web.MFiles
             ElectronicDocumentsConfiguration.SAFEAccountWarnWhenExpiring = cbSAFEAccountWarnWhenExpiring.Checked;
             // Unparseable text falls back to 15 days and 9999 signatures, the same defaults
             // BindForm shows when the stored value is null.
-            ElectronicDocumentsConfiguration.SAFEAccountWarningDaysToExpire = txtSAFEAccountWarningDaysToExpire.Text.AsInt32(15);
-            ElectronicDocumentsConfiguration.SAFEAccountWarningSignaturesToLimit = txtSAFEAccountWarningSignaturesToLimit.Text.AsInt32(9999);
+            ElectronicDocumentsConfiguration.SAFEAccountWarningDaysToExpire = txtSAFEAccountWarningDaysToExpire.Text.ConvertToIntNull() ?? 15;
+            ElectronicDocumentsConfiguration.SAFEAccountWarningSignaturesToLimit = txtSAFEAccountWarningSignaturesToLimit.Text.ConvertToIntNull() ?? 9999;
             ElectronicDocumentsConfiguration.SAFEAccountWarnEmail = txtSAFEAccountWarnEmail.Text;
             ElectronicDocumentsConfiguration.BalanceInformationIsActive = cbBalanceInformationIsActive.Checked;
             ElectronicDocumentsConfiguration.BalanceInformationType = Convert.ToByte(ddlBalanceInformationType.SelectedValue);
@@ -600,7 +600,7 @@ namespace Web.MFiles
         {
             // The step count is fixed at 1 of 3. The thread only ever moves straight from here to
             // End or EndWithWarning.
-            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 1, 3, Resource.GetFormatedString("ElectronicDocumentsReloading"));
+            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 3, 1, Resource.GetFormatedString("ElectronicDocumentsReloading"), false, false);
             Web.EDI.Communication ediClient = new Web.EDI.Communication(CompanyDatabase);
             if (ediClient.ReloadStatsFromServer(CurrentSession.ApplicationInfo.Registration.SerialNumber, CurrentSession.UserAccount.ID))
             {

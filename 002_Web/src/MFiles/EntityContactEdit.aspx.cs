@@ -393,7 +393,7 @@ namespace Web.MFiles
             if (contact.OriginalID > 0 && GDPRAllowAccessToPersonalInformation != contact.GDPRAllowAccessToPersonalInformation && !contact.GDPRAllowAccessToPersonalInformation)
             {
                 //Anonymize should happen
-                MessageBox.Show(this, "EntityContactAnonymiseConfirmation", "", Resource.GetString("EntityContactAnonymiseConfirmation"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, responseActions: new List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbConfirmAnonymise), new MessageBox.cResponseAction(MessageBox.eButton.No, lbCancelAnonymise) });
+                MessageBox.Show(this, "EntityContactAnonymiseConfirmation", "", Resource.GetString("EntityContactAnonymiseConfirmation"), "", MessageBox.eButtons.YesNo, MessageBox.eIcon.Warning, false, new List<MessageBox.cResponseAction>() { new MessageBox.cResponseAction(MessageBox.eButton.Yes, lbConfirmAnonymise), new MessageBox.cResponseAction(MessageBox.eButton.No, lbCancelAnonymise) });
             }
             else
             {
@@ -404,8 +404,16 @@ namespace Web.MFiles
         }
         protected void lbConfirmAnonymise_Click(object sender, EventArgs e)
         {
-            // Runs on the session contact, which is the object already changed by ConfirmForm.
-            GDPR.Anonymise(contact);
+            // Runs on the session contact, which is the object already changed by ConfirmForm;
+            // its texts are plain here and are encrypted when the entity is saved.
+            contact.Name = GDPR.Anonymise(contact.Name);
+            contact.Address = GDPR.Anonymise(contact.Address);
+            contact.ZipCode = GDPR.Anonymise(contact.ZipCode);
+            contact.Location = GDPR.Anonymise(contact.Location);
+            contact.Phone = GDPR.Anonymise(contact.Phone);
+            contact.Fax = GDPR.Anonymise(contact.Fax);
+            contact.MobilePhone = GDPR.Anonymise(contact.MobilePhone);
+            contact.Email = GDPR.Anonymise(contact.Email);
 
             //Logging
             this.LogTools.Add(LogTools.eType.Warning, Resource.GetFormatedString("EntityContactAnonymisedSubject", this.entity.Code), Resource.GetFormatedString("EntityContactAnonymisedBody", this.entity.Code, this.CurrentSession.UserAccount.UserName, this.CurrentSession.UserAccount.UserLogin));

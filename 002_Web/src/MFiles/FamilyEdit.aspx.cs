@@ -761,9 +761,9 @@ namespace Web.MFiles
                 }
 
                 // Load apply to values
-                ddlApplyTo.Items.Add(new ListItem(Resource.GetString("FamilyTaxAppliesToSalesAndPurchases"), ((byte)eFamilyTaxAppliesTo.SalesAndPurchases).ToString()));
-                ddlApplyTo.Items.Add(new ListItem(Resource.GetString("FamilyTaxAppliesToSalesOnly"), ((byte)eFamilyTaxAppliesTo.Sales).ToString()));
-                ddlApplyTo.Items.Add(new ListItem(Resource.GetString("FamilyTaxAppliesToPurchasesOnly"), ((byte)eFamilyTaxAppliesTo.Purchases).ToString()));
+                ddlApplyTo.Items.Add(new ListItem(Resource.GetString("FamilyTaxAppliesToSalesAndPurchases"), ((byte)eTaxAppliesTo.Both).ToString()));
+                ddlApplyTo.Items.Add(new ListItem(Resource.GetString("FamilyTaxAppliesToSalesOnly"), ((byte)eTaxAppliesTo.SalesOnly).ToString()));
+                ddlApplyTo.Items.Add(new ListItem(Resource.GetString("FamilyTaxAppliesToPurchasesOnly"), ((byte)eTaxAppliesTo.PurchasesOnly).ToString()));
 
                 if (!DefaultApplyTo.HasValue)
                 {
@@ -1075,7 +1075,7 @@ namespace Web.MFiles
                     this.Window.Open("FamilyEditUpdateArticlesPrice",
                                 Resource.GetString("FamilyEditTitle"),
                                 String.Format("{0}ArticleUpdatePrices.aspx?type={1}{2}",
-                                CurrentSession.Path.HTTP.MFiles, (byte)eArticleSalePriceChangeReason.Family, GetPageOperationURLParameters("&")), 430, 180, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
+                                CurrentSession.Path.HTTP.MFiles, (byte)eArticleUpdatePricesType.FromFamilyChange, GetPageOperationURLParameters("&")), 430, 180, cWindow.DefaultPropertiesModal | cWindow.eWindowProperties.Draggable);
 
 
                     this.Window.Close();

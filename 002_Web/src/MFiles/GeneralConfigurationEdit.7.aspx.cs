@@ -856,7 +856,7 @@ namespace Web.MFiles
                         EndOfDayText = Resource.GetString("MenuUtilsEndOfMonth");
                     }
 
-                    Window.ExecuteJavascript("", "ASPxMenu1.GetItemByName('" + endOfMonth.PageOptionID + "').SetText('" + EndOfDayText + "');");
+                    Window.ExecuteJavascript("", "ASPxMenu1.GetItemByName('" + endOfMonth.PageOptionID + "').SetText('" + EndOfDayText + "');", Window.ID);
                     Window.ExecuteJavascriptSetInnerHTML("", new string[][] { new string[] { CurrentSession.MainPageDIVDesktopSessionInformation, CurrentSession.GetInformation(generalConfiguration) } });
                 }
 

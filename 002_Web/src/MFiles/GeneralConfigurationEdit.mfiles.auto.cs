@@ -135,11 +135,11 @@ namespace Web.MFiles
 
         protected void ddlDocumentTotalsRoundingType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Both rounding mode rows are shown only for the round-without-taxes-then-apply-VAT
-            // mode. They compare against the byte value as text, because list values are stored as
-            // strings.
-            TRRoundingModeOnDocumentsWithPricesWithTaxesExcluded.Visible = ddlDocumentTotalsRoundingType.SelectedValue == ((byte)eRoundingType.RoundPriceWithoutTaxesThenApplyVAT).ToString();
-            TRRoundingModeOnDocumentsWithPricesWithTaxesIncluded.Visible = ddlDocumentTotalsRoundingType.SelectedValue == ((byte)eRoundingType.RoundPriceWithoutTaxesThenApplyVAT).ToString();
+            // Both rounding mode rows are shown only when rounding after each detail (the price
+            // without taxes is rounded, then the VAT applied). They compare against the byte
+            // value as text, because list values are stored as strings.
+            TRRoundingModeOnDocumentsWithPricesWithTaxesExcluded.Visible = ddlDocumentTotalsRoundingType.SelectedValue == ((byte)eDocumentTotalsRoundingType.AfterEachDetail).ToString();
+            TRRoundingModeOnDocumentsWithPricesWithTaxesIncluded.Visible = ddlDocumentTotalsRoundingType.SelectedValue == ((byte)eDocumentTotalsRoundingType.AfterEachDetail).ToString();
         }
         protected void ddlEndOfDayType_SelectedIndexChanged(object sender, EventArgs e)
         {

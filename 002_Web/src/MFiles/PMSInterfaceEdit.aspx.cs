@@ -138,14 +138,14 @@ namespace Web.MFiles
 				Session.Remove(PMSInterfaceRelations.SESSION_NAME_PMS_INTERFACE_RELATIONS);
 				Session.Remove(SESSION_NAME_PMS_INTERFACE_TESTEDPASS);
 
-				wucButtonConfirm.InitButton("Confirm", "", (byte)wucButton.eWidth.Normal, wucButton.eState.Enable);
+				wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
 				wucButtonConfirm.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
-				wucButtonCancel.InitButton("Cancel", "", (byte)wucButton.eWidth.Normal, wucButton.eState.Enable);
+				wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 				ibCheckWebservice.OnClientClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
-				wucButtonAssignFamilies.InitButton("AssignFamilies", "", (byte)wucButton.eWidth.Wider, wucButton.eState.Enable);
-				wucButtonAssignPaymentTypes.InitButton("AssignPaymentTypes", "", (byte)wucButton.eWidth.Wider, wucButton.eState.Enable);
+				wucButtonAssignFamilies.InitButton("AssignFamilies", "", wucButton.eType.Normal, wucButton.eState.Enable);
+				wucButtonAssignPaymentTypes.InitButton("AssignPaymentTypes", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
 				ddlType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceTypeInovGuest"), ((byte)ePMSInterfaceType.InovGuest).ToString()));
 				ddlType.Items.Add(new ListItem(Resource.GetString("PMSInterfaceTypeMicrosoftDynamicsBeLive"), ((byte)ePMSInterfaceType.MicrosoftDynamicsBeLive).ToString()));
@@ -340,7 +340,7 @@ namespace Web.MFiles
                 ErrorNumber = BFPMS.ValidateVersion(this.txtWebserviceURL.Text, this.txtWebserviceLogin.Text, Password, out VersionIsValid);
 				// A reachable service with an unsupported version stops the test before any
 				// sub-departments are fetched.
-				if (ErrorNumber == BFPMS.eErrorNumber.NoError && !VersionIsValid)
+				if (ErrorNumber == BFPMS.eErrorNumber.OperationSuccessfully && !VersionIsValid)
                 {
 					MessageBox.Show(this, "PMSInterfaceCheckWebserviceVersion", "",
 						Resource.GetFormatedString("PMSInterfaceDoesntHaveAValidVersion", BFPMS.GetFormatedRequiredVersion()), "",
@@ -348,12 +348,12 @@ namespace Web.MFiles
 					return;
 				}
 
-				if (ErrorNumber == BFPMS.eErrorNumber.NoError)
+				if (ErrorNumber == BFPMS.eErrorNumber.OperationSuccessfully)
 				{
 					ErrorNumber =
 						BFPMS.GetTransactionInfo(this.txtWebserviceURL.Text, this.txtWebserviceLogin.Text, Password, out this.ListCacheSubDepartments);
 
-					if (ErrorNumber == BFPMS.eErrorNumber.NoError)
+					if (ErrorNumber == BFPMS.eErrorNumber.OperationSuccessfully)
 					{
 						// The fetched list is stored in the session so later postbacks and Confirm
 						// use it instead of the database copy.
@@ -380,10 +380,10 @@ namespace Web.MFiles
 
 				// For this type, a link that connects but finds no reservations still counts as a
 				// successful test and is shown as information.
-				if (ErrorNumber == BFPMS.eErrorNumber.NoError || ErrorNumber == BFPMS.eErrorNumber.WebserviceConnectedButNoReservationsFound)
+				if (ErrorNumber == BFPMS.eErrorNumber.OperationSuccessfully || ErrorNumber == BFPMS.eErrorNumber.WebserviceConnectedButNoReservationsFound)
                 {
 					String Message = "";
-					if (ErrorNumber == BFPMS.eErrorNumber.NoError)
+					if (ErrorNumber == BFPMS.eErrorNumber.OperationSuccessfully)
 					{
 						Message = Resource.GetFormatedString("PMSInterfaceCheckWebserviceSuccess");
 					}

@@ -92,11 +92,11 @@ namespace Web.MFiles
                 List<int> paymentTypeDocumentTypeIDs = bfDT.GetReceiptDocumentTypeIDs();
                 if (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry))
                 {
-                    // In SAF-T countries the candidate list also gets every document type that is
-                    // not marked Ignore, plus those whose SAF-T code is outside the commercial and
+                    // In SAF-T countries the candidate list also gets every document type (all of
+                    // them are in SAF-T), plus those whose SAF-T code is outside the commercial and
                     // check groups. Union drops duplicate IDs.
                     paymentTypeDocumentTypeIDs = paymentTypeDocumentTypeIDs.Union(
-                        CompanyDatabase.DocumentTypes.Where(dt => dt.SAFTUtilizationType != ((byte)eDocumentTypeSAFTUtilization.Ignore)).Select(dt => dt.ID)
+                        CompanyDatabase.DocumentTypes.Select(dt => dt.ID)
                     ).ToList<int>();
                     var SAFTDocumentCodes = CertificationTools.GetSAFTDocumentsCodeFromGroup(CurrentSession.CompanyCertificationCountry, new[] { eDocumentTypeSAFTGroup.ComercialDocument, eDocumentTypeSAFTGroup.CheckDocument });
                     paymentTypeDocumentTypeIDs = paymentTypeDocumentTypeIDs.Union(

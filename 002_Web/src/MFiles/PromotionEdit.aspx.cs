@@ -235,7 +235,7 @@ namespace Web.MFiles
                 promotion.DateBegin = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
                 // The default validity is one year from the current working date, e.g. a begin of
                 // 2 March gives an end of 2 March the following year.
-                promotion.DateEnd = promotion.DateBegin.AddYears(1);
+                promotion.DateEnd = promotion.DateBegin.Value.AddYears(1);
                 promotion.Type = (byte)ePromotionType.DiscountPercentage;
                 // Days 1 to 31, 00:00 to 23:59 and all seven week days make a new promotion apply
                 // at any time within its dates.
@@ -272,8 +272,8 @@ namespace Web.MFiles
             Global.SetSafeDropdownValue(ref ddlPriceIncludeTax, promotion.PriceIncludeTax ? 1 : 0);
             Global.SetSafeDropdownValue(ref ddlPriceType, promotion.PriceType);
 
-            txtDateBegin.Text = promotion.DateBegin.ToShortDateString();
-            txtDateEnd.Text = promotion.DateEnd.ToShortDateString();
+            txtDateBegin.Text = promotion.DateBegin?.ToShortDateString();
+            txtDateEnd.Text = promotion.DateEnd?.ToShortDateString();
 
             Global.SetSafeDropdownValue(ref ddlDayOfMonthBegin, promotion.DayOfMonthBegin);
             Global.SetSafeDropdownValue(ref ddlDayOfMonthEnd, promotion.DayOfMonthEnd);

@@ -1532,7 +1532,7 @@ namespace Web.MFiles
                         {
                             menuOption = Resource.GetString("MenuUtilsEndOfMonth");
                         }
-                        Window.ExecuteJavascript(String.Empty, String.Format("ASPxMenu1.GetItemByName('{0}').SetText('{1}');", mb.PageOptionID, menuOption));
+                        Window.ExecuteJavascript(String.Empty, String.Format("ASPxMenu1.GetItemByName('{0}').SetText('{1}');", mb.PageOptionID, menuOption), Window.ID);
                         // Refrescar a informação da sessão no ambiente de trabalho
                         Window.ExecuteJavascriptSetInnerHTML(String.Empty, new[] { new[] { CurrentSession.MainPageDIVDesktopSessionInformation, CurrentSession.GetInformation() } });
                     }

@@ -95,7 +95,7 @@ namespace Web.MFiles
             // Rebuilt on every request, because ValidateDocumentType and ValidateBaseDocumentType
             // apply this same string as a query filter on postbacks.
             wucHLDocumentTypeCode.CustomQuery = string.Format("(EntityType=={0} || EntityType=={1}) && (TransactionType=={2} || TransactionType=={3}){4}",
-            (byte)eEntityType.Customer, (byte)eEntityType.Supplier, (byte)eTransactionType.Receipt, (byte)eTransactionType.Service, SQLExpressionAux);
+            (byte)eEntityType.Customer, (byte)eEntityType.Supplier, (byte)eTransactionType.Receipt, (byte)eTransactionType.Standard, SQLExpressionAux);
 
             // The base document type must pass the same filter as the settlement document type.
             wucHLBaseDocumentType.CustomQuery = wucHLDocumentTypeCode.CustomQuery;
@@ -238,9 +238,9 @@ namespace Web.MFiles
                 baseDocumentHeader = CompanyDatabase.DocumentHeaders.Where(dh => dh.EntityType == (byte)eEntityType.Customer && dh.DocumentTypeID == BaseDocumentType.ID && dh.DocumentSerialID == BaseDocumentSerial.ID && (BaseDocumentYear == null || dh.DocumentYear == BaseDocumentYear) && dh.DocumentNumber == baseDocumentNumber).SingleOrDefault();
             }
 
-            // Details are shown only for a found, non-Manual document. Otherwise the rows are
-            // hidden.
-            ShowBaseDocumentInformation(baseDocumentHeader != null && baseDocumentHeader.InternalType != (byte)DocumentInternalType.Manual ? baseDocumentHeader : null);
+            // Details are shown only for a found document that is not a receipt. Otherwise the
+            // rows are hidden.
+            ShowBaseDocumentInformation(baseDocumentHeader != null && baseDocumentHeader.InternalType != (byte)eDocumentInternalType.Receipt ? baseDocumentHeader : null);
 
             return baseDocumentHeader;
         }
@@ -438,9 +438,9 @@ namespace Web.MFiles
                 {
                     // Single throws if the selected ID has no serial row.
                     BaseDocumentSerial = CompanyDatabase.DocumentSerials.Where(ds => ds.ID == BaseDocumentSerialID).Single();
-                    // A year is required for yearly serials, or when the country uses SAF-T and
-                    // the type's SAF-T use is not Null.
-                    TRBaseDocumentYear.Visible = (BaseDocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && (BaseDocumentType != null && BaseDocumentType.SAFTUtilizationType != (byte)DocumentSAFTUtilizationType.Null)));
+                    // A year is required for yearly serials, or when the country uses SAF-T (every
+                    // document type is in SAF-T).
+                    TRBaseDocumentYear.Visible = (BaseDocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && BaseDocumentType != null));
                 }
             }
 
@@ -557,7 +557,7 @@ namespace Web.MFiles
                     return false;
                 }
 
-                if (baseDocumentHeader.InternalType == (byte)DocumentInternalType.Manual)
+                if (baseDocumentHeader.InternalType == (byte)eDocumentInternalType.Receipt)
                 {
                     wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("SettlementBaseDocumentCantBeReceipt"), false);
                     return false;

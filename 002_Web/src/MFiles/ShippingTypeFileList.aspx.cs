@@ -71,7 +71,7 @@ namespace Web.MFiles
 
                 // The default value true means the list opens with only active shipping types
                 // shown.
-                wucFileList1.SetExtraFilter(Resource.GetString("FileListOnlyActiveShippingTypes"), "FileListOnlyActiveShippingTypes", "IsActive=true", defaultValue: true);
+                wucFileList1.SetExtraFilter(Resource.GetString("FileListOnlyActiveShippingTypes"), "FileListOnlyActiveShippingTypes", "IsActive=true", true);
 
                 FileListPageSize = wucFileList1.iPageSize;
                 if (UseVisualInterfaceFileListNumberOfRows)
@@ -80,7 +80,7 @@ namespace Web.MFiles
                 }
 
                 // Clone is offered only to users who can insert, since a clone creates a new row.
-                wucFileList1.InitList("ShippingTypes", "Designation", "ID", PageOptionAccess.CanInsert, PageOptionAccess.CanDelete, shortFilter:true, pageSize:FileListPageSize, width: Unit.Percentage(100), showClone:PageOptionAccess.CanInsert);
+                wucFileList1.InitList("ShippingTypes", "Designation", "ID", PageOptionAccess.CanInsert, PageOptionAccess.CanDelete, true, null, FileListPageSize, Unit.Percentage(100), PageOptionAccess.CanInsert);
             }
 
             // Sent on every request because postbacks re-render the list table at its default

@@ -234,10 +234,9 @@ namespace Web.MFiles
                 this.ddlCashPaymentManagementSystemModelType.Items.Add(new ListItem(this.Resource.GetString("CashPaymentManagementSystemModelType" + ((byte)eCashPaymentManagementSystemModelType.VNE).ToString()), ((byte)eCashPaymentManagementSystemModelType.VNE).ToString()));
 
                 // Card payment terminals
-                this.ddlCardPaymentTerminalModelType.Items.Add(new ListItem(this.Resource.GetString("CardPaymentTerminalModelType" + ((byte)eCardPaymentTerminalType.PayRange).ToString()), ((byte)eCardPaymentTerminalType.PayRange).ToString()));
-                this.ddlCardPaymentTerminalModelType.Items.Add(new ListItem(this.Resource.GetString("CardPaymentTerminalModelType" + ((byte)eCardPaymentTerminalType.Lynx).ToString()), ((byte)eCardPaymentTerminalType.Lynx).ToString()));
-                this.ddlCardPaymentTerminalModelType.Items.Add(new ListItem(this.Resource.GetString("CardPaymentTerminalModelType" + ((byte)eCardPaymentTerminalType.Caixa900).ToString()), ((byte)eCardPaymentTerminalType.Caixa900).ToString()));
-                this.ddlCardPaymentTerminalModelType.Items.Add(new ListItem(this.Resource.GetString("CardPaymentTerminalModelType" + ((byte)eCardPaymentTerminalType.Lexy5KS).ToString()), ((byte)eCardPaymentTerminalType.Lexy5KS).ToString()));
+                this.ddlCardPaymentTerminalModelType.Items.Add(new ListItem(this.Resource.GetString("CardPaymentTerminalModelType" + ((byte)eCardPaymentTerminalType.GAP).ToString()), ((byte)eCardPaymentTerminalType.GAP).ToString()));
+                this.ddlCardPaymentTerminalModelType.Items.Add(new ListItem(this.Resource.GetString("CardPaymentTerminalModelType" + ((byte)eCardPaymentTerminalType.JCC).ToString()), ((byte)eCardPaymentTerminalType.JCC).ToString()));
+                this.ddlCardPaymentTerminalModelType.Items.Add(new ListItem(this.Resource.GetString("CardPaymentTerminalModelType" + ((byte)eCardPaymentTerminalType.ECR).ToString()), ((byte)eCardPaymentTerminalType.ECR).ToString()));
 
                 Currency CurrencyInfo = (new BFCurrency(CompanyDatabase).GetCurrencyInfo(this.generalConfiguration.LocalCurrencyID));
                 // Money fields accept as many decimals as the local currency's article decimals,

@@ -382,7 +382,7 @@ namespace Web.MFiles
                         if (IsMenuOptionAvailable("fileDocumentSerials", null, eOptionCheck.CanRead))
                         {
                             BFTaxAuthority bfTaxAuthority = new BFTaxAuthority(CompanyDatabase, CurrentSession.Company, CurrentSession.CompanyCertificationCountry, generalConfiguration);
-                            if (!bfTaxAuthority.CheckSerialsUniqueness(this, Resource, CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.CompanyCertificationCountry, Window.GetCleanCloseScript(Window.ID, true), lbShowSerials, null, null))
+                            if (!bfTaxAuthority.CheckSerialsUniqueness(this, Resource, CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.CompanyCertificationCountry, Window.GetCleanCloseScript(Window.ID), lbShowSerials, null, null))
                             {
                                 // Returns without closing when the check fails. The check gets
                                 // lbShowSerials so the user can open the serials page from its

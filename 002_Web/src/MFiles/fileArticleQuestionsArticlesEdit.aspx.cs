@@ -42,9 +42,9 @@ namespace Web.MFiles
                 txtArticleCode.Focus();
             }
 
-            // Set on every request so the lookup help lists only General and Service articles.
-            // ConfirmForm checks the same two types again on the server.
-            wucHLArticleCode.CustomQuery = string.Format("(ArticleType=={0} || ArticleType=={1})", (byte)eArticleType.Regular, (byte)eArticleType.Service); 
+            // Set on every request so the lookup help lists only Regular articles.
+            // ConfirmForm checks the same type again on the server.
+            wucHLArticleCode.CustomQuery = string.Format("(ArticleType=={0})", (byte)eArticleType.Regular); 
             wucHLArticleCode.HelpWindowProperties = 0;
             WebServiceCall.UpdateOnChange(ScriptManager1, txtArticleCode, lblArticleDesignation, "GetArticleDesignationFromCode", rfvArticleCode);
             RegisterTextboxHelp(txtArticleCode, wucHLArticleCode);
@@ -88,7 +88,7 @@ namespace Web.MFiles
                 return;
             }
 
-            if (selectedArticle.ArticleType != (byte)eArticleType.Regular && selectedArticle.ArticleType != (byte)eArticleType.Service)
+            if (selectedArticle.ArticleType != (byte)eArticleType.Regular)
             {
                 rfvArticleCode.IsValid = false;
                 wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleQuestionArticleCantBeMenu"), false);

@@ -38,16 +38,15 @@ namespace Web.WebServices
                     // Sales points are notified only after the requests were added without error.
                     if (wsAddRequests.Result.ResultCode == eResultCode.OK)
                     {
-                        // Articles that failed lookup never reach this point, but the
-                        // null-conditional keeps a null Article or an id array from throwing.
-                        // Either one just adds no tables.
-                        IEnumerable<int> idsTableCanalPedido = listRequests.SelectMany(r => r.Article?.IDsPOSTablesWhereThisArticleCanBeSent ?? new int[] { });
-                        IEnumerable<int> idsTableCanalExtra = listRequests.SelectMany(r => r.Article?.IDsPOSTablesWhereExtrasCanBeSent ?? new int[] { });
-                        IEnumerable<int> idsTableCanalRetencao = listRequests.SelectMany(r => r.Article?.IDsPOSTablesWhereHoldsCanBeSent ?? new int[] { });
+                        // The lines added for each request (AddArticles fills ListDocumentDetails)
+                        // and for its extras, holds and answers (their DocumentDetailID) are the
+                        // ones sent to the preparation centers.
+                        IEnumerable<int> idsTableCanalPedido = listRequests.SelectMany(r => r.ListDocumentDetails.Select(dd => dd.ID));
+                        IEnumerable<int> idsTableCanalExtra = listRequests.SelectMany(r => r.ListExtras.Where(x => x.DocumentDetailID.HasValue).Select(x => x.DocumentDetailID.Value));
+                        IEnumerable<int> idsTableCanalRetencao = listRequests.SelectMany(r => r.ListHolds.Where(x => x.DocumentDetailID.HasValue).Select(x => x.DocumentDetailID.Value));
 
-                        // Union removes duplicate table ids, so each sales point is notified once
-                        // even when several requests or channels point to it.
-                        List<int> idsPOSTablesToNotify = listRequests.SelectMany(r => r.Article?.IDsPOSTablesWhereAnswersCanBeSent ?? new int[] { })
+                        // Union removes duplicate line ids, so each line is sent once.
+                        List<int> idsPOSTablesToNotify = listRequests.SelectMany(r => r.ListAnswers.Where(x => x.DocumentDetailID.HasValue).Select(x => x.DocumentDetailID.Value))
                                                                       .Union(idsTableCanalPedido)
                                                                       .Union(idsTableCanalExtra)
                                                                       .Union(idsTableCanalRetencao)
@@ -120,7 +119,7 @@ namespace Web.WebServices
                     ListExtras = listExtras,
                     ListHolds = listHolds,
                     ListAnswers = listAnswers,
-                    InternalType = listAnswers.Any() ? eDocumentDetailInternalType.DetailOfMenu : eDocumentDetailInternalType.Normal,
+                    InternalType = listAnswers.Any() ? eDocumentDetailInternalType.MenuArticle : eDocumentDetailInternalType.Standard,
                     Remarks = ws.xmlTools.GetString(xmlDetail, "Remarks"),
                     ExtraRemarks = ws.xmlTools.GetString(xmlDetail, "ExtraRemarks")
                 };

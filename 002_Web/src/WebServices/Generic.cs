@@ -244,7 +244,7 @@ namespace Web.WebServices
                                     // The type is sent as the Int16 value of the enum.
                                     WSResult.HTTPPath = String.Format("{0}?type={1}&companynumber={2}&id={3}&filename={4}",
                                                                        CurrentSessionPath.HTTP.DownloadPage,
-                                                                       (Int16)eDownloadType.ElectronicDocumentsDigitalArchive,
+                                                                       (Int16)eDownloadType.ElectronicDocumentsContent,
                                                                        company.Number,
                                                                        electronicDocumentDigitalArchiveFound.ID,
                                                                        electronicDocumentDigitalArchiveFound.Filename
@@ -372,7 +372,7 @@ namespace Web.WebServices
                                     // means a PDF still has to be generated.
                                     WSResult.HTTPPath = "";
 
-                                    BusinessFunctions.eCanPrintDocumentResult result;
+                                    eCanPrintDocumentResult result;
                                     String messageResult = ""; // The result message is discarded 
                                     string fullHTTPExportFilename;
                                     // The two true flags and the download page are passed

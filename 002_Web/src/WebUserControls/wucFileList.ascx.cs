@@ -633,7 +633,7 @@ namespace Web.WebUserControls
                              int ipagesize, 
                              Unit width, 
                              bool haveinsert,
-                             bool haveexit)
+                             bool haveexit = true)
         {
             InitList(tablename, inicialOrder, idreference, haveclone, havedelete, edit, deletestring, ipagesize, width, haveinsert, haveexit, "");
         }

@@ -13,6 +13,7 @@ using Web.WebUserControls;
 using Web.ReportTools;
 using Web.BusinessFunctions;
 using DataDynamics.ActiveReports;
+using System.Collections.Generic;
 
 namespace Web.MReports.Files
 {
@@ -214,6 +215,141 @@ namespace Web.MReports.Files
                 // call of Error, Close or ExecuteScriptAndClose, or the box keeps showing Running.
                 Global.CallMethodInANewThread(ProcessReport);
             }
+        }
+
+        /// <summary>
+        /// Builds the entity balances at the chosen date (the debits and credits of the current
+        /// account moves valued up to that day) and runs the report into rpt; the caller sends it
+        /// to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            int entityFrom = string.IsNullOrEmpty(entityFromCode) ? 0 : Convert.ToInt32(entityFromCode);
+            int entityTo = string.IsNullOrEmpty(entityToCode) ? int.MaxValue : Convert.ToInt32(entityToCode);
+            int discountLevelFrom = string.IsNullOrEmpty(discountLevelFromCode) ? 0 : Convert.ToInt32(discountLevelFromCode);
+            int discountLevelTo = string.IsNullOrEmpty(discountLevelToCode) ? byte.MaxValue : Convert.ToInt32(discountLevelToCode);
+            DateTime balanceDate = WebUIBaseDefinitions.ConvertToDateTime(txtEntityBalanceDate.Text, DateTime.Today).Value.Date;
+            DateTime balanceEndDate = balanceDate.AddDays(1);
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            var entities = reportCompanyDatabase.Entities
+                .Where(e => e.Code >= entityFrom && e.Code <= entityTo && e.DiscountLevel >= discountLevelFrom && e.DiscountLevel <= discountLevelTo)
+                .Select(e => new cEntityBalance()
+                {
+                    EntityID = e.ID,
+                    Code = e.Code,
+                    Name = e.Name,
+                    TaxPayerID = e.TaxPayerID,
+                    DiscountLevel = e.DiscountLevel,
+                    EntityType = e.EntityType,
+                    IsActive = e.IsActive,
+                    AreaCode = e.Area == null ? "" : e.Area.AreaCode,
+                    AreaDesignation = e.Area == null ? "" : e.Area.Designation,
+                    PaymentConditionCode = e.PaymentCondition == null ? "" : e.PaymentCondition.PaymentConditionCode,
+                    PaymentConditionDesignation = e.PaymentCondition == null ? "" : e.PaymentCondition.Designation,
+                    SalesPersonCode = e.SalesPerson == null ? "" : e.SalesPerson.SalesPersonCode,
+                    SalesPersonName = e.SalesPerson == null ? "" : e.SalesPerson.Name
+                });
+
+            // A customer or supplier choice also takes the entities that are both.
+            switch ((eEntityType)entityType)
+            {
+                case eEntityType.Customer:
+                    entities = entities.Where(e => e.EntityType == (int)eEntityType.Customer || e.EntityType == (int)eEntityType.CustomerAndSupplier);
+                    break;
+                case eEntityType.Supplier:
+                    entities = entities.Where(e => e.EntityType == (int)eEntityType.Supplier || e.EntityType == (int)eEntityType.CustomerAndSupplier);
+                    break;
+                case eEntityType.CustomerAndSupplier:
+                case eEntityType.Other:
+                    entities = entities.Where(e => e.EntityType == entityType);
+                    break;
+            }
+
+            if (areaFromCode != "" || areaToCode != "ZZZ")
+            {
+                entities = entities.Where(e => string.Compare(e.AreaCode, areaFromCode) >= 0 && string.Compare(e.AreaCode, areaToCode) <= 0);
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                entities = entities.Where(e => string.Compare(e.SalesPersonCode, salesPersonFromCode) >= 0 && string.Compare(e.SalesPersonCode, salesPersonToCode) <= 0);
+            }
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                entities = entities.Where(e => selectedPaymentConditions.Item1.Contains(e.PaymentConditionCode));
+            }
+
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    entities = entities.Where(e => e.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    entities = entities.Where(e => !e.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            var movements = reportCompanyDatabase.EntityCurrentAccounts
+                .Where(eca => eca.ValueDate < balanceEndDate)
+                .GroupBy(eca => eca.EntityID)
+                .Select(g => new { EntityID = g.Key, Debit = g.Sum(eca => eca.Debit), Credit = g.Sum(eca => eca.Credit) })
+                .ToDictionary(m => m.EntityID);
+
+            List<cEntityBalance> balances = new List<cEntityBalance>();
+            foreach (cEntityBalance entity in entities.ToList())
+            {
+                var movement = movements.ContainsKey(entity.EntityID) ? movements[entity.EntityID] : null;
+                entity.Debit = movement == null ? 0 : movement.Debit;
+                entity.Credit = movement == null ? 0 : movement.Credit;
+                entity.Balance = entity.Debit - entity.Credit;
+                if (showZeroBalance || entity.Balance != 0)
+                {
+                    balances.Add(entity);
+                }
+            }
+
+            string orderByDescr;
+            if (orderIndex == ReportTools.eOrderBy.Name || orderIndex == ReportTools.eOrderBy.Designation)
+            {
+                balances = (groupByArea ? balances.OrderBy(e => e.AreaCode).ThenBy(e => e.Name) : balances.OrderBy(e => e.Name)).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByName");
+            }
+            else
+            {
+                balances = (groupByArea ? balances.OrderBy(e => e.AreaCode).ThenBy(e => e.Code) : balances.OrderBy(e => e.Code)).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = balances;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(2));
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupHeader1", groupByArea);
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupFooter1", groupByArea);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportEntityBalanceDate") + ": " + balanceDate.ToShortDateString());
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromEntity") + " " + entityFromCode + " " + Resource.GetString("ReportToEntity") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArea") + " " + areaFromCode + " " + Resource.GetString("ReportToArea") + " " + areaToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
 
         /// <summary>

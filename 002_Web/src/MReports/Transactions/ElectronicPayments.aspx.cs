@@ -13,6 +13,8 @@ using Web.BusinessFunctions;
 using DorneTia;
 using static Web.Global;
 using Web.WebUserControls;
+using System.Linq;
+using Web.ReportTools;
 
 namespace Web.MReports.Transactions
 {
@@ -227,6 +229,87 @@ namespace Web.MReports.Transactions
                 ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, runCode);
             else
                 ProgressBox.SetInfo(Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
+        }
+
+        /// <summary>
+        /// A line of the report: one electronic payment request of a document.
+        /// </summary>
+        private class cElectronicPayment
+        {
+            public string DocumentTypeCode { get; set; }
+            public string DocumentNumber { get; set; }
+            public DateTime DocumentDate { get; set; }
+            public string EntityName { get; set; }
+            public decimal DocumentTotal { get; set; }
+            public byte Type { get; set; }
+            public string TypeDesignation { get; set; }
+            public DateTime FirstRequestDateTime { get; set; }
+            public string Entity { get; set; }
+            public string Reference { get; set; }
+            public string MobilePhone { get; set; }
+            public decimal Value { get; set; }
+            public DateTime? ExpiringDate { get; set; }
+            public string ResultStatus { get; set; }
+            public DateTime? ResultStatusDateTime { get; set; }
+        }
+
+        /// <summary>
+        /// Lists the electronic payment requests of the chosen document types and dates and runs
+        /// the report into rpt; the caller sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+
+            List<cElectronicPayment> payments = reportCompanyDatabase.DocumentHeaderElectronicPayments
+                .Where(ep => ep.DocumentHeader.DocumentDate >= fromDate && ep.DocumentHeader.DocumentDate < toDate &&
+                    ep.DocumentHeader.IsDeleted == false &&
+                    selectedDocumentTypeCodes.Item1.Contains(ep.DocumentHeader.DocumentType.Code))
+                .OrderBy(ep => ep.DocumentHeader.DocumentDate).ThenBy(ep => ep.DocumentHeader.DocumentNumber).ThenBy(ep => ep.FirstRequestDateTime)
+                .Select(ep => new cElectronicPayment()
+                {
+                    DocumentTypeCode = ep.DocumentHeader.DocumentType.Code,
+                    DocumentNumber = ep.DocumentHeader.DocumentNumber,
+                    DocumentDate = ep.DocumentHeader.DocumentDate,
+                    EntityName = ep.DocumentHeader.EntityName,
+                    DocumentTotal = ep.DocumentHeader.Total,
+                    Type = ep.Type,
+                    FirstRequestDateTime = ep.FirstRequestDateTime,
+                    Entity = ep.Entity,
+                    Reference = ep.Reference,
+                    MobilePhone = ep.MobilePhone,
+                    Value = ep.Value,
+                    ExpiringDate = ep.ExpiringDate,
+                    ResultStatus = ep.ResultStatus,
+                    ResultStatusDateTime = ep.ResultStatusDateTime
+                })
+                .ToList();
+
+            foreach (cElectronicPayment payment in payments)
+            {
+                payment.TypeDesignation = GetElectronicType((eElectronicPaymentType)payment.Type);
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = payments;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", GetValueStringFormat(2));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
 
         private string GetElectronicType(eElectronicPaymentType type)

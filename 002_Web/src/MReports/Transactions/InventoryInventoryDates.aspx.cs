@@ -10,6 +10,7 @@ using Web;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
+using System.Linq;
 
 namespace Web.MReports.Transactions
 {
@@ -106,6 +107,78 @@ namespace Web.MReports.Transactions
         PageRequest = Page.Request;
         Global.CallMethodInANewThread(new ThreadStart(ProcessReport));
       }
+    }
+
+    /// <summary>
+    /// A line of the report: one inventory of the chosen period.
+    /// </summary>
+    private class cInventoryDate
+    {
+      public int InventoryID { get; set; }
+      public DateTime InventoryDate { get; set; }
+      public DateTime ValueDate { get; set; }
+      public short WarehouseCode { get; set; }
+      public string WarehouseDesignation { get; set; }
+      public string UserCode { get; set; }
+      public string UserName { get; set; }
+      public bool IsClosed { get; set; }
+      public bool CreatedAutomatically { get; set; }
+      public int NumberOfArticles { get; set; }
+    }
+
+    /// <summary>
+    /// Lists the inventories of the chosen dates, warehouses and users and runs the report into
+    /// rpt; the caller sends it to the printer or exports it.
+    /// </summary>
+    private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+    {
+      short warehouseFrom = string.IsNullOrEmpty(warehouseFromCode) ? (short)0 : Convert.ToInt16(warehouseFromCode);
+      short warehouseTo = string.IsNullOrEmpty(warehouseToCode) ? short.MaxValue : Convert.ToInt16(warehouseToCode);
+      string userFromCode = userFrom ?? "";
+      string userToCode = string.IsNullOrEmpty(userTo) ? "ZZZZZZZZZZ" : userTo;
+
+      var inventories = reportCompanyDatabase.InventoryHeaders
+        .Where(ih => ih.InventoryDate >= inventoryFromDate && ih.InventoryDate < inventoryToDate &&
+          ih.Warehouse.WarehouseCode >= warehouseFrom && ih.Warehouse.WarehouseCode <= warehouseTo)
+        .Select(ih => new cInventoryDate()
+        {
+          InventoryID = ih.ID,
+          InventoryDate = ih.InventoryDate,
+          ValueDate = ih.ValueDate,
+          WarehouseCode = ih.Warehouse.WarehouseCode,
+          WarehouseDesignation = ih.Warehouse.Designation,
+          UserCode = ih.UserAccount == null ? "" : ih.UserAccount.UserLogin,
+          UserName = ih.UserAccount == null ? "" : ih.UserAccount.UserName,
+          IsClosed = ih.IsClosed,
+          CreatedAutomatically = ih.CreatedAutomatically,
+          NumberOfArticles = ih.InventoryDetails.Count()
+        });
+
+      if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+      {
+        inventories = inventories.Where(i => string.Compare(i.UserCode, userFromCode) >= 0 && string.Compare(i.UserCode, userToCode) <= 0);
+      }
+
+      ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+      rpt.Document.Printer.PrinterName = "";
+      rpt.DataSource = inventories.OrderBy(i => i.InventoryDate).ThenBy(i => i.WarehouseCode).ToList();
+      rpt.Restart();
+
+      ResourceTools.SetResource(Resource, rpt);
+      ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+      ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+
+      ReportMethod.ClearDynamicQuery();
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtInventoryDatesFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtInventoryDatesToDate.Text);
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+      if (IsReadOnlyDatabase(reportCompanyDatabase))
+      {
+        ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+      }
+      ReportMethod.ApplyDynamicQuery(rpt);
+
+      rpt.Run(false);
     }
 
     private void ProcessReport()

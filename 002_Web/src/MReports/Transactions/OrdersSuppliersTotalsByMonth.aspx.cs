@@ -488,7 +488,7 @@ namespace Web.MReports.Transactions
             ReportMethod.SetReportLabelContent(rpt, "lblGlobalTotal", sumGlobalTotal.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
 
             ReportMethod.ClearDynamicQuery();
-            ReportMethod.AddDynamicQuery(Resource.GetString("ReportYear") + ": " + year);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportTargetYear") + ": " + year);
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);

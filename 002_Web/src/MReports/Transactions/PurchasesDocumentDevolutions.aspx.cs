@@ -12,6 +12,9 @@ using DataDynamics.ActiveReports.Export.Pdf;
 using Web;
 using Web.ReportTools;
 using Web.WebUserControls;
+using System.Linq;
+using System.Linq.Dynamic.Core;
+using DorneTia;
 
 namespace Web.MReports.Transactions
 {
@@ -121,6 +124,153 @@ namespace Web.MReports.Transactions
                 PageRequest = this.Page.Request;
                 Global.CallMethodInANewThread(new ThreadStart(ProcessReport));
             }
+        }
+
+        /// <summary>
+        /// Builds and runs the report from the parameter fields, which ProcessReport must fill
+        /// first. Empty parameters fall back to the sentinel bounds.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            wucMessagePanel1.ClearMessage();
+
+            if (string.IsNullOrEmpty(year))
+                year = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration,
+                    CurrentSession.Company).Year.ToString();
+            // Empty inputs are replaced with the same sentinel bounds BindReport puts in the form.
+            // Each filter below is skipped while both of its ends still equal these sentinels, so
+            // a sentinel changed here must also change in BindReport and in the matching filter
+            // check.
+            if (string.IsNullOrEmpty(articleToCode)) articleToCode = "ZZZZZZZZZZZZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(issueNumberToCode)) issueNumberToCode = "ZZZZZZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(issueNumberFromYear)) issueNumberFromYear = "0";
+            if (string.IsNullOrEmpty(issueNumberToYear)) issueNumberToYear = "9999";
+            if (string.IsNullOrEmpty(issueNumberFromWeek)) issueNumberFromWeek = "0";
+            if (string.IsNullOrEmpty(issueNumberToWeek)) issueNumberToWeek = "99";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+
+            // Distinct is applied to the whole projected row, so detail lines that match in every
+            // selected field, quantity included, appear only once in the report.
+            var theQueryTMP = (from vrdd in reportCompanyDatabase.ViewReportDocumentDetails
+                               where vrdd.DocumentYear == Convert.ToInt32(year)
+                                     && vrdd.TransactionType == (byte)eTransactionType.Sales
+                                     && vrdd.EntityType == (byte)eEntityType.Supplier
+                                     && vrdd.IsDeleted == false
+                                     && vrdd.IsClosed == true
+                               select new
+                               {
+                                   Quantity = vrdd.Quantity,
+                                   IssueNumber = vrdd.IssueNumber == null ? "" : vrdd.IssueNumber,
+                                   IssueNumberYear = vrdd.IssueNumberYear == null ? 0 : (int)vrdd.IssueNumberYear,
+                                   IssueNumberWeek = vrdd.IssueNumberWeek == null ? 0 : (int)vrdd.IssueNumberWeek,
+                                   ConversionFactor = vrdd.UnitConversionFactor,
+                                   ArticleID = vrdd.ArticleID,
+                                   ArticleCode = vrdd.ArticleCode,
+                                   ArticleDesignation = vrdd.ArticleDesignation,
+                                   IsActive = vrdd.IsActive,
+                                   WarehouseCode = vrdd.WarehouseSourceCode,
+                                   EntityCode = vrdd.EntityCode == null ? 0 : (int)vrdd.EntityCode,
+                                   EntityName = vrdd.EntityName == null ? "" : vrdd.EntityName,
+                                   EntityType = vrdd.EntityType,
+                                   IsDeleted = vrdd.IsDeleted,
+                                   IsClosed = vrdd.IsClosed,
+                                   TransactionType = vrdd.TransactionType,
+                                   DocumentYear = vrdd.DocumentYear
+                               }).Distinct();
+
+            // apply filters
+            if ((issueNumberFromCode != "") || (issueNumberToCode != "ZZZZZZZZZZZZZZZ"))
+                theQueryTMP =
+                    theQueryTMP.Where(ds => string.Compare(ds.IssueNumber, issueNumberFromCode) >= 0 &&
+                                     string.Compare(ds.IssueNumber, issueNumberToCode) <= 0);
+            // Year and week filters run only when a bound differs from its sentinel.
+            // Convert.ToInt32 throws on non-numeric text, and runRpt's caller catches that and
+            // reports a run error.
+            if ((issueNumberFromYear != "0") || (issueNumberToYear != "9999"))
+                theQueryTMP =
+                    theQueryTMP.Where(ds => ds.IssueNumberYear >= Convert.ToInt32(issueNumberFromYear) &&
+                                     ds.IssueNumberYear <= Convert.ToInt32(issueNumberToYear));
+            if ((issueNumberFromWeek != "0") || (issueNumberToWeek != "99"))
+                theQueryTMP =
+                    theQueryTMP.Where(ds => ds.IssueNumberWeek >= Convert.ToInt32(issueNumberFromWeek) &&
+                                     ds.IssueNumberWeek <= Convert.ToInt32(issueNumberToWeek));
+            // Article codes are compared as strings in the same way. A code that sorts after the Z
+            // sentinel is left out even when the range is left at its defaults.
+            if ((articleFromCode != "") || (articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ"))
+                theQueryTMP =
+                    theQueryTMP.Where(ds => string.Compare(ds.ArticleCode, articleFromCode) >= 0 &&
+                                     string.Compare(ds.ArticleCode, articleToCode) <= 0);
+            if ((warehouseFromCode != "0") || (warehouseToCode != "9999"))
+                theQueryTMP =
+                    theQueryTMP.Where(ds => ds.WarehouseCode >= Convert.ToInt32(warehouseFromCode) && ds.WarehouseCode <= Convert.ToInt32(warehouseToCode));
+            if ((entityFromCode != "0") || (entityToCode != "9999999"))
+                theQueryTMP =
+                    theQueryTMP.Where(ds => ds.EntityCode >= Convert.ToInt32(entityFromCode) &&
+                                     ds.EntityCode <= Convert.ToInt32(entityToCode));
+
+            // The sort fields are named by string and must match the property names of the
+            // anonymous projection. Rows are ordered by supplier, then by article within each
+            // supplier.
+            var theQuery = theQueryTMP.OrderBy("EntityCode, ArticleCode");
+
+            // get layout and set the data
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions,
+                                                                     CurrentSession.Company.Number,
+                                                                     report,
+                                                                     Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            // The printer name is cleared before the data is bound. The printer path later passes
+            // the terminal's report printer to printRpt.
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = theQuery.ToList();
+            rpt.Restart();
+
+            // set texts
+            ResourceTools.SetResource(Resource, rpt);
+
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            // The timestamp uses the server clock, not the company working date used for the year
+            // defaults.
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat",
+                Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+
+            // The query summary is cleared before use because the helper instance keeps its lines
+            // between calls.
+            ReportMethod.ClearDynamicQuery();
+            // The summary shows the bounds after the sentinel defaults are applied, so unfiltered
+            // fields show their full range.
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTargetYear") + ": " + year + " " + Resource.GetString("ReportFromArticle") + " " +
+                        articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " +
+               Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticleIssueNumber") + " " +
+                        issueNumberFromCode + " " + Resource.GetString("ReportToArticleIssueNumber") + " " + issueNumberToCode);
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticleIssueNumberYear") + " " +
+                        issueNumberFromYear + " " + Resource.GetString("ReportToArticleIssueNumberYear") + " " + issueNumberToYear);
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticleIssueNumberWeek") + " " +
+                        issueNumberFromWeek + " " + Resource.GetString("ReportToArticleIssueNumberWeek") + " " + issueNumberToWeek);
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + entityFromCode + " " +
+                        Resource.GetString("ReportToSupplier") + " " + entityToCode);
+
+            // A note is added when the report ran against a read-only database, so readers can
+            // tell which data state it reflects.
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            // Run(false) builds the pages before the caller prints or exports them.
+            rpt.Run(false);
         }
 
         /// <summary>

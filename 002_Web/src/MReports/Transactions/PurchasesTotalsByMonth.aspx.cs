@@ -528,11 +528,6 @@ namespace Web.MReports.Transactions
         }
 
         /// <summary>
-        /// Resizes the form window and toggles the export format row to match the selected output
-        /// target. It is also called on first load with null arguments, so it must not depend on
-        /// sender or e.
-        /// </summary>
-        /// <summary>
         /// The totals of one month in the chosen year and in the year before, each document added
         /// or subtracted as its document type's report operation says.
         /// </summary>
@@ -680,7 +675,7 @@ namespace Web.MReports.Transactions
             ReportMethod.SetReportLabelContent(rpt, "lblGlobalTotal", sumGlobalTotal.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
 
             ReportMethod.ClearDynamicQuery();
-            ReportMethod.AddDynamicQuery(Resource.GetString("ReportYear") + ": " + year);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportTargetYear") + ": " + year);
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
@@ -702,6 +697,11 @@ namespace Web.MReports.Transactions
             rpt.Run(false);
         }
 
+        /// <summary>
+        /// Resizes the form window and toggles the export format row to match the selected output
+        /// target. It is also called on first load with null arguments, so it must not depend on
+        /// sender or e.
+        /// </summary>
         protected void ddlSendTo_SelectedIndexChanged(object sender, EventArgs e)
         {
             ReportTools.ReportMethods.SetReportsFormWindowSize(

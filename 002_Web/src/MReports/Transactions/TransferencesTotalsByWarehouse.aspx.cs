@@ -21,6 +21,7 @@ using System.Net.Http;
 using System.Web.Script.Serialization;
 using System.Text;
 using System.Net.Http.Headers;
+using System.Linq;
 
 #endregion
 
@@ -371,6 +372,150 @@ namespace Web.MReports.Transactions
             {
                 ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, String.Empty, false, false);
             }
+        }
+
+        /// <summary>
+        /// The totals of the transfers from one warehouse to another in the chosen period.
+        /// </summary>
+        private class cTotalsByWarehouse
+        {
+            public int SourceWarehouseCode { get; set; }
+            public string SourceWarehouseDesignation { get; set; }
+            public int TargetWarehouseCode { get; set; }
+            public string TargetWarehouseDesignation { get; set; }
+            public int NumberDocuments { get; set; }
+            public decimal TotalWithoutTaxesAfterDiscounts { get; set; }
+            public decimal Total { get; set; }
+        }
+
+        /// <summary>
+        /// Sums the closed transfer documents of the chosen period by source and target warehouse
+        /// and runs the report into rpt; the caller sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(sourceWarehouseFromCode)) sourceWarehouseFromCode = "0";
+            if (string.IsNullOrEmpty(sourceWarehouseToCode)) sourceWarehouseToCode = "9999";
+            if (string.IsNullOrEmpty(targetWarehouseFromCode)) targetWarehouseFromCode = "0";
+            if (string.IsNullOrEmpty(targetWarehouseToCode)) targetWarehouseToCode = "9999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            var documentQuery = from vrdh in reportCompanyDatabase.ViewGlobalReportDocumentHeaders
+                                join targetWarehouse in reportCompanyDatabase.Warehouses on vrdh.TargetWarehouseID equals targetWarehouse.ID
+                                where vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate &&
+                                    vrdh.TransactionType == (int)eTransactionType.Transfer &&
+                                    vrdh.IsDeleted == false &&
+                                    vrdh.IsClosed == true
+                                select new
+                                {
+                                    DocumentCode = vrdh.DocumentTypeCode,
+                                    vrdh.UserCode,
+                                    SourceWarehouseCode = vrdh.WarehouseSourceCode,
+                                    SourceWarehouseDesignation = vrdh.WarehouseSourceDesignation,
+                                    TargetWarehouseCode = targetWarehouse.WarehouseCode,
+                                    TargetWarehouseDesignation = targetWarehouse.Designation,
+                                    vrdh.TerminalCode,
+                                    SalesPersonCode = vrdh.SalesPersonCode == null ? "" : vrdh.SalesPersonCode,
+                                    vrdh.CurrencyCode,
+                                    vrdh.DocumentCurrencyID,
+                                    vrdh.TriangulationCurrencyPrice,
+                                    vrdh.TotalWithoutTaxesAfterDiscounts,
+                                    vrdh.Total
+                                };
+
+            if ((sourceWarehouseFromCode != "0") || (sourceWarehouseToCode != "9999"))
+            {
+                int warehouseFrom = Convert.ToInt32(sourceWarehouseFromCode), warehouseTo = Convert.ToInt32(sourceWarehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.SourceWarehouseCode >= warehouseFrom && ds.SourceWarehouseCode <= warehouseTo);
+            }
+            if ((targetWarehouseFromCode != "0") || (targetWarehouseToCode != "9999"))
+            {
+                int warehouseFrom = Convert.ToInt32(targetWarehouseFromCode), warehouseTo = Convert.ToInt32(targetWarehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.TargetWarehouseCode >= warehouseFrom && ds.TargetWarehouseCode <= warehouseTo);
+            }
+            if ((terminalFromCode != "0") || (terminalToCode != "9999"))
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                documentQuery = documentQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.SalesPersonCode, salesPersonFromCode) >= 0 && string.Compare(ds.SalesPersonCode, salesPersonToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documentQuery = documentQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentCode));
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+
+            Dictionary<string, cTotalsByWarehouse> totals = new Dictionary<string, cTotalsByWarehouse>();
+            foreach (var document in documentQuery.ToList())
+            {
+                int sourceWarehouseCode = document.SourceWarehouseCode ?? 0;
+                string key = sourceWarehouseCode + "|" + document.TargetWarehouseCode;
+                cTotalsByWarehouse line;
+                if (!totals.TryGetValue(key, out line))
+                {
+                    line = new cTotalsByWarehouse()
+                    {
+                        SourceWarehouseCode = sourceWarehouseCode,
+                        SourceWarehouseDesignation = document.SourceWarehouseDesignation,
+                        TargetWarehouseCode = document.TargetWarehouseCode,
+                        TargetWarehouseDesignation = document.TargetWarehouseDesignation
+                    };
+                    totals.Add(key, line);
+                }
+
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
+                line.NumberDocuments++;
+                line.TotalWithoutTaxesAfterDiscounts += bfCalculation.ConvertCurrency(documentCurrency, document.TotalWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+                line.Total += bfCalculation.ConvertCurrency(documentCurrency, document.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = totals.Values.OrderBy(t => t.SourceWarehouseCode).ThenBy(t => t.TargetWarehouseCode).ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSourceWarehouseFromCode") + " " + sourceWarehouseFromCode + " " + Resource.GetString("ReportSourceWarehouseToCode") + " " + sourceWarehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportTargetWarehouseFromCode") + " " + targetWarehouseFromCode + " " + Resource.GetString("ReportTargetWarehouseToCode") + " " + targetWarehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
 
         ///<summary>

@@ -85,7 +85,7 @@ namespace Web.API.Services.Files
             if (filter.CategoryCode.HasValue)
             {
                 // Articles placed in the category (in the terminal's service zone, when there is one)
-                byte categoryType = (byte)eServiceZoneArticleType.CategoryAndServiceZone;
+                byte categoryType = (byte)ServiceZoneArticle.eType.Category;
                 int? serviceZoneID = terminalConfiguration?.ServiceZoneID;
                 query = query.Where(a => (from sza in CompanyDatabase.ServiceZoneArticles
                                           join c in CompanyDatabase.Categories on sza.CategoryID equals c.ID

@@ -140,7 +140,7 @@ namespace Web.API.Services.Files
                      join c in CompanyDatabase.Categories on sza.CategoryID equals c.ID
                      where sza.ArticleID == article.ID &&
                          sza.ServiceZoneID == serviceZoneID &&
-                         sza.Type == ExtensionsExtensionMethods.AsByte(eServiceZoneArticleType.CategoryAndServiceZone) &&
+                         sza.Type == ExtensionsExtensionMethods.AsByte(ServiceZoneArticle.eType.Category) &&
                          c.IsActive
                      orderby c.Code
                      select new ArticleCategory()
@@ -164,7 +164,7 @@ namespace Web.API.Services.Files
                          where sza.ArticleID == article.ID &&
                              sza.ServiceZoneID == serviceZoneID &&
                              sc.CategoryID == category.ID &&
-                             sza.Type == ExtensionsExtensionMethods.AsByte(eServiceZoneArticleType.CategoryAndServiceZone)
+                             sza.Type == ExtensionsExtensionMethods.AsByte(ServiceZoneArticle.eType.Category)
                          orderby sc.Code
                          select sc.Code).ToList();
                         // Empty lists are turned into null throughout so the serialized response

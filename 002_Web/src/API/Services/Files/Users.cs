@@ -29,7 +29,7 @@ namespace Web.API.Services.Files
             var foundResult = selectedUser.FirstOrDefault();
             if (foundResult != null)
             {
-                if (new BusinessFunctions.BFUser(CompanyDatabase).ValidateGroupSchedule(foundResult.ug, DateTime.Now) != BusinessFunctions.BFUser.eUserGroupScheduleState.Allowed)
+                if (new BusinessFunctions.BFUser(CompanyDatabase).ValidateGroupSchedule(foundResult.ug, DateTime.Now) != BusinessFunctions.BFUser.eAuthenticationResult.Ok)
                 {
                     throw new HttpResponseException(HttpStatusCode.Unauthorized);
                 }

@@ -290,12 +290,12 @@ namespace Web.API.Services.Transactions
             }
 
             // Finally the destinated table can receive the requests from the source table
-            eDocumentPrintResult result = cPOS.TransferRequests(rs);
+            BFPOS.eTransferDetailsResult result = cPOS.TransferRequests(rs);
 
             // The source table is exited whether or not the transfer succeeded.
             cPOS.ExitTable(rs);
 
-            if (result == eDocumentPrintResult.Success)
+            if (result == BFPOS.eTransferDetailsResult.AllOk)
             {
                 return new ServiceResult
                 {
