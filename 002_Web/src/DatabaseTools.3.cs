@@ -5,7 +5,6 @@ using System.Data.Linq;
 using System.Data.SqlClient;
 using System.Management;
 using System.Security.Cryptography;
-using System.DirectoryServices;
 using System.Web.Hosting;
 using System.Linq;
 

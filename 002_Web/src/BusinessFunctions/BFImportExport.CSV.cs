@@ -262,6 +262,35 @@ namespace Web.BusinessFunctions
             return entityXmlDocument.DocumentElement;
         }
 
+        /// <summary>
+        /// Writes the lines of a document to a CSV file that the document lines import reads back:
+        /// article code, designation, quantity and unit code, separated by ";" (descriptive,
+        /// canceled and dependent lines left out).
+        /// </summary>
+        public eExportDetailsToCSVResult ExportDetailsToCSV(DocumentHeader DocumentHeader, string FullPathFilename, out string ErrorMessage)
+        {
+            ErrorMessage = "";
+            try
+            {
+                int documentHeaderID = DocumentHeader.ID;
+                var details = (from dd in CompanyDatabase.DocumentDetails
+                               join a in CompanyDatabase.Articles on dd.ArticleID equals a.ID
+                               join u in CompanyDatabase.Units on dd.UnitID equals u.ID
+                               where dd.DocumentHeaderID == documentHeaderID && !dd.IsDescriptive && !dd.IsCanceled && dd.ParentDocumentDetailID == null
+                               orderby dd.SortOrder
+                               select new { a.ArticleCode, dd.Designation, dd.Quantity, dd.IsTare, u.UnitCode }).ToList();
+
+                List<string> lines = details.Select(d => string.Join(";", d.ArticleCode, (d.Designation ?? "").Replace(";", ","), (d.IsTare ? -d.Quantity : d.Quantity).ToString(), d.UnitCode)).ToList();
+                System.IO.File.WriteAllLines(FullPathFilename, lines);
+                return eExportDetailsToCSVResult.AllOk;
+            }
+            catch (Exception ex)
+            {
+                ErrorMessage = Global.GetFormatedException(ex);
+                return eExportDetailsToCSVResult.Exception;
+            }
+        }
+
         #endregion
     }
 }

@@ -4,8 +4,10 @@ var Windows = {};
 var WindowZIndex = 100;
 var WindowProperty = { Draggable: 1, Resizable: 2, VisibleHeader: 4, ShowClose: 8, Center: 128, Modal: 256, Dialog: 512, MustBeUnique: 2048, Minimized: 4096, Maximized: 8192 };
 
+// A window's page knows its window and its parent's from jOS and jOSP.
 function WindowAddParameters(url, id, parentId) {
-    return url + (url.indexOf('?') < 0 ? '?' : '&') + 'WindowID=' + encodeURIComponent(id) + '&ParentWindowID=' + encodeURIComponent(parentId || '');
+    if (/[?&]jOS=/.test(url)) return url;
+    return url + (url.indexOf('?') < 0 ? '?' : '&') + 'jOS=' + encodeURIComponent(id) + '&jOSP=' + encodeURIComponent(parentId || '');
 }
 
 function WindowOpen(id, title, url, width, height, properties, notification, icon, parentId, closeMenu) {
@@ -96,7 +98,7 @@ function WindowClose(id) {
 }
 
 function WindowCloseAll() {
-    for (var id in Windows) WindowClose(id);
+    for (var id in Windows) if (typeof Windows[id] == 'object' && Windows[id].div) WindowClose(id);
 }
 
 function WindowResize(id, width, height, center) {
@@ -131,3 +133,19 @@ function WindowExecute(id, script, callerId, callerClass) {
     try { target.eval(script); }
     catch (e) { if (window.console) console.error((callerClass || callerId || '') + ': ' + e); }
 }
+
+function IsWindowOpened(id) {
+    return !!Windows[id];
+}
+
+function WindowExecuteJavascript(id, script, callerId) {
+    WindowExecute(id, script, callerId);
+}
+
+// The forms that some pages call: OpenWindow(id, title, url, width, height, ...) opens a modal
+// window; Windows.getWindow(id) and Windows.close(id).
+function OpenWindow(id, title, url, width, height) {
+    WindowOpen(id, title, url, parseInt(width), parseInt(height), WindowProperty.Dialog | WindowProperty.Modal | WindowProperty.Center | WindowProperty.ShowClose, 0, '', '', false);
+}
+Windows.getWindow = function (id) { return Windows[id]; };
+Windows.close = function (id) { WindowClose(id); };

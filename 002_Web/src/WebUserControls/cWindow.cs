@@ -11,7 +11,7 @@ namespace Web.WebUserControls
     /// The window a page runs in. Every screen runs in a window of the main page (a frame that the
     /// main page's script Window.js opens, stacks and closes); this class writes the calls to that
     /// script. A window knows its own ID and its parent's from the query string that the script
-    /// gives its frame (WindowID, ParentWindowID).
+    /// gives its frame (jOS, jOSP).
     /// </summary>
     public class cWindow
     {
@@ -93,8 +93,8 @@ namespace Web.WebUserControls
         {
             this.Page = Page;
             HttpRequest request = Page.Request;
-            ID = request.QueryString["WindowID"] ?? "";
-            ParentID = request.QueryString["ParentWindowID"] ?? "";
+            ID = request.QueryString["jOS"] ?? "";
+            ParentID = request.QueryString["jOSP"] ?? "";
             ParentUpdate = request.QueryString["ParentUpdate"] ?? "";
             ParentUpdateFireOnChangeEvent = request.QueryString["ParentUpdateFireOnChangeEvent"] != "0";
         }

@@ -225,6 +225,163 @@ namespace Web.MReports.Files
             public string GroupPrice { get; set; }
         }
 
+        /// <summary>
+        /// A line of the report: an article whose stock is below its minimum, in one warehouse or
+        /// in all of them together.
+        /// </summary>
+        private class cArticleStockRupture
+        {
+            public string ArticleCode { get; set; }
+            public string ArticleDesignation { get; set; }
+            public bool IsActive { get; set; }
+            public int FamilyCode { get; set; }
+            public string FamilyDesignation { get; set; }
+            public int? SubFamilyCode { get; set; }
+            public int? SubSubFamilyCode { get; set; }
+            public short WarehouseCode { get; set; }
+            public string WarehouseDesignation { get; set; }
+            public double CurrentStock { get; set; }
+            public double Minimum { get; set; }
+            public double Missing { get; set; }
+        }
+
+        /// <summary>
+        /// Lists the articles of the page's choices whose stock is below their minimum, in the
+        /// chosen warehouse or in all warehouses together, and runs the report into rpt; the
+        /// caller sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? int.MaxValue : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? int.MaxValue : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? int.MaxValue : Convert.ToInt32(subSubFamilyToCode);
+            bool globalStock = stockType == (byte)eStockType.Global;
+            short warehouse = globalStock || string.IsNullOrEmpty(warehouseCode) ? (short)0 : Convert.ToInt16(warehouseCode);
+            int supplierFrom = string.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
+            int supplierTo = string.IsNullOrEmpty(supplierToCode) ? int.MaxValue : Convert.ToInt32(supplierToCode);
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            var stocks = reportCompanyDatabase.ArticleStocks
+                .Where(s => (globalStock || s.Warehouse.WarehouseCode == warehouse) &&
+                    s.Article.ShouldDoStockControl != 0 &&
+                    s.Article.Family.FamilyCode >= familyFrom && s.Article.Family.FamilyCode <= familyTo &&
+                    string.Compare(s.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(s.Article.ArticleCode, articleTo) <= 0);
+
+            // Sub-family and sub-sub-family ranges apply only to articles that have them, as
+            // the defaults cover every code.
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+            {
+                stocks = stocks.Where(s => s.Article.SubFamily != null && s.Article.SubFamily.Code >= subFamilyFrom && s.Article.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+            {
+                stocks = stocks.Where(s => s.Article.SubSubFamily != null && s.Article.SubSubFamily.Code >= subSubFamilyFrom && s.Article.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            // The supplier range keeps the articles bought from a supplier in that range.
+            if (supplierFrom != 0 || supplierTo != 9999999)
+            {
+                stocks = stocks.Where(s => s.Article.ArticleEntities.Any(ae => ae.Entity.Code >= supplierFrom && ae.Entity.Code <= supplierTo));
+            }
+
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    stocks = stocks.Where(s => s.Article.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    stocks = stocks.Where(s => !s.Article.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            var stockLines = stocks.Select(s => new cArticleStockRupture()
+            {
+                ArticleCode = s.Article.ArticleCode,
+                ArticleDesignation = s.Article.Designation,
+                IsActive = s.Article.IsActive,
+                FamilyCode = s.Article.Family.FamilyCode,
+                FamilyDesignation = s.Article.Family.Designation,
+                SubFamilyCode = s.Article.SubFamily == null ? (int?)null : s.Article.SubFamily.Code,
+                SubSubFamilyCode = s.Article.SubSubFamily == null ? (int?)null : s.Article.SubSubFamily.Code,
+                WarehouseCode = s.Warehouse.WarehouseCode,
+                WarehouseDesignation = s.Warehouse.Designation,
+                CurrentStock = s.Current,
+                Minimum = s.Minimum
+            }).ToList();
+
+            // With the global stock type the warehouses of each article are added together
+            // before the stock is compared with the minimum.
+            if (globalStock)
+            {
+                stockLines = stockLines.GroupBy(s => s.ArticleCode).Select(g => new cArticleStockRupture()
+                {
+                    ArticleCode = g.Key,
+                    ArticleDesignation = g.First().ArticleDesignation,
+                    IsActive = g.First().IsActive,
+                    FamilyCode = g.First().FamilyCode,
+                    FamilyDesignation = g.First().FamilyDesignation,
+                    SubFamilyCode = g.First().SubFamilyCode,
+                    SubSubFamilyCode = g.First().SubSubFamilyCode,
+                    WarehouseDesignation = "",
+                    CurrentStock = g.Sum(s => s.CurrentStock),
+                    Minimum = g.Sum(s => s.Minimum)
+                }).ToList();
+            }
+
+            var lines = stockLines.Where(s => s.CurrentStock < s.Minimum && (showZeroStock || s.CurrentStock != 0));
+            foreach (cArticleStockRupture line in lines)
+            {
+                line.Missing = line.Minimum - line.CurrentStock;
+            }
+
+            string orderByDescr;
+            if (orderIndex == ReportTools.eOrderBy.Designation)
+            {
+                lines = lines.OrderBy(l => l.ArticleDesignation).ThenBy(l => l.WarehouseCode);
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                lines = lines.OrderBy(l => l.ArticleCode).ThenBy(l => l.WarehouseCode);
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = lines.ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFromCode + " - " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFromCode + " - " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFromCode + " - " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleTo);
+            if (!globalStock)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentWarehouse") + ": " + warehouseCode);
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("ReportToSupplier") + " " + supplierToCode);
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         private void ProcessReport()
         {
             string script = "";
