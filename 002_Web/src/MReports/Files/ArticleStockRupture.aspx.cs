@@ -226,29 +226,9 @@ namespace Web.MReports.Files
         }
 
         /// <summary>
-        /// A line of the report: an article whose stock is below its minimum, in one warehouse or
-        /// in all of them together.
-        /// </summary>
-        private class cArticleStockRupture
-        {
-            public string ArticleCode { get; set; }
-            public string ArticleDesignation { get; set; }
-            public bool IsActive { get; set; }
-            public int FamilyCode { get; set; }
-            public string FamilyDesignation { get; set; }
-            public int? SubFamilyCode { get; set; }
-            public int? SubSubFamilyCode { get; set; }
-            public short WarehouseCode { get; set; }
-            public string WarehouseDesignation { get; set; }
-            public double CurrentStock { get; set; }
-            public double Minimum { get; set; }
-            public double Missing { get; set; }
-        }
-
-        /// <summary>
         /// Lists the articles of the page's choices whose stock is below their minimum, in the
-        /// chosen warehouse or in all warehouses together, and runs the report into rpt; the
-        /// caller sends it to the printer or exports it.
+        /// chosen warehouse or in all warehouses together, with the preferred supplier's prices,
+        /// and runs the report into rpt; the caller sends it to the printer or exports it.
         /// </summary>
         private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
         {
@@ -258,11 +238,11 @@ namespace Web.MReports.Files
             int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? int.MaxValue : Convert.ToInt32(subFamilyToCode);
             int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
             int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? int.MaxValue : Convert.ToInt32(subSubFamilyToCode);
-            bool globalStock = stockType == (byte)eStockType.Global;
-            short warehouse = globalStock || string.IsNullOrEmpty(warehouseCode) ? (short)0 : Convert.ToInt16(warehouseCode);
             int supplierFrom = string.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
             int supplierTo = string.IsNullOrEmpty(supplierToCode) ? int.MaxValue : Convert.ToInt32(supplierToCode);
             string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            bool globalStock = stockType == (byte)eStockType.Global;
+            short warehouse = globalStock || string.IsNullOrEmpty(warehouseCode) ? (short)0 : Convert.ToInt16(warehouseCode);
             string showDescr = Resource.GetString("ReportBothShow");
 
             var stocks = reportCompanyDatabase.ArticleStocks
@@ -271,8 +251,6 @@ namespace Web.MReports.Files
                     s.Article.Family.FamilyCode >= familyFrom && s.Article.Family.FamilyCode <= familyTo &&
                     string.Compare(s.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(s.Article.ArticleCode, articleTo) <= 0);
 
-            // Sub-family and sub-sub-family ranges apply only to articles that have them, as
-            // the defaults cover every code.
             if (subFamilyFrom != 0 || subFamilyTo != 999999)
             {
                 stocks = stocks.Where(s => s.Article.SubFamily != null && s.Article.SubFamily.Code >= subFamilyFrom && s.Article.SubFamily.Code <= subFamilyTo);
@@ -281,12 +259,6 @@ namespace Web.MReports.Files
             {
                 stocks = stocks.Where(s => s.Article.SubSubFamily != null && s.Article.SubSubFamily.Code >= subSubFamilyFrom && s.Article.SubSubFamily.Code <= subSubFamilyTo);
             }
-            // The supplier range keeps the articles bought from a supplier in that range.
-            if (supplierFrom != 0 || supplierTo != 9999999)
-            {
-                stocks = stocks.Where(s => s.Article.ArticleEntities.Any(ae => ae.Entity.Code >= supplierFrom && ae.Entity.Code <= supplierTo));
-            }
-
             switch (showIndex)
             {
                 case ReportTools.eShow.Active:
@@ -299,61 +271,93 @@ namespace Web.MReports.Files
                     break;
             }
 
-            var stockLines = stocks.Select(s => new cArticleStockRupture()
-            {
-                ArticleCode = s.Article.ArticleCode,
-                ArticleDesignation = s.Article.Designation,
-                IsActive = s.Article.IsActive,
-                FamilyCode = s.Article.Family.FamilyCode,
-                FamilyDesignation = s.Article.Family.Designation,
-                SubFamilyCode = s.Article.SubFamily == null ? (int?)null : s.Article.SubFamily.Code,
-                SubSubFamilyCode = s.Article.SubSubFamily == null ? (int?)null : s.Article.SubSubFamily.Code,
-                WarehouseCode = s.Warehouse.WarehouseCode,
-                WarehouseDesignation = s.Warehouse.Designation,
-                CurrentStock = s.Current,
-                Minimum = s.Minimum
-            }).ToList();
+            var stockLines = (from s in stocks
+                              join unit in reportCompanyDatabase.Units on s.Article.StockUnitID equals unit.ID
+                              select new
+                              {
+                                  s.Reposition,
+                                  s.Maximum,
+                                  s.Minimum,
+                                  s.Current,
+                                  s.ArticleMatrixID,
+                                  s.ArticleID,
+                                  s.Article.ArticleCode,
+                                  ArticleDesignation = s.Article.Designation,
+                                  s.Article.IsActive,
+                                  s.Article.ArticleType,
+                                  s.Article.Family.FamilyCode,
+                                  FamilyDesignation = s.Article.Family.Designation,
+                                  SubFamilyCode = s.Article.SubFamily == null ? 0 : s.Article.SubFamily.Code,
+                                  SubFamilyDesignation = s.Article.SubFamily == null ? "" : s.Article.SubFamily.Designation,
+                                  SubSubFamilyCode = s.Article.SubSubFamily == null ? 0 : s.Article.SubSubFamily.Code,
+                                  SubSubFamilyDesignation = s.Article.SubSubFamily == null ? "" : s.Article.SubSubFamily.Designation,
+                                  unit.UnitCode,
+                                  s.Warehouse.WarehouseCode
+                              }).ToList();
 
-            // With the global stock type the warehouses of each article are added together
-            // before the stock is compared with the minimum.
-            if (globalStock)
+            // The preferred supplier of each article gives the supplier code and its prices.
+            List<int> articleIDs = stockLines.Select(s => s.ArticleID).Distinct().ToList();
+            var suppliers = reportCompanyDatabase.ArticleEntities
+                .Where(ae => articleIDs.Contains(ae.ArticleID) && ae.IsPreferedEntity && (ae.Entity.EntityType == (byte)eEntityType.Supplier || ae.Entity.EntityType == (byte)eEntityType.CustomerAndSupplier))
+                .Select(ae => new { ae.ArticleID, ae.Entity.Code, ae.GroupPrice, NetCostPrice = ae.ArticleEntityPrices.Select(aep => (decimal?)aep.NetCostPrice).FirstOrDefault() })
+                .ToList()
+                .GroupBy(ae => ae.ArticleID)
+                .ToDictionary(g => g.Key, g => g.First());
+
+            List<cArticleStockRupture> lines = new List<cArticleStockRupture>();
+            foreach (var stockGroup in stockLines.GroupBy(s => globalStock ? s.ArticleCode : s.ArticleCode + "|" + s.WarehouseCode))
             {
-                stockLines = stockLines.GroupBy(s => s.ArticleCode).Select(g => new cArticleStockRupture()
+                var first = stockGroup.First();
+                var supplier = suppliers.ContainsKey(first.ArticleID) ? suppliers[first.ArticleID] : null;
+                cArticleStockRupture line = new cArticleStockRupture()
                 {
-                    ArticleCode = g.Key,
-                    ArticleDesignation = g.First().ArticleDesignation,
-                    IsActive = g.First().IsActive,
-                    FamilyCode = g.First().FamilyCode,
-                    FamilyDesignation = g.First().FamilyDesignation,
-                    SubFamilyCode = g.First().SubFamilyCode,
-                    SubSubFamilyCode = g.First().SubSubFamilyCode,
-                    WarehouseDesignation = "",
-                    CurrentStock = g.Sum(s => s.CurrentStock),
-                    Minimum = g.Sum(s => s.Minimum)
-                }).ToList();
-            }
+                    RepositionStock = stockGroup.Sum(s => s.Reposition),
+                    MaximumStock = stockGroup.Sum(s => s.Maximum),
+                    MinimumStock = stockGroup.Sum(s => s.Minimum),
+                    CurrentStock = stockGroup.Sum(s => s.Current),
+                    ArticleMatrixID = first.ArticleMatrixID,
+                    ArticleID = first.ArticleID,
+                    ArticleCode = first.ArticleCode,
+                    ArticleDesignation = first.ArticleDesignation,
+                    IsActive = first.IsActive,
+                    ArticleType = first.ArticleType,
+                    FamilyCode = first.FamilyCode,
+                    FamilyDesignation = first.FamilyDesignation,
+                    SubFamilyCode = first.SubFamilyCode,
+                    SubFamilyDesignation = first.SubFamilyDesignation,
+                    SubSubFamilyCode = first.SubSubFamilyCode,
+                    SubSubFamilyDesignation = first.SubSubFamilyDesignation,
+                    StockUnitCode = first.UnitCode,
+                    StockUnitConversionFactor = 1,
+                    WarehouseCode = globalStock ? (short)0 : first.WarehouseCode,
+                    SupplierCode = supplier == null ? 0 : supplier.Code,
+                    ArticleMatrixAttributesDesignation = "",
+                    NetCostPrice = supplier == null || supplier.NetCostPrice == null ? "" : supplier.NetCostPrice.Value.ToString(Global.GetValueStringFormat(2)),
+                    GroupPrice = supplier == null || supplier.GroupPrice == null ? "" : supplier.GroupPrice
+                };
 
-            var lines = stockLines.Where(s => s.CurrentStock < s.Minimum && (showZeroStock || s.CurrentStock != 0));
-            foreach (cArticleStockRupture line in lines)
-            {
-                line.Missing = line.Minimum - line.CurrentStock;
+                if (line.CurrentStock < line.MinimumStock && (showZeroStock || line.CurrentStock != 0) &&
+                    (supplierFrom == 0 && supplierTo == 9999999 || (line.SupplierCode >= supplierFrom && line.SupplierCode <= supplierTo)))
+                {
+                    lines.Add(line);
+                }
             }
 
             string orderByDescr;
             if (orderIndex == ReportTools.eOrderBy.Designation)
             {
-                lines = lines.OrderBy(l => l.ArticleDesignation).ThenBy(l => l.WarehouseCode);
+                lines = lines.OrderBy(l => l.ArticleDesignation).ThenBy(l => l.WarehouseCode).ToList();
                 orderByDescr = Resource.GetString("ReportOrderByDesignation");
             }
             else
             {
-                lines = lines.OrderBy(l => l.ArticleCode).ThenBy(l => l.WarehouseCode);
+                lines = lines.OrderBy(l => l.ArticleCode).ThenBy(l => l.WarehouseCode).ToList();
                 orderByDescr = Resource.GetString("ReportOrderByCode");
             }
 
             ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
             rpt.Document.Printer.PrinterName = "";
-            rpt.DataSource = lines.ToList();
+            rpt.DataSource = lines;
             rpt.Restart();
 
             ResourceTools.SetResource(Resource, rpt);
