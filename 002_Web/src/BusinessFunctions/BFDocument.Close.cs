@@ -695,7 +695,7 @@ namespace Web.BusinessFunctions
                     if (keepDocument)
                     {
                         DocumentDetail detail = CompanyDatabase.DocumentDetails.Single(dd => dd.ID == documentDetailID);
-                        SetDocumentDetailStock(UpdateStock, documentHeader, LoadFromDocumentDetail(detail), true);
+                        SetDocumentDetailStock(UpdateStock && !detail.IsCanceled, documentHeader, LoadFromDocumentDetail(detail), true);
                     }
                     else
                     {

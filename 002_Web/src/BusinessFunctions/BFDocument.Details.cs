@@ -1269,13 +1269,15 @@ namespace Web.BusinessFunctions
                 }
 
                 cEditingDocumentDetail editing = LoadFromDocumentDetail(documentDetail);
+                // A canceled request already gave its stock back when it was canceled.
+                bool moveStock = UpdateStock && !documentDetail.IsCanceled;
                 // Removing a detail that brought stock in takes that stock out again.
-                if (CheckStock && UpdateStock && editing.StockTransactionType == "+" && !HasEnoughStock(documentHeader, GetStockMovements(documentHeader, editing), new List<cStockMovement>()))
+                if (CheckStock && moveStock && editing.StockTransactionType == "+" && !HasEnoughStock(documentHeader, GetStockMovements(documentHeader, editing), new List<cStockMovement>()))
                 {
                     result.Code = eDocumentDetailRemoveResultCode.StockNegative;
                     return result;
                 }
-                SetDocumentDetailStock(UpdateStock, documentHeader, editing, true);
+                SetDocumentDetailStock(moveStock, documentHeader, editing, true);
 
                 foreach (DocumentDetail child in CompanyDatabase.DocumentDetails.Where(dd => dd.ParentDocumentDetailID == DocumentDetailID))
                     child.ParentDocumentDetailID = null;

@@ -109,7 +109,7 @@ namespace Web.BusinessFunctions
 
         /// <summary>
         /// Leaves a table: its open documents are released for others; documents left without any
-        /// detail are removed, so the table becomes free. Gives the table's state afterwards.
+        /// detail (or with canceled requests only) are removed, so the table becomes free. Gives the table's state afterwards.
         /// </summary>
         public void ExitTable(cApplicationInfo ApplicationInfo, WebUIBaseDefinitions.cCurrentSession.cPath Path, ValleBex.Company Company, CertificationTools.eCertificationCountry certificationCountry, ResourceTools.cResource Resource, DateTime? WorkingDate,
                               TerminalConfiguration TerminalConfiguration, UserAccount UserAccount, int ServiceZoneID, int TableNumber, out DorneTia.eTableStatus TableStatus)
@@ -117,7 +117,8 @@ namespace Web.BusinessFunctions
             DateTime now = Global.GetCurrentWorkingDateTime(generalConfiguration, TerminalConfiguration, Company);
             foreach (DocumentHeader documentHeader in GetTableDocuments(ServiceZoneID, TableNumber).ToList())
             {
-                if (!DocumentHasDetails(documentHeader.ID))
+                int documentHeaderID = documentHeader.ID;
+                if (!CompanyDatabase.DocumentDetails.Any(dd => dd.DocumentHeaderID == documentHeaderID && !dd.IsCanceled))
                     RemoveDocument(ApplicationInfo, Company, certificationCountry, false, Resource, documentHeader.ID, now, UserAccount.ID, TerminalConfiguration, false, null, eOperationSource.POS);
                 else
                     SetTableStatus(documentHeader.ID, (byte)Global.eTableStatus.TableAvailable, UserAccount.ID, TerminalConfiguration.ID);

@@ -176,11 +176,11 @@ namespace Web.BusinessFunctions
                 XmlDocumentFilePath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.Temporary, Company.Number, iud + ".xml");
                 XmlDocument.Save(XmlDocumentFilePath);
             }
-            catch (Exception ex)
+            catch (XmlException)
             {
                 XmlDocument = null;
-                XmlDocumentFilePath = ex.Message;
-                return eExportDocumentToXMLDocumentResult.Exception;
+                XmlDocumentFilePath = "";
+                return eExportDocumentToXMLDocumentResult.ValidationError;
             }
             return eExportDocumentToXMLDocumentResult.AllOk;
         }

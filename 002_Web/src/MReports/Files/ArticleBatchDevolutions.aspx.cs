@@ -629,7 +629,7 @@ namespace Web.MReports.Files {
             string windowCloseScript = "";
 
             // set step options
-            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("ReportProgressBoxPreparing"), controlStyle: false, showElapsedTime: true);
+            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("ReportProgressBoxPreparing"), false, true);
 
 
             // convert the dates, get the textbox content and convert to 24 Hrs, and parse to DateTime
@@ -686,7 +686,7 @@ namespace Web.MReports.Files {
             try { runRpt(WMDB); } catch (System.Exception ex) { exceptionRunning = ex; }
 
             // set step options
-            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), controlStyle: false, showElapsedTime: true);
+            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), false, true);
 
             if (exceptionRunning == null) {
                 // prepare the destination for the report
@@ -733,7 +733,7 @@ namespace Web.MReports.Files {
             // set step options: and notify completed
             if (!string.IsNullOrEmpty(windowCloseScript)) {
                 // there is a close window script
-                ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", customJavascript: windowCloseScript);
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, windowCloseScript);
             } else {
                 // there is not a close window script
                 ProgressBox.SetInfo(Page, ProgressBox.eStates.Close, 2, 2, "");

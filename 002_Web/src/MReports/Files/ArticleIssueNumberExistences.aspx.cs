@@ -329,8 +329,8 @@ namespace Web.MReports.Files
                         Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer
                             ? Resource.GetString("ReportErrorPrinting")
                             : Resource.GetString("ReportErrorRunning"),
-                        output: false,
-                        resetProgressBar: false);
+                        false,
+                        false);
 
                     return;
                 }
@@ -349,8 +349,8 @@ namespace Web.MReports.Files
                     -1,
                     -1,
                     Resource.GetString("ReportErrorRunning"),
-                    output: false,
-                    resetProgressBar: false);
+                    false,
+                    false);
 
                 return;
             }
@@ -366,11 +366,11 @@ namespace Web.MReports.Files
                     2,
                     2,
                     "",
-                    output: false,
-                    resetProgressBar: false,
-                    javascript: _reportHTMLString);
+                    false,
+                    false,
+                    _reportHTMLString);
             }
-            else ProgressBox.SetInfo(Page, ProgressBox.eStates.Close, 2, 2, "", output: false, resetProgressBar: false, "");
+            else ProgressBox.SetInfo(Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
         }
 
         #endregion

@@ -512,9 +512,9 @@ namespace Web.MReports.Files {
 			// The progress box is closed in every outcome. When export succeeded, it also runs the
 			// script that opens the report window.
 			if (!string.IsNullOrEmpty(closeScript)) {
-				ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, script: closeScript);
+				ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, closeScript);
 			} else {
-				ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, script: "");
+				ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
 			}
 		}
 

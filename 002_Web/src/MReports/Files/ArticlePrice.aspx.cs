@@ -383,7 +383,7 @@ namespace Web.MReports.Files
             // <<<============================================== PÓS-PROCESSAMENTO
 
             if (!string.IsNullOrEmpty(exportScript))
-                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", script: exportScript);
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, exportScript);
             else
                 ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "");
         }

@@ -419,7 +419,7 @@ namespace Web.MReports.Files
 
             // The export row and ddlDocType are passed by ref so the shared helper can adjust them
             // for the chosen destination.
-            Web.ReportTools.ReportMethods.SetReportsFormWindowSize(width: widthConstant, height: heightConstant, pageReference: this, eContentType: PathTools.eContentType.ReportsFiles, companyNumber: CurrentSession.Company.Number, reportId: this.report, typeOfReport: (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), exportRow: ref exportRow, ddlDocType: ref ddlDocType, reportMethodObj: this.ReportMethod, panelWithControls: this.panelFormFields);
+            Web.ReportTools.ReportMethods.SetReportsFormWindowSize(widthConstant, heightConstant, this, PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, this.report, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), ref exportRow, ref ddlDocType, this.ReportMethod, this.panelFormFields);
         }
 
         /// <summary>

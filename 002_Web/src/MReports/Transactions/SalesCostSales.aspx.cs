@@ -250,11 +250,11 @@ namespace Web.MReports.Transactions
                 // invoice type added.
                 bfReports.FillDocumentTypesSelectOptions
                 (
-                    documentTypesDropdown: ddlDocumentType,
-                    countryIsoCode: CurrentSession.CompanyCertificationCountry,
-                    entityTypes: new List<eEntityType> { eEntityType.Customer },
-                    addEmptyItem: true,
-                    addInvoiceType: true
+                    ddlDocumentType,
+                    CurrentSession.CompanyCertificationCountry,
+                    new List<eEntityType> { eEntityType.Customer },
+                    true,
+                    true
                 );
 
                 bfReports.FillCurrencySelectOptions(ddlCurrencies);

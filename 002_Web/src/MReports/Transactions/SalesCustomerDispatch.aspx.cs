@@ -342,7 +342,7 @@ namespace Web.MReports.Transactions
 			// viewer; printing just closes the box.
 			if (!String.IsNullOrEmpty(finalScript))
 			{
-				ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", executeAfterScript: finalScript);
+				ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, finalScript);
 			}
 			else
 			{

@@ -209,7 +209,7 @@ namespace Web.MReports.Transactions
         {
             string clientScriptBlockOnError = "";
 
-            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("ReportProgressBoxPreparing"), iAjaxKeepAlive: true);
+            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("ReportProgressBoxPreparing"), false, true);
 
             // An empty or unparsable "from" date falls back to the SQL minimum date, so the range
             // starts as early as the database allows.
@@ -252,7 +252,7 @@ namespace Web.MReports.Transactions
             }
 
            
-            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), iAjaxKeepAlive: true);
+            ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), false, true);
 
             
 
@@ -306,7 +306,7 @@ namespace Web.MReports.Transactions
             // script, so the box just closes.
             if (!string.IsNullOrEmpty(clientScriptBlockOnError))
             {
-                ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", jsCodeToRun: clientScriptBlockOnError);
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, clientScriptBlockOnError);
             }
             else
             {

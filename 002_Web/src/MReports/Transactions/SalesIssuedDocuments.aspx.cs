@@ -281,19 +281,19 @@ namespace Web.MReports.Transactions
 
             // The multiselect client scripts are registered on every request, including partial
             // postbacks, so the widgets are rebuilt each time the page is rendered.
-            string documentTypesClientScript = bfReports.GetDropdownListClientScript(ddlSelect: this.ddlDocumentType);
+            string documentTypesClientScript = bfReports.GetDropdownListClientScript(this.ddlDocumentType);
 
             ScriptManager.RegisterStartupScript(this, GetType(), "documentTypesDropdownInitScript", documentTypesClientScript, true);
 
-            string currenciesClientScript = bfReports.GetDropdownListClientScript(ddlSelect: this.ddlCurrencies);
+            string currenciesClientScript = bfReports.GetDropdownListClientScript(this.ddlCurrencies);
 
             ScriptManager.RegisterStartupScript(this, GetType(), "currenciesDropdownInitScript", currenciesClientScript, true);
 
-            string shippingTypesClientScript = bfReports.GetDropdownListClientScript(ddlSelect: this.ddlShippingTypes);
+            string shippingTypesClientScript = bfReports.GetDropdownListClientScript(this.ddlShippingTypes);
 
             ScriptManager.RegisterStartupScript(this, GetType(), "shippingTypesDropdownInitScript", shippingTypesClientScript, true);
 
-            string paymentConditionsClientScript = bfReports.GetDropdownListClientScript(ddlSelect: this.ddlPaymentConditions);
+            string paymentConditionsClientScript = bfReports.GetDropdownListClientScript(this.ddlPaymentConditions);
 
             ScriptManager.RegisterStartupScript(this, GetType(), "PaymentConditionsDropdownInitScript", paymentConditionsClientScript, true);
         }
@@ -335,7 +335,7 @@ namespace Web.MReports.Transactions
                     bfDocumentType.FillWithActiveSerials(
                         CurrentSession.ApplicationInfo,
                         ref ddlDocumentSerial,
-                        docTypeID: docType.ID,
+                        docType.ID,
                         Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company));
 
                 }

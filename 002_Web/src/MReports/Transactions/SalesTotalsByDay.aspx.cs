@@ -289,7 +289,7 @@ namespace Web.MReports.Transactions
             // Only a successful export to screen or file builds a script that opens the report
             // window; printing only closes the box.
             if (!string.IsNullOrEmpty(script))
-                ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", script:script);
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, script);
             else
                 ProgressBox.SetInfo(Page, ProgressBox.eStates.Close, 2, 2, "");
         }

@@ -375,22 +375,9 @@ namespace Web.MReports.Transactions
         }
 
         /// <summary>
-        /// The totals of the transfers from one warehouse to another in the chosen period.
-        /// </summary>
-        private class cTotalsByWarehouse
-        {
-            public int SourceWarehouseCode { get; set; }
-            public string SourceWarehouseDesignation { get; set; }
-            public int TargetWarehouseCode { get; set; }
-            public string TargetWarehouseDesignation { get; set; }
-            public int NumberDocuments { get; set; }
-            public decimal TotalWithoutTaxesAfterDiscounts { get; set; }
-            public decimal Total { get; set; }
-        }
-
-        /// <summary>
-        /// Sums the closed transfer documents of the chosen period by source and target warehouse
-        /// and runs the report into rpt; the caller sends it to the printer or exports it.
+        /// Lists the closed transfer documents of the chosen period as a line leaving the source
+        /// warehouse ("-") and a line entering the target warehouse ("+"), and runs the report into
+        /// rpt; the caller sends it to the printer or exports it.
         /// </summary>
         private void runRpt(DorneTiaDataContext reportCompanyDatabase)
         {
@@ -462,33 +449,34 @@ namespace Web.MReports.Transactions
                 documentQuery = documentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
             }
 
-            Dictionary<string, cTotalsByWarehouse> totals = new Dictionary<string, cTotalsByWarehouse>();
+            listWarehouseTotal.Clear();
             foreach (var document in documentQuery.ToList())
             {
-                int sourceWarehouseCode = document.SourceWarehouseCode ?? 0;
-                string key = sourceWarehouseCode + "|" + document.TargetWarehouseCode;
-                cTotalsByWarehouse line;
-                if (!totals.TryGetValue(key, out line))
-                {
-                    line = new cTotalsByWarehouse()
-                    {
-                        SourceWarehouseCode = sourceWarehouseCode,
-                        SourceWarehouseDesignation = document.SourceWarehouseDesignation,
-                        TargetWarehouseCode = document.TargetWarehouseCode,
-                        TargetWarehouseDesignation = document.TargetWarehouseDesignation
-                    };
-                    totals.Add(key, line);
-                }
-
                 DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
-                line.NumberDocuments++;
-                line.TotalWithoutTaxesAfterDiscounts += bfCalculation.ConvertCurrency(documentCurrency, document.TotalWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
-                line.Total += bfCalculation.ConvertCurrency(documentCurrency, document.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+                decimal totalWithoutTaxesAfterDiscounts = bfCalculation.ConvertCurrency(documentCurrency, document.TotalWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+                decimal total = bfCalculation.ConvertCurrency(documentCurrency, document.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+
+                listWarehouseTotal.Add(new cWarehouseTotal()
+                {
+                    warehouseCode = document.SourceWarehouseCode ?? 0,
+                    warehouseDesignation = document.SourceWarehouseDesignation,
+                    rptOperationType = eReportOperationType.Subtract,
+                    documentTotalWithoutTaxesAfterDiscounts = totalWithoutTaxesAfterDiscounts,
+                    documentTotal = total
+                });
+                listWarehouseTotal.Add(new cWarehouseTotal()
+                {
+                    warehouseCode = document.TargetWarehouseCode,
+                    warehouseDesignation = document.TargetWarehouseDesignation,
+                    rptOperationType = eReportOperationType.Add,
+                    documentTotalWithoutTaxesAfterDiscounts = totalWithoutTaxesAfterDiscounts,
+                    documentTotal = total
+                });
             }
 
             ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
             rpt.Document.Printer.PrinterName = "";
-            rpt.DataSource = totals.Values.OrderBy(t => t.SourceWarehouseCode).ThenBy(t => t.TargetWarehouseCode).ToList();
+            rpt.DataSource = listWarehouseTotal.OrderBy(w => w.warehouseCode).ThenBy(w => w.rptOperationType).ToList();
             rpt.Restart();
 
             ResourceTools.SetResource(Resource, rpt);

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace Tests
+{
+    /// <summary>
+    /// A browser for the tests: keeps the session cookie, posts Web Forms back with their hidden
+    /// fields, and reads the windows that the pages ask the main page to open.
+    /// </summary>
+    public class SiteClient
+    {
+        public static readonly string Site = Environment.GetEnvironmentVariable("TEST_SITE_URL") ?? "http://127.0.0.1:18080/";
+        private readonly CookieContainer cookies = new CookieContainer();
+        public string Html { get; private set; }
+        public string Url { get; private set; }
+
+        public string Get(string url)
+        {
+            return Send(url, null);
+        }
+
+        /// <summary>
+        /// Posts the page last read back to itself, with its hidden fields and the fields given;
+        /// target is the control whose event is raised (e.g. "wucButtonConfirm$linkButton1").
+        /// </summary>
+        public string PostBack(string target, Dictionary<string, string> fields = null)
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            {
+                form[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
+            }
+            form["__EVENTTARGET"] = target;
+            form["__EVENTARGUMENT"] = "";
+            foreach (var field in fields ?? new Dictionary<string, string>())
+            {
+                form[field.Key] = field.Value;
+            }
+            string action = HttpUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            return Send(new Uri(new Uri(Url), action).ToString(), string.Join("&", form.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value))));
+        }
+
+        private string Send(string url, string body)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Site), url));
+            request.CookieContainer = cookies;
+            request.Timeout = 300000;
+            if (body != null)
+            {
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                byte[] data = Encoding.UTF8.GetBytes(body);
+                using (Stream stream = request.GetRequestStream()) stream.Write(data, 0, data.Length);
+            }
+            HttpWebResponse response;
+            try { response = (HttpWebResponse)request.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream()))
+            {
+                Url = response.ResponseUri.ToString();
+                Html = reader.ReadToEnd();
+                if (response.StatusCode != HttpStatusCode.OK)
+                {
+                    throw new Exception(string.Format("{0} {1}: {2}", (int)response.StatusCode, Url, Html));
+                }
+                return Html;
+            }
+        }
+
+        /// <summary>
+        /// The windows that the page asks the main page to open: id and URL (with the window's
+        /// jOS parameter, as the main page's script gives it).
+        /// </summary>
+        public static Dictionary<string, string> OpenedWindows(string html)
+        {
+            var windows = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(html, @"WindowOpen\('((?:[^'\\]|\\.)*)', '(?:[^'\\]|\\.)*', '((?:[^'\\]|\\.)*)'"))
+            {
+                string url = Regex.Unescape(m.Groups[2].Value);
+                windows[m.Groups[1].Value] = url + (url.Contains("?") ? "&" : "?") + "jOS=" + m.Groups[1].Value + "&jOSP=";
+            }
+            return windows;
+        }
+    }
+}
