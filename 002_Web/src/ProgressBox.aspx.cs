@@ -154,7 +154,7 @@ namespace Web
             page.ClientScript.RegisterClientScriptBlock(page.GetType(), function_name, script, true);
         }
 
-        public static string GetMessageBoxProgressScript(System.Web.UI.Page page, string return_linkbuttonid)
+        public static string GetMessageBoxProgressScript(System.Web.UI.Page page, string return_linkbuttonid = "")
         {
             // The returned text is a format string. The {0} placeholder is meant to receive the
             // postback argument compared in the function registered above.
@@ -171,6 +171,11 @@ namespace Web
         public static cInfo SetInfo(System.Web.UI.Page page, eStates state, int ActualValue, string message)
         {
             return SetInfo(page, state, null, ActualValue, message, false, true);
+        }
+
+        public static cInfo SetInfo(System.Web.UI.Page page, eStates state, int? MaximumValue, int ActualValue, string message, bool HaveCancelButton = false)
+        {
+            return SetInfo(page, state, MaximumValue, ActualValue, message, HaveCancelButton, true);
         }
 
         public static cInfo SetInfo(System.Web.UI.Page page, eStates state, int? MaximumValue, int ActualValue, string message, bool HaveCancelButton, bool CloseCaller)
@@ -247,7 +252,7 @@ namespace Web
         }
 
         #region "End"
-        public static cInfo End(Page Page, string Message, string ExtendedMessage, bool HaveCancelButton, bool CloseCaller)
+        public static cInfo End(Page Page, string Message, string ExtendedMessage = "", bool HaveCancelButton = false, bool CloseCaller = true)
         {
             // A MaximumValue of -1 is stored as given, since it has a value. The ended branch in
             // lnkRefresh_Click then sees MaximumValue not greater than 0 and shows the plain text
@@ -255,12 +260,12 @@ namespace Web
             return SetInfo(Page, ProgressBox.eStates.Ended, -1, -1, Message, ExtendedMessage, HaveCancelButton, CloseCaller);
         }
 
-        public static cInfo EndWithWarning(Page Page, string Message, string ExtendedMessage, bool HaveCancelButton, bool CloseCaller)
+        public static cInfo EndWithWarning(Page Page, string Message, string ExtendedMessage = "", bool HaveCancelButton = false, bool CloseCaller = true)
         {
             return SetInfo(Page, ProgressBox.eStates.EndedWithWarning, -1, -1, Message, ExtendedMessage, HaveCancelButton, CloseCaller);
         }
 
-        public static cInfo EndWithError(Page Page, string Message, string ExtendedMessage, bool HaveCancelButton, bool CloseCaller)
+        public static cInfo EndWithError(Page Page, string Message, string ExtendedMessage = "", bool HaveCancelButton = false, bool CloseCaller = true)
         {
             return SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Message, ExtendedMessage, HaveCancelButton, CloseCaller);
         }

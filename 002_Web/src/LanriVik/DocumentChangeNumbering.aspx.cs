@@ -312,7 +312,7 @@ namespace Web.LanriVik
             this.TRLastDocumentNumber.Visible = true;
             this.TRNextDocumentNumber.Visible = true;
 
-            this.TRYear.Visible = selectedDocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && selectedDocumentType.SAFTUtilizationType != SAFTUtilizationType.None);
+            this.TRYear.Visible = selectedDocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && selectedDocumentType.SAFTUtilizationType != (byte)eSAFTDocumentUtilizationType.Regular);
 
             this.Window.Resize(450, 240);
 
@@ -365,7 +365,7 @@ namespace Web.LanriVik
                 long nextDocumentNumber;
                 string nextDocumentSerial;
                 int dummy;
-                if (!String.IsNullOrEmpty(BF.GetNextDocumentNumber(selectedDocumentSerial, selectedDocumentType, CurrentSession.CompanyCertificationCountry, selectedYear, selectedWarehouse, selectedTerminalConfiguration, eDocumentNumberingProcessingType.PeekFinal, eDocumentSerialFormatType.Visual, out nextDocumentNumber, out nextDocumentSerial, out dummy)))
+                if (!String.IsNullOrEmpty(BF.GetNextDocumentNumber(selectedDocumentSerial, selectedDocumentType, CurrentSession.CompanyCertificationCountry, selectedYear ?? Global.GetCurrentWorkingDate(this.generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).Year, selectedWarehouse, selectedTerminalConfiguration, eDocumentNumberingProcessingType.PeekFinal, eDocumentSerialFormatType.Visual, out nextDocumentNumber, out nextDocumentSerial, out dummy)))
                 {
                     txtNextDocumentNumber.Text = nextDocumentNumber.ToString();
                 }

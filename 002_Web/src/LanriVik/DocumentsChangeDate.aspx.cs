@@ -299,7 +299,7 @@ namespace Web.LanriVik
                     // The year row is shown for yearly serials. Under SAF-T certification it is
                     // also shown for types that are not working documents, because their numbering
                     // is kept per year.
-                    TRYear.Visible = (DocumentSerial.Yearly || CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != (byte)eSAFTDocumentUtilizationType.WorkingDocument);
+                    TRYear.Visible = (DocumentSerial.Yearly || CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != (byte)eSAFTDocumentUtilizationType.Regular);
                 }
             }
 

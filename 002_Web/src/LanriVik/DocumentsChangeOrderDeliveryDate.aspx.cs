@@ -280,7 +280,7 @@ namespace Web.LanriVik
                     // The year row is shown for yearly serials. It is also shown when the
                     // company's certification country uses SAF-T and the document type takes part
                     // in it (SAFTUtilizationType not NA).
-                    this.TRYear.Visible = DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != eSAFTUtilizationType.NA);
+                    this.TRYear.Visible = DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != (byte)eSAFTDocumentUtilizationType.Regular);
                 }
             }
 

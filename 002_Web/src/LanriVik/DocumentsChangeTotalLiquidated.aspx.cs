@@ -362,7 +362,7 @@ namespace Web.LanriVik
 
                     // The year row shows for yearly serials, and also whenever the certification
                     // country uses SAF-T and the document type takes part in it.
-                    TRYear.Visible = DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != eSAFTUtilizationType.NotApplicable);
+                    TRYear.Visible = DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && DocumentType != null && DocumentType.SAFTUtilizationType != (byte)eSAFTDocumentUtilizationType.Regular);
                 }
             }
             return (DocumentSerial != null);

@@ -275,7 +275,7 @@ namespace Web.LanriVik
                     DocumentSerial = CompanyDatabase.DocumentSerials.Where(ds => ds.ID == DocumentSerialID).Single();
                     // The year is asked for when the serial numbers per year, or when a SAF-T
                     // country's document type has a SAF-T use other than None.
-                    TRYear.Visible = DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && (DocumentType != null) && (DocumentType.SAFTUtilizationType != eSAFTUtilizationType.None));
+                    TRYear.Visible = DocumentSerial.Yearly || (CertificationTools.HasSAFT(CurrentSession.CompanyCertificationCountry) && (DocumentType != null) && (DocumentType.SAFTUtilizationType != (byte)eSAFTDocumentUtilizationType.Regular));
                 }
             }
             return DocumentSerial != null;

@@ -145,7 +145,7 @@ namespace Web.LanriVik
                 if (provider == eElectronicDocumentsProvider.Saphety)
                 {
                     Communication.eConsistencyResult result = new Communication(CompanyDatabase).CheckInformationConsistency(CurrentSession.ApplicationInfo.Registration.SerialNumber);
-                    if (result != Communication.eConsistencyResult.OK )
+                    if (result != Communication.eConsistencyResult.AllOk )
                     {
                         wucButtonDetails.Visible = false;
                         wucButtonBuyPacks.Visible = false;
@@ -429,7 +429,7 @@ namespace Web.LanriVik
                 // On success, the progress box is pointed at the parent window first, so that
                 // reloadPage() runs there after the 3-second close.
                 progressBoxInfo.WindowIDToExecuteJavascript = WindowParentID;
-                ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, SecondsState: 3, Message: Resource.GetString("ElectronicDocumentsReloadResultMessageSuccess"), script: "reloadPage();");
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.DelayExecuteScriptAndClose, -1, -1, Resource.GetString("ElectronicDocumentsReloadResultMessageSuccess"), false, false, "reloadPage();");
             }
             else
             {

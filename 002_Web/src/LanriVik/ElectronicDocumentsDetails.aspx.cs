@@ -135,7 +135,7 @@ namespace Web.LanriVik
                     // Calls the provider on every first load, so the page waits on that call.
                     Communication.eConsistencyResult consistencyResult = communication.CheckInformationConsistency(CurrentSession.ApplicationInfo.Registration.SerialNumber);
 
-                    if (consistencyResult != Communication.eConsistencyResult.Consistent)
+                    if (consistencyResult != Communication.eConsistencyResult.AllOk)
                     {
                         // The result is passed as its byte value and formatted into the warning
                         // text.

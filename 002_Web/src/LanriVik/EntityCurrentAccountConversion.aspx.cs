@@ -75,7 +75,7 @@ namespace Web.LanriVik
             {
                 try
                 {
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, progressMaximum: 1, progressPercent: 0, message: Resource.GetString("UtilsEntityCurrentAccountConversionProgressBoxCheckingDocumentTypes"), titleWithMessageInformation: false, redirectURLonEnded: true);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 1, 0, Resource.GetString("UtilsEntityCurrentAccountConversionProgressBoxCheckingDocumentTypes"));
 
                     BusinessFunctions.BFDocument bfDocument = new BusinessFunctions.BFDocument(this.CompanyDatabase, this.generalConfiguration);
                     BusinessFunctions.BFDocumentCalculation bfDocumentCalculation = new BusinessFunctions.BFDocumentCalculation(this.CompanyDatabase, this.generalConfiguration);
@@ -104,7 +104,7 @@ namespace Web.LanriVik
                     int n = 0;
                     int nTotal = entityCurrentAccounts.Count();
 
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, progressMaximum: nTotal, progressPercent: 0, message: Resource.GetString("UtilsEntityCurrentAccountConversionProgressBoxConverting"), titleWithMessageInformation: false, redirectURLonEnded: true);
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, nTotal, 0, Resource.GetString("UtilsEntityCurrentAccountConversionProgressBoxConverting"));
 
                     foreach (var ecc in entityCurrentAccounts)
                     {
@@ -112,7 +112,7 @@ namespace Web.LanriVik
                         // entries already handled. For example, with nTotal = 10, the first pass
                         // reports 0 and the last reports 9.
                         Global.CompanyProcessing.EntityCurrentAccountConversion.Update(this.CurrentSession.Company.ID, n, nTotal);
-                        ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, progressPercent: n);
+                        ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, n);
                         n++;
 
                         eEntityType entityType = (eEntityType)ecc.entity.EntityType;
@@ -337,11 +337,11 @@ namespace Web.LanriVik
                 // skips the final progress state after the slot has been released.
                 if (!problems)
                 {
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, progressMaximum: -1, progressPercent: -1, message: Resource.GetString("UtilsEntityCurrentAccountConversionProgressBoxEnded"), titleWithMessageInformation: false, redirectURLonEnded: true, onEndedScript: Window.GetRefreshMainScript(false));
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Ended, -1, -1, Resource.GetString("UtilsEntityCurrentAccountConversionProgressBoxEnded"), false, true, Window.GetRefreshMainScript(false));
                 }
                 else
                 {
-                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.EndedWithWarning, progressMaximum: -1, progressPercent: -1, message: Resource.GetString("UtilsEntityCurrentAccountConversionProgressBoxEndedWithWarning"), titleWithMessageInformation: false, redirectURLonEnded: true, onEndedScript: Window.GetRefreshMainScript(false));
+                    ProgressBox.SetInfo(this.Page, ProgressBox.eStates.EndedWithWarning, -1, -1, Resource.GetString("UtilsEntityCurrentAccountConversionProgressBoxEndedWithWarning"), false, true, Window.GetRefreshMainScript(false));
                 }
             }
         }

@@ -778,7 +778,7 @@ namespace Web.MCompanies
 
                 if (ShowGenericErrorMessage)
                 {
-                    this.LogTools.Add(LogTools.eType.Exception, Exc.Message, Global.GetFormatedException(Exc, this.Request));
+                    this.LogTools.Add(LogTools.eType.FatalError, Exc.Message, Global.GetFormatedException(Exc, this.Request));
                 }
 
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Message);

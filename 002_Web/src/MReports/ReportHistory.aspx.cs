@@ -50,7 +50,7 @@ namespace Web.MReports
 
                 // Opens on the last page of the list sorted by ReportDate.
                 wucFileList1.StartFromLastPage = true;
-                wucFileList1.InitList("viewReportHistories", "ReportDate", "ID", false, false, true);
+                wucFileList1.InitList("viewReportHistories", "ReportDate", "ID", false, false, true, null, 10, System.Web.UI.WebControls.Unit.Percentage(100), false, true);
             }
         }
 

@@ -187,7 +187,7 @@ namespace Web.MTransactions
 
             // Pressing Enter in the filter box first runs validContent. Only if it passes does it
             // show the progress panel and post back through the Filter button.
-            OverrideFormKeyEnter(txtFilterArticleDesignation, "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';" + this.Page.ClientScript.GetPostBackEventReference(wucButtonFilter.Linkbutton, "") + ";", "validContent(true)", "false");
+            OverrideFormKeyEnter(txtFilterArticleDesignation, wucButtonFilter.Linkbutton, "validContent(true)", "false");
 
             DrawTable();
         }

@@ -38,7 +38,7 @@ namespace Web.ReportTools
         public string FullHTTPExportFilename = "";
         public string FullDiskExportFilename = "";
 
-        public Exception exportRpt(ValleBex.Company Company, DorneTia.TerminalConfiguration TerminalConfiguration, WebUIBaseDefinitions.cCurrentSession.cPath SessionPath, eReportSendTo SendTo, eDocumentFormat exportType, short previewZoom, ActiveReport Report, string reportName, int terminalCode, int uniqueID)
+        public Exception exportRpt(ValleBex.Company Company, DorneTia.TerminalConfiguration TerminalConfiguration, WebUIBaseDefinitions.cCurrentSession.cPath SessionPath, eReportSendTo SendTo, eDocumentFormat exportType, short previewZoom, ActiveReport Report, string reportName, int terminalCode, int uniqueID = 0)
         {
             return exportRpt(Company, TerminalConfiguration, SessionPath, SendTo, exportType, previewZoom, new InternalReports.cActiveReport(Report), reportName, terminalCode, uniqueID.ToString());
         }

@@ -179,7 +179,7 @@ namespace Web.SYVIRIO
                 wucFileList1.AddField("TransactionID", Resource.GetString("DocumentSelectionSearchTransactionID"), true, new Unit(70, UnitType.Pixel), HorizontalAlign.Center, "", "", false, typeof(long));
                 wucFileList1.AddField("StoreCode", Resource.GetString("DocumentSelectionSearchStore"), true, new Unit(40, UnitType.Pixel), HorizontalAlign.Center, "", "", true, typeof(string));
                 wucFileList1.AddField("OriginalDocument", Resource.GetString("DocumentSelectionSearchOriginalDocument"), true, Unit.Empty, HorizontalAlign.Center, "", "", true, typeof(string));
-                wucFileList1.AddField("LineNumber", "");
+                wucFileList1.AddField(new cListField("LineNumber", "", true));
                 wucFileList1.AddField("ArticleCode", Resource.GetString("DocumentSelectionArticleCode"), true, Unit.Empty, HorizontalAlign.Left, "", "", true, typeof(string), true);
                 wucFileList1.AddField("ArticleDescription", Resource.GetString("DocumentSelectionArticleDescription"), true, new Unit(250, UnitType.Pixel), HorizontalAlign.Left, "", "", true, typeof(string), true);
                 wucFileList1.AddField("QuantityToUse", Resource.GetString("DocumentSelectionQuantityToSell"), true, Unit.Empty, HorizontalAlign.Right, "", "", true, typeof(decimal?));

@@ -80,7 +80,7 @@ namespace Web.SYVIRIO
                     ref ddlReportName,
                     true,
                     string.Empty,
-                    showOnlyMWIReportTemplatesEnabled: true);
+                    UsableOnMWIOriginalDocuments: true);
 
                 // The progress image may be absent from the template, so it is only set when
                 // found.

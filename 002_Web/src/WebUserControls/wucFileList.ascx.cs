@@ -632,7 +632,7 @@ namespace Web.WebUserControls
                              string deletestring, 
                              int ipagesize, 
                              Unit width, 
-                             bool haveinsert,
+                             bool haveinsert = false,
                              bool haveexit = true)
         {
             InitList(tablename, inicialOrder, idreference, haveclone, havedelete, edit, deletestring, ipagesize, width, haveinsert, haveexit, "");

@@ -58,11 +58,11 @@
                         </td>
                     </tr>
                     <tr id="customReportRow" runat="server">
-                        <td><asp:Label ID="lblCustomReport" runat="server" Text="|ReportCustomReport" /></td>
+                        <td><asp:Label ID="lblCustomReport" runat="server" Text="|ReportTemplateType" /></td>
                         <td>
                             <asp:DropDownList ID="ddlCustomReport" runat="server">
-                                <asp:ListItem Value="0" Text="|ReportCustomReportApplication" />
-                                <asp:ListItem Value="1" Text="|ReportCustomReportCustom" />
+                                <asp:ListItem Value="0" Text="|ReportTemplateTypeInternal" />
+                                <asp:ListItem Value="1" Text="|ReportTemplateTypeCustom" />
                             </asp:DropDownList>
                         </td>
                     </tr>

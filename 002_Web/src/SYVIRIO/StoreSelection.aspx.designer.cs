@@ -1,0 +1,17 @@
+namespace Web.SYVIRIO
+{
+    public partial class StoreSelection
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::System.Web.UI.WebControls.CheckBoxList cblStores;
+
+        protected global::Web.WebUserControls.wucButton wucButtonConfirm;
+
+        protected global::Web.WebUserControls.wucButton wucButtonCancel;
+    }
+}
