@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 
 namespace Web.SAFE
 {
@@ -188,6 +189,144 @@ namespace Web.SAFE
         {
             return Middleware.DeleteSafeAccount(accountID ?? Config.Account.ID);
         }
+
+        #region Account creation
+
+        /// <summary>
+        /// Seconds between two readings of the status of an account creation. With
+        /// SAFEMiddleware.MAX_SAFE_ACCOUNT_CREATION_ATTEMPT readings, the owner has about ten
+        /// minutes to finish on the service's page.
+        /// </summary>
+        private const int ACCOUNT_CREATION_STATUS_INTERVAL_SECONDS = 15;
+
+        private string AccountCreationRequestID;
+        private volatile bool processing;
+        private volatile eProcessingStatus processingStatus = eProcessingStatus.NotDefined;
+        private volatile bool isStoppingProcess;
+
+        /// <summary>
+        /// True while the account creation started by StartAccountCreationProcess is followed.
+        /// </summary>
+        public bool Processing
+        {
+            get { return processing; }
+        }
+
+        /// <summary>
+        /// The status the service last gave for the account creation; Error also when the service
+        /// could not be reached.
+        /// </summary>
+        public eProcessingStatus ProcessingStatus
+        {
+            get { return processingStatus; }
+        }
+
+        public bool IsStoppingProcess
+        {
+            get { return isStoppingProcess; }
+        }
+
+        /// <summary>
+        /// Opens the creation of a new account at the service and follows its status on a thread
+        /// of its own. Gives the address of the service's page where the owner completes it, or ""
+        /// when the service did not take the request (LastErrorMessage says why).
+        /// </summary>
+        public string StartAccountCreationProcess()
+        {
+            // A one-time token: only who opens the page given back can complete this creation.
+            string accessToken = Guid.NewGuid().ToString("N");
+
+            processingStatus = eProcessingStatus.NotDefined;
+            isStoppingProcess = false;
+
+            var response = Middleware.CreateSafeAccount(new CreateSafeAccountRequestDto() { AccessToken = accessToken });
+
+            SetLastError(response.error);
+
+            if (response.createSafeAccountResponseDto == null || !response.createSafeAccountResponseDto.SafeAccountRequestID.HasContent())
+            {
+                processingStatus = eProcessingStatus.Error;
+                return "";
+            }
+
+            AccountCreationRequestID = response.createSafeAccountResponseDto.SafeAccountRequestID;
+            Middleware.SafeAccountCreationAttempt = 0;
+            processing = true;
+
+            Global.CallMethodInANewThread(new ThreadStart(FollowAccountCreation));
+
+            return Middleware.GetSafeAccountCreationURL(accessToken);
+        }
+
+        /// <summary>
+        /// Ends the following of the account creation; Processing turns false within a second.
+        /// </summary>
+        public void StopProcessing()
+        {
+            isStoppingProcess = true;
+        }
+
+        /// <summary>
+        /// The account status to keep for the processing status: a creation that ended without an
+        /// account (error, stop, or no answer in time) leaves the account not configured.
+        /// </summary>
+        public Config.cAccount.Status GetAccountStatusFromProcessingStatus()
+        {
+            switch (ProcessingStatus)
+            {
+                case eProcessingStatus.AccountCreated:
+                    return Config.cAccount.Status.Active;
+                case eProcessingStatus.PendingCredentials:
+                    return Config.cAccount.Status.PendingCredentials;
+                case eProcessingStatus.Error:
+                    return Config.cAccount.Status.NotConfigured;
+                default:
+                    return Processing ? Config.cAccount.Status.Processing : Config.cAccount.Status.NotConfigured;
+            }
+        }
+
+        /// <summary>
+        /// Reads the creation status until the service gives one other than Processing, the
+        /// attempts run out or StopProcessing is called. A created account becomes Config.Account,
+        /// with its dates and signatures read from the service.
+        /// </summary>
+        private void FollowAccountCreation()
+        {
+            try
+            {
+                while (!isStoppingProcess && Middleware.SafeAccountCreationAttempt < SAFEMiddleware.MAX_SAFE_ACCOUNT_CREATION_ATTEMPT)
+                {
+                    Middleware.SafeAccountCreationAttempt++;
+
+                    var (status, error) = Middleware.GetSafeAccountProcessingStatus(AccountCreationRequestID);
+
+                    LastErrorMessage = error ?? "";
+                    processingStatus = status;
+
+                    if (status != eProcessingStatus.Processing)
+                    {
+                        break;
+                    }
+
+                    for (int second = 0; second < ACCOUNT_CREATION_STATUS_INTERVAL_SECONDS && !isStoppingProcess; second++)
+                    {
+                        Thread.Sleep(1000);
+                    }
+                }
+
+                if (processingStatus == eProcessingStatus.AccountCreated || processingStatus == eProcessingStatus.PendingCredentials)
+                {
+                    Config.Account.ID = AccountCreationRequestID;
+                    RefreshAccountStats();
+                }
+            }
+            finally
+            {
+                processing = false;
+            }
+        }
+
+        #endregion
 
         private void SetLastError(ErrorResponseDto error)
         {

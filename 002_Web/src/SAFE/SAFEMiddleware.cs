@@ -144,6 +144,37 @@ namespace Web.SAFE
             return (null, signedDocument);
         }
 
+        /// <summary>
+        /// Opens the creation of a new account. The service answers with the ID by which the
+        /// process status is read (GetSafeAccountProcessingStatus) and the account known once made.
+        /// </summary>
+        public (ErrorResponseDto error, CreateSafeAccountResponseDto createSafeAccountResponseDto) CreateSafeAccount(CreateSafeAccountRequestDto createSafeAccountRequestDto)
+        {
+            var url = $"{BaseAddress}/SafeAccount";
+
+            var resp = Request(url, "POST", ContentType.Json, JsonConvert.SerializeObject(createSafeAccountRequestDto));
+
+            if (resp.Status != HttpStatusCode.OK)
+            {
+                var error = GetError(resp);
+
+                return (error, null);
+            }
+
+            var createSafeAccountResponseDto = JsonConvert.DeserializeObject<CreateSafeAccountResponseDto>(resp.ResponseContent);
+
+            return (null, createSafeAccountResponseDto);
+        }
+
+        /// <summary>
+        /// The service's page where the account owner completes the creation opened with this
+        /// access token.
+        /// </summary>
+        public string GetSafeAccountCreationURL(string accessToken)
+        {
+            return $"{BaseAddress}/SafeAccount/Create/{accessToken}";
+        }
+
         public (bool success, string error) DeleteSafeAccount(string safeID)
         {
             var success = true;
