@@ -173,7 +173,7 @@ namespace Web
             return SetInfo(page, state, null, ActualValue, message, false, true);
         }
 
-        public static cInfo SetInfo(System.Web.UI.Page page, eStates state, int? MaximumValue, int ActualValue, string message, bool HaveCancelButton = false)
+        public static cInfo SetInfo(System.Web.UI.Page page, eStates state, int? MaximumValue, int ActualValue, string message = "", bool HaveCancelButton = false)
         {
             return SetInfo(page, state, MaximumValue, ActualValue, message, HaveCancelButton, true);
         }
