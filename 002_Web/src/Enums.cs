@@ -455,7 +455,9 @@ namespace Web
 		XML = 1,
 		Text = 2,
 		CSV = 3,
-		ZIP = 4
+		ZIP = 4,
+		XLS = 5,
+		XLSX = 6
 	}
 
 	public enum eFolioSelectType

@@ -116,6 +116,15 @@ namespace Web
             return (Value > 0 ? "+" : "") + Value.ToString(Format);
         }
 
+        /// <summary>
+        /// A date and time given as text by an outside service; null when it is not one.
+        /// </summary>
+        public static DateTime? AsDateTime(this string Text)
+        {
+            DateTime date;
+            return DateTime.TryParse(Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? (DateTime?)date : null;
+        }
+
         public static string AsString(this DateTime Date)
         {
             return Date.ToString(CultureInfo.CurrentCulture);

@@ -79,7 +79,7 @@ namespace Web.BusinessFunctions
             }
 
             /// <summary>
-            /// This is the same numbering as the AllGraphics branch of GetNewDocumentNumber, kept
+            /// This is the same numbering as the DefinedByAccountingApplication branch of GetNewDocumentNumber, kept
             /// on the row. AddRow uses the function passed to it instead.
             /// </summary>
             public void UpdateNewDocumentNumber(ref Dictionary<string, int> dicDocumentType, ref Dictionary<string, int> dicDocumentNumber, eAccountingInterfaceDocumentNumberingType documentNumberingType)
@@ -602,8 +602,8 @@ namespace Web.BusinessFunctions
                                              string.Compare(dt.Code, toDocumentTypeCode) <= 0 &&
                                              (
                                                 (int)accountingInterfaceExport == (int)eAccountingInterfaceExport.All ||
-                                                ((int)accountingInterfaceExport == (int)eAccountingInterfaceExport.Stocks) && ((int)dh.EntityType == (int)DorneTia.eEntityType.Supplier || ((int)dt.TransactionType == (int)DorneTia.eDocumentTypeTransactionType.Stocks)) ||
-                                                ((int)accountingInterfaceExport == (int)eAccountingInterfaceExport.Sales) && ((int)dh.EntityType == (int)DorneTia.eEntityType.Client))
+                                                ((int)accountingInterfaceExport == (int)eAccountingInterfaceExport.Stocks) && ((int)dh.EntityType == (int)eEntityType.Supplier || ((int)dt.TransactionType == (int)eTransactionType.StockTransfer)) ||
+                                                ((int)accountingInterfaceExport == (int)eAccountingInterfaceExport.Sales) && ((int)dh.EntityType == (int)eEntityType.Customer))
                                    orderby dh.DocumentDate
                                    select dh);
             }
@@ -975,7 +975,7 @@ namespace Web.BusinessFunctions
         /// <summary>
         /// Rows with the same GetKey, which is date, type code, document number and entity code,
         /// always get the same number, so all lines of one document entry share it. For new keys
-        /// with AllGraphics numbering, the number counts up from 1 per date and document type
+        /// with numbering defined by the accounting application, the number counts up from 1 per date and document type
         /// within this run. Example: three documents of type 5 on one day get 1, 2 and 3.
         /// </summary>
         private int GetNewDocumentNumber(Dictionary<string, int> dicDocumentType, Dictionary<string, int> dicDocumentNumber, cExportRow exportRow, eAccountingInterfaceDocumentNumberingType documentNumberingType)
@@ -990,7 +990,7 @@ namespace Web.BusinessFunctions
             }
             else
             {
-                if (documentNumberingType == eAccountingInterfaceDocumentNumberingType.AllGraphics)
+                if (documentNumberingType == eAccountingInterfaceDocumentNumberingType.DefinedByAccountingApplication)
                 {
                     string key = string.Format("{0:dd/MM/yyyy}_{1}", exportRow.Date, exportRow.DocumentTypeID);
 
@@ -1076,7 +1076,7 @@ namespace Web.BusinessFunctions
             // place, so the caller sees the flipped values.
             if (!string.IsNullOrEmpty(account))
             {
-                if (documentHeader.EntityType != (byte)DorneTia.eEntityType.Supplier)
+                if (documentHeader.EntityType != (byte)eEntityType.Supplier)
                 {
                     if (stockTransactionType == "+")
                     {
@@ -1339,7 +1339,7 @@ namespace Web.BusinessFunctions
                             // told apart. With several matches only the first counts.
                             IQueryable<DocumentHeaderTotalTaxesFee> dhttfes = reportCompanyDatabase.DocumentHeaderTotalTaxesFees.
                                                                                                     Where(dhttf => dhttf.DocumentHeaderID == documentHeader.ID &&
-                                                                                                                    dhttf.TaxBehavior == (int)eDocumentHeaderDetailTotalTaxBehavior.Normal &&
+                                                                                                                    dhttf.TaxBehavior == (int)eTaxBehavior.Normal &&
                                                                                                                     dhttf.TaxFeeID == taxFee.ID &&
                                                                                                                     ((taxFee.Type == (byte)eTaxFeeType.Percentage && dhttf.Percentage == taxFeeRate.Percentage) ||
                                                                                                                     (taxFee.Type == (byte)eTaxFeeType.FixedAmount && dhttf.FixedAmount == taxFeeRate.FixedAmount)));
@@ -1352,7 +1352,7 @@ namespace Web.BusinessFunctions
                         {
                             IQueryable<DocumentDetailTotalTaxesFee> dhttfes = reportCompanyDatabase.DocumentDetailTotalTaxesFees.
                                                                                                     Where(dhttf => dhttf.DocumentDetailID == documentDetail.ID &&
-                                                                                                                    dhttf.TaxBehavior == (int)eDocumentHeaderDetailTotalTaxBehavior.Normal &&
+                                                                                                                    dhttf.TaxBehavior == (int)eTaxBehavior.Normal &&
                                                                                                                     dhttf.TaxFeeID == taxFee.ID &&
                                                                                                                     ((taxFee.Type == (byte)eTaxFeeType.Percentage && dhttf.Percentage == taxFeeRate.Percentage) ||
                                                                                                                     (taxFee.Type == (byte)eTaxFeeType.FixedAmount && dhttf.FixedAmount == taxFeeRate.FixedAmount)));
@@ -1373,7 +1373,7 @@ namespace Web.BusinessFunctions
                         {
                             IQueryable<DocumentHeaderTotalTaxesFee> dhttfes = reportCompanyDatabase.DocumentHeaderTotalTaxesFees.
                                                                                                     Where(dhttf => dhttf.DocumentHeaderID == documentHeader.ID &&
-                                                                                                                    dhttf.TaxBehavior == (int)eDocumentHeaderDetailTotalTaxBehavior.Normal &&
+                                                                                                                    dhttf.TaxBehavior == (int)eTaxBehavior.Normal &&
                                                                                                                     dhttf.TaxFeeID == taxFee.ID &&
                                                                                                                     ((taxFee.Type == (byte)eTaxFeeType.Percentage && dhttf.Percentage == taxFeeRate.Percentage) ||
                                                                                                                     (taxFee.Type == (byte)eTaxFeeType.FixedAmount && dhttf.FixedAmount == taxFeeRate.FixedAmount)));
@@ -1386,7 +1386,7 @@ namespace Web.BusinessFunctions
                         {
                             IQueryable<DocumentDetailTotalTaxesFee> dhttfes = reportCompanyDatabase.DocumentDetailTotalTaxesFees.
                                                                                                     Where(dhttf => dhttf.DocumentDetailID == documentDetail.ID &&
-                                                                                                                    dhttf.TaxBehavior == (int)eDocumentHeaderDetailTotalTaxBehavior.Normal &&
+                                                                                                                    dhttf.TaxBehavior == (int)eTaxBehavior.Normal &&
                                                                                                                     dhttf.TaxFeeID == taxFee.ID &&
                                                                                                                     ((taxFee.Type == (byte)eTaxFeeType.Percentage && dhttf.Percentage == taxFeeRate.Percentage) ||
                                                                                                                     (taxFee.Type == (byte)eTaxFeeType.FixedAmount && dhttf.FixedAmount == taxFeeRate.FixedAmount)));
@@ -1477,7 +1477,7 @@ namespace Web.BusinessFunctions
 
                         var dhttfes1 = from dhttf in reportCompanyDatabase.DocumentHeaderTotalTaxesFees
                                        where dhttf.DocumentHeaderID == documentHeader.ID &&
-                                            dhttf.TaxBehavior == (int)eDocumentHeaderDetailTotalTaxBehavior.Normal &&
+                                            dhttf.TaxBehavior == (int)eTaxBehavior.Normal &&
                                             dhttf.TaxFeeID == taxFee.ID &&
                                             ((taxFee.Type == (byte)eTaxFeeType.Percentage && dhttf.Percentage == taxFeeRate.Percentage) ||
                                             (taxFee.Type == (byte)eTaxFeeType.FixedAmount && dhttf.FixedAmount == taxFeeRate.FixedAmount))
@@ -1493,7 +1493,7 @@ namespace Web.BusinessFunctions
                         var dhttfes2 = from dhttf in reportCompanyDatabase.DocumentDetailTotalTaxesFees
                                        join dd in reportCompanyDatabase.DocumentDetails on dhttf.DocumentDetailID equals dd.ID
                                        where dd.DocumentHeaderID == documentHeader.ID &&
-                                            dhttf.TaxBehavior == (int)eDocumentHeaderDetailTotalTaxBehavior.Normal &&
+                                            dhttf.TaxBehavior == (int)eTaxBehavior.Normal &&
                                             dhttf.TaxFeeID == taxFee.ID &&
                                             ((taxFee.Type == (byte)eTaxFeeType.Percentage && dhttf.Percentage == taxFeeRate.Percentage) ||
                                             (taxFee.Type == (byte)eTaxFeeType.FixedAmount && dhttf.FixedAmount == taxFeeRate.FixedAmount))
@@ -1521,7 +1521,7 @@ namespace Web.BusinessFunctions
 
                         var dhttfes1 = from dhttf in reportCompanyDatabase.DocumentHeaderTotalTaxesFees
                                        where dhttf.DocumentHeaderID == documentHeader.ID &&
-                                            dhttf.TaxBehavior == (int)eDocumentHeaderDetailTotalTaxBehavior.Normal &&
+                                            dhttf.TaxBehavior == (int)eTaxBehavior.Normal &&
                                             dhttf.TaxFeeID == taxFee.ID &&
                                             ((taxFee.Type == (byte)eTaxFeeType.Percentage && dhttf.Percentage == taxFeeRate.Percentage) ||
                                             (taxFee.Type == (byte)eTaxFeeType.FixedAmount && dhttf.FixedAmount == taxFeeRate.FixedAmount))
@@ -1537,7 +1537,7 @@ namespace Web.BusinessFunctions
                         var dhttfes2 = from dhttf in reportCompanyDatabase.DocumentDetailTotalTaxesFees
                                        join dd in reportCompanyDatabase.DocumentDetails on dhttf.DocumentDetailID equals dd.ID
                                        where dd.DocumentHeaderID == documentHeader.ID &&
-                                            dhttf.TaxBehavior == (int)eDocumentHeaderDetailTotalTaxBehavior.Normal &&
+                                            dhttf.TaxBehavior == (int)eTaxBehavior.Normal &&
                                             dhttf.TaxFeeID == taxFee.ID &&
                                             ((taxFee.Type == (byte)eTaxFeeType.Percentage && dhttf.Percentage == taxFeeRate.Percentage) ||
                                              (taxFee.Type == (byte)eTaxFeeType.FixedAmount && dhttf.FixedAmount == taxFeeRate.FixedAmount))
@@ -1646,7 +1646,7 @@ namespace Web.BusinessFunctions
                             {
                                 Currency currency = reportCompanyDatabase.Currencies.Single(c => c.ID == dhp.CurrencyID);
 
-                                value.Value += bfCalc.ConvertCurrency(currency, dhp.PaymentValue, LocalCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (int)DorneTia.eEntityType.Supplier ? eCurrencyPriceType.Purchases : eCurrencyPriceType.Sales);
+                                value.Value += bfCalc.ConvertCurrency(currency, dhp.PaymentValue, LocalCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
                             }
                             else
                             {
@@ -1690,7 +1690,7 @@ namespace Web.BusinessFunctions
                                 // conversion, although its name says it is already in local
                                 // currency. Both are in the same units only when the payment
                                 // currency is local.
-                                value.Value += bfCalc.ConvertCurrency(currency, (dhp.PaymentValue - dhp.ExchangeValueInLocalCurrency), LocalCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (int)DorneTia.eEntityType.Supplier ? eCurrencyPriceType.Purchases : eCurrencyPriceType.Sales);
+                                value.Value += bfCalc.ConvertCurrency(currency, (dhp.PaymentValue - dhp.ExchangeValueInLocalCurrency), LocalCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
                             }
                             else
                             {
@@ -1708,7 +1708,7 @@ namespace Web.BusinessFunctions
             // supplier (purchases) or not (sales).
             if (convertNecessary)
             {
-                value.Value = bfCalc.ConvertCurrency(documentCurrency, value.Value, LocalCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (int)DorneTia.eEntityType.Supplier ? eCurrencyPriceType.Purchases : eCurrencyPriceType.Sales);
+                value.Value = bfCalc.ConvertCurrency(documentCurrency, value.Value, LocalCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
             }
 
             if (roundDecimalCount != null)
@@ -1749,7 +1749,7 @@ namespace Web.BusinessFunctions
 
             if (documentCurrency.ID != LocalCurrency.ID)
             {
-                value.Value = bfCalc.ConvertCurrency(documentCurrency, value.Value, LocalCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (int)DorneTia.eEntityType.Supplier ? eCurrencyPriceType.Purchases : eCurrencyPriceType.Sales);
+                value.Value = bfCalc.ConvertCurrency(documentCurrency, value.Value, LocalCurrency, eCurrencyRoundType.Document, documentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
             }
 
             if (roundDecimalCount != null)
@@ -1803,7 +1803,7 @@ namespace Web.BusinessFunctions
             // "N/" marks client documents and "V/" all others. Family-group rows add the group
             // name, and other rows add the entity name, which is empty once rows have been
             // grouped.
-            string documentDesignation = (exportRow.EntityType == eEntityType.Client ? "N/" : "V/") + exportRow.DocumentTypeCode + " " + exportRow.DocumentNumber;
+            string documentDesignation = (exportRow.EntityType == eEntityType.Customer ? "N/" : "V/") + exportRow.DocumentTypeCode + " " + exportRow.DocumentNumber;
 
             if (exportRow.ExportType == eExportType.DocumentTypeFamilyGroup)
             {
@@ -1854,9 +1854,9 @@ namespace Web.BusinessFunctions
             swAccountingFile.Write(exportRow.DailyCode.FixedSizeR(5, ' ')); //H - Diário
             swAccountingFile.Write("-1        "); //I - Tipo de movimento (-1: Normal; 0: Abertura exercício; 1: Encerramento; 2: Apuramento resultado; 3: Reporte de documentos; 4: Contabilidade inicial
             swAccountingFile.Write(exportRow.TransactionInformation.FixedSizeR(5, ' ')); //J - Código de filtro
-            // With AllGraphics numbering, the number is written as "-n" padded to 10. Otherwise
+            // With numbering defined by the accounting application, the number is written as "-n" padded to 10. Otherwise
             // the stored persistent number is written as is.
-            if (documentNumberingType == eAccountingInterfaceDocumentNumberingType.AllGraphics)
+            if (documentNumberingType == eAccountingInterfaceDocumentNumberingType.DefinedByAccountingApplication)
             {
                 swAccountingFile.Write(("-" + exportRow.NewDocumentNumber).FixedSizeR(10, ' ')); //K - Número diário - Formatar com ‘-‘ antes dos caracteres
             }
@@ -1876,13 +1876,13 @@ namespace Web.BusinessFunctions
             // when it is true, and a space when it is false.
             if(exportRow.ExportEntityType == null)
             {                
-                swAccountingFile.Write(isFirstRow ? ((int)exportRow.EntityType == (int)eEntityType.Client ? "C" : "F") : " "); //P - Tipo de entidade: F - Fornecedor; C – Cliente / D – Devedor (Só para a versão Advanced)
+                swAccountingFile.Write(isFirstRow ? ((int)exportRow.EntityType == (int)eEntityType.Customer ? "C" : "F") : " "); //P - Tipo de entidade: F - Fornecedor; C – Cliente / D – Devedor (Só para a versão Advanced)
             }
             else
             {
                 if (exportRow.ExportEntityType.Value)
                 {
-                    if ((int)exportRow.EntityType == (int)eEntityType.Client)
+                    if ((int)exportRow.EntityType == (int)eEntityType.Customer)
                     {
                         swAccountingFile.Write("C");
                     }
@@ -1919,7 +1919,7 @@ namespace Web.BusinessFunctions
             {
                 swAccountingFile.Write("".FixedSizeR(15, ' '));
             }
-            swAccountingFile.Write(exportRow.EntityType == eEntityType.Client ? "C" : "F"); //'TipoRegimeIVAEntidade' (Só para a versão LP9) - Indica se o documento é uma venda ou compra: C - venda; F - compra.
+            swAccountingFile.Write(exportRow.EntityType == eEntityType.Customer ? "C" : "F"); //'TipoRegimeIVAEntidade' (Só para a versão LP9) - Indica se o documento é uma venda ou compra: C - venda; F - compra.
             swAccountingFile.Write(exportRow.Date.Month.FixedSizeR(2, ' ')); //'Mês de IVA' (Só para a versão LP9) - Indica o mês a que se refere o lançamento do IVA. Utiliza-se quando o registo di IVA diferido para o mês seginte ao da contabilização.
             swAccountingFile.Write(" "); //'Separador (Só para a versão LP9) - espaço.
             swAccountingFile.Write("{0:yyyy}", exportRow.Date); //'Ano' (Só para a versão LP9) - Ano a que se destina o registo do IVA

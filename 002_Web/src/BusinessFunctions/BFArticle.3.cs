@@ -589,7 +589,7 @@ namespace Web.BusinessFunctions
 
             // A set's components are checked recursively with the same document and date. Any
             // invalid component makes the whole set invalid.
-            if (articleComponent.ArticleType == (int)eArticleType.Set)
+            if (articleComponent.ArticleType == (int)eArticleType.Composition)
             {
                 foreach (var componentComponent in editingDocumentDetailComponent.DocumentDetailCompositionComponents)
                 {
@@ -617,7 +617,7 @@ namespace Web.BusinessFunctions
             var designation = OverrideArticleDesignation ?? Article.Designation;
 
 
-            if (Article.ArticleType == (int)eArticleType.ArticleWithMatrixes && articleMatrixID.HasValue)
+            if (Article.ArticleType == (int)eArticleType.Matrix && articleMatrixID.HasValue)
             {
                 string attributesCode;
 
@@ -632,7 +632,7 @@ namespace Web.BusinessFunctions
                 }
             }
 
-            if (Article.ArticleType == (int)eArticleType.ArticleIssueNumbers && articleIssueNumber != null)
+            if (Article.ArticleType == (int)eArticleType.Magazine && articleIssueNumber != null)
             {
                 // The issue number is left-padded with zeros to the article's digit count in the
                 // code. For example, issue "7" with 3 digits gives "007". The designation shows it

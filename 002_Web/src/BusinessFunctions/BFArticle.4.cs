@@ -124,7 +124,7 @@ namespace Web.BusinessFunctions
             {
                 // && binds tighter than ||, so this means a client invoice, or any stock
                 // adjustment.
-                if (documentHeader.TransactionType == (int)eTransactionType.Invoice && documentHeader.EntityType == (int)DorneTia.eEntityType.Client ||
+                if (documentHeader.TransactionType == (int)eTransactionType.Invoice && documentHeader.EntityType == (int)eEntityType.Customer ||
                     documentHeader.TransactionType == (int)eTransactionType.StockAdjustment)
                 {
                     return true;
@@ -153,7 +153,7 @@ namespace Web.BusinessFunctions
                 return false;
             }
 
-            if (Article.TypeOfSerialNumber != (int)eTypeOfSerialNumber.InternalNumber) // Internal serial numbers
+            if (Article.TypeOfSerialNumber != (int)eTypeOfControlOfSerialNumber.FullRegisterInternal) // Internal serial numbers
             {
                 return false;
             }

@@ -60,11 +60,11 @@ namespace Web.BusinessFunctions
                             where serviceZoneArticle.ServiceZoneID == serviceZone.ID && serviceZoneArticle.Type == (int)0
                             select serviceZoneArticle.ArticleID;
 
-                if (serviceZone.ArticleListType == (byte)eServiceZoneArticleListType.InclusionList)
+                if (serviceZone.ArticleListType == (byte)eServiceZoneArticleListType.AllAvailableExceptSelected)
                 {
                     if (!query.Any())
                     {
-                        // If any requested zone is an inclusion list with no Type 0 rows, the
+                        // If any requested zone of this list type has no Type 0 rows, the
                         // whole call returns null rather than a list. Callers must check for null,
                         // and IDs already gathered from earlier zones are discarded.
                         return null;
@@ -99,7 +99,7 @@ namespace Web.BusinessFunctions
             returnList.Add(articleID);
             var articleInfo = GetArticleInfo(articleID);
 
-            if (articleInfo.ArticleType == (int)eArticleType.Kit)
+            if (articleInfo.ArticleType == (int)eArticleType.Composition)
             {
                 GetArticleComponentsIDsForAllergenics(ref returnList, articleID);
             }
@@ -120,7 +120,7 @@ namespace Web.BusinessFunctions
             {
                 articleIDs.Add(component.ArticleComponentID);
                 var articleInfo = GetArticleInfo(component.ArticleComponentID);
-                if (articleInfo.ArticleType == (int)eArticleType.Kit)
+                if (articleInfo.ArticleType == (int)eArticleType.Composition)
                 {
                     GetArticleComponentsIDsForAllergenics(ref articleIDs, component.ArticleComponentID);
                 }

@@ -28,9 +28,9 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
-        /// The zone's article list (rows of type 0) holds the exceptions: for an inclusion list
-        /// type every article but the listed ones is available, for the other type only the
-        /// listed ones, as GetSortedArticleIDsAvailabeInServiceZones reads it. Uses the cache of
+        /// The zone's article list (rows of type 0) holds the exceptions: for the
+        /// AllAvailableExceptSelected type every article but the listed ones is available, for the
+        /// other type only the listed ones, as GetSortedArticleIDsAvailabeInServiceZones reads it. Uses the cache of
         /// CacheServiceZoneArticles when it was filled.
         /// </summary>
         public bool IsAvailableForServiceZone(int ServiceZoneID, eServiceZoneArticleListType ListType, int ArticleID)
@@ -38,7 +38,7 @@ namespace Web.BusinessFunctions
             bool listed = dicCachedServiceZoneArticles != null
                           ? dicCachedServiceZoneArticles.ContainsKey(GetServiceZoneArticleKey(ServiceZoneID, ArticleID))
                           : CompanyDatabase.ServiceZoneArticles.Any(sza => sza.ServiceZoneID == ServiceZoneID && sza.ArticleID == ArticleID && sza.Type == (int)0);
-            return ListType == eServiceZoneArticleListType.InclusionList ? !listed : listed;
+            return ListType == eServiceZoneArticleListType.AllAvailableExceptSelected ? !listed : listed;
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace Web.BusinessFunctions
                 if (serviceZone != null)
                 {
                     HashSet<int> listed = new HashSet<int>(CompanyDatabase.ServiceZoneArticles.Where(sza => sza.ServiceZoneID == serviceZoneID && sza.Type == (int)0).Select(sza => sza.ArticleID));
-                    if ((eServiceZoneArticleListType)serviceZone.ArticleListType == eServiceZoneArticleListType.InclusionList)
+                    if ((eServiceZoneArticleListType)serviceZone.ArticleListType == eServiceZoneArticleListType.AllAvailableExceptSelected)
                         result.ExceptWith(listed);
                     else
                         result.IntersectWith(listed);

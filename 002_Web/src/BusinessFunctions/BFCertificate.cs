@@ -22,7 +22,7 @@ namespace Web.BusinessFunctions
 
         /// <summary>
         /// Builds an unsaved Certificate entity from a loaded raw certificate; it is active and
-        /// usable on all targets by default, and the caller must insert it.
+        /// usable for signing PDFs (the one use a certificate has), and the caller must insert it.
         /// </summary>
         public Certificate GetFromRawCertificate(cRawCertificate rawCertificate)
         {
@@ -37,7 +37,7 @@ namespace Web.BusinessFunctions
                 IssuerCommonName = rawCertificate.GetIssuerCN(),
                 ValidFrom = rawCertificate.GetValidFrom(),
                 ValidTo = rawCertificate.GetValidTo(),
-                UsableOn = (byte)CertificationTools.eCertificateUsableOnly.All
+                UsableOn = (byte)eCertificateUsableOn.SigningPDF
             };
             // A certificate without a friendly name falls back to its subject common name so the
             // designation is never empty when the CN exists.

@@ -205,7 +205,7 @@ namespace Web.BusinessFunctions
             string serial;
             int year;
             documentHeader.DocumentNumber = GetNextDocumentNumber(documentSerial, documentType, Parameters.CertificationCountry, now.Year, GetWarehouse(sourceWarehouseID), terminalConfiguration,
-                                                                  documentType.UseTemporaryNumbering ? eDocumentNumberingProcessingType.CheckForDuplicateDocuments : eDocumentNumberingProcessingType.ConsiderAllDocuments,
+                                                                  documentType.UseTemporaryNumbering ? eDocumentNumberingProcessingType.Temporary : eDocumentNumberingProcessingType.Final,
                                                                   eDocumentSerialFormatType.Database, out number, out serial, out year);
             documentHeader.DocumentNumberPartNumber = number;
             documentHeader.DocumentNumberPartSerial = serial;

@@ -483,6 +483,13 @@ namespace Web.BusinessFunctions
             }
         }
 
+        public enum eValidateEntityDueDocumentsResult
+        {
+            NoAction,
+            ShowWarningMessage,
+            ShowWarningMessageAndBlock
+        }
+
         /// <summary>
         /// Closed documents of a customer that are overdue for payment, as "code number (date)"
         /// lines, and what the configuration says to do about them: nothing, warn, or warn and
@@ -492,7 +499,7 @@ namespace Web.BusinessFunctions
         {
             ListOfDueDocuments = new List<string>();
             eEntityWarnDueDocuments warn = (eEntityWarnDueDocuments)generalConfiguration.EntityWarnDueDocuments;
-            if (warn == eEntityWarnDueDocuments.None || EntityType != eEntityType.Customer || TransactionType == eTransactionType.Receipt)
+            if (warn == eEntityWarnDueDocuments.None || EntityType != eEntityType.Customer)
                 return eValidateEntityDueDocumentsResult.NoAction;
             Entity entity = CompanyDatabase.Entities.SingleOrDefault(e => e.ID == EntityID);
             if (entity == null)

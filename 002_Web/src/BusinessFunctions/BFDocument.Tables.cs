@@ -112,7 +112,7 @@ namespace Web.BusinessFunctions
         /// detail (or with canceled requests only) are removed, so the table becomes free. Gives the table's state afterwards.
         /// </summary>
         public void ExitTable(cApplicationInfo ApplicationInfo, WebUIBaseDefinitions.cCurrentSession.cPath Path, ValleBex.Company Company, CertificationTools.eCertificationCountry certificationCountry, ResourceTools.cResource Resource, DateTime? WorkingDate,
-                              TerminalConfiguration TerminalConfiguration, UserAccount UserAccount, int ServiceZoneID, int TableNumber, out DorneTia.eTableStatus TableStatus)
+                              TerminalConfiguration TerminalConfiguration, UserAccount UserAccount, int ServiceZoneID, int TableNumber, out eTableStatus TableStatus)
         {
             DateTime now = Global.GetCurrentWorkingDateTime(generalConfiguration, TerminalConfiguration, Company);
             foreach (DocumentHeader documentHeader in GetTableDocuments(ServiceZoneID, TableNumber).ToList())
@@ -124,7 +124,7 @@ namespace Web.BusinessFunctions
                     SetTableStatus(documentHeader.ID, (byte)Global.eTableStatus.TableAvailable, UserAccount.ID, TerminalConfiguration.ID);
             }
             TableRelation tableRelation = GetTableInformation(ServiceZoneID, TableNumber);
-            TableStatus = (DorneTia.eTableStatus)(tableRelation?.Status ?? 0);
+            TableStatus = (eTableStatus)(tableRelation?.Status ?? 0);
         }
 
         /// <summary>

@@ -464,10 +464,9 @@ namespace Web.BusinessFunctions
 
         /// <summary>
         /// Gives the next document number of a type and serial in the requested format. The
-        /// counter is read and moved on, except for PeekFinal which only reads it. With
-        /// ConsiderAllDocuments the counter never falls behind the highest number already used;
-        /// CheckForDuplicateDocuments gives a temporary number (the next one no document holds)
-        /// without moving the counter.
+        /// counter is read and moved on, except for PeekFinal which only reads it. Temporary
+        /// gives a temporary number (the next one no document holds) without moving the counter;
+        /// Final passes over the numbers final documents already hold.
         /// </summary>
         public string GetNextDocumentNumber(DocumentSerial DocumentSerial, DocumentType DocumentType, CertificationTools.eCertificationCountry certificationCountry, int Year, Warehouse Warehouse, TerminalConfiguration TerminalConfiguration, eDocumentNumberingProcessingType ProcessingType, eDocumentSerialFormatType FormatType, out long DocumentNumberPartNumber, out string DocumentNumberPartSerial, out int DocumentNumberYear)
         {
@@ -486,13 +485,7 @@ namespace Web.BusinessFunctions
             if (DocumentSerial.Yearly)
                 sameSerialDocuments = sameSerialDocuments.Where(dh => dh.DocumentYear == Year);
 
-            if (ProcessingType == eDocumentNumberingProcessingType.ConsiderAllDocuments)
-            {
-                long? highest = sameSerialDocuments.Max(dh => dh.DocumentNumberPartNumber);
-                if (highest.HasValue && highest.Value >= number)
-                    number = highest.Value + 1;
-            }
-            else if (ProcessingType == eDocumentNumberingProcessingType.CheckForDuplicateDocuments)
+            if (ProcessingType == eDocumentNumberingProcessingType.Temporary)
             {
                 // A temporary number: the next free one, which leaves the counter for the final
                 // numbers given when documents are closed.
@@ -502,8 +495,10 @@ namespace Web.BusinessFunctions
             }
             else if (ProcessingType == eDocumentNumberingProcessingType.Final)
             {
-                // Open documents still hold temporary numbers; only closed ones take a number.
-                while (sameSerialDocuments.Any(dh => dh.IsClosed && dh.DocumentNumberPartNumber == number))
+                // Open documents of a type with temporary numbering still hold temporary numbers;
+                // only closed ones hold a final number. Every document of another type holds one.
+                bool temporaryNumbering = DocumentType.UseTemporaryNumbering;
+                while (sameSerialDocuments.Any(dh => (dh.IsClosed || !temporaryNumbering) && dh.DocumentNumberPartNumber == number))
                     number++;
             }
 

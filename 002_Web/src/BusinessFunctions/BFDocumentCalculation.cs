@@ -107,9 +107,9 @@ namespace Web.BusinessFunctions
             bool RecalculateInFunctionOfNetPrice = (DocumentDetailOriginalValueField == eDocumentDetailOriginalValueField.UnitaryPriceWithoutTaxesAfterDiscounts) || (DocumentDetailOriginalValueField == eDocumentDetailOriginalValueField.UnitaryPriceWithoutTaxesBeforeDiscounts) || (DocumentDetailOriginalValueField == eDocumentDetailOriginalValueField.TotalWithoutTaxes);
 
             var TaxesApplicationRoundingMode = (eTaxesApplicationRoundingMode)(documentHeader.PricesIncludeTax ? generalConfiguration.RoundingModeOnDocumentsWithPricesWithTaxesIncluded : generalConfiguration.RoundingModeOnDocumentsWithPricesWithTaxesExcluded);
-            // RoundNearestOnTax overrides the rounding mode chosen from the header, so taxes
-            // always round to nearest in that mode.
-            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.RoundNearestOnTax)
+            // Rounding when closing the document overrides the rounding mode chosen from the
+            // header, so taxes always round to nearest in that mode.
+            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                 TaxesApplicationRoundingMode = eTaxesApplicationRoundingMode.Nearest;
             if (RecalculateInFunctionOfNetPrice)
             {
@@ -135,9 +135,9 @@ namespace Web.BusinessFunctions
                 }
                 else if (DocumentDetailOriginalValueField == eDocumentDetailOriginalValueField.UnitaryPriceWithoutTaxesBeforeDiscounts)
                 {
-                    // Only RoundNearestOnTax rounds the line total at ArticleRounding here. The
-                    // other modes keep full precision and leave rounding to the header roll-up.
-                    if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.RoundNearestOnTax)
+                    // Only WhenClosingDocument rounds the line total at ArticleRounding here. The
+                    // other mode keeps full precision and leaves rounding to the header roll-up.
+                    if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                         editingDocumentDetail.TotalWithoutTaxesBeforeDiscounts = bfCalc.Round(editingDocumentDetail.UnitaryPriceWithoutTaxesBeforeDiscounts * (decimal)editingDocumentDetail.QuantityForTotal, documentCurrency.ArticleRounding);
                     else
                         editingDocumentDetail.TotalWithoutTaxesBeforeDiscounts = editingDocumentDetail.UnitaryPriceWithoutTaxesBeforeDiscounts * (decimal)editingDocumentDetail.QuantityForTotal;
@@ -231,7 +231,7 @@ namespace Web.BusinessFunctions
                         return;
                     }
 
-                    if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.RoundNearestOnTax)
+                    if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                         editingDocumentDetail.TotalWithTaxesBeforeDiscounts = bfCalc.Round(editingDocumentDetail.UnitaryPriceWithTaxesBeforeDiscounts * (decimal)editingDocumentDetail.QuantityForTotal, documentCurrency.ArticleRounding);
                     else
                         editingDocumentDetail.TotalWithTaxesBeforeDiscounts = editingDocumentDetail.UnitaryPriceWithTaxesBeforeDiscounts * (decimal)editingDocumentDetail.QuantityForTotal;
@@ -319,7 +319,7 @@ namespace Web.BusinessFunctions
             bool RecalculateInFunctionOfNetPrice = (DocumentDetailOriginalValueField == eDocumentDetailOriginalValueField.UnitaryPriceWithoutTaxesAfterDiscounts) || (DocumentDetailOriginalValueField == eDocumentDetailOriginalValueField.UnitaryPriceWithoutTaxesBeforeDiscounts) || (DocumentDetailOriginalValueField == eDocumentDetailOriginalValueField.TotalWithoutTaxes);
 
             var TaxesApplicationRoundingMode = (eTaxesApplicationRoundingMode)(documentHeader.PricesIncludeTax ? generalConfiguration.RoundingModeOnDocumentsWithPricesWithTaxesIncluded : generalConfiguration.RoundingModeOnDocumentsWithPricesWithTaxesExcluded);
-            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.RoundNearestOnTax)
+            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                 TaxesApplicationRoundingMode = eTaxesApplicationRoundingMode.Nearest;
 
             if (RecalculateInFunctionOfNetPrice)
@@ -766,9 +766,9 @@ namespace Web.BusinessFunctions
             {
                 var discountPolicy = discountPolicies.First();
 
-                if (discountPolicy.DiscountPolicyType == (byte)eDiscountPolicyType.FixedDiscountPercentage)
+                if (discountPolicy.DiscountPolicyType == (byte)eDiscountPolicyType.Fixed)
                     return (double)discountPolicy.FixedDiscountPercentage;
-                else if (discountPolicy.DiscountPolicyType == (byte)eDiscountPolicyType.RappelOnQuantity && Quantity.HasValue)
+                else if (discountPolicy.DiscountPolicyType == (byte)eDiscountPolicyType.RappelQuantity && Quantity.HasValue)
                 {
                     // The brackets are inclusive at both ends and checked in order 1 to 5, so
                     // overlapping brackets resolve to the lowest number. For example, with 1–10
@@ -786,7 +786,7 @@ namespace Web.BusinessFunctions
 
                     return 0;
                 }
-                else if (discountPolicy.DiscountPolicyType == (byte)eDiscountPolicyType.RappelOnValue && Value.HasValue)
+                else if (discountPolicy.DiscountPolicyType == (byte)eDiscountPolicyType.RappelValue && Value.HasValue)
                 {
                     if (Value >= discountPolicy.RappelLowerBound1 && Value <= discountPolicy.RappelUpperBound1)
                         return (double)discountPolicy.RappelDiscountPercentage1;
@@ -869,10 +869,10 @@ namespace Web.BusinessFunctions
                 documentHeader.DocumentHeaderTotalTaxesFees.Clear();
 
                 // Every line of the document but canceled requests is read here, and each is summed by the helper that
-                // matches the rounding type. The helpers themselves skip NotToAffect lines.
+                // matches the rounding type. The helpers themselves skip menu component lines.
                 foreach (var documentDetail in CompanyDatabase.DocumentDetails.Where(dd => dd.DocumentHeaderID == documentHeader.ID && !dd.IsCanceled))
                 {
-                    if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.RoundNearestOnTax)
+                    if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                         AddDocumentValuesFromDocumentDetailUsingNewRoundSystem(bfCalc, ref documentHeader, documentCurrency, documentDetail);
                     else
                         AddDocumentValuesFromDocumentDetail(bfCalc, ref documentHeader, documentCurrency, documentDetail);
@@ -950,7 +950,7 @@ namespace Web.BusinessFunctions
                 {
                     if (documentDetail != null)
                     {
-                        if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.RoundNearestOnTax)
+                        if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
                             AddDocumentValuesFromDocumentDetailUsingNewRoundSystem(bfCalc, ref documentHeader, documentCurrency, documentDetail);
                         else
                             AddDocumentValuesFromDocumentDetail(bfCalc, ref documentHeader, documentCurrency, documentDetail);
@@ -970,26 +970,27 @@ namespace Web.BusinessFunctions
 		/// </summary>
 		private void AddDocumentValuesFromDocumentDetail(BFCalculation bfCalc, ref DorneTia.DocumentHeader documentHeader, DorneTia.Currency documentCurrency, DorneTia.DocumentDetail documentDetail)
         {
-            // NotToAffect lines leave the header untouched. Tare lines subtract, because signal is
-            // -1.
-            if (documentDetail.InternalType == (byte)eDocumentHeaderInternalType.NotToAffect) return;
+            // Menu components leave the header untouched: their prices are the menu line's total
+            // shared out. Tare lines subtract, because signal is -1.
+            if (documentDetail.InternalType == (byte)eDocumentDetailInternalType.MenuComponent) return;
             int signal = 1;
             if (documentDetail.IsTare) signal = -1;
 
-            // Sums at DocumentRounding. TruncateAfter in the configuration for this kind of
-            // document switches some figures to round down, but others always round to nearest.
+            // Sums at DocumentRounding. ItemsByDefaultAndTaxesByExcess in the configuration for
+            // this kind of document switches some figures to round down, but others always round
+            // to nearest.
             decimal documentRounding = documentCurrency.DocumentRounding;
             eRoundingMode roundingMode = eRoundingMode.Nearest;
             if (!documentHeader.PricesIncludeTax)
             {
-                if (generalConfiguration.RoundingModeOnDocumentsWithPricesWithTaxesExcluded == (byte)eRoundingModeOnDocumentsWithPricesWithTaxesExcluded.TruncateAfter)
+                if (generalConfiguration.RoundingModeOnDocumentsWithPricesWithTaxesExcluded == (byte)eTaxesApplicationRoundingMode.ItemsByDefaultAndTaxesByExcess)
                 {
                     roundingMode = eRoundingMode.Down;
                 }
             }
             else
             {
-                if (generalConfiguration.RoundingModeOnDocumentsWithPricesWithTaxesIncluded == (byte)eRoundingModeOnDocumentsWithPricesWithTaxesIncluded.TruncateAfter)
+                if (generalConfiguration.RoundingModeOnDocumentsWithPricesWithTaxesIncluded == (byte)eTaxesApplicationRoundingMode.ItemsByDefaultAndTaxesByExcess)
                 {
                     roundingMode = eRoundingMode.Down;
                 }
@@ -1103,12 +1104,12 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
-        /// Used when RoundNearestOnTax is set. Line figures round to nearest at ArticleRounding,
+        /// Used when WhenClosingDocument is set. Line figures round to nearest at ArticleRounding,
         /// and the stored per-tax totals are added as they are, with no re-rounding.
         /// </summary>
         private void AddDocumentValuesFromDocumentDetailUsingNewRoundSystem(BFCalculation bfCalc, ref DorneTia.DocumentHeader documentHeader, DorneTia.Currency documentCurrency, DorneTia.DocumentDetail documentDetail)
         {
-            if (documentDetail.InternalType == (byte)eDocumentHeaderInternalType.NotToAffect) return;
+            if (documentDetail.InternalType == (byte)eDocumentDetailInternalType.MenuComponent) return;
             int signal = 1;
             if (documentDetail.IsTare) signal = -1;
 
@@ -1318,7 +1319,7 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
-        /// Totals only the given lines, leaving out descriptive, canceled and NotToAffect ones.
+        /// Totals only the given lines, leaving out descriptive, canceled and menu component ones.
         /// Only the tax rows and the before-discount totals are filled in. An empty id list gives
         /// empty totals.
         /// </summary>
@@ -1336,7 +1337,7 @@ namespace Web.BusinessFunctions
                 }
 
                 newDocumentTotals.PricesIncludeTax = documentHeader.PricesIncludeTax;
-                foreach (DorneTia.DocumentDetail documentDetail in CompanyDatabase.DocumentDetails.Where(dd => (!dd.IsDescriptive) && (!dd.IsCanceled) && (dd.InternalType != (byte)eDocumentHeaderInternalType.NotToAffect) && detailsIDs.Contains(dd.ID)))
+                foreach (DorneTia.DocumentDetail documentDetail in CompanyDatabase.DocumentDetails.Where(dd => (!dd.IsDescriptive) && (!dd.IsCanceled) && (dd.InternalType != (byte)eDocumentDetailInternalType.MenuComponent) && detailsIDs.Contains(dd.ID)))
                 {
                     int signal = 1;
                     if (documentDetail.IsTare) signal = -1;

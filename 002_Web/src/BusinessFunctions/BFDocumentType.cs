@@ -391,8 +391,8 @@ namespace Web.BusinessFunctions
                     ElectronicDocumentsConfiguration edc = CompanyDatabase.ElectronicDocumentsConfigurations.SingleOrDefault();
 
                     // The caller's electronic type is replaced only when the configured provider
-                    // is Portal. A missing configuration row leaves the caller's value as it is.
-                    if (edc != null && edc.Provider == (byte)eElectronicDocumentsProvider.Portal)
+                    // is the Saphety portal. A missing configuration row leaves the caller's value as it is.
+                    if (edc != null && edc.Provider == (byte)eElectronicDocumentsProvider.Saphety)
                     {
                         electronicDocumentsType = eEntityElectronicDocumentsType.EmailPDFsWithoutAttachment;
                     }
@@ -915,7 +915,7 @@ namespace Web.BusinessFunctions
             // A null right flag means no filter on that right. A null userGroupID is compared as
             // it is, so it matches rows whose group is null.
             var documentTypeIDs = CompanyDatabase.UserGroupAccesses.Where(uga =>
-                uga.OptionType == (int)eOption.DocumentType && uga.UserGroupID == userGroupID
+                uga.OptionType == (int)eUserGroupAccessOptionType.DocumentType && uga.UserGroupID == userGroupID
                 && (canRead == null || uga.CanRead == canRead)
                 && (canEdit == null || uga.CanEdit == canEdit)
                 && (canInsert == null || uga.CanInsert == canInsert)

@@ -311,7 +311,7 @@ namespace Web.BusinessFunctions
                         foreach (string SerialNumberID in artDb.GenerateSerialNumbers(prefix, firstAvailableSerialNumber, (long)nullableQuantity, articleInfo.SerialNumberDigits))
                         {
                             System.Nullable<int> finalSerialNumberID = null;
-                            if (articleInfo.ShouldDoStockControl == (byte)eArticleStockControl.InternalPlusSerialNumber)
+                            if (articleInfo.ShouldDoStockControl == (byte)eShouldDoStockControl.YesBySerialNumber)
                             {
                                 // use an existing or a new Article Serial Number
                                 DorneTia.ArticleSerialNumber articleSerialNumberInfo = 
@@ -331,7 +331,7 @@ namespace Web.BusinessFunctions
                         foreach (XmlNode serialNumberNode in detailNode.SelectNodes("SerialNumbers/SerialNumber"))
                         {
                             System.Nullable<int> finalSerialNumberID = null;
-                            if (articleInfo.ShouldDoStockControl == (byte)eArticleStockControl.InternalPlusSerialNumber)
+                            if (articleInfo.ShouldDoStockControl == (byte)eShouldDoStockControl.YesBySerialNumber)
                             {
                                 // use an existing or a new Article Serial Number
                                 DorneTia.ArticleSerialNumber articleSerialNumberInfo = artDb.GetArticleSerialNumber(articleInfo.ID, serialNumberNode.InnerText, true);
@@ -346,7 +346,7 @@ namespace Web.BusinessFunctions
                     }
 
                     // In case of a stockable article avoid having the same serial number in the same document
-                    if (articleInfo.ShouldDoStockControl != (byte)eArticleStockControl.None)
+                    if (articleInfo.ShouldDoStockControl != (byte)eShouldDoStockControl.No)
                     {
                         if (docDb.GetInvalidSerialNumbersForDocument(ImportDocumentDetailsSettings.DocumentHeader.ID,
                             articleInfo.ID, documentDetailSerialNumbers.Select(s => s.SerialNumber.ToUpper()).ToArray()).Any())
@@ -380,7 +380,7 @@ namespace Web.BusinessFunctions
                 DorneTia.TaxExemptionReason taxExemptionReasonInfo = taxDb.GetTaxExemptionReasonFromDesignation(xmlTools.GetString(detailNode, "TaxExemptionReason"), true);
 
                 /*** Entity for global orders ***/
-                if (ImportDocumentDetailsSettings.DocumentHeader.InternalType == (short)eDocumentTypeInternalType.GlobalOrders)
+                if (ImportDocumentDetailsSettings.DocumentHeader.InternalType == (short)eDocumentInternalType.GlobalOrder)
                 {
                     DorneTia.Entity entity = null;
                     if (xmlTools.ExistsElement(detailNode, "EntityCode"))
@@ -499,11 +499,11 @@ namespace Web.BusinessFunctions
                 if (xmlTools.GetDecimal(detailNode, "UnitaryPriceBeforeDiscounts") != null)
                 {
                     unitaryPriceBeforeDiscountsWithoutTax = calcDb.ConvertCurrency(
-                        sourceCurrency: documentCurrency,
+                        SourceCurrency: documentCurrency,
                         xmlTools.GetDecimal(detailNode, "UnitaryPriceBeforeDiscounts").Value,
-                        targetCurrency: currencyInfo,
+                        TargetCurrency: currencyInfo,
                         eCurrencyRoundType.Article,
-                        ImportDocumentDetailsSettings.DocumentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Cost : eCurrencyPriceType.Sale);
+                        ImportDocumentDetailsSettings.DocumentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
                 }
 
                 decimal? unitaryPriceWithoutTaxesBeforeDiscounts = null;
@@ -514,11 +514,11 @@ namespace Web.BusinessFunctions
                 else if (xmlTools.GetDecimal(detailNode, "UnitaryPriceWithoutTaxesBeforeDiscounts") != null)
                 {
                     unitaryPriceWithoutTaxesBeforeDiscounts = calcDb.ConvertCurrency(
-                        sourceCurrency: documentCurrency,
+                        SourceCurrency: documentCurrency,
                         xmlTools.GetDecimal(detailNode, "UnitaryPriceWithoutTaxesBeforeDiscounts").Value,
-                        targetCurrency: currencyInfo,
+                        TargetCurrency: currencyInfo,
                         eCurrencyRoundType.Article,
-                        ImportDocumentDetailsSettings.DocumentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Cost : eCurrencyPriceType.Sale);
+                        ImportDocumentDetailsSettings.DocumentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
                 }
 
                 decimal? unitaryPriceWithTaxesBeforeDiscounts = null;
@@ -529,11 +529,11 @@ namespace Web.BusinessFunctions
                 else if (xmlTools.GetDecimal(detailNode, "UnitaryPriceWithTaxesBeforeDiscounts") != null)
                 {
                     unitaryPriceWithTaxesBeforeDiscounts = calcDb.ConvertCurrency(
-                        sourceCurrency: documentCurrency,
+                        SourceCurrency: documentCurrency,
                         xmlTools.GetDecimal(detailNode, "UnitaryPriceWithTaxesBeforeDiscounts").Value,
-                        targetCurrency: currencyInfo,
+                        TargetCurrency: currencyInfo,
                         eCurrencyRoundType.Article,
-                        ImportDocumentDetailsSettings.DocumentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Cost : eCurrencyPriceType.Sale);
+                        ImportDocumentDetailsSettings.DocumentHeader.EntityType == (int)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale);
                 }
 
                 string finalRemarks = xmlTools.GetString(detailNode, "Remarks");

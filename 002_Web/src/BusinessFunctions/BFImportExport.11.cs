@@ -31,7 +31,7 @@ namespace Web.BusinessFunctions
             // The fixed amount is converted into the document currency here because that is the
             // value stored on the tax line. Line 72 converts the same XML value into the local
             // currency instead, for the rate lookup.
-            decimal FixedAmount = BF_Calculation.ConvertCurrency(ImportDocumentCurrency, m_XMLTools.GetDecimal(nodeTax, "TaxFeeRateFixedAmount").Value, DocumentCurrency, eCurrencyRoundType.Article, (documentHeader.EntityType == (byte)eDocumentHeaderEntityType.Customer ? eCurrencyPriceType.CustomerPriceType : eCurrencyPriceType.SupplierPriceType));
+            decimal FixedAmount = BF_Calculation.ConvertCurrency(ImportDocumentCurrency, m_XMLTools.GetDecimal(nodeTax, "TaxFeeRateFixedAmount").Value, DocumentCurrency, eCurrencyRoundType.Article, (documentHeader.EntityType == (byte)eEntityType.Customer ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase));
 
             eTaxFeeRateSAFTDesignation SAFTDesignation = eTaxFeeRateSAFTDesignation.NotDefined;
             eTaxFeeRateCalculationType CalculationType = eTaxFeeRateCalculationType.Fixed;
@@ -48,7 +48,7 @@ namespace Web.BusinessFunctions
             // The rate is looked up by percentage and by the fixed amount expressed in
             // localCurrency, not in the document currency. The same XML amount therefore feeds two
             // conversions that can give different figures.
-            TaxFeeRate TaxFeeRateRange = BF_Tax.GetTaxFeeRateFromValue(Tax, BF_Calculation.ConvertCurrency(ImportDocumentCurrency, m_XMLTools.GetDecimal(nodeTax, "TaxFeeRateFixedAmount").Value, localCurrency, eCurrencyRoundType.Article, (documentHeader.EntityType == (byte)eDocumentHeaderEntityType.Customer ? eCurrencyPriceType.CustomerPriceType : eCurrencyPriceType.SupplierPriceType)), Percentage);
+            TaxFeeRate TaxFeeRateRange = BF_Tax.GetTaxFeeRateFromValue(Tax, BF_Calculation.ConvertCurrency(ImportDocumentCurrency, m_XMLTools.GetDecimal(nodeTax, "TaxFeeRateFixedAmount").Value, localCurrency, eCurrencyRoundType.Article, (documentHeader.EntityType == (byte)eEntityType.Customer ? eCurrencyPriceType.Sale : eCurrencyPriceType.Purchase)), Percentage);
             // A designation given in the XML takes precedence over the matched rate. Only when
             // neither the XML nor a matching rate supplies one is the tax rejected.
             if (SAFTDesignation == eTaxFeeRateSAFTDesignation.NotDefined)

@@ -90,7 +90,7 @@ namespace Web.BusinessFunctions
             if (requiresTaxExemptionReason || (!SAFTPTPercentageTaxRates.Distinct().Any()))
             {
                 TADocumentv2Line.TaxType = "IVA";
-                TADocumentv2Line.TaxCode = TADocumentInfo.Resource.GetString(string.Format("TaxFeeRateSAFTSmallDesignation{0}", (byte)eSAFTPTPercentageTaxRates.Isento));
+                TADocumentv2Line.TaxCode = TADocumentInfo.Resource.GetString(string.Format("TaxFeeRateSAFTSmallDesignation{0}", (byte)eTaxFeeRateSAFTDesignation.Exempt));
                 TADocumentv2Line.TaxCountryRegion = TADocumentInfo.Resource.GetString(string.Format("SAFTTaxCountryRegion{0}", TADocumentInfo.Company.SAFTLocation));
                 TADocumentv2Line.TaxPercentage = 0;
             }
@@ -131,7 +131,7 @@ namespace Web.BusinessFunctions
 
             // This test uses the company's certification country, while the debit/credit test
             // above uses this.CertificationCountry.
-            if (CertificationTools.GetSAFTTransactionType(TADocumentInfo.CompanyCertificationCountry, TADocumentInfo.DocumentHeader.DocumentTypeSAFTCode) == eSAFTTransactionType.Invoice)
+            if (CertificationTools.GetSAFTTransactionType(TADocumentInfo.CompanyCertificationCountry, TADocumentInfo.DocumentHeader.DocumentTypeSAFTCode) == eSAFTTransactionType.Credit)
             {
                 TADocumentv2Line.SourceDocuments = this.GetDocumentv2LineSourceDocuments(TADocumentInfo.CompanyCertificationCountry, documentDetail.ID);
             }

@@ -82,7 +82,7 @@ namespace Web.BusinessFunctions
             }
             // Each Current... value is the fallback when its element is absent. An update
             // therefore keeps the stored setting, while a new article gets the fixed default.
-            eArticleType currentArticleType = (article == null) ? eArticleType.Simple : ((eArticleType)article.ArticleType);
+            eArticleType currentArticleType = (article == null) ? eArticleType.Regular : ((eArticleType)article.ArticleType);
             eArticleType articleType = (eArticleType)Enum.Parse(typeof(eArticleType), this.xmlTools.GetString(xmlElementArticle, "ArticleType", currentArticleType.ToString(), currentArticleType.ToString()));
             eUnitType currentUnitType = (article == null) ? eUnitType.Units : ((eUnitType)article.UnitType);
             eUnitType unitType = (eUnitType)Enum.Parse(typeof(eUnitType), this.xmlTools.GetString(xmlElementArticle, "UnitType", currentUnitType.ToString(), currentUnitType.ToString()));
@@ -95,7 +95,7 @@ namespace Web.BusinessFunctions
             }
             eShouldDoStockControl currentShouldDoStockControl = (article == null) ? eShouldDoStockControl.Yes : ((eShouldDoStockControl)article.ShouldDoStockControl);
             eShouldDoStockControl shouldDoStockControl = (eShouldDoStockControl)Enum.Parse(typeof(eShouldDoStockControl), this.xmlTools.GetString(xmlElementArticle, "ShouldDoStockControl", currentShouldDoStockControl.ToString(), currentShouldDoStockControl.ToString()));
-            eArticleProductionType currentProductionType = (article == null) ? eArticleProductionType.Nothing : ((eArticleProductionType)article.ProductionType);
+            eArticleProductionType currentProductionType = (article == null) ? eArticleProductionType.Online : ((eArticleProductionType)article.ProductionType);
             eArticleProductionType productionType = (eArticleProductionType)Enum.Parse(typeof(eArticleProductionType), this.xmlTools.GetString(xmlElementArticle, "ProductionType", currentProductionType.ToString(), currentProductionType.ToString()));
             eTypeOfControlOfSerialNumber currentTypeOfSerialNumber = (article == null) ? eTypeOfControlOfSerialNumber.DoesNotControl : ((eTypeOfControlOfSerialNumber)article.TypeOfSerialNumber);
             eTypeOfControlOfSerialNumber typeOfSerialNumber = (eTypeOfControlOfSerialNumber)Enum.Parse(typeof(eTypeOfControlOfSerialNumber), this.xmlTools.GetString(xmlElementArticle, "TypeOfSerialNumber", currentTypeOfSerialNumber.ToString(), currentTypeOfSerialNumber.ToString()));

@@ -26,7 +26,7 @@ namespace Web.BusinessFunctions
                     // Rows whose code exceeds 21 characters are skipped without being counted as
                     // successes.
                     if(fields[eImportArticleField.Code].Length <= 21){
-                        eImportArticleFromXMLDocumentResult result = ImportArticleFromXMLDocument(GetArticleXmlElement(fields, ImportArticlesSettings.Resource), ImportArticlesSettings.UserAccountID, ImportArticlesSettings.Update ? eImportIfExists.Update : eImportIfExists.None, out Article _);
+                        eImportArticleFromXMLDocumentResult result = ImportArticleFromXMLDocument(GetArticleXmlElement(fields, ImportArticlesSettings.Resource), ImportArticlesSettings.UserAccountID, ImportArticlesSettings.Update ? eImportIfExists.Update : eImportIfExists.Skip, out Article _);
 
                         if(result == eImportArticleFromXMLDocumentResult.ArticleCreated || result == eImportArticleFromXMLDocumentResult.ArticleUpdated)
                             ImportArticlesSettings.TotalProcessedSuccessfully++;

@@ -209,13 +209,13 @@ namespace Web.BusinessFunctions
                     CompanyDatabase.SubmitChanges();
                     if (internalTaxFeeRate != null)
                     {
-                        // The new family is linked to the internal rate for sales use only. The
+                        // The new family is linked to the internal rate for internal use only. The
                         // external rate is never linked here.
                         CompanyDatabase.FamilyTaxFees.InsertOnSubmit(new FamilyTaxFee
                         {
                             FamilyID = family.ID,
                             TaxFeeRateID = internalTaxFeeRate.ID,
-                            TaxUse = (byte)eTaxFeeUse.Sales
+                            TaxUse = (byte)eTaxUse.Internal
                         });
                         CompanyDatabase.SubmitChanges();
                     }

@@ -29,12 +29,12 @@ namespace Web.BusinessFunctions
             // makes the exemption code replace the percentage.
             if (taxExemptionReasonID.HasValue && taxPercentage == 0)
                 taxFeeCVCode = "NA";
-            // A zero rate with no reason gets the NotSubject exemption reason when one exists in
+            // A zero rate with no reason gets the default exemption reason when one exists in
             // the cache; otherwise the ID stays null and the line falls through to the
             // TaxPercentage branch.
             if (taxPercentage == 0 && !taxExemptionReasonID.HasValue)
             {
-                TaxExemptionReason ter = dicCacheTaxExemptionReasons.Values.FirstOrDefault(ter1 => ter1.CVCode == (int)eCVTaxExemptionReasonCode.NotSubject);
+                TaxExemptionReason ter = dicCacheTaxExemptionReasons.Values.FirstOrDefault(ter1 => ter1.CVCode == Middleware.DefaultTaxExemptionReasonCVCode);
                 if (ter != null)
                     taxExemptionReasonID = ter.ID;
             }

@@ -72,7 +72,7 @@ namespace Web.BusinessFunctions
 
 			var lNormalLinesQuery = from dd in CompanyDatabase.DocumentDetails
 									from u in CompanyDatabase.Units
-									where dd.UnitID == u.ID && ! dd.IsDescriptive && dd.InternalType != (byte)eDocumentDetailInternalType.Footer && dd.DocumentHeaderID == documentHeader.ID
+									where dd.UnitID == u.ID && ! dd.IsDescriptive && dd.InternalType != (byte)eDocumentDetailInternalType.MenuComponent && dd.DocumentHeaderID == documentHeader.ID
 									orderby dd.SortOrder
 									select new
 									{
@@ -87,7 +87,7 @@ namespace Web.BusinessFunctions
 									};
 
 			List<cDocumentTax> lDocumentTaxes = (from dttf in CompanyDatabase.DocumentHeaderTotalTaxesFees
-							  where dttf.DocumentHeaderID == documentHeader.ID && dttf.TaxBehavior == (byte)eTaxTotalBehaviorType.TaxIsApplied && dttf.Type == (byte)eDocumentHeaderTotalTaxesFeeType.Rate
+							  where dttf.DocumentHeaderID == documentHeader.ID && dttf.TaxBehavior == (byte)eTaxBehavior.Applied && dttf.Type == (byte)eTaxFeeType.Percentage
 							  group dttf by new
 							  {
 								  dttf.TaxFeeID,

@@ -185,7 +185,7 @@ namespace Web.BusinessFunctions
                 ddtf => ddtf.TaxFeeID,
                 tf => tf.ID,
                 (ddtf, tf) => new { ddtf, tf }
-            ).Where(q1 => q1.ddtf.DocumentDetailID == documentDetailID && q1.ddtf.Type == (byte)eDocumentDetailTaxFeeType.StandardTax).OrderBy(q1 => q1.tf.ApplyOrder).Select(q1 => new
+            ).Where(q1 => q1.ddtf.DocumentDetailID == documentDetailID && q1.ddtf.Type == (byte)eTaxFeeType.Percentage).OrderBy(q1 => q1.tf.ApplyOrder).Select(q1 => new
             {
                 TaxFeeEDICode = q1.tf.EDICode,
                 TaxFeeRateEDICodeType = (eTaxFeeRateEDICodeType?)q1.ddtf.EDICodeType ?? Codes.GetDefaultTaxRateCode(),

@@ -201,7 +201,7 @@ namespace Web.BusinessFunctions
             var date = Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, props.Company);
             if (xmlTools.ExistsElement(props.XMLDocDocument.DocumentElement, "Header/DocumentDate"))
             {
-                if (!usesCertification || (documentType.EntityType == (byte)eEntityType.Supplier || documentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.Asset || documentType.SAFTUtilizationType == (byte)eDocumentTypeSAFTUtilizationType.Inventory))
+                if (!usesCertification || (documentType.EntityType == (byte)eEntityType.Supplier || documentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Manual || documentType.SAFTUtilizationType == (byte)eSAFTDocumentUtilizationType.Recovery))
                 {
                     var documentDate = xmlTools.GetDateTime(props.XMLDocDocument.DocumentElement, "Header/DocumentDate");
                     if (!documentDate.HasValue)
@@ -333,13 +333,13 @@ namespace Web.BusinessFunctions
                     switch ((eEntityType)documentType.EntityType)
                     {
                         case eEntityType.Customer:
-                            entityTypes = (entity.EntityType == (byte)eEntityType.Customer) || (entity.EntityType == (byte)eEntityType.CustomerSupplier);
+                            entityTypes = (entity.EntityType == (byte)eEntityType.Customer) || (entity.EntityType == (byte)eEntityType.CustomerAndSupplier);
                             break;
                         case eEntityType.Supplier:
-                            entityTypes = (entity.EntityType == (byte)eEntityType.Supplier) || (entity.EntityType == (byte)eEntityType.CustomerSupplier);
+                            entityTypes = (entity.EntityType == (byte)eEntityType.Supplier) || (entity.EntityType == (byte)eEntityType.CustomerAndSupplier);
                             break;
                         case eEntityType.Other:
-                            entityTypes = (entity.EntityType == (byte)eEntityType.Other) || (entity.EntityType == (byte)eEntityType.Customer) || (entity.EntityType == (byte)eEntityType.CustomerSupplier);
+                            entityTypes = (entity.EntityType == (byte)eEntityType.Other) || (entity.EntityType == (byte)eEntityType.Customer) || (entity.EntityType == (byte)eEntityType.CustomerAndSupplier);
                             break;
                     }
                 }
@@ -487,7 +487,7 @@ namespace Web.BusinessFunctions
             }
 
             bool pricesIncludeTax = documentType.PricesIncludeTax;
-            if (entity != null && entity.PricesWithTaxesFeesIncluded != (byte)eEntityPricesWithTaxesFeesIncluded.Default)
+            if (entity != null && entity.PricesWithTaxesFeesIncluded != (byte)eEntityPricesWithTaxesFeesIncluded.UseDocumentDefault)
             {
                 switch ((eEntityPricesWithTaxesFeesIncluded)entity.PricesWithTaxesFeesIncluded)
                 {

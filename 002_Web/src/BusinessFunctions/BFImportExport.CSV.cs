@@ -211,7 +211,7 @@ namespace Web.BusinessFunctions
                 }, fields => fields[eImportEntityField.Code] == "Code", fields =>
                 {
                     Entity entity;
-                    eImportEntityFromXMLDocumentResult result = ImportEntityFromXMLDocument(GetEntityXmlElement(fields), settings.Company, settings.Update ? eImportIfExists.Update : eImportIfExists.None, out entity);
+                    eImportEntityFromXMLDocumentResult result = ImportEntityFromXMLDocument(GetEntityXmlElement(fields), settings.Company, settings.Update ? eImportIfExists.Update : eImportIfExists.Skip, out entity);
                     if (result == eImportEntityFromXMLDocumentResult.EntityCreated || result == eImportEntityFromXMLDocumentResult.EntityUpdated)
                         settings.TotalProcessedSuccessfully++;
                     if (settings.ProgressCurrent < settings.ProgressMaximum)

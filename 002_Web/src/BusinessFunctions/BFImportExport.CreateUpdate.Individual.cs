@@ -294,12 +294,6 @@ namespace Web.BusinessFunctions
 
                 #region UpdateDates
 
-                // A net-price entity cannot use the PVP price types, so those three types are
-                // reset to NormalPrice. This runs after PriceType is read so it also corrects
-                // imported values.
-                if (entity.PricesWithTaxesFeesIncluded == (byte)eEntityPricesWithTaxesFeesIncluded.NetPrice && (entity.PriceType == (byte)ePriceType.PVPSuggested || entity.PriceType == (byte)ePriceType.PVPFixed || entity.PriceType == (byte)ePriceType.SpecialTablePVPSuggested))
-                    entity.PriceType = (byte)ePriceType.NormalPrice;
-
                 // Stamped with local server time, in every mode.
                 entity.LastChangeDate = DateTime.Now;
 

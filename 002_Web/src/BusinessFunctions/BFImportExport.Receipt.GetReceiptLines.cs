@@ -48,7 +48,7 @@ namespace Web.BusinessFunctions
                     // Single throws if the tax referenced by the total is absent or duplicated, so
                     // one bad reference stops the whole receipt.
                     TaxFee TaxFee = CompanyDatabase.TaxFees.Single(tf => tf.ID == relationTotal.DocumentHeaderTotalTaxesFee.TaxFeeID);
-                    string RelatedDocumentONWithNumberInFormatDateAndDocNumber = BFDocument.GetDocumentNumberInFormat(TADocumentInfo.CompanyCertificationCountry, (DorneTia.eEntityType)relatedDocument.TargetDocumentHeader.EntityType, relatedDocument.TargetDocumentHeader.DocumentTypeID, relatedDocument.TargetDocumentHeader.DocumentNumber, relatedDocument.TargetDocumentHeader.DocumentNumberPartNumber, relatedDocument.TargetDocumentHeader.DocumentNumberPartSerial, relatedDocument.TargetDocumentHeader.DocumentDate.Year, relatedDocument.TargetDocumentHeader.SourceWarehouseID, relatedDocument.TargetDocumentHeader.DocumentSerialID, relatedDocument.TargetDocumentHeader.DocumentTypeSAFTCode, relatedDocument.TargetDocumentHeader.TerminalConfigurationID, DorneTia.eDocumentSerialFormatType.SAFT, relatedDocument.TargetDocumentHeader.ApplicationVersion);
+                    string RelatedDocumentONWithNumberInFormatDateAndDocNumber = BFDocument.GetDocumentNumberInFormat(TADocumentInfo.CompanyCertificationCountry, (eEntityType)relatedDocument.TargetDocumentHeader.EntityType, relatedDocument.TargetDocumentHeader.DocumentTypeID, relatedDocument.TargetDocumentHeader.DocumentNumber, relatedDocument.TargetDocumentHeader.DocumentNumberPartNumber, relatedDocument.TargetDocumentHeader.DocumentNumberPartSerial, relatedDocument.TargetDocumentHeader.DocumentDate.Year, relatedDocument.TargetDocumentHeader.SourceWarehouseID, relatedDocument.TargetDocumentHeader.DocumentSerialID, relatedDocument.TargetDocumentHeader.DocumentTypeSAFTCode, relatedDocument.TargetDocumentHeader.TerminalConfigurationID, eDocumentSerialFormatType.SAFT, relatedDocument.TargetDocumentHeader.ApplicationVersion);
                     // The formatted number can come back null or empty, in which case the raw
                     // document number is used.
                     if (string.IsNullOrEmpty(RelatedDocumentONWithNumberInFormatDateAndDocNumber))
@@ -78,13 +78,13 @@ namespace Web.BusinessFunctions
                     // document.
                     if (TADocumentInfo.DocumentCurrency.ID != localCurrency.ID)
                     {
-                        TotalAffectedInSourceDocumentCurrency = BFCalculation.ConvertCurrency(TADocumentInfo.DocumentCurrency, TotalAffectedInSourceDocumentCurrency, localCurrency, DorneTia.eCurrencyRoundType.Document, DorneTia.eCurrencyPriceType.Sale, TADocumentInfo.DocumentHeader.TriangulationCurrencyPrice, TADocumentInfo.DocumentHeader.TriangulationCurrencyPrice);
+                        TotalAffectedInSourceDocumentCurrency = BFCalculation.ConvertCurrency(TADocumentInfo.DocumentCurrency, TotalAffectedInSourceDocumentCurrency, localCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, TADocumentInfo.DocumentHeader.TriangulationCurrencyPrice, TADocumentInfo.DocumentHeader.TriangulationCurrencyPrice);
                     }
 
                     // Credit versus debit comes from the related document's tax-authority type
                     // code, not from this receipt's type. Both branches store the same unsigned
                     // amount, so only the indicator carries the direction.
-                    if (CertificationTools.GetSAFTTransactionType(TADocumentInfo.CompanyCertificationCountry, relatedDocument.TargetDocumentHeader.DocumentTypeSAFTCode) == DorneTia.eSAFTTransactionType.Credit)
+                    if (CertificationTools.GetSAFTTransactionType(TADocumentInfo.CompanyCertificationCountry, relatedDocument.TargetDocumentHeader.DocumentTypeSAFTCode) == eSAFTTransactionType.Credit)
                     {
                         TADocumentv2Line.DebitCreditIndicator = "C";
                         TADocumentv2Line.Amount = TotalAffectedInSourceDocumentCurrency;

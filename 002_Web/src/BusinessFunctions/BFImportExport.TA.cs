@@ -102,8 +102,8 @@ namespace Web.BusinessFunctions
         /// </summary>
         private string GetTADocumentNumber(BFDocument bfDocument, DocumentHeader DocumentHeader)
         {
-            string number = bfDocument.GetDocumentNumberInFormat(CertificationCountry, (DorneTia.eEntityType)DocumentHeader.EntityType, DocumentHeader.DocumentTypeID, DocumentHeader.DocumentNumber, DocumentHeader.DocumentNumberPartNumber, DocumentHeader.DocumentNumberPartSerial,
-                DocumentHeader.DocumentDate.Year, DocumentHeader.SourceWarehouseID, DocumentHeader.DocumentSerialID, DocumentHeader.DocumentTypeSAFTCode, DocumentHeader.TerminalConfigurationID, DorneTia.eDocumentSerialFormatType.SAFT, DocumentHeader.ApplicationVersion);
+            string number = bfDocument.GetDocumentNumberInFormat(CertificationCountry, (eEntityType)DocumentHeader.EntityType, DocumentHeader.DocumentTypeID, DocumentHeader.DocumentNumber, DocumentHeader.DocumentNumberPartNumber, DocumentHeader.DocumentNumberPartSerial,
+                DocumentHeader.DocumentDate.Year, DocumentHeader.SourceWarehouseID, DocumentHeader.DocumentSerialID, DocumentHeader.DocumentTypeSAFTCode, DocumentHeader.TerminalConfigurationID, eDocumentSerialFormatType.SAFT, DocumentHeader.ApplicationVersion);
             return string.IsNullOrEmpty(number) ? DocumentHeader.DocumentNumber : number;
         }
 

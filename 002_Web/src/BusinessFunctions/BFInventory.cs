@@ -440,9 +440,9 @@ namespace Web.BusinessFunctions
 
         public bool IsValidArticleType(Article article)
         {
-            // Compositions with external production are the only article type excluded from
-            // inventories.
-            if (article.ArticleType == (int)eArticleType.Composition && article.ProductionType == (int)eProductionType.ExternalProduction)
+            // Compositions produced online (made from their components when sold, with no stock
+            // of their own) are the only article type excluded from inventories.
+            if (article.ArticleType == (int)eArticleType.Composition && article.ProductionType == (int)eArticleProductionType.Online)
                 return false;
 
             return true;
@@ -470,9 +470,9 @@ namespace Web.BusinessFunctions
                     return eInventorySelectArticleResult.InvalidArticleType;
                 }
 
-                // Articles marked Uncountable cannot be counted, so they are refused even when
+                // Articles that don't control stock cannot be counted, so they are refused even when
                 // found.
-                if (Article.ShouldDoStockControl == (int)eArticleShouldDoStockControl.Uncountable)
+                if (Article.ShouldDoStockControl == (int)eShouldDoStockControl.No)
                 {
                     return eInventorySelectArticleResult.ArticleDoesntControlStock;
                 }
@@ -523,7 +523,7 @@ namespace Web.BusinessFunctions
                 }
             }
 
-            if (article.ShouldDoStockControl == (int)eArticleShouldDoStockControl.ByBatch)
+            if (article.ShouldDoStockControl == (int)eShouldDoStockControl.YesByBatch)
             {
                 if (articleBatch == null)
                 {
@@ -531,7 +531,7 @@ namespace Web.BusinessFunctions
                 }
             }
 
-            if (article.ShouldDoStockControl == (int)eArticleShouldDoStockControl.BySerialNumber)
+            if (article.ShouldDoStockControl == (int)eShouldDoStockControl.YesBySerialNumber)
             {
                 if (articleSerialNumber == null)
                 {
@@ -836,7 +836,7 @@ namespace Web.BusinessFunctions
         }
         private void AddRegularArticle(Article article, Unit unit, ref List<cArticleForInventory> listArticlesForInventory)
         {
-            if (article.ShouldDoStockControl == (int)eArticleShouldDoStockControl.ByBatch)
+            if (article.ShouldDoStockControl == (int)eShouldDoStockControl.YesByBatch)
             {
                 foreach (ArticleBatch articleBatch in CompanyDatabase.ArticleBatches.Where(ab => ab.ArticleID == article.ID && ab.IsActive))
                 {
@@ -854,7 +854,7 @@ namespace Web.BusinessFunctions
                     });
                 }
             }
-            else if(article.ShouldDoStockControl == (int)eArticleShouldDoStockControl.BySerialNumber)
+            else if(article.ShouldDoStockControl == (int)eShouldDoStockControl.YesBySerialNumber)
             {
                 // Every serial number of the article is listed, not only active ones, unlike
                 // batches.
@@ -874,7 +874,7 @@ namespace Web.BusinessFunctions
                     });
                 }
             }
-            else if(article.ShouldDoStockControl == (int)eArticleShouldDoStockControl.YesControlled)
+            else if(article.ShouldDoStockControl == (int)eShouldDoStockControl.Yes)
             {
                 listArticlesForInventory.Add(new cArticleForInventory
                 {
@@ -1332,7 +1332,7 @@ namespace Web.BusinessFunctions
                         CompanyDatabase.AutomaticInventoryQueues.InsertOnSubmit(new AutomaticInventoryQueue()
                         {
                             WarehouseID = warehouse.ID,
-                            Status = (int)eAutomaticInventoryQueueStatus.Waiting,
+                            Status = (int)eAutomaticInventoryQueueStatus.WaitingForScheduledStartDate,
                             ScheduledStartDate = inventoryProcessDateTime.Value
                         });
                         CompanyDatabase.SubmitChanges();
@@ -1421,7 +1421,7 @@ namespace Web.BusinessFunctions
                                 LastChangeUserAccountID = automaticInventory.UserAccountID,
                                 StartDate = DateTime.Now,
                                 ValueDate = inventoryCreateDateTime.Value,
-                                Status = (int)eInventoryStatus.Waiting
+                                Status = (int)eInventoryStatus.Initialized
                             };
                             CompanyDatabase.InventoryHeaders.InsertOnSubmit(inventoryHeader);
                             CompanyDatabase.SubmitChanges();
@@ -1486,7 +1486,7 @@ namespace Web.BusinessFunctions
                 if (finished)
                 {
                     automaticInventoryQueue.Completed = 100;
-                    automaticInventoryQueue.Status = (int)eAutomaticInventoryQueueStatus.Finished;
+                    automaticInventoryQueue.Status = (int)eAutomaticInventoryQueueStatus.FinishedProcessing;
                 }
 
                 CompanyDatabase.SubmitChanges();

@@ -587,19 +587,19 @@ namespace Web.BusinessFunctions
             }
         }
 
-        private string GetConnectionString(bool useDefaultServerConnection, string serverName, eServerAuthenticationType authenticationType, string databaseName, string userName, string userPassword)
+        private string GetConnectionString(bool useDefaultServerConnection, string serverName, DatabaseTools.eServerAuthenticationType authenticationType, string databaseName, string userName, string userPassword)
         {
             if (useDefaultServerConnection)
             {
                 return DatabaseTools.GetDatabaseConnectionString(
                     Global.GetConfigAppSettings("ServerAddress"),
-                    databaseName, (eServerAuthenticationType)Convert.ToByte(Global.GetConfigAppSettings("ServerAuthenticationType")),
+                    databaseName, (DatabaseTools.eServerAuthenticationType)Convert.ToByte(Global.GetConfigAppSettings("ServerAuthenticationType")),
                     Global.GetConfigAppSettings("ServerUsername"),
                     Global.GetConfigAppSettings("ServerPassword"));
             }
             else
             {
-                return DatabaseTools.GetDatabaseConnectionString(serverName, databaseName, (eServerAuthenticationType)authenticationType, userName, userPassword);
+                return DatabaseTools.GetDatabaseConnectionString(serverName, databaseName, (DatabaseTools.eServerAuthenticationType)authenticationType, userName, userPassword);
             }
         }
 
@@ -608,7 +608,7 @@ namespace Web.BusinessFunctions
             return GetConnectionString(
                 MWIGeneralConfiguration.DatawarehouseUseDefaultServerConnection,
                 MWIGeneralConfiguration.DatawarehouseServerName,
-                (eServerAuthenticationType)MWIGeneralConfiguration.DatawarehouseServerAuthenticationType,
+                (DatabaseTools.eServerAuthenticationType)MWIGeneralConfiguration.DatawarehouseServerAuthenticationType,
                 MWIGeneralConfiguration.DatawarehouseDatabaseName,
                 MWIGeneralConfiguration.DatawarehouseUserName,
                 Encryption.GenericDecryptWithKey(MWIGeneralConfiguration.DatawarehousePassword));
@@ -619,7 +619,7 @@ namespace Web.BusinessFunctions
             return GetConnectionString(
                 MWIGeneralConfiguration.SGFTicketsUseDefaultServerConnection,
                 MWIGeneralConfiguration.SGFTicketsServerName,
-                (eServerAuthenticationType)MWIGeneralConfiguration.SGFTicketsServerAuthenticationType,
+                (DatabaseTools.eServerAuthenticationType)MWIGeneralConfiguration.SGFTicketsServerAuthenticationType,
                 MWIGeneralConfiguration.SGFTicketsDatabaseName,
                 MWIGeneralConfiguration.SGFTicketsUserName,
                 Encryption.GenericDecryptWithKey(MWIGeneralConfiguration.SGFTicketsPassword));
@@ -630,7 +630,7 @@ namespace Web.BusinessFunctions
             return GetConnectionString(
                 MWIGeneralConfiguration.OriginalMWIUseDefaultServerConnection,
                 MWIGeneralConfiguration.OriginalMWIServerName,
-                (eServerAuthenticationType)MWIGeneralConfiguration.OriginalMWIServerAuthenticationType,
+                (DatabaseTools.eServerAuthenticationType)MWIGeneralConfiguration.OriginalMWIServerAuthenticationType,
                 string.Format(MWIGeneralConfiguration.OriginalMWIDatabaseNameFormat, storeCode),
                 MWIGeneralConfiguration.OriginalMWIUsername,
                 Encryption.GenericDecryptWithKey(MWIGeneralConfiguration.OriginalMWIPassword));

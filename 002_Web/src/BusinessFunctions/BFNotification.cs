@@ -203,8 +203,8 @@ namespace Web.BusinessFunctions
          {
             if(certificationCountry == CertificationTools.eCertificationCountry.Portugal)
             {
-               if(generalConfig.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (int)eTAComercialEmailToReportWarningsNotWorkingNotificationType.Notification ||
-                  generalConfig.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (int)eTAComercialEmailToReportWarningsNotWorkingNotificationType.NotificationAndSendErrorReport)
+               if(generalConfig.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (int)eWarningType.UseNotificationSystem ||
+                  generalConfig.WarningTypeForTAComercialEmailToReportWarningsNotWorking == (int)eWarningType.UseMessageBoxAndNotificationSystem)
                {
                   // Each check either raises the notification or retires it, so an alert clears on
                   // the first run after its condition stops holding.
@@ -223,8 +223,8 @@ namespace Web.BusinessFunctions
                   }
                }
 
-               if(generalConfig.WarningTypeForTAAutomaticCommunicationStopped == (int)eTAAutomaticCommunicationStoppedNotificationType.Notification ||
-                  generalConfig.WarningTypeForTAAutomaticCommunicationStopped == (int)eTAAutomaticCommunicationStoppedNotificationType.NotificationAndSendErrorReport)
+               if(generalConfig.WarningTypeForTAAutomaticCommunicationStopped == (int)eWarningType.UseNotificationSystem ||
+                  generalConfig.WarningTypeForTAAutomaticCommunicationStopped == (int)eWarningType.UseMessageBoxAndNotificationSystem)
                {
                   bool notificationStillApplies = true;
                   if(generalConfig.TAComercialSendDocuments)
@@ -252,8 +252,8 @@ namespace Web.BusinessFunctions
                }
             }
 
-            if(generalConfig.WarningTypeForWorkingDateDifferentFromSystemDate == (int)eWorkingDateDifferentFromSystemDateNotificationType.Notification ||
-               generalConfig.WarningTypeForWorkingDateDifferentFromSystemDate == (int)eWorkingDateDifferentFromSystemDateNotificationType.NotificationAndSendErrorReport)
+            if(generalConfig.WarningTypeForWorkingDateDifferentFromSystemDate == (int)eWarningType.UseNotificationSystem ||
+               generalConfig.WarningTypeForWorkingDateDifferentFromSystemDate == (int)eWarningType.UseMessageBoxAndNotificationSystem)
             {
                //Get list of TerminalConfigurationIDs
                List<int> terminalConfigurationIDs = new List<int>();

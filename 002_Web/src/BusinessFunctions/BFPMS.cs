@@ -419,7 +419,7 @@ namespace Web.BusinessFunctions
                         }
                         Web.InovGuestWebReference.Generic inovgest = new Web.InovGuestWebReference.Generic();
                         inovgest.Url = PmsInt.WebserviceURL;
-                        string response = inovgest.PELTETOR_GetGuestList(PmsInt.WebserviceLogin, Encryption.GenericDecryptWithKey(PmsInt.WebservicePassword), request);
+                        string response = inovgest.GetGuestList(PmsInt.WebserviceLogin, Encryption.GenericDecryptWithKey(PmsInt.WebservicePassword), request);
                         XmlDocument xd = new XmlDocument(); xd.LoadXml(response);
                         ret = (eErrorNumber)XMLTools.GetInt(xd.DocumentElement, "ErrorNumber");
 

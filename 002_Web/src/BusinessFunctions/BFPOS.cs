@@ -311,7 +311,7 @@ namespace Web.BusinessFunctions
             int? tableNumber = Settings.Tablenumber ?? Settings.DocumentHeader?.TableNumber;
             if (!tableNumber.HasValue)
                 return;
-            DorneTia.eTableStatus tableStatus;
+            eTableStatus tableStatus;
             new BFDocument(CompanyDatabase, generalConfiguration).ExitTable(Settings.ApplicationInfo, Settings.Path, Settings.Company, CertificationCountry, Settings.Resource, Settings.CurrentWorkingDateTime,
                                                                            Settings.TerminalConfiguration, Settings.UserAccount, Settings.TerminalConfiguration.ServiceZoneID, tableNumber.Value, out tableStatus);
         }

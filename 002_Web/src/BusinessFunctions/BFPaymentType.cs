@@ -117,7 +117,7 @@ namespace Web.BusinessFunctions
             // Each null permission argument means "any value" for that flag, and a null service
             // zone matches all zones. A null userGroupID matches rows with no user group under SQL
             // null comparison. Rows must have a PaymentTypeID, or .Value throws.
-            return CompanyDatabase.UserGroupAccesses.Where(uga => uga.OptionType == (byte)eUserGroupOptionType.PaymentType &&
+            return CompanyDatabase.UserGroupAccesses.Where(uga => uga.OptionType == (byte)eUserGroupAccessOptionType.PaymentType &&
                                                                               uga.UserGroupID == userGroupID &&
                                                                               (serviceZoneID == null || uga.ServiceZoneID == serviceZoneID) &&
                                                                               (canRead == null || uga.CanRead == canRead) &&

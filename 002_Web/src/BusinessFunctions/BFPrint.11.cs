@@ -25,7 +25,7 @@ namespace Web.BusinessFunctions
             Currency formatCurrency = documentCurrency;
             DocumentType documentType = CompanyDatabase.DocumentTypes.Single(dt => dt.ID == documentHeader.DocumentTypeID);
             ServiceZone serviceZone = options.DocumentServiceZone ?? options.ServiceZone;
-            eCertificationCountry certificationCountry = options.CompanyCertificationCountry;
+            CertificationTools.eCertificationCountry certificationCountry = options.CompanyCertificationCountry;
             byte decimals = documentCurrency.DocumentDecimals;
             Func<decimal, string> value = v => Global.GetFormatedValue(formatCurrency, v, decimals, true);
 

@@ -104,7 +104,7 @@ namespace Web.BusinessFunctions
                     // same way.
                     if (listReportDocumentDetails.Any())
                     {
-                        var listVisibleReportDocumentDetails = listReportDocumentDetails.Where(d => (int)d.InternalType == (int)eDocumentDetailInternalType.Normal || d.InternalType == eDocumentDetailInternalType.MenuArticle || d.InternalType == eDocumentDetailInternalType.MenuComponent);
+                        var listVisibleReportDocumentDetails = listReportDocumentDetails.Where(d => (int)d.InternalType == (int)eDocumentDetailInternalType.Standard || d.InternalType == eDocumentDetailInternalType.MenuArticle || d.InternalType == eDocumentDetailInternalType.MenuComponent);
 
                         if (listVisibleReportDocumentDetails.Any() && listVisibleReportDocumentDetails.Last().InternalType == eDocumentDetailInternalType.MenuComponent)
                         {
@@ -121,7 +121,7 @@ namespace Web.BusinessFunctions
                     // to sit under it.
                     if (listReportDocumentDetails.Any())
                     {
-                        var listVisibleReportDocumentDetails = listReportDocumentDetails.Where(d => (int)d.InternalType == (int)eDocumentDetailInternalType.Normal || d.InternalType == eDocumentDetailInternalType.MenuArticle || d.InternalType == eDocumentDetailInternalType.MenuComponent);
+                        var listVisibleReportDocumentDetails = listReportDocumentDetails.Where(d => (int)d.InternalType == (int)eDocumentDetailInternalType.Standard || d.InternalType == eDocumentDetailInternalType.MenuArticle || d.InternalType == eDocumentDetailInternalType.MenuComponent);
 
                         if (listVisibleReportDocumentDetails.Any() && listVisibleReportDocumentDetails.Last().InternalType == eDocumentDetailInternalType.MenuComponent)
                         {
@@ -140,7 +140,7 @@ namespace Web.BusinessFunctions
             // Family grouping and article merging apply only to Normal details, and only when the
             // document has no extras or holds. Extras and holds must stay right below the row they
             // modify, so merging would separate them.
-            if (!hasExtrasAndHolds && detailContent.DocumentDetail.InternalType == (int)eDocumentDetailInternalType.Normal)
+            if (!hasExtrasAndHolds && detailContent.DocumentDetail.InternalType == (int)eDocumentDetailInternalType.Standard)
             {
                 // When the template groups by family, normal article rows are indented two spaces
                 // under their family header row.
@@ -244,7 +244,7 @@ namespace Web.BusinessFunctions
                                         }
                                     }
 
-                                    if (RequestPrintType == (int)ePreparationCenterRequestPrintType.All || RequestPrintType == (int)ePreparationCenterRequestPrintType.GroupedByArticles)
+                                    if (RequestPrintType == (int)eRequestPrintType.TotalGroupedUsingDefaultOrder || RequestPrintType == (int)eRequestPrintType.TotalGroupedUsingFamilyOrder)
                                     {
                                         // Rows are merged only when article, descriptives, remarks
                                         // and internal type all match, and the existing row has
@@ -283,8 +283,8 @@ namespace Web.BusinessFunctions
                             else
                             {
                                 // Non-request documents merge lines only when the service zone
-                                // prints totals by article, with or without a tax breakdown.
-                                if (options.ServiceZone.BillAndDocumentsPrintType == (int)eBillAndDocumentsPrintType.TotalsByArticle || options.ServiceZone.BillAndDocumentsPrintType == (int)eBillAndDocumentsPrintType.TotalsByArticleWithTaxBreakdown)
+                                // groups by quantities and prices, in either order.
+                                if (options.ServiceZone.BillAndDocumentsPrintType == (int)eBillAndDocumentsPrintType.GroupedByQuantitiesAndPricesUsingDefaultOrder || options.ServiceZone.BillAndDocumentsPrintType == (int)eBillAndDocumentsPrintType.GroupedByQuantitiesAndPricesSortedByFamily)
                                 {
                                     decimal DocumentDetailUnitaryPrice = new decimal();
 
@@ -419,7 +419,7 @@ namespace Web.BusinessFunctions
                                 // Request prints of these types blank batches, serial numbers,
                                 // matrix data, taxes and totals, so the kitchen ticket shows only
                                 // names and quantities.
-                                if (RequestPrintType == (int)ePreparationCenterRequestPrintType.All || RequestPrintType == (int)ePreparationCenterRequestPrintType.GroupedByArticles)
+                                if (RequestPrintType == (int)eRequestPrintType.TotalGroupedUsingDefaultOrder || RequestPrintType == (int)eRequestPrintType.TotalGroupedUsingFamilyOrder)
                                 {
                                     DetailBatchesInformation.Clear();
                                     SerialNumbers = "";
@@ -492,11 +492,11 @@ namespace Web.BusinessFunctions
                         }
                     }
 
-                    // By default the entity article code is the printed article code. For POS
-                    // customers, GetEntityArticleCode gets this code as its fallback.
+                    // By default the entity article code is the printed article code. For customer
+                    // documents, GetEntityArticleCode gets this code as its fallback.
                     reportDocumentDetail.EntityArticleCode = reportDocumentDetail.ArticleCode;
 
-                    if (options.DocumentHeader.EntityType == (int)eDocumentCustomerType.POSCustomer)
+                    if (options.DocumentHeader.EntityType == (int)eEntityType.Customer)
                     {
                         if (options.DocumentHeader.EntityID != null)
                         {
@@ -550,9 +550,9 @@ namespace Web.BusinessFunctions
                         {
                             if (detailContent.Article.ShouldDoStockControl != (int)eShouldDoStockControl.NoStockControl)
                             {
-                                // Stock and purchase quantities are not shown for kits produced by
-                                // planning.
-                                if (!(detailContent.DocumentDetail.ArticleType == (int)eArticleType.Kit && detailContent.DocumentDetail.ProductionType == (int)eArticleKitProductionType.Planning))
+                                // Stock and purchase quantities are not shown for compositions
+                                // produced online.
+                                if (!(detailContent.DocumentDetail.ArticleType == (int)eArticleType.Composition && detailContent.DocumentDetail.ProductionType == (int)eArticleProductionType.Online))
                                 {
                                     reportDocumentDetail.QuantityInStock = Global.GetFormatedValue(FormatCurrency, bfDoc.GetBudgetingDocumentDetailQuantityInStock(detailContent.DocumentDetail.ID), generalConfiguration.QuantityNumberOfDecimals);
                                     reportDocumentDetail.QuantityRequiredToPurchase = Global.GetFormatedValue(FormatCurrency, bfDoc.GetBudgetingDocumentDetailQuantityRequiredToPurchase(detailContent.DocumentDetail.ID), generalConfiguration.QuantityNumberOfDecimals);
@@ -622,10 +622,10 @@ namespace Web.BusinessFunctions
 
             // Kit components are added only when the kit got its own row. A kit merged into
             // another row does not list its components again. Components are skipped when the
-            // template is set to the document-components print mode.
-            if (printArticleOnReport && detailContent.DocumentDetail.ArticleType == (int)eArticleType.Kit)
+            // template never prints them.
+            if (printArticleOnReport && detailContent.DocumentDetail.ArticleType == (int)eArticleType.Composition)
             {
-                if (options.Template.ReportTemplate == null || options.Template.ReportTemplate.PrintComponents != (int)eTemplatePrintComponents.PrintDocumentsComponents)
+                if (options.Template.ReportTemplate == null || options.Template.ReportTemplate.PrintComponents != (int)eReportTemplatePrintComponents.Never)
                 {
                     AddComponentsToReport(bfDoc, options.Template.ReportTemplate, DocumentCurrency, FormatCurrency, (eTransactionType)options.DocumentHeader.TransactionType, ref listReportDocumentDetails, detailContent.DocumentDetail.ID);
                 }

@@ -16,12 +16,13 @@ namespace Web.BusinessFunctions
         /// </summary>
         private string GetEntityArticleCode(int entityID, int articleID, string defaultArticleCode)
         {
-            // Only entity codes of Cost or Price origin count. When several rows match,
-            // FirstOrDefault takes whichever comes first, because the query has no ordering.
+            // Entity codes of the cost (supplier) side, the price (customer) side or both count.
+            // When several rows match, FirstOrDefault takes whichever comes first, because the
+            // query has no ordering.
             string entityArticleCode = (from ae in CompanyDatabase.ArticleEntities
                                         where ae.ArticleID == articleID
                                             && ae.EntityID == entityID
-                                            && (ae.Type == (byte)eArticleEntityOrigin.Cost || ae.Type == (byte)eArticleEntityOrigin.Price)
+                                            && (ae.Type == (byte)eArticleEntityType.Supplier || ae.Type == (byte)eArticleEntityType.Customer || ae.Type == (byte)eArticleEntityType.CustomerAndSupplier)
                                         select ae.EntityArticleCode)
                                         .FirstOrDefault();
 

@@ -322,16 +322,16 @@ namespace Web.BusinessFunctions
         public void FillAvailableDocumentReportTemplates(int CompanyNumber, ref DropDownList ddlReportTemplates, DorneTia.DocumentHeader documentHeader, bool AddEmpty = false, string EmptyOptionDesignation = "")
         {
             // Entities of the Other type count as customer documents, except for supplier payment
-            // checks.
-            bool isForCustomer = documentHeader.EntityType == (byte)eEntityType.Customer || (documentHeader.EntityType == (byte)eEntityType.Other && documentHeader.TransactionType != (byte)eTransactionType.PaymentCheck);
-            bool isForSupplier = documentHeader.EntityType == (byte)eEntityType.Supplier;
+            // orders. A receipt is a document of the standard transaction type, told apart by its
+            // internal type. Budgeting templates serve budgets whatever their entity.
+            bool isBudgeting = documentHeader.TransactionType == (byte)eTransactionType.Budgeting;
+            bool isForCustomer = !isBudgeting && (documentHeader.EntityType == (byte)eEntityType.Customer || (documentHeader.EntityType == (byte)eEntityType.Other && documentHeader.InternalType != (byte)eDocumentInternalType.PaymentOrder));
+            bool isForSupplier = !isBudgeting && documentHeader.EntityType == (byte)eEntityType.Supplier;
             bool isOrder = documentHeader.TransactionType == (byte)eTransactionType.Order;
-            bool isRequest = documentHeader.TransactionType == (byte)eTransactionType.Request;
-            bool isReceipt = documentHeader.TransactionType == (byte)eTransactionType.Receipt;
-            bool isRetail = !documentHeader.IsPOS && documentHeader.InternalType == (byte)eDocumentInternalType.Retail;
-            bool isPOS = documentHeader.IsPOS && documentHeader.InternalType == (byte)eDocumentInternalType.Retail;
-            bool isFabrication = !documentHeader.IsPOS && !isReceipt && !isOrder && !isRequest && !(documentHeader.InternalType == (byte)eDocumentInternalType.Retail);
-            bool isPOSFabrication = documentHeader.IsPOS && !isReceipt && !isOrder && !(documentHeader.InternalType == (byte)eDocumentInternalType.Retail);
+            bool isReceipt = documentHeader.InternalType == (byte)eDocumentInternalType.Receipt;
+            bool isFabrication = documentHeader.TransactionType == (byte)eTransactionType.Fabrication;
+            bool isRetail = !documentHeader.IsPOS && !isReceipt && !isOrder && !isBudgeting;
+            bool isPOS = documentHeader.IsPOS && !isReceipt && !isOrder && !isBudgeting;
 
             FillAvailableDocumentReportTemplates(
                 CompanyNumber,
@@ -340,13 +340,13 @@ namespace Web.BusinessFunctions
                 EmptyOptionDesignation,
                 isForCustomer ? (bool?)true : null,
                 isForSupplier ? (bool?)true : null,
-                isFabrication ? (bool?)true : null,
-                isPOSFabrication ? (bool?)true : null,
-                isOrder ? (bool?)true : null,
-                isReceipt ? (bool?)true : null,
                 isRetail ? (bool?)true : null,
                 isPOS ? (bool?)true : null,
-                isRequest ? (bool?)true : null
+                isFabrication ? (bool?)true : null,
+                isOrder ? (bool?)true : null,
+                isReceipt && !documentHeader.IsPOS ? (bool?)true : null,
+                isReceipt && documentHeader.IsPOS ? (bool?)true : null,
+                isBudgeting ? (bool?)true : null
             );
         }
 

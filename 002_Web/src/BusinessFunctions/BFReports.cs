@@ -154,7 +154,7 @@ namespace Web.BusinessFunctions
             {
                 // By default only Normal transaction types are kept. Pass false to include the
                 // others.
-                docTypes = docTypes.Where(dt => dt.TransactionType == (byte)eDocumentTransactionType.Normal);
+                docTypes = docTypes.Where(dt => dt.TransactionType == (byte)eTransactionType.Normal);
             }
 
             docTypes = docTypes.OrderBy(dt => dt.Designation);

@@ -430,7 +430,7 @@ namespace Web.BusinessFunctions
         ApplicationDate = date,
         Subject = subject,
         Body = bodyExtension.ToString().AsHTML(),
-        LogType = (short)eEventLogType.TributaryAuthorityComunication,
+        LogType = (short)LogTools.eType.WebserviceCallInformation,
         UserAccountID = userAccountID
       });
       CompanyDatabase.SubmitChanges();

@@ -152,7 +152,7 @@ namespace Web.BusinessFunctions
                         }
                         if (string.IsNullOrEmpty(options.PrinterName) && options.DocumentHeader != null)
                         {
-                            if (options.DocumentHeader.EntityType == (int?)eDocumentHeaderEntityType.Supplier)
+                            if (options.DocumentHeader.EntityType == (int?)eEntityType.Supplier)
                             {
                                 options.PrinterName = options.TerminalConfiguration.PrinterSupplierDocuments;
                             }
@@ -489,7 +489,7 @@ namespace Web.BusinessFunctions
                             EmailTools.cEmailMessageAttachments Attachments = new EmailTools.cEmailMessageAttachments();
                             // In Multiple mode only the first copy is attached, not the merged
                             // file.
-                            if (generalConfiguration.EmailDocumentsToEntityContentType == (int)EmailTools.eSendDocumentContentType.Multiple)
+                            if (generalConfiguration.EmailDocumentsToEntityContentType == (int)eEmailDocumentsToEntityContentType.OnlyOriginal)
                             {
                                 if (GeneratedPDFFilePath.Any())
                                 {
@@ -521,7 +521,7 @@ namespace Web.BusinessFunctions
                                 // The footer is joined with newlines first, so the HTML conversion
                                 // below turns it into line breaks too.
                                 Body += Environment.NewLine + Environment.NewLine + options.Resource.GetString("DocumentIssueSendDocumentEmailFooter");
-                                if (generalConfiguration.EmailMessageType == (int)EmailTools.eEmailMessageType.HTML)
+                                if (generalConfiguration.EmailMessageType == (int)eEmailMessageType.HTML)
                                 {
                                     Body = Body.Replace("\r", "");
                                     Body = Body.Replace("\n", "<br />");
@@ -533,7 +533,7 @@ namespace Web.BusinessFunctions
                                     To = options.EmailToSendPrintDocument.To,
                                     Subject = Subject,
                                     Body = Body,
-                                    IsHTML = generalConfiguration.EmailMessageType == (int)EmailTools.eEmailMessageType.HTML,
+                                    IsHTML = generalConfiguration.EmailMessageType == (int)eEmailMessageType.HTML,
                                     Attachments = Attachments
                                 };
 
