@@ -1210,22 +1210,40 @@ namespace Web.BusinessFunctions
         /// <summary>
         /// Replaces a stored detail by the editing one: the old stock movement is undone, the
         /// detail and its child rows rewritten, the new stock moved and the totals recalculated.
+        /// False (with LastException) when it fails.
         /// </summary>
-        public void ReplaceDocumentDetail(bool UpdateStock, DocumentHeader DocumentHeader, int DocumentDetailID, ref cEditingDocumentDetail EditingDocumentDetail, DateTime CurrentDateTime)
+        public bool ReplaceDocumentDetail(bool UpdateStock, DocumentHeader DocumentHeader, int DocumentDetailID, ref cEditingDocumentDetail EditingDocumentDetail, DateTime CurrentDateTime)
         {
-            DocumentDetail documentDetail = CompanyDatabase.DocumentDetails.Single(dd => dd.ID == DocumentDetailID);
-            cEditingDocumentDetail previous = LoadFromDocumentDetail(documentDetail);
-            SetDocumentDetailStock(UpdateStock, DocumentHeader, previous, true);
+            DocumentDetail modifiedDocumentDetail;
+            return ReplaceDocumentDetail(UpdateStock, DocumentHeader, DocumentDetailID, ref EditingDocumentDetail, CurrentDateTime, out modifiedDocumentDetail);
+        }
 
-            DeleteDocumentDetailChildren(documentDetail);
-            CompanyDatabase.SubmitChanges();
+        public bool ReplaceDocumentDetail(bool UpdateStock, DocumentHeader DocumentHeader, int DocumentDetailID, ref cEditingDocumentDetail EditingDocumentDetail, DateTime CurrentDateTime, out DocumentDetail ModifiedDocumentDetail)
+        {
+            ModifiedDocumentDetail = null;
+            try
+            {
+                DocumentDetail documentDetail = CompanyDatabase.DocumentDetails.Single(dd => dd.ID == DocumentDetailID);
+                cEditingDocumentDetail previous = LoadFromDocumentDetail(documentDetail);
+                SetDocumentDetailStock(UpdateStock, DocumentHeader, previous, true);
 
-            EditingDocumentDetail.ID = DocumentDetailID;
-            CopyToDocumentDetail(EditingDocumentDetail, documentDetail);
-            CompanyDatabase.SubmitChanges();
+                DeleteDocumentDetailChildren(documentDetail);
+                CompanyDatabase.SubmitChanges();
 
-            SetDocumentDetailStock(UpdateStock, DocumentHeader, EditingDocumentDetail, false);
-            new BFDocumentCalculation(CompanyDatabase, generalConfiguration).RecalculateDocumentValues(DocumentHeader);
+                EditingDocumentDetail.ID = DocumentDetailID;
+                CopyToDocumentDetail(EditingDocumentDetail, documentDetail);
+                CompanyDatabase.SubmitChanges();
+
+                SetDocumentDetailStock(UpdateStock, DocumentHeader, EditingDocumentDetail, false);
+                new BFDocumentCalculation(CompanyDatabase, generalConfiguration).RecalculateDocumentValues(DocumentHeader);
+                ModifiedDocumentDetail = documentDetail;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LastException = ex;
+                return false;
+            }
         }
 
         private void DeleteDocumentDetailChildren(DocumentDetail documentDetail)

@@ -431,9 +431,7 @@ namespace Web.MReports.Files
             /// <summary>
             /// Text shown for the rate depends on Type. A fixed amount is formatted with the
             /// currency decimals and code, for example 1.5 with two decimals and code EUR gives
-            /// "1.50 EUR". A fixed amount per quantity always uses four decimals between the rate
-            /// and unit designations. Every other type falls back to the percentage with a trailing
-            /// " %".
+            /// "1.50 EUR". Every other type falls back to the percentage with a trailing " %".
             /// </summary>
             public string TaxFeeRateInformation
             {
@@ -442,12 +440,6 @@ namespace Web.MReports.Files
                     if (this.Type == (byte)eTaxFeeType.FixedAmount)
                     {
                         return this.FixedAmount.ToString(Global.GetValueStringFormat(this.valueDecimals)) + " " + this.localCurrencyCode;
-                    }
-                    else if (this.Type == (byte)eTaxFeeType.FixedAmountWithQuantity)
-                    {
-                        var taxFeeRateFixedAmount = this.FixedAmount.ToString(Global.GetValueStringFormat(4));
-
-                        return this.TaxFeeRateDesignation + " " + taxFeeRateFixedAmount + " " + this.UnitDesignation;
                     }
 
                     return this.Percentage.ToString(Global.GetValueStringFormat(this.percentageDecimals)) + " %";

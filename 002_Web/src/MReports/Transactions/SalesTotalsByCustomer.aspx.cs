@@ -284,7 +284,6 @@ namespace Web.MReports.Transactions
                           && rDocumentHeader.TransactionType == 0
                           && rDocumentHeader.EntityType == (int)eEntityType.Customer
                           && rDocumentHeader.IsDeleted == false
-                          && rDocumentHeader.InternalType != (int)eDocumentInternalType.BeforeBalance
                           && rDocumentHeader.IsClosed == true
                           let documentCurrency = bfCurrency.GetCurrencyInfo(rDocumentHeader.DocumentCurrencyID)
                           select new
