@@ -54,7 +54,7 @@ if [ ! -f "$PGDATA/PG_VERSION" ]; then
     install -d -o postgres -g postgres "$PGDATA"
     su -s /bin/sh postgres -c "$PG_BIN/initdb -D '$PGDATA' -U postgres -A trust -E UTF8 --locale=C.UTF-8" >"$RUN/initdb.log"
 fi
-su -s /bin/sh postgres -c "$PG_BIN/pg_ctl -D '$PGDATA' -l '$RUN/pg.log' -w -o '-p $PG_PORT -k /tmp -c listen_addresses=127.0.0.1' start" >/dev/null
+su -s /bin/sh postgres -c "$PG_BIN/pg_ctl -D '$PGDATA' -l '$PGDATA/server.log' -w -o '-p $PG_PORT -k /tmp -c listen_addresses=127.0.0.1' start" >/dev/null 2>&1
 
 # The SQL Server stand-in
 nohup dotnet "$RUN/sqlserver/SqlServer.dll" --port "$SQL_PORT" --pg "Host=127.0.0.1;Port=$PG_PORT;Username=postgres" >"$RUN/sqlserver.log" 2>&1 &
@@ -132,6 +132,6 @@ EOF
 mkdir -p "$RUN/nginx-tmp"
 (cd "$SITE" && nohup fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:"$FASTCGI_PORT" >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
 wait_port "$FASTCGI_PORT" "fastcgi-mono-server4"
-nginx -c "$RUN/nginx.conf"
+nginx -c "$RUN/nginx.conf" >/dev/null 2>&1
 wait_port "$WEB_PORT" "nginx"
 echo "The program runs at http://127.0.0.1:$WEB_PORT/Default.aspx"

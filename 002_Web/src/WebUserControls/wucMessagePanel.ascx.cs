@@ -52,8 +52,8 @@ namespace Web.WebUserControls
               "   }}" +
               "}};", LabelMessageDiv.ClientID, LabelMessageTitleDiv.ClientID), true);
 
-            //bring the window to front when the panel is clicked
-            UpdatePanel2.Attributes["onclick"] = GetOnClickWindowToFrontScript(P);
+            //bring the window to front when the panel is clicked (on the panel's own elements:
+            //Mono's UpdatePanel has no Attributes)
             idMessagePanel.Attributes["onclick"] = GetOnClickWindowToFrontScript(P);
             LabelMessageTitleDiv.Attributes["onclick"] = GetOnClickWindowToFrontScript(P);
             LabelMessageDiv.Attributes["onclick"] = GetOnClickWindowToFrontScript(P);

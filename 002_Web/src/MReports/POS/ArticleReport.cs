@@ -255,5 +255,110 @@ namespace Web.MReports.POS {
             return string.Format("{0}{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
         }
 
+        /// <summary>
+        /// Builds the report of the articles sold on the day (the documents POSReportTools.GetDocuments
+        /// gives for the report type), within the article code range: each article's quantity, total
+        /// and taxes, and each tax rate summed at the end under the letter the articles show. A
+        /// document type whose report operation is "-" subtracts. A failure is kept in LastException.
+        /// </summary>
+        private InternalReports.cBaseReport RunRpt(DorneTia.PrinterDriver printerDriver) {
+            InternalReports.cBaseReport result = null;
+
+            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "Article35Columns.w4r" : "Article.w4r";
+
+            try {
+                DorneTia.GeneralConfiguration generalConfiguration = Shared.CompanyDatabase.GeneralConfigurations.First();
+                DorneTia.Currency localCurrency = new BFCurrency(Shared.CompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+                DorneTia.TerminalConfiguration terminalConfiguration = FormFields.ContentTerminalConfiguration ?? Shared.TerminalConfiguration;
+
+                var documents = POSReportTools.GetDocuments(Shared.CompanyDatabase, terminalConfiguration, FormFields.ReportType, FormFields.OnlySAFTDocuments, FormFields.Date.Date, FormFields.Date.Date.AddDays(1));
+                string fromCode = FormFields.FromArticleCode ?? "", toCode = FormFields.ToArticleCode;
+                var lines = (from dd in Shared.CompanyDatabase.DocumentDetails
+                             join dh in documents on dd.DocumentHeaderID equals dh.ID
+                             join a in Shared.CompanyDatabase.Articles on dd.ArticleID equals a.ID
+                             where dd.IsCanceled == false && string.Compare(a.ArticleCode, fromCode) >= 0 && string.Compare(a.ArticleCode, toCode) <= 0
+                             select new { dd.ID, a.ArticleCode, a.Designation, dd.Quantity, dd.TotalWithTaxes, dh.DocumentType.ReportOperationType, dh.DocumentCurrencyID, dh.LocalCurrencyPrice }).ToList()
+                            .Select(l => new { l.ID, l.ArticleCode, l.Designation, l.Quantity, l.TotalWithTaxes, Factor = POSReportTools.GetFactor(l.ReportOperationType, l.DocumentCurrencyID, l.LocalCurrencyPrice, localCurrency.ID) }).ToList();
+                var lineTaxes = (from t in Shared.CompanyDatabase.DocumentDetailTotalTaxesFees
+                                 join dd in Shared.CompanyDatabase.DocumentDetails on t.DocumentDetailID equals dd.ID
+                                 join dh in documents on dd.DocumentHeaderID equals dh.ID
+                                 where dd.IsCanceled == false
+                                 select t).ToList().ToLookup(t => t.DocumentDetailID);
+                var taxes = (from l in lines
+                             from t in lineTaxes[l.ID]
+                             select new { l.ArticleCode, l.Factor, Key = GetTaxCodeKey(t.TaxFeeID, (eTaxFeeType)t.Type, t.Percentage, t.FixedAmount), Tax = t }).ToList();
+
+                // Each tax rate gets a letter, in the order of the tax and its rate.
+                List<cReportTotals> listReportTotals = new List<cReportTotals>();
+                foreach (var g in taxes.GroupBy(t => t.Key).OrderBy(g => g.First().Tax.TaxFeeID).ThenBy(g => g.First().Tax.Type).ThenBy(g => g.First().Tax.Percentage).ThenBy(g => g.First().Tax.FixedAmount)) {
+                    var tax = g.First().Tax;
+                    listReportTotals.Add(new cReportTotals {
+                        Key = g.Key,
+                        TaxLetters = ((char)('A' + listReportTotals.Count)).ToString(),
+                        TotalAffected = g.Sum(t => t.Factor * t.Tax.TotalAffected),
+                        TaxValue = (decimal)tax.Percentage,
+                        FixedAmount = tax.FixedAmount,
+                        TotalTaxesFee = g.Sum(t => t.Factor * t.Tax.Total),
+                        TotalTaxesFeeType = tax.Type,
+                        TotalDetailsTaxesDesignation = tax.Designation
+                    });
+                }
+
+                var taxesByArticle = taxes.ToLookup(t => t.ArticleCode);
+                List<cArticle> listArticles = new List<cArticle>();
+                foreach (var g in lines.GroupBy(l => l.ArticleCode).OrderBy(g => g.Key)) {
+                    List<cReportTotals> articleTaxes = listReportTotals.Where(rt => taxesByArticle[g.Key].Any(t => t.Key == rt.Key)).ToList();
+                    cReportTotals mainTax = articleTaxes.FirstOrDefault();
+                    cArticle article = new cArticle {
+                        Code = g.Key,
+                        Designation = g.First().Designation,
+                        Quantity = g.Sum(l => Math.Sign(l.Factor) * l.Quantity),
+                        Total = g.Sum(l => l.Factor * l.TotalWithTaxes),
+                        TotalTaxValue = taxesByArticle[g.Key].Sum(t => t.Factor * t.Tax.Total),
+                        Taxes = string.Join(",", articleTaxes.Select(rt => rt.TaxLetters)),
+                        TaxKey = mainTax != null ? mainTax.Key : "",
+                        TaxValue = mainTax == null ? 0 : (mainTax.TotalTaxesFeeType == (byte)eTaxFeeType.Percentage ? mainTax.TaxValue : mainTax.FixedAmount)
+                    };
+                    article.formattedQuantity = Global.GetFormatedValue(article.Quantity, generalConfiguration.QuantityNumberOfDecimals);
+                    article.formattedTotal = Global.GetFormatedValue(localCurrency, article.Total, localCurrency.DocumentDecimals);
+                    article.formattedTaxValue = Global.GetFormatedValue(article.TaxValue, 2);
+                    article.formattedTotalTaxValue = Global.GetFormatedValue(localCurrency, article.TotalTaxValue, localCurrency.DocumentDecimals);
+                    listArticles.Add(article);
+                }
+
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                if (printerDriver != null)
+                    result.SetPrinterDriver(printerDriver);
+                result.Restart();
+                result.SetDataSource(listArticles);
+
+                POSReportTools.SetCommonContent(Shared, result, printerDriver, "POSArticleReport", terminalConfiguration, FormFields.ReportType);
+                result.SetTextBoxContent("txtDate", FormFields.Date.ToShortDateString(), false);
+                result.SetTextBoxContent("txtOnlySAFTDocuments", FormFields.OnlySAFTDocuments ? Shared.Resource.GetString("POSReportOnlySAFTDocuments") : "", true);
+                result.SetTextBoxContent("txtCurrencyCode", localCurrency.CurrencyCode, false);
+
+                // The tax summary: one numbered set of text boxes a rate, repeated by the layout.
+                int i = 1;
+                foreach (cReportTotals reportTotals in listReportTotals) {
+                    result.SetTextBoxContent("txtTax" + i + "Letters", reportTotals.TaxLetters, false);
+                    result.SetTextBoxContent("txtTax" + i + "Designation", reportTotals.TotalDetailsTaxesDesignation, false);
+                    result.SetTextBoxContent("txtTax" + i + "Value", reportTotals.TotalTaxesFeeType == (byte)eTaxFeeType.Percentage ? Global.GetFormatedValue(reportTotals.TaxValue, 2) + "%" : Global.GetFormatedValue(localCurrency, reportTotals.FixedAmount, localCurrency.DocumentDecimals), false);
+                    result.SetTextBoxContent("txtTax" + i + "TotalAffected", Global.GetFormatedValue(localCurrency, reportTotals.TotalAffected, localCurrency.DocumentDecimals), false);
+                    result.SetTextBoxContent("txtTax" + i + "Total", Global.GetFormatedValue(localCurrency, reportTotals.TotalTaxesFee, localCurrency.DocumentDecimals), false);
+                    i++;
+                }
+
+                result.SetTextBoxContent("txtTotalQuantity", Global.GetFormatedValue(listArticles.Sum(a => a.Quantity), generalConfiguration.QuantityNumberOfDecimals), false);
+                result.SetTextBoxContent("txtTotal", Global.GetFormatedValue(localCurrency, listArticles.Sum(a => a.Total), localCurrency.DocumentDecimals), false);
+                result.SetTextBoxContent("txtTotalTaxValue", Global.GetFormatedValue(localCurrency, listArticles.Sum(a => a.TotalTaxValue), localCurrency.DocumentDecimals), false);
+
+                result.Run();
+            } catch (Exception ex) {
+                LastException = ex;
+            }
+
+            return result;
+        }
+
     }
 }

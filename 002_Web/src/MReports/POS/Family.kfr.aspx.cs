@@ -344,6 +344,125 @@ namespace Web.MReports.POS
             // separator: ID 1 at 23 gives "123", and so does ID 12 at 3.
             return String.Format("{0}{1}", TaxFeeID, (Type == eTaxFeeType.Percentage) ? Percentage.ToString() : FixedAmount.ToString());
         }        
+
+        /// <summary>
+        /// Builds the report of the sales of the day by family (the documents POSReportTools.GetDocuments
+        /// gives for the report type), within the family code range: each family's quantity, total,
+        /// average unit price, share of the total and taxes, and each tax rate summed at the end under
+        /// the letter the families show. A document type whose report operation is "-" subtracts. A
+        /// failure is kept in LastException.
+        /// </summary>
+        private cBaseReport RunRpt(PrinterDriver printerDriver)
+        {
+            cBaseReport result = null;
+
+            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "Family35Columns.w4r" : "Family.w4r";
+
+            try
+            {
+                GeneralConfiguration generalConfiguration = Shared.CompanyDatabase.GeneralConfigurations.First();
+                Currency localCurrency = new BFCurrency(Shared.CompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+                TerminalConfiguration terminalConfiguration = FormFields.ContentTerminalConfiguration ?? Shared.TerminalConfiguration;
+
+                int fromCode = Convert.ToInt32(FormFields.FromFamilyCode), toCode = Convert.ToInt32(FormFields.ToFamilyCode);
+                var documents = POSReportTools.GetDocuments(Shared.CompanyDatabase, terminalConfiguration, FormFields.ReportType, FormFields.OnlySAFTDocuments, FormFields.Date.Date, FormFields.Date.Date.AddDays(1));
+                var lines = (from dd in Shared.CompanyDatabase.DocumentDetails
+                             join dh in documents on dd.DocumentHeaderID equals dh.ID
+                             join f in Shared.CompanyDatabase.Families on dd.FamilyID equals f.ID
+                             where dd.IsCanceled == false && f.FamilyCode >= fromCode && f.FamilyCode <= toCode
+                             select new { dd.ID, f.FamilyCode, f.Designation, dd.Quantity, dd.TotalWithTaxes, dh.DocumentType.ReportOperationType, dh.DocumentCurrencyID, dh.LocalCurrencyPrice }).ToList()
+                            .Select(l => new { l.ID, l.FamilyCode, l.Designation, l.Quantity, l.TotalWithTaxes, Factor = POSReportTools.GetFactor(l.ReportOperationType, l.DocumentCurrencyID, l.LocalCurrencyPrice, localCurrency.ID) }).ToList();
+                var lineTaxes = (from t in Shared.CompanyDatabase.DocumentDetailTotalTaxesFees
+                                 join dd in Shared.CompanyDatabase.DocumentDetails on t.DocumentDetailID equals dd.ID
+                                 join dh in documents on dd.DocumentHeaderID equals dh.ID
+                                 where dd.IsCanceled == false
+                                 select t).ToList().ToLookup(t => t.DocumentDetailID);
+                var taxes = (from l in lines
+                             from t in lineTaxes[l.ID]
+                             select new { l.FamilyCode, l.Factor, Key = GetTaxCodeKey(t.TaxFeeID, (eTaxFeeType)t.Type, t.Percentage, t.FixedAmount), Tax = t }).ToList();
+
+                // Each tax rate gets a letter, in the order of the tax and its rate.
+                foreach (var g in taxes.GroupBy(t => t.Key).OrderBy(g => g.First().Tax.TaxFeeID).ThenBy(g => g.First().Tax.Type).ThenBy(g => g.First().Tax.Percentage).ThenBy(g => g.First().Tax.FixedAmount))
+                {
+                    var tax = g.First().Tax;
+                    dicFamilyTaxLetters.Add(g.Key, ((char)('A' + dicFamilyTaxLetters.Count)).ToString());
+                    listReportTotals.Add(new cReportTotals
+                    {
+                        Key = g.Key,
+                        TaxLetters = dicFamilyTaxLetters[g.Key],
+                        TotalAffected = g.Sum(t => t.Factor * t.Tax.TotalAffected),
+                        TaxValue = (decimal)tax.Percentage,
+                        FixedAmount = tax.FixedAmount,
+                        TotalTaxesFee = g.Sum(t => t.Factor * t.Tax.Total),
+                        TotalTaxesFeeType = tax.Type,
+                        TotalDetailsTaxesDesignation = tax.Designation
+                    });
+                }
+
+                decimal total = lines.Sum(l => l.Factor * l.TotalWithTaxes);
+                var taxesByFamily = taxes.ToLookup(t => t.FamilyCode);
+                foreach (var g in lines.GroupBy(l => l.FamilyCode).OrderBy(g => g.Key))
+                {
+                    List<cReportTotals> familyTaxes = listReportTotals.Where(rt => taxesByFamily[g.Key].Any(t => t.Key == rt.Key)).ToList();
+                    cReportTotals mainTax = familyTaxes.FirstOrDefault();
+                    cFamily family = new cFamily
+                    {
+                        Code = g.Key,
+                        Designation = g.First().Designation,
+                        Quantity = g.Sum(l => Math.Sign(l.Factor) * l.Quantity),
+                        Total = g.Sum(l => l.Factor * l.TotalWithTaxes),
+                        TotalTaxValue = taxesByFamily[g.Key].Sum(t => t.Factor * t.Tax.Total),
+                        Taxes = string.Join(",", familyTaxes.Select(rt => dicFamilyTaxLetters[rt.Key])),
+                        TaxKey = mainTax != null ? mainTax.Key : "",
+                        TaxValue = mainTax == null ? 0 : (mainTax.TotalTaxesFeeType == (byte)eTaxFeeType.Percentage ? mainTax.TaxValue : mainTax.FixedAmount)
+                    };
+                    family.Percentage = total != 0 ? family.Total * 100 / total : 0;
+                    family.UnitaryPrice = family.Quantity != 0 ? family.Total / (decimal)family.Quantity : 0;
+                    family.formattedQuantity = Global.GetFormatedValue(family.Quantity, generalConfiguration.QuantityNumberOfDecimals);
+                    family.formattedTotal = Global.GetFormatedValue(localCurrency, family.Total, localCurrency.DocumentDecimals);
+                    family.formattedUnitaryPrice = Global.GetFormatedValue(localCurrency, family.UnitaryPrice, localCurrency.ArticleDecimals);
+                    family.formattedPercentage = Global.GetFormatedValue(family.Percentage, 2);
+                    family.formattedTaxValue = Global.GetFormatedValue(family.TaxValue, 2);
+                    family.formattedTotalTaxValue = Global.GetFormatedValue(localCurrency, family.TotalTaxValue, localCurrency.DocumentDecimals);
+                    listFamilies.Add(family);
+                }
+
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                if (printerDriver != null)
+                    result.SetPrinterDriver(printerDriver);
+                result.Restart();
+                result.SetDataSource(listFamilies);
+
+                POSReportTools.SetCommonContent(Shared, result, printerDriver, "POSFamilyReport", terminalConfiguration, FormFields.ReportType);
+                result.SetTextBoxContent("txtDate", FormFields.Date.ToShortDateString(), false);
+                result.SetTextBoxContent("txtOnlySAFTDocuments", FormFields.OnlySAFTDocuments ? Shared.Resource.GetString("POSReportOnlySAFTDocuments") : "", true);
+                result.SetTextBoxContent("txtCurrencyCode", localCurrency.CurrencyCode, false);
+
+                // The tax summary: one numbered set of text boxes a rate, repeated by the layout.
+                int i = 1;
+                foreach (cReportTotals reportTotals in listReportTotals)
+                {
+                    result.SetTextBoxContent("txtTax" + i + "Letters", reportTotals.TaxLetters, false);
+                    result.SetTextBoxContent("txtTax" + i + "Designation", reportTotals.TotalDetailsTaxesDesignation, false);
+                    result.SetTextBoxContent("txtTax" + i + "Value", reportTotals.TotalTaxesFeeType == (byte)eTaxFeeType.Percentage ? Global.GetFormatedValue(reportTotals.TaxValue, 2) + "%" : Global.GetFormatedValue(localCurrency, reportTotals.FixedAmount, localCurrency.DocumentDecimals), false);
+                    result.SetTextBoxContent("txtTax" + i + "TotalAffected", Global.GetFormatedValue(localCurrency, reportTotals.TotalAffected, localCurrency.DocumentDecimals), false);
+                    result.SetTextBoxContent("txtTax" + i + "Total", Global.GetFormatedValue(localCurrency, reportTotals.TotalTaxesFee, localCurrency.DocumentDecimals), false);
+                    i++;
+                }
+
+                result.SetTextBoxContent("txtTotalQuantity", Global.GetFormatedValue(listFamilies.Sum(f => f.Quantity), generalConfiguration.QuantityNumberOfDecimals), false);
+                result.SetTextBoxContent("txtTotal", Global.GetFormatedValue(localCurrency, total, localCurrency.DocumentDecimals), false);
+                result.SetTextBoxContent("txtTotalTaxValue", Global.GetFormatedValue(localCurrency, listFamilies.Sum(f => f.TotalTaxValue), localCurrency.DocumentDecimals), false);
+
+                result.Run();
+            }
+            catch (Exception ex)
+            {
+                LastException = ex;
+            }
+
+            return result;
+        }
         #endregion
     }
 }

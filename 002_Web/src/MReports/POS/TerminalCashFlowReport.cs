@@ -227,6 +227,79 @@ namespace Web.MReports.POS
         }
         #endregion
 
+        #region RunRpt
+        /// <summary>
+        /// Builds the report of the cash put into and taken out of the drawer on the day: the cash
+        /// flow movements of the terminal, of its service zone or of all terminals (as the report
+        /// type says), in time order, each with its user, hour and value, and their total. A
+        /// failure is kept in LastException.
+        /// </summary>
+        private cBaseReport RunRpt(PrinterDriver printerDriver)
+        {
+            cBaseReport result = null;
+
+            TerminalCashFlowReport.ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TerminalCashFlow35Columns.w4r" : "TerminalCashFlow.w4r";
+
+            try
+            {
+                GeneralConfiguration generalConfiguration = this.Shared.CompanyDatabase.GeneralConfigurations.First();
+                Currency localCurrency = new BFCurrency(this.Shared.CompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+                TerminalConfiguration terminalConfiguration = this.FormFields.ContentTerminalConfiguration ?? this.Shared.TerminalConfiguration;
+
+                DateTime fromDate = this.FormFields.Date.Date, toDate = fromDate.AddDays(1);
+                var cashFlows = from tcf in this.Shared.CompanyDatabase.TerminalCashFlows
+                                join ua in this.Shared.CompanyDatabase.UserAccounts on tcf.UserAccountID equals ua.ID
+                                where tcf.Date >= fromDate && tcf.Date < toDate
+                                select new { tcf.ID, tcf.Date, ua.UserName, tcf.Value, tcf.TerminalConfigurationID, tcf.TerminalConfiguration.ServiceZoneID };
+                int terminalConfigurationID = terminalConfiguration.ID, serviceZoneID = terminalConfiguration.ServiceZoneID;
+                if (this.FormFields.ReportType == eEndOfDayReportType.Terminal)
+                {
+                    cashFlows = cashFlows.Where(cf => cf.TerminalConfigurationID == terminalConfigurationID);
+                }
+                else if (this.FormFields.ReportType == eEndOfDayReportType.ServiceZone)
+                {
+                    cashFlows = cashFlows.Where(cf => cf.ServiceZoneID == serviceZoneID);
+                }
+
+                this.listTerminalCashFlow.Clear();
+                foreach (var cashFlow in cashFlows.OrderBy(cf => cf.Date).ThenBy(cf => cf.ID).ToList())
+                {
+                    this.listTerminalCashFlow.Add(new cTerminalCashFlow()
+                    {
+                        ID = cashFlow.ID,
+                        CashFlowType = this.Shared.Resource.GetString(cashFlow.Value >= 0 ? "POSReportTerminalCashFlowAdd" : "POSReportTerminalCashFlowRemove"),
+                        Username = cashFlow.UserName,
+                        Hours = cashFlow.Date.ToShortTimeString(),
+                        Value = cashFlow.Value,
+                        formattedValue = Global.GetFormatedValue(localCurrency, cashFlow.Value, localCurrency.DocumentDecimals)
+                    });
+                }
+                this.globalValueTotal = this.listTerminalCashFlow.Sum(cf => cf.Value);
+
+                result = POSReportTools.LoadReport(this.Shared, this.FormFields.ReportSource, TerminalCashFlowReport.ReportFileName);
+                if (printerDriver != null)
+                {
+                    result.SetPrinterDriver(printerDriver);
+                }
+                result.Restart();
+                result.SetDataSource(this.listTerminalCashFlow);
+
+                POSReportTools.SetCommonContent(this.Shared, result, printerDriver, "POSTerminalCashFlowReport", terminalConfiguration, this.FormFields.ReportType);
+                result.SetTextBoxContent("txtDate", this.FormFields.Date.ToShortDateString(), false);
+                result.SetTextBoxContent("txtCurrencyCode", localCurrency.CurrencyCode, false);
+                result.SetTextBoxContent("txtTotal", Global.GetFormatedValue(localCurrency, this.globalValueTotal, localCurrency.DocumentDecimals), false);
+
+                result.Run();
+            }
+            catch (Exception ex)
+            {
+                this.LastException = ex;
+            }
+
+            return result;
+        }
+        #endregion
+
         #region Public Progress Classes
 
 

@@ -289,5 +289,69 @@ namespace Web.MReports.POS
 
         #endregion
 
+        #region Private methods
+
+        /// <summary>
+        /// Builds the report of the day's sales by hour (the documents POSReportTools.GetDocuments
+        /// gives for the report type): for each hour with sales, its total in the local currency
+        /// and its share of the day's total. A document type whose report operation is "-"
+        /// subtracts. A failure is kept in LastException.
+        /// </summary>
+        private cBaseReport RunRpt(DorneTia.PrinterDriver printerDriver)
+        {
+            cBaseReport result = null;
+
+            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByHours35Columns.w4r" : "TotalsByHours.w4r";
+
+            try
+            {
+                DorneTia.GeneralConfiguration generalConfiguration = Shared.CompanyDatabase.GeneralConfigurations.First();
+                DorneTia.Currency localCurrency = new BusinessFunctions.BFCurrency(Shared.CompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+                DorneTia.TerminalConfiguration terminalConfiguration = FormFields.ContentTerminalConfiguration ?? Shared.TerminalConfiguration;
+
+                var documents = POSReportTools.GetDocuments(Shared.CompanyDatabase, terminalConfiguration, FormFields.ReportType, FormFields.OnlySAFTDocuments, FormFields.FromDate.Date, FormFields.FromDate.Date.AddDays(1))
+                    .Select(dh => new { dh.DocumentDate, dh.Total, dh.DocumentType.ReportOperationType, dh.DocumentCurrencyID, dh.LocalCurrencyPrice }).ToList();
+
+                decimal total = documents.Sum(d => POSReportTools.GetFactor(d.ReportOperationType, d.DocumentCurrencyID, d.LocalCurrencyPrice, localCurrency.ID) * d.Total);
+                foreach (var g in documents.GroupBy(d => d.DocumentDate.Hour).OrderBy(g => g.Key))
+                {
+                    cTotalsByHour totalsByHour = new cTotalsByHour()
+                    {
+                        Hour = g.Key,
+                        Hours = string.Format("{0:00}:00 - {0:00}:59", g.Key),
+                        TotalValue = g.Sum(d => POSReportTools.GetFactor(d.ReportOperationType, d.DocumentCurrencyID, d.LocalCurrencyPrice, localCurrency.ID) * d.Total)
+                    };
+                    totalsByHour.Percentage = total != 0 ? totalsByHour.TotalValue * 100 / total : 0;
+                    totalsByHour.formattedTotal = Global.GetFormatedValue(localCurrency, totalsByHour.TotalValue, localCurrency.DocumentDecimals);
+                    totalsByHour.formattedPercentage = Global.GetFormatedValue(totalsByHour.Percentage, 2);
+                    listTotalsByHour.Add(totalsByHour);
+                }
+
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                if (printerDriver != null)
+                {
+                    result.SetPrinterDriver(printerDriver);
+                }
+                result.Restart();
+                result.SetDataSource(listTotalsByHour);
+
+                POSReportTools.SetCommonContent(Shared, result, printerDriver, "POSTotalsByHoursReport", terminalConfiguration, FormFields.ReportType);
+                result.SetTextBoxContent("txtDate", FormFields.FromDate.ToShortDateString(), false);
+                result.SetTextBoxContent("txtOnlySAFTDocuments", FormFields.OnlySAFTDocuments ? Shared.Resource.GetString("POSReportOnlySAFTDocuments") : "", true);
+                result.SetTextBoxContent("txtCurrencyCode", localCurrency.CurrencyCode, false);
+                result.SetTextBoxContent("txtTotal", Global.GetFormatedValue(localCurrency, total, localCurrency.DocumentDecimals), false);
+
+                result.Run();
+            }
+            catch (Exception ex)
+            {
+                LastException = ex;
+            }
+
+            return result;
+        }
+
+        #endregion
+
     }
 }

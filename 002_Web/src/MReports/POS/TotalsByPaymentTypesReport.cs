@@ -289,6 +289,139 @@ namespace Web.MReports.POS
         {
             return string.Format("{0}{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
         }
+
+        /// <summary>
+        /// Builds the day's totals by payment type (the documents POSReportTools.GetDocuments gives
+        /// for the report type): the payments by payment type and currency (net of the change given,
+        /// which is in the local currency), the totals by currency, the taxes by rate, the first and
+        /// last number of each document type issued, and the number of documents and the sales total
+        /// in the local currency. A document type whose report operation is "-" subtracts. A failure
+        /// is kept in LastException.
+        /// </summary>
+        private cBaseReport RunRpt(PrinterDriver printerDriver)
+        {
+            cBaseReport result = null;
+
+            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByPaymentTypes35Columns.w4r" : "TotalsByPaymentTypes.w4r";
+
+            try
+            {
+                GeneralConfiguration generalConfiguration = Shared.CompanyDatabase.GeneralConfigurations.First();
+                BusinessFunctions.BFCurrency currencies = new BusinessFunctions.BFCurrency(Shared.CompanyDatabase);
+                Currency localCurrency = currencies.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+                TerminalConfiguration terminalConfiguration = FormFields.ContentTerminalConfiguration ?? Shared.TerminalConfiguration;
+
+                var documents = POSReportTools.GetDocuments(Shared.CompanyDatabase, terminalConfiguration, FormFields.ReportType, FormFields.OnlySAFTDocuments, FormFields.FromDate.Date, FormFields.FromDate.Date.AddDays(1));
+                var documentList = documents.Select(dh => new { dh.ID, dh.DocumentTypeID, DocumentTypeCode = dh.DocumentType.Code, dh.DocumentNumber, dh.DocumentNumberPartNumber, dh.Total, dh.DocumentType.ReportOperationType, dh.DocumentCurrencyID, dh.LocalCurrencyPrice }).ToList();
+                var factors = documentList.ToDictionary(d => d.ID, d => POSReportTools.GetFactor(d.ReportOperationType, d.DocumentCurrencyID, d.LocalCurrencyPrice, localCurrency.ID));
+
+                foreach (var g in documentList.GroupBy(d => new { d.DocumentTypeID, d.DocumentTypeCode }).OrderBy(g => g.Key.DocumentTypeCode))
+                {
+                    var ordered = g.OrderBy(d => d.DocumentNumberPartNumber).ThenBy(d => d.ID);
+                    listIssuedDocuments.Add(new cResumedIssuedDocuments() { DocumentTypeID = g.Key.DocumentTypeID, DocumentTypeCode = g.Key.DocumentTypeCode, FirstDocumentNumber = ordered.First().DocumentNumber, LastDocumentNumber = ordered.Last().DocumentNumber });
+                }
+
+                // Each payment counts in its payment type and currency; the change given back is
+                // taken from the same payment type in the local currency.
+                var payments = (from p in Shared.CompanyDatabase.DocumentHeaderPayments
+                                join d in documents on p.DocumentHeaderID equals d.ID
+                                select new { p.DocumentHeaderID, p.PaymentTypeID, PaymentTypeDesignation = p.PaymentType.Designation, p.CurrencyID, p.PaymentValue, p.ExchangeValueInLocalCurrency }).ToList();
+                foreach (var payment in payments)
+                {
+                    decimal sign = Math.Sign(factors[payment.DocumentHeaderID]);
+                    AddPayment(currencies, payment.PaymentTypeID, payment.PaymentTypeDesignation, payment.CurrencyID, sign * payment.PaymentValue, 1);
+                    if (payment.ExchangeValueInLocalCurrency != 0)
+                        AddPayment(currencies, payment.PaymentTypeID, payment.PaymentTypeDesignation, localCurrency.ID, -sign * payment.ExchangeValueInLocalCurrency, 0);
+                }
+                listPaymentTypes = listPaymentTypes.OrderBy(pt => pt.PaymentTypeDesignation).ThenBy(pt => pt.PaymentTypeCurrencyCode).ToList();
+                foreach (cPaymentType paymentType in listPaymentTypes)
+                {
+                    Currency currency = currencies.GetCurrencyInfo(paymentType.PaymentTypeCurrencyID);
+                    paymentType.formattedCurrencySubTotal = Global.GetFormatedValue(currency, paymentType.CurrencySubTotal, currency.DocumentDecimals);
+                }
+                listCurrencies = listPaymentTypes.GroupBy(pt => new { pt.PaymentTypeCurrencyID, pt.PaymentTypeCurrencyCode }).OrderBy(g => g.Key.PaymentTypeCurrencyCode)
+                    .Select(g => new cCurrency() { CurrencyID = g.Key.PaymentTypeCurrencyID, CurrencyCode = g.Key.PaymentTypeCurrencyCode, Total = g.Sum(pt => pt.CurrencySubTotal) }).ToList();
+
+                var taxes = (from t in Shared.CompanyDatabase.DocumentHeaderTotalTaxesFees
+                             join d in documents on t.DocumentHeaderID equals d.ID
+                             select t).ToList();
+                foreach (var g in taxes.GroupBy(t => GetTaxCodeKey(t.TaxFeeID, (eTaxFeeType)t.Type, t.Percentage, t.FixedAmount)).OrderBy(g => g.First().TaxFeeID).ThenBy(g => g.First().Type).ThenBy(g => g.First().Percentage).ThenBy(g => g.First().FixedAmount))
+                {
+                    DocumentHeaderTotalTaxesFee tax = g.First();
+                    listTaxDetailsTotals.Add(new cTaxDetailsTotals()
+                    {
+                        TaxCodeKey = g.Key,
+                        detailTaxes = tax.Designation + " " + (tax.Type == (byte)eTaxFeeType.Percentage ? Global.GetFormatedValue((decimal)tax.Percentage, 2) + "%" : Global.GetFormatedValue(localCurrency, tax.FixedAmount, localCurrency.DocumentDecimals)),
+                        totalDetailsWithoutTaxesAffected = g.Sum(t => factors[t.DocumentHeaderID] * t.TotalAffected),
+                        totalDetailsWithTaxes = g.Sum(t => factors[t.DocumentHeaderID] * (t.TotalAffected + t.Total))
+                    });
+                }
+
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                if (printerDriver != null)
+                    result.SetPrinterDriver(printerDriver);
+                result.Restart();
+                result.SetDataSource(listPaymentTypes);
+
+                POSReportTools.SetCommonContent(Shared, result, printerDriver, "POSTotalsByPaymentTypesReport", terminalConfiguration, FormFields.ReportType);
+                result.SetTextBoxContent("txtDate", FormFields.FromDate.ToShortDateString(), false);
+                result.SetTextBoxContent("txtOnlySAFTDocuments", FormFields.OnlySAFTDocuments ? Shared.Resource.GetString("POSReportOnlySAFTDocuments") : "", true);
+                result.SetTextBoxContent("txtCurrencyCode", localCurrency.CurrencyCode, false);
+
+                // The lists besides the payment types: one numbered set of text boxes a row,
+                // repeated by the layout.
+                int i = 1;
+                foreach (cResumedIssuedDocuments issuedDocuments in listIssuedDocuments)
+                {
+                    result.SetTextBoxContent("txtDocument" + i + "TypeCode", issuedDocuments.DocumentTypeCode, false);
+                    result.SetTextBoxContent("txtDocument" + i + "First", issuedDocuments.FirstDocumentNumber, false);
+                    result.SetTextBoxContent("txtDocument" + i + "Last", issuedDocuments.LastDocumentNumber, false);
+                    i++;
+                }
+                i = 1;
+                foreach (cCurrency currencyTotal in listCurrencies)
+                {
+                    Currency currency = currencies.GetCurrencyInfo(currencyTotal.CurrencyID);
+                    result.SetTextBoxContent("txtCurrency" + i + "Code", currencyTotal.CurrencyCode, false);
+                    result.SetTextBoxContent("txtCurrency" + i + "Total", Global.GetFormatedValue(currency, currencyTotal.Total, currency.DocumentDecimals), false);
+                    i++;
+                }
+                i = 1;
+                foreach (cTaxDetailsTotals taxDetailsTotals in listTaxDetailsTotals)
+                {
+                    result.SetTextBoxContent("txtTax" + i + "Designation", taxDetailsTotals.detailTaxes, false);
+                    result.SetTextBoxContent("txtTax" + i + "TotalAffected", Global.GetFormatedValue(localCurrency, taxDetailsTotals.totalDetailsWithoutTaxesAffected, localCurrency.DocumentDecimals), false);
+                    result.SetTextBoxContent("txtTax" + i + "TotalWithTaxes", Global.GetFormatedValue(localCurrency, taxDetailsTotals.totalDetailsWithTaxes, localCurrency.DocumentDecimals), false);
+                    i++;
+                }
+
+                result.SetTextBoxContent("txtDocumentsTotalNumber", documentList.Count.ToString(), false);
+                result.SetTextBoxContent("txtTotal", Global.GetFormatedValue(localCurrency, documentList.Sum(d => factors[d.ID] * d.Total), localCurrency.DocumentDecimals), false);
+
+                result.Run();
+            }
+            catch (Exception ex)
+            {
+                LastException = ex;
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Adds a value (and a number of movements) to the payment type's row of that currency.
+        /// </summary>
+        private void AddPayment(BusinessFunctions.BFCurrency Currencies, int PaymentTypeID, string PaymentTypeDesignation, int CurrencyID, decimal Value, int Movements)
+        {
+            cPaymentType paymentType = listPaymentTypes.FirstOrDefault(pt => pt.PaymentTypeID == PaymentTypeID && pt.PaymentTypeCurrencyID == CurrencyID);
+            if (paymentType == null)
+            {
+                paymentType = new cPaymentType() { PaymentTypeID = PaymentTypeID, PaymentTypeDesignation = PaymentTypeDesignation, PaymentTypeCurrencyID = CurrencyID, PaymentTypeCurrencyCode = Currencies.GetCurrencyInfo(CurrencyID).CurrencyCode };
+                listPaymentTypes.Add(paymentType);
+            }
+            paymentType.CurrencySubTotal += Value;
+            paymentType.CurrencyNumberOfMovements += Movements;
+        }
         #endregion Métodos - Gerais
 
     }

@@ -272,6 +272,105 @@ namespace Web.MReports.POS
             return string.Format("{0}{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
         }
 
+        /// <summary>
+        /// Builds the report of the day's sales by user (the documents POSReportTools.GetDocuments
+        /// gives for the report type, of the users whose login is within the code range): each
+        /// user's total and tips in the local currency, and the taxes of those documents summed by
+        /// rate, each under a letter. A document type whose report operation is "-" subtracts. A
+        /// failure is kept in LastException.
+        /// </summary>
+        private cBaseReport RunRpt(PrinterDriver printerDriver)
+        {
+            cBaseReport result = null;
+
+            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByUser35Columns.w4r" : "TotalsByUser.w4r";
+
+            try
+            {
+                GeneralConfiguration generalConfiguration = Shared.CompanyDatabase.GeneralConfigurations.First();
+                Currency localCurrency = new BusinessFunctions.BFCurrency(Shared.CompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+                TerminalConfiguration terminalConfiguration = FormFields.ContentTerminalConfiguration ?? Shared.TerminalConfiguration;
+
+                string fromCode = FormFields.FromUserCode ?? "", toCode = FormFields.ToUserCode;
+                var documents = from dh in POSReportTools.GetDocuments(Shared.CompanyDatabase, terminalConfiguration, FormFields.ReportType, FormFields.OnlySAFTDocuments, FormFields.Date.Date, FormFields.Date.Date.AddDays(1))
+                                join ua in Shared.CompanyDatabase.UserAccounts on dh.UserAccountID equals ua.ID
+                                where string.Compare(ua.UserLogin, fromCode) >= 0 && string.Compare(ua.UserLogin, toCode) <= 0
+                                select new { dh.ID, ua.UserLogin, ua.UserName, dh.Total, dh.POSTipValue, dh.DocumentType.ReportOperationType, dh.DocumentCurrencyID, dh.LocalCurrencyPrice };
+                var documentList = documents.ToList().Select(d => new { d.ID, d.UserLogin, d.UserName, d.Total, d.POSTipValue, Factor = POSReportTools.GetFactor(d.ReportOperationType, d.DocumentCurrencyID, d.LocalCurrencyPrice, localCurrency.ID) }).ToList();
+
+                foreach (var g in documentList.GroupBy(d => d.UserLogin).OrderBy(g => g.Key))
+                {
+                    cUser user = new cUser()
+                    {
+                        UserCode = g.Key,
+                        UserName = g.First().UserName,
+                        Total = g.Sum(d => d.Factor * d.Total),
+                        TipTotal = g.Sum(d => d.Factor * (d.POSTipValue ?? 0))
+                    };
+                    user.formattedTotal = Global.GetFormatedValue(localCurrency, user.Total, localCurrency.DocumentDecimals);
+                    user.formattedTipTotal = Global.GetFormatedValue(localCurrency, user.TipTotal, localCurrency.DocumentDecimals);
+                    listUsers.Add(user);
+                }
+
+                var factors = documentList.ToDictionary(d => d.ID, d => d.Factor);
+                var taxes = (from t in Shared.CompanyDatabase.DocumentHeaderTotalTaxesFees
+                             join d in documents on t.DocumentHeaderID equals d.ID
+                             select t).ToList();
+                // Each tax rate gets a letter, in the order of the tax and its rate.
+                foreach (var g in taxes.GroupBy(t => GetTaxCodeKey(t.TaxFeeID, (eTaxFeeType)t.Type, t.Percentage, t.FixedAmount)).OrderBy(g => g.First().TaxFeeID).ThenBy(g => g.First().Type).ThenBy(g => g.First().Percentage).ThenBy(g => g.First().FixedAmount))
+                {
+                    DocumentHeaderTotalTaxesFee tax = g.First();
+                    listReportTotals.Add(new cReportTotals()
+                    {
+                        Key = g.Key,
+                        TaxLetters = ((char)('A' + listReportTotals.Count)).ToString(),
+                        TotalAffected = g.Sum(t => factors[t.DocumentHeaderID] * t.TotalAffected),
+                        TaxValue = (decimal)tax.Percentage,
+                        FixedAmount = tax.FixedAmount,
+                        TotalTaxesFee = g.Sum(t => factors[t.DocumentHeaderID] * t.Total),
+                        TotalTaxesFeeType = tax.Type,
+                        TotalDetailsTaxesDesignation = tax.Designation
+                    });
+                }
+
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                if (printerDriver != null)
+                {
+                    result.SetPrinterDriver(printerDriver);
+                }
+                result.Restart();
+                result.SetDataSource(listUsers);
+
+                POSReportTools.SetCommonContent(Shared, result, printerDriver, "POSTotalsByUserReport", terminalConfiguration, FormFields.ReportType);
+                result.SetTextBoxContent("txtDate", FormFields.Date.ToShortDateString(), false);
+                result.SetTextBoxContent("txtOnlySAFTDocuments", FormFields.OnlySAFTDocuments ? Shared.Resource.GetString("POSReportOnlySAFTDocuments") : "", true);
+                result.SetTextBoxContent("txtCurrencyCode", localCurrency.CurrencyCode, false);
+
+                // The tax summary: one numbered set of text boxes a rate, repeated by the layout.
+                int i = 1;
+                foreach (cReportTotals reportTotals in listReportTotals)
+                {
+                    result.SetTextBoxContent("txtTax" + i + "Letters", reportTotals.TaxLetters, false);
+                    result.SetTextBoxContent("txtTax" + i + "Designation", reportTotals.TotalDetailsTaxesDesignation, false);
+                    result.SetTextBoxContent("txtTax" + i + "Value", reportTotals.TotalTaxesFeeType == (byte)eTaxFeeType.Percentage ? Global.GetFormatedValue(reportTotals.TaxValue, 2) + "%" : Global.GetFormatedValue(localCurrency, reportTotals.FixedAmount, localCurrency.DocumentDecimals), false);
+                    result.SetTextBoxContent("txtTax" + i + "TotalAffected", Global.GetFormatedValue(localCurrency, reportTotals.TotalAffected, localCurrency.DocumentDecimals), false);
+                    result.SetTextBoxContent("txtTax" + i + "Total", Global.GetFormatedValue(localCurrency, reportTotals.TotalTaxesFee, localCurrency.DocumentDecimals), false);
+                    i++;
+                }
+
+                result.SetTextBoxContent("txtTotal", Global.GetFormatedValue(localCurrency, listUsers.Sum(u => u.Total), localCurrency.DocumentDecimals), false);
+                result.SetTextBoxContent("txtTipTotal", Global.GetFormatedValue(localCurrency, listUsers.Sum(u => u.TipTotal), localCurrency.DocumentDecimals), false);
+
+                result.Run();
+            }
+            catch (Exception ex)
+            {
+                LastException = ex;
+            }
+
+            return result;
+        }
+
         #endregion Métodos - Gerais
     }
 }
