@@ -83,8 +83,14 @@ namespace Tests
             var windows = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(html, @"WindowOpen\('((?:[^'\\]|\\.)*)', '(?:[^'\\]|\\.)*', '((?:[^'\\]|\\.)*)'"))
             {
+                // As WindowAddParameters (Scripts/Window.js): a URL naming its window is kept.
                 string url = Regex.Unescape(m.Groups[2].Value);
-                windows[m.Groups[1].Value] = url + (url.Contains("?") ? "&" : "?") + "jOS=" + m.Groups[1].Value + "&jOSP=";
+                if (!Regex.IsMatch(url, "[?&]jOS="))
+                {
+                    url = Regex.Replace(Regex.Replace(url, "([?&])jOSP=[^&]*&?", "$1"), "[?&]$", "");
+                    url += (url.Contains("?") ? "&" : "?") + "jOS=" + m.Groups[1].Value + "&jOSP=";
+                }
+                windows[m.Groups[1].Value] = url;
             }
             return windows;
         }

@@ -283,23 +283,6 @@ namespace Web
             ResourceTools.SetResource(Resource, this);
         }
 
-        protected override void OnUnload(EventArgs e)
-        {
-            base.OnUnload(e);
-            if (companyDatabase != null)
-            {
-                companyDatabase.Dispose();
-            }
-            if (companyDatabaseExtraReference != null)
-            {
-                companyDatabaseExtraReference.Dispose();
-            }
-            if (database != null)
-            {
-                database.Dispose();
-            }
-        }
-
         #endregion
 
         #region Databases

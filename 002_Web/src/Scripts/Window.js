@@ -5,8 +5,10 @@ var WindowZIndex = 100;
 var WindowProperty = { Draggable: 1, Resizable: 2, VisibleHeader: 4, ShowClose: 8, Center: 128, Modal: 256, Dialog: 512, MustBeUnique: 2048, Minimized: 4096, Maximized: 8192 };
 
 // A window's page knows its window and its parent's from jOS and jOSP.
+// A URL that names its window already (jOS) is kept as it is.
 function WindowAddParameters(url, id, parentId) {
     if (/[?&]jOS=/.test(url)) return url;
+    url = url.replace(/([?&])jOSP=[^&]*&?/, '$1').replace(/[?&]$/, '');
     return url + (url.indexOf('?') < 0 ? '?' : '&') + 'jOS=' + encodeURIComponent(id) + '&jOSP=' + encodeURIComponent(parentId || '');
 }
 
