@@ -130,7 +130,8 @@ http {
 }
 EOF
 mkdir -p "$RUN/nginx-tmp"
-(cd "$SITE" && nohup fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:"$FASTCGI_PORT" >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
+(cd "$SITE" && exec nohup fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:"$FASTCGI_PORT" >"$RUN/fastcgi.log" 2>&1) &
+echo $! >"$RUN/fastcgi.pid"
 wait_port "$FASTCGI_PORT" "fastcgi-mono-server4"
 nginx -c "$RUN/nginx.conf" >/dev/null 2>&1
 wait_port "$WEB_PORT" "nginx"

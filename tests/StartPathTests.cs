@@ -96,8 +96,11 @@ namespace Tests
             Match option = Regex.Match(main, "data-name=\"companyFiles\"><a href=\"([^\"]*)\"");
             Assert.True(option.Success, main);
             var windows = SiteClient.OpenedWindows(System.Web.HttpUtility.HtmlDecode(option.Groups[1].Value));
-            string screen = site.Get(windows["companyFiles"]);
-            Assert.Contains("0001", screen);
+            string screen = System.Web.HttpUtility.HtmlDecode(site.Get(windows["companyFiles"]));
+            using (var database = new ValleBex.ValleBexDataContext(System.Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global"))
+            {
+                Assert.Contains(database.Companies.Single(c => c.Number == 1).ComercialDesignation, screen);
+            }
         }
 
         [Fact]

@@ -72,6 +72,9 @@ namespace Web
 
             try
             {
+                // PDFsharp finds no system fonts here: the families come from the report export's resolver (DejaVu files).
+                DataDynamics.ActiveReports.Export.Pdf.FontResolver.Register();
+
                 // calculate height
                 double height = GeneratePDF(Text, Properties, Settings, true, null, null);
 

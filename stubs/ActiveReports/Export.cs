@@ -152,8 +152,9 @@ namespace DataDynamics.ActiveReports.Export.Pdf
 		private static string Right(string code) => new string(code.Select(c => c == '0' ? '1' : '0').ToArray());
 	}
 
-	/// <summary>PDFsharp finds no system fonts off Windows: every face comes from the DejaVu Sans files (Debian's fonts-dejavu-core).</summary>
-	internal class FontResolver : IFontResolver
+	/// <summary>PDFsharp finds no system fonts off Windows: every family comes from the DejaVu files (Debian's fonts-dejavu-core),
+	/// Courier and other fixed-width families from DejaVu Sans Mono, the rest from DejaVu Sans. The site's PDFTools draws through it too.</summary>
+	public class FontResolver : IFontResolver
 	{
 		public const string Family = "DejaVu Sans";
 		private const string Folder = "/usr/share/fonts/truetype/dejavu/";
@@ -166,8 +167,12 @@ namespace DataDynamics.ActiveReports.Export.Pdf
 					GlobalFontSettings.FontResolver = new FontResolver();
 		}
 
-		public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic) =>
-			new FontResolverInfo(bold ? "DejaVuSans-Bold" : "DejaVuSans", false, italic);
+		public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic)
+		{
+			string family = familyName.ToLowerInvariant();
+			string face = family.Contains("courier") || family.Contains("mono") || family.Contains("console") ? "DejaVuSansMono" : "DejaVuSans";
+			return new FontResolverInfo(face + (bold || italic ? "-" : "") + (bold ? "Bold" : "") + (italic ? "Oblique" : ""));
+		}
 
 		public byte[] GetFont(string faceName) => File.ReadAllBytes(Folder + faceName + ".ttf");
 	}

@@ -392,7 +392,7 @@ namespace Web.BusinessFunctions
             if (EntityPriceType.HasValue && EntityPriceType.Value != ePriceType.Default) return EntityPriceType.Value;
             if (DocumentTypePriceType != ePriceType.Default) return DocumentTypePriceType;
             if (TerminalPriceType != ePriceType.Default) return TerminalPriceType;
-            if (DefaultPriceType != eDefaultPriceType.UseLast) return (ePriceType)(byte)DefaultPriceType;
+            if (DefaultPriceType != eDefaultPriceType.UseLast) return (ePriceType)Enum.Parse(typeof(ePriceType), "Sales" + DefaultPriceType);
             return ePriceType.SalesPrice1;
         }
 
@@ -408,25 +408,154 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
-        /// The configured default types (receipt of the POS and retail, cash documents) exist and
-        /// are active; any that doesn't falls back to an active type of the same use.
+        /// What a default document type is made of. Its code, designation and report come from the
+        /// resources DefaultDocumentType{Number}...; the fields left unset are those of a new type
+        /// in the document type screen.
+        /// </summary>
+        private class cDefaultDocumentType
+        {
+            public int Number;
+            public eEntityType EntityType = eEntityType.Customer;
+            public eTransactionType TransactionType = eTransactionType.Standard;
+            public string CurrentAccountTransactionType = "N";
+            public string StockTransactionType = "=";
+            public string ReportOperationType = "=";
+            /// <summary>
+            /// The first of these the country's SAF-T knows is taken; none leaves the type without.
+            /// </summary>
+            public string[] SAFTCodes = new string[0];
+            public bool PricesIncludeTax = false;
+            public eDocumentTypeApplicationType ApplicationType = eDocumentTypeApplicationType.Standard;
+            public bool IsPOS = false;
+            public byte PrinterCopies = 1;
+            public bool HasAngolaDesignation = false;
+            public bool HasAngolaCode = false;
+            /// <summary>
+            /// The report when the resources hold none for the type.
+            /// </summary>
+            public string ReportName = null;
+            public eDocumentTypeCVCode? CVCode = null;
+        }
+
+        /// <summary>
+        /// Inserts the company's default document types, each only when no type has its code, so
+        /// running it again adds nothing. Angola takes the designations and codes it has of its
+        /// own; the POS sale of Cape Verde (29) exists there only. In Cape Verde every type without
+        /// a CV code gets the one its SAF-T code stands for.
         /// </summary>
         public void CheckDocumentTypeDefaults(CertificationTools.eCertificationCountry certificationCountry)
         {
-            foreach (ServiceZone serviceZone in CompanyDatabase.ServiceZones.ToList())
-            {
-                serviceZone.RetailReceiptDocumentTypeID = GetActiveOrSimilar(serviceZone.RetailReceiptDocumentTypeID, eTransactionType.Receipt, eEntityType.Customer) ?? serviceZone.RetailReceiptDocumentTypeID;
-                serviceZone.POSReceiptDocumentTypeID = GetActiveOrSimilar(serviceZone.POSReceiptDocumentTypeID, eTransactionType.Receipt, eEntityType.Customer) ?? serviceZone.POSReceiptDocumentTypeID;
-                serviceZone.SupplierReceiptDocumentTypeID = GetActiveOrSimilar(serviceZone.SupplierReceiptDocumentTypeID, eTransactionType.Receipt, eEntityType.Supplier) ?? serviceZone.SupplierReceiptDocumentTypeID;
-            }
-            CompanyDatabase.SubmitChanges();
-        }
+            // The resources of the culture the caller runs under (the company's, in the defaults).
+            ResourceTools.cResource resource = new ResourceTools.cResource(System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+            bool angola = certificationCountry == CertificationTools.eCertificationCountry.Angola;
 
-        private int? GetActiveOrSimilar(int DocumentTypeID, eTransactionType TransactionType, eEntityType EntityType)
-        {
-            if (CompanyDatabase.DocumentTypes.Any(dt => dt.ID == DocumentTypeID && dt.IsActive))
-                return DocumentTypeID;
-            return CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive && dt.TransactionType == (byte)TransactionType && dt.EntityType == (byte)EntityType).OrderBy(dt => dt.ID).Select(dt => (int?)dt.ID).FirstOrDefault();
+            // All of them share the one default serial, so no two take the same SAF-T code (the main
+            // page warns of serials that repeat).
+            List<cDefaultDocumentType> defaults = new List<cDefaultDocumentType>
+            {
+                new cDefaultDocumentType { Number = 1, CurrentAccountTransactionType = "B", StockTransactionType = "-", ReportOperationType = "+", SAFTCodes = new[] { "FS", "VD" }, PricesIncludeTax = true, IsPOS = true, HasAngolaDesignation = true },
+                new cDefaultDocumentType { Number = 2, CurrentAccountTransactionType = "B", StockTransactionType = "-", ReportOperationType = "+", SAFTCodes = new[] { "VD", "FT" }, PricesIncludeTax = true, HasAngolaDesignation = true, HasAngolaCode = true },
+                new cDefaultDocumentType { Number = 3, CurrentAccountTransactionType = "D", StockTransactionType = "-", ReportOperationType = "+" },
+                new cDefaultDocumentType { Number = 4, CurrentAccountTransactionType = "C", StockTransactionType = "+", ReportOperationType = "-", SAFTCodes = new[] { "NC" } },
+                new cDefaultDocumentType { Number = 5, CurrentAccountTransactionType = "B", StockTransactionType = "-", ReportOperationType = "+", SAFTCodes = new[] { "FR" }, PricesIncludeTax = true, IsPOS = true },
+                new cDefaultDocumentType { Number = 6, CurrentAccountTransactionType = "C", SAFTCodes = new[] { "RG" } },
+                new cDefaultDocumentType { Number = 7, EntityType = eEntityType.Supplier, CurrentAccountTransactionType = "C", StockTransactionType = "+", ReportOperationType = "+", HasAngolaDesignation = true },
+                new cDefaultDocumentType { Number = 8, EntityType = eEntityType.Supplier, CurrentAccountTransactionType = "D", StockTransactionType = "-", ReportOperationType = "-" },
+                new cDefaultDocumentType { Number = 9, TransactionType = eTransactionType.Order, StockTransactionType = "+", ReportOperationType = "+", SAFTCodes = new[] { "NE" } },
+                new cDefaultDocumentType { Number = 10, EntityType = eEntityType.Supplier, TransactionType = eTransactionType.Order, StockTransactionType = "+", ReportOperationType = "+" },
+                new cDefaultDocumentType { Number = 11, TransactionType = eTransactionType.StockTransfer, StockTransactionType = "-" },
+                new cDefaultDocumentType { Number = 12, TransactionType = eTransactionType.StockTransfer, StockTransactionType = "+" },
+                new cDefaultDocumentType { Number = 13, EntityType = eEntityType.Other, TransactionType = eTransactionType.Fabrication, StockTransactionType = "+" },
+                new cDefaultDocumentType { Number = 14, EntityType = eEntityType.Other, TransactionType = eTransactionType.Fabrication, StockTransactionType = "-" },
+                new cDefaultDocumentType { Number = 15, StockTransactionType = "-", ApplicationType = eDocumentTypeApplicationType.InternalConsumption },
+                new cDefaultDocumentType { Number = 16, EntityType = eEntityType.Supplier, CurrentAccountTransactionType = "D" },
+                new cDefaultDocumentType { Number = 17, CurrentAccountTransactionType = "D", ReportOperationType = "+", SAFTCodes = new[] { "ND" } },
+                new cDefaultDocumentType { Number = 18, CurrentAccountTransactionType = "C", IsPOS = true, HasAngolaCode = true, ReportName = "A4GenericReceiptForBlankPaper.rpx" },
+                new cDefaultDocumentType { Number = 19, StockTransactionType = "-", ApplicationType = eDocumentTypeApplicationType.Waste, ReportName = "A4GenericDocumentForBlankPaper.rpx" },
+                new cDefaultDocumentType { Number = 20, SAFTCodes = new[] { "PF", "PP" }, HasAngolaDesignation = true, HasAngolaCode = true, ReportName = "A4GenericDocumentForBlankPaper.rpx" },
+                new cDefaultDocumentType { Number = 21, StockTransactionType = "-", SAFTCodes = new[] { "GT" }, ReportName = "A4TransportDocumentForBlankPaper.rpx" },
+                new cDefaultDocumentType { Number = 22, CurrentAccountTransactionType = "C", SAFTCodes = new[] { "RC" }, ReportName = "A4CashAccountingSchemeReceiptForBlankPaper.rpx" },
+                new cDefaultDocumentType { Number = 23, StockTransactionType = "-", SAFTCodes = new[] { "GR" } },
+                new cDefaultDocumentType { Number = 24, SAFTCodes = new[] { CertificationTools.GetBillSAFTDocumentCode(certificationCountry) }, PricesIncludeTax = true, IsPOS = true },
+                new cDefaultDocumentType { Number = 25, PricesIncludeTax = true, IsPOS = true, ReportName = "POSGenericDocument40columns.w4r" },
+                new cDefaultDocumentType { Number = 26, EntityType = eEntityType.Supplier, CurrentAccountTransactionType = "D", ReportName = "A4GenericPaymentOrder.rpx" },
+                new cDefaultDocumentType { Number = 27, EntityType = eEntityType.Other, TransactionType = eTransactionType.Budgeting, SAFTCodes = new[] { "OR" }, ReportName = "A4GenericDocumentForBlankPaperBudgeting.rpx" },
+                new cDefaultDocumentType { Number = 28, StockTransactionType = "+", SAFTCodes = new[] { "GD" } }
+            };
+            if (certificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
+                defaults.Add(new cDefaultDocumentType { Number = 29, CurrentAccountTransactionType = "B", StockTransactionType = "-", ReportOperationType = "+", SAFTCodes = new[] { "FS" }, PricesIncludeTax = true, IsPOS = true, PrinterCopies = 3, ReportName = "POSGenericDocument40columns.w4r", CVCode = eDocumentTypeCVCode.SalesReceipt });
+
+            foreach (cDefaultDocumentType defaultType in defaults)
+            {
+                string key = "DefaultDocumentType" + defaultType.Number;
+                string code = resource.GetString(key + "DocumentTypeCode" + (angola && defaultType.HasAngolaCode ? "AO" : ""));
+                if (CompanyDatabase.DocumentTypes.Any(dt => dt.Code == code))
+                    continue;
+
+                string SAFTCode = defaultType.SAFTCodes.FirstOrDefault(c => c != null && CertificationTools.GetSAFTDocumentFromCode(certificationCountry, c) != null) ?? "";
+                bool movesStock = defaultType.StockTransactionType != "=" && defaultType.TransactionType != eTransactionType.Order && defaultType.TransactionType != eTransactionType.Budgeting;
+                bool customerStandard = defaultType.EntityType == eEntityType.Customer && defaultType.TransactionType == eTransactionType.Standard;
+                DocumentType documentType = new DocumentType
+                {
+                    Code = code,
+                    Designation = resource.GetString(key + "Designation" + (angola && defaultType.HasAngolaDesignation ? "AO" : "")),
+                    EntityType = (byte)defaultType.EntityType,
+                    TransactionType = (byte)defaultType.TransactionType,
+                    CurrentAccountTransactionType = defaultType.CurrentAccountTransactionType,
+                    StockTransactionType = defaultType.StockTransactionType,
+                    ReportOperationType = defaultType.ReportOperationType,
+                    // Documents that leave an amount to settle: the customer's debit, the supplier's credit.
+                    HasDueDate = (defaultType.EntityType == eEntityType.Customer && defaultType.CurrentAccountTransactionType == "D") || (defaultType.EntityType == eEntityType.Supplier && defaultType.CurrentAccountTransactionType == "C"),
+                    AffectsArticleAveragePrices = movesStock,
+                    AffectsArticleTransactionTotals = movesStock,
+                    GeneratesReceipt = false,
+                    PrinterCopies = defaultType.PrinterCopies,
+                    AffectsSalesPersonSales = customerStandard && defaultType.ReportOperationType != "=",
+                    ReportName = defaultType.ReportName ?? resource.GetString(key + "ReportName"),
+                    PrintPreview = !defaultType.IsPOS,
+                    PricesIncludeTax = defaultType.PricesIncludeTax,
+                    SalePriceCalculationType = (byte)eSalePriceCalculationType.None,
+                    PriceType = (byte)(defaultType.TransactionType == eTransactionType.Budgeting ? ePriceType.NetCost : ePriceType.Default),
+                    InternalConsumption = defaultType.ApplicationType == eDocumentTypeApplicationType.InternalConsumption,
+                    ApplicationType = (int)defaultType.ApplicationType,
+                    PrintGiftTicket_POS = false,
+                    PrintLogo_POS = true,
+                    PrintLogo_Retail = true,
+                    PrinterCopiesForeignCurrency = 0,
+                    IsActive = true,
+                    SAFTCode = SAFTCode,
+                    SAFTUtilizationType = (byte)eSAFTDocumentUtilizationType.Regular,
+                    UseCashAccountingScheme = SAFTCode == "RC" && CertificationTools.HasSAFT(certificationCountry),
+                    ArchivePrintedDocument = (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS), // SaaS keeps no printed copies
+                    UseTemporaryNumbering = true,
+                    SendDocumentsByEmail = defaultType.TransactionType != eTransactionType.Budgeting,
+                    StockControlByBatch = true,
+                    CanUsePMS = customerStandard,
+                    PrintsValues = SAFTCode != "GT",
+                    EDICode = Web.EDI.Codes.GetDocumentTypeEDICodeFromSAFTCode(SAFTCode),
+                    CVCode = defaultType.CVCode.HasValue ? defaultType.CVCode.Value.AsByte() : (byte?)null
+                };
+                CompanyDatabase.DocumentTypes.InsertOnSubmit(documentType);
+                // Saved one by one, so a later default of the same code finds it.
+                CompanyDatabase.SubmitChanges();
+            }
+
+            if (certificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
+            {
+                foreach (DocumentType documentType in CompanyDatabase.DocumentTypes.Where(dt => dt.CVCode == null))
+                {
+                    eDocumentTypeCVCode CVCode = CertificationTools.GetDocumentTypeCVCodeFromSAFTCode((eTransactionType)documentType.TransactionType, (eEntityType)documentType.EntityType, documentType.SAFTCode);
+                    if (CVCode == eDocumentTypeCVCode.NotDefined)
+                        continue;
+                    documentType.CVCode = CVCode.AsByte();
+                    // A CV receipt or transport document names its kind too.
+                    if (CVCode == eDocumentTypeCVCode.Receipt && documentType.CVReceiptTypeCode == null)
+                        documentType.CVReceiptTypeCode = eCVReceiptTypeCode.Commercial.AsByte();
+                    if (CVCode == eDocumentTypeCVCode.Transport && documentType.CVTransportDocumentTypeCode == null)
+                        documentType.CVTransportDocumentTypeCode = eCVTransportDocumentTypeCode.TransportGuide.AsByte();
+                }
+                CompanyDatabase.SubmitChanges();
+            }
         }
 
         #endregion
@@ -477,6 +606,11 @@ namespace Web.BusinessFunctions
                 return;
             }
 
+            // The totals are rebuilt first: the recalculation reloads the header from the database,
+            // which would drop the date and final number set below.
+            BFDocumentCalculation bfCalc = new BFDocumentCalculation(CompanyDatabase, generalConfiguration);
+            bfCalc.RecalculateDocumentValues(documentHeader);
+
             if (Properties.CanUpdateDocumentDate)
             {
                 documentHeader.DocumentDate = closeDate;
@@ -495,8 +629,6 @@ namespace Web.BusinessFunctions
                 documentHeader.DocumentNumberPartSerial = serial;
             }
 
-            BFDocumentCalculation bfCalc = new BFDocumentCalculation(CompanyDatabase, generalConfiguration);
-            bfCalc.RecalculateDocumentValues(documentHeader);
             if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
             {
                 Currency currency = new BFCurrency(CompanyDatabase).GetCurrencyInfo(documentHeader.DocumentCurrencyID);

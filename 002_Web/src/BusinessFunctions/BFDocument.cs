@@ -427,8 +427,9 @@ namespace Web.BusinessFunctions
             int? warehouseID = BFDocumentNumbering.DocumentSerialHasMacro(DocumentSerial, eTextMacro.SerialFormatWarehouseSuffix) ? WarehouseID : null;
             int? terminalID = BFDocumentNumbering.DocumentSerialHasMacro(DocumentSerial, eTextMacro.SerialFormatTerminalNumber) ? TerminalConfigurationID : null;
 
+            // object.Equals matches a key part left null (IS NULL); == would compare it with "= NULL".
             DocumentNumbering documentNumbering = CompanyDatabase.DocumentNumberings.SingleOrDefault(dn => dn.DocumentTypeID == DocumentType.ID && dn.DocumentSerialID == DocumentSerial.ID
-                                                                                                        && dn.Year == year && dn.WarehouseID == warehouseID && dn.TerminalID == terminalID);
+                                                                                                        && object.Equals(dn.Year, year) && object.Equals(dn.WarehouseID, warehouseID) && object.Equals(dn.TerminalID, terminalID));
             if (documentNumbering == null && CreateIfNotExists)
             {
                 documentNumbering = new DocumentNumbering()
@@ -452,7 +453,7 @@ namespace Web.BusinessFunctions
         {
             short? year = (short?)Year;
             DocumentNumbering documentNumbering = CompanyDatabase.DocumentNumberings.SingleOrDefault(dn => dn.DocumentTypeID == DocumentTypeID && dn.DocumentSerialID == DocumentSerialID
-                                                                                                        && dn.Year == year && dn.WarehouseID == WarehouseID && dn.TerminalID == TerminalConfigurationID);
+                                                                                                        && object.Equals(dn.Year, year) && object.Equals(dn.WarehouseID, WarehouseID) && object.Equals(dn.TerminalID, TerminalConfigurationID));
             if (documentNumbering == null)
             {
                 documentNumbering = new DocumentNumbering() { DocumentTypeID = DocumentTypeID, DocumentSerialID = DocumentSerialID, Year = year, WarehouseID = WarehouseID, TerminalID = TerminalConfigurationID };

@@ -1,7 +1,7 @@
 -- The company database, second part: it runs after DorneTia.DorneTiaDataContext.CreateDatabase(), which makes a table
 -- for every class of the mapping (MCompanies/CompanyEdit, BusinessFunctions/BFCompany). The classes mapped to views get
--- their view in place of that table; then come the unique indexes that the screens rely on and the stored procedures
--- that the data context calls. Batches are separated by lines holding only GO.
+-- their view in place of that table; then come the unique indexes that the screens rely on, the delete rules of the foreign
+-- keys, and the stored procedures that the data context calls. Batches are separated by lines holding only GO.
 -- The database is left without a GeneralConfiguration row: on the company's first selection the version check asks
 -- for the upgrade, which writes the version and the default rows (DatabaseUpgrade, DatabaseTools.CheckDefaults).
 DROP TABLE [dbo].[ViewAccountingInterfaceExportLog]
@@ -430,6 +430,329 @@ GO
 CREATE UNIQUE INDEX [IX_Unit_UnitCode] ON [dbo].[Unit] ([UnitCode]) WHERE [UnitCode] IS NOT NULL
 GO
 CREATE UNIQUE INDEX [IX_Theme_Designation] ON [dbo].[Theme] ([Designation])
+GO
+-- A warehouse code or suffix already in use is refused; MFiles/WarehouseEdit tells the two apart by these names in the message.
+ALTER TABLE [dbo].[Warehouse] ADD CONSTRAINT [WarehouseCodeUniqueConstrain] UNIQUE ([WarehouseCode])
+GO
+ALTER TABLE [dbo].[Warehouse] ADD CONSTRAINT [WarehouseSuffixUniqueConstrain] UNIQUE ([Suffix])
+GO
+-- The delete rules of the mapping's foreign keys (Association DeleteRule), which CreateDatabase leaves out: each such key is
+-- made again with its rule.
+ALTER TABLE [dbo].[ArticleEntity] DROP CONSTRAINT [Article_ArticleEntity]
+GO
+ALTER TABLE [dbo].[ArticleEntity] ADD CONSTRAINT [Article_ArticleEntity] FOREIGN KEY ([ArticleID]) REFERENCES [dbo].[Article] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleEntity] DROP CONSTRAINT [Currency_ArticleEntity]
+GO
+ALTER TABLE [dbo].[ArticleEntity] ADD CONSTRAINT [Currency_ArticleEntity] FOREIGN KEY ([CurrencyID]) REFERENCES [dbo].[Currency] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleEntity] DROP CONSTRAINT [Entity_ArticleEntity]
+GO
+ALTER TABLE [dbo].[ArticleEntity] ADD CONSTRAINT [Entity_ArticleEntity] FOREIGN KEY ([EntityID]) REFERENCES [dbo].[Entity] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleEntity] DROP CONSTRAINT [Unit_ArticleEntity1]
+GO
+ALTER TABLE [dbo].[ArticleEntity] ADD CONSTRAINT [Unit_ArticleEntity1] FOREIGN KEY ([PurchaseUnitID]) REFERENCES [dbo].[Unit] ([ID]) ON DELETE SET NULL
+GO
+ALTER TABLE [dbo].[ArticleEntityPrice] DROP CONSTRAINT [ArticleEntity_ArticleEntityPrice]
+GO
+ALTER TABLE [dbo].[ArticleEntityPrice] ADD CONSTRAINT [ArticleEntity_ArticleEntityPrice] FOREIGN KEY ([ArticleEntityID]) REFERENCES [dbo].[ArticleEntity] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleHistory] DROP CONSTRAINT [Article_ArticleHistory]
+GO
+ALTER TABLE [dbo].[ArticleHistory] ADD CONSTRAINT [Article_ArticleHistory] FOREIGN KEY ([ArticleID]) REFERENCES [dbo].[Article] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleHistory] DROP CONSTRAINT [Currency_ArticleHistory]
+GO
+ALTER TABLE [dbo].[ArticleHistory] ADD CONSTRAINT [Currency_ArticleHistory] FOREIGN KEY ([CurrencyID]) REFERENCES [dbo].[Currency] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleHistory] DROP CONSTRAINT [UserAccount_ArticleHistory]
+GO
+ALTER TABLE [dbo].[ArticleHistory] ADD CONSTRAINT [UserAccount_ArticleHistory] FOREIGN KEY ([UserAccountID]) REFERENCES [dbo].[UserAccount] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleMatrix] DROP CONSTRAINT [Article_ArticleMatrix]
+GO
+ALTER TABLE [dbo].[ArticleMatrix] ADD CONSTRAINT [Article_ArticleMatrix] FOREIGN KEY ([ArticleID]) REFERENCES [dbo].[Article] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticlePrice] DROP CONSTRAINT [Article_ArticlePrice]
+GO
+ALTER TABLE [dbo].[ArticlePrice] ADD CONSTRAINT [Article_ArticlePrice] FOREIGN KEY ([ArticleID]) REFERENCES [dbo].[Article] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticlePurchaseTaxFee] DROP CONSTRAINT [Article_ArticlePurchaseTaxFee]
+GO
+ALTER TABLE [dbo].[ArticlePurchaseTaxFee] ADD CONSTRAINT [Article_ArticlePurchaseTaxFee] FOREIGN KEY ([ArticleID]) REFERENCES [dbo].[Article] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleStock] DROP CONSTRAINT [ArticleMatrix_ArticleStock]
+GO
+ALTER TABLE [dbo].[ArticleStock] ADD CONSTRAINT [ArticleMatrix_ArticleStock] FOREIGN KEY ([ArticleMatrixID]) REFERENCES [dbo].[ArticleMatrix] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleStock] DROP CONSTRAINT [Warehouse_ArticleStock]
+GO
+ALTER TABLE [dbo].[ArticleStock] ADD CONSTRAINT [Warehouse_ArticleStock] FOREIGN KEY ([WarehouseID]) REFERENCES [dbo].[Warehouse] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleStockByBatch] DROP CONSTRAINT [ArticleBatch_ArticleStockByBatch]
+GO
+ALTER TABLE [dbo].[ArticleStockByBatch] ADD CONSTRAINT [ArticleBatch_ArticleStockByBatch] FOREIGN KEY ([ArticleBatchID]) REFERENCES [dbo].[ArticleBatch] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleStockByIssueNumber] DROP CONSTRAINT [ArticleIssueNumber_ArticleStockByIssueNumber]
+GO
+ALTER TABLE [dbo].[ArticleStockByIssueNumber] ADD CONSTRAINT [ArticleIssueNumber_ArticleStockByIssueNumber] FOREIGN KEY ([ArticleIssueNumberID]) REFERENCES [dbo].[ArticleIssueNumber] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ArticleStockByIssueNumber] DROP CONSTRAINT [ArticleStock_ArticleStockByIssueNumber]
+GO
+ALTER TABLE [dbo].[ArticleStockByIssueNumber] ADD CONSTRAINT [ArticleStock_ArticleStockByIssueNumber] FOREIGN KEY ([ArticleStockID]) REFERENCES [dbo].[ArticleStock] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailBatch] DROP CONSTRAINT [DocumentDetail_DocumentDetailBatch]
+GO
+ALTER TABLE [dbo].[DocumentDetailBatch] ADD CONSTRAINT [DocumentDetail_DocumentDetailBatch] FOREIGN KEY ([DocumentDetailID]) REFERENCES [dbo].[DocumentDetail] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailComposition] DROP CONSTRAINT [DocumentDetail_DocumentDetailComposition]
+GO
+ALTER TABLE [dbo].[DocumentDetailComposition] ADD CONSTRAINT [DocumentDetail_DocumentDetailComposition] FOREIGN KEY ([DocumentDetailID]) REFERENCES [dbo].[DocumentDetail] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailCompositionBatches] DROP CONSTRAINT [DocumentDetailComposition_DocumentDetailCompositionBatch]
+GO
+ALTER TABLE [dbo].[DocumentDetailCompositionBatches] ADD CONSTRAINT [DocumentDetailComposition_DocumentDetailCompositionBatch] FOREIGN KEY ([DocumentDetailCompositionID]) REFERENCES [dbo].[DocumentDetailComposition] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailCompositionSerialNumber] DROP CONSTRAINT [DocumentDetailComposition_DocumentDetailCompositionSerialNumber]
+GO
+ALTER TABLE [dbo].[DocumentDetailCompositionSerialNumber] ADD CONSTRAINT [DocumentDetailComposition_DocumentDetailCompositionSerialNumber] FOREIGN KEY ([DocumentDetailCompositionID]) REFERENCES [dbo].[DocumentDetailComposition] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailDescriptive] DROP CONSTRAINT [DocumentDetail_DocumentDetailDescriptive]
+GO
+ALTER TABLE [dbo].[DocumentDetailDescriptive] ADD CONSTRAINT [DocumentDetail_DocumentDetailDescriptive] FOREIGN KEY ([DocumentDetailID]) REFERENCES [dbo].[DocumentDetail] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailHistory] DROP CONSTRAINT [TerminalConfiguration_DocumentDetailHistory]
+GO
+ALTER TABLE [dbo].[DocumentDetailHistory] ADD CONSTRAINT [TerminalConfiguration_DocumentDetailHistory] FOREIGN KEY ([TerminalConfigurationID]) REFERENCES [dbo].[TerminalConfiguration] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailHistory] DROP CONSTRAINT [UserAccount_DocumentDetailHistory]
+GO
+ALTER TABLE [dbo].[DocumentDetailHistory] ADD CONSTRAINT [UserAccount_DocumentDetailHistory] FOREIGN KEY ([UserAccountID]) REFERENCES [dbo].[UserAccount] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailSerialNumber] DROP CONSTRAINT [DocumentDetail_DocumentDetailSerialNumber]
+GO
+ALTER TABLE [dbo].[DocumentDetailSerialNumber] ADD CONSTRAINT [DocumentDetail_DocumentDetailSerialNumber] FOREIGN KEY ([DocumentDetailID]) REFERENCES [dbo].[DocumentDetail] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailTaxFee] DROP CONSTRAINT [DocumentDetail_DocumentDetailTaxFee]
+GO
+ALTER TABLE [dbo].[DocumentDetailTaxFee] ADD CONSTRAINT [DocumentDetail_DocumentDetailTaxFee] FOREIGN KEY ([DocumentDetailID]) REFERENCES [dbo].[DocumentDetail] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentDetailTotalTaxesFee] DROP CONSTRAINT [DocumentDetail_DocumentDetailTotalTaxesFee]
+GO
+ALTER TABLE [dbo].[DocumentDetailTotalTaxesFee] ADD CONSTRAINT [DocumentDetail_DocumentDetailTotalTaxesFee] FOREIGN KEY ([DocumentDetailID]) REFERENCES [dbo].[DocumentDetail] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderAccounting] DROP CONSTRAINT [DocumentHeader_DocumentHeaderAccounting]
+GO
+ALTER TABLE [dbo].[DocumentHeaderAccounting] ADD CONSTRAINT [DocumentHeader_DocumentHeaderAccounting] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderCustomContent] DROP CONSTRAINT [DocumentHeader_DocumentHeaderCustomContent]
+GO
+ALTER TABLE [dbo].[DocumentHeaderCustomContent] ADD CONSTRAINT [DocumentHeader_DocumentHeaderCustomContent] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderCVInformation] DROP CONSTRAINT [DocumentHeader_DocumentHeaderCVInformation]
+GO
+ALTER TABLE [dbo].[DocumentHeaderCVInformation] ADD CONSTRAINT [DocumentHeader_DocumentHeaderCVInformation] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderCVQueue] DROP CONSTRAINT [DocumentHeader_DocumentHeaderCVQueue]
+GO
+ALTER TABLE [dbo].[DocumentHeaderCVQueue] ADD CONSTRAINT [DocumentHeader_DocumentHeaderCVQueue] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderElectronicInformation] DROP CONSTRAINT [DocumentHeader_DocumentHeaderElectronicInformation]
+GO
+ALTER TABLE [dbo].[DocumentHeaderElectronicInformation] ADD CONSTRAINT [DocumentHeader_DocumentHeaderElectronicInformation] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderElectronicPayment] DROP CONSTRAINT [DocumentHeader_DocumentHeaderElectronicPayment]
+GO
+ALTER TABLE [dbo].[DocumentHeaderElectronicPayment] ADD CONSTRAINT [DocumentHeader_DocumentHeaderElectronicPayment] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderElectronicPaymentQueue] DROP CONSTRAINT [DocumentHeader_DocumentHeaderElectronicPaymentQueue]
+GO
+ALTER TABLE [dbo].[DocumentHeaderElectronicPaymentQueue] ADD CONSTRAINT [DocumentHeader_DocumentHeaderElectronicPaymentQueue] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderElectronicPaymentQueue] DROP CONSTRAINT [EventLog_DocumentHeaderElectronicPaymentQueue]
+GO
+ALTER TABLE [dbo].[DocumentHeaderElectronicPaymentQueue] ADD CONSTRAINT [EventLog_DocumentHeaderElectronicPaymentQueue] FOREIGN KEY ([EventLogID]) REFERENCES [dbo].[EventLog] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderPayment] DROP CONSTRAINT [DocumentHeader_DocumentHeaderPayment]
+GO
+ALTER TABLE [dbo].[DocumentHeaderPayment] ADD CONSTRAINT [DocumentHeader_DocumentHeaderPayment] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderStateHistory] DROP CONSTRAINT [DocumentHeader_DocumentHeaderStateHistory]
+GO
+ALTER TABLE [dbo].[DocumentHeaderStateHistory] ADD CONSTRAINT [DocumentHeader_DocumentHeaderStateHistory] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderTAInformation] DROP CONSTRAINT [DocumentHeader_DocumentHeaderTAInformation]
+GO
+ALTER TABLE [dbo].[DocumentHeaderTAInformation] ADD CONSTRAINT [DocumentHeader_DocumentHeaderTAInformation] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderTAQueue] DROP CONSTRAINT [DocumentHeader_DocumentHeaderTAQueue]
+GO
+ALTER TABLE [dbo].[DocumentHeaderTAQueue] ADD CONSTRAINT [DocumentHeader_DocumentHeaderTAQueue] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderTaxFeeExemption] DROP CONSTRAINT [DocumentHeader_DocumentHeaderTaxFeeExemption]
+GO
+ALTER TABLE [dbo].[DocumentHeaderTaxFeeExemption] ADD CONSTRAINT [DocumentHeader_DocumentHeaderTaxFeeExemption] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderTaxFeeReversion] DROP CONSTRAINT [DocumentHeader_DocumentHeaderTaxFeeReversion]
+GO
+ALTER TABLE [dbo].[DocumentHeaderTaxFeeReversion] ADD CONSTRAINT [DocumentHeader_DocumentHeaderTaxFeeReversion] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentHeaderTotalTaxesFee] DROP CONSTRAINT [DocumentHeader_DocumentHeaderTotalTaxesFee]
+GO
+ALTER TABLE [dbo].[DocumentHeaderTotalTaxesFee] ADD CONSTRAINT [DocumentHeader_DocumentHeaderTotalTaxesFee] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentRelation] DROP CONSTRAINT [DocumentHeader_DocumentRelation]
+GO
+ALTER TABLE [dbo].[DocumentRelation] ADD CONSTRAINT [DocumentHeader_DocumentRelation] FOREIGN KEY ([SourceDocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentRelationTotalTaxesFee] DROP CONSTRAINT [DocumentRelation_DocumentRelationTotalTaxesFee]
+GO
+ALTER TABLE [dbo].[DocumentRelationTotalTaxesFee] ADD CONSTRAINT [DocumentRelation_DocumentRelationTotalTaxesFee] FOREIGN KEY ([DocumentRelationID]) REFERENCES [dbo].[DocumentRelation] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentTypeAccount] DROP CONSTRAINT [DocumentType_DocumentTypeAccount]
+GO
+ALTER TABLE [dbo].[DocumentTypeAccount] ADD CONSTRAINT [DocumentType_DocumentTypeAccount] FOREIGN KEY ([DocumentTypeID]) REFERENCES [dbo].[DocumentType] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentTypeAccount] DROP CONSTRAINT [TaxFeeRate_DocumentTypeAccount]
+GO
+ALTER TABLE [dbo].[DocumentTypeAccount] ADD CONSTRAINT [TaxFeeRate_DocumentTypeAccount] FOREIGN KEY ([TaxFeeRateID]) REFERENCES [dbo].[TaxFeeRate] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentTypeState] DROP CONSTRAINT [DocumentType_DocumentTypeState]
+GO
+ALTER TABLE [dbo].[DocumentTypeState] ADD CONSTRAINT [DocumentType_DocumentTypeState] FOREIGN KEY ([DocumentTypeID]) REFERENCES [dbo].[DocumentType] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[DocumentTypeState] DROP CONSTRAINT [State_DocumentTypeState]
+GO
+ALTER TABLE [dbo].[DocumentTypeState] ADD CONSTRAINT [State_DocumentTypeState] FOREIGN KEY ([StateID]) REFERENCES [dbo].[State] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ElectronicDocumentsDigitalArchive] DROP CONSTRAINT [DocumentHeader_ElectronicDocumentsDigitalArchive]
+GO
+ALTER TABLE [dbo].[ElectronicDocumentsDigitalArchive] ADD CONSTRAINT [DocumentHeader_ElectronicDocumentsDigitalArchive] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ElectronicDocumentsLog] DROP CONSTRAINT [DocumentHeader_ElectronicDocumentsLog]
+GO
+ALTER TABLE [dbo].[ElectronicDocumentsLog] ADD CONSTRAINT [DocumentHeader_ElectronicDocumentsLog] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ElectronicDocumentsQueue] DROP CONSTRAINT [DocumentHeader_ElectronicDocumentsQueue]
+GO
+ALTER TABLE [dbo].[ElectronicDocumentsQueue] ADD CONSTRAINT [DocumentHeader_ElectronicDocumentsQueue] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ElectronicDocumentsQueue] DROP CONSTRAINT [EventLog_ElectronicDocumentsQueue]
+GO
+ALTER TABLE [dbo].[ElectronicDocumentsQueue] ADD CONSTRAINT [EventLog_ElectronicDocumentsQueue] FOREIGN KEY ([EventLogID]) REFERENCES [dbo].[EventLog] ([ID]) ON DELETE SET NULL
+GO
+ALTER TABLE [dbo].[EmailLog] DROP CONSTRAINT [ElectronicDocumentsDigitalArchive_EmailLog]
+GO
+ALTER TABLE [dbo].[EmailLog] ADD CONSTRAINT [ElectronicDocumentsDigitalArchive_EmailLog] FOREIGN KEY ([ElectronicDocumentsDigitalArchiveID]) REFERENCES [dbo].[ElectronicDocumentsDigitalArchive] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[FamilyTaxFee] DROP CONSTRAINT [Family_FamilyTaxFee]
+GO
+ALTER TABLE [dbo].[FamilyTaxFee] ADD CONSTRAINT [Family_FamilyTaxFee] FOREIGN KEY ([FamilyID]) REFERENCES [dbo].[Family] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[PMSInterfaceCacheSubDepartment] DROP CONSTRAINT [PMSInterface_PMSInterfaceCacheSubDepartment]
+GO
+ALTER TABLE [dbo].[PMSInterfaceCacheSubDepartment] ADD CONSTRAINT [PMSInterface_PMSInterfaceCacheSubDepartment] FOREIGN KEY ([PMSInterfaceID]) REFERENCES [dbo].[PMSInterface] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[PMSInterfaceSubDepartmentRelation] DROP CONSTRAINT [Family_PMSInterfaceSubDepartmentRelation]
+GO
+ALTER TABLE [dbo].[PMSInterfaceSubDepartmentRelation] ADD CONSTRAINT [Family_PMSInterfaceSubDepartmentRelation] FOREIGN KEY ([FamilyID]) REFERENCES [dbo].[Family] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[PMSInterfaceSubDepartmentRelation] DROP CONSTRAINT [PaymentType_PMSInterfaceSubDepartmentRelation]
+GO
+ALTER TABLE [dbo].[PMSInterfaceSubDepartmentRelation] ADD CONSTRAINT [PaymentType_PMSInterfaceSubDepartmentRelation] FOREIGN KEY ([PaymentTypeID]) REFERENCES [dbo].[PaymentType] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[PMSInterfaceSubDepartmentRelation] DROP CONSTRAINT [PMSInterface_PMSInterfaceSubDepartmentRelation]
+GO
+ALTER TABLE [dbo].[PMSInterfaceSubDepartmentRelation] ADD CONSTRAINT [PMSInterface_PMSInterfaceSubDepartmentRelation] FOREIGN KEY ([PMSInterfaceID]) REFERENCES [dbo].[PMSInterface] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[PMSInterfaceSubDepartmentRelation] DROP CONSTRAINT [ServiceZone_PMSInterfaceSubDepartmentRelation]
+GO
+ALTER TABLE [dbo].[PMSInterfaceSubDepartmentRelation] ADD CONSTRAINT [ServiceZone_PMSInterfaceSubDepartmentRelation] FOREIGN KEY ([ServiceZoneID]) REFERENCES [dbo].[ServiceZone] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[POSSystemButtonsSortOrder] DROP CONSTRAINT [ServiceZone_POSSystemButtonsSortOrder]
+GO
+ALTER TABLE [dbo].[POSSystemButtonsSortOrder] ADD CONSTRAINT [ServiceZone_POSSystemButtonsSortOrder] FOREIGN KEY ([ServiceZoneID]) REFERENCES [dbo].[ServiceZone] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[PreparationCenterCount] DROP CONSTRAINT [PreparationCenter_PreparationCenterCount]
+GO
+ALTER TABLE [dbo].[PreparationCenterCount] ADD CONSTRAINT [PreparationCenter_PreparationCenterCount] FOREIGN KEY ([PreparationCenterID]) REFERENCES [dbo].[PreparationCenter] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[SAFTExportLog] DROP CONSTRAINT [EventLog_SAFTExportLog]
+GO
+ALTER TABLE [dbo].[SAFTExportLog] ADD CONSTRAINT [EventLog_SAFTExportLog] FOREIGN KEY ([EventLogID]) REFERENCES [dbo].[EventLog] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[SEPAExportLog] DROP CONSTRAINT [EventLog_SEPAExportLog]
+GO
+ALTER TABLE [dbo].[SEPAExportLog] ADD CONSTRAINT [EventLog_SEPAExportLog] FOREIGN KEY ([EventLogID]) REFERENCES [dbo].[EventLog] ([ID]) ON DELETE SET NULL
+GO
+ALTER TABLE [dbo].[ServiceZoneArticle] DROP CONSTRAINT [Category_ServiceZoneArticle]
+GO
+ALTER TABLE [dbo].[ServiceZoneArticle] ADD CONSTRAINT [Category_ServiceZoneArticle] FOREIGN KEY ([CategoryID]) REFERENCES [dbo].[Category] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ServiceZoneArticle] DROP CONSTRAINT [PreparationCenter_ServiceZoneArticle]
+GO
+ALTER TABLE [dbo].[ServiceZoneArticle] ADD CONSTRAINT [PreparationCenter_ServiceZoneArticle] FOREIGN KEY ([PreparationCenterID]) REFERENCES [dbo].[PreparationCenter] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ServiceZoneArticle] DROP CONSTRAINT [ServiceZone_ServiceZoneArticle]
+GO
+ALTER TABLE [dbo].[ServiceZoneArticle] ADD CONSTRAINT [ServiceZone_ServiceZoneArticle] FOREIGN KEY ([ServiceZoneID]) REFERENCES [dbo].[ServiceZone] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ServiceZoneMealSchedule] DROP CONSTRAINT [ServiceZone_ServiceZoneMealSchedule]
+GO
+ALTER TABLE [dbo].[ServiceZoneMealSchedule] ADD CONSTRAINT [ServiceZone_ServiceZoneMealSchedule] FOREIGN KEY ([ServiceZoneID]) REFERENCES [dbo].[ServiceZone] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[ServiceZoneTable] DROP CONSTRAINT [ServiceZone_ServiceZoneTable]
+GO
+ALTER TABLE [dbo].[ServiceZoneTable] ADD CONSTRAINT [ServiceZone_ServiceZoneTable] FOREIGN KEY ([ServiceZoneID]) REFERENCES [dbo].[ServiceZone] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[SettlementPostPone] DROP CONSTRAINT [SettlementEntity_SettlementPostPone]
+GO
+ALTER TABLE [dbo].[SettlementPostPone] ADD CONSTRAINT [SettlementEntity_SettlementPostPone] FOREIGN KEY ([SettlementEntityID]) REFERENCES [dbo].[SettlementEntity] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[SubCategory] DROP CONSTRAINT [Category_SubCategory]
+GO
+ALTER TABLE [dbo].[SubCategory] ADD CONSTRAINT [Category_SubCategory] FOREIGN KEY ([CategoryID]) REFERENCES [dbo].[Category] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[SubFamily] DROP CONSTRAINT [Family_SubFamily]
+GO
+ALTER TABLE [dbo].[SubFamily] ADD CONSTRAINT [Family_SubFamily] FOREIGN KEY ([FamilyID]) REFERENCES [dbo].[Family] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[SubSubFamily] DROP CONSTRAINT [SubFamily_SubSubFamily]
+GO
+ALTER TABLE [dbo].[SubSubFamily] ADD CONSTRAINT [SubFamily_SubSubFamily] FOREIGN KEY ([SubFamilyID]) REFERENCES [dbo].[SubFamily] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[TableRelation] DROP CONSTRAINT [DocumentHeader_TableRelation]
+GO
+ALTER TABLE [dbo].[TableRelation] ADD CONSTRAINT [DocumentHeader_TableRelation] FOREIGN KEY ([DocumentHeaderID]) REFERENCES [dbo].[DocumentHeader] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[TableRelation] DROP CONSTRAINT [ServiceZone_TableRelation]
+GO
+ALTER TABLE [dbo].[TableRelation] ADD CONSTRAINT [ServiceZone_TableRelation] FOREIGN KEY ([ServiceZoneID]) REFERENCES [dbo].[ServiceZone] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[TaxesOnFee] DROP CONSTRAINT [TaxFee_TaxesOnFee]
+GO
+ALTER TABLE [dbo].[TaxesOnFee] ADD CONSTRAINT [TaxFee_TaxesOnFee] FOREIGN KEY ([TaxFeeID]) REFERENCES [dbo].[TaxFee] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[TaxFee] DROP CONSTRAINT [TaxExemptionReason_TaxFee]
+GO
+ALTER TABLE [dbo].[TaxFee] ADD CONSTRAINT [TaxExemptionReason_TaxFee] FOREIGN KEY ([TaxExemptionReasonIDWhenRevertToEntities]) REFERENCES [dbo].[TaxExemptionReason] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[TaxFeeRate] DROP CONSTRAINT [TaxFee_TaxFeeRate]
+GO
+ALTER TABLE [dbo].[TaxFeeRate] ADD CONSTRAINT [TaxFee_TaxFeeRate] FOREIGN KEY ([TaxFeeID]) REFERENCES [dbo].[TaxFee] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[UserGroupAccess] DROP CONSTRAINT [DocumentType_UserGroupAccess]
+GO
+ALTER TABLE [dbo].[UserGroupAccess] ADD CONSTRAINT [DocumentType_UserGroupAccess] FOREIGN KEY ([DocumentTypeID]) REFERENCES [dbo].[DocumentType] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[UserGroupAccess] DROP CONSTRAINT [PaymentType_UserGroupAccess]
+GO
+ALTER TABLE [dbo].[UserGroupAccess] ADD CONSTRAINT [PaymentType_UserGroupAccess] FOREIGN KEY ([PaymentTypeID]) REFERENCES [dbo].[PaymentType] ([ID]) ON DELETE CASCADE
+GO
+ALTER TABLE [dbo].[WarehouseVehicle] DROP CONSTRAINT [Warehouse_WarehouseVehicle]
+GO
+ALTER TABLE [dbo].[WarehouseVehicle] ADD CONSTRAINT [Warehouse_WarehouseVehicle] FOREIGN KEY ([WarehouseID]) REFERENCES [dbo].[Warehouse] ([ID]) ON DELETE CASCADE
 GO
 -- Stored procedures. The getters by ID fill their OUTPUT parameters from the row and return the number of rows found
 -- (0 when there is none); the look-ups by code return the ID found, or 0.

@@ -90,7 +90,7 @@ namespace Web.ReportTools
                 {
                     // Mostrar apenas o nome do FICHEIRO e não a pasta onde estÃ¡ (problemas de acessos e utilizadores mal intencionados)
                     FullHTTPExportFilename =
-                        $"{SessionPath.HTTP.DownloadPage}?type={(byte)PathTools.eContentType.Temporary}&companyNumber={Company.Number}&filename={exportReportFileName}";
+                        $"{SessionPath.HTTP.DownloadPage}?type={(byte)eDownloadType.Temporary}&companyNumber={Company.Number}&filename={exportReportFileName}";
                 }
             }
             else
@@ -101,7 +101,7 @@ namespace Web.ReportTools
                 {
                     // Mostrar apenas o nome do FICHEIRO e não a pasta onde estÃ¡ (problemas de acessos e utilizadores mal intencionados)
                     FullHTTPExportFilename =
-                        $"{SessionPath.HTTP.DownloadPage}?type={(byte)PathTools.eContentType.Temporary}&filename={exportReportFileName}";
+                        $"{SessionPath.HTTP.DownloadPage}?type={(byte)eDownloadType.Temporary}&filename={exportReportFileName}";
                 }
             }
 

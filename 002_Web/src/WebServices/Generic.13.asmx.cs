@@ -336,7 +336,7 @@ public partial class Generic : System.Web.Services.WebService
                     this.Message = Resource.GetFormatedString("WSResultInvalidCode", parameter);
                     break;
                 case eResultCode.OrderWasImportedToAnotherdocument:
-                    this.Message = Resource.GetFormatedString("WSResultOrderWasImportedToAnotherdocument", parameter);
+                    this.Message = Resource.GetFormatedString("WSResultOrderWasImportedToAnotherDocument", parameter);
                     break;
                 case eResultCode.NoDocumentsToPay:
                     this.Message = Resource.GetFormatedString("WSResultNoDocumentsToPay", parameter);

@@ -1,5 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="Web.WebUserControls.wucFileList" %>
 <%@ Register Src="wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Assembly="LinqDataSource" Namespace="LinqDataSourceStandIn" TagPrefix="ds" %>
 <asp:UpdateProgress ID="UpdateProgress1" runat="server">
     <ProgressTemplate><img id="AjaxProgress" runat="server" alt="" /></ProgressTemplate>
 </asp:UpdateProgress>
@@ -61,4 +62,4 @@
         </div>
     </ContentTemplate>
 </asp:UpdatePanel>
-<asp:LinqDataSource ID="UCDataSource2" runat="server" AutoSort="true" AutoPage="true" OnSelected="UCDataSource2_Selected" OnContextCreating="UCDataSource2_ContextCreating" />
+<ds:LinqDataSource ID="UCDataSource2" runat="server" AutoSort="true" AutoPage="true" OnSelected="UCDataSource2_Selected" OnContextCreating="UCDataSource2_ContextCreating" />

@@ -40,6 +40,6 @@ namespace Web.WebUserControls
         protected global::Web.WebUserControls.wucButton wucButtonExit;
         protected global::System.Web.UI.WebControls.LinkButton lnkRefresh;
         protected global::System.Web.UI.UpdateProgress UpdateProgress1;
-        protected global::System.Web.UI.WebControls.LinqDataSource UCDataSource2;
+        protected global::LinqDataSourceStandIn.LinqDataSource UCDataSource2;
     }
 }
