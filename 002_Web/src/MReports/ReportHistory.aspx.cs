@@ -74,13 +74,13 @@ namespace Web.MReports
                                 fullFilePath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.Temporary,
                                     CurrentSession.Company.Number,
                                     reportHistory.TemporaryFilename);
-                                httpLink = $"{CurrentSession.Path.HTTP.DownloadPage}?type={(byte) PathTools.eContentType.Temporary}&filename={reportHistory.TemporaryFilename}";
+                                httpLink = $"{CurrentSession.Path.HTTP.DownloadPage}?type={(byte) eDownloadType.Temporary}&filename={reportHistory.TemporaryFilename}";
                                 break;
                             case eReportHistoryFileLocation.Exports:
                                 fullFilePath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.Exports,
                                     CurrentSession.Company.Number,
                                     reportHistory.TemporaryFilename);
-                                httpLink = $"{CurrentSession.Path.HTTP.DownloadPage}?type={(byte) PathTools.eContentType.Exports}&filename={reportHistory.TemporaryFilename}";
+                                httpLink = $"{CurrentSession.Path.HTTP.DownloadPage}?type={(byte) eDownloadType.ExportedReport}&filename={reportHistory.TemporaryFilename}";
                                 break;
                         }
 

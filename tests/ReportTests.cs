@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Web;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// A report built on ActiveReports, run from its screen as a user runs it, comes back as a PDF
+    /// that holds the report's data.
+    /// </summary>
+    public class ReportTests
+    {
+        [Fact]
+        public void TaxReportRunFromItsScreenIsAPdfOfTheCompanysTaxes()
+        {
+            var site = new SiteClient();
+            string main = StartPathTests.LogIn(site);
+            Match option = Regex.Match(main, "data-name=\"reportFileTaxes\"[^>]*><a href=\"([^\"]*)\"");
+            Assert.True(option.Success, "The main menu has no option reportFileTaxes");
+            string window = "reportFileTaxes";
+            string screen = site.Get(SiteClient.OpenedWindows(HttpUtility.HtmlDecode(option.Groups[1].Value))[window]);
+
+            // The report is run over the code range the screen offers and exported to a file (as
+            // PDF, the first format).
+            string toCode = HttpUtility.HtmlDecode(Regex.Match(screen, "<input[^>]*name=\"txtTaxToCode\"[^>]*value=\"([^\"]*)\"").Groups[1].Value);
+            site.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string> { { "txtTaxFromCode", "" }, { "txtTaxToCode", toCode }, { "ddlSendTo", "2" } });
+
+            // The report runs on a thread of its own; its progress box opens the report's window
+            // when the PDF is written.
+            site.Get("ProgressBox.aspx?jOS=" + window + "ProgressWindowID&jOSP=" + window);
+            for (int i = 0; i < 120 && !site.Html.Contains("WindowExecute(") && !site.Html.Contains("warning.png"); i++)
+            {
+                Thread.Sleep(1000);
+                site.PostBack("lnkRefresh");
+            }
+            Match download = Regex.Match(Regex.Unescape(Regex.Match(site.Html, @"WindowExecute\('[^']*', '((?:[^'\\]|\\.)*)'").Groups[1].Value), @"[^']*Download\.aspx\?[^']*");
+            Assert.True(download.Success, site.Html);
+
+            // An exported file's address names its company, so it is read without the session.
+            string file = Path.GetTempFileName();
+            new WebClient().DownloadFile(new Uri(new Uri(SiteClient.Site), Regex.Unescape(download.Value)), file);
+            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = pdftotext.StandardOutput.ReadToEnd();
+            pdftotext.WaitForExit();
+            File.Delete(file);
+
+            // A row of the report is a tax with one of its rates: its code and designation.
+            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
+            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
+            using (var database = new DorneTia.DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName))
+            {
+                var tax = database.TaxFees.Join(database.TaxFeeRates, t => t.ID, r => r.TaxFeeID, (t, r) => t).OrderBy(t => t.Code).First();
+                Assert.Matches(Regex.Escape(tax.Code) + @"\s+" + Regex.Escape(tax.Designation), text);
+            }
+        }
+    }
+}
