@@ -17,24 +17,22 @@ namespace Tests
     /// </summary>
     public class ReportTests
     {
-        [Fact]
-        public void TaxReportRunFromItsScreenIsAPdfOfTheCompanysTaxes()
+        /// <summary>
+        /// Opens the report screen of the menu option from the main menu, runs it with the fields
+        /// that fields gives for the screen's page, exported to a file (as PDF, the first format),
+        /// and returns the PDF's text.
+        /// </summary>
+        public static string RunReport(SiteClient site, string option, Func<string, Dictionary<string, string>> fields)
         {
-            var site = new SiteClient();
             string main = StartPathTests.LogIn(site);
-            Match option = Regex.Match(main, "data-name=\"reportFileTaxes\"[^>]*><a href=\"([^\"]*)\"");
-            Assert.True(option.Success, "The main menu has no option reportFileTaxes");
-            string window = "reportFileTaxes";
-            string screen = site.Get(SiteClient.OpenedWindows(HttpUtility.HtmlDecode(option.Groups[1].Value))[window]);
-
-            // The report is run over the code range the screen offers and exported to a file (as
-            // PDF, the first format).
-            string toCode = HttpUtility.HtmlDecode(Regex.Match(screen, "<input[^>]*name=\"txtTaxToCode\"[^>]*value=\"([^\"]*)\"").Groups[1].Value);
-            site.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string> { { "txtTaxFromCode", "" }, { "txtTaxToCode", toCode }, { "ddlSendTo", "2" } });
+            Match link = Regex.Match(main, "data-name=\"" + option + "\"[^>]*><a href=\"([^\"]*)\"");
+            Assert.True(link.Success, "The main menu has no option " + option);
+            string screen = site.Get(SiteClient.OpenedWindows(HttpUtility.HtmlDecode(link.Groups[1].Value))[option]);
+            site.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string>(fields(screen)) { { "ddlSendTo", "2" } });
 
             // The report runs on a thread of its own; its progress box opens the report's window
             // when the PDF is written.
-            site.Get("ProgressBox.aspx?jOS=" + window + "ProgressWindowID&jOSP=" + window);
+            site.Get("ProgressBox.aspx?jOS=" + option + "ProgressWindowID&jOSP=" + option);
             for (int i = 0; i < 120 && !site.Html.Contains("WindowExecute(") && !site.Html.Contains("warning.png"); i++)
             {
                 Thread.Sleep(1000);
@@ -50,6 +48,18 @@ namespace Tests
             string text = pdftotext.StandardOutput.ReadToEnd();
             pdftotext.WaitForExit();
             File.Delete(file);
+            return text;
+        }
+
+        [Fact]
+        public void TaxReportRunFromItsScreenIsAPdfOfTheCompanysTaxes()
+        {
+            // The report is run over the code range the screen offers.
+            string text = RunReport(new SiteClient(), "reportFileTaxes", screen => new Dictionary<string, string>
+            {
+                { "txtTaxFromCode", "" },
+                { "txtTaxToCode", HttpUtility.HtmlDecode(Regex.Match(screen, "<input[^>]*name=\"txtTaxToCode\"[^>]*value=\"([^\"]*)\"").Groups[1].Value) }
+            });
 
             // A row of the report is a tax with one of its rates: its code and designation.
             string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
