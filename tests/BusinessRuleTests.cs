@@ -94,6 +94,14 @@ namespace Tests
 		/// </summary>
 		public T Add<T>(T row) where T : class
 		{
+			return Add(Database, row);
+		}
+
+		/// <summary>
+		/// Inserts a row into the database given, filled as Add fills it.
+		/// </summary>
+		public static T Add<T>(DorneTiaDataContext database, T row) where T : class
+		{
 			foreach (PropertyInfo property in typeof(T).GetProperties())
 			{
 				var column = property.GetCustomAttribute<ColumnAttribute>();
@@ -105,8 +113,8 @@ namespace Tests
 				else if (property.PropertyType == typeof(DateTime) && (DateTime)property.GetValue(row) == default(DateTime))
 					property.SetValue(row, DateTime.Today);
 			}
-			Database.GetTable<T>().InsertOnSubmit(row);
-			Database.SubmitChanges();
+			database.GetTable<T>().InsertOnSubmit(row);
+			database.SubmitChanges();
 			return row;
 		}
 

@@ -58,7 +58,7 @@ namespace Tests
             string text = RunReport(new SiteClient(), "reportFileTaxes", screen => new Dictionary<string, string>
             {
                 { "txtTaxFromCode", "" },
-                { "txtTaxToCode", HttpUtility.HtmlDecode(Regex.Match(screen, "<input[^>]*name=\"txtTaxToCode\"[^>]*value=\"([^\"]*)\"").Groups[1].Value) }
+                { "txtTaxToCode", HttpUtility.HtmlDecode(Regex.Match(Regex.Match(screen, "<input[^>]*name=\"txtTaxToCode\"[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value) }
             });
 
             // A row of the report is a tax with one of its rates: its code and designation.

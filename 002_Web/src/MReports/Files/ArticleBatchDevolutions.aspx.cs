@@ -470,6 +470,134 @@ namespace Web.MReports.Files {
         protected global::Web.WebUserControls.wucMessagePanel wucMessagePanel1;
         #endregion
 
+        #region Report
+        /// <summary>
+        /// One row of the report: the stock of one batch of an article in one warehouse.
+        /// </summary>
+        private class cArticleBatchStock {
+            public int FamilyCode { get; set; }
+            public string FamilyDesignation { get; set; }
+            public string ArticleCode { get; set; }
+            public string ArticleDesignation { get; set; }
+            public bool IsActive { get; set; }
+            public string StockUnitCode { get; set; }
+            public short WarehouseCode { get; set; }
+            public string BatchDesignation { get; set; }
+            public DateTime? Validity { get; set; }
+            public DateTime StockReturnDate { get; set; }
+            public double CurrentStock { get; set; }
+
+            public string ValidityText {
+                get { return this.Validity == null ? "" : this.Validity.Value.ToShortDateString(); }
+            }
+
+            public string StockReturnDateText {
+                get { return this.StockReturnDate.ToShortDateString(); }
+            }
+        }
+
+        /// <summary>
+        /// Lists the batches of the articles of the page's choices that are still in stock in the
+        /// chosen warehouses and are to be returned in the chosen period, within the chosen
+        /// validity dates, and runs the report into rpt; the caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase) {
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? int.MaxValue : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            short warehouseFrom = string.IsNullOrEmpty(warehouseFromCode) ? (short)0 : Convert.ToInt16(warehouseFromCode);
+            short warehouseTo = string.IsNullOrEmpty(warehouseToCode) ? short.MaxValue : Convert.ToInt16(warehouseToCode);
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            // Empty validity boxes leave the whole range, batches without a validity included.
+            bool filterValidity = !string.IsNullOrEmpty(txtFromValidityDate.Text) || !string.IsNullOrEmpty(txtToValidityDate.Text);
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            var batchStocks = from b in reportCompanyDatabase.ArticleStockByBatches
+                              join s in reportCompanyDatabase.ArticleStocks on b.ArticleStockID equals s.ID
+                              where b.Current != 0 &&
+                                  b.ArticleBatch.StockReturnDate >= BatchStockReturnFromDate && b.ArticleBatch.StockReturnDate < BatchStockReturnToDate &&
+                                  (!filterValidity || (b.ArticleBatch.Validity >= fromValidityDate && b.ArticleBatch.Validity < toValidityDate)) &&
+                                  s.Article.Family.FamilyCode >= familyFrom && s.Article.Family.FamilyCode <= familyTo &&
+                                  string.Compare(s.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(s.Article.ArticleCode, articleTo) <= 0 &&
+                                  s.Warehouse.WarehouseCode >= warehouseFrom && s.Warehouse.WarehouseCode <= warehouseTo
+                              select new { Batch = b, Stock = s };
+
+            if (subFamilyFrom != 0 || subFamilyTo != 999999) {
+                batchStocks = batchStocks.Where(bs => bs.Stock.Article.SubFamily != null && bs.Stock.Article.SubFamily.Code >= subFamilyFrom && bs.Stock.Article.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999) {
+                batchStocks = batchStocks.Where(bs => bs.Stock.Article.SubSubFamily != null && bs.Stock.Article.SubSubFamily.Code >= subSubFamilyFrom && bs.Stock.Article.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            switch (showIndex) {
+                case eShow.Active:
+                    batchStocks = batchStocks.Where(bs => bs.Stock.Article.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case eShow.Inactive:
+                    batchStocks = batchStocks.Where(bs => !bs.Stock.Article.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            System.Collections.Generic.List<cArticleBatchStock> lines = (from bs in batchStocks
+                                                                         join unit in reportCompanyDatabase.Units on bs.Stock.Article.StockUnitID equals unit.ID
+                                                                         select new cArticleBatchStock {
+                                                                             FamilyCode = bs.Stock.Article.Family.FamilyCode,
+                                                                             FamilyDesignation = bs.Stock.Article.Family.Designation,
+                                                                             ArticleCode = bs.Stock.Article.ArticleCode,
+                                                                             ArticleDesignation = bs.Stock.Article.Designation,
+                                                                             IsActive = bs.Stock.Article.IsActive,
+                                                                             StockUnitCode = unit.UnitCode,
+                                                                             WarehouseCode = bs.Stock.Warehouse.WarehouseCode,
+                                                                             BatchDesignation = bs.Batch.ArticleBatch.Designation,
+                                                                             Validity = bs.Batch.ArticleBatch.Validity,
+                                                                             StockReturnDate = bs.Batch.ArticleBatch.StockReturnDate.Value,
+                                                                             CurrentStock = bs.Batch.Current
+                                                                         }).ToList();
+
+            string orderByDescr;
+            if (orderIndex == eOrderBy.Designation) {
+                lines = lines.OrderBy(l => l.ArticleDesignation).ThenBy(l => l.StockReturnDate).ThenBy(l => l.BatchDesignation).ThenBy(l => l.WarehouseCode).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            } else {
+                lines = lines.OrderBy(l => l.ArticleCode).ThenBy(l => l.StockReturnDate).ThenBy(l => l.BatchDesignation).ThenBy(l => l.WarehouseCode).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = lines;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ArticleBatchStockReturnDate") + ": " + txtReportArticleBatchStockReturnFromDate.Text + " - " + txtReportArticleBatchStockReturnToDate.Text);
+            if (filterValidity) {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromValidityDate") + " " + txtFromValidityDate.Text + " " + Resource.GetString("ReportToValidityDate") + " " + txtToValidityDate.Text);
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFromCode + " - " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFromCode + " - " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFromCode + " - " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase)) {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        } // runRpt
+        #endregion
+
         #region Methodes
         /// <summary>
         /// Method that assigns the id to the page

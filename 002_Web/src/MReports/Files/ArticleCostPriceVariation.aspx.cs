@@ -362,6 +362,154 @@ namespace Web.MReports.Files
         
         #endregion
 
+        /// <summary>
+        /// Lists the purchases of the articles of the page's choices from the chosen suppliers,
+        /// in the chosen period, warehouses and document types, in date order per article, each
+        /// marked when its net cost differs from the article's purchase before it, and runs the
+        /// report into rpt; the caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? int.MaxValue : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            short warehouseFrom = string.IsNullOrEmpty(warehouseFromCode) ? (short)0 : Convert.ToInt16(warehouseFromCode);
+            short warehouseTo = string.IsNullOrEmpty(warehouseToCode) ? short.MaxValue : Convert.ToInt16(warehouseToCode);
+            int supplierFrom = string.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
+            int supplierTo = string.IsNullOrEmpty(supplierToCode) ? int.MaxValue : Convert.ToInt32(supplierToCode);
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            (List<string> Selections, bool AllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType);
+            List<string> documentTypeCodes = selectedDocumentTypeCodes.Selections;
+
+            var details = reportCompanyDatabase.DocumentDetails
+                .Where(d => !d.DocumentHeader.IsDeleted && !d.IsDescriptive &&
+                    d.DocumentHeader.DocumentDate >= fromDate && d.DocumentHeader.DocumentDate < toDate &&
+                    documentTypeCodes.Contains(d.DocumentHeader.DocumentType.Code) &&
+                    d.DocumentHeader.EntityID != null && d.DocumentHeader.Entity.Code >= supplierFrom && d.DocumentHeader.Entity.Code <= supplierTo &&
+                    d.DocumentHeader.Warehouse.WarehouseCode >= warehouseFrom && d.DocumentHeader.Warehouse.WarehouseCode <= warehouseTo &&
+                    d.Article.Family.FamilyCode >= familyFrom && d.Article.Family.FamilyCode <= familyTo &&
+                    string.Compare(d.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(d.Article.ArticleCode, articleTo) <= 0);
+
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+            {
+                details = details.Where(d => d.Article.SubFamily != null && d.Article.SubFamily.Code >= subFamilyFrom && d.Article.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+            {
+                details = details.Where(d => d.Article.SubSubFamily != null && d.Article.SubSubFamily.Code >= subSubFamilyFrom && d.Article.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    details = details.Where(d => d.Article.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    details = details.Where(d => !d.Article.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            var purchases = (from d in details
+                             join unit in reportCompanyDatabase.Units on d.Article.StockUnitID equals unit.ID
+                             orderby d.DocumentHeader.DocumentDate, d.ID
+                             select new cArticleCostPriceVariation
+                             {
+                                 ArticleID = d.ArticleID,
+                                 ArticleCode = d.Article.ArticleCode,
+                                 ArticleDesignation = d.Article.Designation,
+                                 IsActive = d.Article.IsActive,
+                                 ArticleType = d.Article.ArticleType,
+                                 FamilyCode = d.Article.Family.FamilyCode,
+                                 FamilyDesignation = d.Article.Family.Designation,
+                                 SubFamilyCode = d.Article.SubFamily == null ? (int?)null : d.Article.SubFamily.Code,
+                                 SubFamilyDesignation = d.Article.SubFamily == null ? "" : d.Article.SubFamily.Designation,
+                                 SubSubFamilyCode = d.Article.SubSubFamily == null ? (int?)null : d.Article.SubSubFamily.Code,
+                                 SubSubFamilyDesignation = d.Article.SubSubFamily == null ? "" : d.Article.SubSubFamily.Designation,
+                                 StockUnitCode = unit.UnitCode,
+                                 WarehouseCode = d.DocumentHeader.Warehouse.WarehouseCode,
+                                 SupplierCode = d.DocumentHeader.Entity.Code,
+                                 DocumentTypeCode = d.DocumentHeader.DocumentType.Code,
+                                 EntityType = d.DocumentHeader.EntityType,
+                                 DocumentDate = d.DocumentHeader.DocumentDate,
+                                 Quantity = d.Quantity,
+                                 ArticleMatrixID = d.ArticleMatrixID ?? 0,
+                                 SupplierGrossCostPrice = d.UnitaryPriceWithoutTaxesBeforeDiscounts,
+                                 SupplierNetCostPrice = d.UnitaryPriceWithoutTaxesAfterDiscounts,
+                                 DiscountPercentage1 = d.DiscountPercentage1,
+                                 DiscountPercentage2 = d.DiscountPercentage2
+                             }).ToList();
+
+            listArticleCostPriceVariations.Clear();
+            foreach (var articlePurchases in purchases.GroupBy(p => new { p.ArticleID, p.ArticleMatrixID }))
+            {
+                decimal? previousNetCostPrice = null;
+                string matrixCodes = "";
+                string matrixDesignation = "";
+                if (articlePurchases.Key.ArticleMatrixID != 0)
+                {
+                    reportCompanyDatabase.procGetArticleMatrixAttributesDesignation(articlePurchases.Key.ArticleMatrixID, ref matrixCodes, ref matrixDesignation);
+                }
+                foreach (cArticleCostPriceVariation purchase in articlePurchases)
+                {
+                    purchase.PriceChanged = previousNetCostPrice != null && previousNetCostPrice.Value != purchase.SupplierNetCostPrice;
+                    purchase.ArticleMatrixAttributesDesignation = matrixDesignation ?? "";
+                    previousNetCostPrice = purchase.SupplierNetCostPrice;
+                    listArticleCostPriceVariations.Add(purchase);
+                }
+            }
+
+            string orderByDescr;
+            if (orderIndex == ReportTools.eOrderBy.Designation)
+            {
+                listArticleCostPriceVariations = listArticleCostPriceVariations.OrderBy(l => l.ArticleDesignation).ThenBy(l => l.ArticleMatrixID).ThenBy(l => l.DocumentDate).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                listArticleCostPriceVariations = listArticleCostPriceVariations.OrderBy(l => l.ArticleCode).ThenBy(l => l.ArticleMatrixID).ThenBy(l => l.DocumentDate).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            DorneTia.Currency localCurrency = new BFCurrency(reportCompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listArticleCostPriceVariations;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(localCurrency.ArticleDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblPercentageFormat", Global.GetPercentageStringFormat());
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFromCode + " - " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFromCode + " - " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFromCode + " - " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("ReportToSupplier") + " " + supplierToCode);
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportDocumentTypes"), bfReports.GetDropdownListSelectionString(documentTypeCodes)));
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         #region Filters
         
 		//Nova adição do filtro por Família

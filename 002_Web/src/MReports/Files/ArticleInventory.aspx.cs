@@ -213,6 +213,175 @@ namespace Web.MReports.Files
 
         private List<cArticleInventory> listArticleInventory = new List<cArticleInventory>();
 
+        /// <summary>
+        /// Lists the stock of the articles of the page's choices in the chosen warehouses, one row
+        /// per article and matrix variant, with the quantity changed by the chosen percentage, and
+        /// runs the report into rpt; the caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? int.MaxValue : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            short warehouseFrom = string.IsNullOrEmpty(warehouseFromCode) ? (short)0 : Convert.ToInt16(warehouseFromCode);
+            short warehouseTo = string.IsNullOrEmpty(warehouseToCode) ? short.MaxValue : Convert.ToInt16(warehouseToCode);
+            int supplierFrom = string.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
+            int supplierTo = string.IsNullOrEmpty(supplierToCode) ? 9999999 : Convert.ToInt32(supplierToCode);
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            // The percentage is added to or taken from every quantity: value 1 of the alteration
+            // type subtracts, the first one adds.
+            double factor = 1 + (Convert.ToByte(alterationType) == 1 ? -percentage : percentage) / 100;
+
+            var stocks = reportCompanyDatabase.ArticleStocks
+                .Where(s => s.Article.ShouldDoStockControl != 0 &&
+                    s.Article.Family.FamilyCode >= familyFrom && s.Article.Family.FamilyCode <= familyTo &&
+                    string.Compare(s.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(s.Article.ArticleCode, articleTo) <= 0 &&
+                    s.Warehouse.WarehouseCode >= warehouseFrom && s.Warehouse.WarehouseCode <= warehouseTo);
+
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+            {
+                stocks = stocks.Where(s => s.Article.SubFamily != null && s.Article.SubFamily.Code >= subFamilyFrom && s.Article.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+            {
+                stocks = stocks.Where(s => s.Article.SubSubFamily != null && s.Article.SubSubFamily.Code >= subSubFamilyFrom && s.Article.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            if (supplierFrom != 0 || supplierTo != 9999999)
+            {
+                stocks = stocks.Where(s => s.Article.ArticleEntities.Any(ae => ae.IsPreferedEntity && ae.Entity.Code >= supplierFrom && ae.Entity.Code <= supplierTo));
+            }
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    stocks = stocks.Where(s => s.Article.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    stocks = stocks.Where(s => !s.Article.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            var stockLines = (from s in stocks
+                              join unit in reportCompanyDatabase.Units on s.Article.StockUnitID equals unit.ID
+                              select new
+                              {
+                                  s.ArticleID,
+                                  s.ArticleMatrixID,
+                                  s.Current,
+                                  s.Article.ArticleCode,
+                                  ArticleDesignation = s.Article.Designation,
+                                  s.Article.ArticleType,
+                                  s.Article.IsActive,
+                                  s.Article.Family.FamilyCode,
+                                  FamilyDesignation = s.Article.Family.Designation,
+                                  SubFamilyCode = s.Article.SubFamily == null ? (int?)null : s.Article.SubFamily.Code,
+                                  SubFamilyDesignation = s.Article.SubFamily == null ? "" : s.Article.SubFamily.Designation,
+                                  SubSubFamilyCode = s.Article.SubSubFamily == null ? (int?)null : s.Article.SubSubFamily.Code,
+                                  SubSubFamilyDesignation = s.Article.SubSubFamily == null ? "" : s.Article.SubSubFamily.Designation,
+                                  unit.UnitCode
+                              }).ToList();
+
+            Dictionary<int, string> barCodes = new Dictionary<int, string>();
+            if (showBarCodes)
+            {
+                List<int> articleIDs = stockLines.Select(s => s.ArticleID).Distinct().ToList();
+                barCodes = reportCompanyDatabase.ArticleBarCodes.Where(b => articleIDs.Contains(b.ArticleID)).ToList()
+                    .GroupBy(b => b.ArticleID).ToDictionary(g => g.Key, g => g.First().BarcodeID);
+            }
+
+            listArticleInventory.Clear();
+            foreach (var articleStock in stockLines.GroupBy(s => s.ArticleID))
+            {
+                double articleCurrentStock = articleStock.Sum(s => s.Current) * factor;
+                foreach (var matrixStock in articleStock.GroupBy(s => s.ArticleMatrixID))
+                {
+                    var first = matrixStock.First();
+                    string matrixCodes = "";
+                    string matrixDesignation = "";
+                    if (first.ArticleMatrixID != null)
+                    {
+                        reportCompanyDatabase.procGetArticleMatrixAttributesDesignation(first.ArticleMatrixID, ref matrixCodes, ref matrixDesignation);
+                    }
+                    cArticleInventory line = new cArticleInventory()
+                    {
+                        GlobalOrderBy = groupedByFamily ? first.FamilyCode : 0,
+                        ArticleID = first.ArticleID,
+                        ArticleMatrixTableID = first.ArticleMatrixID ?? 0,
+                        ArticleMatrixAttributesDesignation = matrixDesignation ?? "",
+                        ArticleCode = first.ArticleCode,
+                        ArticleDesignation = first.ArticleDesignation,
+                        ArticleType = first.ArticleType,
+                        FamilyCode = first.FamilyCode,
+                        FamilyDesignation = first.FamilyDesignation,
+                        SubFamilyCode = first.SubFamilyCode,
+                        SubFamilyDesignation = first.SubFamilyDesignation,
+                        SubSubFamilyCode = first.SubSubFamilyCode,
+                        SubSubFamilyDesignation = first.SubSubFamilyDesignation,
+                        ArticleCurrentStock = articleCurrentStock,
+                        ArticleMatrixCurrentStock = matrixStock.Sum(s => s.Current) * factor,
+                        IsActive = first.IsActive,
+                        StockUnitCode = first.UnitCode,
+                        ArticleBarCode = barCodes.ContainsKey(first.ArticleID) ? barCodes[first.ArticleID] : ""
+                    };
+                    if (showZeroStock || line.ArticleMatrixCurrentStock != 0)
+                    {
+                        listArticleInventory.Add(line);
+                    }
+                }
+            }
+
+            string orderByDescr;
+            if (orderIndex == ReportTools.eOrderBy.Designation)
+            {
+                listArticleInventory = listArticleInventory.OrderBy(l => l.GlobalOrderBy).ThenBy(l => l.ArticleDesignation).ThenBy(l => l.ArticleMatrixTableID).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                listArticleInventory = listArticleInventory.OrderBy(l => l.GlobalOrderBy).ThenBy(l => l.ArticleCode).ThenBy(l => l.ArticleMatrixTableID).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listArticleInventory;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupHeader1", groupedByFamily);
+            ReportMethod.SetControlVisibility(rpt, "txtArticleBarCode", showBarCodes);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFromCode + " - " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFromCode + " - " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFromCode + " - " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("ReportToSupplier") + " " + supplierToCode);
+            if (percentage != 0)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportPercentage") + ": " + (Convert.ToByte(alterationType) == 1 ? Resource.GetString("ReportPercentageSubtract") : Resource.GetString("ReportPercentageAdd")) + " " + percentage.ToString(Global.GetPercentageStringFormat()) + " %");
+            }
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         #region Funções
 
         private void wucButton_OnCommand(string command, string argument)

@@ -56,6 +56,144 @@ namespace Web.MReports.Files
 
         #endregion
 
+        /// <summary>
+        /// One row of the report: the stock of one issue number of an article in one warehouse.
+        /// </summary>
+        private class cArticleIssueNumberStock
+        {
+            public int FamilyCode { get; set; }
+            public string FamilyDesignation { get; set; }
+            public string ArticleCode { get; set; }
+            public string ArticleDesignation { get; set; }
+            public bool IsActive { get; set; }
+            public string StockUnitCode { get; set; }
+            public short WarehouseCode { get; set; }
+            public string IssueNumber { get; set; }
+            public byte ReturnWeek { get; set; }
+            public int ReturnYear { get; set; }
+            public double CurrentStock { get; set; }
+
+            /// <summary>
+            /// The return week and year as shown, week 5 of 2026 as "05/2026".
+            /// </summary>
+            public string ReturnWeekYear
+            {
+                get { return this.ReturnWeek.ToString("00") + "/" + this.ReturnYear; }
+            }
+        }
+
+        /// <summary>
+        /// Lists the stock of the issue numbers of the articles of the page's choices in the chosen
+        /// warehouses, whose return week and year falls in the chosen range, the issue numbers still in stock, to be returned, and runs the report into
+        /// rpt; the caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? int.MaxValue : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            short warehouseFrom = string.IsNullOrEmpty(warehouseFromCode) ? (short)0 : Convert.ToInt16(warehouseFromCode);
+            short warehouseTo = string.IsNullOrEmpty(warehouseToCode) ? short.MaxValue : Convert.ToInt16(warehouseToCode);
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            string issueNumberTo = string.IsNullOrEmpty(issueNumberToCode) ? "ZZZZZZZZZZZZZZZ" : issueNumberToCode;
+            int yearFrom = string.IsNullOrEmpty(issueNumberFromYear) ? 0 : Convert.ToInt32(issueNumberFromYear);
+            int yearTo = string.IsNullOrEmpty(issueNumberToYear) ? 9999 : Convert.ToInt32(issueNumberToYear);
+            int weekFrom = string.IsNullOrEmpty(issueNumberFromWeek) ? 0 : Convert.ToInt32(issueNumberFromWeek);
+            int weekTo = string.IsNullOrEmpty(issueNumberToWeek) ? 99 : Convert.ToInt32(issueNumberToWeek);
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            var issueNumberStocks = reportCompanyDatabase.ArticleStockByIssueNumbers
+                .Where(s => s.ArticleStock.Article.Family.FamilyCode >= familyFrom && s.ArticleStock.Article.Family.FamilyCode <= familyTo &&
+                    string.Compare(s.ArticleStock.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(s.ArticleStock.Article.ArticleCode, articleTo) <= 0 &&
+                    s.ArticleStock.Warehouse.WarehouseCode >= warehouseFrom && s.ArticleStock.Warehouse.WarehouseCode <= warehouseTo &&
+                    string.Compare(s.ArticleIssueNumber.IssueNumber, issueNumberFromCode) >= 0 && string.Compare(s.ArticleIssueNumber.IssueNumber, issueNumberTo) <= 0 &&
+                    s.ArticleIssueNumber.ReturnYear >= yearFrom && s.ArticleIssueNumber.ReturnYear <= yearTo &&
+                    s.ArticleIssueNumber.ReturnWeek >= weekFrom && s.ArticleIssueNumber.ReturnWeek <= weekTo);
+
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+            {
+                issueNumberStocks = issueNumberStocks.Where(s => s.ArticleStock.Article.SubFamily != null && s.ArticleStock.Article.SubFamily.Code >= subFamilyFrom && s.ArticleStock.Article.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+            {
+                issueNumberStocks = issueNumberStocks.Where(s => s.ArticleStock.Article.SubSubFamily != null && s.ArticleStock.Article.SubSubFamily.Code >= subSubFamilyFrom && s.ArticleStock.Article.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            // Only what is still in stock can be returned.
+            issueNumberStocks = issueNumberStocks.Where(s => s.Current != 0);
+            switch (showIndex)
+            {
+                case eShow.Active:
+                    issueNumberStocks = issueNumberStocks.Where(s => s.ArticleStock.Article.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case eShow.Inactive:
+                    issueNumberStocks = issueNumberStocks.Where(s => !s.ArticleStock.Article.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            List<cArticleIssueNumberStock> lines = (from s in issueNumberStocks
+                                                    join unit in reportCompanyDatabase.Units on s.ArticleStock.Article.StockUnitID equals unit.ID
+                                                    select new cArticleIssueNumberStock
+                                                    {
+                                                        FamilyCode = s.ArticleStock.Article.Family.FamilyCode,
+                                                        FamilyDesignation = s.ArticleStock.Article.Family.Designation,
+                                                        ArticleCode = s.ArticleStock.Article.ArticleCode,
+                                                        ArticleDesignation = s.ArticleStock.Article.Designation,
+                                                        IsActive = s.ArticleStock.Article.IsActive,
+                                                        StockUnitCode = unit.UnitCode,
+                                                        WarehouseCode = s.ArticleStock.Warehouse.WarehouseCode,
+                                                        IssueNumber = s.ArticleIssueNumber.IssueNumber,
+                                                        ReturnWeek = s.ArticleIssueNumber.ReturnWeek,
+                                                        ReturnYear = s.ArticleIssueNumber.ReturnYear,
+                                                        CurrentStock = s.Current
+                                                    }).ToList();
+
+            string orderByDescr;
+            if (orderIndex == eOrderBy.Designation)
+            {
+                lines = lines.OrderBy(l => l.ArticleDesignation).ThenBy(l => l.ReturnYear).ThenBy(l => l.ReturnWeek).ThenBy(l => l.IssueNumber).ThenBy(l => l.WarehouseCode).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                lines = lines.OrderBy(l => l.ArticleCode).ThenBy(l => l.ReturnYear).ThenBy(l => l.ReturnWeek).ThenBy(l => l.IssueNumber).ThenBy(l => l.WarehouseCode).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = lines;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFromCode + " - " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFromCode + " - " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFromCode + " - " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticleIssueNumber") + " " + issueNumberFromCode + " " + Resource.GetString("ReportToArticleIssueNumber") + " " + issueNumberTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticleIssueNumberYear") + " " + issueNumberFromYear + " " + Resource.GetString("ReportToArticleIssueNumberYear") + " " + issueNumberToYear);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticleIssueNumberWeek") + " " + issueNumberFromWeek + " " + Resource.GetString("ReportToArticleIssueNumberWeek") + " " + issueNumberToWeek);
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         #region 3 - Eventos
 
         protected override void OnInit(EventArgs e)

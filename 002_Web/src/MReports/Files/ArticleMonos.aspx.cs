@@ -87,6 +87,185 @@ namespace Web.MReports.Files
 
         public override string PageOptionID { get { return "reportFileArticlesMonos"; } }
 
+        /// <summary>
+        /// Lists the articles of the page's choices that have had no purchase or sale for at least
+        /// the chosen number of days, with their stock in the chosen warehouses valued at the
+        /// preferred supplier's net cost price in the chosen currency, and runs the report into
+        /// rpt; the caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? int.MaxValue : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            short warehouseFrom = string.IsNullOrEmpty(warehouseFromCode) ? (short)0 : Convert.ToInt16(warehouseFromCode);
+            short warehouseTo = string.IsNullOrEmpty(warehouseToCode) ? short.MaxValue : Convert.ToInt16(warehouseToCode);
+            int supplierFrom = string.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
+            int supplierTo = string.IsNullOrEmpty(supplierToCode) ? 9999999 : Convert.ToInt32(supplierToCode);
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            string showDescr = Resource.GetString("ReportBothShow");
+            DateTime workingDate = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
+
+            // Prices are those of the local currency, or of the currency typed on the page.
+            DorneTia.Currency currency = currencyToUse == eCurrencyToUse.DefaultCurrency ? new BFCurrency(reportCompanyDatabase).GetCurrencyFromCode(currencyCode) : null;
+            if (currency == null)
+            {
+                currency = new BFCurrency(reportCompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            }
+            int currencyID = currency.ID;
+
+            var stocks = reportCompanyDatabase.ArticleStocks
+                .Where(s => s.Article.ShouldDoStockControl != 0 &&
+                    s.Article.Family.FamilyCode >= familyFrom && s.Article.Family.FamilyCode <= familyTo &&
+                    string.Compare(s.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(s.Article.ArticleCode, articleTo) <= 0 &&
+                    s.Warehouse.WarehouseCode >= warehouseFrom && s.Warehouse.WarehouseCode <= warehouseTo);
+
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+            {
+                stocks = stocks.Where(s => s.Article.SubFamily != null && s.Article.SubFamily.Code >= subFamilyFrom && s.Article.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+            {
+                stocks = stocks.Where(s => s.Article.SubSubFamily != null && s.Article.SubSubFamily.Code >= subSubFamilyFrom && s.Article.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            switch (showIndex)
+            {
+                case eShow.Active:
+                    stocks = stocks.Where(s => s.Article.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case eShow.Inactive:
+                    stocks = stocks.Where(s => !s.Article.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            var stockLines = (from s in stocks
+                              join unit in reportCompanyDatabase.Units on s.Article.StockUnitID equals unit.ID
+                              select new
+                              {
+                                  s.ArticleID,
+                                  s.ArticleMatrixID,
+                                  s.Current,
+                                  s.Article.ArticleCode,
+                                  ArticleDesignation = s.Article.Designation,
+                                  s.Article.ArticleType,
+                                  s.Article.IsActive,
+                                  s.Article.LastPurchaseDate,
+                                  s.Article.LastSellDate,
+                                  s.Article.CreationDate,
+                                  s.Article.Family.FamilyCode,
+                                  FamilyDesignation = s.Article.Family.Designation,
+                                  SubFamilyCode = s.Article.SubFamily == null ? (int?)null : s.Article.SubFamily.Code,
+                                  SubFamilyDesignation = s.Article.SubFamily == null ? "" : s.Article.SubFamily.Designation,
+                                  SubSubFamilyCode = s.Article.SubSubFamily == null ? (int?)null : s.Article.SubSubFamily.Code,
+                                  SubSubFamilyDesignation = s.Article.SubSubFamily == null ? "" : s.Article.SubSubFamily.Designation,
+                                  unit.UnitCode
+                              }).ToList();
+
+            // The preferred supplier of each article gives the supplier code and its price in the
+            // report's currency.
+            List<int> articleIDs = stockLines.Select(s => s.ArticleID).Distinct().ToList();
+            var suppliers = reportCompanyDatabase.ArticleEntities
+                .Where(ae => articleIDs.Contains(ae.ArticleID) && ae.IsPreferedEntity && (ae.Entity.EntityType == (byte)eEntityType.Supplier || ae.Entity.EntityType == (byte)eEntityType.CustomerAndSupplier))
+                .Select(ae => new { ae.ArticleID, ae.Entity.Code, ae.GroupPrice, NetCostPrice = ae.ArticleEntityPrices.Where(aep => aep.CurrencyID == currencyID).Select(aep => (decimal?)aep.NetCostPrice).FirstOrDefault() })
+                .ToList()
+                .GroupBy(ae => ae.ArticleID)
+                .ToDictionary(g => g.Key, g => g.First());
+
+            listArticleMonos.Clear();
+            foreach (var stockGroup in stockLines.GroupBy(s => new { s.ArticleID, s.ArticleMatrixID }))
+            {
+                var first = stockGroup.First();
+                var supplier = suppliers.ContainsKey(first.ArticleID) ? suppliers[first.ArticleID] : null;
+
+                // The days are counted from the last document that moved the article, a purchase
+                // or a sale; an article never moved counts from its creation.
+                DateTime lastDate = first.CreationDate;
+                if (first.LastPurchaseDate != null || first.LastSellDate != null)
+                {
+                    lastDate = (first.LastPurchaseDate ?? DateTime.MinValue) > (first.LastSellDate ?? DateTime.MinValue) ? first.LastPurchaseDate.Value : first.LastSellDate.Value;
+                }
+                int days = (workingDate.Date - lastDate.Date).Days;
+
+                cArticleMonos line = new cArticleMonos()
+                {
+                    FamilyCode = first.FamilyCode,
+                    FamilyDesignation = first.FamilyDesignation,
+                    SubFamilyCode = first.SubFamilyCode,
+                    SubFamilyDesignation = first.SubFamilyDesignation,
+                    SubSubFamilyCode = first.SubSubFamilyCode,
+                    SubSubFamilyDesignation = first.SubSubFamilyDesignation,
+                    ArticleCode = first.ArticleCode,
+                    ArticleDesignation = first.ArticleDesignation,
+                    ArticleType = first.ArticleType,
+                    ArticleID = first.ArticleID,
+                    IsActive = first.IsActive,
+                    StockUnitCode = first.UnitCode,
+                    LastPurchaseDate = first.LastPurchaseDate == null ? "" : first.LastPurchaseDate.Value.ToShortDateString(),
+                    LastSellDate = first.LastSellDate == null ? "" : first.LastSellDate.Value.ToShortDateString(),
+                    Days = days,
+                    ArticleMatrixID = first.ArticleMatrixID,
+                    CurrentStock = stockGroup.Sum(s => s.Current),
+                    NetCostPrice = supplier == null || supplier.NetCostPrice == null ? 0 : (double)supplier.NetCostPrice.Value,
+                    GroupPrice = supplier == null || supplier.GroupPrice == null ? "" : supplier.GroupPrice
+                };
+                line.TotalNetCostPrice = line.CurrentStock * line.NetCostPrice;
+
+                if (days >= fromNumberOfDays && (showZeroStock || line.CurrentStock != 0) &&
+                    (supplierFrom == 0 && supplierTo == 9999999 || (supplier != null && supplier.Code >= supplierFrom && supplier.Code <= supplierTo)))
+                {
+                    listArticleMonos.Add(line);
+                }
+            }
+
+            string orderByDescr;
+            if (orderIndex == eOrderBy.Designation)
+            {
+                listArticleMonos = listArticleMonos.OrderBy(l => l.ArticleDesignation).ThenBy(l => l.ArticleMatrixID).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                listArticleMonos = listArticleMonos.OrderBy(l => l.ArticleCode).ThenBy(l => l.ArticleMatrixID).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listArticleMonos;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(currency.ArticleDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblCurrencyCode", currency.CurrencyCode);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFromCode + " - " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFromCode + " - " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFromCode + " - " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("ReportToSupplier") + " " + supplierToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportMinimDays") + ": " + fromNumberOfDays);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + ": " + currency.CurrencyCode);
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);

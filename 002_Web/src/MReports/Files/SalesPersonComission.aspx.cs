@@ -414,6 +414,254 @@ namespace Web.MReports.Files
             }
         }
 
+        /// <summary>
+        /// Builds the report: the customer documents (or their lines, when calculated by detail)
+        /// of each sales person in the chosen ranges, with the commission earned on their total
+        /// and on their total without taxes. The percentage is the one of the commission bracket
+        /// (lower to upper bound) that holds the value: the sales person's brackets, applied to
+        /// each document or to the sales person's total for the period, or, by detail, the
+        /// article's own brackets by quantity or value when it has them. A document that
+        /// subtracts in the reports ("-") gives a negative value.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            var bfCurrency = new Web.BusinessFunctions.BFCurrency(reportCompanyDatabase);
+            var bfCalculation = new Web.BusinessFunctions.BFCalculation(reportCompanyDatabase, this.generalConfiguration);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(this.generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = this.currencyToUse == Web.ReportTools.eCurrencyToUse.OtherCurrency ? bfCurrency.GetCurrencyFromCode(this.txtCurrencyCode.Text) : localCurrency;
+            eCalculationType calculationType = (eCalculationType)Convert.ToByte(this.ddlCalculationType.SelectedValue);
+            eDocuments documents = (eDocuments)Convert.ToByte(this.ddlDocuments.SelectedValue);
+            eCalculateBy calculateBy = (eCalculateBy)Convert.ToByte(this.ddlCalculateBy.SelectedValue);
+            var selectedDocumentTypes = bfReports.GetSelectedOptions(this.ddlDocumentType, false);
+            var selectedCurrencies = bfReports.GetSelectedOptions(this.ddlCurrencies, false);
+
+            this.percentageFormat = Global.GetPercentageStringFormat();
+            this.valueFormat = Global.GetValueStringFormat(reportCurrency.DocumentDecimals);
+
+            if (string.IsNullOrEmpty(this.salesPersonToCode))
+            {
+                this.salesPersonToCode = "ZZZ";
+            }
+
+            var headers = reportCompanyDatabase.DocumentHeaders.Where(dh => dh.SalesPersonID != null && !dh.IsDeleted && dh.IsClosed &&
+                dh.EntityType == (byte)eEntityType.Customer && dh.DocumentType.AffectsSalesPersonSales &&
+                string.Compare(dh.SalesPerson.SalesPersonCode, this.salesPersonFromCode) >= 0 && string.Compare(dh.SalesPerson.SalesPersonCode, this.salesPersonToCode) <= 0);
+
+            // Issued documents count by their date, paid ones by the date they were settled.
+            if (documents == eDocuments.Issued)
+            {
+                headers = headers.Where(dh => dh.DocumentDate >= this.fromDate && dh.DocumentDate < this.toDate);
+            }
+            else
+            {
+                headers = headers.Where(dh => dh.LiquidatedDate != null && dh.LiquidatedDate >= this.fromDate && dh.LiquidatedDate < this.toDate);
+            }
+
+            if (!selectedDocumentTypes.Item2)
+            {
+                headers = headers.Where(dh => selectedDocumentTypes.Item1.Contains(dh.DocumentType.Code));
+            }
+
+            if (!selectedCurrencies.Item2)
+            {
+                List<int> currencyIDs = reportCompanyDatabase.Currencies.Where(c => selectedCurrencies.Item1.Contains(c.CurrencyCode)).Select(c => c.ID).ToList();
+                headers = headers.Where(dh => currencyIDs.Contains(dh.DocumentCurrencyID));
+            }
+
+            List<cDatasource> datasource;
+
+            if (calculationType == eCalculationType.ByDocument)
+            {
+                datasource = (from dh in headers
+                              join currency in reportCompanyDatabase.Currencies on dh.DocumentCurrencyID equals currency.ID
+                              select new cDatasource
+                              {
+                                  DocumentHeaderID = dh.ID,
+                                  DocumentCode = dh.DocumentType.Code,
+                                  DocumentNumber = dh.DocumentNumber,
+                                  DocumentDate = dh.DocumentDate,
+                                  DocumentLiquidatedDate = dh.LiquidatedDate ?? dh.DocumentDate,
+                                  CurrentAccountTransactionType = dh.CurrentAccountTransactionType,
+                                  AffectsSalesPersonSales = dh.DocumentType.AffectsSalesPersonSales,
+                                  EntityType = dh.EntityType,
+                                  SalesPersonID = (int)dh.SalesPersonID,
+                                  SalesPersonCode = dh.SalesPerson.SalesPersonCode,
+                                  SalesPersonName = dh.SalesPerson.Name,
+                                  Total = dh.Total,
+                                  TotalWithoutTaxesAfterDiscounts = dh.TotalWithoutTaxesAfterDiscounts,
+                                  TotalLiquidated = dh.TotalLiquidated,
+                                  TotalHandlingShippingWithTaxes = dh.TotalHandlingShippingWithTaxes,
+                                  CurrencyCode = currency.CurrencyCode,
+                                  ReportOperationType = dh.DocumentType.ReportOperationType,
+                                  TransactionType = dh.TransactionType,
+                                  IsDeleted = dh.IsDeleted,
+                                  IsClosed = dh.IsClosed,
+                                  InternalType = dh.InternalType
+                              }).ToList();
+            }
+            else
+            {
+                var details = from dd in reportCompanyDatabase.DocumentDetails
+                              join dh in headers on dd.DocumentHeaderID equals dh.ID
+                              join currency in reportCompanyDatabase.Currencies on dh.DocumentCurrencyID equals currency.ID
+                              where dd.ArticleID != null &&
+                                  string.Compare(dd.Article.ArticleCode, this.articleFromCode) >= 0 && string.Compare(dd.Article.ArticleCode, this.articleToCode) <= 0 &&
+                                  dd.Article.Family.FamilyCode >= this.familyFromCode && dd.Article.Family.FamilyCode <= this.familyToCode
+                              select new { dd, dh, currency };
+
+                // A sub-family range applies only when it narrows the default one, so that
+                // articles without a sub-family stay in the whole range.
+                if (this.subFamilyFromCode != 0 || this.subFamilyToCode != 999999)
+                {
+                    details = details.Where(d => d.dd.Article.SubFamily.Code >= this.subFamilyFromCode && d.dd.Article.SubFamily.Code <= this.subFamilyToCode);
+                }
+
+                if (this.subSubFamilyFromCode != 0 || this.subSubFamilyToCode != 999999)
+                {
+                    details = details.Where(d => d.dd.Article.SubSubFamily.Code >= this.subSubFamilyFromCode && d.dd.Article.SubSubFamily.Code <= this.subSubFamilyToCode);
+                }
+
+                datasource = details.Select(d => new cDatasource
+                {
+                    DocumentDetailID = d.dd.ID,
+                    ArticleID = (int)d.dd.ArticleID,
+                    ArticleCode = d.dd.Article.ArticleCode,
+                    ArticleDesignation = d.dd.Designation,
+                    DocumentHeaderID = d.dh.ID,
+                    DocumentCode = d.dh.DocumentType.Code,
+                    DocumentNumber = d.dh.DocumentNumber,
+                    DocumentDate = d.dh.DocumentDate,
+                    DocumentLiquidatedDate = d.dh.LiquidatedDate ?? d.dh.DocumentDate,
+                    CurrentAccountTransactionType = d.dh.CurrentAccountTransactionType,
+                    AffectsSalesPersonSales = d.dh.DocumentType.AffectsSalesPersonSales,
+                    EntityType = d.dh.EntityType,
+                    SalesPersonID = (int)d.dh.SalesPersonID,
+                    SalesPersonCode = d.dh.SalesPerson.SalesPersonCode,
+                    SalesPersonName = d.dh.SalesPerson.Name,
+                    Quantity = d.dd.Quantity,
+                    Total = d.dd.TotalWithTaxes,
+                    TotalWithoutTaxesAfterDiscounts = d.dd.TotalWithoutTaxes,
+                    CurrencyCode = d.currency.CurrencyCode,
+                    ReportOperationType = d.dh.DocumentType.ReportOperationType,
+                    TransactionType = d.dh.TransactionType,
+                    IsDeleted = d.dh.IsDeleted,
+                    IsClosed = d.dh.IsClosed,
+                    InternalType = d.dh.InternalType
+                }).ToList();
+            }
+
+            // Values in the report's currency, negative for documents that subtract.
+            foreach (cDatasource row in datasource)
+            {
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyFromCode(row.CurrencyCode);
+                decimal sign = row.ReportOperationType == "-" ? -1 : 1;
+
+                row.Total = sign * bfCalculation.ConvertCurrency(documentCurrency, row.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale);
+                row.TotalWithoutTaxesAfterDiscounts = sign * bfCalculation.ConvertCurrency(documentCurrency, row.TotalWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale);
+            }
+
+            List<int> salesPersonIDs = datasource.Select(ds => ds.SalesPersonID).Distinct().ToList();
+            var salesPersonComissions = reportCompanyDatabase.SalesPersonComissions.Where(spc => salesPersonIDs.Contains(spc.SalesPersonID)).ToList();
+            List<int> articleIDs = datasource.Select(ds => ds.ArticleID).Distinct().ToList();
+            var articleComissions = calculationType == eCalculationType.ByDetail ? reportCompanyDatabase.ArticleComissions.Where(ac => articleIDs.Contains(ac.ArticleID)).ToList() : new List<DorneTia.ArticleComission>();
+
+            // The totals of each sales person for the period, for brackets applied to them.
+            var salesPersonTotals = datasource.GroupBy(ds => ds.SalesPersonID).ToDictionary(g => g.Key, g => new { Total = g.Sum(ds => ds.Total), TotalWithoutTaxesAfterDiscounts = g.Sum(ds => ds.TotalWithoutTaxesAfterDiscounts) });
+
+            Func<int, decimal, float> salesPersonPercentage = (salesPersonID, value) =>
+                salesPersonComissions.Where(spc => spc.SalesPersonID == salesPersonID && spc.LowerBound <= Math.Abs(value) && Math.Abs(value) <= spc.UpperBound).Select(spc => spc.Percentage).FirstOrDefault();
+
+            this.listSalesPersonComissions.Clear();
+
+            foreach (cDatasource row in datasource.OrderBy(ds => ds.SalesPersonCode).ThenBy(ds => ds.DocumentDate).ThenBy(ds => ds.DocumentHeaderID).ThenBy(ds => ds.DocumentDetailID))
+            {
+                float totalPercentage;
+                float totalWithoutTaxesPercentage;
+
+                if (calculationType == eCalculationType.ByDetail && articleComissions.Any(ac => ac.ArticleID == row.ArticleID))
+                {
+                    Func<byte, decimal, float> articlePercentage = (comissionType, value) =>
+                        articleComissions.Where(ac => ac.ArticleID == row.ArticleID && ac.ComissionType == comissionType && ac.LowerBound <= Math.Abs(value) && Math.Abs(value) <= ac.UpperBound).Select(ac => ac.Percentage).FirstOrDefault();
+
+                    totalPercentage = articlePercentage((byte)eComissionType.Quantity, (decimal)row.Quantity) + articlePercentage((byte)eComissionType.Value, row.Total);
+                    totalWithoutTaxesPercentage = articlePercentage((byte)eComissionType.Quantity, (decimal)row.Quantity) + articlePercentage((byte)eComissionType.Value, row.TotalWithoutTaxesAfterDiscounts);
+                }
+                else if (calculationType == eCalculationType.ByDocument && calculateBy == eCalculateBy.SalesTotal)
+                {
+                    totalPercentage = salesPersonPercentage(row.SalesPersonID, salesPersonTotals[row.SalesPersonID].Total);
+                    totalWithoutTaxesPercentage = salesPersonPercentage(row.SalesPersonID, salesPersonTotals[row.SalesPersonID].TotalWithoutTaxesAfterDiscounts);
+                }
+                else
+                {
+                    totalPercentage = salesPersonPercentage(row.SalesPersonID, row.Total);
+                    totalWithoutTaxesPercentage = salesPersonPercentage(row.SalesPersonID, row.TotalWithoutTaxesAfterDiscounts);
+                }
+
+                this.listSalesPersonComissions.Add(new cSalesPersonComission
+                {
+                    ArticleCode = row.ArticleCode,
+                    ArticleDesignation = row.ArticleDesignation,
+                    SalesPersonCode = row.SalesPersonCode,
+                    SalesPersonName = row.SalesPersonName,
+                    DocumentCodeAndNumber = row.DocumentCode + " " + row.DocumentNumber,
+                    DocumentDateFormatted = row.DocumentDate.ToShortDateString(),
+                    DocumentLiquidatedDateFormatted = row.DocumentLiquidatedDate.ToShortDateString(),
+                    ReportOperationType = row.ReportOperationType,
+                    Total = row.Total,
+                    TotalWithoutTaxesAfterDiscounts = row.TotalWithoutTaxesAfterDiscounts,
+                    TotalComission = (row.Total * (decimal)totalPercentage / 100).ToString(this.valueFormat),
+                    TotalWithoutTaxesAfterDiscountsComission = (row.TotalWithoutTaxesAfterDiscounts * (decimal)totalWithoutTaxesPercentage / 100).ToString(this.valueFormat),
+                    TotalComissionPercentage = totalPercentage.ToString(this.percentageFormat),
+                    TotalWithoutTaxesAfterDiscountsComissionPercentage = totalWithoutTaxesPercentage.ToString(this.percentageFormat),
+                    DocumentID = row.DocumentHeaderID,
+                    DocumentDetailID = row.DocumentDetailID,
+                    DocumentDate = row.DocumentDate
+                });
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, this.CurrentSession.Company.Number, this.report, Convert.ToByte(this.ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = this.listSalesPersonComissions;
+            rpt.Restart();
+
+            ResourceTools.SetResource(this.Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", this.CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", this.valueFormat);
+            ReportMethod.SetReportLabelContent(rpt, "lblPercentageFormat", this.percentageFormat);
+            // The article columns are shown only when the report is by detail.
+            ReportMethod.SetControlVisibility(rpt, "lblArticle", calculationType == eCalculationType.ByDetail);
+            ReportMethod.SetControlVisibility(rpt, "txtArticleCode", calculationType == eCalculationType.ByDetail);
+            ReportMethod.SetControlVisibility(rpt, "txtArticleDesignation", calculationType == eCalculationType.ByDetail);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(this.Resource.GetString("ReportFromDate") + " " + this.txtFromDate.Text + " " + this.Resource.GetString("ReportToDate") + " " + this.txtToDate.Text);
+            ReportMethod.AddDynamicQuery(this.Resource.GetString("ReportFromSalesPerson") + " " + this.salesPersonFromCode + " " + this.Resource.GetString("ReportToSalesPerson") + " " + this.salesPersonToCode);
+            ReportMethod.AddDynamicQuery(this.Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypes.Item1));
+            ReportMethod.AddDynamicQuery(this.Resource.GetString("ReportCurrency") + ": " + reportCurrency.CurrencyCode);
+            ReportMethod.AddDynamicQuery(this.ddlCalculationType.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(this.ddlDocuments.SelectedItem.Text);
+
+            if (calculationType == eCalculationType.ByDetail)
+            {
+                ReportMethod.AddDynamicQuery(this.Resource.GetString("ReportFromFamily") + " " + this.familyFromCode + " " + this.Resource.GetString("ReportToFamily") + " " + this.familyToCode);
+                ReportMethod.AddDynamicQuery(this.Resource.GetString("ReportFromArticle") + " " + this.articleFromCode + " " + this.Resource.GetString("ReportToArticle") + " " + this.articleToCode);
+            }
+            else
+            {
+                ReportMethod.AddDynamicQuery(this.ddlCalculateBy.SelectedItem.Text);
+            }
+
+            if (this.IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(this.Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         protected void txtFromFamilyCode_TextChanged(object sender, EventArgs e)
         {
             // Copying the "from" code into "to" selects a single family by default, which is what

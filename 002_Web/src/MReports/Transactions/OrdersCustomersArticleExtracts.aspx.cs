@@ -183,7 +183,7 @@ namespace Web.MReports.Transactions
 				//filtro dos tipos de documento.
 				List<eEntityType> entities = new List<eEntityType> { eEntityType.Customer };
 
-				bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, CurrentSession.CompanyCertificationCountry, entities);
+				bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, CurrentSession.CompanyCertificationCountry, entities, false, false);
 				bfReports.FillCurrencySelectOptions(ddlCurrencies);
 				bfReports.FillShippingTypesSelectOptions(ddlShippingTypes);
 
@@ -267,6 +267,201 @@ namespace Web.MReports.Transactions
 
 			dropdownInitScript = bfReports.GetDropdownListClientScript(ddlShippingTypes);
 			ScriptManager.RegisterStartupScript(this, GetType(), "shippingTypesDropdownInitScript", dropdownInitScript, true);
+		}
+
+		#endregion
+
+		#region runRpt
+
+		/// <summary>
+		/// One row a line of the customers' orders in the chosen ranges: what was ordered, what was
+		/// delivered and what is still to deliver, in the report currency, grouped by family when
+		/// asked and sorted by the chosen date.
+		/// </summary>
+		private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+		{
+			if (string.IsNullOrEmpty(familyFromCode)) familyFromCode = "0";
+			if (string.IsNullOrEmpty(familyToCode)) familyToCode = "999999";
+			if (string.IsNullOrEmpty(subFamilyFromCode)) subFamilyFromCode = "0";
+			if (string.IsNullOrEmpty(subFamilyToCode)) subFamilyToCode = "999999";
+			if (string.IsNullOrEmpty(subSubFamilyFromCode)) subSubFamilyFromCode = "0";
+			if (string.IsNullOrEmpty(subSubFamilyToCode)) subSubFamilyToCode = "999999";
+			if (string.IsNullOrEmpty(articleToCode)) articleToCode = "ZZZZZZZZZZZZZZZZZZZZZ";
+			if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+			if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+			if (string.IsNullOrEmpty(customerFromCode)) customerFromCode = "0";
+			if (string.IsNullOrEmpty(customerToCode)) customerToCode = "9999999";
+			if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+			if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+			if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+			if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+			BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+			BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+			BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+			Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+			Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+			IQueryable<ViewReportDocumentDetail> details = reportCompanyDatabase.ViewReportDocumentDetails
+				.Where(vrdd => vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate &&
+					vrdd.TransactionType == (byte)eTransactionType.Order &&
+					vrdd.EntityType == (byte)eEntityType.Customer &&
+					vrdd.IsDeleted == false && vrdd.IsClosed == true);
+
+			if (familyFromCode != "0" || familyToCode != "999999")
+			{
+				int familyFrom = Convert.ToInt32(familyFromCode), familyTo = Convert.ToInt32(familyToCode);
+				details = details.Where(vrdd => vrdd.FamilyCode >= familyFrom && vrdd.FamilyCode <= familyTo);
+			}
+			if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+			{
+				int subFamilyFrom = Convert.ToInt32(subFamilyFromCode), subFamilyTo = Convert.ToInt32(subFamilyToCode);
+				details = details.Where(vrdd => (vrdd.SubFamilyCode ?? 0) >= subFamilyFrom && (vrdd.SubFamilyCode ?? 0) <= subFamilyTo);
+			}
+			if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+			{
+				int subSubFamilyFrom = Convert.ToInt32(subSubFamilyFromCode), subSubFamilyTo = Convert.ToInt32(subSubFamilyToCode);
+				details = details.Where(vrdd => (vrdd.SubSubFamilyCode ?? 0) >= subSubFamilyFrom && (vrdd.SubSubFamilyCode ?? 0) <= subSubFamilyTo);
+			}
+			if (articleFromCode != "" || articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ")
+			{
+				details = details.Where(vrdd => string.Compare(vrdd.ArticleCode, articleFromCode) >= 0 && string.Compare(vrdd.ArticleCode, articleToCode) <= 0);
+			}
+			if (warehouseFromCode != "0" || warehouseToCode != "9999")
+			{
+				short warehouseFrom = Convert.ToInt16(warehouseFromCode), warehouseTo = Convert.ToInt16(warehouseToCode);
+				details = details.Where(vrdd => vrdd.WarehouseSourceCode >= warehouseFrom && vrdd.WarehouseSourceCode <= warehouseTo);
+			}
+			if (terminalFromCode != "0" || terminalToCode != "9999")
+			{
+				int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+				details = details.Where(vrdd => vrdd.TerminalCode >= terminalFrom && vrdd.TerminalCode <= terminalTo);
+			}
+			if (customerFromCode != "0" || customerToCode != "9999999")
+			{
+				int customerFrom = Convert.ToInt32(customerFromCode), customerTo = Convert.ToInt32(customerToCode);
+				details = details.Where(vrdd => (vrdd.EntityCode ?? 0) >= customerFrom && (vrdd.EntityCode ?? 0) <= customerTo);
+			}
+			if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+			{
+				details = details.Where(vrdd => string.Compare(vrdd.UserLogin, userFromCode) >= 0 && string.Compare(vrdd.UserLogin, userToCode) <= 0);
+			}
+			if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+			{
+				details = details.Where(vrdd => string.Compare(vrdd.SalesPersonCode ?? "", salesPersonFromCode) >= 0 && string.Compare(vrdd.SalesPersonCode ?? "", salesPersonToCode) <= 0);
+			}
+			// 1 keeps the orders still to liquidate, 2 the liquidated ones.
+			byte orderStatus = Convert.ToByte(ddlOrderStatus.SelectedValue);
+			if (orderStatus != 0)
+			{
+				bool liquidated = orderStatus == 2;
+				details = details.Where(vrdd => vrdd.IsOrderLiquidated == liquidated);
+			}
+			var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+			if (!selectedShippingTypes.Item2)
+			{
+				details = details.Where(vrdd => selectedShippingTypes.Item1.Contains(vrdd.ShippingTypeCode ?? ""));
+			}
+			var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+			details = details.Where(vrdd => selectedDocumentTypeCodes.Item1.Contains(vrdd.DocumentTypeCode));
+			var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+			if (!selectedCurrencyCodes.Item2)
+			{
+				details = details.Where(vrdd => selectedCurrencyCodes.Item1.Contains(vrdd.CurrencyCode));
+			}
+
+			foreach (ViewReportDocumentDetail detail in details.ToList())
+			{
+				// A tare document counts the other way round.
+				string reportOperationType = detail.ReportOperationType;
+				if (detail.IsTare)
+				{
+					reportOperationType = reportOperationType == "+" ? "-" : "+";
+				}
+				Currency documentCurrency = bfCurrency.GetCurrencyInfo(detail.DocumentCurrencyID);
+				string documentNumber = bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, (eEntityType)detail.EntityType, detail.DocumentTypeID, detail.DocumentNumber, detail.DocumentNumberPartNumber, detail.DocumentNumberPartSerial, detail.DocumentYear, detail.SourceWarehouseID, detail.DocumentSerialID, detail.DocumentTypeSAFTCode, detail.TerminalConfigurationID);
+				DateTime deliveryDate = detail.DeliveryDate ?? detail.DocumentDate;
+
+				AddArticleValues(new cArticleExtract
+				{
+					ID = detail.DocumentDetailID,
+					ArticleType = (eArticleType)detail.ArticleType,
+					ArticleCode = detail.ArticleCode,
+					ArticleDesignation = detail.ArticleDesignation,
+					FamilyCode = detail.FamilyCode,
+					FamilyDesignation = detail.FamilyDesignation,
+					SubFamilyCode = detail.SubFamilyCode ?? 0,
+					SubFamilyDesignation = detail.SubFamilyDesignation ?? "",
+					SubSubFamilyCode = detail.SubSubFamilyCode ?? 0,
+					SubSubFamilyDesignation = detail.SubSubFamilyDesignation ?? "",
+					UnitCode = detail.UnitCode,
+					Quantity = detail.Quantity,
+					DeliveredQuantity = detail.DeliveredQuantity,
+					UnitAbsoluteValue = detail.UnitAbsoluteValue,
+					Total = bfCalculation.ConvertCurrency(documentCurrency, detail.TotalWithoutTaxes, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, detail.TriangulationCurrencyPrice, detail.TriangulationCurrencyPrice),
+					UnitPriceWithoutTaxesAfterDiscounts = bfCalculation.ConvertCurrency(documentCurrency, detail.UnitaryPriceWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Article, eCurrencyPriceType.Sale, detail.TriangulationCurrencyPrice, detail.TriangulationCurrencyPrice),
+					EntityCode = detail.EntityCode ?? 0,
+					DocumentWarehouse = detail.WarehouseSourceCode,
+					DocumentSalesPerson = detail.SalesPersonCode ?? "",
+					DocumentDate = detail.DocumentDate,
+					FormatedDocumentDate = detail.DocumentDate.ToShortDateString(),
+					DocumentDeliveryDate = deliveryDate,
+					FormatedDocumentDeliveryDate = deliveryDate.ToShortDateString()
+				}, reportOperationType, string.Format("{0} {1}", detail.DocumentTypeCode, documentNumber));
+			}
+
+			// Within an article (and its family, when grouped) the lines follow the chosen date.
+			bool byDeliveryDate = ddlOrder.SelectedValue == "9";
+			IOrderedEnumerable<cArticleExtract> rows = groupedByFamily
+				? listArticleExtracts.OrderBy(l => l.FamilyCode).ThenBy(l => l.SubFamilyCode).ThenBy(l => l.SubSubFamilyCode).ThenBy(l => l.ArticleCode)
+				: listArticleExtracts.OrderBy(l => l.ArticleCode);
+			rows = byDeliveryDate ? rows.ThenBy(l => l.DocumentDeliveryDate).ThenBy(l => l.DocumentDate) : rows.ThenBy(l => l.DocumentDate).ThenBy(l => l.DocumentDeliveryDate);
+
+			ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+			rpt.Document.Printer.PrinterName = "";
+			rpt.DataSource = rows.ToList();
+			rpt.Restart();
+
+			ResourceTools.SetResource(Resource, rpt);
+			rpt.Sections["ghFamily"].Visible = groupedByFamily;
+			rpt.Sections["gfFamily"].Visible = groupedByFamily;
+			ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+			ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+			ReportMethod.SetReportLabelContent(rpt, "lblGroupedByFamily", groupedByFamily.ToString());
+			ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+			ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+			ReportMethod.ClearDynamicQuery();
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + customerFromCode + " " + Resource.GetString("ReportToCustomer") + " " + customerToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+			if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionSalesPerson))
+			{
+				ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+			}
+			if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+			{
+				ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+				ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == eCurrencyToUse.Local ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+			}
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderStatus") + ": " + ddlOrderStatus.SelectedItem.Text);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByFamily") + " : " + (groupedByFamily ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + ddlOrder.SelectedItem.Text);
+			if (IsReadOnlyDatabase(reportCompanyDatabase))
+			{
+				ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+			}
+			ReportMethod.ApplyDynamicQuery(rpt);
+
+			rpt.Run(false);
 		}
 
 		#endregion

@@ -4,6 +4,7 @@ namespace Web.MReports.Transactions
 
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Data.SqlTypes;
     using System.Data;
     using System.Web;
@@ -392,6 +393,203 @@ namespace Web.MReports.Transactions
         #endregion
 
         #endregion        
+
+        #region runRpt
+
+        /// <summary>
+        /// One row of the report: an order of a customer with its totals in the report currency,
+        /// signed by what its document type does to the totals.
+        /// </summary>
+        private class cDocument
+        {
+            public string DocumentTypeCode { get; set; }
+            public string Document { get; set; }
+            public DateTime DocumentDate { get; set; }
+            public string FormatedDocumentDate { get; set; }
+            public string FormatedDeliveryDate { get; set; }
+            public int CustomerCode { get; set; }
+            public string CustomerName { get; set; }
+            public short? WarehouseCode { get; set; }
+            public string SalesPersonCode { get; set; }
+            public string PaymentConditionCode { get; set; }
+            public string CurrencyCode { get; set; }
+            public string Situation { get; set; }
+            public decimal TotalWithoutTaxes { get; set; }
+            public decimal TotalTaxes { get; set; }
+            public decimal Total { get; set; }
+            public decimal TotalLiquidated { get; set; }
+        }
+
+        /// <summary>
+        /// The customers' orders issued in the chosen ranges, in the chosen situation, one row each,
+        /// grouped by customer when asked.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(customerFromCode)) customerFromCode = "0";
+            if (string.IsNullOrEmpty(customerToCode)) customerToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(areaToCode)) areaToCode = "ZZZ";
+            if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+            Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            IQueryable<ViewGlobalReportDocumentHeader> documents = reportCompanyDatabase.ViewGlobalReportDocumentHeaders
+                .Where(vrdh => vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate &&
+                    vrdh.TransactionType == (byte)eTransactionType.Order &&
+                    vrdh.EntityType == (byte)eEntityType.Customer &&
+                    vrdh.IsClosed == true);
+
+            // Deleted orders are listed only when asked, beside the others.
+            if (!showDeleted)
+            {
+                documents = documents.Where(vrdh => vrdh.IsDeleted == false);
+            }
+            // 1 keeps the orders still to liquidate, 2 the liquidated ones.
+            byte situation = (byte)documentSituation;
+            if (situation != 0)
+            {
+                bool liquidated = situation == 2;
+                documents = documents.Where(vrdh => vrdh.IsOrderLiquidated == liquidated);
+            }
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                short warehouseFrom = Convert.ToInt16(warehouseFromCode), warehouseTo = Convert.ToInt16(warehouseToCode);
+                documents = documents.Where(vrdh => vrdh.WarehouseSourceCode >= warehouseFrom && vrdh.WarehouseSourceCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                documents = documents.Where(vrdh => vrdh.TerminalCode >= terminalFrom && vrdh.TerminalCode <= terminalTo);
+            }
+            if (customerFromCode != "0" || customerToCode != "9999999")
+            {
+                int customerFrom = Convert.ToInt32(customerFromCode), customerTo = Convert.ToInt32(customerToCode);
+                documents = documents.Where(vrdh => (vrdh.EntityCode ?? 0) >= customerFrom && (vrdh.EntityCode ?? 0) <= customerTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documents = documents.Where(vrdh => string.Compare(vrdh.UserCode, userFromCode) >= 0 && string.Compare(vrdh.UserCode, userToCode) <= 0);
+            }
+            if (areaFromCode != "" || areaToCode != "ZZZ")
+            {
+                documents = documents.Where(vrdh => string.Compare(vrdh.AreaCode ?? "", areaFromCode) >= 0 && string.Compare(vrdh.AreaCode ?? "", areaToCode) <= 0);
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                documents = documents.Where(vrdh => string.Compare(vrdh.SalesPersonCode ?? "", salesPersonFromCode) >= 0 && string.Compare(vrdh.SalesPersonCode ?? "", salesPersonToCode) <= 0);
+            }
+            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.Item2)
+            {
+                documents = documents.Where(vrdh => selectedShippingTypes.Item1.Contains(vrdh.ShippingTypeCode ?? ""));
+            }
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                documents = documents.Where(vrdh => selectedPaymentConditions.Item1.Contains(vrdh.PaymentConditionCode ?? ""));
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documents = documents.Where(vrdh => selectedDocumentTypeCodes.Item1.Contains(vrdh.DocumentTypeCode));
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                documents = documents.Where(vrdh => selectedCurrencyCodes.Item1.Contains(vrdh.CurrencyCode));
+            }
+
+            List<cDocument> rows = new List<cDocument>();
+            foreach (ViewGlobalReportDocumentHeader document in documents.ToList())
+            {
+                // A document that subtracts shows its values negative; one that neither adds nor
+                // subtracts shows them as they are.
+                decimal sign = document.ReportOperationType == "-" ? -1 : 1;
+                Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
+                Func<decimal, decimal> inReportCurrency = value => sign * bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+                string documentNumber = bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, eEntityType.Customer, document.DocumentTypeID, document.DocumentNumber, document.DocumentNumberPartNumber, document.DocumentNumberPartSerial, document.DocumentYear, document.SourceWarehouseID, document.DocumentSerialID, document.DocumentTypeSAFTCode, document.TerminalConfigurationID);
+
+                rows.Add(new cDocument
+                {
+                    DocumentTypeCode = document.DocumentTypeCode,
+                    Document = string.Format("{0} {1}", document.DocumentTypeCode, documentNumber),
+                    DocumentDate = document.DocumentDate,
+                    FormatedDocumentDate = document.DocumentDate.ToShortDateString(),
+                    FormatedDeliveryDate = document.DeliveryDate.HasValue ? document.DeliveryDate.Value.ToShortDateString() : "",
+                    CustomerCode = document.EntityCode ?? 0,
+                    CustomerName = document.EntityName,
+                    WarehouseCode = document.WarehouseSourceCode,
+                    SalesPersonCode = document.SalesPersonCode ?? "",
+                    PaymentConditionCode = document.PaymentConditionCode ?? "",
+                    CurrencyCode = document.CurrencyCode,
+                    Situation = document.IsDeleted ? Resource.GetString("ReportDocumentIsDeleted") : document.IsOrderLiquidated ? Resource.GetString("ReportOrderStatusLiquidated") : Resource.GetString("ReportOrderStatusToLiquidate"),
+                    TotalWithoutTaxes = inReportCurrency(document.TotalWithoutTaxesAfterDiscounts),
+                    TotalTaxes = inReportCurrency(document.TotalTaxesApplied),
+                    Total = inReportCurrency(document.Total),
+                    TotalLiquidated = inReportCurrency(document.TotalLiquidated)
+                });
+            }
+
+            // Grouped: customer by customer (by code or name), each one's orders by date. Not
+            // grouped: by document code or customer name, then by date.
+            bool byCode = Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code;
+            IOrderedEnumerable<cDocument> sortedRows = groupedByCustomer
+                ? (byCode ? rows.OrderBy(r => r.CustomerCode) : rows.OrderBy(r => r.CustomerName).ThenBy(r => r.CustomerCode))
+                : (byCode ? rows.OrderBy(r => r.DocumentTypeCode) : rows.OrderBy(r => r.CustomerName));
+            sortedRows = sortedRows.ThenBy(r => r.DocumentDate).ThenBy(r => r.Document);
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = sortedRows.ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            rpt.Sections["ghCustomer"].Visible = groupedByCustomer;
+            rpt.Sections["gfCustomer"].Visible = groupedByCustomer;
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupedByCustomer", groupedByCustomer.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + customerFromCode + " " + Resource.GetString("ReportToCustomer") + " " + customerToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArea") + " " + areaFromCode + " " + Resource.GetString("ReportToArea") + " " + areaToCode);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionSalesPerson))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == eCurrencyToUse.Local ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentSituation") + ": " + ddlDocumentSituation.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShowDeleted") + " : " + (showDeleted ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByCustomer") + " : " + (groupedByCustomer ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + ddlOrder.SelectedItem.Text);
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
+        #endregion
 
         #region Bind Controls
 
