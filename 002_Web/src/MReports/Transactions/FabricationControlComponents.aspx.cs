@@ -216,6 +216,131 @@ namespace Web.MReports.Transactions
         }
         #endregion
 
+        #region runRpt
+        /// <summary>
+        /// Lists each component article of the chosen ranges once per composition that uses it:
+        /// the main article, the component's quantity and unit, its warehouse and the price the
+        /// page asks for, and runs the report into rpt; the caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom = Convert.ToInt32(familyComponentFromCode), familyTo = Convert.ToInt32(familyComponentToCode);
+            byte productionType = Convert.ToByte(ddlFabricationStockControl.SelectedValue);
+            Currency localCurrency = GetSelectedCurrency(generalConfiguration.LocalCurrencyID);
+
+            var compositions = from composition in reportCompanyDatabase.ArticleCompositions
+                               join component in reportCompanyDatabase.Articles on composition.ArticleComponentID equals component.ID
+                               join mainArticle in reportCompanyDatabase.Articles on composition.ArticleID equals mainArticle.ID
+                               join stockUnit in reportCompanyDatabase.Units on component.StockUnitID equals stockUnit.ID
+                               where string.Compare(component.ArticleCode, articleComponentFromCode) >= 0 &&
+                                     string.Compare(component.ArticleCode, articleComponentToCode) <= 0 &&
+                                     component.Family.FamilyCode >= familyFrom && component.Family.FamilyCode <= familyTo
+                               select new
+                               {
+                                   composition,
+                                   component,
+                                   mainArticle,
+                                   stockUnit,
+                                   unit = composition.Unit,
+                                   warehouse = composition.Warehouse,
+                                   family = component.Family,
+                                   subFamily = component.SubFamily,
+                                   subSubFamily = component.SubSubFamily
+                               };
+
+            if (subFamilyComponentFromCode != "0" || subFamilyComponentToCode != "999999")
+            {
+                int subFamilyFrom = Convert.ToInt32(subFamilyComponentFromCode), subFamilyTo = Convert.ToInt32(subFamilyComponentToCode);
+                compositions = compositions.Where(c => c.subFamily != null && c.subFamily.Code >= subFamilyFrom && c.subFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyComponentFromCode != "0" || subSubFamilyComponentToCode != "999999")
+            {
+                int subSubFamilyFrom = Convert.ToInt32(subSubFamilyComponentFromCode), subSubFamilyTo = Convert.ToInt32(subSubFamilyComponentToCode);
+                compositions = compositions.Where(c => c.subSubFamily != null && c.subSubFamily.Code >= subSubFamilyFrom && c.subSubFamily.Code <= subSubFamilyTo);
+            }
+            if (productionType != (byte)eArticleProductionType.All)
+            {
+                compositions = compositions.Where(c => c.mainArticle.ProductionType == productionType);
+            }
+
+            List<cArticle> listComponents = new List<cArticle>();
+            foreach (var record in compositions.ToList())
+            {
+                DorneTia.Unit unit = record.unit ?? record.stockUnit;
+                ArticlePrice articlePrice = reportCompanyDatabase.ArticlePrices.FirstOrDefault(ap => ap.ArticleID == record.component.ID && ap.CurrencyID == localCurrency.ID && ap.GroupPrice == "A");
+
+                listComponents.Add(new cArticle()
+                {
+                    ComponentArticleID = record.component.ID,
+                    ComponentArticleCode = record.component.ArticleCode,
+                    ComponentArticleDesignation = record.component.Designation,
+                    ComponentFamilyCode = record.family.FamilyCode,
+                    ComponentFamilyDesignation = record.family.Designation,
+                    ComponentSubFamilyCode = record.subFamily == null ? (int?)null : record.subFamily.Code,
+                    ComponentSubFamilyDesignation = record.subFamily == null ? "" : record.subFamily.Designation,
+                    ComponentSubSubFamilyCode = record.subSubFamily == null ? (int?)null : record.subSubFamily.Code,
+                    ComponentSubSubFamilyDesignation = record.subSubFamily == null ? "" : record.subSubFamily.Designation,
+                    MainArticleCode = record.mainArticle.ArticleCode,
+                    MainArticleDesignation = record.mainArticle.Designation,
+                    ProductionType = record.mainArticle.ProductionType,
+                    ComponentUnitCode = unit.UnitCode,
+                    ComponentUnitAbsoluteValue = unit.AbsoluteValue,
+                    Quantity = record.composition.Quantity,
+                    // Prices are kept per stock unit, so the price is scaled by the composition
+                    // unit's size in stock units.
+                    ArticlePrice = Math.Round(GetPrice(articlePrice, unit.AbsoluteValue / record.stockUnit.AbsoluteValue), localCurrency.ArticleDecimals),
+                    ArticlePrint = record.composition.Print ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo"),
+                    WarehouseCode = record.warehouse == null ? "" : record.warehouse.WarehouseCode.ToString()
+                });
+            }
+
+            // Grouped by family, the rows follow the family tree first; then by the chosen order.
+            IOrderedEnumerable<cArticle> orderedComponents = groupedByFamily ?
+                listComponents.OrderBy(a => a.ComponentFamilyCode).ThenBy(a => a.ComponentSubFamilyCode).ThenBy(a => a.ComponentSubSubFamilyCode) :
+                listComponents.OrderBy(a => 0);
+            orderedComponents = ddlOrder.SelectedValue == "1" ? orderedComponents.ThenBy(a => a.ComponentArticleDesignation) : orderedComponents.ThenBy(a => a.ComponentArticleCode);
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = orderedComponents.ThenBy(a => a.MainArticleCode).ToList();
+            rpt.Restart();
+
+            // The family group sections print only when the page asks for grouping.
+            rpt.Sections["GroupHeaderFamily"].Visible = groupedByFamily;
+            rpt.Sections["GroupFooterFamily"].Visible = groupedByFamily;
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupedByFamily", groupedByFamily.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(localCurrency.ArticleDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblPriceType", ddlPricesToShow.SelectedItem.Text + (ddlPricesToShow.SelectedValue == "0" ? " - " + ddlPriceType.SelectedItem.Text : ""));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticleComponent") + " " + articleComponentFromCode + " " + Resource.GetString("ReportToArticleComponent") + " " + articleComponentToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyComponentFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyComponentToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamily") + " " + subFamilyComponentFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyComponentToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamily") + " " + subSubFamilyComponentFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyComponentToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFabricationStockControl") + ": " + ddlFabricationStockControl.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPricesToShow") + ": " + ddlPricesToShow.SelectedItem.Text);
+            if (ddlPricesToShow.SelectedValue == "0")
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportPriceType") + ": " + ddlPriceType.SelectedItem.Text);
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportIncludeTaxes") + ": " + (includeTaxes ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByFamily") + " : " + (groupedByFamily ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + ddlOrder.SelectedItem.Text);
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+        #endregion
+
         #region Eventos
 
         #region wucButton_OnCommand

@@ -223,6 +223,167 @@ namespace Web.MReports.Transactions
             listArticleMovements.Add(stockMovement);
         }
 
+        /// <summary>
+        /// Lists the lines of the fabrication documents of the chosen period, warehouses and
+        /// terminals whose article is in the chosen ranges: the article made, entering or leaving
+        /// stock as its line says, and, when asked, the components it took, moving the other way,
+        /// grouped by document, and runs the report into rpt; the caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            articleToCode = articleToCode.OrIfEmpty("ZZZZZZZZZZZZZZZZZZZZZ");
+            familyFromCode = familyFromCode.OrIfEmpty("0");
+            familyToCode = familyToCode.OrIfEmpty("999999");
+            subFamilyFromCode = subFamilyFromCode.OrIfEmpty("0");
+            subFamilyToCode = subFamilyToCode.OrIfEmpty("999999");
+            subSubFamilyFromCode = subSubFamilyFromCode.OrIfEmpty("0");
+            subSubFamilyToCode = subSubFamilyToCode.OrIfEmpty("999999");
+            warehouseFromCode = warehouseFromCode.OrIfEmpty("0");
+            warehouseToCode = warehouseToCode.OrIfEmpty("9999");
+            terminalFromCode = terminalFromCode.OrIfEmpty("0");
+            terminalToCode = terminalToCode.OrIfEmpty("9999");
+            quantityFormat = Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals);
+            valueFormat = Global.GetValueStringFormat(GetSelectedCurrency(generalConfiguration.LocalCurrencyID).ArticleDecimals);
+
+            int familyFrom = Convert.ToInt32(familyFromCode), familyTo = Convert.ToInt32(familyToCode);
+            var lines = reportCompanyDatabase.ViewReportDocumentDetails.Where(vrdd => vrdd.TransactionType == (byte)eTransactionType.Fabrication && vrdd.IsDeleted == false &&
+                                                                              vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate &&
+                                                                              string.Compare(vrdd.ArticleCode, articleFromCode) >= 0 && string.Compare(vrdd.ArticleCode, articleToCode) <= 0 &&
+                                                                              vrdd.FamilyCode >= familyFrom && vrdd.FamilyCode <= familyTo);
+            if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+            {
+                int subFamilyFrom = Convert.ToInt32(subFamilyFromCode), subFamilyTo = Convert.ToInt32(subFamilyToCode);
+                lines = lines.Where(vrdd => vrdd.SubFamilyCode >= subFamilyFrom && vrdd.SubFamilyCode <= subFamilyTo);
+            }
+            if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+            {
+                int subSubFamilyFrom = Convert.ToInt32(subSubFamilyFromCode), subSubFamilyTo = Convert.ToInt32(subSubFamilyToCode);
+                lines = lines.Where(vrdd => vrdd.SubSubFamilyCode >= subSubFamilyFrom && vrdd.SubSubFamilyCode <= subSubFamilyTo);
+            }
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                short warehouseFrom = Convert.ToInt16(warehouseFromCode), warehouseTo = Convert.ToInt16(warehouseToCode);
+                lines = lines.Where(vrdd => vrdd.WarehouseSourceCode >= warehouseFrom && vrdd.WarehouseSourceCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                lines = lines.Where(vrdd => vrdd.TerminalCode >= terminalFrom && vrdd.TerminalCode <= terminalTo);
+            }
+            var orderedLines = lines.OrderBy(vrdd => vrdd.DocumentDate).ThenBy(vrdd => vrdd.DocumentHeaderID);
+            orderedLines = Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Designation ? orderedLines.ThenBy(vrdd => vrdd.ArticleDesignation) : orderedLines.ThenBy(vrdd => vrdd.ArticleCode);
+
+            listArticleMovements.Clear();
+            int documentCounter = 0, lineCounter = 0, lastDocumentHeaderID = 0;
+            foreach (ViewReportDocumentDetail line in orderedLines.ToList())
+            {
+                if (line.DocumentHeaderID != lastDocumentHeaderID)
+                {
+                    documentCounter++;
+                    lineCounter = 0;
+                    lastDocumentHeaderID = line.DocumentHeaderID;
+                }
+                lineCounter++;
+                string documentOrder = documentCounter.ToString().PadLeft(MAIN_COUNTER_FORMAT_SIZE, '0');
+                string lineLevel = documentOrder + lineCounter.ToString().PadLeft(COMPONENT_COUNTER_FORMAT_SIZE, '0');
+                string documentInfo = line.DocumentTypeCode + " " + line.DocumentNumber;
+
+                AddArticleValues(new cArticleMovement()
+                {
+                    ID = line.DocumentDetailID,
+                    ArticleCode = line.ArticleCode,
+                    ArticleDesignation = line.ArticleDesignation,
+                    FamilyCode = line.FamilyCode,
+                    FamilyDesignation = line.FamilyDesignation,
+                    SubFamilyCode = line.SubFamilyCode,
+                    SubFamilyDesignation = line.SubFamilyDesignation ?? "",
+                    SubSubFamilyCode = line.SubSubFamilyCode,
+                    SubSubFamilyDesignation = line.SubSubFamilyDesignation ?? "",
+                    UnitCode = line.UnitCode,
+                    ArticleType = (eArticleType)line.ArticleType,
+                    Quantity = line.Quantity,
+                    BaseQuantity = line.BaseQuantity,
+                    WarehouseSourceCode = line.DocumentDetailSourceWarehouseCode ?? line.WarehouseSourceCode,
+                    isMainArticle = true
+                }, line.StockTransactionType, documentInfo, documentOrder, line.DocumentDate, lineLevel, 0);
+
+                // The components move stock the other way from the article made of them.
+                if (cbShowComposition.Checked)
+                {
+                    string componentOperationType = line.StockTransactionType == "+" ? "-" : line.StockTransactionType == "-" ? "+" : line.StockTransactionType;
+                    AddComponentValues(reportCompanyDatabase, line.DocumentDetailID, null, componentOperationType, documentInfo, documentOrder, line.DocumentDate, lineLevel, 1);
+                }
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listArticleMovements.OrderBy(m => m.reportArticleLevel).ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", quantityFormat);
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", valueFormat);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShowComposition") + ": " + (cbShowComposition.Checked ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + ddlOrder.SelectedItem.Text);
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
+        /// <summary>
+        /// Adds the components a document line's article took under the given composition row
+        /// (none: the line's own components), each one level deeper, and below each the
+        /// components of a composed component.
+        /// </summary>
+        private void AddComponentValues(DorneTiaDataContext reportCompanyDatabase, int documentDetailID, int? parentCompositionID, string reportOperationType, string documentInfo, string documentOrder, DateTime documentDate, string parentLevel, int level)
+        {
+            int componentCounter = 0;
+            IQueryable<ViewReportDocumentDetailComposition> components = reportCompanyDatabase.ViewReportDocumentDetailCompositions.Where(vrcm => vrcm.DocumentDetailID == documentDetailID);
+            components = parentCompositionID.HasValue ? components.Where(vrcm => vrcm.ParentDocumentDetailCompositionID == parentCompositionID.Value) : components.Where(vrcm => vrcm.ParentDocumentDetailCompositionID == null);
+            foreach (ViewReportDocumentDetailComposition component in components.OrderBy(vrcm => vrcm.ID).ToList())
+            {
+                componentCounter++;
+                string componentLevel = parentLevel + componentCounter.ToString().PadLeft(COMPONENT_COUNTER_FORMAT_SIZE, '0');
+                Warehouse warehouse = reportCompanyDatabase.Warehouses.FirstOrDefault(w => w.ID == component.SourceWarehouseID);
+
+                AddArticleValues(new cArticleMovement()
+                {
+                    ID = component.ID,
+                    ArticleCode = component.ArticleCode,
+                    ArticleDesignation = component.ArticleDesignation,
+                    FamilyCode = component.FamilyCode,
+                    FamilyDesignation = component.FamilyDesignation,
+                    SubFamilyCode = component.SubFamilyCode,
+                    SubFamilyDesignation = component.SubFamilyDesignation ?? "",
+                    SubSubFamilyCode = component.SubSubFamilyCode,
+                    SubSubFamilyDesignation = component.SubSubFamilyDesignation ?? "",
+                    UnitCode = component.UnitCode,
+                    ArticleType = (eArticleType)component.ArticleType,
+                    Quantity = component.Quantity * component.ParentTotalQuantity,
+                    BaseQuantity = component.Quantity * component.ParentTotalQuantity * component.UnitAbsoluteValue,
+                    WarehouseSourceCode = warehouse == null ? 0 : warehouse.WarehouseCode,
+                    isMainArticle = false
+                }, reportOperationType, documentInfo, documentOrder, documentDate, componentLevel, level);
+
+                AddComponentValues(reportCompanyDatabase, documentDetailID, component.ID, reportOperationType, documentInfo, documentOrder, documentDate, componentLevel, level + 1);
+            }
+        }
+
         private void wucButton_OnCommand(string command, string argument)
         {
             if (command == "Confirm")

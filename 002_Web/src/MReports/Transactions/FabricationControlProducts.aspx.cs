@@ -491,6 +491,197 @@ namespace Web.MReports.Transactions
         #endregion PageEventsMethods
 
         /// <summary>
+        /// Lists each composed article of the chosen ranges followed by its components in the
+        /// component ranges, and, when asked, the components of those that are composed in turn,
+        /// each with its quantity, unit, warehouse and price, and runs the report into rpt; the
+        /// caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            articleToCode = articleToCode.OrIfEmpty("ZZZZZZZZZZZZZZZZZZZZZ");
+            articleComponentToCode = articleComponentToCode.OrIfEmpty("ZZZZZZZZZZZZZZZZZZZZZ");
+            familyFromCode = familyFromCode.OrIfEmpty("0");
+            familyToCode = familyToCode.OrIfEmpty("999999");
+            subFamilyFromCode = subFamilyFromCode.OrIfEmpty("0");
+            subFamilyToCode = subFamilyToCode.OrIfEmpty("999999");
+            subSubFamilyFromCode = subSubFamilyFromCode.OrIfEmpty("0");
+            subSubFamilyToCode = subSubFamilyToCode.OrIfEmpty("999999");
+            familyComponentFromCode = familyComponentFromCode.OrIfEmpty("0");
+            familyComponentToCode = familyComponentToCode.OrIfEmpty("999999");
+            subFamilyComponentFromCode = subFamilyComponentFromCode.OrIfEmpty("0");
+            subFamilyComponentToCode = subFamilyComponentToCode.OrIfEmpty("999999");
+            subSubFamilyComponentFromCode = subSubFamilyComponentFromCode.OrIfEmpty("0");
+            subSubFamilyComponentToCode = subSubFamilyComponentToCode.OrIfEmpty("999999");
+            warehouseFromCode = warehouseFromCode.OrIfEmpty("0");
+            warehouseToCode = warehouseToCode.OrIfEmpty("9999");
+            terminalFromCode = terminalFromCode.OrIfEmpty("0");
+            terminalToCode = terminalToCode.OrIfEmpty("9999");
+
+            int familyFrom = Convert.ToInt32(familyFromCode), familyTo = Convert.ToInt32(familyToCode);
+            byte productionType = Convert.ToByte(ddlFabricationStockControl.SelectedValue);
+
+            IQueryable<DorneTia.Article> products = reportCompanyDatabase.Articles.Where(a => reportCompanyDatabase.ArticleCompositions.Any(ac => ac.ArticleID == a.ID) &&
+                                                        string.Compare(a.ArticleCode, articleFromCode) >= 0 && string.Compare(a.ArticleCode, articleToCode) <= 0 &&
+                                                        a.Family.FamilyCode >= familyFrom && a.Family.FamilyCode <= familyTo);
+            if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+            {
+                int subFamilyFrom = Convert.ToInt32(subFamilyFromCode), subFamilyTo = Convert.ToInt32(subFamilyToCode);
+                products = products.Where(a => a.SubFamily != null && a.SubFamily.Code >= subFamilyFrom && a.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+            {
+                int subSubFamilyFrom = Convert.ToInt32(subSubFamilyFromCode), subSubFamilyTo = Convert.ToInt32(subSubFamilyToCode);
+                products = products.Where(a => a.SubSubFamily != null && a.SubSubFamily.Code >= subSubFamilyFrom && a.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            if (productionType != (byte)eArticleProductionType.All)
+            {
+                products = products.Where(a => a.ProductionType == productionType);
+            }
+            products = ddlOrder.SelectedValue == "1" ? products.OrderBy(a => a.Designation) : products.OrderBy(a => a.ArticleCode);
+
+            listArticles.Clear();
+            int mainCounter = 0;
+            foreach (DorneTia.Article product in products.ToList())
+            {
+                mainCounter++;
+                string mainLevel = mainCounter.ToString().PadLeft(MAIN_COUNTER_FORMAT_SIZE, '0');
+                cArticle mainArticle = AddArticleToReport(reportCompanyDatabase, NewReportArticle(reportCompanyDatabase, product, product, null), mainLevel, 0);
+
+                // A product none of whose components is in the component ranges is left out.
+                mainArticle.Visible = AddComponentsToReport(reportCompanyDatabase, product, product, mainLevel, 1, new List<int>() { product.ID }) > 0;
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = groupedByFamily ?
+                listArticles.Where(a => a.Visible).OrderBy(a => a.FamilyCode).ThenBy(a => a.SubFamilyCode).ThenBy(a => a.SubSubFamilyCode).ThenBy(a => a.reportArticleLevel).ToList() :
+                listArticles.Where(a => a.Visible).OrderBy(a => a.reportArticleLevel).ToList();
+            rpt.Restart();
+
+            // The family group sections print only when the page asks for grouping.
+            rpt.Sections["GroupHeaderFamily"].Visible = groupedByFamily;
+
+            DorneTia.Currency localCurrency = GetSelectedCurrency(generalConfiguration.LocalCurrencyID);
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupedByFamily", groupedByFamily.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(localCurrency.ArticleDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblPriceType", ddlPricesToShow.SelectedItem.Text + (ddlPricesToShow.SelectedValue == "0" ? " - " + ddlPriceType.SelectedItem.Text : ""));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticleComponent") + " " + articleComponentFromCode + " " + Resource.GetString("ReportToArticleComponent") + " " + articleComponentToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyComponentFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyComponentToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFabricationStockControl") + ": " + ddlFabricationStockControl.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPricesToShow") + ": " + ddlPricesToShow.SelectedItem.Text);
+            if (ddlPricesToShow.SelectedValue == "0")
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportPriceType") + ": " + ddlPriceType.SelectedItem.Text);
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportIncludeTaxes") + ": " + (includeTaxes ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShowSubComponents") + ": " + (cbShowSubComponents.Checked ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByFamily") + " : " + (groupedByFamily ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + ddlOrder.SelectedItem.Text);
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
+        /// <summary>
+        /// Adds to the report the components of article at the given level, those of the first
+        /// level only when they are in the component ranges, and below them, when the page asks
+        /// for sub-components, the components of each composed component. path holds the articles
+        /// above, so a composition that contains itself stops. Returns how many were added at this
+        /// level.
+        /// </summary>
+        private int AddComponentsToReport(DorneTiaDataContext reportCompanyDatabase, DorneTia.Article product, DorneTia.Article article, string parentLevel, int level, List<int> path)
+        {
+            int componentCounter = 0;
+            foreach (DorneTia.ArticleComposition composition in reportCompanyDatabase.ArticleCompositions.Where(ac => ac.ArticleID == article.ID).OrderBy(ac => ac.SortOrder).ToList())
+            {
+                DorneTia.Article component = reportCompanyDatabase.Articles.First(a => a.ID == composition.ArticleComponentID);
+                cArticle componentRow = NewReportArticle(reportCompanyDatabase, product, component, composition);
+
+                if (level == 1 && !IsComponentInRanges(component, componentRow, composition))
+                {
+                    continue;
+                }
+
+                componentCounter++;
+                string componentLevel = parentLevel + componentCounter.ToString().PadLeft(COMPONENT_COUNTER_FORMAT_SIZE, '0');
+                AddArticleToReport(reportCompanyDatabase, componentRow, componentLevel, level);
+
+                if (cbShowSubComponents.Checked && !path.Contains(component.ID))
+                {
+                    AddComponentsToReport(reportCompanyDatabase, product, component, componentLevel, level + 1, path.Concat(new[] { component.ID }).ToList());
+                }
+            }
+            return componentCounter;
+        }
+
+        /// <summary>
+        /// True when a component is in the page's component code and family ranges and its
+        /// composition line's warehouse, where it names one, in the warehouse range.
+        /// </summary>
+        private bool IsComponentInRanges(DorneTia.Article component, cArticle componentRow, DorneTia.ArticleComposition composition)
+        {
+            return string.Compare(component.ArticleCode, articleComponentFromCode) >= 0 && string.Compare(component.ArticleCode, articleComponentToCode) <= 0 &&
+                   componentRow.componentFamilyCode >= Convert.ToInt32(familyComponentFromCode) && componentRow.componentFamilyCode <= Convert.ToInt32(familyComponentToCode) &&
+                   ((subFamilyComponentFromCode == "0" && subFamilyComponentToCode == "999999") ||
+                    (componentRow.componentSubFamilyCode >= Convert.ToInt32(subFamilyComponentFromCode) && componentRow.componentSubFamilyCode <= Convert.ToInt32(subFamilyComponentToCode))) &&
+                   ((subSubFamilyComponentFromCode == "0" && subSubFamilyComponentToCode == "999999") ||
+                    (componentRow.componentSubSubFamilyCode >= Convert.ToInt32(subSubFamilyComponentFromCode) && componentRow.componentSubSubFamilyCode <= Convert.ToInt32(subSubFamilyComponentToCode))) &&
+                   (composition.WarehouseID == null || (componentRow.WarehouseCode >= Convert.ToInt32(warehouseFromCode) && componentRow.WarehouseCode <= Convert.ToInt32(warehouseToCode)));
+        }
+
+        /// <summary>
+        /// A report row for article within product: the product's families (the report groups by
+        /// them), the article's own families as component families, and, for a component, the
+        /// quantity, unit, warehouse and print choice of its composition line. The unit's size is
+        /// taken in stock units of the article, as its prices are.
+        /// </summary>
+        private cArticle NewReportArticle(DorneTiaDataContext reportCompanyDatabase, DorneTia.Article product, DorneTia.Article article, DorneTia.ArticleComposition composition)
+        {
+            DorneTia.Unit stockUnit = reportCompanyDatabase.Units.First(u => u.ID == article.StockUnitID);
+            DorneTia.Unit unit = composition != null && composition.UnitID.HasValue ? reportCompanyDatabase.Units.First(u => u.ID == composition.UnitID.Value) : stockUnit;
+            DorneTia.Warehouse warehouse = composition != null && composition.WarehouseID.HasValue ? reportCompanyDatabase.Warehouses.First(w => w.ID == composition.WarehouseID.Value) : null;
+
+            return new cArticle()
+            {
+                Article = article,
+                ArticleID = article.ID,
+                ArticleCode = article.ArticleCode,
+                ArticleDesignation = article.Designation,
+                ArticleType = (eArticleType)article.ArticleType,
+                FamilyCode = product.Family.FamilyCode,
+                FamilyDesignation = product.Family.Designation,
+                SubFamilyCode = product.SubFamily == null ? (int?)null : product.SubFamily.Code,
+                SubFamilyDesignation = product.SubFamily == null ? "" : product.SubFamily.Designation,
+                SubSubFamilyCode = product.SubSubFamily == null ? (int?)null : product.SubSubFamily.Code,
+                SubSubFamilyDesignation = product.SubSubFamily == null ? "" : product.SubSubFamily.Designation,
+                componentFamilyCode = article.Family.FamilyCode,
+                componentSubFamilyCode = article.SubFamily == null ? (int?)null : article.SubFamily.Code,
+                componentSubSubFamilyCode = article.SubSubFamily == null ? (int?)null : article.SubSubFamily.Code,
+                UnitCode = unit.UnitCode,
+                UnitAbsoluteValue = unit.AbsoluteValue / stockUnit.AbsoluteValue,
+                Quantity = composition == null ? 1 : composition.Quantity,
+                WarehouseCode = warehouse == null ? 0 : warehouse.WarehouseCode,
+                ArticlePrint = composition == null ? "" : composition.Print ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")
+            };
+        }
+
+        /// <summary>
         /// Gets the currency with the given ID
         /// </summary>
         /// <param name="currencyID">int: The currency ID</param>

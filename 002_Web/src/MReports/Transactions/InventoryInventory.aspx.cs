@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Web;
 using System.Web.UI;
@@ -256,6 +258,147 @@ namespace Web.MReports.Transactions
     {
       ReportMethods.SetReportsFormWindowSize(650, 340, this, PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue),
                                 ref exportRow, ref ddlDocType, ReportMethod, panelFormFields);
+    }
+
+    /// <summary>
+    /// Lists the counted lines of the inventories made on the chosen date in the chosen warehouse
+    /// and article ranges: the quantity before and after the count and the difference, valued at
+    /// the chosen cost price in the chosen currency, and runs the report into rpt; the caller
+    /// prints or exports it.
+    /// </summary>
+    private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+    {
+      short warehouseFrom = string.IsNullOrEmpty(warehouseFromCode) ? (short)0 : Convert.ToInt16(warehouseFromCode);
+      short warehouseTo = string.IsNullOrEmpty(warehouseToCode) ? short.MaxValue : Convert.ToInt16(warehouseToCode);
+      string articleFrom = articleFromCode ?? "";
+      string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+      DateTime inventoryDay = inventoryFromDate.Date;
+      DateTime inventoryNextDay = inventoryDay.AddDays(1);
+
+      BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+      BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+      DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+      DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.DocumentCurrency ? bfCurrency.GetCurrencyFromCode(currencyCode) : localCurrency;
+      byte valorizationPrice = (byte)valorization;
+
+      var details = from detail in reportCompanyDatabase.InventoryDetails
+                    join header in reportCompanyDatabase.InventoryHeaders on detail.InventoryHeaderID equals header.ID
+                    join warehouse in reportCompanyDatabase.Warehouses on header.WarehouseID equals warehouse.ID
+                    join article in reportCompanyDatabase.Articles on detail.ArticleID equals article.ID
+                    join unit in reportCompanyDatabase.Units on detail.UnitID equals unit.ID
+                    join stockUnit in reportCompanyDatabase.Units on article.StockUnitID equals stockUnit.ID
+                    where header.InventoryDate >= inventoryDay && header.InventoryDate < inventoryNextDay &&
+                          warehouse.WarehouseCode >= warehouseFrom && warehouse.WarehouseCode <= warehouseTo &&
+                          string.Compare(article.ArticleCode, articleFrom) >= 0 && string.Compare(article.ArticleCode, articleTo) <= 0
+                    select new
+                    {
+                      detail,
+                      warehouse.WarehouseCode,
+                      article,
+                      unit,
+                      StockUnitAbsoluteValue = stockUnit.AbsoluteValue,
+                      family = article.Family,
+                      subFamily = article.SubFamily,
+                      subSubFamily = article.SubSubFamily,
+                      batch = detail.ArticleBatch,
+                      matrix = detail.ArticleMatrix
+                    };
+
+      if (!showZeroStock)
+      {
+        details = details.Where(d => d.detail.NewQuantity != 0);
+      }
+
+      Dictionary<int, string> dimensionAttributes = reportCompanyDatabase.DimensionAttributes.ToDictionary(da => da.ID, da => da.Designation);
+      Func<int?, string> dimensionAttribute = id => id.HasValue && dimensionAttributes.ContainsKey(id.Value) ? dimensionAttributes[id.Value] : "";
+
+      List<cInventoryInventory> listInventory = new List<cInventoryInventory>();
+      foreach (var line in details.ToList())
+      {
+        ArticlePrice articlePrice = reportCompanyDatabase.ArticlePrices.FirstOrDefault(ap => ap.ArticleID == line.article.ID && ap.CurrencyID == localCurrency.ID && ap.GroupPrice == "A");
+        decimal currentNetCostPrice = articlePrice == null ? 0 : articlePrice.NetCostPrice;
+        decimal currentPrice = articlePrice == null ? 0 : valorizationPrice == 1 ? articlePrice.AverageCostPrice : valorizationPrice == 2 ? articlePrice.GrossCostPrice : articlePrice.NetCostPrice;
+        // At the inventory date the line's own cost prices stand, where the count recorded them.
+        decimal? inventoryDatePrice = valorizationPrice == 1 ? line.detail.AverageCostPrice : valorizationPrice == 2 ? line.detail.GrossCostPrice : line.detail.NetCostPrice;
+        decimal price = valorizationInventoryDate && inventoryDatePrice.HasValue ? inventoryDatePrice.Value : currentPrice;
+        // Prices are per stock unit; the counted unit's size turns a quantity into stock units.
+        decimal stockUnits = (decimal)(line.detail.UnitAbsoluteValue / line.StockUnitAbsoluteValue);
+        double difference = line.detail.NewQuantity - line.detail.PreviousQuantity;
+
+        listInventory.Add(new cInventoryInventory()
+        {
+          ArticleCode = line.article.ArticleCode,
+          ArticleDesignation = line.article.Designation,
+          ArticleType = line.detail.ArticleType,
+          WarehouseCode = line.WarehouseCode,
+          UnitCode = line.unit.UnitCode,
+          UnitConversionFactor = line.unit.ConversionFactor,
+          PreviousQuantity = line.detail.PreviousQuantity,
+          NewQuantity = line.detail.NewQuantity,
+          Difference = difference,
+          Value1 = bfCalculation.ConvertCurrency(localCurrency, (decimal)line.detail.NewQuantity * stockUnits * price, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase),
+          Value2 = valorizationNetCostPrice ? bfCalculation.ConvertCurrency(localCurrency, (decimal)line.detail.NewQuantity * stockUnits * currentNetCostPrice, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase) : 0,
+          Value3 = bfCalculation.ConvertCurrency(localCurrency, (decimal)difference * stockUnits * price, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase),
+          DimensionAttribute1 = line.matrix == null ? "" : dimensionAttribute(line.matrix.DimensionAttribute1ID),
+          DimensionAttribute2 = line.matrix == null ? "" : dimensionAttribute(line.matrix.DimensionAttribute2ID),
+          DimensionAttribute3 = line.matrix == null ? "" : dimensionAttribute(line.matrix.DimensionAttribute3ID),
+          DimensionAttribute4 = line.matrix == null ? "" : dimensionAttribute(line.matrix.DimensionAttribute4ID),
+          DimensionAttribute5 = line.matrix == null ? "" : dimensionAttribute(line.matrix.DimensionAttribute5ID),
+          ArticleBatchDesignation = line.batch == null ? "" : line.batch.Designation,
+          FamilyCode = line.family.FamilyCode,
+          FamilyDesignation = line.family.Designation,
+          SubFamilyCode = line.subFamily == null ? 0 : line.subFamily.Code,
+          SubFamilyDesignation = line.subFamily == null ? "" : line.subFamily.Designation,
+          SubSubFamilyCode = line.subSubFamily == null ? 0 : line.subSubFamily.Code,
+          SubSubFamilyDesignation = line.subSubFamily == null ? "" : line.subSubFamily.Designation
+        });
+      }
+
+      ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+      rpt.Document.Printer.PrinterName = "";
+      rpt.DataSource = groupedByFamily ?
+        listInventory.OrderBy(i => i.FamilyCode).ThenBy(i => i.SubFamilyCode).ThenBy(i => i.SubSubFamilyCode).ThenBy(i => i.ArticleCode).ThenBy(i => i.WarehouseCode).ToList() :
+        listInventory.OrderBy(i => i.ArticleCode).ThenBy(i => i.WarehouseCode).ToList();
+      rpt.Restart();
+
+      // The family groups print only when asked for, and the net cost value column only with its
+      // option.
+      rpt.Sections["GroupHeaderFamily"].Visible = groupedByFamily;
+      rpt.Sections["GroupFooterFamily"].Visible = groupedByFamily;
+      rpt.Sections["PageHeader"].Controls["lblValue2"].Visible = valorizationNetCostPrice;
+      rpt.Sections["Detail"].Controls["txtValue2"].Visible = valorizationNetCostPrice;
+
+      ResourceTools.SetResource(Resource, rpt);
+      ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+      ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+      ReportMethod.SetReportLabelContent(rpt, "lblGroupedByFamily", groupedByFamily.ToString());
+      ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+      ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+      ReportMethod.SetReportLabelContent(rpt, "lblCurrencyCode", reportCurrency.CurrencyCode);
+
+      ReportMethod.ClearDynamicQuery();
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportInventoryFromDate") + " " + inventoryDay.ToShortDateString());
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + reportCurrency.CurrencyCode);
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportInventoryValorization") + ": " + ddlValorization.SelectedItem.Text);
+      if (valorizationNetCostPrice)
+      {
+        ReportMethod.AddDynamicQuery(Resource.GetString("ReportInventoryValorizationNetCostPrice"));
+      }
+      if (valorizationInventoryDate)
+      {
+        ReportMethod.AddDynamicQuery(Resource.GetString("ReportInventoryValorizationInventoryDate"));
+      }
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportShowZeroBalance") + " : " + (showZeroStock ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+      ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByFamily") + " : " + (groupedByFamily ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+      if (IsReadOnlyDatabase(reportCompanyDatabase))
+      {
+        ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+      }
+      ReportMethod.ApplyDynamicQuery(rpt);
+
+      rpt.Run(false);
     }
 
     /// <summary>

@@ -303,6 +303,187 @@ namespace Web.MReports.Transactions {
         }
 
         /// <summary>
+        /// Reads the lines of the closed supplier orders of the chosen period that pass the page's
+        /// filters, builds the report rows from them and runs the report into rpt; the caller
+        /// sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(familyFromCode)) familyFromCode = "0";
+            if (string.IsNullOrEmpty(familyToCode)) familyToCode = "999999";
+            if (string.IsNullOrEmpty(subFamilyFromCode)) subFamilyFromCode = "0";
+            if (string.IsNullOrEmpty(subFamilyToCode)) subFamilyToCode = "999999";
+            if (string.IsNullOrEmpty(subSubFamilyFromCode)) subSubFamilyFromCode = "0";
+            if (string.IsNullOrEmpty(subSubFamilyToCode)) subSubFamilyToCode = "999999";
+            if (string.IsNullOrEmpty(articleToCode)) articleToCode = "ZZZZZZZZZZZZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+            Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+            bool expandCompositions = false;
+
+            IQueryable<ViewReportDocumentDetail> detailQuery = reportCompanyDatabase.ViewReportDocumentDetails
+                .Where(vrdd => vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate &&
+                    vrdd.TransactionType == (byte)eTransactionType.Order &&
+                    vrdd.EntityType == (byte)eEntityType.Supplier &&
+                    vrdd.IsClosed == true);
+
+            // ddlDocumentShow: 0 leaves the deleted orders out, 1 shows them too, 2 shows only them.
+            switch (ddlDocumentShow.SelectedValue)
+            {
+                case "0": detailQuery = detailQuery.Where(vrdd => vrdd.IsDeleted == false); break;
+                case "2": detailQuery = detailQuery.Where(vrdd => vrdd.IsDeleted == true); break;
+            }
+
+            // ddlOrderStatus: 1 the orders still to liquidate, 2 the liquidated ones, 0 both.
+            switch (ddlOrderStatus.SelectedValue)
+            {
+                case "1": detailQuery = detailQuery.Where(vrdd => vrdd.IsOrderLiquidated == false); break;
+                case "2": detailQuery = detailQuery.Where(vrdd => vrdd.IsOrderLiquidated == true); break;
+            }
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                short warehouseFrom = Convert.ToInt16(warehouseFromCode), warehouseTo = Convert.ToInt16(warehouseToCode);
+                detailQuery = detailQuery.Where(vrdd => vrdd.WarehouseSourceCode >= warehouseFrom && vrdd.WarehouseSourceCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                detailQuery = detailQuery.Where(vrdd => vrdd.TerminalCode >= terminalFrom && vrdd.TerminalCode <= terminalTo);
+            }
+            if (entityFromCode != "0" || entityToCode != "9999999")
+            {
+                int supplierFrom = Convert.ToInt32(entityFromCode), supplierTo = Convert.ToInt32(entityToCode);
+                detailQuery = detailQuery.Where(vrdd => vrdd.EntityCode >= supplierFrom && vrdd.EntityCode <= supplierTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+                detailQuery = detailQuery.Where(vrdd => string.Compare(vrdd.UserLogin, userFromCode) >= 0 && string.Compare(vrdd.UserLogin, userToCode) <= 0);
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+                detailQuery = detailQuery.Where(vrdd => string.Compare(vrdd.SalesPersonCode, salesPersonFromCode) >= 0 && string.Compare(vrdd.SalesPersonCode, salesPersonToCode) <= 0);
+
+            // With compositions broken into their components, a composition line passes the article
+            // and family filters: its components are filtered on their own codes.
+            if (articleFromCode != "" || articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ")
+                detailQuery = detailQuery.Where(vrdd => (expandCompositions && vrdd.ArticleType == (byte)eArticleType.Composition) || (string.Compare(vrdd.ArticleCode, articleFromCode) >= 0 && string.Compare(vrdd.ArticleCode, articleToCode) <= 0));
+            if (familyFromCode != "0" || familyToCode != "999999")
+            {
+                int familyFrom = Convert.ToInt32(familyFromCode), familyTo = Convert.ToInt32(familyToCode);
+                detailQuery = detailQuery.Where(vrdd => (expandCompositions && vrdd.ArticleType == (byte)eArticleType.Composition) || (vrdd.FamilyCode >= familyFrom && vrdd.FamilyCode <= familyTo));
+            }
+            if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+            {
+                int subFamilyFrom = Convert.ToInt32(subFamilyFromCode), subFamilyTo = Convert.ToInt32(subFamilyToCode);
+                detailQuery = detailQuery.Where(vrdd => (expandCompositions && vrdd.ArticleType == (byte)eArticleType.Composition) || (vrdd.SubFamilyCode >= subFamilyFrom && vrdd.SubFamilyCode <= subFamilyTo));
+            }
+            if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+            {
+                int subSubFamilyFrom = Convert.ToInt32(subSubFamilyFromCode), subSubFamilyTo = Convert.ToInt32(subSubFamilyToCode);
+                detailQuery = detailQuery.Where(vrdd => (expandCompositions && vrdd.ArticleType == (byte)eArticleType.Composition) || (vrdd.SubSubFamilyCode >= subSubFamilyFrom && vrdd.SubSubFamilyCode <= subSubFamilyTo));
+            }
+
+            (List<string> valuesList, bool isAllSelected) selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.isAllSelected)
+                detailQuery = detailQuery.Where(vrdd => selectedShippingTypes.valuesList.Contains(vrdd.ShippingTypeCode == null ? "" : vrdd.ShippingTypeCode));
+            (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            detailQuery = detailQuery.Where(vrdd => selectedDocumentTypeCodes.valuesList.Contains(vrdd.DocumentTypeCode));
+            (List<string> valuesList, bool isAllSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.isAllSelected)
+                detailQuery = detailQuery.Where(vrdd => selectedCurrencyCodes.valuesList.Contains(vrdd.CurrencyCode));
+
+            foreach (ViewReportDocumentDetail detail in detailQuery.OrderBy(vrdd => vrdd.DocumentDate).ThenBy(vrdd => vrdd.DocumentHeaderID).ThenBy(vrdd => vrdd.SortOrder).ToList())
+            {
+                // A tare line counts against the order, so its sign is turned round.
+                string reportOperationType = detail.ReportOperationType;
+                if (detail.IsTare)
+                    reportOperationType = reportOperationType == "+" ? "-" : reportOperationType == "-" ? "+" : reportOperationType;
+
+                Currency documentCurrency = bfCurrency.GetCurrencyInfo(detail.DocumentCurrencyID);
+                Func<decimal, decimal> convert = value => bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, detail.TriangulationCurrencyPrice, detail.TriangulationCurrencyPrice);
+                string documentNumber = bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, eEntityType.Supplier, detail.DocumentTypeID, detail.DocumentNumber, detail.DocumentNumberPartNumber, detail.DocumentNumberPartSerial, detail.DocumentYear, detail.SourceWarehouseID, detail.DocumentSerialID, detail.DocumentTypeSAFTCode, detail.TerminalConfigurationID);
+                string formattedDocumentInfo = string.Format("{0} {1}", detail.DocumentTypeCode, documentNumber);
+                int entityCode = detail.EntityCode ?? 0;
+                AddArticleValues(new cArticleExtract
+                {
+                    ArticleCode = detail.ArticleCode,
+                    ArticleDesignation = detail.ArticleDesignation,
+                    UnitCode = detail.UnitCode,
+                    Quantity = detail.Quantity,
+                    DeliveredQuantity = detail.DeliveredQuantity,
+                    UnitAbsoluteValue = detail.UnitAbsoluteValue,
+                    TotalWithoutTaxes = convert(detail.TotalWithoutTaxes),
+                    TotalDoc = convert(detail.TotalWithTaxes),
+                    DocumentDiscountValue = convert(detail.DocumentDiscountValueWithoutTaxes),
+                    ArticleTotalTaxes = convert(detail.TotalAppliedTaxes),
+                    ArticleDiscounts = convert((detail.UnitaryPriceWithoutTaxesBeforeDiscounts - detail.UnitaryPriceWithoutTaxesAfterDiscounts) * (decimal)detail.Quantity),
+                    UnitPriceWithoutTaxesAfterDiscounts = convert(detail.UnitaryPriceWithoutTaxesAfterDiscounts),
+                    EntityCode = entityCode,
+                    EntityName = detail.EntityName,
+                    DocumentDate = detail.DocumentDate,
+                    FormatedDocumentDate = detail.DocumentDate.ToShortDateString(),
+                    DocumentDeliveryDate = detail.DeliveryDate ?? detail.DocumentDate,
+                    FormatedDocumentDeliveryDate = detail.DeliveryDate.HasValue ? detail.DeliveryDate.Value.ToShortDateString() : "",
+                    DocumentWarehouse = detail.WarehouseSourceCode,
+                    DocumentSalesPerson = detail.SalesPersonCode ?? "",
+                }, reportOperationType, formattedDocumentInfo, string.Format("{0} {1}/{2}", detail.DocumentTypeCode, detail.DocumentNumber, detail.DocumentYear));
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            // Grouped by supplier the groups run in supplier code order; the chosen date orders the lines inside them.
+            IOrderedEnumerable<cArticleExtract> rows = listArticleExtracts.OrderBy(ae => cbGroupedBySupplier.Checked ? ae.EntityCode : 0);
+            if (ddlOrder.SelectedValue == "9")
+                rows = rows.ThenBy(ae => ae.DocumentDeliveryDate).ThenBy(ae => ae.Document);
+            else
+                rows = rows.ThenBy(ae => ae.DocumentDate).ThenBy(ae => ae.Document);
+            rpt.DataSource = rows.ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupHeader1", cbGroupedBySupplier.Checked);
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupFooter1", cbGroupedBySupplier.Checked);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + fromDate.ToShortDateString() + " " + Resource.GetString("ReportToDate") + " " + toDate.AddDays(-1).ToShortDateString());
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamilyCode") + " " + familyFromCode + " " + Resource.GetString("ReportToFamilyCode") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamilyCode") + " " + subFamilyFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamilyCode") + " " + subSubFamilyFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + entityFromCode + " " + Resource.GetString("ReportToSupplier") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentShow") + ": " + ddlDocumentShow.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderStatus") + ": " + ddlOrderStatus.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + ddlOrder.SelectedItem.Text);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.valuesList));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + ": " + (currencyToUse == eCurrencyToUse.Local ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
+        /// <summary>
         /// Adds one report line copied from a document detail. Descriptive fields are copied
         /// unchanged; only the quantity and value fields take the sign of the document operation.
         /// </summary>

@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using DorneTia;
 using System.Threading;
@@ -312,6 +313,170 @@ namespace Web.MReports.Transactions
             {
                 ProgressBox.SetInfo(Page, ProgressBox.eStates.Close, 2, 2);
             }
+        }
+
+        /// <summary>
+        /// Lists the chosen sales documents, each with the documents related to it: the documents
+        /// that settle it or that it settles (document relations) and the documents made from its
+        /// lines or that its lines were made from (line relations), one row per related document,
+        /// and runs the report into rpt; the caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            var documentQuery = reportCompanyDatabase.ViewGlobalReportDocumentHeaders.Where(vrdh => vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate && vrdh.IsDeleted == false);
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                short warehouseFrom = Convert.ToInt16(warehouseFromCode), warehouseTo = Convert.ToInt16(warehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.WarehouseSourceCode >= warehouseFrom && ds.WarehouseSourceCode <= warehouseTo);
+            }
+            if (entityFromCode != "0" || entityToCode != "9999999")
+            {
+                int entityFrom = Convert.ToInt32(entityFromCode), entityTo = Convert.ToInt32(entityToCode);
+                documentQuery = documentQuery.Where(ds => ds.EntityCode >= entityFrom && ds.EntityCode <= entityTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                documentQuery = documentQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documentQuery = documentQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentTypeCode));
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+            var selectedShippingTypeCodes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypeCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedShippingTypeCodes.Item1.Contains(ds.ShippingTypeCode ?? ""));
+            }
+            var selectedPaymentConditionCodes = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditionCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedPaymentConditionCodes.Item1.Contains(ds.PaymentConditionCode ?? ""));
+            }
+
+            List<cDocument> listDocuments = new List<cDocument>();
+            foreach (ViewGlobalReportDocumentHeader document in documentQuery.ToList())
+            {
+                int documentID = document.DocumentHeaderID;
+
+                // Document relations: the documents settled by this one and the ones settling it.
+                var relations = reportCompanyDatabase.DocumentRelations.Where(dr => dr.SourceDocumentHeaderID == documentID)
+                                    .Select(dr => new { RelatedDocumentID = dr.TargetDocumentHeaderID, RelatedDocumentDetailID = 0, Total = dr.TotalInSourceDocumentCurrency, RelationType = (byte)0 }).ToList()
+                                .Concat(reportCompanyDatabase.DocumentRelations.Where(dr => dr.TargetDocumentHeaderID == documentID)
+                                    .Select(dr => new { RelatedDocumentID = dr.SourceDocumentHeaderID, RelatedDocumentDetailID = 0, Total = dr.TotalInTargetDocumentCurrency, RelationType = (byte)1 }).ToList())
+                // Line relations: the documents made from this one's lines and the ones its lines
+                // were made from.
+                                .Concat((from ddr in reportCompanyDatabase.DocumentDetailRelations
+                                         join source in reportCompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals source.ID
+                                         join target in reportCompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals (int?)target.ID
+                                         where source.DocumentHeaderID == documentID
+                                         select new { RelatedDocumentID = target.DocumentHeaderID, RelatedDocumentDetailID = target.ID, Total = 0m, RelationType = (byte)2 }).ToList())
+                                .Concat((from ddr in reportCompanyDatabase.DocumentDetailRelations
+                                         join source in reportCompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals source.ID
+                                         join target in reportCompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals (int?)target.ID
+                                         where target.DocumentHeaderID == documentID
+                                         select new { RelatedDocumentID = source.DocumentHeaderID, RelatedDocumentDetailID = source.ID, Total = 0m, RelationType = (byte)3 }).ToList())
+                                // A related document shows once per kind of relation, however many
+                                // of its lines are related.
+                                .GroupBy(r => new { RelatedDocumentIDforGroupBy = r.RelatedDocumentID.ToString(), r.RelationType })
+                                .Select(g => new { g.First().RelatedDocumentID, g.First().RelatedDocumentDetailID, Total = g.Sum(r => r.Total), g.Key.RelationType, g.Key.RelatedDocumentIDforGroupBy })
+                                .ToList();
+
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
+                Func<decimal, decimal> toReportCurrency = value => bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+
+                // A document with no related documents still shows, on a row of its own.
+                foreach (var relation in relations.Count > 0 ? relations : new[] { new { RelatedDocumentID = 0, RelatedDocumentDetailID = 0, Total = 0m, RelationType = (byte)0, RelatedDocumentIDforGroupBy = "" } }.ToList())
+                {
+                    ViewGlobalReportDocumentHeader relatedDocument = relation.RelatedDocumentID == 0 ? null : reportCompanyDatabase.ViewGlobalReportDocumentHeaders.FirstOrDefault(vrdh => vrdh.DocumentHeaderID == relation.RelatedDocumentID);
+
+                    listDocuments.Add(new cDocument()
+                    {
+                        DocumentHeaderID = documentID,
+                        DocumentCode = document.DocumentTypeCode,
+                        DocumentDesignation = document.DocumentTypeDesignation,
+                        DocumentNumber = document.DocumentNumber,
+                        DocumentDate = document.DocumentDate,
+                        DocumentDueDate = document.DocumentDueDate.HasValue ? document.DocumentDueDate.Value.ToShortDateString() : "",
+                        UserCode = document.UserCode,
+                        WarehouseSourceCode = document.WarehouseSourceCode ?? 0,
+                        WarehouseSourceDesignation = document.WarehouseSourceDesignation,
+                        TerminalCode = document.TerminalCode ?? 0,
+                        EntityCode = document.EntityCode ?? 0,
+                        EntityName = document.EntityName,
+                        EntityType = document.EntityType ?? 0,
+                        RelatedDocumentID = relation.RelatedDocumentID,
+                        RelatedDocumentDetailID = relation.RelatedDocumentDetailID,
+                        RelatedDocumentIDforGroupBy = relation.RelatedDocumentIDforGroupBy,
+                        RelationType = relation.RelationType,
+                        RelatedDocumentDesignation = relatedDocument == null ? "" : relatedDocument.DocumentTypeDesignation,
+                        RelatedDocumentNumber = relatedDocument == null ? "" : relatedDocument.DocumentNumber,
+                        RelatedDocumentDate = relatedDocument == null ? document.DocumentDate : relatedDocument.DocumentDate,
+                        RelatedDocumentIsDeleted = relatedDocument != null && relatedDocument.IsDeleted,
+                        // A line relation carries no amount: the related document's whole total shows.
+                        RelatedDocumentTotal = relatedDocument == null ? 0 : relation.RelationType >= 2 ? bfCalculation.ConvertCurrency(bfCurrency.GetCurrencyInfo(relatedDocument.DocumentCurrencyID), relatedDocument.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, relatedDocument.TriangulationCurrencyPrice, relatedDocument.TriangulationCurrencyPrice) : toReportCurrency(relation.Total),
+                        Total = toReportCurrency(document.Total),
+                        CurrencyCode = reportCurrency.CurrencyCode,
+                        PaymentConditionCode = document.PaymentConditionCode,
+                        ShippingTypeCode = document.ShippingTypeCode,
+                        DocumentTypeSAFTCode = document.DocumentTypeSAFTCode
+                    });
+                }
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listDocuments.OrderBy(d => d.DocumentDate).ThenBy(d => d.DocumentCode).ThenBy(d => d.DocumentHeaderID).ThenBy(d => d.RelationType).ThenBy(d => d.RelatedDocumentDate).ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblCurrencyCode", reportCurrency.CurrencyCode);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + entityFromCode + " " + Resource.GetString("ReportToCustomer") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditionCodes.Item1));
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == eCurrencyToUse.Local ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
 
         protected void ddlSendTo_SelectedIndexChanged(object sender, EventArgs e)

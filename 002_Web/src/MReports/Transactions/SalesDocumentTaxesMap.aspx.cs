@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Threading;
 using System.Data.SqlTypes;
+using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.UI;
@@ -338,6 +339,249 @@ namespace Web.MReports.Transactions
                                                                ReportMethod, panelFormFields);
         }
 
+
+        /// <summary>
+        /// Sums the taxes of the closed sales documents in the chosen range by tax (and document
+        /// type when grouped by it), into taxable, exempt and reverted amounts, and runs the
+        /// report on them.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            // Empty range boxes are given the same broad bounds that BindReport fills in.
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+
+            BusinessFunctions.BFCalculation bfCalculation = new BusinessFunctions.BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BusinessFunctions.BFCurrency bfCurrency = new BusinessFunctions.BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == Web.ReportTools.eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+            valueFormat = Global.GetValueStringFormat(reportCurrency.DocumentDecimals);
+            percentageFormat = Global.GetValueStringFormat(2);
+
+            var documentQuery = from vrdh in reportCompanyDatabase.ViewReportDocumentHeaders
+                                where vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate &&
+                                    vrdh.EntityType == (byte)eEntityType.Customer &&
+                                    vrdh.TransactionType == (byte)eTransactionType.Normal &&
+                                    vrdh.IsDeleted == false &&
+                                    vrdh.IsClosed == true
+                                select new
+                                {
+                                    vrdh.DocumentHeaderID,
+                                    vrdh.DocumentTypeID,
+                                    vrdh.DocumentTypeCode,
+                                    vrdh.DocumentTypeDesignation,
+                                    vrdh.DocumentTypeSAFTCode,
+                                    vrdh.UseCashAccountingScheme,
+                                    vrdh.ReportOperationType,
+                                    vrdh.UserCode,
+                                    WarehouseSourceCode = vrdh.WarehouseSourceCode == null ? 0 : (int)vrdh.WarehouseSourceCode,
+                                    TerminalCode = vrdh.TerminalCode == null ? 0 : (int)vrdh.TerminalCode,
+                                    EntityCode = vrdh.EntityCode == null ? 0 : (int)vrdh.EntityCode,
+                                    vrdh.CurrencyCode,
+                                    ShippingTypeCode = vrdh.ShippingTypeCode == null ? "" : vrdh.ShippingTypeCode,
+                                    PaymentConditionCode = vrdh.PaymentConditionCode == null ? "" : vrdh.PaymentConditionCode,
+                                    vrdh.DocumentCurrencyID,
+                                    vrdh.TriangulationCurrencyPrice,
+                                    vrdh.TotalWithoutTaxesAfterDiscounts,
+                                    vrdh.TotalTaxesApplied,
+                                    vrdh.TotalTaxesExempted,
+                                    vrdh.TotalTaxesReverted,
+                                    vrdh.Total,
+                                    vrdh.DocumentTaxFeeID,
+                                    vrdh.DocumentTaxFeeDesignation,
+                                    vrdh.DocumentTaxFeeType,
+                                    vrdh.DocumentTaxFeePercentage,
+                                    vrdh.DocumentTaxFeeBehavior,
+                                    vrdh.DocumentTaxFeeFixedAmount,
+                                    vrdh.DocumentTaxFeeTotalAffected,
+                                    vrdh.DocumentTaxFeeTotal,
+                                    vrdh.TaxFeeApplyOrder,
+                                    vrdh.DocumentTaxFeeTaxExemptionReasonID,
+                                    vrdh.DocumentTaxFeeTaxExemptionReasonSAFTCode
+                                };
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int warehouseFrom = Convert.ToInt32(warehouseFromCode), warehouseTo = Convert.ToInt32(warehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.WarehouseSourceCode >= warehouseFrom && ds.WarehouseSourceCode <= warehouseTo);
+            }
+            if (entityFromCode != "0" || entityToCode != "9999999")
+            {
+                int entityFrom = Convert.ToInt32(entityFromCode), entityTo = Convert.ToInt32(entityToCode);
+                documentQuery = documentQuery.Where(ds => ds.EntityCode >= entityFrom && ds.EntityCode <= entityTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                documentQuery = documentQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documentQuery = documentQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentTypeCode));
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedShippingTypes.Item1.Contains(ds.ShippingTypeCode));
+            }
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedPaymentConditions.Item1.Contains(ds.PaymentConditionCode));
+            }
+            // Receipts of documents under the cash accounting scheme carry that scheme's taxes;
+            // they are left out unless asked for.
+            if (!(TRShowCashAccountingSchemeReceipts.Visible && cbShowCashAccountingSchemeReceipts.Checked))
+            {
+                string[] receiptCodes = CertificationTools.GetSAFTDocumentsCodeFromGroup(CurrentSession.CompanyCertificationCountry, eDocumentTypeSAFTGroup.ReceiptDocument);
+                documentQuery = documentQuery.Where(ds => !(ds.UseCashAccountingScheme && receiptCodes.Contains(ds.DocumentTypeSAFTCode)));
+            }
+
+            bool groupByDocType = cbGroupByDocType.Checked;
+            bool showDetailTaxes = cbShowDetailTaxes.Checked;
+            listDocTaxFees.Clear();
+            Dictionary<string, cDocTaxFee> rowsByKey = new Dictionary<string, cDocTaxFee>();
+            HashSet<string> documentsCounted = new HashSet<string>();
+            foreach (var line in documentQuery.ToList())
+            {
+                // Credit documents ("-") count against the totals.
+                decimal sign = line.ReportOperationType == "-" ? -1 : 1;
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(line.DocumentCurrencyID);
+                Func<decimal, decimal> toReportCurrency = value => sign * bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, line.TriangulationCurrencyPrice, line.TriangulationCurrencyPrice);
+
+                // One row per tax (per rate and exemption reason when the detail is shown), within
+                // the document type when grouped by it.
+                int documentTypeID = groupByDocType ? line.DocumentTypeID : 0;
+                int taxFeeID = line.DocumentTaxFeeID ?? 0;
+                float percentage = showDetailTaxes ? (line.DocumentTaxFeePercentage ?? 0) : 0;
+                int exemptionReasonID = showDetailTaxes ? (line.DocumentTaxFeeTaxExemptionReasonID ?? 0) : 0;
+                string key = documentTypeID + "|" + taxFeeID + "|" + percentage + "|" + exemptionReasonID;
+                cDocTaxFee row;
+                if (!rowsByKey.TryGetValue(key, out row))
+                {
+                    row = new cDocTaxFee
+                    {
+                        DocumentTypeID = documentTypeID,
+                        DocumentTypeCode = groupByDocType ? line.DocumentTypeCode : "",
+                        DocumentTypeDesignation = groupByDocType ? line.DocumentTypeDesignation : "",
+                        DocumentTaxFeeID = taxFeeID,
+                        DocumentTaxFeeDesignation = line.DocumentTaxFeeDesignation ?? "",
+                        DocumentTaxFeeType = line.DocumentTaxFeeType ?? 0,
+                        DocumentTaxFeePercentage = percentage,
+                        DocumentTaxFeeBehavior = line.DocumentTaxFeeBehavior ?? 0,
+                        DocumentTaxFeeApplyOrder = line.TaxFeeApplyOrder ?? 0,
+                        DocumentTaxFeeGroup = line.DocumentTaxFeeDesignation ?? "",
+                        GroupPosition = (byte)(line.DocumentTaxFeeBehavior ?? 0),
+                        TaxFeeExemptionReasonID = exemptionReasonID,
+                        TaxFeeExemptionReasonSAFTCode = showDetailTaxes ? (line.DocumentTaxFeeTaxExemptionReasonSAFTCode ?? "") : ""
+                    };
+                    rowsByKey.Add(key, row);
+                    listDocTaxFees.Add(row);
+                }
+                row.DocumentTaxFeeFixedAmount += toReportCurrency(line.DocumentTaxFeeFixedAmount ?? 0);
+                switch ((eTaxBehavior)(line.DocumentTaxFeeBehavior ?? 0))
+                {
+                    case eTaxBehavior.Exempted:
+                        row.DocumentTaxFeeTotalExempted += toReportCurrency(line.DocumentTaxFeeTotalAffected ?? 0);
+                        row.DocumentTaxFeeTotalTaxExempted += toReportCurrency(line.DocumentTaxFeeTotal ?? 0);
+                        break;
+                    case eTaxBehavior.Reverted:
+                        row.DocumentTaxFeeTotalReverted += toReportCurrency(line.DocumentTaxFeeTotalAffected ?? 0);
+                        row.DocumentTaxFeeTotalTaxReverted += toReportCurrency(line.DocumentTaxFeeTotal ?? 0);
+                        break;
+                    default:
+                        row.DocumentTaxFeeTotalAffected += toReportCurrency(line.DocumentTaxFeeTotalAffected ?? 0);
+                        row.DocumentTaxFeeTotalTax += toReportCurrency(line.DocumentTaxFeeTotal ?? 0);
+                        break;
+                }
+
+                // The view gives a document once per tax, so its totals are added once, to the
+                // first row of its group.
+                if (documentsCounted.Add(documentTypeID + "|" + line.DocumentHeaderID))
+                {
+                    row.DocumentTotalWithoutTaxesAfterDiscounts += toReportCurrency(line.TotalWithoutTaxesAfterDiscounts);
+                    row.DocumentTotalTaxesApplied += toReportCurrency(line.TotalTaxesApplied);
+                    row.DocumentTotalTaxesExempted += toReportCurrency(line.TotalTaxesExempted);
+                    row.DocumentTotalTaxesReverted += toReportCurrency(line.TotalTaxesReverted);
+                    row.DocumentTotal += toReportCurrency(line.Total);
+                }
+            }
+
+            List<cDocTaxFee> rows = listDocTaxFees.OrderBy(r => r.DocumentTypeCode).ThenBy(r => r.DocumentTaxFeeApplyOrder).ThenBy(r => r.DocumentTaxFeeDesignation).ThenBy(r => r.DocumentTaxFeePercentage).ToList();
+
+            // The summary lines of the report's footer: per tax, its taxable, exempt and reverted
+            // amounts and their taxes, over all document types.
+            docSubTotal.Clear(); docSubTotalAffected.Clear(); docSubTotalExempted.Clear(); docSubTotalReverted.Clear();
+            docSubTaxFeeTotal.Clear(); docSubTaxFeeTotalExempted.Clear(); docSubTaxFeeTotalReverted.Clear();
+            foreach (var tax in rows.Where(r => r.DocumentTaxFeeID != 0).GroupBy(r => new { r.DocumentTaxFeeDesignation, r.DocumentTaxFeePercentage }))
+            {
+                docSubTotal.AppendLine(tax.Key.DocumentTaxFeeDesignation + (showDetailTaxes ? " " + tax.Key.DocumentTaxFeePercentage.ToString(percentageFormat) + "%" : ""));
+                docSubTotalAffected.AppendLine(tax.Sum(r => r.DocumentTaxFeeTotalAffected).ToString(valueFormat));
+                docSubTotalExempted.AppendLine(tax.Sum(r => r.DocumentTaxFeeTotalExempted).ToString(valueFormat));
+                docSubTotalReverted.AppendLine(tax.Sum(r => r.DocumentTaxFeeTotalReverted).ToString(valueFormat));
+                docSubTaxFeeTotal.AppendLine(tax.Sum(r => r.DocumentTaxFeeTotalTax).ToString(valueFormat));
+                docSubTaxFeeTotalExempted.AppendLine(tax.Sum(r => r.DocumentTaxFeeTotalTaxExempted).ToString(valueFormat));
+                docSubTaxFeeTotalReverted.AppendLine(tax.Sum(r => r.DocumentTaxFeeTotalTaxReverted).ToString(valueFormat));
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = rows;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", valueFormat);
+            ReportMethod.SetReportLabelContent(rpt, "lblPercentageFormat", percentageFormat);
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupByDocType", groupByDocType.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblShowDetailTaxes", showDetailTaxes.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTotal", docSubTotal.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTotalAffected", docSubTotalAffected.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTotalExempted", docSubTotalExempted.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTotalReverted", docSubTotalReverted.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTaxFeeTotal", docSubTaxFeeTotal.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTaxFeeTotalExempted", docSubTaxFeeTotalExempted.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTaxFeeTotalReverted", docSubTaxFeeTotalReverted.ToString());
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + entityFromCode + " " + Resource.GetString("ReportToCustomer") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == Web.ReportTools.eCurrencyToUse.Local ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (TRShowCashAccountingSchemeReceipts.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportShowCashAccountingSchemeReceipts") + " : " + (cbShowCashAccountingSchemeReceipts.Checked ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
 
         /// <summary>
         /// Atribui os valores por defeito do relatório

@@ -459,6 +459,334 @@ namespace Web.MReports.Transactions
         }
 
         /// <summary>
+        /// Totals the article lines of the closed transfer documents in the chosen range, one row
+        /// per article (and family when grouped by family), and runs the report on them.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            wucMessagePanel1.ClearMessage();
+
+            // Empty range boxes are given the same broad bounds that BindReport fills in.
+            if (String.IsNullOrEmpty(familyFromCode)) familyFromCode = "0";
+            if (String.IsNullOrEmpty(familyToCode)) familyToCode = "999999";
+            if (String.IsNullOrEmpty(subFamilyFromCode)) subFamilyFromCode = "0";
+            if (String.IsNullOrEmpty(subFamilyToCode)) subFamilyToCode = "999999";
+            if (String.IsNullOrEmpty(subSubFamilyFromCode)) subSubFamilyFromCode = "0";
+            if (String.IsNullOrEmpty(subSubFamilyToCode)) subSubFamilyToCode = "999999";
+            if (String.IsNullOrEmpty(articleToCode)) articleToCode = "ZZZZZZZZZZZZZZZZZZZZZ";
+            if (String.IsNullOrEmpty(sourceWarehouseFromCode)) sourceWarehouseFromCode = "0";
+            if (String.IsNullOrEmpty(sourceWarehouseToCode)) sourceWarehouseToCode = "9999";
+            if (String.IsNullOrEmpty(targetWarehouseFromCode)) targetWarehouseFromCode = "0";
+            if (String.IsNullOrEmpty(targetWarehouseToCode)) targetWarehouseToCode = "9999";
+            if (String.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (String.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (String.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (String.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (String.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (String.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+            bfDocument.KeepContentInCache();
+
+            Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            Currency reportCurrency = currencyToUse == eCurrencyToUse.InstallationValues ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            // The stock unit of every article is read from this cache in AddArticleValues.
+            dicUnitCache.Clear();
+            foreach (Unit unit in reportCompanyDatabase.Units)
+            {
+                dicUnitCache.Add(unit.ID, unit);
+            }
+
+            var queryDocumentDetail = from vrdd in reportCompanyDatabase.ViewReportDocumentDetails
+                                      join targetWarehouse in reportCompanyDatabase.Warehouses on vrdd.TargetWarehouseID equals targetWarehouse.ID
+                                      where vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate &&
+                                            vrdd.TransactionType == (byte)eTransactionType.Transfer &&
+                                            vrdd.IsDeleted == false && vrdd.IsClosed == true
+                                      select new
+                                      {
+                                          vrdd.DocumentHeaderID,
+                                          vrdd.DocumentDetailID,
+                                          vrdd.DocumentTypeCode,
+                                          vrdd.DocumentDate,
+                                          vrdd.UserLogin,
+                                          SourceWarehouseCode = (int)vrdd.WarehouseSourceCode,
+                                          TargetWarehouseCode = (int)targetWarehouse.WarehouseCode,
+                                          vrdd.TerminalCode,
+                                          EntityCode = vrdd.EntityCode == null ? 0 : (int)vrdd.EntityCode,
+                                          SalesPersonCode = vrdd.SalesPersonCode == null ? "" : vrdd.SalesPersonCode,
+                                          vrdd.ReportOperationType,
+                                          vrdd.IsTare,
+                                          vrdd.CurrencyCode,
+                                          vrdd.DocumentCurrencyID,
+                                          vrdd.TriangulationCurrencyPrice,
+                                          vrdd.ArticleID,
+                                          vrdd.ArticleCode,
+                                          vrdd.ArticleDesignation,
+                                          vrdd.ArticleType,
+                                          vrdd.FamilyCode,
+                                          vrdd.FamilyDesignation,
+                                          SubFamilyCode = vrdd.SubFamilyCode == null ? 0 : (int)vrdd.SubFamilyCode,
+                                          SubFamilyDesignation = vrdd.SubFamilyDesignation == null ? "" : vrdd.SubFamilyDesignation,
+                                          SubSubFamilyCode = vrdd.SubSubFamilyCode == null ? 0 : (int)vrdd.SubSubFamilyCode,
+                                          SubSubFamilyDesignation = vrdd.SubSubFamilyDesignation == null ? "" : vrdd.SubSubFamilyDesignation,
+                                          BaseUnitCode = vrdd.BaseUnitCode == null ? (vrdd.UnitCode == null ? "" : vrdd.UnitCode) : vrdd.BaseUnitCode,
+                                          BaseUnitDesignation = vrdd.BaseUnitDesignation == null ? (vrdd.UnitDesignation == null ? "" : vrdd.UnitDesignation) : vrdd.BaseUnitDesignation,
+                                          vrdd.DiscountPercentage1,
+                                          vrdd.DiscountPercentage2,
+                                          vrdd.Quantity,
+                                          vrdd.UnitAbsoluteValue,
+                                          vrdd.TotalWithoutTaxes,
+                                          vrdd.TotalWithTaxes
+                                      };
+
+            #region Apply Filter to Report
+            if (sourceWarehouseFromCode != "0" || sourceWarehouseToCode != "9999")
+            {
+                int warehouseFrom = Convert.ToInt32(sourceWarehouseFromCode), warehouseTo = Convert.ToInt32(sourceWarehouseToCode);
+                queryDocumentDetail = queryDocumentDetail.Where(ds => ds.SourceWarehouseCode >= warehouseFrom && ds.SourceWarehouseCode <= warehouseTo);
+            }
+            if (targetWarehouseFromCode != "0" || targetWarehouseToCode != "9999")
+            {
+                int warehouseFrom = Convert.ToInt32(targetWarehouseFromCode), warehouseTo = Convert.ToInt32(targetWarehouseToCode);
+                queryDocumentDetail = queryDocumentDetail.Where(ds => ds.TargetWarehouseCode >= warehouseFrom && ds.TargetWarehouseCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                queryDocumentDetail = queryDocumentDetail.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (entityFromCode != "0" || entityToCode != "9999999")
+            {
+                int entityFrom = Convert.ToInt32(entityFromCode), entityTo = Convert.ToInt32(entityToCode);
+                queryDocumentDetail = queryDocumentDetail.Where(ds => ds.EntityCode >= entityFrom && ds.EntityCode <= entityTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                queryDocumentDetail = queryDocumentDetail.Where(ds => String.Compare(ds.UserLogin, userFromCode) >= 0 && String.Compare(ds.UserLogin, userToCode) <= 0);
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                queryDocumentDetail = queryDocumentDetail.Where(ds => String.Compare(ds.SalesPersonCode, salesPersonFromCode) >= 0 && String.Compare(ds.SalesPersonCode, salesPersonToCode) <= 0);
+            }
+
+            (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            queryDocumentDetail = queryDocumentDetail.Where(ds => selectedDocumentTypeCodes.valuesList.Contains(ds.DocumentTypeCode));
+
+            (List<string> valuesList, bool isAllSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (selectedCurrencyCodes.isAllSelected == false)
+            {
+                queryDocumentDetail = queryDocumentDetail.Where(ds => selectedCurrencyCodes.valuesList.Contains(ds.CurrencyCode));
+            }
+
+            // With components shown, composition lines pass the article and family ranges so that
+            // their components can still be tested against them.
+            bool showComponents = articlesShow == eArticlesShow.OnlyBaseElements;
+            if (articleFromCode != "" || articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ")
+            {
+                queryDocumentDetail = queryDocumentDetail.Where(ds => (showComponents && ds.ArticleType == (byte)eArticleType.Composition) ||
+                                                                      (String.Compare(ds.ArticleCode, articleFromCode) >= 0 && String.Compare(ds.ArticleCode, articleToCode) <= 0));
+            }
+            if (familyFromCode != "0" || familyToCode != "999999")
+            {
+                int familyFrom = Convert.ToInt32(familyFromCode), familyTo = Convert.ToInt32(familyToCode);
+                queryDocumentDetail = queryDocumentDetail.Where(ds => (showComponents && ds.ArticleType == (byte)eArticleType.Composition) ||
+                                                                      (ds.FamilyCode >= familyFrom && ds.FamilyCode <= familyTo));
+            }
+            if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+            {
+                int subFamilyFrom = Convert.ToInt32(subFamilyFromCode), subFamilyTo = Convert.ToInt32(subFamilyToCode);
+                queryDocumentDetail = queryDocumentDetail.Where(ds => (showComponents && ds.ArticleType == (byte)eArticleType.Composition) ||
+                                                                      (ds.SubFamilyCode >= subFamilyFrom && ds.SubFamilyCode <= subFamilyTo));
+            }
+            if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+            {
+                int subSubFamilyFrom = Convert.ToInt32(subSubFamilyFromCode), subSubFamilyTo = Convert.ToInt32(subSubFamilyToCode);
+                queryDocumentDetail = queryDocumentDetail.Where(ds => (showComponents && ds.ArticleType == (byte)eArticleType.Composition) ||
+                                                                      (ds.SubSubFamilyCode >= subSubFamilyFrom && ds.SubSubFamilyCode <= subSubFamilyTo));
+            }
+            #endregion
+
+            listArticleMovements.Clear();
+            foreach (var record in queryDocumentDetail.ToList())
+            {
+                // For tare lines the sign is swapped, so they count against the totals.
+                string ReportOperationType = record.ReportOperationType;
+                if (record.IsTare)
+                {
+                    ReportOperationType = record.ReportOperationType == "+" ? "-" : "+";
+                }
+
+                DocumentHeader documentHeader = reportCompanyDatabase.DocumentHeaders.Single(dh => dh.ID == record.DocumentHeaderID);
+                string FormattedDocumentInfo = String.Format("{0} {1}", record.DocumentTypeCode, bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader));
+
+                // Values are shown in the report's currency.
+                Currency documentCurrency = bfCurrency.GetCurrencyInfo(record.DocumentCurrencyID);
+                decimal total = bfCalculation.ConvertCurrency(documentCurrency, includeTaxes ? record.TotalWithTaxes : record.TotalWithoutTaxes, reportCurrency,
+                                                              eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, record.TriangulationCurrencyPrice, record.TriangulationCurrencyPrice);
+
+                if (showComponents && record.ArticleType == (byte)eArticleType.Composition)
+                {
+                    // A composition line is expanded into its components; nested compositions are
+                    // expanded by AddArticleValuesFromComponent.
+                    var queryComposition = from vrddc in reportCompanyDatabase.ViewReportDocumentDetailCompositions
+                                           where vrddc.DocumentDetailID == record.DocumentDetailID && vrddc.ParentDocumentDetailCompositionID == null
+                                           select new cArticleMovement
+                                           {
+                                               ID = vrddc.ID,
+                                               ArticleID = vrddc.ArticleID,
+                                               ArticleCode = vrddc.ArticleCode,
+                                               ArticleDesignation = vrddc.ArticleDesignation,
+                                               ArticleType = (eArticleType)vrddc.ArticleType,
+                                               FamilyCode = vrddc.FamilyCode,
+                                               FamilyDesignation = vrddc.FamilyDesignation,
+                                               SubFamilyCode = vrddc.SubFamilyCode == null ? (int?)0 : vrddc.SubFamilyCode,
+                                               SubFamilyDesignation = vrddc.SubFamilyDesignation == null ? "" : vrddc.SubFamilyDesignation,
+                                               SubSubFamilyCode = vrddc.SubSubFamilyCode == null ? (int?)0 : vrddc.SubSubFamilyCode,
+                                               SubSubFamilyDesignation = vrddc.SubSubFamilyDesignation == null ? "" : vrddc.SubSubFamilyDesignation,
+                                               BaseUnitCode = vrddc.BaseUnitCode == null ? (vrddc.UnitCode == null ? "" : vrddc.UnitCode) : vrddc.BaseUnitCode,
+                                               BaseUnitDesignation = vrddc.BaseUnitDesignation == null ? (vrddc.UnitDesignation == null ? "" : vrddc.UnitDesignation) : vrddc.BaseUnitDesignation,
+                                               Discount1 = 0,
+                                               Discount2 = 0,
+                                               Quantity = vrddc.Quantity * vrddc.ParentTotalQuantity,
+                                               BaseQuantity = (vrddc.Quantity * vrddc.ParentTotalQuantity) * vrddc.UnitAbsoluteValue,
+                                               Total = vrddc.TotalWithoutTaxes
+                                           };
+
+                    // The ranges are applied to the components as AddArticleValuesFromComponent
+                    // applies them to the nested levels.
+                    if (articleFromCode != "" || articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ")
+                    {
+                        queryComposition = queryComposition.Where(dsc => dsc.ArticleType == eArticleType.Composition || (String.Compare(dsc.ArticleCode, articleFromCode) >= 0 && String.Compare(dsc.ArticleCode, articleToCode) <= 0));
+                    }
+                    if (familyFromCode != "0" || familyToCode != "999999")
+                    {
+                        int familyFrom = Convert.ToInt32(familyFromCode), familyTo = Convert.ToInt32(familyToCode);
+                        queryComposition = queryComposition.Where(dsc => dsc.ArticleType == eArticleType.Composition || (dsc.FamilyCode >= familyFrom && dsc.FamilyCode <= familyTo));
+                    }
+                    if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+                    {
+                        int subFamilyFrom = Convert.ToInt32(subFamilyFromCode), subFamilyTo = Convert.ToInt32(subFamilyToCode);
+                        queryComposition = queryComposition.Where(dsc => dsc.ArticleType == eArticleType.Composition || (dsc.SubFamilyCode >= subFamilyFrom && dsc.SubFamilyCode <= subFamilyTo));
+                    }
+                    if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+                    {
+                        int subSubFamilyFrom = Convert.ToInt32(subSubFamilyFromCode), subSubFamilyTo = Convert.ToInt32(subSubFamilyToCode);
+                        queryComposition = queryComposition.Where(dsc => dsc.ArticleType == eArticleType.Composition || (dsc.SubSubFamilyCode >= subSubFamilyFrom && dsc.SubSubFamilyCode <= subSubFamilyTo));
+                    }
+
+                    foreach (cArticleMovement component in queryComposition.ToList())
+                    {
+                        if (component.ArticleType == eArticleType.Composition)
+                        {
+                            AddArticleValuesFromComponent(reportCompanyDatabase, component, ReportOperationType, record.EntityCode, FormattedDocumentInfo, record.DocumentDate);
+                        }
+                        else
+                        {
+                            AddArticleValues(component, ReportOperationType, record.EntityCode, FormattedDocumentInfo, record.DocumentDate);
+                        }
+                    }
+                }
+                else
+                {
+                    AddArticleValues(new cArticleMovement
+                                     {
+                                         ArticleID = record.ArticleID,
+                                         ArticleCode = record.ArticleCode,
+                                         ArticleDesignation = record.ArticleDesignation,
+                                         ArticleType = (eArticleType)record.ArticleType,
+                                         FamilyCode = record.FamilyCode,
+                                         FamilyDesignation = record.FamilyDesignation,
+                                         SubFamilyCode = record.SubFamilyCode,
+                                         SubFamilyDesignation = record.SubFamilyDesignation,
+                                         SubSubFamilyCode = record.SubSubFamilyCode,
+                                         SubSubFamilyDesignation = record.SubSubFamilyDesignation,
+                                         BaseUnitCode = record.BaseUnitCode,
+                                         BaseUnitDesignation = record.BaseUnitDesignation,
+                                         Discount1 = (decimal)record.DiscountPercentage1,
+                                         Discount2 = (decimal)record.DiscountPercentage2,
+                                         Quantity = record.Quantity,
+                                         BaseQuantity = record.Quantity * record.UnitAbsoluteValue,
+                                         Total = total
+                                     },
+                                     ReportOperationType, record.EntityCode, FormattedDocumentInfo, record.DocumentDate);
+                }
+            }
+
+            // Load layout
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)eYesNo.Yes));
+            rpt.Document.Printer.PrinterName = "";
+
+            // Rows are sorted by stock unit when grouped by unit, then by family when grouped by
+            // family, then by article, on codes or designations as chosen.
+            bool orderByCode = Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code;
+            IOrderedEnumerable<cArticleMovement> orderedRows = listArticleMovements.OrderBy(l => groupedByUnit ? (orderByCode ? l.StockUnitCode : l.StockUnitDesignation) : "");
+            if (groupedByFamily)
+            {
+                orderedRows = orderByCode
+                    ? orderedRows.ThenBy(l => l.FamilyCode).ThenBy(l => l.SubFamilyCode).ThenBy(l => l.SubSubFamilyCode)
+                    : orderedRows.ThenBy(l => l.FamilyDesignation).ThenBy(l => l.SubFamilyDesignation).ThenBy(l => l.SubSubFamilyDesignation);
+            }
+            rpt.DataSource = (orderByCode ? orderedRows.ThenBy(l => l.ArticleCode) : orderedRows.ThenBy(l => l.ArticleDesignation)).ToList();
+            rpt.Restart();
+
+            // Apply resource
+            ResourceTools.SetResource(Resource, rpt);
+
+            // Apply constant fields
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupedByFamily", groupedByFamily.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupedByUnit", groupedByUnit.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblIncludeTaxes", includeTaxes.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblArticlesShow", Convert.ToByte(articlesShow).ToString());
+
+            // Apply dynamic fields
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSourceWarehouseFromCode") + " " + sourceWarehouseFromCode + " " + Resource.GetString("ReportSourceWarehouseToCode") + " " + sourceWarehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportTargetWarehouseFromCode") + " " + targetWarehouseFromCode + " " + Resource.GetString("ReportTargetWarehouseToCode") + " " + targetWarehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromEntity") + " " + entityFromCode + " " + Resource.GetString("ReportToEntity") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionSalesPerson))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.valuesList));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == eCurrencyToUse.InstallationValues ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByFamily") + " : " + (groupedByFamily ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByUnit") + " : " + (groupedByUnit ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportIncludeTaxes") + " : " + (includeTaxes ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + (orderByCode ? Resource.GetString("ReportOrderByCode") : Resource.GetString("ReportOrderByDesignation")));
+            if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesShowOnly") + " : " + (articlesShow == eArticlesShow.ArticlesOnly ? Resource.GetString("ReportArticles") : Resource.GetString("ReportArticlesComposition")));
+            }
+
+            // We warn the user if the database in use was a read only one.
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+
+            ReportMethod.ApplyDynamicQuery(rpt);
+            rpt.Run(false);
+        }
+
+        /// <summary>
         /// The report runs only for Confirm and only when both the document type selection and the
         /// currency selection pass validation.
         /// </summary>

@@ -367,5 +367,209 @@ namespace Web.MReports.Transactions
         protected void ddlDocumentSerial_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
+
+        /// <summary>
+        /// Lists the closed transfer documents in the chosen range, one row per document with its
+        /// source and target warehouses and totals, and runs the report on them.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            // Empty range boxes are given the same broad bounds that BindReport fills in.
+            if (string.IsNullOrEmpty(sourceWarehouseFromCode)) sourceWarehouseFromCode = "0";
+            if (string.IsNullOrEmpty(sourceWarehouseToCode)) sourceWarehouseToCode = "9999";
+            if (string.IsNullOrEmpty(targetWarehouseFromCode)) targetWarehouseFromCode = "0";
+            if (string.IsNullOrEmpty(targetWarehouseToCode)) targetWarehouseToCode = "9999";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(areaToCode)) areaToCode = "ZZZ";
+            if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+            bfDocument.KeepContentInCache();
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            var documentQuery = from vrdh in reportCompanyDatabase.ViewGlobalReportDocumentHeaders
+                                join targetWarehouse in reportCompanyDatabase.Warehouses on vrdh.TargetWarehouseID equals targetWarehouse.ID
+                                where vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate &&
+                                    vrdh.TransactionType == (byte)eTransactionType.Transfer &&
+                                    vrdh.IsDeleted == false &&
+                                    vrdh.IsClosed == true
+                                orderby vrdh.DocumentDate, vrdh.DocumentHeaderID
+                                select new
+                                {
+                                    vrdh.DocumentHeaderID,
+                                    vrdh.DocumentTypeCode,
+                                    vrdh.DocumentDate,
+                                    vrdh.DocumentSerialID,
+                                    vrdh.UserCode,
+                                    SourceWarehouseCode = vrdh.WarehouseSourceCode == null ? 0 : (int)vrdh.WarehouseSourceCode,
+                                    SourceWarehouseDesignation = vrdh.WarehouseSourceDesignation,
+                                    TargetWarehouseCode = (int)targetWarehouse.WarehouseCode,
+                                    TargetWarehouseDesignation = targetWarehouse.Designation,
+                                    TerminalCode = vrdh.TerminalCode == null ? 0 : (int)vrdh.TerminalCode,
+                                    EntityCode = vrdh.EntityCode == null ? 0 : (int)vrdh.EntityCode,
+                                    EntityName = vrdh.EntityName == null ? "" : vrdh.EntityName,
+                                    AreaCode = vrdh.AreaCode == null ? "" : vrdh.AreaCode,
+                                    AreaDesignation = vrdh.AreaDesignation == null ? "" : vrdh.AreaDesignation,
+                                    SalesPersonCode = vrdh.SalesPersonCode == null ? "" : vrdh.SalesPersonCode,
+                                    vrdh.CurrencyCode,
+                                    vrdh.DocumentCurrencyID,
+                                    vrdh.TriangulationCurrencyPrice,
+                                    vrdh.TotalWithoutTaxesAfterDiscounts,
+                                    vrdh.TotalTaxesApplied,
+                                    vrdh.Total
+                                };
+
+            if ((sourceWarehouseFromCode != "0") || (sourceWarehouseToCode != "9999"))
+            {
+                int warehouseFrom = Convert.ToInt32(sourceWarehouseFromCode), warehouseTo = Convert.ToInt32(sourceWarehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.SourceWarehouseCode >= warehouseFrom && ds.SourceWarehouseCode <= warehouseTo);
+            }
+            if ((targetWarehouseFromCode != "0") || (targetWarehouseToCode != "9999"))
+            {
+                int warehouseFrom = Convert.ToInt32(targetWarehouseFromCode), warehouseTo = Convert.ToInt32(targetWarehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.TargetWarehouseCode >= warehouseFrom && ds.TargetWarehouseCode <= warehouseTo);
+            }
+            if ((entityFromCode != "0") || (entityToCode != "9999999"))
+            {
+                int entityFrom = Convert.ToInt32(entityFromCode), entityTo = Convert.ToInt32(entityToCode);
+                documentQuery = documentQuery.Where(ds => ds.EntityCode >= entityFrom && ds.EntityCode <= entityTo);
+            }
+            if ((terminalFromCode != "0") || (terminalToCode != "9999"))
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                documentQuery = documentQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            if (areaFromCode != "" || areaToCode != "ZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.AreaCode, areaFromCode) >= 0 && string.Compare(ds.AreaCode, areaToCode) <= 0);
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.SalesPersonCode, salesPersonFromCode) >= 0 && string.Compare(ds.SalesPersonCode, salesPersonToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documentQuery = documentQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentTypeCode));
+            // A series is only offered when a single document type is chosen; "0" stands for all.
+            int documentSerialID = TRDocumentSerial.Visible && ddlDocumentSerial.SelectedValue != "" ? Convert.ToInt32(ddlDocumentSerial.SelectedValue) : 0;
+            if (documentSerialID != 0)
+            {
+                documentQuery = documentQuery.Where(ds => ds.DocumentSerialID == documentSerialID);
+            }
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+
+            List<cTransferDocument> listDocuments = new List<cTransferDocument>();
+            foreach (var document in documentQuery.ToList())
+            {
+                // Values are shown in the report's currency.
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
+                DorneTia.DocumentHeader documentHeader = reportCompanyDatabase.DocumentHeaders.Single(dh => dh.ID == document.DocumentHeaderID);
+                listDocuments.Add(new cTransferDocument
+                {
+                    Document = document.DocumentTypeCode + " " + bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader),
+                    DocumentDate = document.DocumentDate.ToShortDateString(),
+                    SortDate = document.DocumentDate,
+                    SourceWarehouseCode = document.SourceWarehouseCode,
+                    SourceWarehouseDesignation = document.SourceWarehouseDesignation,
+                    TargetWarehouseCode = document.TargetWarehouseCode,
+                    TargetWarehouseDesignation = document.TargetWarehouseDesignation,
+                    EntityCode = document.EntityCode,
+                    EntityName = document.EntityName,
+                    AreaCode = document.AreaCode,
+                    AreaDesignation = document.AreaDesignation,
+                    UserCode = document.UserCode,
+                    TerminalCode = document.TerminalCode,
+                    TotalWithoutTaxes = bfCalculation.ConvertCurrency(documentCurrency, document.TotalWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice),
+                    TotalTaxes = bfCalculation.ConvertCurrency(documentCurrency, document.TotalTaxesApplied, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice),
+                    Total = bfCalculation.ConvertCurrency(documentCurrency, document.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice)
+                });
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            // Grouped by area and/or entity, the documents of a group follow one another in date
+            // order.
+            rpt.DataSource = listDocuments.OrderBy(d => groupByArea ? d.AreaCode : "")
+                                          .ThenBy(d => groupedByEntity ? d.EntityCode : 0)
+                                          .ThenBy(d => d.SortDate)
+                                          .ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupedByEntity", groupedByEntity.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupByArea", groupByArea.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSourceWarehouseFromCode") + " " + sourceWarehouseFromCode + " " + Resource.GetString("ReportSourceWarehouseToCode") + " " + sourceWarehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportTargetWarehouseFromCode") + " " + targetWarehouseFromCode + " " + Resource.GetString("ReportTargetWarehouseToCode") + " " + targetWarehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromEntity") + " " + entityFromCode + " " + Resource.GetString("ReportToEntity") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            if (documentSerialID != 0)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentSerial") + ": " + ddlDocumentSerial.SelectedItem.Text);
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArea") + " " + areaFromCode + " " + Resource.GetString("ReportToArea") + " " + areaToCode);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionSalesPerson))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByEntity") + " : " + (groupedByEntity ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupByArea") + " : " + (groupByArea ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
+        /// <summary>
+        /// One report row: a transfer document with its warehouses and totals.
+        /// </summary>
+        private class cTransferDocument
+        {
+            public string Document { get; set; }
+            public string DocumentDate { get; set; }
+            public DateTime SortDate { get; set; }
+            public int SourceWarehouseCode { get; set; }
+            public string SourceWarehouseDesignation { get; set; }
+            public int TargetWarehouseCode { get; set; }
+            public string TargetWarehouseDesignation { get; set; }
+            public int EntityCode { get; set; }
+            public string EntityName { get; set; }
+            public string AreaCode { get; set; }
+            public string AreaDesignation { get; set; }
+            public string UserCode { get; set; }
+            public int TerminalCode { get; set; }
+            public decimal TotalWithoutTaxes { get; set; }
+            public decimal TotalTaxes { get; set; }
+            public decimal Total { get; set; }
+        }
     }
 }

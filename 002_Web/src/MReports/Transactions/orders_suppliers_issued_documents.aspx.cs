@@ -2,6 +2,7 @@ namespace Web.MReports.Transactions
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Data.SqlTypes;
     using System.Threading;
     using System.Web.UI;
@@ -374,6 +375,171 @@ namespace Web.MReports.Transactions
             this.txtUserTo.Text = "ZZZZZZZZZZ";
             this.txtSalesPersonFromCode.Text = "";
             this.txtSalesPersonToCode.Text = "ZZZ";
+        }
+
+        #endregion
+
+        #region runRpt
+
+        /// <summary>
+        /// One row of the report: a supplier order with its totals in the report's currency.
+        /// </summary>
+        private class cDocument
+        {
+            public string GroupCode { get; set; }
+            public int EntityCode { get; set; }
+            public string EntityName { get; set; }
+            public string Document { get; set; }
+            public DateTime DocumentDate { get; set; }
+            public string FormatedDocumentDate { get; set; }
+            public string FormatedDeliveryDate { get; set; }
+            public string CurrencyCode { get; set; }
+            public string Situation { get; set; }
+            public decimal TotalWithoutTaxes { get; set; }
+            public decimal TotalTaxes { get; set; }
+            public decimal Total { get; set; }
+        }
+
+        /// <summary>
+        /// Lists the supplier orders of the chosen period that pass the page's filters and runs the
+        /// report into rpt; the caller sends it to the printer or exports it.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(this.warehouseFromCode)) this.warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(this.warehouseToCode)) this.warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(this.supplierFromCode)) this.supplierFromCode = "0";
+            if (string.IsNullOrEmpty(this.supplierToCode)) this.supplierToCode = "9999999";
+            if (string.IsNullOrEmpty(this.terminalFromCode)) this.terminalFromCode = "0";
+            if (string.IsNullOrEmpty(this.terminalToCode)) this.terminalToCode = "9999";
+            if (string.IsNullOrEmpty(this.userToCode)) this.userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(this.areaToCode)) this.areaToCode = "ZZZ";
+            if (string.IsNullOrEmpty(this.salesPersonToCode)) this.salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, this.generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            BFDocument bfDocument = new BFDocument(reportCompanyDatabase, this.generalConfiguration);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(this.generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = this.currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(this.currencyCode);
+
+            var documentQuery = reportCompanyDatabase.ViewGlobalReportDocumentHeaders
+                .Where(vrdh => vrdh.DocumentDate >= this.fromDate && vrdh.DocumentDate < this.toDate &&
+                    vrdh.TransactionType == (byte)eTransactionType.Order &&
+                    vrdh.EntityType == (byte)eEntityType.Supplier &&
+                    vrdh.IsClosed == true);
+
+            // ddlDocumentShow: 0 leaves the deleted orders out, 1 shows them too, 2 shows only them.
+            switch (this.ddlDocumentShow.SelectedValue)
+            {
+                case "0": documentQuery = documentQuery.Where(vrdh => vrdh.IsDeleted == false); break;
+                case "2": documentQuery = documentQuery.Where(vrdh => vrdh.IsDeleted == true); break;
+            }
+
+            // ddlDocumentSituation: 1 the orders still to liquidate, 2 the liquidated ones, 0 both.
+            switch (Convert.ToByte(this.documentSituation))
+            {
+                case 1: documentQuery = documentQuery.Where(vrdh => vrdh.IsOrderLiquidated == false); break;
+                case 2: documentQuery = documentQuery.Where(vrdh => vrdh.IsOrderLiquidated == true); break;
+            }
+
+            if (this.warehouseFromCode != "0" || this.warehouseToCode != "9999")
+            {
+                short warehouseFrom = Convert.ToInt16(this.warehouseFromCode), warehouseTo = Convert.ToInt16(this.warehouseToCode);
+                documentQuery = documentQuery.Where(vrdh => vrdh.WarehouseSourceCode >= warehouseFrom && vrdh.WarehouseSourceCode <= warehouseTo);
+            }
+            if (this.terminalFromCode != "0" || this.terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(this.terminalFromCode), terminalTo = Convert.ToInt32(this.terminalToCode);
+                documentQuery = documentQuery.Where(vrdh => vrdh.TerminalCode >= terminalFrom && vrdh.TerminalCode <= terminalTo);
+            }
+            if (this.supplierFromCode != "0" || this.supplierToCode != "9999999")
+            {
+                int supplierFrom = Convert.ToInt32(this.supplierFromCode), supplierTo = Convert.ToInt32(this.supplierToCode);
+                documentQuery = documentQuery.Where(vrdh => vrdh.EntityCode >= supplierFrom && vrdh.EntityCode <= supplierTo);
+            }
+            if (this.userFromCode != "" || this.userToCode != "ZZZZZZZZZZ")
+                documentQuery = documentQuery.Where(vrdh => string.Compare(vrdh.UserCode, this.userFromCode) >= 0 && string.Compare(vrdh.UserCode, this.userToCode) <= 0);
+            if (this.areaFromCode != "" || this.areaToCode != "ZZZ")
+                documentQuery = documentQuery.Where(vrdh => string.Compare(vrdh.AreaCode, this.areaFromCode) >= 0 && string.Compare(vrdh.AreaCode, this.areaToCode) <= 0);
+            if (this.salesPersonFromCode != "" || this.salesPersonToCode != "ZZZ")
+                documentQuery = documentQuery.Where(vrdh => string.Compare(vrdh.SalesPersonCode, this.salesPersonFromCode) >= 0 && string.Compare(vrdh.SalesPersonCode, this.salesPersonToCode) <= 0);
+
+            (List<string> valuesList, bool isAllSelected) selectedShippingTypes = this.bfReports.GetSelectedOptions(this.ddlShippingTypes, false);
+            if (!selectedShippingTypes.isAllSelected)
+                documentQuery = documentQuery.Where(vrdh => selectedShippingTypes.valuesList.Contains(vrdh.ShippingTypeCode == null ? "" : vrdh.ShippingTypeCode));
+            (List<string> valuesList, bool isAllSelected) selectedPaymentConditions = this.bfReports.GetSelectedOptions(this.ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.isAllSelected)
+                documentQuery = documentQuery.Where(vrdh => selectedPaymentConditions.valuesList.Contains(vrdh.PaymentConditionCode == null ? "" : vrdh.PaymentConditionCode));
+            (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = this.bfReports.GetSelectedOptions(this.ddlDocumentType, false);
+            documentQuery = documentQuery.Where(vrdh => selectedDocumentTypeCodes.valuesList.Contains(vrdh.DocumentTypeCode));
+            (List<string> valuesList, bool isAllSelected) selectedCurrencyCodes = this.bfReports.GetSelectedOptions(this.ddlCurrencies, false);
+            if (!selectedCurrencyCodes.isAllSelected)
+                documentQuery = documentQuery.Where(vrdh => selectedCurrencyCodes.valuesList.Contains(vrdh.CurrencyCode));
+
+            List<cDocument> documents = new List<cDocument>();
+            foreach (DorneTia.ViewGlobalReportDocumentHeader header in documentQuery.ToList())
+            {
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(header.DocumentCurrencyID);
+                Func<decimal, decimal> convert = value => bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, header.TriangulationCurrencyPrice, header.TriangulationCurrencyPrice);
+                int entityCode = header.EntityCode ?? 0;
+                documents.Add(new cDocument
+                {
+                    GroupCode = this.groupedBySupplier ? entityCode.ToString() : "",
+                    EntityCode = entityCode,
+                    EntityName = header.EntityName,
+                    Document = header.DocumentTypeCode + " " + bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, eEntityType.Supplier, header.DocumentTypeID, header.DocumentNumber, header.DocumentNumberPartNumber, header.DocumentNumberPartSerial, header.DocumentYear, header.SourceWarehouseID, header.DocumentSerialID, header.DocumentTypeSAFTCode, header.TerminalConfigurationID),
+                    DocumentDate = header.DocumentDate,
+                    FormatedDocumentDate = header.DocumentDate.ToShortDateString(),
+                    FormatedDeliveryDate = header.DeliveryDate.HasValue ? header.DeliveryDate.Value.ToShortDateString() : "",
+                    CurrencyCode = header.CurrencyCode,
+                    Situation = Resource.GetString(header.IsOrderLiquidated ? "ReportOrderStatusLiquidated" : "ReportOrderStatusToLiquidate"),
+                    TotalWithoutTaxes = convert(header.TotalWithoutTaxesAfterDiscounts),
+                    TotalTaxes = convert(header.TotalTaxesApplied),
+                    Total = convert(header.Total)
+                });
+            }
+
+            // Grouped by supplier the groups run in supplier code order; the chosen order applies inside them.
+            IEnumerable<cDocument> orderedDocuments = documents.OrderBy(d => this.groupedBySupplier ? d.EntityCode : 0);
+            if (Convert.ToByte(this.ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Name)
+                orderedDocuments = ((IOrderedEnumerable<cDocument>)orderedDocuments).ThenBy(d => d.EntityName).ThenBy(d => d.DocumentDate);
+            else
+                orderedDocuments = ((IOrderedEnumerable<cDocument>)orderedDocuments).ThenBy(d => d.EntityCode).ThenBy(d => d.DocumentDate);
+
+            this.ReportMethod.LoadLayout(this.rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, this.report, Convert.ToByte(this.ddlCustomReport.SelectedValue) == 1));
+            this.rpt.Document.Printer.PrinterName = "";
+            this.rpt.DataSource = orderedDocuments.ToList();
+            this.rpt.Restart();
+
+            ResourceTools.SetResource(this.Resource, this.rpt);
+            this.ReportMethod.SetReportSectionVisibility(this.rpt, "GroupHeader1", this.groupedBySupplier);
+            this.ReportMethod.SetReportSectionVisibility(this.rpt, "GroupFooter1", this.groupedBySupplier);
+            this.ReportMethod.SetReportLabelContent(this.rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            this.ReportMethod.SetReportLabelContent(this.rpt, "lblDateTime", DateTime.Now.ToString());
+            this.ReportMethod.SetReportLabelContent(this.rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            this.ReportMethod.ClearDynamicQuery();
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + this.fromDate.ToShortDateString() + " " + Resource.GetString("ReportToDate") + " " + this.toDate.AddDays(-1).ToShortDateString());
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + this.warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + this.warehouseToCode);
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + this.supplierFromCode + " " + Resource.GetString("ReportToSupplier") + " " + this.supplierToCode);
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + this.terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + this.terminalToCode);
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + this.userFromCode + " " + Resource.GetString("ReportToUser") + " " + this.userToCode);
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + this.bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.valuesList));
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + this.bfReports.GetDropdownListSelectionString(selectedPaymentConditions.valuesList));
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + this.bfReports.GetDropdownListSelectionString(selectedShippingTypes.valuesList));
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentSituation") + ": " + this.ddlDocumentSituation.SelectedItem.Text);
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentShow") + ": " + this.ddlDocumentShow.SelectedItem.Text);
+            this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + this.ddlOrder.SelectedItem.Text);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + this.bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.valuesList));
+                this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + ": " + (this.currencyToUse == eCurrencyToUse.Local ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (this.IsReadOnlyDatabase(reportCompanyDatabase))
+                this.ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            this.ReportMethod.ApplyDynamicQuery(this.rpt);
+
+            this.rpt.Run(false);
         }
 
         #endregion
