@@ -105,12 +105,23 @@ namespace Web.ReportTools
 		CSV = 3
 	}
 
+	/// <summary>
+	/// Value of ddlDocumentShow: each document with its totals, or only the totals.
+	/// </summary>
 	public enum eDocumentShow
 	{
+		Documents = 0,
+		OnlyTotals = 1
 	}
 
+	/// <summary>
+	/// Value of ddlDocumentSituation: all documents, those paid in full, or those with an amount to pay.
+	/// </summary>
 	public enum eDocumentSituation
 	{
+		All = 0,
+		Paid = 1,
+		ToPay = 2
 	}
 
 	public enum eOrderBy
@@ -183,6 +194,9 @@ namespace Web.ReportTools
 	/// </summary>
 	public enum eDocumentDueType
 	{
+		All = 0,
+		Due = 1,
+		NotDue = 2
 	}
 
 	/// <summary>

@@ -574,6 +574,202 @@ namespace Web.MReports.Transactions
         // CLASSES
         //-------
 
+        /// <summary>
+        /// Builds the report: the lines of the supplier documents of the chosen dates, types and
+        /// ranges that are not deleted, one movement a line (with the components of compositions
+        /// when they are shown), signed by the document type's operation, in the chosen currency.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(articleToCode)) articleToCode = "ZZZZZZZZZZZZZZZZZZZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == ReportTools.eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            var detailQuery = reportCompanyDatabase.ViewReportDocumentDetails
+                .Where(vrdd => vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate && vrdd.TransactionType == (byte)eTransactionType.Document &&
+                    vrdd.EntityType == (byte)eEntityType.Supplier && vrdd.IsDeleted == false && vrdd.IsDescriptive == false);
+
+            // An empty family bound leaves that side of the range open.
+            if (!string.IsNullOrEmpty(familyFromCode)) { int code = Convert.ToInt32(familyFromCode); detailQuery = detailQuery.Where(vrdd => vrdd.FamilyCode >= code); }
+            if (!string.IsNullOrEmpty(familyToCode)) { int code = Convert.ToInt32(familyToCode); detailQuery = detailQuery.Where(vrdd => vrdd.FamilyCode <= code); }
+            if (TRSubFamily.Visible && (subFamilyFromCode != "0" || subFamilyToCode != "999999"))
+            {
+                if (!string.IsNullOrEmpty(subFamilyFromCode)) { int code = Convert.ToInt32(subFamilyFromCode); detailQuery = detailQuery.Where(vrdd => vrdd.SubFamilyCode >= code); }
+                if (!string.IsNullOrEmpty(subFamilyToCode)) { int code = Convert.ToInt32(subFamilyToCode); detailQuery = detailQuery.Where(vrdd => vrdd.SubFamilyCode <= code); }
+            }
+            if (TRSubSubFamily.Visible && (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999"))
+            {
+                if (!string.IsNullOrEmpty(subSubFamilyFromCode)) { int code = Convert.ToInt32(subSubFamilyFromCode); detailQuery = detailQuery.Where(vrdd => vrdd.SubSubFamilyCode >= code); }
+                if (!string.IsNullOrEmpty(subSubFamilyToCode)) { int code = Convert.ToInt32(subSubFamilyToCode); detailQuery = detailQuery.Where(vrdd => vrdd.SubSubFamilyCode <= code); }
+            }
+            if (TRSubSubSubFamily.Visible && (subSubSubFamilyFromCode != "0" || subSubSubFamilyToCode != "999999"))
+            {
+                if (!string.IsNullOrEmpty(subSubSubFamilyFromCode)) { int code = Convert.ToInt32(subSubSubFamilyFromCode); detailQuery = detailQuery.Where(vrdd => vrdd.SubSubSubFamilyCode >= code); }
+                if (!string.IsNullOrEmpty(subSubSubFamilyToCode)) { int code = Convert.ToInt32(subSubSubFamilyToCode); detailQuery = detailQuery.Where(vrdd => vrdd.SubSubSubFamilyCode <= code); }
+            }
+            if (articleFromCode != "" || articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ")
+            {
+                detailQuery = detailQuery.Where(vrdd => string.Compare(vrdd.ArticleCode, articleFromCode) >= 0 && string.Compare(vrdd.ArticleCode, articleToCode) <= 0);
+            }
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                short warehouseFrom = Convert.ToInt16(warehouseFromCode), warehouseTo = Convert.ToInt16(warehouseToCode);
+                detailQuery = detailQuery.Where(vrdd => vrdd.WarehouseSourceCode >= warehouseFrom && vrdd.WarehouseSourceCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                detailQuery = detailQuery.Where(vrdd => vrdd.TerminalCode >= terminalFrom && vrdd.TerminalCode <= terminalTo);
+            }
+            if (entityFromCode != "0" || entityToCode != "9999999")
+            {
+                int entityFrom = Convert.ToInt32(entityFromCode), entityTo = Convert.ToInt32(entityToCode);
+                detailQuery = detailQuery.Where(vrdd => vrdd.EntityCode >= entityFrom && vrdd.EntityCode <= entityTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                detailQuery = detailQuery.Where(vrdd => string.Compare(vrdd.UserLogin, userFromCode) >= 0 && string.Compare(vrdd.UserLogin, userToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            detailQuery = detailQuery.Where(vrdd => selectedDocumentTypeCodes.Item1.Contains(vrdd.DocumentTypeCode));
+            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.Item2)
+            {
+                detailQuery = detailQuery.Where(vrdd => selectedShippingTypes.Item1.Contains(vrdd.ShippingTypeCode ?? ""));
+            }
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                detailQuery = detailQuery.Where(vrdd => selectedCurrencyCodes.Item1.Contains(vrdd.CurrencyCode));
+            }
+
+            listArticleMovements.Clear();
+            foreach (var detail in detailQuery.OrderBy(vrdd => vrdd.DocumentDate).ThenBy(vrdd => vrdd.DocumentNumber).ThenBy(vrdd => vrdd.SortOrder).ToList())
+            {
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(detail.DocumentCurrencyID);
+                Func<decimal, decimal> convert = value => bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Article, eCurrencyPriceType.Purchase, detail.TriangulationCurrencyPrice, detail.TriangulationCurrencyPrice);
+                string documentInfo = detail.DocumentTypeCode + " " + detail.DocumentNumber;
+                int entityCode = detail.EntityCode ?? 0;
+
+                // A composition shows its components in its place when the components are asked for.
+                var components = articlesShow == ReportTools.eArticlesShow.Composition
+                    ? reportCompanyDatabase.ViewReportDocumentDetailCompositions.Where(vrddc => vrddc.DocumentDetailID == detail.DocumentDetailID && vrddc.ParentDocumentDetailCompositionID == null).ToList()
+                    : new List<ViewReportDocumentDetailComposition>();
+                if (components.Count == 0)
+                {
+                    AddArticleValues(reportCompanyDatabase, new cArticleMovement
+                    {
+                        DocumentDetailID = detail.DocumentDetailID,
+                        ArticleType = (eArticleType)detail.ArticleType,
+                        ArticleCode = detail.ArticleCode,
+                        ArticleDesignation = detail.ArticleDesignation,
+                        FamilyCode = detail.FamilyCode,
+                        FamilyDesignation = detail.FamilyDesignation,
+                        SubFamilyCode = detail.SubFamilyCode,
+                        SubFamilyDesignation = detail.SubFamilyDesignation,
+                        SubSubFamilyCode = detail.SubSubFamilyCode,
+                        SubSubFamilyDesignation = detail.SubSubFamilyDesignation,
+                        SubSubSubFamilyCode = detail.SubSubSubFamilyCode,
+                        SubSubSubFamilyDesignation = detail.SubSubSubFamilyDesignation,
+                        UnitCode = detail.UnitCode,
+                        Discount1 = (decimal)detail.DiscountPercentage1,
+                        Discount2 = (decimal)detail.DiscountPercentage2,
+                        Quantity = detail.Quantity,
+                        BaseQuantity = detail.BaseQuantity,
+                        Total = convert(detail.TotalWithoutTaxes),
+                        UnitaryPriceWithoutTaxesAfterDiscounts = convert(detail.UnitaryPriceWithoutTaxesAfterDiscounts),
+                        IsComponent = false
+                    }, detail.ReportOperationType, entityCode, documentInfo, detail.DocumentDate);
+                }
+                foreach (var component in components)
+                {
+                    AddArticleValues(reportCompanyDatabase, new cArticleMovement
+                    {
+                        DocumentDetailID = detail.DocumentDetailID,
+                        DocumentDetailCompositionID = component.ID,
+                        ArticleType = (eArticleType)component.ArticleType,
+                        ArticleCode = component.ArticleCode,
+                        ArticleDesignation = component.ArticleDesignation,
+                        FamilyCode = component.FamilyCode,
+                        FamilyDesignation = component.FamilyDesignation,
+                        SubFamilyCode = component.SubFamilyCode,
+                        SubFamilyDesignation = component.SubFamilyDesignation,
+                        SubSubFamilyCode = component.SubSubFamilyCode,
+                        SubSubFamilyDesignation = component.SubSubFamilyDesignation,
+                        SubSubSubFamilyCode = component.SubSubSubFamilyCode,
+                        SubSubSubFamilyDesignation = component.SubSubSubFamilyDesignation,
+                        UnitCode = component.UnitCode,
+                        Discount1 = component.DiscountPercentage1,
+                        Discount2 = component.DiscountPercentage2,
+                        Quantity = component.Quantity,
+                        BaseQuantity = component.Quantity * component.UnitAbsoluteValue,
+                        Total = convert(component.TotalWithoutTaxes),
+                        UnitaryPriceWithoutTaxesAfterDiscounts = convert(component.UnitaryPriceWithoutTaxes),
+                        IsComponent = true
+                    }, detail.ReportOperationType, entityCode, documentInfo, detail.DocumentDate);
+                }
+            }
+
+            // Each article's movements keep their order (the line, then its batches and serial
+            // numbers); grouped by family the articles follow their family.
+            bool orderByDesignation = Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Designation;
+            List<cArticleMovement> movements = listArticleMovements
+                .Select((movement, index) => new { movement, index })
+                .OrderBy(m => groupedByFamily ? m.movement.FamilyCode : 0)
+                .ThenBy(m => orderByDesignation ? m.movement.ArticleDesignation : m.movement.ArticleCode)
+                .ThenBy(m => m.movement.ArticleCode)
+                .ThenBy(m => m.index)
+                .Select(m => m.movement).ToList();
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = movements;
+            rpt.Restart();
+
+            rpt.Sections["ghFamily"].Visible = groupedByFamily;
+            rpt.Sections["gfFamily"].Visible = groupedByFamily;
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.ArticleDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetValueStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamilyCode") + " " + familyFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + entityFromCode + " " + Resource.GetString("ReportToSupplier") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == ReportTools.eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
+
         private class cArticleMovement
         {
             public DorneTia.Article Article;

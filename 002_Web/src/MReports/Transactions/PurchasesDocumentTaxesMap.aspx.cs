@@ -15,6 +15,7 @@ using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Export.Rtf;
 using System.Text;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data.SqlClient;
 using BusinessFunctions = Web.BusinessFunctions;
 using System.Web.Services;
@@ -438,6 +439,195 @@ namespace Web.MReports.Transactions
             txtUserTo.Text = "ZZZZZZZZZZ";
             
 
+        }
+
+        /// <summary>
+        /// Builds the report: the taxes of the supplier documents of the chosen dates, types and
+        /// ranges that are not deleted, one row a tax rate (of each document type when grouped by
+        /// type), with the amounts affected, exempted and reverted, in the chosen currency.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+
+            BusinessFunctions.BFCalculation bfCalculation = new BusinessFunctions.BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BusinessFunctions.BFCurrency bfCurrency = new BusinessFunctions.BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+            currencyToCode = reportCurrency.CurrencyCode;
+            percentageFormat = Global.GetPercentageStringFormat();
+            valueFormat = Global.GetValueStringFormat(reportCurrency.DocumentDecimals);
+            bool groupByDocType = cbGroupByDocType.Checked;
+            bool showDetailTaxes = cbShowDetailTaxes.Checked;
+
+            var taxQuery = reportCompanyDatabase.ViewReportDocumentHeaders
+                .Where(vrdh => vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate && vrdh.TransactionType == (byte)eTransactionType.Document &&
+                    vrdh.EntityType == (byte)eEntityType.Supplier && vrdh.IsDeleted == false && vrdh.DocumentTaxFeeID != null);
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                short warehouseFrom = Convert.ToInt16(warehouseFromCode), warehouseTo = Convert.ToInt16(warehouseToCode);
+                taxQuery = taxQuery.Where(ds => ds.WarehouseSourceCode >= warehouseFrom && ds.WarehouseSourceCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                taxQuery = taxQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (entityFromCode != "0" || entityToCode != "9999999")
+            {
+                int entityFrom = Convert.ToInt32(entityFromCode), entityTo = Convert.ToInt32(entityToCode);
+                taxQuery = taxQuery.Where(ds => ds.EntityCode >= entityFrom && ds.EntityCode <= entityTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                taxQuery = taxQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            taxQuery = taxQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentTypeCode));
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                taxQuery = taxQuery.Where(ds => selectedPaymentConditions.Item1.Contains(ds.PaymentConditionCode ?? ""));
+            }
+            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.Item2)
+            {
+                taxQuery = taxQuery.Where(ds => selectedShippingTypes.Item1.Contains(ds.ShippingTypeCode ?? ""));
+            }
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                taxQuery = taxQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+
+            // One tax rate of a type: its amounts add up over the documents; each document's own
+            // totals are added once to its type.
+            Dictionary<string, cDocTaxFee> taxFees = new Dictionary<string, cDocTaxFee>();
+            HashSet<string> documentsCounted = new HashSet<string>();
+            foreach (var tax in taxQuery.ToList())
+            {
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(tax.DocumentCurrencyID);
+                decimal sign = tax.ReportOperationType == eReportOperationType.Subtract ? -1 : 1;
+                Func<decimal, decimal> convert = value => sign * bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, tax.TriangulationCurrencyPrice, tax.TriangulationCurrencyPrice);
+                int documentTypeID = groupByDocType ? tax.DocumentTypeID : 0;
+                byte behavior = tax.DocumentTaxFeeBehavior ?? (byte)eTaxBehavior.Applied;
+                string key = string.Join("|", documentTypeID, tax.DocumentTaxFeeID, tax.DocumentTaxFeePercentage, tax.DocumentTaxFeeFixedAmount, showDetailTaxes ? behavior : 0, showDetailTaxes ? tax.DocumentTaxFeeTaxExemptionReasonID ?? 0 : 0);
+
+                cDocTaxFee taxFee;
+                if (!taxFees.TryGetValue(key, out taxFee))
+                {
+                    taxFee = new cDocTaxFee
+                    {
+                        DocumentTypeID = documentTypeID,
+                        DocumentTypeCode = groupByDocType ? tax.DocumentTypeCode : "",
+                        DocumentTypeDesignation = groupByDocType ? tax.DocumentTypeDesignation : "",
+                        DocumentTaxFeeID = tax.DocumentTaxFeeID.Value,
+                        DocumentTaxFeeDesignation = tax.DocumentTaxFeeDesignation,
+                        DocumentTaxFeeType = tax.DocumentTaxFeeType ?? 0,
+                        DocumentTaxFeePercentage = tax.DocumentTaxFeePercentage ?? 0,
+                        DocumentTaxFeeBehavior = showDetailTaxes ? behavior : 0,
+                        DocumentTaxFeeFixedAmount = tax.DocumentTaxFeeFixedAmount ?? 0,
+                        DocumentTaxFeeApplyOrder = tax.TaxFeeApplyOrder ?? 0,
+                        TaxFeeExemptionReasonID = showDetailTaxes ? tax.DocumentTaxFeeTaxExemptionReasonID ?? 0 : 0,
+                        TaxFeeExemptionReasonSAFTCode = showDetailTaxes ? tax.DocumentTaxFeeTaxExemptionReasonSAFTCode ?? "" : "",
+                        DocumentTaxFeeGroup = groupByDocType ? tax.DocumentTypeCode + " - " + tax.DocumentTypeDesignation : "",
+                        GroupPosition = (byte)(groupByDocType ? 1 : 0)
+                    };
+                    taxFees.Add(key, taxFee);
+                }
+
+                decimal affected = convert(tax.DocumentTaxFeeTotalAffected ?? 0), total = convert(tax.DocumentTaxFeeTotal ?? 0);
+                if (behavior == (byte)eTaxBehavior.Exempted)
+                {
+                    taxFee.DocumentTaxFeeTotalExempted += affected;
+                    taxFee.DocumentTaxFeeTotalTaxExempted += total;
+                }
+                else if (behavior == (byte)eTaxBehavior.Reverted)
+                {
+                    taxFee.DocumentTaxFeeTotalReverted += affected;
+                    taxFee.DocumentTaxFeeTotalTaxReverted += total;
+                }
+                else
+                {
+                    taxFee.DocumentTaxFeeTotalAffected += affected;
+                    taxFee.DocumentTaxFeeTotalTax += total;
+                }
+
+                if (documentsCounted.Add(tax.DocumentHeaderID + "|" + key))
+                {
+                    taxFee.DocumentTotalWithoutTaxesAfterDiscounts += convert(tax.TotalWithoutTaxesAfterDiscounts);
+                    taxFee.DocumentTotalTaxesApplied += convert(tax.TotalTaxesApplied);
+                    taxFee.DocumentTotalTaxesExempted += convert(tax.TotalTaxesExempted);
+                    taxFee.DocumentTotalTaxesReverted += convert(tax.TotalTaxesReverted);
+                    taxFee.DocumentTotal += convert(tax.Total);
+                }
+            }
+
+            listDocTaxFees = taxFees.Values.OrderBy(tf => tf.DocumentTypeCode).ThenBy(tf => tf.DocumentTaxFeeApplyOrder).ThenBy(tf => tf.DocumentTaxFeeDesignation).ThenByDescending(tf => tf.DocumentTaxFeePercentage).ThenBy(tf => tf.DocumentTaxFeeBehavior).ToList();
+
+            // The totals by tax rate over all document types, one line each, for the report footer.
+            docSubTotal.Clear(); docSubTotalAffected.Clear(); docSubTotalExempted.Clear(); docSubTotalReverted.Clear();
+            docSubTaxFeeTotal.Clear(); docSubTaxFeeTotalExempted.Clear(); docSubTaxFeeTotalReverted.Clear();
+            foreach (var rate in listDocTaxFees.GroupBy(tf => new { tf.DocumentTaxFeeDesignation, tf.DocumentTaxFeePercentage }).OrderBy(g => g.Key.DocumentTaxFeeDesignation).ThenByDescending(g => g.Key.DocumentTaxFeePercentage))
+            {
+                docSubTotal.AppendLine(rate.Key.DocumentTaxFeeDesignation + " " + rate.Key.DocumentTaxFeePercentage.ToString(percentageFormat) + " %");
+                docSubTotalAffected.AppendLine(rate.Sum(tf => tf.DocumentTaxFeeTotalAffected).ToString(valueFormat));
+                docSubTotalExempted.AppendLine(rate.Sum(tf => tf.DocumentTaxFeeTotalExempted).ToString(valueFormat));
+                docSubTotalReverted.AppendLine(rate.Sum(tf => tf.DocumentTaxFeeTotalReverted).ToString(valueFormat));
+                docSubTaxFeeTotal.AppendLine(rate.Sum(tf => tf.DocumentTaxFeeTotalTax).ToString(valueFormat));
+                docSubTaxFeeTotalExempted.AppendLine(rate.Sum(tf => tf.DocumentTaxFeeTotalTaxExempted).ToString(valueFormat));
+                docSubTaxFeeTotalReverted.AppendLine(rate.Sum(tf => tf.DocumentTaxFeeTotalTaxReverted).ToString(valueFormat));
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listDocTaxFees;
+            rpt.Restart();
+
+            rpt.Sections["ghDocumentType"].Visible = groupByDocType;
+            rpt.Sections["gfDocumentType"].Visible = groupByDocType;
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", valueFormat);
+            ReportMethod.SetReportLabelContent(rpt, "lblPercentageFormat", percentageFormat);
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTotal", docSubTotal.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTotalAffected", docSubTotalAffected.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTotalExempted", docSubTotalExempted.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTotalReverted", docSubTotalReverted.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTaxFeeTotal", docSubTaxFeeTotal.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTaxFeeTotalExempted", docSubTaxFeeTotalExempted.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblSubTaxFeeTotalReverted", docSubTaxFeeTotalReverted.ToString());
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + entityFromCode + " " + Resource.GetString("ReportToSupplier") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : currencyToCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
     }
 }

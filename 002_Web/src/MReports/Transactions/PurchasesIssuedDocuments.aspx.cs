@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data.SqlTypes;
 using System.Web;
 using System.Web.UI;
@@ -8,6 +9,7 @@ using System.Web.UI.WebControls;
 using Web.BusinessFunctions;
 using Web.ReportTools;
 using Web.WebUserControls;
+using DorneTia;
 
 namespace Web.MReports.Transactions
 {
@@ -354,6 +356,240 @@ namespace Web.MReports.Transactions
 
             txtSalesPersonFromCode.Text = "";
             txtSalesPersonToCode.Text = "ZZZ";
+        }
+
+        /// <summary>
+        /// A row of the report: one supplier document, or one of its tax rates with the taxes
+        /// details.
+        /// </summary>
+        private class cDocumentHeader
+        {
+            public int DocumentID { get; set; }
+            public string DocumentCode { get; set; }
+            public string DocumentDesignation { get; set; }
+            public string DocumentNumber { get; set; }
+            public DateTime DocumentDate { get; set; }
+            public DateTime DocumentDueDate { get; set; }
+            public string UserCode { get; set; }
+            public bool IsDeleted { get; set; }
+            public short? WarehouseSourceCode { get; set; }
+            public int? TerminalCode { get; set; }
+            public int SupplierCode { get; set; }
+            public string SupplierName { get; set; }
+            public string SupplierTaxPayerNumber { get; set; }
+            public string SalesPersonCode { get; set; }
+            public string PaymentConditionCode { get; set; }
+            public string ShippingTypeCode { get; set; }
+            public string CurrencyCode { get; set; }
+            public int DocumentCurrencyID { get; set; }
+            public decimal TriangulationCurrencyPrice { get; set; }
+            public string ReportOperationType { get; set; }
+            public decimal TotalWithoutTaxesAfterDiscounts { get; set; }
+            public decimal TotalDiscountsWithoutTaxes { get; set; }
+            public decimal TotalTaxesApplied { get; set; }
+            public decimal TotalLiquidated { get; set; }
+            public decimal Total { get; set; }
+            public string DocumentTaxFeeDesignation { get; set; }
+            public float DocumentTaxFeePercentage { get; set; }
+            public decimal DocumentTaxFeeTotalAffected { get; set; }
+            public decimal DocumentTaxFeeTotal { get; set; }
+        }
+
+        /// <summary>
+        /// Builds the report: the supplier documents of the chosen dates, types and ranges, one row
+        /// a document (or a document's tax rates with the taxes details), in the chosen currency.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(supplierFromCode)) supplierFromCode = "0";
+            if (string.IsNullOrEmpty(supplierToCode)) supplierToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+            bool showTaxesDetails = cbShowTaxesDetails.Checked;
+            DateTime currentWorkingDate = currentWorkingDateTime.Date;
+
+            IQueryable<cDocumentHeader> documentQuery;
+            if (showTaxesDetails)
+            {
+                // One row a tax rate of the document; a document without taxes keeps one row.
+                documentQuery = reportCompanyDatabase.ViewReportDocumentHeaders
+                    .Where(vrdh => vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate && vrdh.TransactionType == (byte)eTransactionType.Document && vrdh.EntityType == (byte)eEntityType.Supplier && vrdh.IsDeleted == false)
+                    .Select(vrdh => new cDocumentHeader
+                    {
+                        DocumentID = vrdh.DocumentHeaderID, DocumentCode = vrdh.DocumentTypeCode, DocumentDesignation = vrdh.DocumentTypeDesignation, DocumentNumber = vrdh.DocumentNumber,
+                        DocumentDate = vrdh.DocumentDate, DocumentDueDate = vrdh.DocumentDueDate ?? vrdh.DocumentDate, UserCode = vrdh.UserCode, IsDeleted = vrdh.IsDeleted,
+                        WarehouseSourceCode = vrdh.WarehouseSourceCode, TerminalCode = vrdh.TerminalCode, SupplierCode = vrdh.EntityCode ?? 0, SupplierName = vrdh.EntityName,
+                        SupplierTaxPayerNumber = vrdh.EntityTaxPayerID, SalesPersonCode = vrdh.SalesPersonCode ?? "", PaymentConditionCode = vrdh.PaymentConditionCode ?? "",
+                        ShippingTypeCode = vrdh.ShippingTypeCode ?? "", CurrencyCode = vrdh.CurrencyCode, DocumentCurrencyID = vrdh.DocumentCurrencyID, TriangulationCurrencyPrice = vrdh.TriangulationCurrencyPrice,
+                        ReportOperationType = vrdh.ReportOperationType, TotalWithoutTaxesAfterDiscounts = vrdh.TotalWithoutTaxesAfterDiscounts, TotalDiscountsWithoutTaxes = vrdh.TotalDiscountsWithoutTaxes,
+                        TotalTaxesApplied = vrdh.TotalTaxesApplied, TotalLiquidated = vrdh.TotalLiquidated, Total = vrdh.Total,
+                        DocumentTaxFeeDesignation = vrdh.DocumentTaxFeeDesignation ?? "", DocumentTaxFeePercentage = vrdh.DocumentTaxFeePercentage ?? 0,
+                        DocumentTaxFeeTotalAffected = vrdh.DocumentTaxFeeTotalAffected ?? 0, DocumentTaxFeeTotal = vrdh.DocumentTaxFeeTotal ?? 0
+                    });
+            }
+            else
+            {
+                documentQuery = reportCompanyDatabase.ViewGlobalReportDocumentHeaders
+                    .Where(vrdh => vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate && vrdh.TransactionType == (byte)eTransactionType.Document && vrdh.EntityType == (byte)eEntityType.Supplier && vrdh.IsDeleted == false)
+                    .Select(vrdh => new cDocumentHeader
+                    {
+                        DocumentID = vrdh.DocumentHeaderID, DocumentCode = vrdh.DocumentTypeCode, DocumentDesignation = vrdh.DocumentTypeDesignation, DocumentNumber = vrdh.DocumentNumber,
+                        DocumentDate = vrdh.DocumentDate, DocumentDueDate = vrdh.DocumentDueDate ?? vrdh.DocumentDate, UserCode = vrdh.UserCode, IsDeleted = vrdh.IsDeleted,
+                        WarehouseSourceCode = vrdh.WarehouseSourceCode, TerminalCode = vrdh.TerminalCode, SupplierCode = vrdh.EntityCode ?? 0, SupplierName = vrdh.EntityName,
+                        SupplierTaxPayerNumber = vrdh.EntityTaxPayerID, SalesPersonCode = vrdh.SalesPersonCode ?? "", PaymentConditionCode = vrdh.PaymentConditionCode ?? "",
+                        ShippingTypeCode = vrdh.ShippingTypeCode ?? "", CurrencyCode = vrdh.CurrencyCode, DocumentCurrencyID = vrdh.DocumentCurrencyID, TriangulationCurrencyPrice = vrdh.TriangulationCurrencyPrice,
+                        ReportOperationType = vrdh.ReportOperationType, TotalWithoutTaxesAfterDiscounts = vrdh.TotalWithoutTaxesAfterDiscounts, TotalDiscountsWithoutTaxes = vrdh.TotalDiscountsWithoutTaxes,
+                        TotalTaxesApplied = vrdh.TotalTaxesApplied, TotalLiquidated = vrdh.TotalLiquidated, Total = vrdh.Total, DocumentTaxFeeDesignation = ""
+                    });
+            }
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int warehouseFrom = Convert.ToInt32(warehouseFromCode), warehouseTo = Convert.ToInt32(warehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.WarehouseSourceCode >= warehouseFrom && ds.WarehouseSourceCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                documentQuery = documentQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (supplierFromCode != "0" || supplierToCode != "9999999")
+            {
+                int supplierFrom = Convert.ToInt32(supplierFromCode), supplierTo = Convert.ToInt32(supplierToCode);
+                documentQuery = documentQuery.Where(ds => ds.SupplierCode >= supplierFrom && ds.SupplierCode <= supplierTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.SalesPersonCode, salesPersonFromCode) >= 0 && string.Compare(ds.SalesPersonCode, salesPersonToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documentQuery = documentQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentCode));
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedPaymentConditions.Item1.Contains(ds.PaymentConditionCode));
+            }
+            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedShippingTypes.Item1.Contains(ds.ShippingTypeCode));
+            }
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+            switch (documentSituation)
+            {
+                case eDocumentSituation.Paid:
+                    documentQuery = documentQuery.Where(ds => ds.TotalLiquidated >= ds.Total);
+                    break;
+                case eDocumentSituation.ToPay:
+                    documentQuery = documentQuery.Where(ds => ds.TotalLiquidated < ds.Total);
+                    break;
+            }
+            switch (documentDueType)
+            {
+                case eDocumentDueType.Due:
+                    documentQuery = documentQuery.Where(ds => ds.DocumentDueDate < currentWorkingDate);
+                    break;
+                case eDocumentDueType.NotDue:
+                    documentQuery = documentQuery.Where(ds => ds.DocumentDueDate >= currentWorkingDate);
+                    break;
+            }
+
+            List<cDocumentHeader> documents = documentQuery.ToList();
+            decimal totalWithoutTaxes = 0, totalTaxes = 0, total = 0, totalPaid = 0;
+            HashSet<int> counted = new HashSet<int>();
+            foreach (cDocumentHeader document in documents)
+            {
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
+                Func<decimal, decimal> convert = value => bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+
+                document.TotalWithoutTaxesAfterDiscounts = convert(document.TotalWithoutTaxesAfterDiscounts);
+                document.TotalDiscountsWithoutTaxes = convert(document.TotalDiscountsWithoutTaxes);
+                document.TotalTaxesApplied = convert(document.TotalTaxesApplied);
+                document.TotalLiquidated = convert(document.TotalLiquidated);
+                document.Total = convert(document.Total);
+                document.DocumentTaxFeeTotalAffected = convert(document.DocumentTaxFeeTotalAffected);
+                document.DocumentTaxFeeTotal = convert(document.DocumentTaxFeeTotal);
+                document.CurrencyCode = reportCurrency.CurrencyCode;
+
+                // A document with several tax rates is counted once in the totals.
+                if (counted.Add(document.DocumentID))
+                {
+                    decimal sign = document.ReportOperationType == eReportOperationType.Subtract ? -1 : 1;
+                    totalWithoutTaxes += sign * document.TotalWithoutTaxesAfterDiscounts;
+                    totalTaxes += sign * document.TotalTaxesApplied;
+                    total += sign * document.Total;
+                    totalPaid += sign * document.TotalLiquidated;
+                }
+            }
+
+            bool orderByName = Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Name;
+            // Grouped by supplier, the documents follow their supplier's code or name.
+            documents = documents.OrderBy(d => groupedBySupplier && orderByName ? d.SupplierName : "").ThenBy(d => groupedBySupplier ? d.SupplierCode : 0)
+                .ThenBy(d => d.DocumentDate).ThenBy(d => d.DocumentCode).ThenBy(d => d.DocumentNumber).ThenBy(d => d.DocumentID).ThenBy(d => d.DocumentTaxFeeDesignation).ToList();
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = documents;
+            rpt.Restart();
+
+            rpt.Sections["ghSupplier"].Visible = groupedBySupplier;
+            rpt.Sections["ghDocument"].Visible = documentShow == eDocumentShow.Documents;
+            rpt.Sections["Detail"].Visible = showTaxesDetails && documentShow == eDocumentShow.Documents;
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblNumberOfDocuments", counted.Count.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblTotalWithoutTaxes", totalWithoutTaxes.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
+            ReportMethod.SetReportLabelContent(rpt, "lblTotalTaxes", totalTaxes.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
+            ReportMethod.SetReportLabelContent(rpt, "lblTotal", total.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
+            ReportMethod.SetReportLabelContent(rpt, "lblTotalPaid", totalPaid.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("ReportToSupplier") + " " + supplierToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            if (TRSalesPerson.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentSituation") + ": " + ddlDocumentSituation.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentDueType") + ": " + ddlDocumentDueType.SelectedItem.Text);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
     }
 }

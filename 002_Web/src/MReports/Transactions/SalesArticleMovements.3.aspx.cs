@@ -287,6 +287,8 @@ namespace Web.MReports.Transactions
             if (CurrentSession.CompanyCertificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
                 height += 20;
 
+            // The report name is not kept between requests; it is worked out again here.
+            UpdateReportName();
 
             ReportTools.ReportMethods.SetReportsFormWindowSize(640, height, this, PathTools.eContentType.ReportsTransactions,
                 CurrentSession.Company.Number, report, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), ref exportRow,

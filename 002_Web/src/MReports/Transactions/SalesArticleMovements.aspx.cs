@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -377,6 +378,307 @@ namespace Web.MReports.Transactions
                 report = "SalesArticleMovementsWithTaxes";
             else
                 report = "SalesArticleMovements";
+        }
+
+        /// <summary>
+        /// Builds the report: every line of customer sale documents of the chosen period and
+        /// ranges (deleted documents as the show choice says), one row per line or per component
+        /// when compositions are shown, followed by its batches and serial numbers when asked, in
+        /// the report currency, by family when grouped and by article.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            wucMessagePanel1.ClearMessage();
+
+            // Empty range boxes take the broad bounds that BindReport fills in, and a range equal
+            // to those bounds is not filtered.
+            if (string.IsNullOrEmpty(familyFromCode)) familyFromCode = "0";
+            if (string.IsNullOrEmpty(familyToCode)) familyToCode = "999999";
+            if (string.IsNullOrEmpty(subFamilyFromCode)) subFamilyFromCode = "0";
+            if (string.IsNullOrEmpty(subFamilyToCode)) subFamilyToCode = "999999";
+            if (string.IsNullOrEmpty(subSubFamilyFromCode)) subSubFamilyFromCode = "0";
+            if (string.IsNullOrEmpty(subSubFamilyToCode)) subSubFamilyToCode = "999999";
+            if (string.IsNullOrEmpty(articleToCode)) articleToCode = "ZZZZZZZZZZZZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(customerFromCode)) customerFromCode = "0";
+            if (string.IsNullOrEmpty(customerToCode)) customerToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+            bfDocument.KeepContentInCache();
+
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.InstallationValues ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            // The layout is loaded first: the line remarks are read only when it shows them.
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)eYesNo.Yes));
+            rpt.Document.Printer.PrinterName = "";
+            bool hasDocumentDetailRemarksDataField = rpt.Sections["Detail"].Controls.OfType<DataDynamics.ActiveReports.TextBox>().Any(c => c.DataField == "Remarks");
+
+            var lines = reportCompanyDatabase.ViewReportDocumentDetails.Where(vrdd => vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate &&
+                        vrdd.TransactionType == (byte)eTransactionType.Sale &&
+                        vrdd.EntityType == (byte)eEntityType.Customer &&
+                        vrdd.IsClosed == true);
+
+            switch ((eListState)Convert.ToByte(ddlShow.SelectedValue))
+            {
+                case eListState.OnlyDeleted:
+                    lines = lines.Where(vrdd => vrdd.IsDeleted == true);
+                    break;
+                case eListState.ExcludeDeleted:
+                    lines = lines.Where(vrdd => vrdd.IsDeleted == false);
+                    break;
+            }
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int fromWarehouse = Convert.ToInt32(warehouseFromCode), toWarehouse = Convert.ToInt32(warehouseToCode);
+                lines = lines.Where(vrdd => vrdd.WarehouseSourceCode >= fromWarehouse && vrdd.WarehouseSourceCode <= toWarehouse);
+            }
+
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int fromTerminal = Convert.ToInt32(terminalFromCode), toTerminal = Convert.ToInt32(terminalToCode);
+                lines = lines.Where(vrdd => vrdd.TerminalCode >= fromTerminal && vrdd.TerminalCode <= toTerminal);
+            }
+
+            if (customerFromCode != "0" || customerToCode != "9999999")
+            {
+                int fromCustomer = Convert.ToInt32(customerFromCode), toCustomer = Convert.ToInt32(customerToCode);
+                lines = lines.Where(vrdd => (vrdd.EntityCode ?? 0) >= fromCustomer && (vrdd.EntityCode ?? 0) <= toCustomer);
+            }
+
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                lines = lines.Where(vrdd => string.Compare(vrdd.UserLogin, userFromCode) >= 0 && string.Compare(vrdd.UserLogin, userToCode) <= 0);
+            }
+
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                lines = lines.Where(vrdd => string.Compare(vrdd.SalesPersonCode ?? "", salesPersonFromCode) >= 0 && string.Compare(vrdd.SalesPersonCode ?? "", salesPersonToCode) <= 0);
+            }
+
+            (List<string> valuesList, bool isAllSelected) selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.isAllSelected)
+            {
+                lines = lines.Where(vrdd => selectedShippingTypes.valuesList.Contains(vrdd.ShippingTypeCode ?? ""));
+            }
+
+            // The document type filter always applies: only the chosen types are reported.
+            (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            lines = lines.Where(vrdd => selectedDocumentTypeCodes.valuesList.Contains(vrdd.DocumentTypeCode));
+
+            (List<string> valuesList, bool isAllSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.isAllSelected)
+            {
+                lines = lines.Where(vrdd => selectedCurrencyCodes.valuesList.Contains(vrdd.CurrencyCode));
+            }
+
+            // A menu is counted either as the menu article or as its components, never both.
+            if (articlesOfTypeMenu == eArticlesOfTypeMenu.ShowMenu)
+                lines = lines.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuComponent);
+            else
+                lines = lines.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuArticle);
+
+            // Compositions pass the article and family ranges when their components are shown, so
+            // the ranges are applied to the components they expand into.
+            bool expandCompositions = articlesShow == eArticlesShow.Composition;
+            byte compositionType = (byte)eArticleType.Composition;
+
+            if (articleFromCode != "" || articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ")
+            {
+                lines = lines.Where(vrdd => (expandCompositions && vrdd.ArticleType == compositionType) || (string.Compare(vrdd.ArticleCode, articleFromCode) >= 0 && string.Compare(vrdd.ArticleCode, articleToCode) <= 0));
+            }
+
+            if (familyFromCode != "0" || familyToCode != "999999")
+            {
+                int fromFamily = Convert.ToInt32(familyFromCode), toFamily = Convert.ToInt32(familyToCode);
+                lines = lines.Where(vrdd => (expandCompositions && vrdd.ArticleType == compositionType) || (vrdd.FamilyCode >= fromFamily && vrdd.FamilyCode <= toFamily));
+            }
+
+            if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+            {
+                int fromSubFamily = Convert.ToInt32(subFamilyFromCode), toSubFamily = Convert.ToInt32(subFamilyToCode);
+                lines = lines.Where(vrdd => (expandCompositions && vrdd.ArticleType == compositionType) || ((vrdd.SubFamilyCode ?? 0) >= fromSubFamily && (vrdd.SubFamilyCode ?? 0) <= toSubFamily));
+            }
+
+            if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+            {
+                int fromSubSubFamily = Convert.ToInt32(subSubFamilyFromCode), toSubSubFamily = Convert.ToInt32(subSubFamilyToCode);
+                lines = lines.Where(vrdd => (expandCompositions && vrdd.ArticleType == compositionType) || ((vrdd.SubSubFamilyCode ?? 0) >= fromSubSubFamily && (vrdd.SubSubFamilyCode ?? 0) <= toSubSubFamily));
+            }
+
+            Dictionary<int, string> userLogins = reportCompanyDatabase.UserAccounts.ToDictionary(u => u.ID, u => u.UserLogin);
+
+            foreach (DorneTia.ViewReportDocumentDetail line in lines.OrderBy(vrdd => vrdd.DocumentDate).ThenBy(vrdd => vrdd.DocumentDetailID).ToList())
+            {
+                // A tare document reverses the sign of its lines.
+                string reportOperationType = line.ReportOperationType;
+                if (line.IsTare)
+                    reportOperationType = line.ReportOperationType == "+" ? "-" : "+";
+
+                DorneTia.DocumentHeader documentHeader = reportCompanyDatabase.DocumentHeaders.Single(dh => dh.ID == line.DocumentHeaderID);
+                string formattedDocumentInfo = string.Format("{0} {1}", line.DocumentTypeCode, bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader));
+
+                if (expandCompositions && line.ArticleType == compositionType)
+                {
+                    // The first level of components has no parent component; nested compositions
+                    // are walked down by AddArticleValuesFromComponent.
+                    foreach (DorneTia.ViewReportDocumentDetailComposition component in reportCompanyDatabase.ViewReportDocumentDetailCompositions.Where(vrddc => vrddc.DocumentDetailID == line.DocumentDetailID && vrddc.ParentDocumentDetailCompositionID == null).ToList())
+                    {
+                        cArticleMovement componentMovement = new cArticleMovement
+                        {
+                            DocumentDetailCompositionID = component.ID,
+                            DocumentDetailID = line.DocumentDetailID,
+                            ArticleCode = component.ArticleCode ?? "",
+                            ArticleDesignation = component.ArticleDesignation,
+                            ArticleType = (eArticleType)component.ArticleType,
+                            FamilyCode = component.FamilyCode,
+                            FamilyDesignation = component.FamilyDesignation,
+                            SubFamilyCode = component.SubFamilyCode ?? 0,
+                            SubFamilyDesignation = component.SubFamilyDesignation ?? "",
+                            SubSubFamilyCode = component.SubSubFamilyCode ?? 0,
+                            SubSubFamilyDesignation = component.SubSubFamilyDesignation ?? "",
+                            UnitCode = component.UnitCode ?? "",
+                            Quantity = component.Quantity * component.ParentTotalQuantity,
+                            BaseQuantity = component.Quantity * component.ParentTotalQuantity * component.UnitAbsoluteValue,
+                            Total = component.TotalWithoutTaxes * (decimal)component.ParentTotalQuantity,
+                            UnitaryPriceWithoutTaxesAfterDiscounts = component.UnitaryPriceWithoutTaxes,
+                            IsComponent = true,
+                            IsDeleted = line.IsDeleted
+                        };
+
+                        if (componentMovement.ArticleType == eArticleType.Composition)
+                        {
+                            AddArticleValuesFromComponent(reportCompanyDatabase, componentMovement, reportOperationType, line.EntityCode ?? 0, formattedDocumentInfo, line.DocumentDate);
+                        }
+                        else if (string.Compare(componentMovement.ArticleCode, articleFromCode) >= 0 && string.Compare(componentMovement.ArticleCode, articleToCode) <= 0 &&
+                                 componentMovement.FamilyCode >= Convert.ToInt32(familyFromCode) && componentMovement.FamilyCode <= Convert.ToInt32(familyToCode) &&
+                                 componentMovement.SubFamilyCode >= Convert.ToInt32(subFamilyFromCode) && componentMovement.SubFamilyCode <= Convert.ToInt32(subFamilyToCode) &&
+                                 componentMovement.SubSubFamilyCode >= Convert.ToInt32(subSubFamilyFromCode) && componentMovement.SubSubFamilyCode <= Convert.ToInt32(subSubFamilyToCode))
+                        {
+                            AddArticleValues(reportCompanyDatabase, componentMovement, reportOperationType, line.EntityCode ?? 0, formattedDocumentInfo, line.DocumentDate, 0, false);
+                        }
+                    }
+                    continue;
+                }
+
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(line.DocumentCurrencyID);
+
+                AddArticleValues(reportCompanyDatabase,
+                                 new cArticleMovement
+                                 {
+                                     DocumentDetailID = line.DocumentDetailID,
+                                     ArticleCode = line.ArticleCode,
+                                     ArticleDesignation = line.ArticleDesignation,
+                                     ArticleType = (eArticleType)line.ArticleType,
+                                     FamilyCode = line.FamilyCode,
+                                     FamilyDesignation = line.FamilyDesignation,
+                                     SubFamilyCode = line.SubFamilyCode ?? 0,
+                                     SubFamilyDesignation = line.SubFamilyDesignation ?? "",
+                                     SubSubFamilyCode = line.SubSubFamilyCode ?? 0,
+                                     SubSubFamilyDesignation = line.SubSubFamilyDesignation ?? "",
+                                     UnitCode = line.UnitCode ?? "",
+                                     Discount1 = (decimal)line.DiscountPercentage1,
+                                     Discount2 = (decimal)line.DiscountPercentage2,
+                                     Quantity = line.Quantity,
+                                     BaseQuantity = line.Quantity * line.UnitAbsoluteValue,
+                                     Total = bfCalculation.ConvertCurrency(documentCurrency, line.TotalWithoutTaxes, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, line.TriangulationCurrencyPrice, line.TriangulationCurrencyPrice),
+                                     UnitaryPriceWithoutTaxesAfterDiscounts = bfCalculation.ConvertCurrency(documentCurrency, line.UnitaryPriceWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Article, eCurrencyPriceType.Sale, line.TriangulationCurrencyPrice, line.TriangulationCurrencyPrice),
+                                     IsComponent = false,
+                                     IsDeleted = line.IsDeleted,
+                                     RequestCancelReasonDescription = line.DocumentHeaderRequestCancelReasonDescription ?? line.DocumentDetailRequestCancelReasonDescription ?? "",
+                                     DeletedByUserLogin = line.DeletedByUserAccountID != null && userLogins.ContainsKey(line.DeletedByUserAccountID.Value) ? userLogins[line.DeletedByUserAccountID.Value] : "",
+                                     DeletedDocumentDate = line.DeletedDate != null ? line.DeletedDate.Value.ToShortDateString() : "",
+                                     DeletedDocumentDateTime = line.DeletedDate
+                                 },
+                                 reportOperationType,
+                                 line.EntityCode ?? 0,
+                                 formattedDocumentInfo,
+                                 line.DocumentDate,
+                                 line.DocumentDetailID,
+                                 hasDocumentDetailRemarksDataField);
+            }
+
+            // The rows keep the order in which they were added within one article, so the batches
+            // and serial numbers of a line stay under it.
+            bool byCode = Convert.ToByte(ddlOrder.SelectedValue) == (byte)eOrderBy.Code;
+            IOrderedEnumerable<cArticleMovement> rows;
+            if (groupedByFamily)
+            {
+                rows = byCode
+                    ? listArticleMovements.OrderBy(l => l.FamilyCode).ThenBy(l => l.SubFamilyCode).ThenBy(l => l.SubSubFamilyCode).ThenBy(l => l.ArticleCode)
+                    : listArticleMovements.OrderBy(l => l.FamilyDesignation).ThenBy(l => l.SubFamilyDesignation).ThenBy(l => l.SubSubFamilyDesignation).ThenBy(l => l.ArticleDesignation);
+            }
+            else
+            {
+                rows = byCode ? listArticleMovements.OrderBy(l => l.ArticleCode) : listArticleMovements.OrderBy(l => l.ArticleDesignation);
+            }
+
+            rpt.DataSource = rows.ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupedByFamily", groupedByFamily.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.ArticleDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblArticlesShow", Convert.ToByte(articlesShow).ToString());
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + customerFromCode + " " + Resource.GetString("ReportToCustomer") + " " + customerToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+
+            if (TRSalesPerson.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.valuesList));
+
+            if (TRCurrencyCode.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.valuesList));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == eCurrencyToUse.InstallationValues ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
+            }
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShow") + ": " + ddlShow.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByFamily") + " : " + (groupedByFamily ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + (byCode ? Resource.GetString("ReportOrderByCode") : Resource.GetString("ReportOrderByDesignation")));
+
+            if (TRArticlesShow.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesShowOnly") + " : " + (articlesShow == eArticlesShow.ArticlesOnly ? Resource.GetString("ReportArticles") : Resource.GetString("ReportArticlesComposition")));
+            }
+
+            if (TRArticleMenu.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesOfTypeMenu") + " : " + (articlesOfTypeMenu == eArticlesOfTypeMenu.ShowMenu ? Resource.GetString("ArticlesOfTypeMenuShowMenu") : Resource.GetString("ArticlesOfTypeMenuShowComponents")));
+            }
+
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+
+            ReportMethod.ApplyDynamicQuery(rpt);
+            rpt.Run(false);
         }
     }
 }

@@ -396,6 +396,294 @@ namespace Web.MReports.Transactions
             }
         }
 
+        /// <summary>
+        /// Builds the report: the closed, not deleted sale lines of customer documents in the
+        /// chosen period and ranges are totalled per article (per family and article when grouped
+        /// by family), in the report currency, and bound to the layout.
+        /// </summary>
+        private void runRpt(WM4CD.DorneTiaDataContext reportCompanyDatabase)
+        {
+            wucMessagePanel1.ClearMessage();
+
+            // Empty range boxes take the same broad bounds that BindReport fills in, and a range
+            // equal to those bounds is not filtered.
+            if (String.IsNullOrEmpty(familyFromCode)) familyFromCode = "0";
+            if (String.IsNullOrEmpty(familyToCode)) familyToCode = "999999";
+            if (String.IsNullOrEmpty(subFamilyFromCode)) subFamilyFromCode = "0";
+            if (String.IsNullOrEmpty(subFamilyToCode)) subFamilyToCode = "999999";
+            if (String.IsNullOrEmpty(subSubFamilyFromCode)) subSubFamilyFromCode = "0";
+            if (String.IsNullOrEmpty(subSubFamilyToCode)) subSubFamilyToCode = "999999";
+            if (String.IsNullOrEmpty(articleToCode)) articleToCode = "ZZZZZZZZZZZZZZZZZZZZZ";
+            if (String.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (String.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (String.IsNullOrEmpty(customerFromCode)) customerFromCode = "0";
+            if (String.IsNullOrEmpty(customerToCode)) customerToCode = "9999999";
+            if (String.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (String.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (String.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (String.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            bfCalculation = new BusinessFunctions.BFCalculation(reportCompanyDatabase, generalConfiguration);
+            bfCurrency = new BusinessFunctions.BFCurrency(reportCompanyDatabase);
+            bfArticle = new BusinessFunctions.BFArticle(reportCompanyDatabase, generalConfiguration);
+            BusinessFunctions.BFDocument bfDocument = new BusinessFunctions.BFDocument(reportCompanyDatabase, generalConfiguration);
+            bfDocument.KeepContentInCache();
+
+            WM4CD.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            WM4CD.Currency reportCurrency = currencyToUse == ReportTools.eCurrencyToUse.InstallationValues ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            foreach (WM4CD.Unit unit in CompanyDatabase.Units)
+            {
+                dicUnitCache[unit.ID] = unit;
+            }
+
+            // Grouping by unit uses its own layout.
+            if (groupedByUnit)
+                report = "SalesArticleTotalsByUnit";
+
+            var lines = reportCompanyDatabase.ViewReportDocumentDetails
+                .Where(vrdd => vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate &&
+                               vrdd.TransactionType == (byte)eTransactionType.Sale &&
+                               vrdd.EntityType == (byte)eEntityType.Customer &&
+                               vrdd.IsDeleted == false && vrdd.IsClosed == true);
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int fromWarehouse = Convert.ToInt32(warehouseFromCode), toWarehouse = Convert.ToInt32(warehouseToCode);
+                lines = lines.Where(vrdd => vrdd.WarehouseSourceCode >= fromWarehouse && vrdd.WarehouseSourceCode <= toWarehouse);
+            }
+
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int fromTerminal = Convert.ToInt32(terminalFromCode), toTerminal = Convert.ToInt32(terminalToCode);
+                lines = lines.Where(vrdd => vrdd.TerminalCode >= fromTerminal && vrdd.TerminalCode <= toTerminal);
+            }
+
+            if (customerFromCode != "0" || customerToCode != "9999999")
+            {
+                int fromCustomer = Convert.ToInt32(customerFromCode), toCustomer = Convert.ToInt32(customerToCode);
+                lines = lines.Where(vrdd => (vrdd.EntityCode ?? 0) >= fromCustomer && (vrdd.EntityCode ?? 0) <= toCustomer);
+            }
+
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                lines = lines.Where(vrdd => String.Compare(vrdd.UserLogin, userFromCode) >= 0 && String.Compare(vrdd.UserLogin, userToCode) <= 0);
+            }
+
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                lines = lines.Where(vrdd => String.Compare(vrdd.SalesPersonCode ?? "", salesPersonFromCode) >= 0 && String.Compare(vrdd.SalesPersonCode ?? "", salesPersonToCode) <= 0);
+            }
+
+            (List<string> valuesList, bool isAllSelected) selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.isAllSelected)
+            {
+                lines = lines.Where(vrdd => selectedShippingTypes.valuesList.Contains(vrdd.ShippingTypeCode ?? ""));
+            }
+
+            // The document type filter always applies: only the chosen types are reported.
+            (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            lines = lines.Where(vrdd => selectedDocumentTypeCodes.valuesList.Contains(vrdd.DocumentTypeCode));
+
+            (List<string> valuesList, bool isAllSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.isAllSelected)
+            {
+                lines = lines.Where(vrdd => selectedCurrencyCodes.valuesList.Contains(vrdd.CurrencyCode));
+            }
+
+            // A menu is counted either as the menu article or as its components, never both.
+            if (articlesOfTypeMenu == ReportTools.eArticlesOfTypeMenu.ShowMenu)
+                lines = lines.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuComponent);
+            else
+                lines = lines.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuArticle);
+
+            // Compositions pass the article and family ranges when their components are shown, so
+            // the ranges are applied to the components they expand into.
+            bool expandCompositions = articlesShow == ReportTools.eArticlesShow.Composition;
+            byte compositionType = (byte)eArticleType.Composition;
+
+            if (articleFromCode != "" || articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ")
+            {
+                lines = lines.Where(vrdd => (expandCompositions && vrdd.ArticleType == compositionType) || (String.Compare(vrdd.ArticleCode, articleFromCode) >= 0 && String.Compare(vrdd.ArticleCode, articleToCode) <= 0));
+            }
+
+            if (familyFromCode != "0" || familyToCode != "999999")
+            {
+                int fromFamily = Convert.ToInt32(familyFromCode), toFamily = Convert.ToInt32(familyToCode);
+                lines = lines.Where(vrdd => (expandCompositions && vrdd.ArticleType == compositionType) || (vrdd.FamilyCode >= fromFamily && vrdd.FamilyCode <= toFamily));
+            }
+
+            if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+            {
+                int fromSubFamily = Convert.ToInt32(subFamilyFromCode), toSubFamily = Convert.ToInt32(subFamilyToCode);
+                lines = lines.Where(vrdd => (expandCompositions && vrdd.ArticleType == compositionType) || ((vrdd.SubFamilyCode ?? 0) >= fromSubFamily && (vrdd.SubFamilyCode ?? 0) <= toSubFamily));
+            }
+
+            if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+            {
+                int fromSubSubFamily = Convert.ToInt32(subSubFamilyFromCode), toSubSubFamily = Convert.ToInt32(subSubFamilyToCode);
+                lines = lines.Where(vrdd => (expandCompositions && vrdd.ArticleType == compositionType) || ((vrdd.SubSubFamilyCode ?? 0) >= fromSubSubFamily && (vrdd.SubSubFamilyCode ?? 0) <= toSubSubFamily));
+            }
+
+            // The lines are read once; currency conversion and totals are worked out in memory.
+            foreach (WM4CD.ViewReportDocumentDetail line in lines.OrderBy(vrdd => vrdd.DocumentDate).ThenBy(vrdd => vrdd.DocumentDetailID).ToList())
+            {
+                // A tare document reverses the sign of its lines.
+                string reportOperationType = line.ReportOperationType;
+                if (line.IsTare)
+                    reportOperationType = line.ReportOperationType == "+" ? "-" : "+";
+
+                WM4CD.DocumentHeader documentHeader = reportCompanyDatabase.DocumentHeaders.Single(dh => dh.ID == line.DocumentHeaderID);
+                string formattedDocumentInfo = String.Format("{0} {1}", line.DocumentTypeCode, bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader));
+
+                if (expandCompositions && line.ArticleType == compositionType)
+                {
+                    // The first level of components has no parent component; nested compositions
+                    // are walked down by AddArticleValuesFromComponent.
+                    foreach (var component in reportCompanyDatabase.ViewReportDocumentDetailCompositions.Where(vrddc => vrddc.DocumentDetailID == line.DocumentDetailID && vrddc.ParentDocumentDetailCompositionID == null).ToList())
+                    {
+                        cArticleMovement componentMovement = new cArticleMovement
+                        {
+                            ID = component.ID,
+                            ArticleID = component.ArticleID,
+                            ArticleType = (eArticleType)component.ArticleType,
+                            ArticleCode = component.ArticleCode ?? "",
+                            ArticleDesignation = component.ArticleDesignation,
+                            FamilyCode = component.FamilyCode,
+                            FamilyDesignation = component.FamilyDesignation,
+                            SubFamilyCode = component.SubFamilyCode ?? 0,
+                            SubFamilyDesignation = component.SubFamilyDesignation ?? "",
+                            SubSubFamilyCode = component.SubSubFamilyCode ?? 0,
+                            SubSubFamilyDesignation = component.SubSubFamilyDesignation ?? "",
+                            BaseUnitCode = component.BaseUnitCode ?? component.UnitCode ?? "",
+                            BaseUnitDesignation = component.BaseUnitDesignation ?? component.UnitDesignation ?? "",
+                            Quantity = component.Quantity * component.ParentTotalQuantity,
+                            BaseQuantity = component.Quantity * component.ParentTotalQuantity * component.UnitAbsoluteValue,
+                            Total = component.TotalWithoutTaxes * (decimal)component.ParentTotalQuantity
+                        };
+
+                        if (componentMovement.ArticleType == eArticleType.Composition)
+                        {
+                            AddArticleValuesFromComponent(reportCompanyDatabase, componentMovement, reportOperationType, line.EntityCode ?? 0, formattedDocumentInfo, line.DocumentDate, line.DocumentCurrencyID, reportCurrency);
+                        }
+                        else if (String.Compare(componentMovement.ArticleCode, articleFromCode) >= 0 && String.Compare(componentMovement.ArticleCode, articleToCode) <= 0 &&
+                                 componentMovement.FamilyCode >= Convert.ToInt32(familyFromCode) && componentMovement.FamilyCode <= Convert.ToInt32(familyToCode) &&
+                                 componentMovement.SubFamilyCode >= Convert.ToInt32(subFamilyFromCode) && componentMovement.SubFamilyCode <= Convert.ToInt32(subFamilyToCode) &&
+                                 componentMovement.SubSubFamilyCode >= Convert.ToInt32(subSubFamilyFromCode) && componentMovement.SubSubFamilyCode <= Convert.ToInt32(subSubFamilyToCode))
+                        {
+                            AddArticleValues(reportCompanyDatabase, componentMovement, reportOperationType, line.EntityCode ?? 0, formattedDocumentInfo, line.DocumentDate, null, line.DocumentCurrencyID, reportCurrency);
+                        }
+                    }
+                    continue;
+                }
+
+                WM4CD.Currency documentCurrency = bfCurrency.GetCurrencyInfo(line.DocumentCurrencyID);
+                decimal total = bfCalculation.ConvertCurrency(documentCurrency, includeTaxes ? line.TotalWithTaxes : line.TotalWithoutTaxes, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, line.TriangulationCurrencyPrice, line.TriangulationCurrencyPrice);
+
+                AddArticleValues(reportCompanyDatabase,
+                                 new cArticleMovement
+                                 {
+                                     ArticleID = line.ArticleID,
+                                     ArticleCode = line.ArticleCode,
+                                     ArticleDesignation = line.ArticleDesignation,
+                                     FamilyCode = line.FamilyCode,
+                                     FamilyDesignation = line.FamilyDesignation,
+                                     SubFamilyCode = line.SubFamilyCode ?? 0,
+                                     SubFamilyDesignation = line.SubFamilyDesignation ?? "",
+                                     SubSubFamilyCode = line.SubSubFamilyCode ?? 0,
+                                     SubSubFamilyDesignation = line.SubSubFamilyDesignation ?? "",
+                                     BaseUnitCode = line.BaseUnitCode ?? line.UnitCode ?? "",
+                                     BaseUnitDesignation = line.BaseUnitDesignation ?? line.UnitDesignation ?? "",
+                                     Discount1 = (decimal)line.DiscountPercentage1,
+                                     Discount2 = (decimal)line.DiscountPercentage2,
+                                     Quantity = line.Quantity,
+                                     BaseQuantity = line.Quantity * line.UnitAbsoluteValue,
+                                     Total = total
+                                 },
+                                 reportOperationType,
+                                 line.EntityCode ?? 0,
+                                 formattedDocumentInfo,
+                                 line.DocumentDate,
+                                 line.ArticleMatrixID,
+                                 line.DocumentCurrencyID,
+                                 reportCurrency);
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)eYesNo.Yes));
+            rpt.Document.Printer.PrinterName = "";
+
+            // Rows are sorted by unit first when grouped by unit, then by family when grouped by
+            // family, then by article, on codes or designations as chosen.
+            bool byCode = Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code;
+            IOrderedEnumerable<cArticleMovement> rows = listArticleMovements.OrderBy(l => groupedByUnit ? (byCode ? l.StockUnitCode : l.StockUnitDesignation) : "");
+            if (groupedByFamily)
+            {
+                rows = byCode
+                    ? rows.ThenBy(l => l.FamilyCode).ThenBy(l => l.SubFamilyCode).ThenBy(l => l.SubSubFamilyCode)
+                    : rows.ThenBy(l => l.FamilyDesignation).ThenBy(l => l.SubFamilyDesignation).ThenBy(l => l.SubSubFamilyDesignation);
+            }
+            rpt.DataSource = (byCode ? rows.ThenBy(l => l.ArticleCode) : rows.ThenBy(l => l.ArticleDesignation)).ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupedByFamily", groupedByFamily.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblGroupedByUnit", groupedByUnit.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblIncludeTaxes", includeTaxes.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.ArticleDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblArticlesShow", Convert.ToByte(articlesShow).ToString());
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + customerFromCode + " " + Resource.GetString("ReportToCustomer") + " " + customerToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionSalesPerson))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.valuesList));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == ReportTools.eCurrencyToUse.InstallationValues ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
+            }
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByFamily") + " : " + (groupedByFamily ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportGroupedByUnit") + " : " + (groupedByUnit ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportIncludeTaxes") + " : " + (includeTaxes ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + (byCode ? Resource.GetString("ReportOrderByCode") : Resource.GetString("ReportOrderByDesignation")));
+
+            if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesShowOnly") + " : " + (articlesShow == ReportTools.eArticlesShow.ArticlesOnly ? Resource.GetString("ReportArticles") : Resource.GetString("ReportArticlesComposition")));
+            }
+
+            if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticleQuestions))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesOfTypeMenu") + " : " + (articlesOfTypeMenu == ReportTools.eArticlesOfTypeMenu.ShowMenu ? Resource.GetString("ArticlesOfTypeMenuShowMenu") : Resource.GetString("ArticlesOfTypeMenuShowComponents")));
+            }
+
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+
+            ReportMethod.ApplyDynamicQuery(rpt);
+            rpt.Run(false);
+        }
+
         #region Family filter
         protected void txtFromFamilyCode_TextChanged(object sender, EventArgs e)
         {

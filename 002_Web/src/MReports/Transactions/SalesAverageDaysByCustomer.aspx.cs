@@ -340,6 +340,180 @@ namespace Web.MReports.Transactions
             else { ProgressBox.SetInfo(Page, ProgressBox.eStates.Close, 2, 2, "", false, false, ""); }
         }
 
+        /// <summary>
+        /// Builds the report: for each customer, the average number of days between its closed,
+        /// not deleted sale documents of the chosen period and ranges and the documents that
+        /// settled them (the targets of their document relations, e.g. receipts), for the customers
+        /// whose credit limit is in the chosen range and whose average reaches the minimum days.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            wucMessagePanel1.ClearMessage();
+
+            // Empty range boxes take the broad bounds that BindReport fills in, and a range equal
+            // to those bounds is not filtered.
+            if (String.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (String.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (String.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (String.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (String.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (String.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (String.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (String.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            // An empty credit limit box means no bound on that side; the upper default is the one
+            // Page_Load shows.
+            decimal creditLimitFrom = WebUIBaseDefinitions.ConvertToDecimal(txtCreditLimitFrom.Text);
+            decimal creditLimitTo = String.IsNullOrEmpty(txtCreditLimitTo.Text) ? 10000000000m : WebUIBaseDefinitions.ConvertToDecimal(txtCreditLimitTo.Text);
+            int minimumDays = WebUIBaseDefinitions.ConvertToInt(txtMinimDays.Text);
+
+            BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+            bfDocument.KeepContentInCache();
+
+            // The view gives one row per document and tax, so the document columns are read
+            // distinct.
+            var documents = reportCompanyDatabase.ViewReportDocumentHeaders
+                .Where(vrdh => vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate &&
+                               vrdh.TransactionType == (byte)eTransactionType.Sale &&
+                               vrdh.EntityType == (byte)eEntityType.Customer &&
+                               vrdh.IsDeleted == false && vrdh.IsClosed == true);
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int fromWarehouse = Convert.ToInt32(warehouseFromCode), toWarehouse = Convert.ToInt32(warehouseToCode);
+                documents = documents.Where(vrdh => (vrdh.WarehouseSourceCode ?? 0) >= fromWarehouse && (vrdh.WarehouseSourceCode ?? 0) <= toWarehouse);
+            }
+
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int fromTerminal = Convert.ToInt32(terminalFromCode), toTerminal = Convert.ToInt32(terminalToCode);
+                documents = documents.Where(vrdh => (vrdh.TerminalCode ?? 0) >= fromTerminal && (vrdh.TerminalCode ?? 0) <= toTerminal);
+            }
+
+            if (entityFromCode != "0" || entityToCode != "9999999")
+            {
+                int fromEntity = Convert.ToInt32(entityFromCode), toEntity = Convert.ToInt32(entityToCode);
+                documents = documents.Where(vrdh => (vrdh.EntityCode ?? 0) >= fromEntity && (vrdh.EntityCode ?? 0) <= toEntity);
+            }
+
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documents = documents.Where(vrdh => String.Compare(vrdh.UserCode, userFromCode) >= 0 && String.Compare(vrdh.UserCode, userToCode) <= 0);
+            }
+
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                documents = documents.Where(vrdh => String.Compare(vrdh.SalesPersonCode ?? "", salesPersonFromCode) >= 0 && String.Compare(vrdh.SalesPersonCode ?? "", salesPersonToCode) <= 0);
+            }
+
+            (List<string> valuesList, bool isAllSelected) selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.isAllSelected)
+            {
+                documents = documents.Where(vrdh => selectedShippingTypes.valuesList.Contains(vrdh.ShippingTypeCode ?? ""));
+            }
+
+            // The document type filter always applies: only the chosen types are reported.
+            (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documents = documents.Where(vrdh => selectedDocumentTypeCodes.valuesList.Contains(vrdh.DocumentTypeCode));
+
+            documents = documents.Where(vrdh => (vrdh.EntityCreditLimit ?? 0) >= creditLimitFrom && (vrdh.EntityCreditLimit ?? 0) <= creditLimitTo);
+
+            var sourceDocuments = documents.Select(vrdh => new
+            {
+                vrdh.DocumentHeaderID,
+                vrdh.DocumentTypeCode,
+                vrdh.DocumentDate,
+                vrdh.EntityCode,
+                vrdh.EntityName,
+                vrdh.EntityCreditLimit,
+                vrdh.EntityTotalDebit,
+                vrdh.EntityTotalCredit,
+                vrdh.EntityDiscountPercentage1,
+                vrdh.EntityDiscountPercentage2,
+                vrdh.PaymentConditionDesignation
+            }).Distinct().ToList();
+
+            List<int> sourceIDs = sourceDocuments.Select(sd => sd.DocumentHeaderID).ToList();
+
+            // Each relation to a document that is not deleted is one settlement of the source
+            // document.
+            var relations = (from dr in reportCompanyDatabase.DocumentRelations
+                             join target in reportCompanyDatabase.DocumentHeaders on dr.TargetDocumentHeaderID equals target.ID
+                             join targetType in reportCompanyDatabase.DocumentTypes on target.DocumentTypeID equals targetType.ID
+                             where sourceIDs.Contains(dr.SourceDocumentHeaderID) && target.IsDeleted == false
+                             select new { dr.SourceDocumentHeaderID, target, TargetTypeCode = targetType.Code }).ToList();
+
+            foreach (var relation in relations.OrderBy(r => r.target.DocumentDate))
+            {
+                var source = sourceDocuments.First(sd => sd.DocumentHeaderID == relation.SourceDocumentHeaderID);
+                DocumentHeader sourceHeader = reportCompanyDatabase.DocumentHeaders.Single(dh => dh.ID == source.DocumentHeaderID);
+
+                AddEntityValues(new cEntityAverageDays
+                {
+                    EntityCode = source.EntityCode ?? 0,
+                    EntityName = source.EntityName,
+                    EntityCreditLimit = source.EntityCreditLimit ?? 0,
+                    EntityBalance = (source.EntityTotalDebit ?? 0) - (source.EntityTotalCredit ?? 0),
+                    PaymentCondition = source.PaymentConditionDesignation ?? "",
+                    Discount1 = source.EntityDiscountPercentage1 ?? 0,
+                    Discount2 = source.EntityDiscountPercentage2 ?? 0,
+                    DocumentCode = source.DocumentTypeCode,
+                    DocumentNumber = bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, sourceHeader),
+                    DocumentDate = source.DocumentDate.Date,
+                    DocumentRelationCode = relation.TargetTypeCode,
+                    DocumentRelationNumber = bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, relation.target),
+                    DocumentRelationDate = relation.target.DocumentDate.Date
+                });
+            }
+
+            // Only the customers that take at least the minimum days on average are reported.
+            List<cEntityAverageDays> rows = listEntityAverageDays.Where(ead => ead.AverageDays >= minimumDays).ToList();
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)eYesNo.Yes));
+            rpt.Document.Printer.PrinterName = "";
+
+            if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)eOrderBy.Code)
+                rpt.DataSource = rows.OrderBy(ead => ead.EntityCode).ToList();
+            else
+                rpt.DataSource = rows.OrderBy(ead => ead.EntityName).ThenBy(ead => ead.EntityCode).ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+
+            Currency localCurrency = new BFCurrency(reportCompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(localCurrency.DocumentDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblPercentageFormat", Global.GetPercentageStringFormat());
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + entityFromCode + " " + Resource.GetString("ReportToCustomer") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+
+            if (TRSalesPerson.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportEntityCreditLimit") + ": " + Global.GetFormatedValue(creditLimitFrom) + " - " + Global.GetFormatedValue(creditLimitTo));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportMinimDays") + ": " + minimumDays);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + ddlOrder.SelectedItem.Text);
+
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+
+            ReportMethod.ApplyDynamicQuery(rpt);
+            rpt.Run(false);
+        }
+
        
         protected void txtCreditLimitFrom_TextChanged(object sender, EventArgs e)
         {

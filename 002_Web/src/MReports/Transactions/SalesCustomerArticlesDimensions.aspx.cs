@@ -454,6 +454,260 @@ namespace Web.MReports.Transactions
         }
 
 
+        /// <summary>
+        /// Builds the report: one row per line of closed, not deleted customer sale documents in
+        /// the chosen period and ranges, with the customer, the article and the attributes of its
+        /// matrix (dimensions) and serial numbers, optionally only for articles whose matrix has
+        /// the chosen dimension (and attribute). Rows are grouped by customer.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            wucMessagePanel1.ClearMessage();
+
+            // Empty range boxes take the broad bounds that BindReport fills in, and a range equal
+            // to those bounds is not filtered.
+            if (string.IsNullOrEmpty(familyFromCode)) familyFromCode = "0";
+            if (string.IsNullOrEmpty(familyToCode)) familyToCode = "999999";
+            if (string.IsNullOrEmpty(subFamilyFromCode)) subFamilyFromCode = "0";
+            if (string.IsNullOrEmpty(subFamilyToCode)) subFamilyToCode = "999999";
+            if (string.IsNullOrEmpty(subSubFamilyFromCode)) subSubFamilyFromCode = "0";
+            if (string.IsNullOrEmpty(subSubFamilyToCode)) subSubFamilyToCode = "999999";
+            if (string.IsNullOrEmpty(articleToCode)) articleToCode = "ZZZZZZZZZZZZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(customerFromCode)) customerFromCode = "0";
+            if (string.IsNullOrEmpty(customerToCode)) customerToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+            bfDocument.KeepContentInCache();
+            bfArticle = new BFArticle(reportCompanyDatabase, generalConfiguration);
+
+            Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            Currency reportCurrency = currencyToUse == ReportTools.eCurrencyToUse.InstallationValues ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            var lines = reportCompanyDatabase.ViewReportDocumentDetails
+                .Where(vrdd => vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate &&
+                               vrdd.TransactionType == (byte)eTransactionType.Sale &&
+                               vrdd.EntityType == (byte)eEntityType.Customer &&
+                               vrdd.IsDeleted == false && vrdd.IsClosed == true);
+
+            if (articleFromCode != "" || articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ")
+            {
+                lines = lines.Where(vrdd => string.Compare(vrdd.ArticleCode, articleFromCode) >= 0 && string.Compare(vrdd.ArticleCode, articleToCode) <= 0);
+            }
+
+            if (familyFromCode != "0" || familyToCode != "999999")
+            {
+                int fromFamily = Convert.ToInt32(familyFromCode), toFamily = Convert.ToInt32(familyToCode);
+                lines = lines.Where(vrdd => vrdd.FamilyCode >= fromFamily && vrdd.FamilyCode <= toFamily);
+            }
+
+            if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+            {
+                int fromSubFamily = Convert.ToInt32(subFamilyFromCode), toSubFamily = Convert.ToInt32(subFamilyToCode);
+                lines = lines.Where(vrdd => (vrdd.SubFamilyCode ?? 0) >= fromSubFamily && (vrdd.SubFamilyCode ?? 0) <= toSubFamily);
+            }
+
+            if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+            {
+                int fromSubSubFamily = Convert.ToInt32(subSubFamilyFromCode), toSubSubFamily = Convert.ToInt32(subSubFamilyToCode);
+                lines = lines.Where(vrdd => (vrdd.SubSubFamilyCode ?? 0) >= fromSubSubFamily && (vrdd.SubSubFamilyCode ?? 0) <= toSubSubFamily);
+            }
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int fromWarehouse = Convert.ToInt32(warehouseFromCode), toWarehouse = Convert.ToInt32(warehouseToCode);
+                lines = lines.Where(vrdd => vrdd.WarehouseSourceCode >= fromWarehouse && vrdd.WarehouseSourceCode <= toWarehouse);
+            }
+
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int fromTerminal = Convert.ToInt32(terminalFromCode), toTerminal = Convert.ToInt32(terminalToCode);
+                lines = lines.Where(vrdd => vrdd.TerminalCode >= fromTerminal && vrdd.TerminalCode <= toTerminal);
+            }
+
+            if (customerFromCode != "0" || customerToCode != "9999999")
+            {
+                int fromCustomer = Convert.ToInt32(customerFromCode), toCustomer = Convert.ToInt32(customerToCode);
+                lines = lines.Where(vrdd => (vrdd.EntityCode ?? 0) >= fromCustomer && (vrdd.EntityCode ?? 0) <= toCustomer);
+            }
+
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                lines = lines.Where(vrdd => string.Compare(vrdd.UserLogin, userFromCode) >= 0 && string.Compare(vrdd.UserLogin, userToCode) <= 0);
+            }
+
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                lines = lines.Where(vrdd => string.Compare(vrdd.SalesPersonCode ?? "", salesPersonFromCode) >= 0 && string.Compare(vrdd.SalesPersonCode ?? "", salesPersonToCode) <= 0);
+            }
+
+            (List<string> valuesList, bool isAllSelected) selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.isAllSelected)
+            {
+                lines = lines.Where(vrdd => selectedShippingTypes.valuesList.Contains(vrdd.ShippingTypeCode ?? ""));
+            }
+
+            // The document type filter always applies: only the chosen types are reported.
+            (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            lines = lines.Where(vrdd => selectedDocumentTypeCodes.valuesList.Contains(vrdd.DocumentTypeCode));
+
+            (List<string> valuesList, bool isAllSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.isAllSelected)
+            {
+                lines = lines.Where(vrdd => selectedCurrencyCodes.valuesList.Contains(vrdd.CurrencyCode));
+            }
+
+            // A menu is counted either as the menu article or as its components, never both.
+            if (articlesOfTypeMenu == ReportTools.eArticlesOfTypeMenu.ShowMenu)
+                lines = lines.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuComponent);
+            else
+                lines = lines.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuArticle);
+
+            // With a dimension chosen, only articles whose matrix has one of its attributes (or the
+            // chosen attribute) are reported.
+            int dimensionID = Convert.ToInt32(ddlArticleDimension.SelectedValue);
+            int dimensionAttributeID = dimensionID != 0 && !string.IsNullOrEmpty(ddlArticleDimensionAttribute.SelectedValue) ? Convert.ToInt32(ddlArticleDimensionAttribute.SelectedValue) : 0;
+            List<int> dimensionAttributes = dimensionAttributeID != 0
+                ? new List<int> { dimensionAttributeID }
+                : reportCompanyDatabase.DimensionAttributes.Where(da => da.DimensionID == dimensionID).Select(da => da.ID).ToList();
+
+            if (dimensionID != 0)
+            {
+                var matrixes = reportCompanyDatabase.ArticleMatrixes.Where(am =>
+                    dimensionAttributes.Contains(am.DimensionAttribute1ID ?? 0) || dimensionAttributes.Contains(am.DimensionAttribute2ID ?? 0) ||
+                    dimensionAttributes.Contains(am.DimensionAttribute3ID ?? 0) || dimensionAttributes.Contains(am.DimensionAttribute4ID ?? 0) ||
+                    dimensionAttributes.Contains(am.DimensionAttribute5ID ?? 0) || dimensionAttributes.Contains(am.DimensionAttribute6ID ?? 0) ||
+                    dimensionAttributes.Contains(am.DimensionAttribute7ID ?? 0) || dimensionAttributes.Contains(am.DimensionAttribute8ID ?? 0) ||
+                    dimensionAttributes.Contains(am.DimensionAttribute9ID ?? 0)).Select(am => am.ID);
+                lines = lines.Where(vrdd => vrdd.ArticleMatrixID != null && matrixes.Contains(vrdd.ArticleMatrixID.Value));
+            }
+
+            Dictionary<int, string> matrixDesignations = new Dictionary<int, string>();
+
+            foreach (ViewReportDocumentDetail line in lines.ToList())
+            {
+                // A tare document reverses the sign of its lines.
+                string reportOperationType = line.ReportOperationType;
+                if (line.IsTare)
+                    reportOperationType = line.ReportOperationType == "+" ? "-" : "+";
+
+                DocumentHeader documentHeader = reportCompanyDatabase.DocumentHeaders.Single(dh => dh.ID == line.DocumentHeaderID);
+                string formattedDocumentInfo = string.Format("{0} {1}", line.DocumentTypeCode, bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, documentHeader));
+
+                string matrixDesignation = "";
+                if (line.ArticleMatrixID != null)
+                {
+                    if (!matrixDesignations.TryGetValue(line.ArticleMatrixID.Value, out matrixDesignation))
+                    {
+                        matrixDesignation = bfArticle.GetMatrixAttributesDesignation(line.ArticleMatrixID.Value);
+                        matrixDesignations.Add(line.ArticleMatrixID.Value, matrixDesignation);
+                    }
+                }
+
+                // The serial numbers of the line are shown as their range: the first and the last.
+                List<string> serialNumbers = reportCompanyDatabase.DocumentDetailSerialNumbers.Where(sn => sn.DocumentDetailID == line.DocumentDetailID).Select(sn => sn.SerialNumber).ToList().OrderBy(sn => sn).ToList();
+                string serialNumberRange = serialNumbers.Count == 0 ? "" : serialNumbers.Count == 1 ? serialNumbers[0] : serialNumbers.First() + " - " + serialNumbers.Last();
+
+                Currency documentCurrency = bfCurrency.GetCurrencyInfo(line.DocumentCurrencyID);
+
+                AddArticleValues(new cArticleMovement
+                                 {
+                                     ArticleMatrixID = line.ArticleMatrixID,
+                                     ArticleCode = line.ArticleCode,
+                                     ArticleDesignation = line.ArticleDesignation,
+                                     FamilyCode = line.FamilyCode,
+                                     FamilyDesignation = line.FamilyDesignation,
+                                     SubFamilyCode = line.SubFamilyCode ?? 0,
+                                     SubFamilyDesignation = line.SubFamilyDesignation ?? "",
+                                     SubSubFamilyCode = line.SubSubFamilyCode ?? 0,
+                                     SubSubFamilyDesignation = line.SubSubFamilyDesignation ?? "",
+                                     UnitCode = line.UnitCode,
+                                     Quantity = line.Quantity,
+                                     BaseQuantity = line.Quantity * line.UnitAbsoluteValue,
+                                     Total = bfCalculation.ConvertCurrency(documentCurrency, line.TotalWithoutTaxes, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, line.TriangulationCurrencyPrice, line.TriangulationCurrencyPrice),
+                                     EntityCode = line.EntityCode ?? 0,
+                                     EntityName = line.EntityName,
+                                     EntityTaxPayerID = line.EntityTaxPayerID,
+                                     DocumentDate = line.DocumentDate.ToShortDateString(),
+                                     ArticleMatrixAttributesDesignation = matrixDesignation,
+                                     SerialNumberRange = serialNumberRange
+                                 },
+                                 reportOperationType,
+                                 formattedDocumentInfo);
+            }
+
+            // Many dimensions make the attributes column long, so the landscape layout is used.
+            if (CompanyDatabase.Dimensions.Count(d => d.IsActive) >= NUMBER_OF_DIMENSIONS_TO_CHANGE_TO_LANDSCAPE_REPORT)
+            {
+                report = reportLandscape;
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)eYesNo.Yes));
+            rpt.Document.Printer.PrinterName = "";
+
+            // Rows are grouped by customer, then listed by article, on codes or names as chosen.
+            if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Code)
+                rpt.DataSource = listArticleMovements.OrderBy(l => l.EntityCode).ThenBy(l => l.ArticleCode).ThenBy(l => l.ArticleMatrixAttributesDesignation).ToList();
+            else
+                rpt.DataSource = listArticleMovements.OrderBy(l => l.EntityName).ThenBy(l => l.EntityCode).ThenBy(l => l.ArticleDesignation).ThenBy(l => l.ArticleMatrixAttributesDesignation).ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + customerFromCode + " " + Resource.GetString("ReportToCustomer") + " " + customerToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+
+            if (TRSalesPerson.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.valuesList));
+
+            if (TRCurrencyCode.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.valuesList));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == ReportTools.eCurrencyToUse.InstallationValues ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
+            }
+
+            if (dimensionID != 0)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ArticleMatrixDimensions") + ": " + ddlArticleDimension.SelectedItem.Text + (dimensionAttributeID != 0 ? " " + ddlArticleDimensionAttribute.SelectedItem.Text : ""));
+            }
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesOfTypeMenu") + " : " + (articlesOfTypeMenu == ReportTools.eArticlesOfTypeMenu.ShowMenu ? Resource.GetString("ArticlesOfTypeMenuShowMenu") : Resource.GetString("ArticlesOfTypeMenuShowComponents")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportOrderBy") + " " + ddlOrder.SelectedItem.Text);
+
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+
+            ReportMethod.ApplyDynamicQuery(rpt);
+            rpt.Run(false);
+        }
+
         #region Filters Logic
 
         /// <summary>

@@ -469,5 +469,204 @@ namespace Web.MReports.Transactions
                 ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2);
             }
         }
+
+        /// <summary>
+        /// Builds the report: the discounted lines (line discounts, document discount or a
+        /// promotion) of closed, not deleted customer sale documents in the chosen period, hours
+        /// and ranges, one row per document and discount combination (GetKey), with the totals
+        /// before and after the discounts in the report currency.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            wucMessagePanel1.ClearMessage();
+
+            // Empty range boxes take the broad bounds that Page_Load fills in, and a range equal
+            // to those bounds is not filtered.
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(customerFromCode)) customerFromCode = "0";
+            if (string.IsNullOrEmpty(customerToCode)) customerToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            bfCurrency = new BFCurrency(reportCompanyDatabase);
+            BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+            bfDocument.KeepContentInCache();
+
+            Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            Currency reportCurrency = currencyToUse == eCurrencyToUse.InstallationValues ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+            bool includeTaxes = cbIncludeTaxes.Checked;
+
+            var lines = from vrdd in reportCompanyDatabase.ViewReportDocumentDetails
+                        join dd in reportCompanyDatabase.DocumentDetails on vrdd.DocumentDetailID equals dd.ID
+                        join dh in reportCompanyDatabase.DocumentHeaders on vrdd.DocumentHeaderID equals dh.ID
+                        where vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate
+                           && vrdd.TransactionType == (byte)eTransactionType.Sale
+                           && vrdd.EntityType == (byte)eEntityType.Customer
+                           && vrdd.IsDeleted == false && vrdd.IsClosed == true
+                           && (dd.DiscountPercentage1 != 0 || dd.DiscountPercentage2 != 0 || dd.DocumentDiscountPercentage != 0 || dd.PromotionID != null)
+                        select new { vrdd, dd, dh };
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int fromWarehouse = Convert.ToInt32(warehouseFromCode), toWarehouse = Convert.ToInt32(warehouseToCode);
+                lines = lines.Where(l => l.vrdd.WarehouseSourceCode >= fromWarehouse && l.vrdd.WarehouseSourceCode <= toWarehouse);
+            }
+
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int fromTerminal = Convert.ToInt32(terminalFromCode), toTerminal = Convert.ToInt32(terminalToCode);
+                lines = lines.Where(l => l.vrdd.TerminalCode >= fromTerminal && l.vrdd.TerminalCode <= toTerminal);
+            }
+
+            if (customerFromCode != "0" || customerToCode != "9999999")
+            {
+                int fromCustomer = Convert.ToInt32(customerFromCode), toCustomer = Convert.ToInt32(customerToCode);
+                lines = lines.Where(l => (l.vrdd.EntityCode ?? 0) >= fromCustomer && (l.vrdd.EntityCode ?? 0) <= toCustomer);
+            }
+
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                lines = lines.Where(l => string.Compare(l.vrdd.UserLogin, userFromCode) >= 0 && string.Compare(l.vrdd.UserLogin, userToCode) <= 0);
+            }
+
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                lines = lines.Where(l => string.Compare(l.vrdd.SalesPersonCode ?? "", salesPersonFromCode) >= 0 && string.Compare(l.vrdd.SalesPersonCode ?? "", salesPersonToCode) <= 0);
+            }
+
+            (List<string> valuesList, bool isAllSelected) selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.isAllSelected)
+            {
+                lines = lines.Where(l => selectedShippingTypes.valuesList.Contains(l.vrdd.ShippingTypeCode ?? ""));
+            }
+
+            // The document type filter always applies: only the chosen types are reported.
+            (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            lines = lines.Where(l => selectedDocumentTypeCodes.valuesList.Contains(l.vrdd.DocumentTypeCode));
+
+            (List<string> valuesList, bool isAllSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.isAllSelected)
+            {
+                lines = lines.Where(l => selectedCurrencyCodes.valuesList.Contains(l.vrdd.CurrencyCode));
+            }
+
+            // Promotion 0 is the empty choice: every discounted line, with or without a promotion.
+            if (promotionID != 0)
+            {
+                lines = lines.Where(l => l.dd.PromotionID == promotionID);
+            }
+
+            // The hours apply to the time of day the document was recorded, from the first minute
+            // chosen to the last, both included.
+            int fromTimeOfDay = fromHour * 60 + fromMinute;
+            int toTimeOfDay = toHour * 60 + toMinute;
+
+            Dictionary<int, TerminalConfiguration> terminals = reportCompanyDatabase.TerminalConfigurations.ToDictionary(t => t.ID);
+            Dictionary<int, string> promotions = reportCompanyDatabase.Promotions.ToDictionary(p => p.ID, p => p.Designation);
+
+            foreach (var line in lines.ToList())
+            {
+                int timeOfDay = line.dh.SystemDate.Hour * 60 + line.dh.SystemDate.Minute;
+                if (timeOfDay < fromTimeOfDay || timeOfDay > toTimeOfDay)
+                    continue;
+
+                string key = GetKey(line.dh.ID, line.dd.DiscountPercentage1, line.dd.DiscountPercentage2, line.dd.DocumentDiscountPercentage, line.dd.PromotionID);
+                cDocument document;
+
+                if (!dicDocuments.TryGetValue(key, out document))
+                {
+                    string promotionDesignation = line.dd.PromotionID != null && promotions.ContainsKey(line.dd.PromotionID.Value) ? promotions[line.dd.PromotionID.Value] : "";
+                    TerminalConfiguration terminal = terminals[line.dh.TerminalConfigurationID];
+
+                    // The discounts are written as the line discounts and the document discount,
+                    // e.g. "10% + 0% / 5%", followed by the promotion when there is one.
+                    string discountsInformation = string.Format("{0}% + {1}% / {2}%", line.dd.DiscountPercentage1, line.dd.DiscountPercentage2, line.dd.DocumentDiscountPercentage);
+                    if (promotionDesignation != "")
+                        discountsInformation += " " + promotionDesignation;
+
+                    document = new cDocument
+                    {
+                        TerminalConfigurationCode = terminal.Code,
+                        TerminalConfigurationDesignation = terminal.Designation,
+                        DiscountPercentage1 = line.dd.DiscountPercentage1,
+                        DiscountPercentage2 = line.dd.DiscountPercentage2,
+                        DocumentDiscountPercentage = line.dd.DocumentDiscountPercentage,
+                        PromotionDesignation = promotionDesignation,
+                        DiscountsInformation = discountsInformation,
+                        DocumentInformation = string.Format("{0} {1}", line.vrdd.DocumentTypeCode, bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, line.dh)),
+                        DocumentDate = line.vrdd.DocumentDate,
+                        EntityCode = line.vrdd.EntityCode ?? 0,
+                        EntityName = line.vrdd.EntityName,
+                        TableNumber = line.dh.TableNumber ?? 0,
+                        UserAccountLogin = line.vrdd.UserLogin
+                    };
+                    dicDocuments.Add(key, document);
+                }
+
+                Currency documentCurrency = bfCurrency.GetCurrencyInfo(line.vrdd.DocumentCurrencyID);
+                decimal before = bfCalculation.ConvertCurrency(documentCurrency, includeTaxes ? line.dd.TotalWithTaxesBeforeDiscounts : line.dd.TotalWithoutTaxesBeforeDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, line.vrdd.TriangulationCurrencyPrice, line.vrdd.TriangulationCurrencyPrice);
+                decimal after = bfCalculation.ConvertCurrency(documentCurrency, includeTaxes ? line.dd.TotalWithTaxes : line.dd.TotalWithoutTaxes, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, line.vrdd.TriangulationCurrencyPrice, line.vrdd.TriangulationCurrencyPrice);
+
+                // A tare document counts against the totals.
+                decimal sign = line.vrdd.IsTare ? -1 : 1;
+                document.TotalBeforeDiscounts += sign * before;
+                document.TotalAfterDiscounts += sign * after;
+                document.TotalDiscounts = document.TotalBeforeDiscounts - document.TotalAfterDiscounts;
+            }
+
+            ReportMethod.LoadLayout(rpt, Web.PathTools.GetFullReportName(Web.PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)eYesNo.Yes));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = dicDocuments.Values.OrderBy(d => d.DocumentDate).ThenBy(d => d.DocumentInformation).ToList();
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblIncludeTaxes", includeTaxes.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblPercentageFormat", Global.GetPercentageStringFormat());
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromHour") + " " + ddlFromHour.SelectedItem.Text + ":" + ddlFromMinutes.SelectedItem.Text + " " + Resource.GetString("ReportToHour") + " " + ddlToHour.SelectedItem.Text + ":" + ddlToMinutes.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + customerFromCode + " " + Resource.GetString("ReportToCustomer") + " " + customerToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+
+            if (TRSalesPerson.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.valuesList));
+
+            if (TRCurrencyCode.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.valuesList));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == eCurrencyToUse.InstallationValues ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
+            }
+
+            if (promotionID != 0)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportPromotion") + ": " + ddlPromotion.SelectedItem.Text);
+            }
+
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportIncludeTaxes") + " : " + (includeTaxes ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+
+            ReportMethod.ApplyDynamicQuery(rpt);
+            rpt.Run(false);
+        }
     }
 }

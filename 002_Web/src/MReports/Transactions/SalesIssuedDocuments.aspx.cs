@@ -487,6 +487,273 @@ namespace Web.MReports.Transactions
             }
         }
 
+        /// <summary>
+        /// Builds the report: the customer documents of the chosen dates, types and ranges, one row
+        /// a document (or a document's tax rates with the taxes details), in the chosen currency.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(customerFromCode)) customerFromCode = "0";
+            if (string.IsNullOrEmpty(customerToCode)) customerToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+            if (string.IsNullOrEmpty(areaToCode)) areaToCode = "ZZZ";
+            if (string.IsNullOrEmpty(salesPersonToCode)) salesPersonToCode = "ZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+            bool showTaxesDetails = cbShowTaxesDetails.Checked;
+            eShowDocuments showDocuments = (eShowDocuments)Convert.ToByte(ddlShow.SelectedValue);
+            DateTime currentWorkingDate = currentWorkingDateTime.Date;
+
+            IQueryable<cDocumentHeader> documentQuery;
+            if (showTaxesDetails)
+            {
+                // One row a tax rate of the document; a document without taxes keeps one row.
+                documentQuery = reportCompanyDatabase.ViewReportDocumentHeaders
+                    .Where(vrdh => vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate && vrdh.TransactionType == (byte)eTransactionType.Document && vrdh.EntityType == (byte)eEntityType.Customer)
+                    .Select(vrdh => new cDocumentHeader
+                    {
+                        DocumentID = vrdh.DocumentHeaderID, DocumentCode = vrdh.DocumentTypeCode, DocumentDesignation = vrdh.DocumentTypeDesignation, DocumentNumber = vrdh.DocumentNumber,
+                        DocumentDate = vrdh.DocumentDate, DocumentDueDateUsedInWhereCondition = vrdh.DocumentDueDate ?? vrdh.DocumentDate, UserCode = vrdh.UserCode, IsClosed = vrdh.IsClosed, IsDeleted = vrdh.IsDeleted,
+                        WarehouseSourceCode = vrdh.WarehouseSourceCode, TerminalCode = vrdh.TerminalCode, CustomerCode = vrdh.EntityCode ?? 0, CustomerName = vrdh.EntityName, CustomerZipCode = vrdh.EntityZipCode,
+                        CustomerLocation = vrdh.EntityLocation, CustomerCountryCode = vrdh.EntityCountryCode, CustomerCountryDesignation = vrdh.EntityCountryDesignation, CustomerPhone = vrdh.EntityPhone,
+                        CustomerTaxPayerNumber = vrdh.EntityTaxPayerID, DocumentTransactionType = vrdh.TransactionType, EntityType = vrdh.EntityType, Total = vrdh.Total,
+                        TotalWithoutTaxesBeforeDiscounts = vrdh.TotalWithoutTaxesBeforeDiscounts, TotalWithoutTaxesAfterDiscounts = vrdh.TotalWithoutTaxesAfterDiscounts, TotalTaxesApplied = vrdh.TotalTaxesApplied,
+                        TotalDiscountsWithoutTaxes = vrdh.TotalDiscountsWithoutTaxes, TotalHandlingShippingWithoutTaxes = vrdh.TotalHandlingShippingWithoutTaxes, TotalLiquidated = vrdh.TotalLiquidated,
+                        TotalDocumentDiscountValueWithoutTaxes = vrdh.TotalDocumentDiscountValueWithoutTaxes, TotalRetemptionAtSourceWithoutTaxes = vrdh.TotalRetemptionAtSourceWithoutTaxes,
+                        ReportOperationType = vrdh.ReportOperationType, CurrencyCode = vrdh.CurrencyCode, DocumentCurrencyID = vrdh.DocumentCurrencyID, TriangulationCurrencyPrice = vrdh.TriangulationCurrencyPrice,
+                        PaymentConditionCode = vrdh.PaymentConditionCode ?? "", ShippingTypeCode = vrdh.ShippingTypeCode ?? "", DocumentTypeID = vrdh.DocumentTypeID,
+                        DocumentTaxFeeID = vrdh.DocumentTaxFeeID ?? 0, DocumentTaxFeeType = vrdh.DocumentTaxFeeType ?? 0, DocumentTaxFeeBehavior = vrdh.DocumentTaxFeeBehavior ?? 0,
+                        DocumentTaxFeeFixedAmount = vrdh.DocumentTaxFeeFixedAmount ?? 0, DocumentTaxFeeDesignation = vrdh.DocumentTaxFeeDesignation, DocumentTaxFeePercentage = vrdh.DocumentTaxFeePercentage ?? 0,
+                        DocumentTaxFeeTotal = vrdh.DocumentTaxFeeTotal ?? 0, DocumentTaxFeeTotalAffected = vrdh.DocumentTaxFeeTotalAffected ?? 0, TaxFeeType = vrdh.DocumentTaxFeeType ?? 0,
+                        AreaCode = vrdh.AreaCode ?? "", AreaDesignation = vrdh.AreaDesignation, SalesPersonCode = vrdh.SalesPersonCode ?? "", SalesPersonName = vrdh.SalesPersonName,
+                        TransactionType = vrdh.TransactionType, InternalType = vrdh.InternalType, DocumentTypeSAFTCode = vrdh.DocumentTypeSAFTCode, DocumentHeaderRemarks = vrdh.DocumentHeaderRemarks,
+                        DeletedDocumentDateTime = vrdh.DeletedDate, DocumentSerialID = vrdh.DocumentSerialID, RequestCancelReasonDescription = vrdh.RequestCancelReasonDescription,
+                        DocumentExpectedPaymentDate = "", DocumentDueDate = ""
+                    });
+            }
+            else
+            {
+                documentQuery = reportCompanyDatabase.ViewGlobalReportDocumentHeaders
+                    .Where(vrdh => vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate && vrdh.TransactionType == (byte)eTransactionType.Document && vrdh.EntityType == (byte)eEntityType.Customer)
+                    .Select(vrdh => new cDocumentHeader
+                    {
+                        DocumentID = vrdh.DocumentHeaderID, DocumentCode = vrdh.DocumentTypeCode, DocumentDesignation = vrdh.DocumentTypeDesignation, DocumentNumber = vrdh.DocumentNumber,
+                        DocumentDate = vrdh.DocumentDate, DocumentDueDateUsedInWhereCondition = vrdh.DocumentDueDate ?? vrdh.DocumentDate, UserCode = vrdh.UserCode, IsClosed = vrdh.IsClosed, IsDeleted = vrdh.IsDeleted,
+                        WarehouseSourceCode = vrdh.WarehouseSourceCode, TerminalCode = vrdh.TerminalCode, CustomerCode = vrdh.EntityCode ?? 0, CustomerName = vrdh.EntityName, CustomerZipCode = vrdh.EntityZipCode,
+                        CustomerLocation = vrdh.EntityLocation, CustomerCountryCode = vrdh.EntityCountryCode, CustomerCountryDesignation = vrdh.EntityCountryDesignation, CustomerPhone = vrdh.EntityPhone,
+                        CustomerTaxPayerNumber = vrdh.EntityTaxPayerID, DocumentTransactionType = vrdh.TransactionType, EntityType = vrdh.EntityType, Total = vrdh.Total,
+                        TotalWithoutTaxesBeforeDiscounts = vrdh.TotalWithoutTaxesBeforeDiscounts, TotalWithoutTaxesAfterDiscounts = vrdh.TotalWithoutTaxesAfterDiscounts, TotalTaxesApplied = vrdh.TotalTaxesApplied,
+                        TotalDiscountsWithoutTaxes = vrdh.TotalDiscountsWithoutTaxes, TotalHandlingShippingWithoutTaxes = vrdh.TotalHandlingShippingWithoutTaxes, TotalLiquidated = vrdh.TotalLiquidated,
+                        TotalDocumentDiscountValueWithoutTaxes = vrdh.TotalDocumentDiscountValueWithoutTaxes, TotalRetemptionAtSourceWithoutTaxes = vrdh.TotalRetemptionAtSourceWithoutTaxes,
+                        ReportOperationType = vrdh.ReportOperationType, CurrencyCode = vrdh.CurrencyCode, DocumentCurrencyID = vrdh.DocumentCurrencyID, TriangulationCurrencyPrice = vrdh.TriangulationCurrencyPrice,
+                        PaymentConditionCode = vrdh.PaymentConditionCode ?? "", ShippingTypeCode = vrdh.ShippingTypeCode ?? "", DocumentTypeID = vrdh.DocumentTypeID,
+                        AreaCode = vrdh.AreaCode ?? "", AreaDesignation = vrdh.AreaDesignation, SalesPersonCode = vrdh.SalesPersonCode ?? "", SalesPersonName = vrdh.SalesPersonName,
+                        TransactionType = vrdh.TransactionType, InternalType = vrdh.InternalType, DocumentTypeSAFTCode = vrdh.DocumentTypeSAFTCode, DocumentHeaderRemarks = vrdh.DocumentHeaderRemarks,
+                        DeletedDocumentDateTime = vrdh.DeletedDate, DocumentSerialID = vrdh.DocumentSerialID, RequestCancelReasonDescription = vrdh.RequestCancelReasonDescription,
+                        DocumentExpectedPaymentDate = "", DocumentDueDate = "", DocumentTaxFeeDesignation = ""
+                    });
+            }
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int warehouseFrom = Convert.ToInt32(warehouseFromCode), warehouseTo = Convert.ToInt32(warehouseToCode);
+                documentQuery = documentQuery.Where(ds => ds.WarehouseSourceCode >= warehouseFrom && ds.WarehouseSourceCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                documentQuery = documentQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (customerFromCode != "0" || customerToCode != "9999999")
+            {
+                int customerFrom = Convert.ToInt32(customerFromCode), customerTo = Convert.ToInt32(customerToCode);
+                documentQuery = documentQuery.Where(ds => ds.CustomerCode >= customerFrom && ds.CustomerCode <= customerTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            if (areaFromCode != "" || areaToCode != "ZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.AreaCode, areaFromCode) >= 0 && string.Compare(ds.AreaCode, areaToCode) <= 0);
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                documentQuery = documentQuery.Where(ds => string.Compare(ds.SalesPersonCode, salesPersonFromCode) >= 0 && string.Compare(ds.SalesPersonCode, salesPersonToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            documentQuery = documentQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentCode));
+            // A series is chosen only when one document type is; 0 stands for all its series.
+            int documentSerialID = TRDocumentSerial.Visible ? Convert.ToInt32(string.IsNullOrEmpty(ddlDocumentSerial.SelectedValue) ? "0" : ddlDocumentSerial.SelectedValue) : 0;
+            if (documentSerialID != 0)
+            {
+                documentQuery = documentQuery.Where(ds => ds.DocumentSerialID == documentSerialID);
+            }
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedPaymentConditions.Item1.Contains(ds.PaymentConditionCode));
+            }
+            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedShippingTypes.Item1.Contains(ds.ShippingTypeCode));
+            }
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                documentQuery = documentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+            switch (showDocuments)
+            {
+                case eShowDocuments.Deleted:
+                    documentQuery = documentQuery.Where(ds => ds.IsDeleted == true);
+                    break;
+                case eShowDocuments.ExcludeDeleted:
+                    documentQuery = documentQuery.Where(ds => ds.IsDeleted == false);
+                    break;
+            }
+            switch (documentSituation)
+            {
+                case eDocumentSituation.Paid:
+                    documentQuery = documentQuery.Where(ds => ds.TotalLiquidated >= ds.Total);
+                    break;
+                case eDocumentSituation.ToPay:
+                    documentQuery = documentQuery.Where(ds => ds.TotalLiquidated < ds.Total);
+                    break;
+            }
+            switch (documentDueType)
+            {
+                case eDocumentDueType.Due:
+                    documentQuery = documentQuery.Where(ds => ds.DocumentDueDateUsedInWhereCondition < currentWorkingDate);
+                    break;
+                case eDocumentDueType.NotDue:
+                    documentQuery = documentQuery.Where(ds => ds.DocumentDueDateUsedInWhereCondition >= currentWorkingDate);
+                    break;
+            }
+
+            bool orderByName = Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Name;
+            List<cDocumentHeader> documents = documentQuery.ToList();
+            Dictionary<int, string> userLogins = reportCompanyDatabase.UserAccounts.ToDictionary(ua => ua.ID, ua => ua.UserLogin);
+            Dictionary<int, int?> deletedBy = documents.Any(d => d.IsDeleted)
+                ? reportCompanyDatabase.DocumentHeaders.Where(dh => dh.IsDeleted).ToDictionary(dh => dh.ID, dh => dh.DeletedByUserAccountID)
+                : new Dictionary<int, int?>();
+            decimal totalWithoutTaxes = 0, totalTaxes = 0, total = 0, totalPaid = 0;
+            HashSet<int> counted = new HashSet<int>();
+            foreach (cDocumentHeader document in documents)
+            {
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
+                Func<decimal, decimal> convert = value => bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+
+                document.Total = convert(document.Total);
+                document.TotalWithoutTaxesBeforeDiscounts = convert(document.TotalWithoutTaxesBeforeDiscounts);
+                document.TotalWithoutTaxesAfterDiscounts = convert(document.TotalWithoutTaxesAfterDiscounts);
+                document.TotalTaxesApplied = convert(document.TotalTaxesApplied);
+                document.TotalDiscountsWithoutTaxes = convert(document.TotalDiscountsWithoutTaxes);
+                document.TotalHandlingShippingWithoutTaxes = convert(document.TotalHandlingShippingWithoutTaxes);
+                document.TotalLiquidated = convert(document.TotalLiquidated);
+                document.TotalDocumentDiscountValueWithoutTaxes = convert(document.TotalDocumentDiscountValueWithoutTaxes);
+                document.TotalRetemptionAtSourceWithoutTaxes = convert(document.TotalRetemptionAtSourceWithoutTaxes);
+                document.TotalRetemptionAtSourceOrTotalDocumentDiscountValueWithoutTaxes = document.TotalRetemptionAtSourceWithoutTaxes != 0 ? document.TotalRetemptionAtSourceWithoutTaxes : document.TotalDocumentDiscountValueWithoutTaxes;
+                document.DocumentTaxFeeTotal = convert(document.DocumentTaxFeeTotal);
+                document.DocumentTaxFeeTotalAffected = convert(document.DocumentTaxFeeTotalAffected);
+                document.Paid = document.TotalLiquidated;
+                document.CurrencyCode = reportCurrency.CurrencyCode;
+                document.CurrentWorkingDate = currentWorkingDate;
+                document.DocumentDueDate = document.DocumentDueDateUsedInWhereCondition.ToShortDateString();
+                document.DocumentNumberForOrder = document.DocumentCode + " " + document.DocumentNumber;
+                document.AreaCode = groupByArea ? document.AreaCode : "";
+                document.SalesPersonCode = groupBySalesPerson ? document.SalesPersonCode : "";
+                if (document.IsDeleted)
+                {
+                    int? deletedByUserID;
+                    string deletedByLogin;
+                    document.DeletedByUserLogin = deletedBy.TryGetValue(document.DocumentID, out deletedByUserID) && deletedByUserID.HasValue && userLogins.TryGetValue(deletedByUserID.Value, out deletedByLogin) ? deletedByLogin : "";
+                    document.DeletedDocumentDate = document.DeletedDocumentDateTime.HasValue ? document.DeletedDocumentDateTime.Value.ToString() : "";
+                }
+
+                // A document with several tax rates is counted once in the totals.
+                if (counted.Add(document.DocumentID))
+                {
+                    decimal sign = document.ReportOperationType == eReportOperationType.Subtract ? -1 : 1;
+                    totalWithoutTaxes += sign * document.TotalWithoutTaxesAfterDiscounts;
+                    totalTaxes += sign * document.TotalTaxesApplied;
+                    total += sign * document.Total;
+                    totalPaid += sign * document.Paid;
+                }
+            }
+
+            // Groups print outermost first: area, salesperson, customer; then the documents.
+            IOrderedEnumerable<cDocumentHeader> ordered = documents.OrderBy(d => d.AreaCode).ThenBy(d => d.SalesPersonCode);
+            if (groupedByCustomer)
+            {
+                ordered = orderByName ? ordered.ThenBy(d => d.CustomerName).ThenBy(d => d.CustomerCode) : ordered.ThenBy(d => d.CustomerCode);
+            }
+            documents = ordered.ThenBy(d => d.DocumentDate).ThenBy(d => d.DocumentNumberForOrder).ThenBy(d => d.DocumentID).ThenBy(d => d.DocumentTaxFeeDesignation).ToList();
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = documents;
+            rpt.Restart();
+
+            rpt.Sections["ghArea"].Visible = groupByArea;
+            rpt.Sections["ghSalesPerson"].Visible = groupBySalesPerson;
+            rpt.Sections["ghCustomer"].Visible = groupedByCustomer;
+            rpt.Sections["ghDocument"].Visible = documentShow == eDocumentShow.Documents;
+            rpt.Sections["Detail"].Visible = showTaxesDetails && documentShow == eDocumentShow.Documents;
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblNumberOfDocuments", counted.Count.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblTotalWithoutTaxes", totalWithoutTaxes.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
+            ReportMethod.SetReportLabelContent(rpt, "lblTotalTaxes", totalTaxes.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
+            ReportMethod.SetReportLabelContent(rpt, "lblTotal", total.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
+            ReportMethod.SetReportLabelContent(rpt, "lblTotalPaid", totalPaid.ToString(Global.GetValueStringFormat(reportCurrency.DocumentDecimals)));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            if (documentSerialID != 0)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentSerial") + ": " + ddlDocumentSerial.SelectedItem.Text);
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + customerFromCode + " " + Resource.GetString("ReportToCustomer") + " " + customerToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArea") + " " + areaFromCode + " " + Resource.GetString("ReportToArea") + " " + areaToCode);
+            if (TRSalesPerson.Visible)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentSituation") + ": " + ddlDocumentSituation.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentDueType") + ": " + ddlDocumentDueType.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShow") + ": " + ddlShow.SelectedItem.Text);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         protected void ddlSendTo_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // 580 and 590 are the form window size passed to the shared sizing helper, which also

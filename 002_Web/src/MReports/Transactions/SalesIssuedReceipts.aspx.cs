@@ -2,6 +2,7 @@ using DataDynamics.ActiveReports.Document;
 using System;
 using System.Data.SqlTypes;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Web;
 using System.Web.UI;
@@ -312,6 +313,148 @@ namespace Web.MReports.Transactions
             txtTerminalToCode.Text = "9999";
             txtUserFrom.Text = "";
             txtUserTo.Text = "ZZZZZZZZZZ";
+        }
+
+        /// <summary>
+        /// A row of the report: one receipt issued to a customer.
+        /// </summary>
+        private class cReceipt
+        {
+            public int DocumentID { get; set; }
+            public string DocumentCode { get; set; }
+            public string DocumentNumber { get; set; }
+            public DateTime DocumentDate { get; set; }
+            public DateTime ValueDate { get; set; }
+            public string UserCode { get; set; }
+            public short? WarehouseSourceCode { get; set; }
+            public int? TerminalCode { get; set; }
+            public int EntityCode { get; set; }
+            public string EntityName { get; set; }
+            public string PaymentConditionCode { get; set; }
+            public string ShippingTypeCode { get; set; }
+            public string CurrencyCode { get; set; }
+            public int DocumentCurrencyID { get; set; }
+            public decimal TriangulationCurrencyPrice { get; set; }
+            public decimal TotalWithoutTaxesAfterDiscounts { get; set; }
+            public decimal TotalTaxesApplied { get; set; }
+            public decimal TotalRetemptionAtSourceWithoutTaxes { get; set; }
+            public decimal Total { get; set; }
+        }
+
+        /// <summary>
+        /// Builds the report: the receipts of customers of the chosen dates, value dates, types and
+        /// ranges that are not deleted, in the chosen currency.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(customerFromCode)) customerFromCode = "0";
+            if (string.IsNullOrEmpty(customerToCode)) customerToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            IQueryable<cReceipt> receiptQuery = reportCompanyDatabase.ViewGlobalReportDocumentHeaders
+                .Where(vrdh => vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate && vrdh.ValueDate >= valueFromDate && vrdh.ValueDate < valueToDate &&
+                    vrdh.EntityType == (byte)eEntityType.Customer && vrdh.InternalType == (byte)eDocumentInternalType.Receipt && vrdh.IsDeleted == false)
+                .Select(vrdh => new cReceipt
+                {
+                    DocumentID = vrdh.DocumentHeaderID, DocumentCode = vrdh.DocumentTypeCode, DocumentNumber = vrdh.DocumentNumber, DocumentDate = vrdh.DocumentDate, ValueDate = vrdh.ValueDate,
+                    UserCode = vrdh.UserCode, WarehouseSourceCode = vrdh.WarehouseSourceCode, TerminalCode = vrdh.TerminalCode, EntityCode = vrdh.EntityCode ?? 0, EntityName = vrdh.EntityName,
+                    PaymentConditionCode = vrdh.PaymentConditionCode ?? "", ShippingTypeCode = vrdh.ShippingTypeCode ?? "", CurrencyCode = vrdh.CurrencyCode, DocumentCurrencyID = vrdh.DocumentCurrencyID,
+                    TriangulationCurrencyPrice = vrdh.TriangulationCurrencyPrice, TotalWithoutTaxesAfterDiscounts = vrdh.TotalWithoutTaxesAfterDiscounts, TotalTaxesApplied = vrdh.TotalTaxesApplied,
+                    TotalRetemptionAtSourceWithoutTaxes = vrdh.TotalRetemptionAtSourceWithoutTaxes, Total = vrdh.Total
+                });
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int warehouseFrom = Convert.ToInt32(warehouseFromCode), warehouseTo = Convert.ToInt32(warehouseToCode);
+                receiptQuery = receiptQuery.Where(ds => ds.WarehouseSourceCode >= warehouseFrom && ds.WarehouseSourceCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                receiptQuery = receiptQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (customerFromCode != "0" || customerToCode != "9999999")
+            {
+                int customerFrom = Convert.ToInt32(customerFromCode), customerTo = Convert.ToInt32(customerToCode);
+                receiptQuery = receiptQuery.Where(ds => ds.EntityCode >= customerFrom && ds.EntityCode <= customerTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                receiptQuery = receiptQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            receiptQuery = receiptQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentCode));
+            var selectedPaymentConditions = bfReports.GetSelectedOptions(ddlPaymentConditions, false);
+            if (!selectedPaymentConditions.Item2)
+            {
+                receiptQuery = receiptQuery.Where(ds => selectedPaymentConditions.Item1.Contains(ds.PaymentConditionCode));
+            }
+            var selectedShippingTypes = bfReports.GetSelectedOptions(ddlShippingTypes, false);
+            if (!selectedShippingTypes.Item2)
+            {
+                receiptQuery = receiptQuery.Where(ds => selectedShippingTypes.Item1.Contains(ds.ShippingTypeCode));
+            }
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                receiptQuery = receiptQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+
+            System.Collections.Generic.List<cReceipt> receipts = receiptQuery.OrderBy(ds => ds.DocumentDate).ThenBy(ds => ds.DocumentCode).ThenBy(ds => ds.DocumentNumber).ToList();
+            foreach (cReceipt receipt in receipts)
+            {
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(receipt.DocumentCurrencyID);
+                receipt.TotalWithoutTaxesAfterDiscounts = bfCalculation.ConvertCurrency(documentCurrency, receipt.TotalWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, receipt.TriangulationCurrencyPrice, receipt.TriangulationCurrencyPrice);
+                receipt.TotalTaxesApplied = bfCalculation.ConvertCurrency(documentCurrency, receipt.TotalTaxesApplied, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, receipt.TriangulationCurrencyPrice, receipt.TriangulationCurrencyPrice);
+                receipt.TotalRetemptionAtSourceWithoutTaxes = bfCalculation.ConvertCurrency(documentCurrency, receipt.TotalRetemptionAtSourceWithoutTaxes, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, receipt.TriangulationCurrencyPrice, receipt.TriangulationCurrencyPrice);
+                receipt.Total = bfCalculation.ConvertCurrency(documentCurrency, receipt.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, receipt.TriangulationCurrencyPrice, receipt.TriangulationCurrencyPrice);
+                receipt.CurrencyCode = reportCurrency.CurrencyCode;
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = receipts;
+            rpt.Restart();
+
+            // With only the totals, the receipts themselves are not printed.
+            rpt.Sections["Detail"].Visible = documentShow == eDocumentShow.Documents;
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportValueFromDate") + " " + txtValueFromDate.Text + " " + Resource.GetString("ReportValueToDate") + " " + txtValueToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + customerFromCode + " " + Resource.GetString("ReportToCustomer") + " " + customerToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPaymentConditions") + ": " + bfReports.GetDropdownListSelectionString(selectedPaymentConditions.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShippingTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedShippingTypes.Item1));
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
     }
 }

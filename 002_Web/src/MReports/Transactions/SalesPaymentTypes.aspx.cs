@@ -13,6 +13,7 @@ using DataDynamics.ActiveReports;
 
 using DorneTia;
 using Web.ReportTools;
+using Web.BusinessFunctions;
 using Web.WebUserControls;
 using static Web.LogTools;
 
@@ -397,6 +398,158 @@ namespace Web.MReports.Transactions
             // The user range starts empty, so every user code sorts at or after it.
             txtUserFrom.Text = "";
             txtUserTo.Text = "ZZZZZZZZZZ";
+        }
+
+
+        /// <summary>
+        /// Builds the report: the payments of the customer documents of the chosen dates, types and
+        /// ranges, by payment type, in the chosen currency; with None only each type's total.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            if (string.IsNullOrEmpty(warehouseFromCode)) warehouseFromCode = "0";
+            if (string.IsNullOrEmpty(warehouseToCode)) warehouseToCode = "9999";
+            if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
+            if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
+            if (string.IsNullOrEmpty(terminalFromCode)) terminalFromCode = "0";
+            if (string.IsNullOrEmpty(terminalToCode)) terminalToCode = "9999";
+            if (string.IsNullOrEmpty(userToCode)) userToCode = "ZZZZZZZZZZ";
+
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.Local ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+            eShowDocuments showDocuments = (eShowDocuments)Convert.ToByte(ddlShow.SelectedValue);
+
+            var paymentQuery = from payment in reportCompanyDatabase.DocumentHeaderPayments
+                               join vrdh in reportCompanyDatabase.ViewGlobalReportDocumentHeaders on payment.DocumentHeaderID equals vrdh.DocumentHeaderID
+                               join paymentType in reportCompanyDatabase.PaymentTypes on payment.PaymentTypeID equals paymentType.ID
+                               join terminal in reportCompanyDatabase.TerminalConfigurations on vrdh.TerminalConfigurationID equals terminal.ID
+                               join serviceZone in reportCompanyDatabase.ServiceZones on terminal.ServiceZoneID equals serviceZone.ID
+                               where vrdh.DocumentDate >= fromDate && vrdh.DocumentDate < toDate && vrdh.EntityType == (byte)eEntityType.Customer
+                               select new
+                               {
+                                   payment.PaymentTypeID,
+                                   PaymentTypeDesignation = paymentType.Designation,
+                                   vrdh.IsDeleted,
+                                   EntityCode = vrdh.EntityCode ?? 0,
+                                   vrdh.EntityName,
+                                   vrdh.DocumentTypeCode,
+                                   vrdh.DocumentNumber,
+                                   vrdh.DocumentDate,
+                                   vrdh.UserCode,
+                                   vrdh.WarehouseSourceCode,
+                                   vrdh.TerminalCode,
+                                   ServiceZoneCode = serviceZone.Code,
+                                   vrdh.ReportOperationType,
+                                   vrdh.CurrencyCode,
+                                   vrdh.DocumentCurrencyID,
+                                   vrdh.TriangulationCurrencyPrice,
+                                   payment.PaymentValueInDocumentCurrency
+                               };
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                int warehouseFrom = Convert.ToInt32(warehouseFromCode), warehouseTo = Convert.ToInt32(warehouseToCode);
+                paymentQuery = paymentQuery.Where(ds => ds.WarehouseSourceCode >= warehouseFrom && ds.WarehouseSourceCode <= warehouseTo);
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                int terminalFrom = Convert.ToInt32(terminalFromCode), terminalTo = Convert.ToInt32(terminalToCode);
+                paymentQuery = paymentQuery.Where(ds => ds.TerminalCode >= terminalFrom && ds.TerminalCode <= terminalTo);
+            }
+            if (entityFromCode != "0" || entityToCode != "9999999")
+            {
+                int entityFrom = Convert.ToInt32(entityFromCode), entityTo = Convert.ToInt32(entityToCode);
+                paymentQuery = paymentQuery.Where(ds => ds.EntityCode >= entityFrom && ds.EntityCode <= entityTo);
+            }
+            // The service zone range starts empty: an empty bound leaves that side open.
+            if (serviceZoneFromCode != "")
+            {
+                int serviceZoneFrom = Convert.ToInt32(serviceZoneFromCode);
+                paymentQuery = paymentQuery.Where(ds => ds.ServiceZoneCode >= serviceZoneFrom);
+            }
+            if (serviceZoneToCode != "")
+            {
+                int serviceZoneTo = Convert.ToInt32(serviceZoneToCode);
+                paymentQuery = paymentQuery.Where(ds => ds.ServiceZoneCode <= serviceZoneTo);
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                paymentQuery = paymentQuery.Where(ds => string.Compare(ds.UserCode, userFromCode) >= 0 && string.Compare(ds.UserCode, userToCode) <= 0);
+            }
+            var selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            paymentQuery = paymentQuery.Where(ds => selectedDocumentTypeCodes.Item1.Contains(ds.DocumentTypeCode));
+            var selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (!selectedCurrencyCodes.Item2)
+            {
+                paymentQuery = paymentQuery.Where(ds => selectedCurrencyCodes.Item1.Contains(ds.CurrencyCode));
+            }
+            switch (showDocuments)
+            {
+                case eShowDocuments.Deleted:
+                    paymentQuery = paymentQuery.Where(ds => ds.IsDeleted == true);
+                    break;
+                case eShowDocuments.ExcludeDeleted:
+                case eShowDocuments.None:
+                    paymentQuery = paymentQuery.Where(ds => ds.IsDeleted == false);
+                    break;
+            }
+
+            listDocuments.Clear();
+            foreach (var payment in paymentQuery.ToList())
+            {
+                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(payment.DocumentCurrencyID);
+                decimal sign = payment.ReportOperationType == eReportOperationType.Subtract ? -1 : 1;
+                listDocuments.Add(new cDocument
+                {
+                    PaymentTypeID = payment.PaymentTypeID,
+                    PaymentTypeDesignation = payment.PaymentTypeDesignation,
+                    // Deleted documents are listed after the others of their payment type.
+                    OrderType = payment.IsDeleted ? 1 : 0,
+                    IsDeleted = payment.IsDeleted,
+                    DocumentInformation = payment.EntityCode + " - " + payment.EntityName,
+                    DocumentType = payment.DocumentTypeCode,
+                    DocumentNumber = payment.DocumentNumber,
+                    DocumentDate = payment.DocumentDate,
+                    Total = sign * bfCalculation.ConvertCurrency(documentCurrency, payment.PaymentValueInDocumentCurrency, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, payment.TriangulationCurrencyPrice, payment.TriangulationCurrencyPrice)
+                });
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listDocuments.OrderBy(d => d.PaymentTypeDesignation).ThenBy(d => d.PaymentTypeID).ThenBy(d => d.OrderType).ThenBy(d => d.DocumentDate).ThenBy(d => d.DocumentType).ThenBy(d => d.DocumentNumber).ToList();
+            rpt.Restart();
+
+            // With None only the payment types' totals are printed.
+            rpt.Sections["Detail"].Visible = showDocuments != eShowDocuments.None;
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.Item1));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + entityFromCode + " " + Resource.GetString("ReportToCustomer") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromServiceZone") + " " + serviceZoneFromCode + " " + Resource.GetString("ReportToServiceZone") + " " + serviceZoneToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportShow") + ": " + ddlShow.SelectedItem.Text);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((currencyToUse == eCurrencyToUse.Local) ? Resource.GetString("ReportCurrencyLocal") : reportCurrency.CurrencyCode));
+            }
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
 
         #endregion
