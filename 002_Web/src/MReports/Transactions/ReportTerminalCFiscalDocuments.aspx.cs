@@ -301,40 +301,6 @@ namespace Web.MReports.Transactions
         }
 
         /// <summary>
-        /// One report row: a purchase document with the data of one document related to it.
-        /// </summary>
-        private class cDocument
-        {
-            public int DocumentHeaderID { get; set; }
-            public string DocumentCode { get; set; }
-            public string DocumentDesignation { get; set; }
-            public string DocumentNumber { get; set; }
-            public DateTime DocumentDate { get; set; }
-            public string DocumentDueDate { get; set; }
-            public string UserCode { get; set; }
-            public int WarehouseSourceCode { get; set; }
-            public string WarehouseSourceDesignation { get; set; }
-            public int TerminalCode { get; set; }
-            public int EntityCode { get; set; }
-            public string EntityName { get; set; }
-            public byte EntityType { get; set; }
-            public string RelatedDocumentDesignation { get; set; }
-            public string RelatedDocumentNumber { get; set; }
-            public decimal RelatedDocumentTotal { get; set; }
-            public decimal Total { get; set; }
-            public string CurrencyCode { get; set; }
-            public string PaymentConditionCode { get; set; }
-            public string ShippingTypeCode { get; set; }
-            public string DocumentTypeSAFTCode { get; set; }
-            public int RelatedDocumentID { get; set; }
-            public int RelatedDocumentDetailID { get; set; }
-            public string RelatedDocumentIDforGroupBy { get; set; }
-            public DateTime RelatedDocumentDate { get; set; }
-            public bool RelatedDocumentIsDeleted { get; set; }
-            public byte RelationType { get; set; }
-        }
-
-        /// <summary>
         /// Lists the chosen purchase documents, each with the documents related to it: the documents
         /// that settle it or that it settles (document relations) and the documents made from its
         /// lines or that its lines were made from (line relations), one row per related document,
@@ -394,75 +360,7 @@ namespace Web.MReports.Transactions
                 documentQuery = documentQuery.Where(ds => selectedPaymentConditionCodes.Item1.Contains(ds.PaymentConditionCode ?? ""));
             }
 
-            List<cDocument> listDocuments = new List<cDocument>();
-            foreach (ViewGlobalReportDocumentHeader document in documentQuery.ToList())
-            {
-                int documentID = document.DocumentHeaderID;
-
-                // Document relations: the documents settled by this one and the ones settling it.
-                var relations = reportCompanyDatabase.DocumentRelations.Where(dr => dr.SourceDocumentHeaderID == documentID)
-                                    .Select(dr => new { RelatedDocumentID = dr.TargetDocumentHeaderID, RelatedDocumentDetailID = 0, Total = dr.TotalInSourceDocumentCurrency, RelationType = (byte)0 }).ToList()
-                                .Concat(reportCompanyDatabase.DocumentRelations.Where(dr => dr.TargetDocumentHeaderID == documentID)
-                                    .Select(dr => new { RelatedDocumentID = dr.SourceDocumentHeaderID, RelatedDocumentDetailID = 0, Total = dr.TotalInTargetDocumentCurrency, RelationType = (byte)1 }).ToList())
-                // Line relations: the documents made from this one's lines and the ones its lines
-                // were made from.
-                                .Concat((from ddr in reportCompanyDatabase.DocumentDetailRelations
-                                         join source in reportCompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals source.ID
-                                         join target in reportCompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals (int?)target.ID
-                                         where source.DocumentHeaderID == documentID
-                                         select new { RelatedDocumentID = target.DocumentHeaderID, RelatedDocumentDetailID = target.ID, Total = 0m, RelationType = (byte)2 }).ToList())
-                                .Concat((from ddr in reportCompanyDatabase.DocumentDetailRelations
-                                         join source in reportCompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals source.ID
-                                         join target in reportCompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals (int?)target.ID
-                                         where target.DocumentHeaderID == documentID
-                                         select new { RelatedDocumentID = source.DocumentHeaderID, RelatedDocumentDetailID = source.ID, Total = 0m, RelationType = (byte)3 }).ToList())
-                                // A related document shows once per kind of relation, however many
-                                // of its lines are related.
-                                .GroupBy(r => new { RelatedDocumentIDforGroupBy = r.RelatedDocumentID.ToString(), r.RelationType })
-                                .Select(g => new { g.First().RelatedDocumentID, g.First().RelatedDocumentDetailID, Total = g.Sum(r => r.Total), g.Key.RelationType, g.Key.RelatedDocumentIDforGroupBy })
-                                .ToList();
-
-                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
-                Func<decimal, decimal> toReportCurrency = value => bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
-
-                // A document with no related documents still shows, on a row of its own.
-                foreach (var relation in relations.Count > 0 ? relations : new[] { new { RelatedDocumentID = 0, RelatedDocumentDetailID = 0, Total = 0m, RelationType = (byte)0, RelatedDocumentIDforGroupBy = "" } }.ToList())
-                {
-                    ViewGlobalReportDocumentHeader relatedDocument = relation.RelatedDocumentID == 0 ? null : reportCompanyDatabase.ViewGlobalReportDocumentHeaders.FirstOrDefault(vrdh => vrdh.DocumentHeaderID == relation.RelatedDocumentID);
-
-                    listDocuments.Add(new cDocument()
-                    {
-                        DocumentHeaderID = documentID,
-                        DocumentCode = document.DocumentTypeCode,
-                        DocumentDesignation = document.DocumentTypeDesignation,
-                        DocumentNumber = document.DocumentNumber,
-                        DocumentDate = document.DocumentDate,
-                        DocumentDueDate = document.DocumentDueDate.HasValue ? document.DocumentDueDate.Value.ToShortDateString() : "",
-                        UserCode = document.UserCode,
-                        WarehouseSourceCode = document.WarehouseSourceCode ?? 0,
-                        WarehouseSourceDesignation = document.WarehouseSourceDesignation,
-                        TerminalCode = document.TerminalCode ?? 0,
-                        EntityCode = document.EntityCode ?? 0,
-                        EntityName = document.EntityName,
-                        EntityType = document.EntityType ?? 0,
-                        RelatedDocumentID = relation.RelatedDocumentID,
-                        RelatedDocumentDetailID = relation.RelatedDocumentDetailID,
-                        RelatedDocumentIDforGroupBy = relation.RelatedDocumentIDforGroupBy,
-                        RelationType = relation.RelationType,
-                        RelatedDocumentDesignation = relatedDocument == null ? "" : relatedDocument.DocumentTypeDesignation,
-                        RelatedDocumentNumber = relatedDocument == null ? "" : relatedDocument.DocumentNumber,
-                        RelatedDocumentDate = relatedDocument == null ? document.DocumentDate : relatedDocument.DocumentDate,
-                        RelatedDocumentIsDeleted = relatedDocument != null && relatedDocument.IsDeleted,
-                        // A line relation carries no amount: the related document's whole total shows.
-                        RelatedDocumentTotal = relatedDocument == null ? 0 : relation.RelationType >= 2 ? bfCalculation.ConvertCurrency(bfCurrency.GetCurrencyInfo(relatedDocument.DocumentCurrencyID), relatedDocument.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Purchase, relatedDocument.TriangulationCurrencyPrice, relatedDocument.TriangulationCurrencyPrice) : toReportCurrency(relation.Total),
-                        Total = toReportCurrency(document.Total),
-                        CurrencyCode = reportCurrency.CurrencyCode,
-                        PaymentConditionCode = document.PaymentConditionCode,
-                        ShippingTypeCode = document.ShippingTypeCode,
-                        DocumentTypeSAFTCode = document.DocumentTypeSAFTCode
-                    });
-                }
-            }
+            List<SalesDocumentRelation.cDocument> listDocuments = SalesDocumentRelation.GetDocumentRelationRows(reportCompanyDatabase, documentQuery, bfCalculation, bfCurrency, reportCurrency, eCurrencyPriceType.Purchase);
 
             ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
             rpt.Document.Printer.PrinterName = "";

@@ -375,75 +375,7 @@ namespace Web.MReports.Transactions
                 documentQuery = documentQuery.Where(ds => selectedPaymentConditionCodes.Item1.Contains(ds.PaymentConditionCode ?? ""));
             }
 
-            List<cDocument> listDocuments = new List<cDocument>();
-            foreach (ViewGlobalReportDocumentHeader document in documentQuery.ToList())
-            {
-                int documentID = document.DocumentHeaderID;
-
-                // Document relations: the documents settled by this one and the ones settling it.
-                var relations = reportCompanyDatabase.DocumentRelations.Where(dr => dr.SourceDocumentHeaderID == documentID)
-                                    .Select(dr => new { RelatedDocumentID = dr.TargetDocumentHeaderID, RelatedDocumentDetailID = 0, Total = dr.TotalInSourceDocumentCurrency, RelationType = (byte)0 }).ToList()
-                                .Concat(reportCompanyDatabase.DocumentRelations.Where(dr => dr.TargetDocumentHeaderID == documentID)
-                                    .Select(dr => new { RelatedDocumentID = dr.SourceDocumentHeaderID, RelatedDocumentDetailID = 0, Total = dr.TotalInTargetDocumentCurrency, RelationType = (byte)1 }).ToList())
-                // Line relations: the documents made from this one's lines and the ones its lines
-                // were made from.
-                                .Concat((from ddr in reportCompanyDatabase.DocumentDetailRelations
-                                         join source in reportCompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals source.ID
-                                         join target in reportCompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals (int?)target.ID
-                                         where source.DocumentHeaderID == documentID
-                                         select new { RelatedDocumentID = target.DocumentHeaderID, RelatedDocumentDetailID = target.ID, Total = 0m, RelationType = (byte)2 }).ToList())
-                                .Concat((from ddr in reportCompanyDatabase.DocumentDetailRelations
-                                         join source in reportCompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals source.ID
-                                         join target in reportCompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals (int?)target.ID
-                                         where target.DocumentHeaderID == documentID
-                                         select new { RelatedDocumentID = source.DocumentHeaderID, RelatedDocumentDetailID = source.ID, Total = 0m, RelationType = (byte)3 }).ToList())
-                                // A related document shows once per kind of relation, however many
-                                // of its lines are related.
-                                .GroupBy(r => new { RelatedDocumentIDforGroupBy = r.RelatedDocumentID.ToString(), r.RelationType })
-                                .Select(g => new { g.First().RelatedDocumentID, g.First().RelatedDocumentDetailID, Total = g.Sum(r => r.Total), g.Key.RelationType, g.Key.RelatedDocumentIDforGroupBy })
-                                .ToList();
-
-                DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
-                Func<decimal, decimal> toReportCurrency = value => bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
-
-                // A document with no related documents still shows, on a row of its own.
-                foreach (var relation in relations.Count > 0 ? relations : new[] { new { RelatedDocumentID = 0, RelatedDocumentDetailID = 0, Total = 0m, RelationType = (byte)0, RelatedDocumentIDforGroupBy = "" } }.ToList())
-                {
-                    ViewGlobalReportDocumentHeader relatedDocument = relation.RelatedDocumentID == 0 ? null : reportCompanyDatabase.ViewGlobalReportDocumentHeaders.FirstOrDefault(vrdh => vrdh.DocumentHeaderID == relation.RelatedDocumentID);
-
-                    listDocuments.Add(new cDocument()
-                    {
-                        DocumentHeaderID = documentID,
-                        DocumentCode = document.DocumentTypeCode,
-                        DocumentDesignation = document.DocumentTypeDesignation,
-                        DocumentNumber = document.DocumentNumber,
-                        DocumentDate = document.DocumentDate,
-                        DocumentDueDate = document.DocumentDueDate.HasValue ? document.DocumentDueDate.Value.ToShortDateString() : "",
-                        UserCode = document.UserCode,
-                        WarehouseSourceCode = document.WarehouseSourceCode ?? 0,
-                        WarehouseSourceDesignation = document.WarehouseSourceDesignation,
-                        TerminalCode = document.TerminalCode ?? 0,
-                        EntityCode = document.EntityCode ?? 0,
-                        EntityName = document.EntityName,
-                        EntityType = document.EntityType ?? 0,
-                        RelatedDocumentID = relation.RelatedDocumentID,
-                        RelatedDocumentDetailID = relation.RelatedDocumentDetailID,
-                        RelatedDocumentIDforGroupBy = relation.RelatedDocumentIDforGroupBy,
-                        RelationType = relation.RelationType,
-                        RelatedDocumentDesignation = relatedDocument == null ? "" : relatedDocument.DocumentTypeDesignation,
-                        RelatedDocumentNumber = relatedDocument == null ? "" : relatedDocument.DocumentNumber,
-                        RelatedDocumentDate = relatedDocument == null ? document.DocumentDate : relatedDocument.DocumentDate,
-                        RelatedDocumentIsDeleted = relatedDocument != null && relatedDocument.IsDeleted,
-                        // A line relation carries no amount: the related document's whole total shows.
-                        RelatedDocumentTotal = relatedDocument == null ? 0 : relation.RelationType >= 2 ? bfCalculation.ConvertCurrency(bfCurrency.GetCurrencyInfo(relatedDocument.DocumentCurrencyID), relatedDocument.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, relatedDocument.TriangulationCurrencyPrice, relatedDocument.TriangulationCurrencyPrice) : toReportCurrency(relation.Total),
-                        Total = toReportCurrency(document.Total),
-                        CurrencyCode = reportCurrency.CurrencyCode,
-                        PaymentConditionCode = document.PaymentConditionCode,
-                        ShippingTypeCode = document.ShippingTypeCode,
-                        DocumentTypeSAFTCode = document.DocumentTypeSAFTCode
-                    });
-                }
-            }
+            List<cDocument> listDocuments = GetDocumentRelationRows(reportCompanyDatabase, documentQuery, bfCalculation, bfCurrency, reportCurrency, eCurrencyPriceType.Sale);
 
             ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsTransactions, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
             rpt.Document.Printer.PrinterName = "";
@@ -477,6 +409,85 @@ namespace Web.MReports.Transactions
             ReportMethod.ApplyDynamicQuery(rpt);
 
             rpt.Run(false);
+        }
+
+        /// <summary>
+        /// One row per document and related document (settled by it, settling it, made from its
+        /// lines or its lines made from), or a row of its own for a document with none; amounts in
+        /// the report currency at the documents' prices of the given type.
+        /// </summary>
+        internal static List<cDocument> GetDocumentRelationRows(DorneTiaDataContext reportCompanyDatabase, IQueryable<ViewGlobalReportDocumentHeader> documentQuery, BFCalculation bfCalculation, BFCurrency bfCurrency, DorneTia.Currency reportCurrency, eCurrencyPriceType priceType)
+        {
+            List<cDocument> listDocuments = new List<cDocument>();
+        foreach (ViewGlobalReportDocumentHeader document in documentQuery.ToList())
+        {
+            int documentID = document.DocumentHeaderID;
+
+            // Document relations: the documents settled by this one and the ones settling it.
+            var relations = reportCompanyDatabase.DocumentRelations.Where(dr => dr.SourceDocumentHeaderID == documentID)
+                                .Select(dr => new { RelatedDocumentID = dr.TargetDocumentHeaderID, RelatedDocumentDetailID = 0, Total = dr.TotalInSourceDocumentCurrency, RelationType = (byte)0 }).ToList()
+                            .Concat(reportCompanyDatabase.DocumentRelations.Where(dr => dr.TargetDocumentHeaderID == documentID)
+                                .Select(dr => new { RelatedDocumentID = dr.SourceDocumentHeaderID, RelatedDocumentDetailID = 0, Total = dr.TotalInTargetDocumentCurrency, RelationType = (byte)1 }).ToList())
+            // Line relations: the documents made from this one's lines and the ones its lines
+            // were made from.
+                            .Concat((from ddr in reportCompanyDatabase.DocumentDetailRelations
+                                     join source in reportCompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals source.ID
+                                     join target in reportCompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals (int?)target.ID
+                                     where source.DocumentHeaderID == documentID
+                                     select new { RelatedDocumentID = target.DocumentHeaderID, RelatedDocumentDetailID = target.ID, Total = 0m, RelationType = (byte)2 }).ToList())
+                            .Concat((from ddr in reportCompanyDatabase.DocumentDetailRelations
+                                     join source in reportCompanyDatabase.DocumentDetails on ddr.SourceDocumentDetailID equals source.ID
+                                     join target in reportCompanyDatabase.DocumentDetails on ddr.DocumentDetailID equals (int?)target.ID
+                                     where target.DocumentHeaderID == documentID
+                                     select new { RelatedDocumentID = source.DocumentHeaderID, RelatedDocumentDetailID = source.ID, Total = 0m, RelationType = (byte)3 }).ToList())
+                            // A related document shows once per kind of relation, however many
+                            // of its lines are related.
+                            .GroupBy(r => new { RelatedDocumentIDforGroupBy = r.RelatedDocumentID.ToString(), r.RelationType })
+                            .Select(g => new { g.First().RelatedDocumentID, g.First().RelatedDocumentDetailID, Total = g.Sum(r => r.Total), g.Key.RelationType, g.Key.RelatedDocumentIDforGroupBy })
+                            .ToList();
+
+            DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(document.DocumentCurrencyID);
+            Func<decimal, decimal> toReportCurrency = value => bfCalculation.ConvertCurrency(documentCurrency, value, reportCurrency, eCurrencyRoundType.Document, priceType, document.TriangulationCurrencyPrice, document.TriangulationCurrencyPrice);
+
+            // A document with no related documents still shows, on a row of its own.
+            foreach (var relation in relations.Count > 0 ? relations : new[] { new { RelatedDocumentID = 0, RelatedDocumentDetailID = 0, Total = 0m, RelationType = (byte)0, RelatedDocumentIDforGroupBy = "" } }.ToList())
+            {
+                ViewGlobalReportDocumentHeader relatedDocument = relation.RelatedDocumentID == 0 ? null : reportCompanyDatabase.ViewGlobalReportDocumentHeaders.FirstOrDefault(vrdh => vrdh.DocumentHeaderID == relation.RelatedDocumentID);
+
+                listDocuments.Add(new cDocument()
+                {
+                    DocumentHeaderID = documentID,
+                    DocumentCode = document.DocumentTypeCode,
+                    DocumentDesignation = document.DocumentTypeDesignation,
+                    DocumentNumber = document.DocumentNumber,
+                    DocumentDate = document.DocumentDate,
+                    DocumentDueDate = document.DocumentDueDate.HasValue ? document.DocumentDueDate.Value.ToShortDateString() : "",
+                    UserCode = document.UserCode,
+                    WarehouseSourceCode = document.WarehouseSourceCode ?? 0,
+                    WarehouseSourceDesignation = document.WarehouseSourceDesignation,
+                    TerminalCode = document.TerminalCode ?? 0,
+                    EntityCode = document.EntityCode ?? 0,
+                    EntityName = document.EntityName,
+                    EntityType = document.EntityType ?? 0,
+                    RelatedDocumentID = relation.RelatedDocumentID,
+                    RelatedDocumentDetailID = relation.RelatedDocumentDetailID,
+                    RelatedDocumentIDforGroupBy = relation.RelatedDocumentIDforGroupBy,
+                    RelationType = relation.RelationType,
+                    RelatedDocumentDesignation = relatedDocument == null ? "" : relatedDocument.DocumentTypeDesignation,
+                    RelatedDocumentNumber = relatedDocument == null ? "" : relatedDocument.DocumentNumber,
+                    RelatedDocumentDate = relatedDocument == null ? document.DocumentDate : relatedDocument.DocumentDate,
+                    RelatedDocumentIsDeleted = relatedDocument != null && relatedDocument.IsDeleted,
+                    // A line relation carries no amount: the related document's whole total shows.
+                    RelatedDocumentTotal = relatedDocument == null ? 0 : relation.RelationType >= 2 ? bfCalculation.ConvertCurrency(bfCurrency.GetCurrencyInfo(relatedDocument.DocumentCurrencyID), relatedDocument.Total, reportCurrency, eCurrencyRoundType.Document, priceType, relatedDocument.TriangulationCurrencyPrice, relatedDocument.TriangulationCurrencyPrice) : toReportCurrency(relation.Total),
+                    Total = toReportCurrency(document.Total),
+                    CurrencyCode = reportCurrency.CurrencyCode,
+                    PaymentConditionCode = document.PaymentConditionCode,
+                    ShippingTypeCode = document.ShippingTypeCode,
+                    DocumentTypeSAFTCode = document.DocumentTypeSAFTCode
+                });
+            }
+        }
+            return listDocuments;
         }
 
         protected void ddlSendTo_SelectedIndexChanged(object sender, EventArgs e)
@@ -519,7 +530,7 @@ namespace Web.MReports.Transactions
         /// <summary>
         /// Holds one report row: a sales document together with the data of one related document.
         /// </summary>
-        private class cDocument
+        internal class cDocument
         {
 
             public int DocumentHeaderID { get; set; }
