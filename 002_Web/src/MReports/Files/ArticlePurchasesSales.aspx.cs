@@ -239,6 +239,279 @@ namespace Web.MReports.Files
         }
 
         /// <summary>
+        /// Builds the report: the closed purchase and sales document lines of the period that pass
+        /// the page's filters are summed per article (and matrix) into purchased and sold
+        /// quantities and totals without taxes, in the chosen currency.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            // Empty range boxes get the broad bounds that BindReport fills in, so the filters
+            // below skip them.
+            if (String.IsNullOrEmpty(familyFromCode)) { familyFromCode = "0"; }
+            if (String.IsNullOrEmpty(familyToCode)) { familyToCode = "999999"; }
+            if (String.IsNullOrEmpty(subFamilyFromCode)) { subFamilyFromCode = "0"; }
+            if (String.IsNullOrEmpty(subFamilyToCode)) { subFamilyToCode = "999999"; }
+            if (String.IsNullOrEmpty(subSubFamilyFromCode)) { subSubFamilyFromCode = "0"; }
+            if (String.IsNullOrEmpty(subSubFamilyToCode)) { subSubFamilyToCode = "999999"; }
+            if (String.IsNullOrEmpty(articleToCode)) { articleToCode = "ZZZZZZZZZZZZZZZZZZZZZ"; }
+            if (String.IsNullOrEmpty(warehouseFromCode)) { warehouseFromCode = "0"; }
+            if (String.IsNullOrEmpty(warehouseToCode)) { warehouseToCode = "9999"; }
+            if (String.IsNullOrEmpty(terminalFromCode)) { terminalFromCode = "0"; }
+            if (String.IsNullOrEmpty(terminalToCode)) { terminalToCode = "9999"; }
+            if (String.IsNullOrEmpty(supplierFromCode)) { supplierFromCode = "0"; }
+            if (String.IsNullOrEmpty(supplierToCode)) { supplierToCode = "9999999"; }
+            if (String.IsNullOrEmpty(customerFromCode)) { customerFromCode = "0"; }
+            if (String.IsNullOrEmpty(customerToCode)) { customerToCode = "9999999"; }
+            if (String.IsNullOrEmpty(salesPersonToCode)) { salesPersonToCode = "ZZZ"; }
+            if (String.IsNullOrEmpty(userToCode)) { userToCode = "ZZZZZZZZZZ"; }
+
+            BusinessFunctions.BFCurrency bfCurrency = new BusinessFunctions.BFCurrency(reportCompanyDatabase);
+            BusinessFunctions.BFCalculation bfCalculation = new BusinessFunctions.BFCalculation(reportCompanyDatabase, generalConfiguration);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == ReportTools.eCurrencyToUse.InstallationValues ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+
+            // Purchase lines are those of supplier documents, sales lines those of customer
+            // documents.
+            IQueryable<ViewReportDocumentDetail> details = reportCompanyDatabase.ViewReportDocumentDetails
+                .Where(vrdd => vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate &&
+                    vrdd.TransactionType == (byte)eTransactionType.Sale &&
+                    (vrdd.EntityType == (byte)eEntityType.Customer || vrdd.EntityType == (byte)eEntityType.Supplier) &&
+                    vrdd.IsDeleted == false && vrdd.IsClosed == true);
+
+            if (warehouseFromCode != "0" || warehouseToCode != "9999")
+            {
+                details = details.Where(vrdd => vrdd.WarehouseSourceCode >= Convert.ToInt32(warehouseFromCode) && vrdd.WarehouseSourceCode <= Convert.ToInt32(warehouseToCode));
+            }
+            if (terminalFromCode != "0" || terminalToCode != "9999")
+            {
+                details = details.Where(vrdd => vrdd.TerminalCode >= Convert.ToInt32(terminalFromCode) && vrdd.TerminalCode <= Convert.ToInt32(terminalToCode));
+            }
+            // The supplier range narrows the purchase lines, the customer and sales person ranges
+            // the sales lines.
+            if (supplierFromCode != "0" || supplierToCode != "9999999")
+            {
+                details = details.Where(vrdd => vrdd.EntityType != (byte)eEntityType.Supplier || (vrdd.EntityCode >= Convert.ToInt32(supplierFromCode) && vrdd.EntityCode <= Convert.ToInt32(supplierToCode)));
+            }
+            if (customerFromCode != "0" || customerToCode != "9999999")
+            {
+                details = details.Where(vrdd => vrdd.EntityType != (byte)eEntityType.Customer || (vrdd.EntityCode >= Convert.ToInt32(customerFromCode) && vrdd.EntityCode <= Convert.ToInt32(customerToCode)));
+            }
+            if (salesPersonFromCode != "" || salesPersonToCode != "ZZZ")
+            {
+                details = details.Where(vrdd => vrdd.EntityType != (byte)eEntityType.Customer || (String.Compare(vrdd.SalesPersonCode == null ? "" : vrdd.SalesPersonCode, salesPersonFromCode) >= 0 && String.Compare(vrdd.SalesPersonCode == null ? "" : vrdd.SalesPersonCode, salesPersonToCode) <= 0));
+            }
+            if (userFromCode != "" || userToCode != "ZZZZZZZZZZ")
+            {
+                details = details.Where(vrdd => String.Compare(vrdd.UserLogin, userFromCode) >= 0 && String.Compare(vrdd.UserLogin, userToCode) <= 0);
+            }
+            // The document type filter always applies; the selection was validated before the run.
+            (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+            details = details.Where(vrdd => selectedDocumentTypeCodes.valuesList.Contains(vrdd.DocumentTypeCode));
+            (List<string> valuesList, bool isAllSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
+            if (selectedCurrencyCodes.isAllSelected == false)
+            {
+                details = details.Where(vrdd => selectedCurrencyCodes.valuesList.Contains(vrdd.CurrencyCode));
+            }
+            // When compositions are broken down, a composition line passes the article ranges so
+            // that its components can be checked against them.
+            bool showComponents = articlesShow != ReportTools.eArticlesShow.ArticlesOnly;
+            if (articleFromCode != "" || articleToCode != "ZZZZZZZZZZZZZZZZZZZZZ")
+            {
+                details = details.Where(vrdd => (showComponents && vrdd.ArticleType == (byte)eArticleType.Composition) || (String.Compare(vrdd.ArticleCode, articleFromCode) >= 0 && String.Compare(vrdd.ArticleCode, articleToCode) <= 0));
+            }
+            if (familyFromCode != "0" || familyToCode != "999999")
+            {
+                details = details.Where(vrdd => (showComponents && vrdd.ArticleType == (byte)eArticleType.Composition) || (vrdd.FamilyCode >= Convert.ToInt32(familyFromCode) && vrdd.FamilyCode <= Convert.ToInt32(familyToCode)));
+            }
+            if (subFamilyFromCode != "0" || subFamilyToCode != "999999")
+            {
+                details = details.Where(vrdd => (showComponents && vrdd.ArticleType == (byte)eArticleType.Composition) || ((vrdd.SubFamilyCode == null ? 0 : vrdd.SubFamilyCode) >= Convert.ToInt32(subFamilyFromCode) && (vrdd.SubFamilyCode == null ? 0 : vrdd.SubFamilyCode) <= Convert.ToInt32(subFamilyToCode)));
+            }
+            if (subSubFamilyFromCode != "0" || subSubFamilyToCode != "999999")
+            {
+                details = details.Where(vrdd => (showComponents && vrdd.ArticleType == (byte)eArticleType.Composition) || ((vrdd.SubSubFamilyCode == null ? 0 : vrdd.SubSubFamilyCode) >= Convert.ToInt32(subSubFamilyFromCode) && (vrdd.SubSubFamilyCode == null ? 0 : vrdd.SubSubFamilyCode) <= Convert.ToInt32(subSubFamilyToCode)));
+            }
+            // A menu is counted either as the menu article or as its components, never both.
+            if (articlesOfTypeMenu == ReportTools.eArticlesOfTypeMenu.ShowMenu)
+            {
+                details = details.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuComponent);
+            }
+            else
+            {
+                details = details.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuArticle);
+            }
+            string showDescr = Resource.GetString("ReportBothShow");
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    details = details.Where(vrdd => vrdd.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    details = details.Where(vrdd => !vrdd.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            Dictionary<int, DorneTia.Currency> documentCurrencies = new Dictionary<int, DorneTia.Currency>();
+            listArticleMovements.Clear();
+            foreach (ViewReportDocumentDetail record in details.ToList())
+            {
+                // A tare document reverses the sign of its lines.
+                string operationType = record.ReportOperationType;
+                if (record.IsTare)
+                {
+                    operationType = operationType == "+" ? "-" : "+";
+                }
+                if (showComponents && record.ArticleType == (byte)eArticleType.Composition)
+                {
+                    // The line's first level of components; nested compositions are walked by
+                    // AddArticleValuesFromComponent.
+                    List<cArticleMovement> components = reportCompanyDatabase.ViewReportDocumentDetailCompositions
+                        .Where(vrcm => vrcm.DocumentDetailID == record.DocumentDetailID && vrcm.ParentDocumentDetailCompositionID == null)
+                        .Select(vrcm => new cArticleMovement
+                        {
+                            ID = vrcm.ID,
+                            EntityType = record.EntityType,
+                            DocumentLineID = record.DocumentDetailID,
+                            ArticleID = vrcm.ArticleID,
+                            ArticleMatrixMainDesignation = vrcm.ArticleDesignation,
+                            ArticleDesignation = vrcm.ArticleDesignation,
+                            ArticleCode = vrcm.ArticleCode,
+                            ArticleType = vrcm.ArticleType,
+                            FamilyCode = vrcm.FamilyCode,
+                            FamilyDesignation = vrcm.FamilyDesignation,
+                            SubFamilyCode = vrcm.SubFamilyCode == null ? (int?)0 : vrcm.SubFamilyCode,
+                            SubFamilyDesignation = vrcm.SubFamilyDesignation == null ? "" : vrcm.SubFamilyDesignation,
+                            SubSubFamilyCode = vrcm.SubSubFamilyCode == null ? (int?)0 : vrcm.SubSubFamilyCode,
+                            SubSubFamilyDesignation = vrcm.SubSubFamilyDesignation == null ? "" : vrcm.SubSubFamilyDesignation,
+                            UnitCode = vrcm.UnitCode == null ? "" : vrcm.UnitCode,
+                            QuantityPhurchased = vrcm.Quantity * vrcm.ParentTotalQuantity * vrcm.UnitAbsoluteValue,
+                            QuantitySold = vrcm.Quantity * vrcm.ParentTotalQuantity * vrcm.UnitAbsoluteValue,
+                            TotalWithoutTaxesPurchased = vrcm.TotalWithoutTaxes,
+                            TotalWithoutTaxesSold = vrcm.TotalWithoutTaxes
+                        }).ToList();
+                    foreach (cArticleMovement component in components)
+                    {
+                        if (component.ArticleType == (byte)eArticleType.Composition)
+                        {
+                            this.AddArticleValuesFromComponent(reportCompanyDatabase, component, operationType);
+                        }
+                        else if ((String.Compare(component.ArticleCode, articleFromCode) >= 0 && String.Compare(component.ArticleCode, articleToCode) <= 0) &&
+                                 (component.FamilyCode >= Convert.ToInt32(familyFromCode) && component.FamilyCode <= Convert.ToInt32(familyToCode)) &&
+                                 (component.SubFamilyCode >= Convert.ToInt32(subFamilyFromCode) && component.SubFamilyCode <= Convert.ToInt32(subFamilyToCode)) &&
+                                 (component.SubSubFamilyCode >= Convert.ToInt32(subSubFamilyFromCode) && component.SubSubFamilyCode <= Convert.ToInt32(subSubFamilyToCode)))
+                        {
+                            this.AddArticleValues(component, operationType);
+                        }
+                    }
+                    continue;
+                }
+                if (!documentCurrencies.ContainsKey(record.DocumentCurrencyID))
+                {
+                    documentCurrencies.Add(record.DocumentCurrencyID, GetSelectedCurrency(reportCompanyDatabase, record.DocumentCurrencyID));
+                }
+                decimal total = bfCalculation.ConvertCurrency(documentCurrencies[record.DocumentCurrencyID], record.TotalWithoutTaxes, reportCurrency, eCurrencyRoundType.Document,
+                                                              record.EntityType == (byte)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale,
+                                                              record.TriangulationCurrencyPrice, record.TriangulationCurrencyPrice);
+                double quantity = record.Quantity * record.UnitAbsoluteValue;
+                this.AddArticleValues(new cArticleMovement
+                {
+                    ID = record.DocumentDetailID,
+                    EntityType = record.EntityType,
+                    DocumentLineID = record.DocumentDetailID,
+                    ReportOperationType = operationType,
+                    FamilyCode = record.FamilyCode,
+                    FamilyDesignation = record.FamilyDesignation,
+                    SubFamilyCode = record.SubFamilyCode == null ? 0 : record.SubFamilyCode,
+                    SubFamilyDesignation = record.SubFamilyDesignation == null ? "" : record.SubFamilyDesignation,
+                    SubSubFamilyCode = record.SubSubFamilyCode == null ? 0 : record.SubSubFamilyCode,
+                    SubSubFamilyDesignation = record.SubSubFamilyDesignation == null ? "" : record.SubSubFamilyDesignation,
+                    ArticleID = record.ArticleID,
+                    ArticleMatrixID = record.ArticleMatrixID,
+                    ArticleCode = record.ArticleCode,
+                    ArticleDesignation = record.ArticleDesignation,
+                    ArticleMatrixMainDesignation = record.ArticleDesignation,
+                    IsActive = record.IsActive,
+                    UnitCode = record.BaseUnitCode == null ? (record.UnitCode == null ? "" : record.UnitCode) : record.BaseUnitCode,
+                    ArticleType = record.ArticleType,
+                    QuantityPhurchased = quantity,
+                    QuantitySold = quantity,
+                    TotalWithoutTaxesPurchased = total,
+                    TotalWithoutTaxesSold = total
+                }, operationType);
+            }
+
+            // A matrix article's row shows the attributes of its matrix after the designation.
+            foreach (cArticleMovement articleMovement in listArticleMovements.Where(am => am.ArticleType == (byte)eArticleType.Matrix && am.ArticleMatrixID != null))
+            {
+                string matrixCodes = "";
+                string matrixDesignation = "";
+                reportCompanyDatabase.procGetArticleMatrixAttributesDesignation(articleMovement.ArticleMatrixID, ref matrixCodes, ref matrixDesignation);
+                articleMovement.ArticleDesignation = String.Format("{0} {1}", articleMovement.ArticleMatrixMainDesignation, matrixDesignation).Trim();
+            }
+
+            string orderByDescr;
+            if (orderIndex == ReportTools.eOrderBy.Designation)
+            {
+                listArticleMovements = listArticleMovements.OrderBy(am => am.ArticleDesignation).ThenBy(am => am.ArticleCode).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                listArticleMovements = listArticleMovements.OrderBy(am => am.ArticleCode).ThenBy(am => am.ArticleDesignation).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listArticleMovements;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.ArticleDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDate") + " " + txtFromDate.Text + " " + Resource.GetString("ReportToDate") + " " + txtToDate.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromFamily") + " " + familyFromCode + " " + Resource.GetString("ReportToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("ReportToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("ReportToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromTerminal") + " " + terminalFromCode + " " + Resource.GetString("ReportToTerminal") + " " + terminalToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("ReportToSupplier") + " " + supplierToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromCustomer") + " " + customerFromCode + " " + Resource.GetString("ReportToCustomer") + " " + customerToCode);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.TransactionSalesPerson }))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + bfReports.GetDropdownListSelectionString(selectedDocumentTypeCodes.valuesList));
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportUserFrom") + " " + userFromCode + " " + Resource.GetString("ReportToUser") + " " + userToCode);
+            if (CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(new cApplicationInfo.eLicenseOptionType[] { cApplicationInfo.eLicenseOptionType.TransactionCurrencies }))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.valuesList));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == ReportTools.eCurrencyToUse.InstallationValues ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
+            }
+            if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesShowOnly") + " : " + (showComponents ? Resource.GetString("ReportArticlesComposition") : Resource.GetString("ReportArticles")));
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesOfTypeMenu") + " : " + (articlesOfTypeMenu == ReportTools.eArticlesOfTypeMenu.ShowMenu ? Resource.GetString("ArticlesOfTypeMenuShowMenu") : Resource.GetString("ArticlesOfTypeMenuShowComponents")));
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
+        /// <summary>
         /// Add valeus if articles of type composition
         /// </summary>
         /// <param name="reportCompanyDatabase"></param>
@@ -254,6 +527,7 @@ namespace Web.MReports.Files
                 .Select(vrcm => new cArticleMovement
                 {
                     ID = vrcm.ID,
+                    EntityType = recordComposition.EntityType,
                     ArticleID = vrcm.ArticleID,
                     ArticleMatrixMainDesignation = vrcm.ArticleDesignation,
                     ArticleDesignation = vrcm.ArticleDesignation,

@@ -283,6 +283,137 @@ namespace Web.MReports.Files
 
         #endregion ProcessReport
 
+        #region runRpt
+
+        /// <summary>
+        /// Builds the report: one row per article (and matrix) with the current stock of the
+        /// chosen warehouses, what is ordered to suppliers and from customers, and the stock
+        /// forecast they give (current + ordered to suppliers - ordered from customers).
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? int.MaxValue : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            short warehouseFrom = string.IsNullOrEmpty(warehouseFromCode) ? (short)0 : Convert.ToInt16(warehouseFromCode);
+            short warehouseTo = string.IsNullOrEmpty(warehouseToCode) ? short.MaxValue : Convert.ToInt16(warehouseToCode);
+            supplierFromCode = txtSupplierFromCode.Text;
+            supplierToCode = txtSupplierToCode.Text;
+            int supplierFrom = string.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
+            int supplierTo = string.IsNullOrEmpty(supplierToCode) ? 9999999 : Convert.ToInt32(supplierToCode);
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            var stocks = reportCompanyDatabase.ArticleStocks
+                .Where(s => s.Article.ShouldDoStockControl != 0 &&
+                    s.Article.Family.FamilyCode >= familyFrom && s.Article.Family.FamilyCode <= familyTo &&
+                    string.Compare(s.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(s.Article.ArticleCode, articleTo) <= 0 &&
+                    s.Warehouse.WarehouseCode >= warehouseFrom && s.Warehouse.WarehouseCode <= warehouseTo);
+
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+            {
+                stocks = stocks.Where(s => s.Article.SubFamily != null && s.Article.SubFamily.Code >= subFamilyFrom && s.Article.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+            {
+                stocks = stocks.Where(s => s.Article.SubSubFamily != null && s.Article.SubSubFamily.Code >= subSubFamilyFrom && s.Article.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            if (supplierFrom != 0 || supplierTo != 9999999)
+            {
+                stocks = stocks.Where(s => s.Article.ArticleEntities.Any(ae => ae.IsPreferedEntity && ae.Entity.Code >= supplierFrom && ae.Entity.Code <= supplierTo));
+            }
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    stocks = stocks.Where(s => s.Article.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    stocks = stocks.Where(s => !s.Article.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            var stockLines = (from s in stocks
+                              join unit in reportCompanyDatabase.Units on s.Article.StockUnitID equals unit.ID
+                              select new
+                              {
+                                  s.ArticleID,
+                                  s.ArticleMatrixID,
+                                  s.Current,
+                                  s.OrderedToSuppliers,
+                                  s.OrderedFromCustomers,
+                                  s.Article.ArticleCode,
+                                  ArticleDesignation = s.Article.Designation,
+                                  s.Article.IsActive,
+                                  unit.UnitCode
+                              }).ToList();
+
+            var lines = new List<object>();
+            foreach (var matrixStock in stockLines.GroupBy(s => new { s.ArticleID, s.ArticleMatrixID }).OrderBy(g => orderIndex == ReportTools.eOrderBy.Designation ? g.First().ArticleDesignation : g.First().ArticleCode).ThenBy(g => g.Key.ArticleMatrixID ?? 0))
+            {
+                var first = matrixStock.First();
+                double current = matrixStock.Sum(s => s.Current);
+                double orderedToSuppliers = matrixStock.Sum(s => s.OrderedToSuppliers);
+                double orderedFromCustomers = matrixStock.Sum(s => s.OrderedFromCustomers);
+                double stockForecast = current + orderedToSuppliers - orderedFromCustomers;
+                if (!showZeroStock && current == 0 && stockForecast == 0)
+                {
+                    continue;
+                }
+                string matrixCodes = "";
+                string matrixDesignation = "";
+                if (first.ArticleMatrixID != null)
+                {
+                    reportCompanyDatabase.procGetArticleMatrixAttributesDesignation(first.ArticleMatrixID, ref matrixCodes, ref matrixDesignation);
+                }
+                lines.Add(new
+                {
+                    first.ArticleCode,
+                    first.ArticleDesignation,
+                    ArticleMatrixAttributesDesignation = matrixDesignation ?? "",
+                    StockUnitCode = first.UnitCode,
+                    first.IsActive,
+                    Current = current,
+                    OrderedToSuppliers = orderedToSuppliers,
+                    OrderedFromCustomers = orderedFromCustomers,
+                    StockForecast = stockForecast
+                });
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = lines;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFromCode + " - " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFromCode + " - " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFromCode + " - " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("ReportToSupplier") + " " + supplierToCode);
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderIndex == ReportTools.eOrderBy.Designation ? Resource.GetString("ReportOrderByDesignation") : Resource.GetString("ReportOrderByCode")));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
+        #endregion runRpt
+
         #region Filters
 
         #region Family Code Filter
