@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -378,6 +379,270 @@ namespace Web.MAnalyticMaps
             {
                 ProgressBox.SetInfo(Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
             }
+        }
+
+        /// <summary>
+        /// Works out, for each article of the page's choices, its stock figures in the chosen
+        /// warehouses (minimum and maximum set, average of the stock at the start and at the end of
+        /// the period, minimum recommended for its supply period and safety margin), its rotation
+        /// (quantity sold over average stock) and, from its purchase and sale document lines of the
+        /// period, its average cost and sale prices, cost ratio and contribution margin, and runs
+        /// the report into rpt; the caller prints or exports it. Quantities are in the article's
+        /// purchase unit, values in the chosen currency.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext database)
+        {
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? int.MaxValue : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            int subSubSubFamilyFrom = string.IsNullOrEmpty(subSubSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubSubFamilyFromCode);
+            int subSubSubFamilyTo = string.IsNullOrEmpty(subSubSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubSubFamilyToCode);
+            short warehouseFrom = string.IsNullOrEmpty(warehouseFromCode) ? (short)0 : Convert.ToInt16(warehouseFromCode);
+            short warehouseTo = string.IsNullOrEmpty(warehouseToCode) ? short.MaxValue : Convert.ToInt16(warehouseToCode);
+            int supplierFrom = string.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
+            int supplierTo = string.IsNullOrEmpty(supplierToCode) ? 9999999 : Convert.ToInt32(supplierToCode);
+            string articleFrom = articleFromCode ?? "";
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            DateTime periodFrom = fromDate.Date;
+            DateTime periodTo = toDate.Date.AddDays(1);
+            string showDescr = Resource.GetString("ReportShowBoth");
+
+            BusinessFunctions.BFCurrency bfCurrency = new BusinessFunctions.BFCurrency(database);
+            BusinessFunctions.BFCalculation bfCalculation = new BusinessFunctions.BFCalculation(database, generalConfiguration);
+            DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            DorneTia.Currency reportCurrency = currencyToUse == ReportTools.eCurrencyToUse.OtherCurrency ? bfCurrency.GetCurrencyFromCode(currencyCode) : localCurrency;
+            if (reportCurrency == null)
+            {
+                reportCurrency = localCurrency;
+            }
+
+            var articles = database.Articles.Where(a => a.Family.FamilyCode >= familyFrom && a.Family.FamilyCode <= familyTo &&
+                string.Compare(a.ArticleCode, articleFrom) >= 0 && string.Compare(a.ArticleCode, articleTo) <= 0);
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+            {
+                articles = articles.Where(a => a.SubFamily != null && a.SubFamily.Code >= subFamilyFrom && a.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+            {
+                articles = articles.Where(a => a.SubSubFamily != null && a.SubSubFamily.Code >= subSubFamilyFrom && a.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            if (subSubSubFamilyFrom != 0 || subSubSubFamilyTo != 999999)
+            {
+                articles = articles.Where(a => a.SubSubSubFamily != null && a.SubSubSubFamily.Code >= subSubSubFamilyFrom && a.SubSubSubFamily.Code <= subSubSubFamilyTo);
+            }
+            if (supplierFrom != 0 || supplierTo != 9999999)
+            {
+                articles = articles.Where(a => a.ArticleEntities.Any(ae => ae.IsPreferedEntity && ae.Entity.Code >= supplierFrom && ae.Entity.Code <= supplierTo));
+            }
+            if (!IncludeArticlesThatNotDoStockControl)
+            {
+                articles = articles.Where(a => a.ShouldDoStockControl != 0);
+            }
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    articles = articles.Where(a => a.IsActive);
+                    showDescr = Resource.GetString("ReportShowActive");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    articles = articles.Where(a => !a.IsActive);
+                    showDescr = Resource.GetString("ReportShowInactive");
+                    break;
+            }
+
+            var articleLines = (from a in articles
+                                join stockUnit in database.Units on a.StockUnitID equals stockUnit.ID
+                                join purchaseUnit in database.Units on a.PurchaseUnitID equals purchaseUnit.ID
+                                select new
+                                {
+                                    a.ID,
+                                    a.ArticleCode,
+                                    a.Designation,
+                                    a.StockSupplyPeriod,
+                                    a.StockSafetyMargin,
+                                    a.Family.FamilyCode,
+                                    FamilyDesignation = a.Family.Designation,
+                                    SubFamilyCode = a.SubFamily == null ? (int?)null : a.SubFamily.Code,
+                                    SubFamilyDesignation = a.SubFamily == null ? "" : a.SubFamily.Designation,
+                                    SubSubFamilyCode = a.SubSubFamily == null ? (int?)null : a.SubSubFamily.Code,
+                                    SubSubFamilyDesignation = a.SubSubFamily == null ? "" : a.SubSubFamily.Designation,
+                                    SubSubSubFamilyCode = a.SubSubSubFamily == null ? (int?)null : a.SubSubSubFamily.Code,
+                                    SubSubSubFamilyDesignation = a.SubSubSubFamily == null ? "" : a.SubSubSubFamily.Designation,
+                                    PurchaseUnitCode = purchaseUnit.UnitCode,
+                                    StockUnitAbsoluteValue = stockUnit.AbsoluteValue,
+                                    PurchaseUnitAbsoluteValue = purchaseUnit.AbsoluteValue
+                                }).ToList();
+            List<int> articleIDs = articleLines.Select(a => a.ID).ToList();
+
+            // The stock set for the article in the warehouses of the range, in stock units.
+            var stocks = database.ArticleStocks.Where(s => articleIDs.Contains(s.ArticleID) && s.Warehouse.WarehouseCode >= warehouseFrom && s.Warehouse.WarehouseCode <= warehouseTo)
+                .Select(s => new { s.ArticleID, s.Minimum, s.Maximum, s.Current }).ToList()
+                .GroupBy(s => s.ArticleID).ToDictionary(g => g.Key, g => new { Minimum = g.Sum(s => s.Minimum), Maximum = g.Sum(s => s.Maximum), Current = g.Sum(s => s.Current) });
+
+            // Every stock-moving line of the articles from the start of the period on, in the
+            // warehouses of the range: its quantity in base units and its value in local currency.
+            var movements = (from dd in database.DocumentDetails
+                             join dh in database.DocumentHeaders on dd.DocumentHeaderID equals dh.ID
+                             join dt in database.DocumentTypes on dh.DocumentTypeID equals dt.ID
+                             join sourceWarehouse in database.Warehouses on dh.SourceWarehouseID equals sourceWarehouse.ID
+                             where articleIDs.Contains(dd.ArticleID) && dh.DocumentDate >= periodFrom &&
+                                   dh.IsDeleted == false && dh.IsCanceled == false && dd.IsCanceled == false
+                             select new
+                             {
+                                 dd.ArticleID,
+                                 dh.DocumentDate,
+                                 dt.EntityType,
+                                 dt.ReportOperationType,
+                                 dt.AffectsArticleTransactionTotals,
+                                 dh.TransactionType,
+                                 dd.StockTransactionType,
+                                 SourceWarehouseCode = sourceWarehouse.WarehouseCode,
+                                 dh.TargetWarehouseID,
+                                 BaseQuantity = dd.Quantity * dd.UnitAbsoluteValue,
+                                 dd.TotalWithoutTaxes,
+                                 dh.DocumentCurrencyID,
+                                 dh.LocalCurrencyPrice
+                             }).ToList();
+
+            Dictionary<int, short> warehouseCodes = database.Warehouses.ToDictionary(w => w.ID, w => w.WarehouseCode);
+            Func<short, bool> inRange = code => code >= warehouseFrom && code <= warehouseTo;
+            // The stock change a line makes in the warehouses of the range: a transfer takes from
+            // its source and gives to its target; any other line adds or takes as its stock
+            // transaction type says.
+            var movementList = movements.Select(m => new
+            {
+                m.ArticleID,
+                m.DocumentDate,
+                m.EntityType,
+                m.ReportOperationType,
+                m.AffectsArticleTransactionTotals,
+                m.TransactionType,
+                m.BaseQuantity,
+                InWarehouseRange = inRange(m.SourceWarehouseCode),
+                LocalValue = (m.DocumentCurrencyID != localCurrency.ID && m.LocalCurrencyPrice != 0) ? m.TotalWithoutTaxes / m.LocalCurrencyPrice : m.TotalWithoutTaxes,
+                StockChange = m.TransactionType == (byte)eTransactionType.Transfer ?
+                    (inRange(m.SourceWarehouseCode) ? -m.BaseQuantity : 0) + (m.TargetWarehouseID.HasValue && warehouseCodes.ContainsKey(m.TargetWarehouseID.Value) && inRange(warehouseCodes[m.TargetWarehouseID.Value]) ? m.BaseQuantity : 0) :
+                    (inRange(m.SourceWarehouseCode) ? (m.StockTransactionType == "+" ? m.BaseQuantity : m.StockTransactionType == "-" ? -m.BaseQuantity : 0) : 0)
+            }).ToList();
+
+            // Days of the period, up to today, for the daily sales behind the recommended stock.
+            DateTime lastDay = toDate.Date < DateTime.Today ? toDate.Date : DateTime.Today;
+            double periodDays = Math.Max(1, (lastDay - periodFrom).TotalDays + 1);
+
+            ArticleIndicatorList.Clear();
+            foreach (var article in articleLines)
+            {
+                var articleMovements = movementList.Where(m => m.ArticleID == article.ID).ToList();
+                var periodMovements = articleMovements.Where(m => m.DocumentDate < periodTo).ToList();
+                var counted = periodMovements.Where(m => m.InWarehouseRange && m.AffectsArticleTransactionTotals && m.TransactionType != (byte)eTransactionType.Transfer &&
+                    (m.ReportOperationType == eReportOperationType.Add || m.ReportOperationType == eReportOperationType.Subtract)).ToList();
+                Func<string, double> sign = operation => operation == eReportOperationType.Subtract ? -1 : 1;
+
+                double baseSold = counted.Where(m => m.EntityType != (byte)eEntityType.Supplier).Sum(m => sign(m.ReportOperationType) * m.BaseQuantity);
+                decimal soldValue = counted.Where(m => m.EntityType != (byte)eEntityType.Supplier).Sum(m => (decimal)sign(m.ReportOperationType) * m.LocalValue);
+                double basePurchased = counted.Where(m => m.EntityType == (byte)eEntityType.Supplier).Sum(m => sign(m.ReportOperationType) * m.BaseQuantity);
+                decimal purchasedValue = counted.Where(m => m.EntityType == (byte)eEntityType.Supplier).Sum(m => (decimal)sign(m.ReportOperationType) * m.LocalValue);
+
+                // Stock now, back to the end of the period and then to its start, in base units.
+                double baseCurrent = stocks.ContainsKey(article.ID) ? stocks[article.ID].Current * article.StockUnitAbsoluteValue : 0;
+                double baseFinal = baseCurrent - articleMovements.Where(m => m.DocumentDate >= periodTo).Sum(m => m.StockChange);
+                double baseInitial = baseFinal - periodMovements.Sum(m => m.StockChange);
+
+                double purchaseUnit = article.PurchaseUnitAbsoluteValue == 0 ? 1 : article.PurchaseUnitAbsoluteValue;
+                double soldQuantity = baseSold / purchaseUnit;
+                double purchasedQuantity = basePurchased / purchaseUnit;
+                double averageStock = (baseInitial + baseFinal) / 2 / purchaseUnit;
+
+                // Average prices of the period's lines; without lines, the article's own averages.
+                DorneTia.ArticlePrice articlePrice = database.ArticlePrices.FirstOrDefault(ap => ap.ArticleID == article.ID && ap.CurrencyID == localCurrency.ID && ap.GroupPrice == "A");
+                decimal averageCostPrice = purchasedQuantity != 0 ? purchasedValue / (decimal)purchasedQuantity : (articlePrice == null ? 0 : articlePrice.AverageCostPrice * (decimal)(purchaseUnit / article.StockUnitAbsoluteValue));
+                decimal averageSalePrice = soldQuantity != 0 ? soldValue / (decimal)soldQuantity : (articlePrice == null ? 0 : articlePrice.AverageSalePrice * (decimal)(purchaseUnit / article.StockUnitAbsoluteValue));
+                averageCostPrice = bfCalculation.ConvertCurrency(localCurrency, averageCostPrice, reportCurrency, eCurrencyRoundType.Article, eCurrencyPriceType.Purchase);
+                averageSalePrice = bfCalculation.ConvertCurrency(localCurrency, averageSalePrice, reportCurrency, eCurrencyRoundType.Article, eCurrencyPriceType.Sale);
+                decimal contributionMargin = averageSalePrice - averageCostPrice;
+
+                if (soldQuantity == 0 && purchasedQuantity == 0 && averageStock == 0 && !stocks.ContainsKey(article.ID))
+                {
+                    continue;
+                }
+
+                ArticleIndicatorList.Add(new cArticleIndicator()
+                {
+                    ArticleID = article.ID,
+                    ArticleCode = article.ArticleCode,
+                    ArticleDesignation = article.Designation,
+                    FamilyCode = article.FamilyCode.ToString(),
+                    FamilyDesignation = article.FamilyDesignation,
+                    SubFamilyCode = article.SubFamilyCode.HasValue ? article.SubFamilyCode.Value.ToString() : "",
+                    SubFamilyDesignation = article.SubFamilyDesignation,
+                    SubSubFamilyCode = article.SubSubFamilyCode.HasValue ? article.SubSubFamilyCode.Value.ToString() : "",
+                    SubSubFamilyDesignation = article.SubSubFamilyDesignation,
+                    SubSubSubFamilyCode = article.SubSubSubFamilyCode.HasValue ? article.SubSubSubFamilyCode.Value.ToString() : "",
+                    SubSubSubFamilyDesignation = article.SubSubSubFamilyDesignation,
+                    ArticlePurchaseUnitCode = article.PurchaseUnitCode,
+                    ArticleMinimumStock = stocks.ContainsKey(article.ID) ? stocks[article.ID].Minimum * article.StockUnitAbsoluteValue / purchaseUnit : 0,
+                    ArticleMaximumStock = stocks.ContainsKey(article.ID) ? stocks[article.ID].Maximum * article.StockUnitAbsoluteValue / purchaseUnit : 0,
+                    ArticleAverageStock = averageStock,
+                    // What sells in the supply period, with the article's safety margin on top.
+                    ArticleMinimumRecommendedStock = soldQuantity / periodDays * article.StockSupplyPeriod * (1 + article.StockSafetyMargin / 100),
+                    ArticleStockRotation = averageStock != 0 ? soldQuantity / averageStock : 0,
+                    ArticleCostRatio = averageSalePrice != 0 ? (double)(averageCostPrice * 100 / averageSalePrice) : 0,
+                    ArticleContributionMargin = contributionMargin,
+                    ArticleTotalContributionMargin = contributionMargin * (decimal)soldQuantity,
+                    ArticleAverageCostPrice = averageCostPrice,
+                    ArticleAverageSalePrice = averageSalePrice
+                });
+            }
+
+            string orderByDescr;
+            if (Convert.ToByte(ddlOrder.SelectedValue) == (byte)ReportTools.eOrderBy.Designation)
+            {
+                ArticleIndicatorList = ArticleIndicatorList.OrderBy(l => groupedByFamily ? l.FamilyCode.PadLeft(10, '0') : "").ThenBy(l => l.ArticleDesignation).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                ArticleIndicatorList = ArticleIndicatorList.OrderBy(l => groupedByFamily ? l.FamilyCode.PadLeft(10, '0') : "").ThenBy(l => l.ArticleCode).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsAnalyticMaps, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = ArticleIndicatorList;
+            rpt.Restart();
+
+            rpt.Sections["GroupHeaderFamily"].Visible = groupedByFamily;
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblCurrencyCode", reportCurrency.CurrencyCode);
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleFromDate") + " " + periodFrom.ToShortDateString() + " " + Resource.GetString("IndicatorsByArticleToDate") + " " + toDate.ToShortDateString());
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleFromFamily") + " " + familyFromCode + " " + Resource.GetString("IndicatorsByArticleToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("IndicatorsByArticleToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("IndicatorsByArticleToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleFromSubSubSubFamily") + " " + subSubSubFamilyFromCode + " " + Resource.GetString("IndicatorsByArticleToSubSubSubFamily") + " " + subSubSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleFromArticle") + " " + articleFrom + " " + Resource.GetString("IndicatorsByArticleToArticle") + " " + articleTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleFromWarehouse") + " " + warehouseFromCode + " " + Resource.GetString("IndicatorsByArticleToWarehouse") + " " + warehouseToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("IndicatorsByArticleToSupplier") + " " + supplierToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleCurrency") + ": " + reportCurrency.CurrencyCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleIncludeArticlesThatNotDoStockControl") + ": " + (IncludeArticlesThatNotDoStockControl ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleOrderBy") + " " + orderByDescr);
+            ReportMethod.AddDynamicQuery(Resource.GetString("IndicatorsByArticleShow") + ": " + showDescr);
+            if (IsReadOnlyDatabase(database))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
         }
 
         #region Help Events and Updates

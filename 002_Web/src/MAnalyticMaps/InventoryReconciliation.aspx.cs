@@ -445,6 +445,329 @@ namespace Web.MAnalyticMaps
             }
         }
 
+        /// <summary>
+        /// Reconciles, for each article of the page's choices, the two chosen counts of the chosen
+        /// warehouse with the stock movements of that warehouse between them: what was bought,
+        /// sold, transferred in and out, used in internal consumption and lost as breakage, in the
+        /// article's stock unit, valued at the chosen cost price (current, or the one the final
+        /// count recorded) in the chosen currency; and runs the report into rpt, which the caller
+        /// prints or exports.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom = String.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = String.IsNullOrEmpty(familyToCode) ? int.MaxValue : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = String.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = String.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = String.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = String.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            int subSubSubFamilyFrom = String.IsNullOrEmpty(subSubSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubSubFamilyFromCode);
+            int subSubSubFamilyTo = String.IsNullOrEmpty(subSubSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubSubFamilyToCode);
+            int supplierFrom = String.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
+            int supplierTo = String.IsNullOrEmpty(supplierToCode) ? 9999999 : Convert.ToInt32(supplierToCode);
+            String articleFrom = articleFromCode ?? "";
+            String articleTo = String.IsNullOrEmpty(articleToCode) ? ("Z").PadRight(21, 'Z') : articleToCode;
+            String showDescr = Resource.GetString("ReportShowBoth");
+
+            int warehouseID = Convert.ToInt32(ddlWarehouse.SelectedValue);
+            int initialInventoryID = Convert.ToInt32(ddlInitialInventory.SelectedValue);
+            int finalInventoryID = Convert.ToInt32(ddlFinalInventory.SelectedValue);
+            InventoryHeader initialInventory = reportCompanyDatabase.InventoryHeaders.Single(ih => ih.ID == initialInventoryID);
+            InventoryHeader finalInventory = reportCompanyDatabase.InventoryHeaders.Single(ih => ih.ID == finalInventoryID);
+            // The earlier count is the start whichever list it was chosen in.
+            if (finalInventory.InventoryDate < initialInventory.InventoryDate)
+            {
+                InventoryHeader earlierInventory = finalInventory;
+                finalInventory = initialInventory;
+                initialInventory = earlierInventory;
+            }
+            DateTime periodFrom = initialInventory.InventoryDate;
+            DateTime periodTo = finalInventory.InventoryDate;
+            Warehouse warehouse = reportCompanyDatabase.Warehouses.Single(w => w.ID == warehouseID);
+
+            BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+            BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+            Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            Currency reportCurrency = currencyToUse == eCurrencyToUse.Other ? bfCurrency.GetCurrencyFromCode(currencyCode) : localCurrency;
+            if (reportCurrency == null)
+            {
+                reportCurrency = localCurrency;
+            }
+
+            var articles = reportCompanyDatabase.Articles.Where(a => a.Family.FamilyCode >= familyFrom && a.Family.FamilyCode <= familyTo &&
+                String.Compare(a.ArticleCode, articleFrom) >= 0 && String.Compare(a.ArticleCode, articleTo) <= 0);
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+            {
+                articles = articles.Where(a => a.SubFamily != null && a.SubFamily.Code >= subFamilyFrom && a.SubFamily.Code <= subFamilyTo);
+            }
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+            {
+                articles = articles.Where(a => a.SubSubFamily != null && a.SubSubFamily.Code >= subSubFamilyFrom && a.SubSubFamily.Code <= subSubFamilyTo);
+            }
+            if (subSubSubFamilyFrom != 0 || subSubSubFamilyTo != 999999)
+            {
+                articles = articles.Where(a => a.SubSubSubFamily != null && a.SubSubSubFamily.Code >= subSubSubFamilyFrom && a.SubSubSubFamily.Code <= subSubSubFamilyTo);
+            }
+            if (supplierFrom != 0 || supplierTo != 9999999)
+            {
+                articles = articles.Where(a => a.ArticleEntities.Any(ae => ae.IsPreferedEntity && ae.Entity.Code >= supplierFrom && ae.Entity.Code <= supplierTo));
+            }
+            switch (showIndex)
+            {
+                case eShow.Active:
+                    articles = articles.Where(a => a.IsActive);
+                    showDescr = Resource.GetString("ReportShowActive");
+                    break;
+                case eShow.Inactive:
+                    articles = articles.Where(a => !a.IsActive);
+                    showDescr = Resource.GetString("ReportShowInactive");
+                    break;
+            }
+
+            var articleLines = (from a in articles
+                                join stockUnit in reportCompanyDatabase.Units on a.StockUnitID equals stockUnit.ID
+                                select new
+                                {
+                                    a.ID,
+                                    a.ArticleCode,
+                                    a.Designation,
+                                    a.ArticleType,
+                                    a.Family.FamilyCode,
+                                    FamilyDesignation = a.Family.Designation,
+                                    SubFamilyCode = a.SubFamily == null ? (int?)null : a.SubFamily.Code,
+                                    SubFamilyDesignation = a.SubFamily == null ? "" : a.SubFamily.Designation,
+                                    SubSubFamilyCode = a.SubSubFamily == null ? (int?)null : a.SubSubFamily.Code,
+                                    SubSubFamilyDesignation = a.SubSubFamily == null ? "" : a.SubSubFamily.Designation,
+                                    SubSubSubFamilyCode = a.SubSubSubFamily == null ? (int?)null : a.SubSubSubFamily.Code,
+                                    SubSubSubFamilyDesignation = a.SubSubSubFamily == null ? "" : a.SubSubSubFamily.Designation,
+                                    stockUnit.UnitCode,
+                                    stockUnit.AbsoluteValue
+                                }).ToList().ToDictionary(a => a.ID);
+
+            // Counted quantities of each count, in base units.
+            Func<int, Dictionary<int, double>> countedQuantities = inventoryHeaderID => reportCompanyDatabase.InventoryDetails
+                .Where(id => id.InventoryHeaderID == inventoryHeaderID)
+                .Select(id => new { id.ArticleID, BaseQuantity = id.NewQuantity * id.UnitAbsoluteValue }).ToList()
+                .GroupBy(id => id.ArticleID).ToDictionary(g => g.Key, g => g.Sum(id => id.BaseQuantity));
+            Dictionary<int, double> initialQuantities = countedQuantities(initialInventory.ID);
+            Dictionary<int, double> finalQuantities = countedQuantities(finalInventory.ID);
+
+            // The document types by which the service zones write off breakage.
+            List<int> wasteDocumentTypeIDs = reportCompanyDatabase.ServiceZones.Where(sz => sz.StockBreakDocumentTypeID != null).Select(sz => sz.StockBreakDocumentTypeID.Value).Distinct().ToList();
+
+            // The warehouse's stock-moving lines between the two counts.
+            var lines = (from dd in reportCompanyDatabase.DocumentDetails
+                         join dh in reportCompanyDatabase.DocumentHeaders on dd.DocumentHeaderID equals dh.ID
+                         join dt in reportCompanyDatabase.DocumentTypes on dh.DocumentTypeID equals dt.ID
+                         where dh.DocumentDate >= periodFrom && dh.DocumentDate < periodTo &&
+                               (dh.SourceWarehouseID == warehouseID || dh.TargetWarehouseID == warehouseID) &&
+                               dh.IsDeleted == false && dh.IsCanceled == false && dd.IsCanceled == false &&
+                               dd.InternalType != (articlesOfTypeMenu == eArticlesOfTypeMenu.Menu ? (byte)eDocumentDetailInternalType.MenuComponent : (byte)eDocumentDetailInternalType.MenuArticle)
+                         select new
+                         {
+                             dd.ID,
+                             dd.ArticleID,
+                             dd.ArticleType,
+                             BaseQuantity = dd.Quantity * dd.UnitAbsoluteValue,
+                             dd.IsTare,
+                             dt.EntityType,
+                             dt.ReportOperationType,
+                             dt.InternalConsumption,
+                             DocumentTypeID = dt.ID,
+                             dh.TransactionType,
+                             dh.SourceWarehouseID,
+                             dh.TargetWarehouseID
+                         }).ToList();
+
+            // With compositions shown by their components, a composed article's line counts as
+            // the component quantities it held.
+            List<int> compositionLineIDs = lines.Where(l => l.ArticleType == (byte)eArticleType.Composition).Select(l => l.ID).ToList();
+            var components = articlesShow == eArticlesShow.Compositions && compositionLineIDs.Count > 0 ?
+                reportCompanyDatabase.DocumentDetailCompositions.Where(ddc => compositionLineIDs.Contains(ddc.DocumentDetailID) && ddc.ParentDocumentDetailCompositionID == null)
+                    .Select(ddc => new { ddc.DocumentDetailID, ddc.ArticleComponentID, BaseQuantity = ddc.Quantity * ddc.ParentTotalQuantity * ddc.UnitAbsoluteValue }).ToList()
+                    .ToLookup(ddc => ddc.DocumentDetailID) : null;
+
+            Dictionary<int, cArticleInventoryReconciliation> rows = new Dictionary<int, cArticleInventoryReconciliation>();
+            Func<int, cArticleInventoryReconciliation> rowOf = articleID =>
+            {
+                cArticleInventoryReconciliation row;
+                if (!rows.TryGetValue(articleID, out row))
+                {
+                    var article = articleLines[articleID];
+                    row = new cArticleInventoryReconciliation()
+                    {
+                        ArticleID = article.ID,
+                        ArticleCode = article.ArticleCode,
+                        ArticleDesignation = article.Designation,
+                        FamilyCode = article.FamilyCode.ToString(),
+                        FamilyDesignation = article.FamilyDesignation,
+                        SubFamilyCode = article.SubFamilyCode.HasValue ? article.SubFamilyCode.Value.ToString() : "",
+                        SubFamilyDesignation = article.SubFamilyDesignation,
+                        SubSubFamilyCode = article.SubSubFamilyCode.HasValue ? article.SubSubFamilyCode.Value.ToString() : "",
+                        SubSubFamilyDesignation = article.SubSubFamilyDesignation,
+                        SubSubSubFamilyCode = article.SubSubSubFamilyCode.HasValue ? article.SubSubSubFamilyCode.Value.ToString() : "",
+                        SubSubSubFamilyDesignation = article.SubSubSubFamilyDesignation,
+                        StockUnitCode = article.UnitCode
+                    };
+                    rows.Add(articleID, row);
+                }
+                return row;
+            };
+            Func<int, double, double> stockQuantity = (articleID, baseQuantity) => articleLines[articleID].AbsoluteValue == 0 ? baseQuantity : baseQuantity / articleLines[articleID].AbsoluteValue;
+
+            foreach (int articleID in initialQuantities.Keys.Union(finalQuantities.Keys).Where(id => articleLines.ContainsKey(id)))
+            {
+                cArticleInventoryReconciliation row = rowOf(articleID);
+                row.InitialInventory = initialQuantities.ContainsKey(articleID) ? stockQuantity(articleID, initialQuantities[articleID]) : 0;
+                row.RealInventory = finalQuantities.ContainsKey(articleID) ? stockQuantity(articleID, finalQuantities[articleID]) : 0;
+            }
+
+            foreach (var line in lines)
+            {
+                var parts = components != null && line.ArticleType == (byte)eArticleType.Composition && components[line.ID].Any() ?
+                    components[line.ID].Select(c => new { ArticleID = c.ArticleComponentID, c.BaseQuantity }).ToList() :
+                    new[] { new { line.ArticleID, line.BaseQuantity } }.ToList();
+                // A tare line reverses its document's sign.
+                double sign = (line.ReportOperationType == eReportOperationType.Subtract) != line.IsTare ? -1 : 1;
+
+                foreach (var part in parts.Where(p => articleLines.ContainsKey(p.ArticleID)))
+                {
+                    double quantity = stockQuantity(part.ArticleID, part.BaseQuantity);
+                    cArticleInventoryReconciliation row = rowOf(part.ArticleID);
+                    if (line.TransactionType == (byte)eTransactionType.Transfer)
+                    {
+                        if (line.SourceWarehouseID == warehouseID)
+                        {
+                            row.TransferOut += quantity;
+                        }
+                        if (line.TargetWarehouseID == warehouseID)
+                        {
+                            row.TransferIn += quantity;
+                        }
+                    }
+                    else if (line.SourceWarehouseID != warehouseID)
+                    {
+                        continue;
+                    }
+                    else if (line.InternalConsumption)
+                    {
+                        row.InternalConsumption += quantity;
+                    }
+                    else if (wasteDocumentTypeIDs.Contains(line.DocumentTypeID))
+                    {
+                        row.Waste += quantity;
+                    }
+                    else if (line.ReportOperationType == eReportOperationType.Add || line.ReportOperationType == eReportOperationType.Subtract)
+                    {
+                        if (line.EntityType == (byte)eEntityType.Supplier)
+                        {
+                            row.PurchasedQuantity += sign * quantity;
+                        }
+                        else if (line.EntityType == (byte)eEntityType.Customer)
+                        {
+                            row.SoldQuantity += sign * quantity;
+                        }
+                    }
+                }
+            }
+
+            // The value columns use the chosen cost price of the article's stock unit: the current
+            // one, or the one the final count recorded where it recorded one.
+            if (showValorizationIndex != eShowValorization.No)
+            {
+                List<int> rowArticleIDs = rows.Keys.ToList();
+                Dictionary<int, ArticlePrice> currentPrices = reportCompanyDatabase.ArticlePrices
+                    .Where(ap => rowArticleIDs.Contains(ap.ArticleID) && ap.CurrencyID == localCurrency.ID && ap.GroupPrice == "A").ToList()
+                    .GroupBy(ap => ap.ArticleID).ToDictionary(g => g.Key, g => g.First());
+                var countPrices = reportCompanyDatabase.InventoryDetails.Where(id => id.InventoryHeaderID == finalInventory.ID).ToList()
+                    .GroupBy(id => id.ArticleID).ToDictionary(g => g.Key, g => g.First());
+                foreach (cArticleInventoryReconciliation row in rows.Values)
+                {
+                    decimal? price = null;
+                    if (!useCurrentPrices && countPrices.ContainsKey(row.ArticleID))
+                    {
+                        InventoryDetail countLine = countPrices[row.ArticleID];
+                        price = showValorizationIndex == eShowValorization.PMC ? countLine.AverageCostPrice : showValorizationIndex == eShowValorization.PCI ? countLine.GrossCostPrice : countLine.NetCostPrice;
+                    }
+                    if (!price.HasValue && currentPrices.ContainsKey(row.ArticleID))
+                    {
+                        ArticlePrice articlePrice = currentPrices[row.ArticleID];
+                        price = showValorizationIndex == eShowValorization.PMC ? articlePrice.AverageCostPrice : showValorizationIndex == eShowValorization.PCI ? articlePrice.GrossCostPrice : articlePrice.NetCostPrice;
+                    }
+                    row.Price = bfCalculation.ConvertCurrency(localCurrency, price ?? 0, reportCurrency, eCurrencyRoundType.Article, eCurrencyPriceType.Purchase);
+                }
+            }
+
+            ArticleInventoryReconciliationList = rows.Values.ToList();
+            if (showOnlyArticlesWithValues)
+            {
+                ArticleInventoryReconciliationList = ArticleInventoryReconciliationList.Where(r => r.InitialInventory != 0 || r.RealInventory != 0 || r.PurchasedQuantity != 0 || r.SoldQuantity != 0 ||
+                    r.TransferIn != 0 || r.TransferOut != 0 || r.InternalConsumption != 0 || r.Waste != 0).ToList();
+            }
+
+            String orderByDescr;
+            if (orderIndex == eOrderBy.Designation)
+            {
+                ArticleInventoryReconciliationList = ArticleInventoryReconciliationList.OrderBy(r => groupedByFamily ? r.FamilyCode.PadLeft(10, '0') : "").ThenBy(r => r.ArticleDesignation).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                ArticleInventoryReconciliationList = ArticleInventoryReconciliationList.OrderBy(r => groupedByFamily ? r.FamilyCode.PadLeft(10, '0') : "").ThenBy(r => r.ArticleCode).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsAnalyticMaps, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)eReportSource.Custom));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = ArticleInventoryReconciliationList;
+            rpt.Restart();
+
+            // The family groups print only when asked for, and the value columns only with a
+            // valuation.
+            bool showValues = showValorizationIndex != eShowValorization.No;
+            rpt.Sections["GroupHeaderFamily"].Visible = groupedByFamily;
+            rpt.Sections["GroupFooterFamily"].Visible = groupedByFamily && showValues;
+            rpt.Sections["ReportFooter"].Visible = showValues;
+            foreach (String valueControl in new String[] { "Price", "RealConsumptionValue", "SalesValue", "RealConsumptionAndSalesDifference" })
+            {
+                rpt.Sections["PageHeader"].Controls["lbl" + valueControl].Visible = showValues;
+                rpt.Sections["Detail"].Controls["txt" + valueControl].Visible = showValues;
+            }
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblCurrencyCode", showValues ? reportCurrency.CurrencyCode : "");
+            ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+            ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationFromWarehouse") + " " + warehouse.WarehouseCode + " - " + warehouse.Designation);
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationInitialInventory") + ": " + initialInventory.InventoryDate.ToShortDateString() + " " + Resource.GetString("InventoryReconciliationFinalInventory") + ": " + finalInventory.InventoryDate.ToShortDateString());
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationFromFamily") + " " + familyFromCode + " " + Resource.GetString("InventoryReconciliationToFamily") + " " + familyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationFromSubFamily") + " " + subFamilyFromCode + " " + Resource.GetString("InventoryReconciliationToSubFamily") + " " + subFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationFromSubSubFamily") + " " + subSubFamilyFromCode + " " + Resource.GetString("InventoryReconciliationToSubSubFamily") + " " + subSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationFromSubSubSubFamily") + " " + subSubSubFamilyFromCode + " " + Resource.GetString("InventoryReconciliationToSubSubSubFamily") + " " + subSubSubFamilyToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationFromArticle") + " " + articleFrom + " " + Resource.GetString("InventoryReconciliationToArticle") + " " + articleTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("InventoryReconciliationToSupplier") + " " + supplierToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationShowValorization") + ": " + ddlShowValorization.SelectedItem.Text);
+            if (showValues)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationCurrency") + ": " + reportCurrency.CurrencyCode);
+                ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationUseCurrentPrices") + ": " + (useCurrentPrices ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            }
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationShowOnlyArticlesWithValues") + ": " + (showOnlyArticlesWithValues ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationOrderBy") + " " + orderByDescr);
+            ReportMethod.AddDynamicQuery(Resource.GetString("InventoryReconciliationShow") + ": " + showDescr);
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         private void ProcessReport()
         {
             String ScriptToExecute = "";

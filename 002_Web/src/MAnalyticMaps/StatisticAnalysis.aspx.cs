@@ -580,6 +580,203 @@ namespace Web.MAnalyticMaps
             }
         }
 
+        /// <summary>
+        /// Totals the closed sales documents of the chosen dates and service zones by zone and day
+        /// (and, when asked, by meal schedule of the zone and by hour): sales value (with or
+        /// without taxes, in local currency), pax with their consumption classification, average
+        /// per pax, seats rotation, share of sales and, with a hotel interface, the capitation of
+        /// the hotel's guests; and runs the report into rpt, which the caller prints or exports.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext db, DorneTia.PMSInterface pmsinterface, List<BusinessFunctions.BFPMS.cGuestsInPeriod> lGIP)
+        {
+            DateTime fromDate = Convert.ToDateTime(txtFromDate.Text).Date;
+            DateTime toDate = Convert.ToDateTime(txtToDate.Text).Date.AddDays(1);
+            int serviceZoneFrom = string.IsNullOrEmpty(txtFromServiceZoneCode.Text) ? 0 : Convert.ToInt32(txtFromServiceZoneCode.Text);
+            int serviceZoneTo = string.IsNullOrEmpty(txtToServiceZoneCode.Text) ? int.MaxValue : Convert.ToInt32(txtToServiceZoneCode.Text);
+            bool totalByMeals = cbTotalByMeals.Checked;
+            bool showByHours = totalByMeals && cbShowByHours.Checked;
+            bool includeTaxes = cbIncludeTaxes.Checked;
+
+            DorneTia.Currency localCurrency = new BusinessFunctions.BFCurrency(db).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+            string valueFormat = Global.GetValueStringFormat(localCurrency.DocumentDecimals, true);
+            string percentageFormat = Global.GetPercentageStringFormat();
+            string rateFormat = Global.GetValueStringFormat(2);
+            byte customerEntityType = (byte)eEntityType.Customer;
+
+            var documents = (from dh in db.DocumentHeaders
+                             join dt in db.DocumentTypes on dh.DocumentTypeID equals dt.ID
+                             join tc in db.TerminalConfigurations on dh.TerminalConfigurationID equals tc.ID
+                             join sz in db.ServiceZones on tc.ServiceZoneID equals sz.ID
+                             where dh.DocumentDate >= fromDate && dh.DocumentDate < toDate &&
+                                   dh.IsClosed == true && dh.IsDeleted == false && dh.IsCanceled == false && dt.EntityType == customerEntityType &&
+                                   (dt.ReportOperationType == eReportOperationType.Add || dt.ReportOperationType == eReportOperationType.Subtract) &&
+                                   sz.Code >= serviceZoneFrom && sz.Code <= serviceZoneTo
+                             select new
+                             {
+                                 dh.ID,
+                                 dh.DocumentDate,
+                                 Value = includeTaxes ? dh.TotalWithTaxesAfterDiscounts : dh.TotalWithoutTaxesAfterDiscounts,
+                                 dh.Pax,
+                                 dt.ReportOperationType,
+                                 dh.DocumentCurrencyID,
+                                 dh.LocalCurrencyPrice,
+                                 ServiceZoneID = sz.ID
+                             }).ToList();
+
+            // The consumption classification a document's payment registered with the hotel.
+            List<int> documentIDs = documents.Select(d => d.ID).ToList();
+            Dictionary<int, int?> classifications = db.DocumentHeaderPayments.Where(dhp => documentIDs.Contains(dhp.DocumentHeaderID) && dhp.ConsumptionClassification != null)
+                .Select(dhp => new { dhp.DocumentHeaderID, dhp.ConsumptionClassification }).ToList()
+                .GroupBy(dhp => dhp.DocumentHeaderID).ToDictionary(g => g.Key, g => g.First().ConsumptionClassification);
+
+            List<int> serviceZoneIDs = documents.Select(d => d.ServiceZoneID).Distinct().ToList();
+            Dictionary<int, DorneTia.ServiceZone> serviceZones = db.ServiceZones.Where(sz => serviceZoneIDs.Contains(sz.ID)).ToDictionary(sz => sz.ID);
+            List<cServiceZoneMealSchedule> mealSchedules = db.ServiceZoneMealSchedules.Where(ms => serviceZoneIDs.Contains(ms.ServiceZoneID)).ToList()
+                .Select(ms => new cServiceZoneMealSchedule(ms.ID, ms.ServiceZoneID, ms.Designation, new TimeSpan(ms.FromHour, ms.FromMinute, 0), new TimeSpan(ms.ToHour, ms.ToMinute, 0),
+                    new TimeSpan(ms.ToHour, ms.ToMinute, 0) <= new TimeSpan(ms.FromHour, ms.FromMinute, 0))).ToList();
+            Dictionary<DateTime, int> guestsByDate = (lGIP ?? new List<BusinessFunctions.BFPMS.cGuestsInPeriod>())
+                .GroupBy(g => g.Date.Date).ToDictionary(g => g.Key, g => g.Sum(x => x.Guests));
+
+            cTotals totals = new cTotals();
+            foreach (var document in documents)
+            {
+                decimal factor = MReports.POS.POSReportTools.GetFactor(document.ReportOperationType, document.DocumentCurrencyID, document.LocalCurrencyPrice, localCurrency.ID);
+                int pax = (document.ReportOperationType == eReportOperationType.Subtract ? -1 : 1) * (document.Pax ?? 0);
+                int? classification = classifications.ContainsKey(document.ID) ? classifications[document.ID] : null;
+                TimeSpan time = document.DocumentDate.TimeOfDay;
+                // The zone's meal schedule whose time range holds the sale; one crossing midnight
+                // holds the times after its start and before its end.
+                cServiceZoneMealSchedule mealSchedule = mealSchedules.FirstOrDefault(ms => ms.ServiceZoneID == document.ServiceZoneID &&
+                    (ms.AfterMidnight ? (time >= ms.From || time < ms.To) : (time >= ms.From && time < ms.To)));
+
+                totals.Add(serviceZones[document.ServiceZoneID], mealSchedule, document.DocumentDate, document.Value * factor, pax,
+                    classification == (int)eConsumptionClassification.Guest ? pax : 0,
+                    classification == (int)eConsumptionClassification.WalkBy ? pax : 0,
+                    classification == (int)eConsumptionClassification.Other ? pax : 0,
+                    classification == null ? pax : 0,
+                    guestsByDate.ContainsKey(document.DocumentDate.Date) ? guestsByDate[document.DocumentDate.Date] : 0);
+            }
+
+            decimal allZonesTotalSales = totals.dicTotalsByServiceZone.Values.Sum(sz => sz.TotalSales);
+            List<cReportDetail> reportDetails = new List<cReportDetail>();
+            foreach (cTotalByServiceZone sz in totals.dicTotalsByServiceZone.Values.OrderBy(sz => sz.ServiceZoneCode))
+            {
+                foreach (cTotalByDate td in sz.dicTotalByDates.Values.OrderBy(td => td.Date))
+                {
+                    Func<string, cReportDetail> newDetail = level => new cReportDetail()
+                    {
+                        Level = level,
+                        ServiceZoneCode = sz.ServiceZoneCode.ToString(),
+                        ServiceZoneDesignation = sz.ServiceZoneDesignation,
+                        TotalSales = sz.TotalSales.ToString(valueFormat),
+                        Pax = sz.Pax.ToString(),
+                        PaxAverage = sz.AveragePerPax.ToString(valueFormat),
+                        PaxGuests = sz.PaxGuests.ToString(),
+                        PaxWalkby = sz.PaxWalkby.ToString(),
+                        PaxOthers = sz.PaxOthers.ToString(),
+                        PaxNotClassified = sz.PaxNotClassified.ToString(),
+                        SeatsRotation = sz.SeatsRotation.ToString(rateFormat),
+                        CapitationTax = sz.CapitationTax.ToString(rateFormat),
+                        TotalSalesPercentage = sz.GetTotalSalesPercentage(allZonesTotalSales).ToString(percentageFormat),
+                        Date = td.Date.ToShortDateString(),
+                        DateSaleValue = td.TotalSales.ToString(valueFormat),
+                        DateTotalSalesPercentage = td.GetTotalSalesPercentage(sz.TotalSales).ToString(percentageFormat),
+                        DatePax = td.Pax.ToString(),
+                        DatePaxAverage = td.AveragePerPax.ToString(valueFormat),
+                        DatePaxGuests = td.PaxGuests.ToString(),
+                        DatePaxWalkby = td.PaxWalkby.ToString(),
+                        DatePaxOthers = td.PaxOthers.ToString(),
+                        DatePaxNotClassified = td.PaxNotClassified.ToString(),
+                        DateSeatsRotation = td.GetSeatsRotation(sz.Seats).ToString(rateFormat),
+                        DateCapitationTax = td.CapitationTax.ToString(rateFormat)
+                    };
+
+                    if (!totalByMeals)
+                    {
+                        reportDetails.Add(newDetail("Date"));
+                        continue;
+                    }
+
+                    // Meals in the order of their start; sales outside every schedule last.
+                    foreach (cMealSchedule ms in td.dicMealSchedule.Values.OrderBy(ms => ms.ID == 0 ? 1 : 0).ThenBy(ms => mealSchedules.Where(s => s.ID == ms.ID).Select(s => s.From).FirstOrDefault()))
+                    {
+                        cServiceZoneMealSchedule schedule = mealSchedules.FirstOrDefault(s => s.ID == ms.ID);
+                        cReportDetail mealDetail = newDetail("MealSchedule");
+                        mealDetail.MealScheduleID = ms.ID;
+                        mealDetail.MealScheduleDesignation = schedule == null ? "" : schedule.Designation;
+                        mealDetail.MealScheduleFromHour = schedule == null ? (byte)0 : (byte)schedule.From.Hours;
+                        mealDetail.MealScheduleToHour = schedule == null ? (byte)0 : (byte)schedule.To.Hours;
+                        mealDetail.MealScheduleSaleValue = ms.TotalSales.ToString(valueFormat);
+                        mealDetail.MealScheduleTotalSalesPercentage = ms.GetTotalSalesPercentage(td.TotalSales).ToString(percentageFormat);
+                        mealDetail.MealSchedulePax = ms.Pax.ToString();
+                        mealDetail.MealSchedulePaxAverage = ms.AveragePerPax.ToString(valueFormat);
+                        mealDetail.MealSchedulePaxGuests = ms.PaxGuests.ToString();
+                        mealDetail.MealSchedulePaxWalkby = ms.PaxWalkby.ToString();
+                        mealDetail.MealSchedulePaxOthers = ms.PaxOthers.ToString();
+                        mealDetail.MealSchedulePaxNotClassified = ms.PaxNotClassified.ToString();
+                        mealDetail.MealScheduleSeatsRotation = ms.GetSeatsRotation(sz.Seats).ToString(rateFormat);
+                        mealDetail.MealScheduleCapitationTax = ms.GetCapitationTax(td.GuestsInDate).ToString(rateFormat);
+                        reportDetails.Add(mealDetail);
+
+                        if (showByHours)
+                        {
+                            foreach (cTotalByHour th in ms.dicTotalByHours.Values.OrderBy(th => th.Hour))
+                            {
+                                cReportDetail hourDetail = newDetail("Hour");
+                                hourDetail.MealScheduleID = ms.ID;
+                                hourDetail.Hour = String.Format("{0:00}:00 - {0:00}:59", th.Hour);
+                                hourDetail.HourSaleValue = th.TotalSales.ToString(valueFormat);
+                                hourDetail.HourTotalSalesPercentage = th.GetTotalSalesPercentage(td.TotalSales).ToString(percentageFormat);
+                                hourDetail.HourPax = th.Pax.ToString();
+                                hourDetail.HourPaxAverage = th.AveragePerPax.ToString(valueFormat);
+                                hourDetail.HourPaxGuests = th.PaxGuests.ToString();
+                                hourDetail.HourPaxWalkby = th.PaxWalkby.ToString();
+                                hourDetail.HourPaxOthers = th.PaxOthers.ToString();
+                                hourDetail.HourPaxNotClassified = th.PaxNotClassified.ToString();
+                                reportDetails.Add(hourDetail);
+                            }
+                        }
+                    }
+                }
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsAnalyticMaps, CurrentSession.Company.Number, GetReportFilename(), Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = reportDetails;
+            rpt.Restart();
+
+            // Meal and hour lines print only when the totals are by meal; the capitation of the
+            // hotel's guests only with a hotel interface.
+            rpt.Sections["Detail"].Visible = totalByMeals;
+            ReportMethod.SetControlVisibility(rpt, "lblCapitationTax", pmsinterface != null);
+            ReportMethod.SetControlVisibility(rpt, "txtCapitationTax", pmsinterface != null);
+            ReportMethod.SetControlVisibility(rpt, "txtDateCapitationTax", pmsinterface != null);
+            ReportMethod.SetControlVisibility(rpt, "txtMealScheduleCapitationTax", pmsinterface != null);
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblCurrencyCode", localCurrency.CurrencyCode);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("StatisticAnalysisDate") + ": " + fromDate.ToShortDateString() + " - " + toDate.AddDays(-1).ToShortDateString());
+            ReportMethod.AddDynamicQuery(Resource.GetString("StatisticAnalysisServiceZoneFromCode") + " " + txtFromServiceZoneCode.Text + " " + Resource.GetString("StatisticAnalysisServiceZoneToCode") + " " + txtToServiceZoneCode.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("StatisticAnalysisTotalByMeals") + ": " + (totalByMeals ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("StatisticAnalysisShowByHours") + ": " + (showByHours ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            ReportMethod.AddDynamicQuery(Resource.GetString("StatisticAnalysisIncludeTaxes") + ": " + (includeTaxes ? Resource.GetString("ReportYes") : Resource.GetString("ReportNo")));
+            if (pmsinterface != null)
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("StatisticAnalysisPMSInterface") + ": " + pmsinterface.Designation);
+            }
+            if (IsReadOnlyDatabase(db))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         private void ProcessReport()
         {
             Exception pException = null;
