@@ -870,6 +870,96 @@ namespace Web.MAnalyticMaps
         }
 
         /// <summary>
+        /// Fills the grid from the form and the content filter: the articles sold to customers in
+        /// the closed documents of the period (from the first day of the From month to the end of
+        /// the To month) that the service zone, family and article choices take, at most
+        /// MaximumArticles of them, each with its price and average cost from the local currency's
+        /// prices, and its sold quantities and values (without taxes, in local currency).
+        /// </summary>
+        private void RefreshContent()
+        {
+            DateTime lStartDate = new DateTime(Convert.ToInt32(this.ddlFromYear.SelectedValue), Convert.ToInt32(this.ddlFromMonth.SelectedValue), 1);
+            DateTime lEndDate = new DateTime(Convert.ToInt32(this.ddlToYear.SelectedValue), Convert.ToInt32(this.ddlToMonth.SelectedValue), 1);
+
+            this.GridContent.Init(lStartDate, lEndDate,
+                (eFilterType)Convert.ToByte(this.ddlServiceZone.SelectedValue),
+                (eFilterType)Convert.ToByte(this.ddlFamily.SelectedValue),
+                (eFilterType)Convert.ToByte(this.ddlArticle.SelectedValue),
+                Convert.ToDecimal(this.ddlFoodCostMaximumPercentage.SelectedValue),
+                Convert.ToDecimal(this.ddlPopularityReferencePercentage.SelectedValue),
+                (eAveragePrice)Convert.ToByte(this.ddlAverageSalePrice.SelectedValue));
+            this.GridContent.FirstTime = false;
+
+            DateTime lEndDateExclusive = lEndDate.AddMonths(1);
+            var lLines = this.CompanyDatabase.ViewReportDocumentDetails.Where(vrdd =>
+                vrdd.TransactionType == (byte)eTransactionType.Sales &&
+                vrdd.EntityType == (byte)eEntityType.Customer &&
+                vrdd.IsClosed == true &&
+                vrdd.IsDeleted == false &&
+                vrdd.IsDescriptive == false &&
+                vrdd.DocumentDate >= lStartDate &&
+                vrdd.DocumentDate < lEndDateExclusive);
+
+            if (this.Contentfilter.IsFiltered(SelectContent.eContentFilterType.ServiceZones))
+            {
+                List<int> lServiceZoneIDs = this.Contentfilter.Get(SelectContent.eContentFilterType.ServiceZones).IDs;
+                List<int> lServiceZoneArticleIDs = this.CompanyDatabase.ServiceZoneArticles.Where(sza => lServiceZoneIDs.Contains(sza.ServiceZoneID)).Select(sza => sza.ArticleID).Distinct().ToList();
+                lLines = lLines.Where(vrdd => lServiceZoneArticleIDs.Contains(vrdd.ArticleID));
+            }
+            if (this.Contentfilter.IsFiltered(SelectContent.eContentFilterType.Families))
+            {
+                List<int> lFamilyIDs = this.Contentfilter.Get(SelectContent.eContentFilterType.Families).IDs;
+                lLines = lLines.Where(vrdd => lFamilyIDs.Contains(vrdd.FamilyID));
+            }
+            if (this.Contentfilter.IsFiltered(SelectContent.eContentFilterType.Articles))
+            {
+                List<int> lArticleIDs = this.Contentfilter.Get(SelectContent.eContentFilterType.Articles).IDs;
+                lLines = lLines.Where(vrdd => lArticleIDs.Contains(vrdd.ArticleID));
+            }
+
+            var lSoldLines = lLines.Select(vrdd => new
+            {
+                vrdd.ArticleID,
+                Quantity = vrdd.Quantity * vrdd.UnitAbsoluteValue,
+                vrdd.TotalWithoutTaxes,
+                vrdd.DocumentCurrencyID,
+                vrdd.TriangulationCurrencyPrice
+            }).ToList();
+
+            List<int> lSoldArticleIDs = lSoldLines.Select(l => l.ArticleID).Distinct().ToList();
+            var lArticles = this.CompanyDatabase.Articles.Where(a => lSoldArticleIDs.Contains(a.ID)).OrderBy(a => a.Designation)
+                .Select(a => new { a.ID, a.ArticleCode, a.Designation }).ToList();
+
+            if (lArticles.Count > MaximumArticles)
+            {
+                MessageBox.Show(this, "MenuEngineeringThereAreMoreArticlesThanTheOnesSelected", "", Resource.GetString("MenuEngineeringThereAreMoreArticlesThanTheOnesSelected"), String.Empty, MessageBox.eButtons.OK, MessageBox.eIcon.Warning, false, "", false, true, 0, 0);
+                lArticles = lArticles.Take(MaximumArticles).ToList();
+            }
+
+            List<int> lArticleIDsInGrid = lArticles.Select(a => a.ID).ToList();
+            var lPrices = this.CompanyDatabase.ArticlePrices.Where(ap => lArticleIDsInGrid.Contains(ap.ArticleID) && ap.CurrencyID == this.generalConfiguration.LocalCurrencyID && ap.GroupPrice == "A")
+                .Select(ap => new { ap.ArticleID, ap.SalesPrice1WithoutTaxesFees, ap.AverageCostPrice }).ToList();
+
+            foreach (var lArticle in lArticles)
+            {
+                var lPrice = lPrices.Where(ap => ap.ArticleID == lArticle.ID).FirstOrDefault();
+                this.GridContent.Add(lArticle.ID, lArticle.ArticleCode, lArticle.Designation, (lPrice != null) ? lPrice.SalesPrice1WithoutTaxesFees : 0.0M, (lPrice != null) ? lPrice.AverageCostPrice : 0.0M);
+            }
+
+            BFCurrency lBFCurrency = new BFCurrency(this.CompanyDatabase);
+            BFCalculation lBFCalculation = new BFCalculation(this.CompanyDatabase, this.generalConfiguration);
+            DorneTia.Currency lLocalCurrency = lBFCurrency.GetCurrencyInfo(this.generalConfiguration.LocalCurrencyID);
+            foreach (var lLine in lSoldLines.Where(l => l.Quantity != 0.0))
+            {
+                decimal lTotal = lBFCalculation.ConvertCurrency(lBFCurrency.GetCurrencyInfo(lLine.DocumentCurrencyID), lLine.TotalWithoutTaxes, lLocalCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, lLine.TriangulationCurrencyPrice, lLine.TriangulationCurrencyPrice);
+                this.GridContent.Update(lLine.ArticleID, lTotal / (decimal)lLine.Quantity, lLine.Quantity);
+            }
+
+            this.GridContent.UpdateTotals();
+            this.GridContent.Sort();
+        }
+
+        /// <summary>
         /// Full below the warning band, half inside it, and empty when strictly over the maximum.
         /// For example, with a maximum of 50: 44 is full, 47 is half, and 52 is empty.
         /// </summary>

@@ -307,6 +307,83 @@ namespace Web.MAnalyticMaps
             }
         }
 
+        /// <summary>
+        /// Runs on the thread that CreateThreadToGetDocuments starts: sums, per month of the period,
+        /// the quantities and the values without taxes (in local currency) of the closed sales to
+        /// customers or purchases from suppliers that the content filter takes, keeps the list in
+        /// session and has this window post back to draw the chart.
+        /// </summary>
+        private void GetDocumentsValues()
+        {
+            try
+            {
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("TrendAnalysisProgressBoxLoadingDocuments"), false, false);
+
+                bfCalc = new BFCalculation(CompanyDatabase, generalConfiguration);
+                BFCurrency bfCurrency = new BFCurrency(CompanyDatabase);
+                byte entityType = (byte)((SelectedTrendAnalysisType == eTrendAnalysisType.Purchases) ? eEntityType.Supplier : eEntityType.Customer);
+                eCurrencyPriceType priceType = (SelectedTrendAnalysisType == eTrendAnalysisType.Purchases) ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale;
+
+                var lines = CompanyDatabase.ViewReportDocumentDetails.Where(vrdd =>
+                    vrdd.TransactionType == (byte)eTransactionType.Sales &&
+                    vrdd.EntityType == entityType &&
+                    vrdd.IsClosed == true &&
+                    vrdd.IsDeleted == false &&
+                    vrdd.IsDescriptive == false &&
+                    vrdd.DocumentDate >= FromDate &&
+                    vrdd.DocumentDate < ToDate);
+
+                if (ContentFilter.IsFiltered(SelectContent.eContentFilterType.Families))
+                {
+                    List<int> familyIDs = ContentFilter.Get(SelectContent.eContentFilterType.Families).IDs;
+                    lines = lines.Where(vrdd => familyIDs.Contains(vrdd.FamilyID));
+                }
+                if (ContentFilter.IsFiltered(SelectContent.eContentFilterType.Articles))
+                {
+                    List<int> articleIDs = ContentFilter.Get(SelectContent.eContentFilterType.Articles).IDs;
+                    lines = lines.Where(vrdd => articleIDs.Contains(vrdd.ArticleID));
+                }
+                if (ContentFilter.IsFiltered(SelectContent.eContentFilterType.Entities))
+                {
+                    List<int> entityIDs = ContentFilter.Get(SelectContent.eContentFilterType.Entities).IDs;
+                    lines = lines.Where(vrdd => vrdd.EntityID.HasValue && entityIDs.Contains(vrdd.EntityID.Value));
+                }
+
+                var documentLines = lines.Select(vrdd => new
+                {
+                    vrdd.DocumentDate,
+                    Quantity = vrdd.Quantity * vrdd.UnitAbsoluteValue,
+                    vrdd.TotalWithoutTaxes,
+                    vrdd.DocumentCurrencyID,
+                    vrdd.TriangulationCurrencyPrice
+                }).ToList();
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("TrendAnalysisProgressBoxPreparingAnalysis"), false, false);
+
+                Currency localCurrencyInfo = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+                this.TrendAnalysisList = documentLines
+                    .GroupBy(dl => new { dl.DocumentDate.Year, dl.DocumentDate.Month })
+                    .Select(g => new cTrendAnalysis()
+                    {
+                        AnalysisYear = g.Key.Year,
+                        AnalysisMonth = g.Key.Month,
+                        AnalysisQuantity = g.Sum(dl => dl.Quantity),
+                        AnalysisTotal = g.Sum(dl => bfCalc.ConvertCurrency(bfCurrency.GetCurrencyInfo(dl.DocumentCurrencyID), dl.TotalWithoutTaxes, localCurrencyInfo, eCurrencyRoundType.Document, priceType, dl.TriangulationCurrencyPrice, dl.TriangulationCurrencyPrice))
+                    })
+                    .OrderBy(ta => ta.AnalysisYear).ThenBy(ta => ta.AnalysisMonth)
+                    .ToList();
+
+                Session[SESSION_NAME_TRENDANALYSIS_TRENDANALYSIS_LIST] = this.TrendAnalysisList;
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, Page.ClientScript.GetPostBackEventReference(lbButtonForPostBack, ""));
+            }
+            catch (Exception ex)
+            {
+                LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request));
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, ex.Message, false, false);
+            }
+        }
+
         #endregion Dropdownlists events
 
         #region Charts
