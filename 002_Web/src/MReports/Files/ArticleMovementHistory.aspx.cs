@@ -382,6 +382,209 @@ namespace Web.MReports.Files {
 		}
 
 		/// <summary>
+		/// Lists the stock movements of the articles of the page's choices in the chosen period,
+		/// document types and warehouses (with the components of compositions when the page asks
+		/// for them), article by article in date order so that AddArticleValues keeps each
+		/// article's running balance, and runs the report into rpt; the caller prints or exports it.
+		/// </summary>
+		private void runRpt(DorneTiaDataContext reportCompanyDatabase) {
+			bfArticle = new BFArticle(reportCompanyDatabase, generalConfiguration);
+			BFCalculation bfCalculation = new BFCalculation(reportCompanyDatabase, generalConfiguration);
+			BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
+			BFDocument bfDocument = new BFDocument(reportCompanyDatabase, generalConfiguration);
+			DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+			DorneTia.Currency reportCurrency = currencyToUse == eCurrencyToUse.InstallationValues ? localCurrency : bfCurrency.GetCurrencyFromCode(currencyCode);
+			string showDescr = Resource.GetString("ReportBothShow");
+
+			// The articles that pass the page's article choices, with their stock unit.
+			var articlesQuery = from article in reportCompanyDatabase.Articles
+			                    join stockUnit in reportCompanyDatabase.Units on article.StockUnitID equals stockUnit.ID
+			                    where string.Compare(article.ArticleCode, articleFromCode) >= 0 && string.Compare(article.ArticleCode, articleToCode) <= 0 &&
+			                          article.Family.FamilyCode >= familyFromCode && article.Family.FamilyCode <= familyToCode
+			                    select new { article, stockUnit };
+			if (subFamilyFromCode != 0 || subFamilyToCode != 999999)
+				articlesQuery = articlesQuery.Where(a => a.article.SubFamily != null && a.article.SubFamily.Code >= subFamilyFromCode && a.article.SubFamily.Code <= subFamilyToCode);
+			if (subSubFamilyFromCode != 0 || subSubFamilyToCode != 999999)
+				articlesQuery = articlesQuery.Where(a => a.article.SubSubFamily != null && a.article.SubSubFamily.Code >= subSubFamilyFromCode && a.article.SubSubFamily.Code <= subSubFamilyToCode);
+			if (supplierFromCode != 0 || supplierToCode != 9999999)
+				articlesQuery = articlesQuery.Where(a => a.article.ArticleEntities.Any(ae => ae.IsPreferedEntity && ae.Entity.Code >= supplierFromCode && ae.Entity.Code <= supplierToCode));
+			if (cbArticleAffectsInventory.Checked)
+				articlesQuery = articlesQuery.Where(a => a.article.ShouldDoStockControl != 0);
+			switch (showIndex) {
+				case eShow.Active:
+					articlesQuery = articlesQuery.Where(a => a.article.IsActive);
+					showDescr = Resource.GetString("ReportActiveShow");
+					break;
+				case eShow.Inactive:
+					articlesQuery = articlesQuery.Where(a => !a.article.IsActive);
+					showDescr = Resource.GetString("ReportInActiveShow");
+					break;
+			}
+			var articles = articlesQuery.Select(a => new {
+				a.article.ID,
+				a.article.ArticleCode,
+				a.article.Designation,
+				a.article.ArticleType,
+				a.article.ProductionType,
+				a.article.IsActive,
+				a.article.Family.FamilyCode,
+				FamilyDesignation = a.article.Family.Designation,
+				SubFamilyCode = a.article.SubFamily == null ? 0 : a.article.SubFamily.Code,
+				SubFamilyDesignation = a.article.SubFamily == null ? "" : a.article.SubFamily.Designation,
+				SubSubFamilyCode = a.article.SubSubFamily == null ? 0 : a.article.SubSubFamily.Code,
+				SubSubFamilyDesignation = a.article.SubSubFamily == null ? "" : a.article.SubSubFamily.Designation,
+				a.stockUnit.UnitCode,
+				a.stockUnit.ConversionFactor,
+				a.stockUnit.AbsoluteValue
+			}).ToList().ToDictionary(a => a.ID);
+
+			Dictionary<int, DorneTia.Warehouse> warehouses = reportCompanyDatabase.Warehouses.ToList().ToDictionary(w => w.ID);
+
+			// The stock-moving lines of the period of the chosen document types.
+			(List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
+			var detailsQuery = reportCompanyDatabase.ViewReportDocumentDetails
+				.Where(vrdd => vrdd.DocumentDate >= fromDate && vrdd.DocumentDate < toDate && vrdd.IsDeleted == false &&
+				               vrdd.StockTransactionType != null && vrdd.StockTransactionType != "" &&
+				               selectedDocumentTypeCodes.valuesList.Contains(vrdd.DocumentTypeCode));
+			// Menus are shown either as the menu article or as its components, never both.
+			if (articlesOfTypeMenu == eArticlesOfTypeMenu.ShowMenu)
+				detailsQuery = detailsQuery.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuComponent);
+			else
+				detailsQuery = detailsQuery.Where(vrdd => vrdd.DocumentDetailInternalType != (byte)eDocumentDetailInternalType.MenuArticle);
+			var details = detailsQuery.OrderBy(vrdd => vrdd.DocumentDate).ThenBy(vrdd => vrdd.DocumentHeaderID).ThenBy(vrdd => vrdd.SortOrder).ToList();
+
+			List<int> compositionDetailIDs = articlesShow == eArticlesShow.Composition ? details.Where(d => d.ArticleType == (byte)eArticleType.Composition).Select(d => d.DocumentDetailID).ToList() : new List<int>();
+			ILookup<int, DocumentDetailComposition> components = reportCompanyDatabase.DocumentDetailCompositions
+				.Where(ddc => compositionDetailIDs.Contains(ddc.DocumentDetailID) && ddc.ParentDocumentDetailCompositionID == null).ToList()
+				.ToLookup(ddc => ddc.DocumentDetailID);
+
+			List<cArticleMovementsHistory> movements = new List<cArticleMovementsHistory>();
+			foreach (var detail in details) {
+				DorneTia.Currency documentCurrency = bfCurrency.GetCurrencyInfo(detail.DocumentCurrencyID);
+				string documentNumber = bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, (eEntityType)detail.EntityType, detail.DocumentTypeID, detail.DocumentNumber, detail.DocumentNumberPartNumber, detail.DocumentNumberPartSerial, detail.DocumentYear, detail.SourceWarehouseID, detail.DocumentSerialID, detail.DocumentTypeSAFTCode, detail.TerminalConfigurationID);
+				DorneTia.Warehouse targetWarehouse = detail.TargetWarehouseID == null ? null : warehouses[detail.TargetWarehouseID.Value];
+				byte parentProductionType = articles.ContainsKey(detail.ArticleID) ? articles[detail.ArticleID].ProductionType : (byte)0;
+
+				// The line itself, then (in composition view) one line per component, each moving the
+				// component's own stock in the component's warehouse.
+				List<cArticleMovementsHistory> lineMovements = new List<cArticleMovementsHistory>();
+				lineMovements.Add(new cArticleMovementsHistory {
+					DocumentDetailID = detail.DocumentDetailID,
+					articleID = detail.ArticleID,
+					articleMatrixID = detail.ArticleMatrixID,
+					documentUnitCode = detail.UnitCode ?? "",
+					documentUnitConversionFactor = detail.UnitConversionFactor,
+					documentUnitAbsoluteValue = detail.UnitAbsoluteValue,
+					documentQuantity = detail.Quantity,
+					documentUnitaryPriceWithoutTaxesAfterDiscounts = bfCalculation.ConvertCurrency(documentCurrency, detail.UnitaryPriceWithoutTaxesAfterDiscounts, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, detail.TriangulationCurrencyPrice, detail.TriangulationCurrencyPrice),
+					sourceWareHouseCode = detail.DocumentDetailSourceWarehouseCode ?? detail.WarehouseSourceCode,
+					InternalType = (eDocumentDetailInternalType)detail.DocumentDetailInternalType,
+					IsComponent = false
+				});
+				foreach (DocumentDetailComposition component in components[detail.DocumentDetailID]) {
+					lineMovements.Add(new cArticleMovementsHistory {
+						DocumentDetailID = detail.DocumentDetailID,
+						articleID = component.ArticleComponentID,
+						articleMatrixID = null,
+						documentUnitCode = component.Unit.UnitCode,
+						documentUnitConversionFactor = component.Unit.ConversionFactor,
+						documentUnitAbsoluteValue = component.UnitAbsoluteValue,
+						documentQuantity = component.Quantity * component.ParentTotalQuantity,
+						documentUnitaryPriceWithoutTaxesAfterDiscounts = bfCalculation.ConvertCurrency(documentCurrency, component.UnitaryPriceWithoutTaxes, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, detail.TriangulationCurrencyPrice, detail.TriangulationCurrencyPrice),
+						sourceWareHouseCode = warehouses[component.SourceWarehouseID].WarehouseCode,
+						InternalType = (eDocumentDetailInternalType)detail.DocumentDetailInternalType,
+						IsComponent = true
+					});
+				}
+
+				foreach (cArticleMovementsHistory movement in lineMovements) {
+					if (!articles.ContainsKey(movement.articleID))
+						continue;
+					var article = articles[movement.articleID];
+					// A line counts for the chosen warehouses through its source warehouse, and a
+					// transfer also through its target warehouse.
+					movement.documentSetStockOnSource = movement.sourceWareHouseCode >= warehouseFromCode && movement.sourceWareHouseCode <= warehouseToCode;
+					movement.documentSetStockOnTarget = detail.TransactionType == (byte)eTransactionType.Transfer && targetWarehouse != null &&
+					                                    targetWarehouse.WarehouseCode >= warehouseFromCode && targetWarehouse.WarehouseCode <= warehouseToCode;
+					if (!movement.documentSetStockOnSource && !movement.documentSetStockOnTarget)
+						continue;
+
+					DorneTia.Warehouse sourceWarehouse = warehouses.Values.First(w => w.WarehouseCode == movement.sourceWareHouseCode);
+					movement.sourceWareHouseDesignationToShow = sourceWarehouse.WarehouseCode + " - " + sourceWarehouse.Designation;
+					if (targetWarehouse != null) {
+						movement.targetWareHouseCode = targetWarehouse.WarehouseCode;
+						movement.targetWareHouseDesignationToShow = targetWarehouse.WarehouseCode + " - " + targetWarehouse.Designation;
+					}
+					movement.articleCode = article.ArticleCode;
+					movement.articleDesignation = article.Designation;
+					movement.articleType = article.ArticleType;
+					movement.productionType = article.ProductionType;
+					movement.parentProductType = (eArticleProductionType)parentProductionType;
+					movement.articleActive = article.IsActive;
+					movement.articleStockUnitCode = article.UnitCode;
+					movement.articleStockUnitConversionFactor = article.ConversionFactor;
+					movement.articleStockUnitAbsoluteValue = article.AbsoluteValue;
+					movement.FamilyCode = article.FamilyCode;
+					movement.FamilyDesignation = article.FamilyDesignation;
+					movement.SubFamilyCode = article.SubFamilyCode;
+					movement.SubFamilyDesignation = article.SubFamilyDesignation;
+					movement.SubSubFamilyCode = article.SubSubFamilyCode;
+					movement.SubSubFamilyDesignation = article.SubSubFamilyDesignation;
+					movement.transactionType = detail.TransactionType;
+					movement.documentStockTransactionType = detail.StockTransactionType;
+					movement.documentCode = detail.DocumentTypeCode;
+					movement.documentNumber = documentNumber;
+					movement.documentDate = detail.DocumentDate;
+					movement.documentClosed = detail.IsClosed;
+					movement.entityCode = detail.EntityCode ?? 0;
+					// A stock regularisation is a stock movement that names no target warehouse.
+					movement.IsInventory = detail.TransactionType == (byte)eTransactionType.Inventory && detail.TargetWarehouseID == null;
+					movements.Add(movement);
+				}
+			}
+
+			// Article by article (and matrix variant), in date order, so that the running balance
+			// of each article builds up in dicStock.
+			listArticleMovementsHistory.Clear();
+			dicStock.Clear();
+			foreach (cArticleMovementsHistory movement in movements.OrderBy(m => m.articleCode).ThenBy(m => m.articleMatrixID ?? 0))
+				AddArticleValues(movement);
+
+			ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+			rpt.Document.Printer.PrinterName = "";
+			rpt.DataSource = listArticleMovementsHistory;
+			rpt.Restart();
+
+			ResourceTools.SetResource(Resource, rpt);
+			ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+			ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+			ReportMethod.SetReportLabelContent(rpt, "lblQuantityFormat", Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals));
+			ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(reportCurrency.DocumentDecimals));
+
+			ReportMethod.ClearDynamicQuery();
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticleMovementsHistoryDate") + " " + fromDate.ToShortDateString() + " " + Resource.GetString("ReportToArticleMovementsHistory") + " " + toDate.AddDays(-1).ToShortDateString());
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFromCode + " - " + familyToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFromCode + " - " + subFamilyToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFromCode + " - " + subSubFamilyToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromWarehouseCode") + " " + warehouseFromCode + " " + Resource.GetString("ReportToWarehouse") + " " + warehouseToCode);
+			if (TRSupplier.Visible)
+				ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFromCode + " " + Resource.GetString("ReportToSupplier") + " " + supplierToCode);
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportDocumentTypes") + ": " + (selectedDocumentTypeCodes.isAllSelected ? Resource.GetString("ReportDropdownSelectAll") : string.Join(", ", selectedDocumentTypeCodes.valuesList)));
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + ": " + reportCurrency.CurrencyCode);
+			if (TRArticlesShow.Visible)
+				ReportMethod.AddDynamicQuery(Resource.GetString("ReportShowArticles") + ": " + (articlesShow == eArticlesShow.Composition ? Resource.GetString("ReportArticlesComposition") : Resource.GetString("ReportArticles")));
+			ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesOfTypeMenu") + " : " + (articlesOfTypeMenu == eArticlesOfTypeMenu.ShowMenu ? Resource.GetString("ArticlesOfTypeMenuShowMenu") : Resource.GetString("ArticlesOfTypeMenuShowComponents")));
+			ReportMethod.AddDynamicQuery(affectInventoryResource);
+			ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+			if (IsReadOnlyDatabase(reportCompanyDatabase))
+				ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+			ReportMethod.ApplyDynamicQuery(rpt);
+
+			rpt.Run(false);
+		}
+
+		/// <summary>
 		/// Validates the request, then runs ProcessReport on a separate thread while the client
 		/// shows a progress box.
 		/// </summary>

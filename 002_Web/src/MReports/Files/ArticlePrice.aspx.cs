@@ -236,6 +236,224 @@ namespace Web.MReports.Files
                 }
             }
         }
+
+        /// <summary>
+        /// Lists the sale prices of the articles of the page's choices in the chosen currencies,
+        /// one row per article price (per matrix variant of its price group), with the chosen
+        /// prices in the report's price columns (without taxes, with taxes or both, as the page
+        /// asks), and runs the report into rpt; the caller prints or exports it.
+        /// </summary>
+        private void runRpt(DorneTia.DorneTiaDataContext reportCompanyDatabase)
+        {
+            int serviceZoneFrom = string.IsNullOrEmpty(serviceZoneFromCode) ? 0 : Convert.ToInt32(serviceZoneFromCode);
+            int serviceZoneTo = string.IsNullOrEmpty(serviceZoneToCode) ? 9999 : Convert.ToInt32(serviceZoneToCode);
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? 999999 : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            int supplierFrom = string.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
+            int supplierTo = string.IsNullOrEmpty(supplierToCode) ? 9999999 : Convert.ToInt32(supplierToCode);
+            int discountLevelFrom = string.IsNullOrEmpty(discountLevelFromCode) ? 0 : Convert.ToInt32(discountLevelFromCode);
+            int discountLevelTo = string.IsNullOrEmpty(discountLevelToCode) ? generalConfiguration.MaximumArticleDiscountLevel : Convert.ToInt32(discountLevelToCode);
+            string showDescr = Resource.GetString("ReportBothShow");
+
+            // The price columns: each chosen price without taxes, with taxes, or both (value 2 of
+            // the taxes choice), in the order of the prices.
+            int[] priceOrder = new int[MAX_COLUMNS];
+            bool[] priceOrderIncludesTaxes = new bool[MAX_COLUMNS];
+            int columns = 0;
+            foreach (ListItem item in cblArticlePrice.Items)
+            {
+                if (!item.Selected)
+                    continue;
+                if (showIvaIndex != 1)
+                {
+                    priceOrder[columns] = Convert.ToInt32(item.Value);
+                    priceOrderIncludesTaxes[columns++] = false;
+                }
+                if (showIvaIndex != 0)
+                {
+                    priceOrder[columns] = Convert.ToInt32(item.Value);
+                    priceOrderIncludesTaxes[columns++] = true;
+                }
+            }
+            List<int> currencyIDs = cblCurrency.Items.Cast<ListItem>().Where(i => i.Selected).Select(i => Convert.ToInt32(i.Value)).ToList();
+
+            var prices = reportCompanyDatabase.ArticlePrices
+                .Where(ap => currencyIDs.Contains(ap.CurrencyID) &&
+                    string.Compare(ap.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(ap.Article.ArticleCode, articleTo) <= 0 &&
+                    ap.Article.Family.FamilyCode >= familyFrom && ap.Article.Family.FamilyCode <= familyTo &&
+                    ap.Article.ArticleDiscountLevel >= discountLevelFrom && ap.Article.ArticleDiscountLevel <= discountLevelTo);
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+                prices = prices.Where(ap => ap.Article.SubFamily != null && ap.Article.SubFamily.Code >= subFamilyFrom && ap.Article.SubFamily.Code <= subFamilyTo);
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+                prices = prices.Where(ap => ap.Article.SubSubFamily != null && ap.Article.SubSubFamily.Code >= subSubFamilyFrom && ap.Article.SubSubFamily.Code <= subSubFamilyTo);
+            if (supplierFrom != 0 || supplierTo != 9999999)
+                prices = prices.Where(ap => ap.Article.ArticleEntities.Any(ae => ae.IsPreferedEntity && ae.Entity.Code >= supplierFrom && ae.Entity.Code <= supplierTo));
+            // A service zone range other than the whole one keeps the articles of those zones.
+            if (serviceZoneFrom != 0 || serviceZoneTo != 9999)
+                prices = prices.Where(ap => reportCompanyDatabase.ServiceZoneArticles.Any(sza => sza.ArticleID == ap.ArticleID && sza.ServiceZone.Code >= serviceZoneFrom && sza.ServiceZone.Code <= serviceZoneTo));
+            switch (showIndex)
+            {
+                case eShow.Active:
+                    prices = prices.Where(ap => ap.Article.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case eShow.Inactive:
+                    prices = prices.Where(ap => !ap.Article.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            var priceLines = (from ap in prices
+                              join saleUnit in reportCompanyDatabase.Units on ap.Article.SellUnitID equals saleUnit.ID
+                              select new
+                              {
+                                  articlePrice = ap,
+                                  ap.Article.ArticleCode,
+                                  ap.Article.Designation,
+                                  ap.Article.ArticleType,
+                                  ap.Article.IsActive,
+                                  ap.Article.ArticleDiscountLevel,
+                                  ap.Article.Family.FamilyCode,
+                                  FamilyDesignation = ap.Article.Family.Designation,
+                                  SubFamilyCode = ap.Article.SubFamily == null ? (int?)null : ap.Article.SubFamily.Code,
+                                  SubFamilyDesignation = ap.Article.SubFamily == null ? "" : ap.Article.SubFamily.Designation,
+                                  SubSubFamilyCode = ap.Article.SubSubFamily == null ? (int?)null : ap.Article.SubSubFamily.Code,
+                                  SubSubFamilyDesignation = ap.Article.SubSubFamily == null ? "" : ap.Article.SubSubFamily.Designation,
+                                  ap.Currency.CurrencyCode,
+                                  ap.Currency.ArticleDecimals,
+                                  saleUnit.UnitCode,
+                                  saleUnit.AbsoluteValue
+                              }).ToList();
+
+            List<int> articleIDs = priceLines.Select(p => p.articlePrice.ArticleID).Distinct().ToList();
+            Dictionary<int, double> stocks = new Dictionary<int, double>();
+            if (showStock)
+            {
+                stocks = reportCompanyDatabase.ArticleStocks.Where(s => articleIDs.Contains(s.ArticleID)).ToList()
+                    .GroupBy(s => s.ArticleID).ToDictionary(g => g.Key, g => g.Sum(s => s.Current));
+            }
+            ILookup<int, ArticleMatrix> matrices = reportCompanyDatabase.ArticleMatrixes.Where(m => articleIDs.Contains(m.ArticleID)).ToList().ToLookup(m => m.ArticleID);
+
+            listArticlePrices.Clear();
+            foreach (var line in priceLines)
+            {
+                DorneTia.ArticlePrice articlePrice = line.articlePrice;
+                // A price of a price group is the price of the matrix variants of that group.
+                List<ArticleMatrix> groupMatrices = string.IsNullOrEmpty(articlePrice.GroupPrice) ? new List<ArticleMatrix>() :
+                    matrices[articlePrice.ArticleID].Where(m => m.PriceGroup == articlePrice.GroupPrice).ToList();
+                List<int> matrixIDs = groupMatrices.Count == 0 ? new List<int> { 0 } : groupMatrices.Select(m => m.ID).ToList();
+                foreach (int matrixID in matrixIDs)
+                {
+                    string matrixCodes = "";
+                    string matrixDesignation = "";
+                    if (matrixID != 0)
+                        reportCompanyDatabase.procGetArticleMatrixAttributesDesignation(matrixID, ref matrixCodes, ref matrixDesignation);
+                    cArticlePrice newArticlePrice = new cArticlePrice()
+                    {
+                        ArticleID = articlePrice.ArticleID,
+                        ArticleCurrencyID = articlePrice.CurrencyID,
+                        GlobalOrderBy = articlePrice.CurrencyID,
+                        ArticleMatrixID = matrixID,
+                        ArticleMatrixAttributesDesignation = matrixDesignation ?? "",
+                        ArticleCode = line.ArticleCode,
+                        ArticleDesignation = line.Designation,
+                        ArticleType = line.ArticleType,
+                        FamilyCode = line.FamilyCode,
+                        FamilyDesignation = line.FamilyDesignation,
+                        SubFamilyCode = line.SubFamilyCode,
+                        SubFamilyDesignation = line.SubFamilyDesignation,
+                        SubSubFamilyCode = line.SubSubFamilyCode,
+                        SubSubFamilyDesignation = line.SubSubFamilyDesignation,
+                        ArticleCurrencyCode = line.CurrencyCode,
+                        ArticleDecimals = line.ArticleDecimals,
+                        ArticlePriceGroup = articlePrice.GroupPrice ?? "",
+                        ArticleCurrentStock = stocks.ContainsKey(articlePrice.ArticleID) ? stocks[articlePrice.ArticleID] : 0,
+                        IsActive = line.IsActive,
+                        DiscountLevel = line.ArticleDiscountLevel,
+                        SaleUnitCode = line.UnitCode,
+                        SaleUnitAbsoluteValue = line.AbsoluteValue,
+                        SalesPrice1WithoutTaxesFees = articlePrice.SalesPrice1WithoutTaxesFees,
+                        SalesPrice1WithTaxesFees = articlePrice.SalesPrice1WithTaxesFees,
+                        SalesPrice2WithoutTaxesFees = articlePrice.SalesPrice2WithoutTaxesFees,
+                        SalesPrice2WithTaxesFees = articlePrice.SalesPrice2WithTaxesFees,
+                        SalesPrice3WithoutTaxesFees = articlePrice.SalesPrice3WithoutTaxesFees,
+                        SalesPrice3WithTaxesFees = articlePrice.SalesPrice3WithTaxesFees,
+                        SalesPrice4WithoutTaxesFees = articlePrice.SalesPrice4WithoutTaxesFees,
+                        SalesPrice4WithTaxesFees = articlePrice.SalesPrice4WithTaxesFees,
+                        SalesPrice5WithoutTaxesFees = articlePrice.SalesPrice5WithoutTaxesFees,
+                        SalesPrice5WithTaxesFees = articlePrice.SalesPrice5WithTaxesFees,
+                        SalesPrice6WithoutTaxesFees = articlePrice.SalesPrice6WithoutTaxesFees,
+                        SalesPrice6WithTaxesFees = articlePrice.SalesPrice6WithTaxesFees,
+                        SalesPrice7WithoutTaxesFees = articlePrice.SalesPrice7WithoutTaxesFees,
+                        SalesPrice7WithTaxesFees = articlePrice.SalesPrice7WithTaxesFees,
+                        SalesPrice8WithoutTaxesFees = articlePrice.SalesPrice8WithoutTaxesFees,
+                        SalesPrice8WithTaxesFees = articlePrice.SalesPrice8WithTaxesFees,
+                        SalesPrice9WithoutTaxesFees = articlePrice.SalesPrice9WithoutTaxesFees,
+                        SalesPrice9WithTaxesFees = articlePrice.SalesPrice9WithTaxesFees
+                    };
+                    SetPrices(ref newArticlePrice, articlePrice, priceOrder, priceOrderIncludesTaxes);
+                    listArticlePrices.Add(newArticlePrice);
+                }
+            }
+
+            string orderByDescr;
+            if (orderIndex == eOrderBy.Designation)
+            {
+                listArticlePrices = listArticlePrices.OrderBy(l => l.GlobalOrderBy).ThenBy(l => l.ArticleDesignation).ThenBy(l => l.ArticleMatrixID).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                listArticlePrices = listArticlePrices.OrderBy(l => l.GlobalOrderBy).ThenBy(l => l.ArticleCode).ThenBy(l => l.ArticleMatrixID).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listArticlePrices;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            ReportMethod.SetReportLabelContent(rpt, "lblFooterLine", txtArticlePriceFooterLine.Text);
+            ReportMethod.SetControlVisibility(rpt, "lblArticleCurrentStock", showStock);
+            ReportMethod.SetControlVisibility(rpt, "txtArticleCurrentStock", showStock);
+            // Each used column is headed by its price and whether it holds taxes; the others are
+            // hidden.
+            for (int column = 0; column < MAX_COLUMNS; column++)
+            {
+                bool used = column < columns;
+                if (used)
+                    ReportMethod.SetReportLabelContent(rpt, "lblPriceColumn" + column, Resource.GetString("ReportSalesPriceSmall") + " " + priceOrder[column] + " " +
+                        Resource.GetString(priceOrderIncludesTaxes[column] ? "ArticleSalesPriceWithTaxesFees" : "ArticleSalesPriceWithoutTaxesFees"));
+                ReportMethod.SetControlVisibility(rpt, "lblPriceColumn" + column, used);
+                ReportMethod.SetControlVisibility(rpt, "txtPriceColumn" + column, used);
+            }
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportServiceZoneFromCode") + " " + serviceZoneFrom + " " + Resource.GetString("ReportServiceZoneToCode") + " " + serviceZoneTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFrom + " - " + familyTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFrom + " - " + subFamilyTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFrom + " - " + subSubFamilyTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleTo);
+            if (TRSupplier.Visible)
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFrom + " " + Resource.GetString("ReportToSupplier") + " " + supplierTo);
+            if (TRDiscountLevel.Visible)
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromDiscountLevel") + " " + discountLevelFrom + " " + Resource.GetString("ReportToDiscountLevel") + " " + discountLevelTo);
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
         #endregion
 
         #region Button Events

@@ -162,6 +162,174 @@ namespace Web.MReports.Files
             OverrideFormKeyEscape(Window.GetCloseScript());
         }
 
+        /// <summary>
+        /// A row of the report: an article of a promotion, with the promotion's period, days,
+        /// hours and what it gives.
+        /// </summary>
+        private class cArticlePromotion
+        {
+            public int GroupOrderBy { get; set; }
+            public int PromotionID { get; set; }
+            public string PromotionDesignation { get; set; }
+            public bool PromotionIsActive { get; set; }
+            public string PromotionPeriod { get; set; }
+            public string PromotionDaysOfMonth { get; set; }
+            public string PromotionHours { get; set; }
+            public string PromotionWeekDays { get; set; }
+            public string PromotionTypeDesignation { get; set; }
+            public string PromotionValue { get; set; }
+            public string ArticleCode { get; set; }
+            public string ArticleDesignation { get; set; }
+            public bool ArticleIsActive { get; set; }
+        }
+
+        /// <summary>
+        /// Lists the articles of the page's choices that are in promotions of the chosen type
+        /// whose period meets the chosen dates, one row per promotion and article (grouped by
+        /// promotion when the page asks for it), and runs the report into rpt; the caller prints
+        /// or exports it.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            int familyFrom = string.IsNullOrEmpty(familyFromCode) ? 0 : Convert.ToInt32(familyFromCode);
+            int familyTo = string.IsNullOrEmpty(familyToCode) ? 999999 : Convert.ToInt32(familyToCode);
+            int subFamilyFrom = string.IsNullOrEmpty(subFamilyFromCode) ? 0 : Convert.ToInt32(subFamilyFromCode);
+            int subFamilyTo = string.IsNullOrEmpty(subFamilyToCode) ? 999999 : Convert.ToInt32(subFamilyToCode);
+            int subSubFamilyFrom = string.IsNullOrEmpty(subSubFamilyFromCode) ? 0 : Convert.ToInt32(subSubFamilyFromCode);
+            int subSubFamilyTo = string.IsNullOrEmpty(subSubFamilyToCode) ? 999999 : Convert.ToInt32(subSubFamilyToCode);
+            string articleTo = string.IsNullOrEmpty(articleToCode) ? "ZZZZZZZZZZZZZZZZZZZZZ" : articleToCode;
+            int supplierFrom = string.IsNullOrEmpty(supplierFromCode) ? 0 : Convert.ToInt32(supplierFromCode);
+            int supplierTo = string.IsNullOrEmpty(supplierToCode) ? 9999999 : Convert.ToInt32(supplierToCode);
+            bool groupPromotions = cbGroupPromotions.Checked;
+
+            // A promotion counts when its period (open at either end when it has no date) meets
+            // the chosen dates.
+            var promotionArticles = reportCompanyDatabase.PromotionArticles
+                .Where(pa => (pa.Promotion.DateBegin == null || pa.Promotion.DateBegin <= promotionToDate) &&
+                    (pa.Promotion.DateEnd == null || pa.Promotion.DateEnd >= promotionFromDate) &&
+                    string.Compare(pa.Article.ArticleCode, articleFromCode) >= 0 && string.Compare(pa.Article.ArticleCode, articleTo) <= 0 &&
+                    pa.Article.Family.FamilyCode >= familyFrom && pa.Article.Family.FamilyCode <= familyTo);
+            if (subFamilyFrom != 0 || subFamilyTo != 999999)
+                promotionArticles = promotionArticles.Where(pa => pa.Article.SubFamily != null && pa.Article.SubFamily.Code >= subFamilyFrom && pa.Article.SubFamily.Code <= subFamilyTo);
+            if (subSubFamilyFrom != 0 || subSubFamilyTo != 999999)
+                promotionArticles = promotionArticles.Where(pa => pa.Article.SubSubFamily != null && pa.Article.SubSubFamily.Code >= subSubFamilyFrom && pa.Article.SubSubFamily.Code <= subSubFamilyTo);
+            if (supplierFrom != 0 || supplierTo != 9999999)
+                promotionArticles = promotionArticles.Where(pa => pa.Article.ArticleEntities.Any(ae => ae.IsPreferedEntity && ae.Entity.Code >= supplierFrom && ae.Entity.Code <= supplierTo));
+            if (promotionType != ePromotionType.All)
+                promotionArticles = promotionArticles.Where(pa => pa.Promotion.Type == (byte)promotionType);
+            if (showArticles != eShow.Both)
+                promotionArticles = promotionArticles.Where(pa => pa.Article.IsActive == (showArticles == eShow.Active));
+            if (showPromotions != eShow.Both)
+                promotionArticles = promotionArticles.Where(pa => pa.Promotion.IsActive == (showPromotions == eShow.Active));
+
+            var lines = promotionArticles.Select(pa => new { pa.Promotion, pa.Article.ArticleCode, pa.Article.Designation, pa.Article.IsActive }).ToList();
+
+            List<cArticlePromotion> listArticlePromotions = new List<cArticlePromotion>();
+            foreach (var line in lines)
+            {
+                DorneTia.Promotion promotion = line.Promotion;
+                List<string> weekDays = new List<string>();
+                if (promotion.WeekDayMonday) weekDays.Add(Resource.GetString("ReportPromotionWeekDayMonday"));
+                if (promotion.WeekDayTuesday) weekDays.Add(Resource.GetString("ReportPromotionWeekDayTuesday"));
+                if (promotion.WeekDayWednesday) weekDays.Add(Resource.GetString("ReportPromotionWeekDayWednesday"));
+                if (promotion.WeekDayThursday) weekDays.Add(Resource.GetString("ReportPromotionWeekDayThursday"));
+                if (promotion.WeekDayFriday) weekDays.Add(Resource.GetString("ReportPromotionWeekDayFriday"));
+                if (promotion.WeekDaySaturday) weekDays.Add(Resource.GetString("ReportPromotionWeekDaySaturday"));
+                if (promotion.WeekDaySunday) weekDays.Add(Resource.GetString("ReportPromotionWeekDaySunday"));
+
+                // What the promotion gives, in the terms of its type.
+                string typeDesignation = "";
+                string value = "";
+                switch ((ePromotionType)promotion.Type)
+                {
+                    case ePromotionType.PriceType:
+                        typeDesignation = Resource.GetString("PromotionTypePriceType");
+                        value = Resource.GetString("ReportPriceType") + " " + promotion.PriceType;
+                        break;
+                    case ePromotionType.DiscountPercentage:
+                        typeDesignation = Resource.GetString("PromotionTypeDiscountPercentage");
+                        value = promotion.DiscountPercentage.ToString(Global.GetPercentageStringFormat()) + " %";
+                        break;
+                    case ePromotionType.TakeXPayY:
+                        typeDesignation = Resource.GetString("PromotionTypeTakeXPayY");
+                        value = promotion.TakeX + " / " + promotion.PayY;
+                        break;
+                    case ePromotionType.TakeXPayYOfferCheapest:
+                        typeDesignation = Resource.GetString("PromotionTypeTakeXPayYOfferCheapest");
+                        value = promotion.TakeX + " / " + promotion.PayY;
+                        break;
+                    case ePromotionType.DiscountFixedAmount:
+                        typeDesignation = Resource.GetString("PromotionTypeDiscountFixedAmount");
+                        value = promotion.DiscountFixedAmount.ToString("#,##0.00");
+                        break;
+                    case ePromotionType.FixedPrice:
+                        typeDesignation = Resource.GetString("PromotionTypeFixedPrice");
+                        value = promotion.Price.ToString("#,##0.00") + " " + Resource.GetString(promotion.PriceIncludeTax ? "PromotionPriceIncludedTaxes" : "PromotionPriceExcludedTaxes");
+                        break;
+                }
+
+                listArticlePromotions.Add(new cArticlePromotion()
+                {
+                    GroupOrderBy = groupPromotions ? promotion.ID : 0,
+                    PromotionID = promotion.ID,
+                    PromotionDesignation = promotion.Designation,
+                    PromotionIsActive = promotion.IsActive,
+                    PromotionPeriod = (promotion.DateBegin == null ? "" : promotion.DateBegin.Value.ToShortDateString()) + " - " + (promotion.DateEnd == null ? "" : promotion.DateEnd.Value.ToShortDateString()),
+                    PromotionDaysOfMonth = promotion.DayOfMonthBegin == null && promotion.DayOfMonthEnd == null ? "" : promotion.DayOfMonthBegin + " - " + promotion.DayOfMonthEnd,
+                    PromotionHours = string.IsNullOrEmpty(promotion.HourBegin) && string.IsNullOrEmpty(promotion.HourEnd) ? "" : promotion.HourBegin + " - " + promotion.HourEnd,
+                    PromotionWeekDays = string.Join(" ", weekDays),
+                    PromotionTypeDesignation = typeDesignation,
+                    PromotionValue = value,
+                    ArticleCode = line.ArticleCode,
+                    ArticleDesignation = line.Designation,
+                    ArticleIsActive = line.IsActive
+                });
+            }
+
+            string orderByDescr;
+            if (orderIndex == eOrderBy.Designation)
+            {
+                listArticlePromotions = listArticlePromotions.OrderBy(l => l.GroupOrderBy).ThenBy(l => l.ArticleDesignation).ThenBy(l => l.PromotionID).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByDesignation");
+            }
+            else
+            {
+                listArticlePromotions = listArticlePromotions.OrderBy(l => l.GroupOrderBy).ThenBy(l => l.ArticleCode).ThenBy(l => l.PromotionID).ToList();
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listArticlePromotions;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+            // Grouped, each promotion heads its articles; otherwise each row names its promotion.
+            ReportMethod.SetReportSectionVisibility(rpt, "GroupHeader1", groupPromotions);
+            ReportMethod.SetControlVisibility(rpt, "lblPromotionDesignation", !groupPromotions);
+            ReportMethod.SetControlVisibility(rpt, "txtPromotionDesignation", !groupPromotions);
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticlePromotionDate") + " " + promotionFromDate.ToShortDateString() + " " + Resource.GetString("ReportToArticlePromotion") + " " + promotionToDate.ToShortDateString());
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFamily") + ": " + familyFrom + " - " + familyTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubFamily") + ": " + subFamilyFrom + " - " + subFamilyTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportSubSubFamily") + ": " + subSubFamilyFrom + " - " + subSubFamilyTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArticle") + " " + articleFromCode + " " + Resource.GetString("ReportToArticle") + " " + articleTo);
+            if (TRSupplier.Visible)
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSupplier") + " " + supplierFrom + " " + Resource.GetString("ReportToSupplier") + " " + supplierTo);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportPromotionType") + ": " + ddlPromotionType.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShowArticles"), ddlShowArticles.SelectedItem.Text));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShowPromotions"), ddlShowPromotions.SelectedItem.Text));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
+
         private void wucButton_OnCommand(string command, string argument)
         {
             if (command == "Confirm")

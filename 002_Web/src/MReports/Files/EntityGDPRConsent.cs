@@ -355,6 +355,180 @@ namespace Web.MReports.Files
             else
                 ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
         }
+
+        /// <summary>
+        /// Builds the report over the entities in the chosen ranges: one row per entity with its
+        /// consent to the use of its personal information, and, when asked, a row per additional
+        /// contact below it. A consent counts as given when it is allowed and has not expired by
+        /// the expiration date chosen.
+        /// </summary>
+        private void runRpt(DorneTiaDataContext reportCompanyDatabase)
+        {
+            int entityFrom = string.IsNullOrEmpty(entityFromCode) ? 0 : Convert.ToInt32(entityFromCode);
+            int entityTo = string.IsNullOrEmpty(entityToCode) ? int.MaxValue : Convert.ToInt32(entityToCode);
+            int discountLevelFrom = string.IsNullOrEmpty(discountLevelFromCode) ? 0 : Convert.ToInt32(discountLevelFromCode);
+            int discountLevelTo = string.IsNullOrEmpty(discountLevelToCode) ? byte.MaxValue : Convert.ToInt32(discountLevelToCode);
+            eConsent consent = (eConsent)Convert.ToByte(ddlWithConsent.SelectedValue);
+            bool showAdditionalContacts = cbShowAdditionalContacts.Checked;
+            DateTime consentDate = expirationDate ?? currentWorkingdate;
+            string showDescr = Resource.GetString("ReportBothShow");
+            string orderByDescr;
+
+            var entities = reportCompanyDatabase.Entities
+                .Where(e => e.Code >= entityFrom && e.Code <= entityTo && e.DiscountLevel >= discountLevelFrom && e.DiscountLevel <= discountLevelTo)
+                .Select(e => new cEntityGDPRConsent()
+                {
+                    ID = e.ID,
+                    Code = e.Code,
+                    Name = e.Name,
+                    Address = e.Address,
+                    Email = e.Email,
+                    Phone = e.Phone,
+                    WebPage = e.WebPage,
+                    MobilePhone = e.MobilePhone,
+                    ZipCode = e.ZipCode,
+                    Location = e.Location,
+                    Fax = e.Fax,
+                    TaxPayerID = e.TaxPayerID,
+                    Remarks = e.Remarks,
+                    DiscountLevel = e.DiscountLevel,
+                    PriceType = e.PriceType,
+                    EntityType = e.EntityType,
+                    IsActive = e.IsActive,
+                    Balance = e.TotalDebit - e.TotalCredit,
+                    AreaCode = e.Area == null ? "" : e.Area.AreaCode,
+                    AreaDesignation = e.Area == null ? "" : e.Area.Designation,
+                    PaymentConditionCode = e.PaymentCondition == null ? "" : e.PaymentCondition.PaymentConditionCode,
+                    PaymentConditionDesignation = e.PaymentCondition == null ? "" : e.PaymentCondition.Designation,
+                    SalesPersonCode = e.SalesPerson == null ? "" : e.SalesPerson.SalesPersonCode,
+                    SalesPersonName = e.SalesPerson == null ? "" : e.SalesPerson.Name,
+                    CountryCode = e.Country.Code,
+                    CountryDesignation = e.Country.Designation,
+                    GDPRAllowAccessToPersonalInformation = e.GDPRAllowAccessToPersonalInformation,
+                    OriginalGDPRPersonalInformationAccessExpirationDate = e.GDPRPersonalInformationAccessExpirationDate,
+                    DetailType = (byte)eDetailType.Entity
+                });
+
+            // A customer or supplier choice also takes the entities that are both.
+            switch (entityType)
+            {
+                case eEntityType.Customer:
+                    entities = entities.Where(e => e.EntityType == (byte)eEntityType.Customer || e.EntityType == (byte)eEntityType.CustomerAndSupplier);
+                    break;
+                case eEntityType.Supplier:
+                    entities = entities.Where(e => e.EntityType == (byte)eEntityType.Supplier || e.EntityType == (byte)eEntityType.CustomerAndSupplier);
+                    break;
+                case eEntityType.CustomerAndSupplier:
+                case eEntityType.Other:
+                    entities = entities.Where(e => e.EntityType == (byte)entityType);
+                    break;
+            }
+
+            if (!string.IsNullOrEmpty(paymentConditionFromCode))
+                entities = entities.Where(e => string.Compare(e.PaymentConditionCode, paymentConditionFromCode) >= 0);
+            if (!string.IsNullOrEmpty(paymentConditionToCode))
+                entities = entities.Where(e => string.Compare(e.PaymentConditionCode, paymentConditionToCode) <= 0);
+            if (!string.IsNullOrEmpty(areaFromCode))
+                entities = entities.Where(e => string.Compare(e.AreaCode, areaFromCode) >= 0);
+            if (!string.IsNullOrEmpty(areaToCode))
+                entities = entities.Where(e => string.Compare(e.AreaCode, areaToCode) <= 0);
+            if (!string.IsNullOrEmpty(salesPersonFromCode))
+                entities = entities.Where(e => string.Compare(e.SalesPersonCode, salesPersonFromCode) >= 0);
+            if (!string.IsNullOrEmpty(salesPersonToCode))
+                entities = entities.Where(e => string.Compare(e.SalesPersonCode, salesPersonToCode) <= 0);
+
+            switch (consent)
+            {
+                case eConsent.Yes:
+                    entities = entities.Where(e => e.GDPRAllowAccessToPersonalInformation && (e.OriginalGDPRPersonalInformationAccessExpirationDate == null || e.OriginalGDPRPersonalInformationAccessExpirationDate >= consentDate));
+                    break;
+                case eConsent.No:
+                    entities = entities.Where(e => !e.GDPRAllowAccessToPersonalInformation || e.OriginalGDPRPersonalInformationAccessExpirationDate < consentDate);
+                    break;
+            }
+
+            switch (showIndex)
+            {
+                case ReportTools.eShow.Active:
+                    entities = entities.Where(e => e.IsActive);
+                    showDescr = Resource.GetString("ReportActiveShow");
+                    break;
+                case ReportTools.eShow.Inactive:
+                    entities = entities.Where(e => !e.IsActive);
+                    showDescr = Resource.GetString("ReportInActiveShow");
+                    break;
+            }
+
+            if (orderIndex == ReportTools.eOrderBy.Name)
+            {
+                entities = entities.OrderBy(e => e.Name);
+                orderByDescr = Resource.GetString("ReportOrderByName");
+            }
+            else
+            {
+                entities = entities.OrderBy(e => e.Code);
+                orderByDescr = Resource.GetString("ReportOrderByCode");
+            }
+
+            var listEntities = new System.Collections.Generic.List<cEntityGDPRConsent>();
+            foreach (cEntityGDPRConsent entity in entities.ToList())
+            {
+                entity.GDPRPersonalInformationAccessExpirationDate = entity.OriginalGDPRPersonalInformationAccessExpirationDate.HasValue ? entity.OriginalGDPRPersonalInformationAccessExpirationDate.Value.ToShortDateString() : "";
+                listEntities.Add(entity);
+
+                if (showAdditionalContacts)
+                {
+                    foreach (DorneTia.EntityContact contact in reportCompanyDatabase.EntityContacts.Where(ec => ec.EntityID == entity.ID).OrderBy(ec => ec.Name).ToList())
+                    {
+                        listEntities.Add(new cEntityGDPRConsent()
+                        {
+                            ID = entity.ID,
+                            Code = entity.Code,
+                            Name = contact.Name,
+                            JobFunction = contact.JobFunction,
+                            Address = contact.Address,
+                            ZipCode = contact.ZipCode,
+                            Location = contact.Location,
+                            Email = contact.Email,
+                            Phone = contact.Phone,
+                            MobilePhone = contact.MobilePhone,
+                            Fax = contact.Fax,
+                            Remarks = contact.Remarks,
+                            IsActive = entity.IsActive,
+                            GDPRAllowAccessToPersonalInformation = contact.GDPRAllowAccessToPersonalInformation,
+                            OriginalGDPRPersonalInformationAccessExpirationDate = contact.GDPRPersonalInformationAccessExpirationDate,
+                            GDPRPersonalInformationAccessExpirationDate = contact.GDPRPersonalInformationAccessExpirationDate.HasValue ? contact.GDPRPersonalInformationAccessExpirationDate.Value.ToShortDateString() : "",
+                            DetailType = (byte)eDetailType.Contact
+                        });
+                    }
+                }
+            }
+
+            ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsFiles, CurrentSession.Company.Number, report, Convert.ToByte(ddlCustomReport.SelectedValue) == 1));
+            rpt.Document.Printer.PrinterName = "";
+            rpt.DataSource = listEntities;
+            rpt.Restart();
+
+            ResourceTools.SetResource(Resource, rpt);
+            ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+            ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+
+            ReportMethod.ClearDynamicQuery();
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromEntity") + " " + entityFromCode + " " + Resource.GetString("ReportToEntity") + " " + entityToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromArea") + " " + areaFromCode + " " + Resource.GetString("ReportToArea") + " " + areaToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportFromSalesPerson") + " " + salesPersonFromCode + " " + Resource.GetString("ReportToSalesPerson") + " " + salesPersonToCode);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportEntityGDPRConsentWithConsent") + ": " + ddlWithConsent.SelectedItem.Text);
+            ReportMethod.AddDynamicQuery(Resource.GetString("ReportEntityGDPRConsentExpirationDate") + ": " + consentDate.ToShortDateString());
+            ReportMethod.AddDynamicQuery(String.Format("{0} {1}", Resource.GetString("ReportOrderBy"), orderByDescr));
+            ReportMethod.AddDynamicQuery(String.Format("{0}: {1}", Resource.GetString("ReportShow"), showDescr));
+            if (IsReadOnlyDatabase(reportCompanyDatabase))
+            {
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportUsingReadOnlyDatabase"));
+            }
+            ReportMethod.ApplyDynamicQuery(rpt);
+
+            rpt.Run(false);
+        }
         #endregion
 
         /// <summary>
