@@ -60,3 +60,17 @@ function SetFocusOnTextBox(windowId, parentId, textboxId, closeWindow) {
     WindowExecute(parentId, "var t=document.getElementById('" + textboxId + "'); if(t) t.focus();", windowId);
     if (closeWindow) WindowClose(windowId);
 }
+
+// A POS report screen wrote its report: its window closes and the report file, if any, opens in
+// a window of its own.
+function POSReportClose(id, url) {
+    WindowClose(id);
+    if (url) OpenWindow('ViewReport' + id, '', url, 800, 600);
+}
+function ArticleReportClose(url) { POSReportClose('reportPOSArticles', url); }
+function FamilyReportClose(url) { POSReportClose('reportPOSFamilies', url); }
+function PaymentTypeReportClose(url) { POSReportClose('reportPOSPaymentTypes', url); }
+function TerminalCashFlowReportClose(url) { POSReportClose('reportPOSTerminalCashFlow', url); }
+function TotalsByDayReportClose(url) { POSReportClose('reportPOSTotalsByDay', url); }
+function TotalsByHoursReportClose(url) { POSReportClose('reportPOSTotalsByHours', url); }
+function UserReportClose(url) { POSReportClose('reportPOSUsers', url); }

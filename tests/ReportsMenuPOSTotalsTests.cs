@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Web;
+using DorneTia;
+using Web;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The point-of-sale totals report screens, each run from the main menu as a PDF that shows
+    /// a closed sale inserted into company 1's database for the screen's working date.
+    /// </summary>
+    public class ReportsMenuPOSTotalsTests : IDisposable
+    {
+        private readonly DorneTiaDataContext database;
+
+        public ReportsMenuPOSTotalsTests()
+        {
+            // Company 1 is made on the first log in.
+            StartPathTests.LogIn(new SiteClient());
+            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
+            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
+                database = new DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName);
+        }
+
+        public void Dispose()
+        {
+            database.Dispose();
+        }
+
+        /// <summary>
+        /// Opens the option's screen from the main menu, lets sale insert the rows for the date the
+        /// screen offers, prints it (as the page's lnkPrint does) and returns the text of the PDF
+        /// that the page hands to its parent window.
+        /// </summary>
+        private string RunPOSReport(string option, Action<DateTime> sale)
+        {
+            var site = new SiteClient();
+            string main = StartPathTests.LogIn(site);
+            Match link = Regex.Match(main, "data-name=\"" + option + "\"[^>]*><a href=\"([^\"]*)\"");
+            Assert.True(link.Success, "The main menu has no option " + option);
+            string screen = site.Get(SiteClient.OpenedWindows(HttpUtility.HtmlDecode(link.Groups[1].Value))[option]);
+            string date = HttpUtility.HtmlDecode(Regex.Match(Regex.Match(screen, "<input[^>]*name=\"txtDate\"[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value);
+            sale(DateTime.Parse(date, new CultureInfo("pt-PT")));
+
+            site.PostBack("lnkPrint", new Dictionary<string, string> { { "txtDate", date } });
+            Match file = Regex.Match(site.Html, @"ReportClose\('([^']+)'\)");
+            Assert.True(file.Success, site.Html);
+            // A file sent to the screen is downloaded in the user's session, which names the
+            // company; outside it the address names company 1.
+            string url = file.Groups[1].Value + (file.Groups[1].Value.Contains("companyNumber=") ? "" : "&companyNumber=1");
+            string pdf = Path.GetTempFileName();
+            new WebClient().DownloadFile(new Uri(new Uri(SiteClient.Site), url), pdf);
+            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = pdftotext.StandardOutput.ReadToEnd();
+            pdftotext.WaitForExit();
+            File.Delete(pdf);
+            return text;
+        }
+
+        /// <summary>
+        /// A closed sale of the terminal, at the time given, of the total given, paid with the
+        /// payment type given (none: not paid).
+        /// </summary>
+        private void AddSale(DateTime time, decimal total, PaymentType paymentType)
+        {
+            DocumentType invoice = database.DocumentTypes.First(dt => dt.EntityType == (byte)eEntityType.Customer && dt.ReportOperationType == "+");
+            int currencyID = database.GeneralConfigurations.First().LocalCurrencyID;
+            Entity customer = RulesCompany.Add(database, new Entity { Code = (database.Entities.Select(e => (int?)e.Code).Max() ?? 0) + 1, Name = "POS customer", EntityType = (byte)eEntityType.Customer, IsActive = true, CountryID = database.Countries.First().ID, CurrencyID = currencyID });
+            int number = database.DocumentHeaders.Count() + 1;
+            DocumentHeader document = RulesCompany.Add(database, new DocumentHeader
+            {
+                DocumentTypeID = invoice.ID, DocumentNumber = "POS/" + number, DocumentYear = time.Year, DocumentDate = time,
+                UserAccountID = database.UserAccounts.First().ID, TerminalConfigurationID = database.TerminalConfigurations.First().ID,
+                DocumentCurrencyID = currencyID, LocalCurrencyID = currencyID, TriangulationCurrencyID = currencyID, LocalCurrencyPrice = 1, TriangulationCurrencyPrice = 1,
+                SourceWarehouseID = database.Warehouses.First().ID, DocumentSerialID = database.DocumentSerials.First().ID,
+                EntityID = customer.ID, EntityType = customer.EntityType, EntityName = customer.Name, EntityCountryID = customer.CountryID,
+                CurrentAccountTransactionType = invoice.CurrentAccountTransactionType, StockTransactionType = invoice.StockTransactionType,
+                Total = total, TotalWithoutTaxesAfterDiscounts = total, IsClosed = true
+            });
+            if (paymentType != null)
+            {
+                RulesCompany.Add(database, new DocumentHeaderPayment
+                {
+                    DocumentHeaderID = document.ID, PaymentTypeID = paymentType.ID, CurrencyID = currencyID, LocalCurrencyPrice = 1, TriangulationCurrencyPrice = 1,
+                    PaymentValue = total, PaymentValueInDocumentCurrency = total, SortOrder = 1
+                });
+            }
+        }
+
+        [Fact]
+        public void TotalsByDayReportShowsTheDaysPaymentsByPaymentType()
+        {
+            PaymentType paymentType = RulesCompany.Add(database, new PaymentType { Designation = "Day voucher", IsActive = true });
+
+            string text = RunPOSReport("reportPOSTotalsByDay", day => AddSale(day.Date.AddHours(10).AddMinutes(15), 45.67m, paymentType));
+
+            // The payment type's row: its currency, one movement and the value paid.
+            Assert.Matches(@"Day voucher\s+\S+\s+1\s+45[.,]67", text);
+        }
+
+        [Fact]
+        public void TotalsByHoursReportShowsTheSalesOfAnHour()
+        {
+            string text = RunPOSReport("reportPOSTotalsByHours", day => AddSale(day.Date.AddHours(5).AddMinutes(40), 77.77m, null));
+
+            // The hour's row and its total.
+            Assert.Matches(@"05:00 - 05:59\s+77[.,]77\s", text);
+        }
+    }
+}
