@@ -18,16 +18,59 @@ namespace Tests
     public class ReportTests
     {
         /// <summary>
+        /// Company 1's database (the company is made on the first log in).
+        /// </summary>
+        public static DorneTia.DorneTiaDataContext OpenCompany1()
+        {
+            StartPathTests.LogIn(new SiteClient());
+            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
+            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
+            {
+                return new DorneTia.DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName);
+            }
+        }
+
+        /// <summary>
+        /// Logs in, opens the screen of the menu option from the main menu and returns its page.
+        /// </summary>
+        public static string OpenScreen(SiteClient site, string option)
+        {
+            return OpenFromMenu(site, StartPathTests.LogIn(site), option);
+        }
+
+        /// <summary>
+        /// Opens the screen of the menu option from the main page given and returns its page.
+        /// </summary>
+        public static string OpenFromMenu(SiteClient site, string main, string option)
+        {
+            Match link = Regex.Match(main, "data-name=\"" + option + "\"[^>]*><a href=\"([^\"]*)\"");
+            Assert.True(link.Success, "The main menu has no option " + option);
+            return site.Get(SiteClient.OpenedWindows(HttpUtility.HtmlDecode(link.Groups[1].Value))[option]);
+        }
+
+        /// <summary>
+        /// The text of the PDF at the address, read without the session: an exported file's
+        /// address names its company, and one sent to the screen is named as company 1's.
+        /// </summary>
+        public static string PdfText(string url)
+        {
+            string file = Path.GetTempFileName();
+            new WebClient().DownloadFile(new Uri(new Uri(SiteClient.Site), url.Contains("companyNumber=") ? url : url + "&companyNumber=1"), file);
+            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = pdftotext.StandardOutput.ReadToEnd();
+            pdftotext.WaitForExit();
+            File.Delete(file);
+            return text;
+        }
+
+        /// <summary>
         /// Opens the report screen of the menu option from the main menu, runs it with the fields
         /// that fields gives for the screen's page, exported to a file (as PDF, the first format),
         /// and returns the PDF's text.
         /// </summary>
         public static string RunReport(SiteClient site, string option, Func<string, Dictionary<string, string>> fields)
         {
-            string main = StartPathTests.LogIn(site);
-            Match link = Regex.Match(main, "data-name=\"" + option + "\"[^>]*><a href=\"([^\"]*)\"");
-            Assert.True(link.Success, "The main menu has no option " + option);
-            string screen = site.Get(SiteClient.OpenedWindows(HttpUtility.HtmlDecode(link.Groups[1].Value))[option]);
+            string screen = OpenScreen(site, option);
             site.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string>(fields(screen)) { { "ddlSendTo", "2" } });
 
             // The report runs on a thread of its own; its progress box opens the report's window
@@ -40,15 +83,20 @@ namespace Tests
             }
             Match download = Regex.Match(Regex.Unescape(Regex.Match(site.Html, @"WindowExecute\('[^']*', '((?:[^'\\]|\\.)*)'").Groups[1].Value), @"[^']*Download\.aspx\?[^']*");
             Assert.True(download.Success, site.Html);
+            return PdfText(Regex.Unescape(download.Value));
+        }
 
-            // An exported file's address names its company, so it is read without the session.
-            string file = Path.GetTempFileName();
-            new WebClient().DownloadFile(new Uri(new Uri(SiteClient.Site), Regex.Unescape(download.Value)), file);
-            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            string text = pdftotext.StandardOutput.ReadToEnd();
-            pdftotext.WaitForExit();
-            File.Delete(file);
-            return text;
+        /// <summary>
+        /// A POS report screen prints at once (its lnkPrint, with the fields that fields gives for
+        /// the screen's page) and hands the file to the main page: returns the PDF's text.
+        /// </summary>
+        public static string RunPOSReport(SiteClient site, string option, Func<string, Dictionary<string, string>> fields)
+        {
+            string screen = OpenScreen(site, option);
+            site.PostBack("lnkPrint", fields(screen));
+            Match download = Regex.Match(site.Html, @"ReportClose\('([^']*Download\.aspx\?[^']+)'\)");
+            Assert.True(download.Success, site.Html);
+            return PdfText(Regex.Unescape(download.Groups[1].Value));
         }
 
         [Fact]
@@ -62,9 +110,7 @@ namespace Tests
             });
 
             // A row of the report is a tax with one of its rates: its code and designation.
-            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
-            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
-            using (var database = new DorneTia.DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName))
+            using (var database = OpenCompany1())
             {
                 var tax = database.TaxFees.Join(database.TaxFeeRates, t => t.ID, r => r.TaxFeeID, (t, r) => t).OrderBy(t => t.Code).First();
                 Assert.Matches(Regex.Escape(tax.Code) + @"\s+" + Regex.Escape(tax.Designation), text);

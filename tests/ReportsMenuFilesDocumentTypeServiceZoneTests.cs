@@ -35,10 +35,7 @@ namespace Tests
         public void ServiceZoneReportShowsTheServiceZoneWithItsWarehouse()
         {
             // Company 1 is made on the first log in, with its default service zone.
-            StartPathTests.LogIn(new SiteClient());
-            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
-            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
-            using (var database = new DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName))
+            using (var database = ReportTests.OpenCompany1())
             {
                 ServiceZone zone = database.ServiceZones.OrderBy(z => z.Code).First();
                 string warehouse = database.Warehouses.Single(w => w.ID == zone.WarehouseID).WarehouseCode.ToString();

@@ -17,11 +17,7 @@ namespace Tests
 
         public ReportsMenuFilesPaymentShippingTests()
         {
-            // Company 1 is made on the first log in.
-            StartPathTests.LogIn(new SiteClient());
-            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
-            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
-                database = new DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName);
+            database = ReportTests.OpenCompany1();
         }
 
         public void Dispose()

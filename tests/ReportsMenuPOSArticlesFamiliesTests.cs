@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
 using DorneTia;
@@ -22,11 +19,7 @@ namespace Tests
 
         public ReportsMenuPOSArticlesFamiliesTests()
         {
-            // Company 1 is made on the first log in.
-            StartPathTests.LogIn(new SiteClient());
-            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
-            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
-                database = new DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName);
+            database = ReportTests.OpenCompany1();
         }
 
         public void Dispose()
@@ -66,36 +59,12 @@ namespace Tests
             return article;
         }
 
-        /// <summary>
-        /// Opens the report screen of the menu option from the main menu, prints it with the fields
-        /// given and returns the text of the PDF whose address the screen hands to the main page.
-        /// </summary>
-        private static string RunPOSReport(string option, Dictionary<string, string> fields)
-        {
-            var site = new SiteClient();
-            Match link = Regex.Match(StartPathTests.LogIn(site), "data-name=\"" + option + "\"[^>]*><a href=\"([^\"]*)\"");
-            Assert.True(link.Success, "The main menu has no option " + option);
-            site.Get(SiteClient.OpenedWindows(HttpUtility.HtmlDecode(link.Groups[1].Value))[option]);
-            site.PostBack("lnkPrint", fields);
-            Match download = Regex.Match(site.Html, @"ReportClose\('([^']*Download\.aspx\?[^']+)'\)");
-            Assert.True(download.Success, site.Html);
-
-            // A file sent to the screen is read in the session's company; here it is named.
-            string file = Path.GetTempFileName(), url = download.Groups[1].Value;
-            new WebClient().DownloadFile(new Uri(new Uri(SiteClient.Site), url.Contains("companyNumber=") ? url : url + "&companyNumber=1"), file);
-            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            string text = pdftotext.StandardOutput.ReadToEnd();
-            pdftotext.WaitForExit();
-            File.Delete(file);
-            return text;
-        }
-
         [Fact]
         public void POSArticleReportShowsTheArticleSoldTodayWithItsQuantityAndTotal()
         {
             Article article = AddSale(database.Families.First(), "POS article report");
 
-            string text = RunPOSReport("reportPOSArticles", new Dictionary<string, string>
+            string text = ReportTests.RunPOSReport(new SiteClient(), "reportPOSArticles", screen => new Dictionary<string, string>
             {
                 { "txtArticleFromCode", article.ArticleCode }, { "txtArticleToCode", article.ArticleCode }, { "ddlReportType", "1" }
             });
@@ -111,7 +80,7 @@ namespace Tests
             Family family = RulesCompany.Add(database, new Family { FamilyCode = code, Designation = "POS family report", IsActive = true });
             AddSale(family, "POS family article");
 
-            string text = RunPOSReport("reportPOSFamilies", new Dictionary<string, string>
+            string text = ReportTests.RunPOSReport(new SiteClient(), "reportPOSFamilies", screen => new Dictionary<string, string>
             {
                 { "txtFamilyFromCode", code.ToString() }, { "txtFamilyToCode", code.ToString() }, { "ddlReportType", "1" }
             });

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
 using DorneTia;
@@ -23,11 +20,7 @@ namespace Tests
 
         public ReportsMenuPOSTotalsTests()
         {
-            // Company 1 is made on the first log in.
-            StartPathTests.LogIn(new SiteClient());
-            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
-            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
-                database = new DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName);
+            database = ReportTests.OpenCompany1();
         }
 
         public void Dispose()
@@ -36,33 +29,17 @@ namespace Tests
         }
 
         /// <summary>
-        /// Opens the option's screen from the main menu, lets sale insert the rows for the date the
-        /// screen offers, prints it (as the page's lnkPrint does) and returns the text of the PDF
-        /// that the page hands to its parent window.
+        /// Runs the POS report of the option for the date its screen offers, after sale inserted
+        /// the rows for that date.
         /// </summary>
-        private string RunPOSReport(string option, Action<DateTime> sale)
+        private static string RunPOSReport(string option, Action<DateTime> sale)
         {
-            var site = new SiteClient();
-            string main = StartPathTests.LogIn(site);
-            Match link = Regex.Match(main, "data-name=\"" + option + "\"[^>]*><a href=\"([^\"]*)\"");
-            Assert.True(link.Success, "The main menu has no option " + option);
-            string screen = site.Get(SiteClient.OpenedWindows(HttpUtility.HtmlDecode(link.Groups[1].Value))[option]);
-            string date = HttpUtility.HtmlDecode(Regex.Match(Regex.Match(screen, "<input[^>]*name=\"txtDate\"[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value);
-            sale(DateTime.Parse(date, new CultureInfo("pt-PT")));
-
-            site.PostBack("lnkPrint", new Dictionary<string, string> { { "txtDate", date } });
-            Match file = Regex.Match(site.Html, @"ReportClose\('([^']+)'\)");
-            Assert.True(file.Success, site.Html);
-            // A file sent to the screen is downloaded in the user's session, which names the
-            // company; outside it the address names company 1.
-            string url = file.Groups[1].Value + (file.Groups[1].Value.Contains("companyNumber=") ? "" : "&companyNumber=1");
-            string pdf = Path.GetTempFileName();
-            new WebClient().DownloadFile(new Uri(new Uri(SiteClient.Site), url), pdf);
-            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            string text = pdftotext.StandardOutput.ReadToEnd();
-            pdftotext.WaitForExit();
-            File.Delete(pdf);
-            return text;
+            return ReportTests.RunPOSReport(new SiteClient(), option, screen =>
+            {
+                string date = HttpUtility.HtmlDecode(Regex.Match(Regex.Match(screen, "<input[^>]*name=\"txtDate\"[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value);
+                sale(DateTime.Parse(date, new CultureInfo("pt-PT")));
+                return new Dictionary<string, string> { { "txtDate", date } };
+            });
         }
 
         /// <summary>

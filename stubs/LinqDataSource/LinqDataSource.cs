@@ -14,10 +14,11 @@ namespace LinqDataSourceStandIn
 {
     public class LinqDataSource : DataSourceControl
     {
-        public string ContextTypeName { get; set; }
-        public string TableName { get; set; }
-        public string Select { get; set; }
-        public string Where { get; set; }
+        // Kept in view state, so a postback that binds the list again reads the same table.
+        public string ContextTypeName { get { return (string)ViewState["ContextTypeName"]; } set { ViewState["ContextTypeName"] = value; } }
+        public string TableName { get { return (string)ViewState["TableName"]; } set { ViewState["TableName"] = value; } }
+        public string Select { get { return (string)ViewState["Select"]; } set { ViewState["Select"] = value; } }
+        public string Where { get { return (string)ViewState["Where"]; } set { ViewState["Where"] = value; } }
         public bool AutoSort { get; set; } = true;
         public bool AutoPage { get; set; } = true;
 

@@ -2565,9 +2565,14 @@ namespace Web.WebUserControls
                 string Script = "";
                 mainControl.Controls.Add(ddlFields);
                 ddlFields.Attributes["onChange"] = GetStartScript();
+                // The filter's controls are kept in the session from one request to the next: the
+                // controls inside a panel added again are given this request's page.
+                Action<Control> setPage = null;
+                setPage = control => { foreach (Control child in control.Controls) { child.Page = page; setPage(child); } };
                 foreach (FilterContent c in FilterContents)
                 {
                     mainControl.Controls.Add(c.GetPanel());
+                    setPage(c.GetPanel());
 
                     Script += "filterContent_" + c.ID + "='" + c.GetControlIDToFocus() + "';\n";
                 }

@@ -1,0 +1,60 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MReports.POS.TerminalCashFlow" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta http-equiv="X-UA-Compatible" content="IE=edge" />
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <asp:Panel ID="panelFormFields" runat="server">
+            <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+                <ContentTemplate>
+                    <table>
+                        <tr>
+                            <td><asp:Label ID="lblDate" runat="server" Text="|POSReportDate" AssociatedControlID="txtDate" /></td>
+                            <td>
+                                <asp:TextBox ID="txtDate" runat="server" />
+                                <asp:CompareValidator ID="cvDate" runat="server" ControlToValidate="txtDate" Operator="DataTypeCheck" Type="Date" Display="Dynamic" Text="*" />
+                            </td>
+                        </tr>
+                        <tr id="TRReportType" runat="server">
+                            <td><asp:Label ID="Label1" runat="server" Text="|POSReportType" /></td>
+                            <td>
+                                <asp:DropDownList ID="ddlReportType" runat="server">
+                                    <asp:ListItem Value="0" Text="|POSReportTypeTerminal" />
+                                    <asp:ListItem Value="1" Text="|POSReportTypeServiceZone" />
+                                </asp:DropDownList>
+                            </td>
+                        </tr>
+                        <tr id="customReportRow" runat="server">
+                            <td><asp:Label ID="lblCustomReport" runat="server" Text="|ReportTemplateType" /></td>
+                            <td>
+                                <asp:DropDownList ID="ddlCustomReport" runat="server">
+                                    <asp:ListItem Value="0" Text="|ReportTemplateTypeInternal" />
+                                    <asp:ListItem Value="1" Text="|ReportTemplateTypeCustom" />
+                                </asp:DropDownList>
+                            </td>
+                        </tr>
+                        <tr>
+                            <td><asp:Label ID="lblSendTo" runat="server" Text="|ReportSendTo" /></td>
+                            <td><asp:DropDownList ID="ddlSendTo" runat="server" /></td>
+                        </tr>
+                    </table>
+                    <asp:TextBox ID="txtDatePickerFormat" runat="server" style="display:none" />
+                    <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+                    <asp:LinkButton ID="lnkPrint" runat="server" Text="|ButtonConfirm" OnClick="lnkPrint_Click" />
+                    <asp:HiddenField ID="hfPrintingFromClientResult" runat="server" />
+                    <asp:LinkButton ID="lbErrorPrintingFromClient" runat="server" OnClick="lbErrorPrintingFromClient_Click" style="display:none" />
+                </ContentTemplate>
+            </asp:UpdatePanel>
+        </asp:Panel>
+        <div id="POSModalButtons">
+            <span id="ButtonCancel" runat="server"></span>
+            <span id="ButtonConfirm" runat="server"></span>
+        </div>
+    </form>
+</body>
+</html>
