@@ -55,7 +55,7 @@ namespace LinqDataSourceStandIn
                 LinqDataSourceContextEventArgs contextArgs = new LinqDataSourceContextEventArgs(DataSourceOperation.Select);
                 owner.ContextCreating?.Invoke(owner, contextArgs);
                 object context = contextArgs.ObjectInstance ?? Activator.CreateInstance(BuildManager.GetType(owner.ContextTypeName, true));
-                IQueryable query = (IQueryable)context.GetType().GetProperty(owner.TableName).GetValue(context, null);
+                IQueryable query = (IQueryable)context.GetType().GetProperty(owner.TableName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase).GetValue(context, null);
 
                 if (!string.IsNullOrEmpty(owner.Where))
                     query = query.Where(owner.Where);
