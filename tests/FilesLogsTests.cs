@@ -44,6 +44,8 @@ namespace Tests
 				string list = ReportTests.OpenScreen(new SiteClient(), "utilsActiveLoginList");
 				DorneTia.ActiveLogin login = database.ActiveLogins.Where(al => al.UserAccount.UserLogin == StartPathTests.DefaultLogin).OrderByDescending(al => al.LoginDate).First();
 				Assert.Matches(Regex.Escape(login.LoginDate.ToString("dd/MM/yyyy HH:mm:ss")) + "<.*?>" + StartPathTests.DefaultLogin + "<", list);
+				// The address is kept encrypted and shown decrypted.
+				Assert.Contains(">127.0.0.1<", list);
 			}
 		}
 	}

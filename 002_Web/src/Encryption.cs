@@ -10,14 +10,15 @@ namespace Web
     /// Encryption of the values the databases keep encrypted (personal data, licence fields), and
     /// the hashes of passwords and messages.
     /// The generic encryption keeps the length of the text, so an encrypted value fits the column
-    /// of the plain one: each printable character is shifted inside the printable range by a key
-    /// stream drawn from the key and the character's position; other characters stay as they are.
+    /// of the plain one: each printable character is shifted inside the printable characters by a
+    /// key stream drawn from the key and the character's position; other characters stay as they
+    /// are. The lists show encrypted values HTML-encoded before they decrypt them, so the
+    /// characters that HTML encodes (&lt; &gt; &amp; quotes) are neither written nor shifted.
     /// </summary>
     public static class Encryption
     {
         private const string DEFAULT_KEY = "DorneTia.ValleBex.Web";
-        private const int PRINTABLE_FIRST = 32;
-        private const int PRINTABLE_COUNT = 95;
+        private static readonly string PRINTABLE = new string(Enumerable.Range(32, 95).Select(c => (char)c).Where(c => "<>&'\"".IndexOf(c) < 0).ToArray());
         private const string DATE_FORMAT = "yyyyMMddHHmmss";
         private const string KEY_DATE_FORMAT = "yyyyMMdd";
         private const string ALPHABET = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
@@ -55,14 +56,14 @@ namespace Web
             StringBuilder result = new StringBuilder(Text.Length);
             for (int i = 0; i < Text.Length; i++)
             {
-                int c = Text[i] - PRINTABLE_FIRST;
-                if (c < 0 || c >= PRINTABLE_COUNT)
+                int c = PRINTABLE.IndexOf(Text[i]);
+                if (c < 0)
                 {
                     result.Append(Text[i]);
                     continue;
                 }
-                int shifted = ((c + Direction * (stream[i] % PRINTABLE_COUNT)) % PRINTABLE_COUNT + PRINTABLE_COUNT) % PRINTABLE_COUNT;
-                result.Append((char)(shifted + PRINTABLE_FIRST));
+                int shifted = ((c + Direction * (stream[i] % PRINTABLE.Length)) % PRINTABLE.Length + PRINTABLE.Length) % PRINTABLE.Length;
+                result.Append(PRINTABLE[shifted]);
             }
             return result.ToString();
         }
