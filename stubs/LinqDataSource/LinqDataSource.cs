@@ -55,7 +55,7 @@ namespace LinqDataSourceStandIn
                 LinqDataSourceContextEventArgs contextArgs = new LinqDataSourceContextEventArgs(DataSourceOperation.Select);
                 owner.ContextCreating?.Invoke(owner, contextArgs);
                 object context = contextArgs.ObjectInstance ?? Activator.CreateInstance(BuildManager.GetType(owner.ContextTypeName, true));
-                IQueryable query = (IQueryable)context.GetType().GetProperty(owner.TableName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase).GetValue(context, null);
+                IQueryable query = Queryable.AsQueryable((IEnumerable)context.GetType().GetProperty(owner.TableName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase).GetValue(context, null));
 
                 if (!string.IsNullOrEmpty(owner.Where))
                     query = query.Where(owner.Where);
@@ -70,7 +70,8 @@ namespace LinqDataSourceStandIn
                         query = query.Skip(arguments.StartRowIndex).Take(arguments.MaximumRows);
                 }
                 if (!string.IsNullOrEmpty(owner.Select))
-                    query = query.Select(owner.Select);
+                    // A field named twice (two columns of it) is selected once, as the framework's own LinqDataSource allows.
+                    query = query.Select(owner.Select.StartsWith("new (") ? "new (" + string.Join(",", owner.Select.Substring(5).TrimEnd(')').Split(',').Distinct()) + ")" : owner.Select);
 
                 IList result = query.ToDynamicList();
                 owner.Selected?.Invoke(owner, new LinqDataSourceStatusEventArgs(result, totalRowCount));

@@ -204,7 +204,7 @@ namespace Web.MFiles
                 // insert CustomContent
                 CustomContent.IsActive = true;
                 // A missing or empty UsedIn converts to 0.
-                CustomContent.UsedIn = Convert.ToByte(Request.QueryString["UsedIn"]);
+                CustomContent.UsedIn = ConvertToByte(Request.QueryString["UsedIn"]);
             }
         }
 
