@@ -62,7 +62,8 @@ namespace Tests
             try { response = (HttpWebResponse)request.GetResponse(); }
             catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
             using (response)
-            using (var reader = new StreamReader(response.GetResponseStream()))
+            // As a browser reads it: in the charset that the answer names (Latin-1 when it names none).
+            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(string.IsNullOrEmpty(response.CharacterSet) ? "ISO-8859-1" : response.CharacterSet)))
             {
                 Url = response.ResponseUri.ToString();
                 Html = reader.ReadToEnd();

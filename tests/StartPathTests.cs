@@ -104,6 +104,17 @@ namespace Tests
         }
 
         [Fact]
+        public void LoginWindowShowsTheCompanysNameAsItIsWritten()
+        {
+            var site = new SiteClient();
+            site.Get(OpenLogin(site));
+            using (var database = new ValleBex.ValleBexDataContext(System.Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global"))
+            {
+                Assert.Contains(database.Companies.Single(c => c.Number == 1).ComercialDesignation, site.Html);
+            }
+        }
+
+        [Fact]
         public void WrongPasswordIsRefusedWithThePagesMessage()
         {
             var site = new SiteClient();

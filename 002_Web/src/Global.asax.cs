@@ -84,6 +84,15 @@ namespace Web
             backgroundWorkThread.Start();
         }
 
+        /// <summary>
+        /// Every answer names its encoding (web.config's globalization responseEncoding) in its
+        /// Content-Type, as ASP.NET does; Mono names it only for a response whose charset was set.
+        /// </summary>
+        protected void Application_BeginRequest(object sender, EventArgs e)
+        {
+            Response.Charset = Response.ContentEncoding.WebName;
+        }
+
         #endregion
 
         #region Configuration
