@@ -1,0 +1,29 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MFiles.DiscountPolicyMatrixEdit" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <table>
+            <tr>
+                <td></td>
+                <td><asp:Label ID="lblEntity" runat="server" Text="|DiscountPolicyMatrixEntity" /></td>
+            </tr>
+            <tr>
+                <td><asp:Label ID="lblArticle" runat="server" Text="|DiscountPolicyMatrixArticle" /></td>
+                <td><asp:Panel ID="panelDiscountPolicyMatrix" runat="server" /></td>
+            </tr>
+        </table>
+        <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+        <div class="cButtons">
+            <uc:wucButton ID="wucButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" />
+        </div>
+    </form>
+</body>
+</html>
