@@ -1,0 +1,42 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MFiles.MenuArticleGroupsEdit" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <table>
+            <tr>
+                <td><asp:Label ID="lblIsActive" runat="server" Text="|MenuArticleGroupIsActive" /></td>
+                <td><asp:CheckBox ID="cbIsActive" runat="server" /></td>
+            </tr>
+            <tr>
+                <td><asp:Label ID="lblDesignation" runat="server" Text="|MenuArticleGroupsDesignation" /></td>
+                <td><asp:TextBox ID="txtDesignation" runat="server" MaxLength="50" /><asp:RequiredFieldValidator ID="RequiredFieldValidator2" runat="server" ControlToValidate="txtDesignation" Text="*" Display="Dynamic" /></td>
+            </tr>
+        </table>
+        <table class="FileListHeaderRow">
+            <tr>
+                <td><asp:Label ID="Label2" runat="server" Text="|MenuArticleGroupsIdiomIdiomDesignation" /></td>
+                <td><asp:Label ID="Label1" runat="server" Text="|MenuArticleGroupsIdiomDesignation" /></td>
+            </tr>
+        </table>
+        <asp:Panel ID="panel3" runat="server">
+            <asp:UpdatePanel ID="UpdatePanel6" runat="server">
+                <ContentTemplate>
+                    <table id="TABLEMenuArticleGroupsIdioms" runat="server"></table>
+                </ContentTemplate>
+            </asp:UpdatePanel>
+        </asp:Panel>
+        <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+        <div class="cButtons">
+            <uc:wucButton ID="wucButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" />
+        </div>
+    </form>
+</body>
+</html>

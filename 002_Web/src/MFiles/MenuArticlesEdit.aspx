@@ -1,0 +1,30 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MFiles.MenuArticlesEdit" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucHelpList.ascx" TagName="wucHelpList" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <table>
+            <tr>
+                <td><asp:Label ID="lblArticleCode" runat="server" Text="|MenuArticleCode" /></td>
+                <td><asp:TextBox ID="txtArticleCode" runat="server" /><uc:wucHelpList ID="wucHLArticleCode" runat="server" HelpWindowID="fileArticles" UpdateTextbox="txtArticleCode" UpdateField="ArticleCode" /><asp:RequiredFieldValidator ID="rfvArticleCode" runat="server" ControlToValidate="txtArticleCode" Text="*" Display="Dynamic" /></td>
+            </tr>
+            <tr>
+                <td></td>
+                <td><asp:Label ID="lblArticleDesignation" runat="server" /></td>
+            </tr>
+        </table>
+        <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+        <div class="cButtons">
+            <uc:wucButton ID="wucButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" />
+        </div>
+    </form>
+</body>
+</html>
