@@ -1292,6 +1292,7 @@ namespace Web
 
                         case "fileMenus":
                         case "fileMenusTemplate":
+                        case "fileMenuTemplate":
                             // Menus require point-of-sale issuing, Menus and Idioms together,
                             // matching the chain of requirements declared for these options.
                             if (!AreLicenseOptionsAvailable(eLicenseOptionType.TransactionDocumentIssuePOS, eLicenseOptionType.Menus, eLicenseOptionType.Idioms))
