@@ -38,6 +38,11 @@ namespace Web.MFiles
 
         #endregion
 
+        public override string PageOptionID
+        {
+            get { return "fileLabelTemplate"; }
+        }
+
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
