@@ -28,6 +28,8 @@ namespace DorneTia
 		
 		private bool _IsActive;
 		
+		private System.Nullable<int> _Winmax3Code;
+		
 		public viewEntityList()
 		{
 		}
@@ -156,6 +158,22 @@ namespace DorneTia
 				if ((this._IsActive != value))
 				{
 					this._IsActive = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Winmax3Code", DbType="Int")]
+		public System.Nullable<int> Winmax3Code
+		{
+			get
+			{
+				return this._Winmax3Code;
+			}
+			set
+			{
+				if ((this._Winmax3Code != value))
+				{
+					this._Winmax3Code = value;
 				}
 			}
 		}
