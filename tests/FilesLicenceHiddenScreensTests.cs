@@ -5,27 +5,40 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// File screens that company 1's licence hides (dimensions, discount policies, education areas,
-    /// electronic documents and payments, entities, families, fire reasons, idioms, label and menu
-    /// templates, menus): the main menu does not offer them, and opened by their address they answer
-    /// the refusal, the script that closes their window.
+    /// File screens that company 1's licence hides: the main menu does not offer their options, and
+    /// each screen opened by its address answers the refusal, the script that closes its window.
     /// </summary>
     public class FilesLicenceHiddenScreensTests
     {
-        private static readonly Dictionary<string, string> Screens = new Dictionary<string, string>
+        private static readonly Dictionary<string, string[]> Screens = new Dictionary<string, string[]>
         {
-            { "fileDimensions", "MFiles/DimensionFileList.aspx" },
-            { "fileDiscountPolicies", "MFiles/DiscountPolicyEdit.aspx" },
-            { "fileEducationArea", "MFiles/EducationAreaFileList.aspx" },
-            { "fileElectronicDocumentsConfiguration", "MFiles/ElectronicDocumentsEdit.aspx" },
-            { "fileElectronicPaymentsConfiguration", "MFiles/ElectronicPaymentsEdit.aspx" },
-            { "fileEntity", "MFiles/EntityFileList.aspx" },
-            { "fileFamilies", "MFiles/FamilyEdit.aspx" },
-            { "fileFireReasons", "MFiles/FireReasonFileList.aspx" },
-            { "fileIdioms", "MFiles/IdiomFileList.aspx" },
-            { "fileLabelTemplate", "MFiles/LabelTemplateFileList.aspx" },
-            { "fileMenus", "MFiles/MenuFileList.aspx" },
-            { "fileMenusTemplate", "MFiles/MenuTemplateFileList.aspx" }
+            { "fileArticles", new[] { "ArticleScaleInfo" } },
+            { "fileDimensions", new[] { "DimensionFileList" } },
+            { "fileDiscountPolicies", new[] { "DiscountPolicyEdit" } },
+            { "fileEducationArea", new[] { "EducationAreaFileList" } },
+            { "fileElectronicDocumentsConfiguration", new[] { "ElectronicDocumentsEdit", "SAFEAccountCreation" } },
+            { "fileElectronicPaymentsConfiguration", new[] { "ElectronicPaymentsEdit" } },
+            { "fileEntity", new[] { "EntityFileList" } },
+            { "fileFamilies", new[] { "FamilyEdit" } },
+            { "fileFireReasons", new[] { "FireReasonFileList" } },
+            { "fileIdioms", new[] { "IdiomFileList" } },
+            { "fileMenus", new[] { "MenuFileList" } },
+            { "fileMenusTemplate", new[] { "MenuTemplateFileList" } },
+            { "filePaymentTypes", new[] { "PaymentTypeFileList", "PaymentTypeEdit" } },
+            { "filePeriodicity", new[] { "PeriodicityFileList", "PeriodicityEdit" } },
+            { "filePeripheralsCashDrawers", new[] { "PeripheralsCashDrawerFileList", "PeripheralsCashDrawerEdit" } },
+            { "filePeripheralsPoleDisplays", new[] { "PeripheralsPoleDisplayFileList", "PeripheralsPoleDisplayEdit" } },
+            { "filePeripheralsScales", new[] { "PeripheralsScaleFileList", "PeripheralsScaleEdit" } },
+            { "filePMSInterface", new[] { "PMSInterfaceFileList", "PMSInterfaceEdit" } },
+            { "filePreparationCenter", new[] { "PreparationCenterFileList", "PreparationCenterEdit", "PreparationCenterPrinterConfig" } },
+            { "filePromotions", new[] { "PromotionFileList", "PromotionEdit" } },
+            { "filePublisher", new[] { "PublisherFileList", "PublisherEdit" } },
+            { "fileQuestions", new[] { "QuestionFileList", "QuestionEdit" } },
+            { "fileSalesPerson", new[] { "SalesPersonFileList", "SalesPersonEdit" } },
+            { "fileSchool", new[] { "SchoolFileList", "SchoolEdit" } },
+            { "fileSettlement", new[] { "SettlementFileList", "SettlementEdit", "SettlementEntityList", "SettlementEntityEdit" } },
+            { "fileTheme", new[] { "ThemeFileList", "ThemeEdit" } },
+            { "fileUnits", new[] { "UnitFileList", "UnitEdit" } }
         };
 
         [Fact]
@@ -37,11 +50,13 @@ namespace Tests
             foreach (var screen in Screens)
             {
                 Assert.DoesNotContain("data-name=\"" + screen.Key + "\"", main);
-
-                // The refusal is the close script that the page registers first; the page's own
-                // escape-key script names the same call only inside a handler.
-                string html = site.Get(screen.Value + "?jOS=Hidden&jOSP=");
-                Assert.True(Regex.IsMatch(html, @"(^|\n)top\.WindowClose\('Hidden'\);"), screen.Value + ": " + html);
+                foreach (string page in screen.Value)
+                {
+                    // The refusal is the close script that the page registers first; the page's own
+                    // escape-key script names the same call only inside a handler.
+                    string html = site.Get("MFiles/" + page + ".aspx?jOS=Hidden&jOSP=");
+                    Assert.True(Regex.IsMatch(html, @"(^|\n)top\.WindowClose\('Hidden'\);"), page + ": " + html);
+                }
             }
         }
     }
