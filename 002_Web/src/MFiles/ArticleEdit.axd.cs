@@ -145,7 +145,7 @@ namespace Web.MFiles
                 // The query is lazy and is run again by both Count and the loop below.
                 var linqQueryArticleDimensions = (from ad in page.CompanyDatabase.ArticleDimensions
                                               join d in page.CompanyDatabase.Dimensions on ad.DimensionID equals d.ID
-                                              where ad.ArticleID == Convert.ToInt32(page.PageOperation == WebUIBaseDefinitions.ePageOperation.Edit ? page.ID : "0")
+                                              where ad.ArticleID == Convert.ToInt32(page.PageOperation == WebUIBaseDefinitions.ePageOperation.Edit ? page.PageOperationID : 0)
                                               orderby ad.ExibitionOrder
                                               select new { ID = d.ID, Designation = d.Designation }); // filter by article (if an article already exists), order by exibition order
 
@@ -173,7 +173,7 @@ namespace Web.MFiles
                     var linqQueryArticleDimensionAttributes = (from ada in page.CompanyDatabase.ArticleDimensionAttributes  // Attributes for this article 
                                                                 join da in page.CompanyDatabase.DimensionAttributes  // qryDimensionAttributesForArticleandDimension
                                                                 on ada.DimensionAttributeID equals da.ID
-                                                                where ada.ArticleID == Convert.ToInt32(page.PageOperation == WebUIBaseDefinitions.ePageOperation.Edit ? page.ID : "0")
+                                                                where ada.ArticleID == Convert.ToInt32(page.PageOperation == WebUIBaseDefinitions.ePageOperation.Edit ? page.PageOperationID : 0)
                                                                  && da.DimensionID == articleDimension.ID
                                                                 orderby da.Designation
                                                                 select new { ID = da.ID, Designation = da.Designation });
