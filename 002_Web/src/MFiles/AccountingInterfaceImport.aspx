@@ -26,8 +26,8 @@
                     </tr>
                 </table>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+                    <uc:wucButton ID="wucButtonCancel" runat="server" Text="|ButtonCancel" />
                 </div>
                 <asp:LinkButton ID="lbConfirmImport" runat="server" OnCommand="lbConfirmImport_Command" style="display:none" />
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />

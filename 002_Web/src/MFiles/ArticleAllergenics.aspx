@@ -22,8 +22,8 @@
                     <table id="TABLEAllergenics" runat="server"></table>
                 </asp:Panel>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+                    <uc:wucButton ID="wucButtonCancel" runat="server" Text="|ButtonCancel" />
                 </div>
                 <asp:HiddenField ID="hfContent" runat="server" />
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />

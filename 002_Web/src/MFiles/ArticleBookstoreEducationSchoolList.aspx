@@ -22,8 +22,8 @@
         </asp:Panel>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" Text="|ButtonCancel" />
         </div>
     </form>
 </body>

@@ -16,8 +16,8 @@
             </tr>
         </table>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" Text="|ButtonCancel" />
         </div>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
     </form>

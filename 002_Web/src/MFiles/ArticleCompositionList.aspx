@@ -43,7 +43,7 @@
                             <asp:Panel ID="panel2" runat="server" ScrollBars="Auto">
                                 <table id="TABLEArticleCompositionList" runat="server"></table>
                             </asp:Panel>
-                            <uc:wucButton ID="wucButtonInsert" runat="server" />
+                            <uc:wucButton ID="wucButtonInsert" runat="server" Text="|Insert" />
                             <table>
                                 <tr>
                                     <td><asp:Label ID="lblArticleCompositionTotal" runat="server" Text="|ArticleCompositionTotal" /></td>
@@ -165,8 +165,8 @@
                                     <td><asp:Label ID="lblImages" runat="server" Text="|ArticleCompositionImages" /></td>
                                     <td>
                                         <asp:Panel ID="panelImages" runat="server" ScrollBars="Auto" />
-                                        <uc:wucButton ID="wucButtonAddImages" runat="server" />
-                                        <uc:wucButton ID="wucButtonRemoveSelected" runat="server" />
+                                        <uc:wucButton ID="wucButtonAddImages" runat="server" Text="|ArticleCompositionButtonAddImages" />
+                                        <uc:wucButton ID="wucButtonRemoveSelected" runat="server" Text="|ArticleCompositionButtonRemoveSelectedImages" />
                                         <asp:HiddenField ID="hfSelectedImages" runat="server" />
                                     </td>
                                 </tr>
@@ -179,10 +179,10 @@
         <asp:UpdatePanel ID="UpdatePanel2" runat="server">
             <ContentTemplate>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonPrintTechnicalFile" runat="server" />
-                    <uc:wucButton ID="wucButtonAllergenics" runat="server" />
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonPrintTechnicalFile" runat="server" Text="|ArticleCompositionButtonPrintTechnicalFile" />
+                    <uc:wucButton ID="wucButtonAllergenics" runat="server" Text="|ArticleButtonAllergenics" />
+                    <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+                    <uc:wucButton ID="wucButtonCancel" runat="server" Text="|Exit" />
                 </div>
                 <asp:LinkButton ID="lbConfirmDelete" runat="server" OnCommand="lbConfirmDelete_Command" style="display:none" />
                 <asp:LinkButton ID="lbConfirmPriceCorrection" runat="server" OnCommand="lbConfirmPriceCorrection_Command" style="display:none" />

@@ -111,7 +111,7 @@
             </ContentTemplate>
         </asp:UpdatePanel>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonClose" runat="server" />
+            <uc:wucButton ID="wucButtonClose" runat="server" Text="|ButtonClose" />
         </div>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
     </form>

@@ -25,13 +25,13 @@
                             <tr>
                                 <td><asp:ListBox ID="ListBoxArticleMatrixDimensionsNotSelected" runat="server" SelectionMode="Multiple" Rows="10" /></td>
                                 <td>
-                                    <uc:wucButton ID="wucButtonAddMatrixDimensions" runat="server" />
-                                    <uc:wucButton ID="wucButtonRemoveMatrixDimensions" runat="server" />
+                                    <uc:wucButton ID="wucButtonAddMatrixDimensions" runat="server" Text="»" />
+                                    <uc:wucButton ID="wucButtonRemoveMatrixDimensions" runat="server" Text="«" />
                                 </td>
                                 <td><asp:ListBox ID="ListBoxArticleMatrixDimensionsSelected" runat="server" SelectionMode="Multiple" Rows="10" /></td>
                                 <td>
-                                    <uc:wucButton ID="wucButtonMatrixDimensionsUp" runat="server" />
-                                    <uc:wucButton ID="wucButtonMatrixDimensionsDown" runat="server" />
+                                    <uc:wucButton ID="wucButtonMatrixDimensionsUp" runat="server" Text="↑" />
+                                    <uc:wucButton ID="wucButtonMatrixDimensionsDown" runat="server" Text="↓" />
                                 </td>
                             </tr>
                         </table>
@@ -50,8 +50,8 @@
                             <tr>
                                 <td><asp:ListBox ID="ListBoxArticleMatrixAttributesNotSelected" runat="server" SelectionMode="Multiple" Rows="10" /></td>
                                 <td>
-                                    <uc:wucButton ID="wucButtonAddMatrixAttributes" runat="server" />
-                                    <uc:wucButton ID="wucButtonRemoveMatrixAttributes" runat="server" />
+                                    <uc:wucButton ID="wucButtonAddMatrixAttributes" runat="server" Text="»" />
+                                    <uc:wucButton ID="wucButtonRemoveMatrixAttributes" runat="server" Text="«" />
                                 </td>
                                 <td><asp:ListBox ID="ListBoxArticleMatrixAttributesSelected" runat="server" SelectionMode="Multiple" Rows="10" /></td>
                             </tr>
@@ -63,8 +63,8 @@
         <asp:UpdatePanel ID="UpdatePanel4" runat="server">
             <ContentTemplate>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+                    <uc:wucButton ID="wucButtonCancel" runat="server" Text="|Exit" />
                 </div>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
             </ContentTemplate>

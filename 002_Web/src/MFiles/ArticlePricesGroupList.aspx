@@ -59,8 +59,8 @@
             </ContentTemplate>
         </asp:UpdatePanel>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" Text="|ButtonCancel" />
         </div>
     </form>
 </body>

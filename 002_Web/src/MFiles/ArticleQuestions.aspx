@@ -23,8 +23,8 @@
                     <table id="TABLEQuestions" runat="server"></table>
                 </asp:Panel>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+                    <uc:wucButton ID="wucButtonCancel" runat="server" Text="|ButtonCancel" />
                 </div>
                 <asp:LinkButton ID="lbChangeOrder" runat="server" OnClick="lbChangeOrder_Click" style="display:none" />
                 <asp:LinkButton ID="lbArticles" runat="server" OnClick="lbArticles_Click" style="display:none" />

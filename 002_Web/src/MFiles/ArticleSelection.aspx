@@ -84,7 +84,7 @@
                     <tr>
                         <td><asp:Label ID="lblWithArticleDesignation" runat="server" Text="|ServiceZoneArticlesFilterWithArticleDesignation" /></td>
                         <td colspan="2"><asp:TextBox ID="txtWithArticleDesignation" runat="server" /></td>
-                        <td><uc:wucButton ID="wucButtonFilter" runat="server" /></td>
+                        <td><uc:wucButton ID="wucButtonFilter" runat="server" Text="|FileListFilter" /></td>
                     </tr>
                 </table>
             </ContentTemplate>
@@ -116,11 +116,11 @@
                     <asp:ImageButton ID="btnLast" runat="server" CommandArgument="Last" OnClick="btnPager_Click" />
                 </div>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonCheckAll" runat="server" />
-                    <uc:wucButton ID="wucButtonUncheckAll" runat="server" />
-                    <uc:wucButton ID="wucButtonPrintAll" runat="server" />
-                    <uc:wucButton ID="wucButtonUnPrintAll" runat="server" />
-                    <uc:wucButton ID="wucButtonExit" runat="server" />
+                    <uc:wucButton ID="wucButtonCheckAll" runat="server" Text="|CheckAll" />
+                    <uc:wucButton ID="wucButtonUncheckAll" runat="server" Text="|UncheckAll" />
+                    <uc:wucButton ID="wucButtonPrintAll" runat="server" Text="|ArticleSelectionButtonPrintAll" />
+                    <uc:wucButton ID="wucButtonUnPrintAll" runat="server" Text="|ArticleSelectionButtonUnPrintAll" />
+                    <uc:wucButton ID="wucButtonExit" runat="server" Text="|Exit" />
                 </div>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <input type="hidden" id="hiddenText" runat="server" />

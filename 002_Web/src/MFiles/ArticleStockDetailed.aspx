@@ -74,7 +74,7 @@
             </ContentTemplate>
         </asp:UpdatePanel>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" Text="|ButtonCancel" />
         </div>
     </form>
 </body>

@@ -106,9 +106,9 @@
         <asp:UpdatePanel ID="UpdatePanel3" runat="server">
             <ContentTemplate>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonWarehouses" runat="server" />
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonWarehouses" runat="server" Text="|AutomaticInventoryWarehouses" />
+                    <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+                    <uc:wucButton ID="wucButtonCancel" runat="server" Text="|ButtonCancel" />
                 </div>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
             </ContentTemplate>

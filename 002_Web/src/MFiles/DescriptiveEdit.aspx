@@ -32,10 +32,10 @@
         </table>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonFamiles" runat="server" />
-            <uc:wucButton ID="wucButtonArticles" runat="server" />
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonFamiles" runat="server" Text="|DescriptiveButtonFamilies" />
+            <uc:wucButton ID="wucButtonArticles" runat="server" Text="|DescriptiveButtonArticles" />
+            <uc:wucButton ID="wucButtonConfirm" runat="server" Text="|ButtonConfirm" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" Text="|ButtonCancel" />
         </div>
         <asp:LinkButton ID="lbConfirmUpdateArticlesWithFamilyChanges" runat="server" OnClick="lbConfirmUpdateArticlesWithFamilyChanges_Click" style="display:none" />
         <asp:LinkButton ID="lbConfirmDontUpdateArticlesWithFamilyChanges" runat="server" OnClick="lbConfirmDontUpdateArticlesWithFamilyChanges_Click" style="display:none" />
