@@ -17,7 +17,7 @@
             <tr>
                 <td><asp:Label ID="lblCode" runat="server" Text="|DescriptiveCode" /></td>
                 <td>
-                    <asp:TextBox ID="txtCode" runat="server" />
+                    <asp:TextBox ID="txtCode" runat="server" MaxLength="9" />
                     <asp:RequiredFieldValidator ID="rfvCode" runat="server" ControlToValidate="txtCode" Display="Dynamic" Text="*" />
                     <asp:RangeValidator ID="rvCode" runat="server" ControlToValidate="txtCode" Type="Integer" MinimumValue="1" MaximumValue="2147483647" Display="Dynamic" Text="*" />
                 </td>
