@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The vehicles of a warehouse, from the warehouses screen of company 1's menu: the warehouse
+    /// window's vehicles button opens their list, a new vehicle entered in its edit window is
+    /// listed there, and confirming the warehouse saves the vehicle with it.
+    /// </summary>
+    public class FilesWarehouseVehiclesTests
+    {
+        [Fact]
+        public void VehicleEnteredFromTheWarehouseWindowIsListedAndSavedWithTheWarehouse()
+        {
+            var site = new SiteClient();
+            string list = ReportTests.OpenScreen(site, "fileWarehouses");
+            site.PostBack(Regex.Match(list, @"__doPostBack\(&#39;([^&]*lnkSelect)&#39;").Groups[1].Value);
+            string edit = site.Get(SiteClient.OpenedWindows(site.Html)["WarehouseEdit"]);
+            string editUrl = site.Url;
+            site.PostBack("wucButtonVehicles$linkButton1", FilesTerminalConfigurationTests.FormFields(edit));
+            edit = site.Html;
+            site.Get(SiteClient.OpenedWindows(edit)["WarehouseVehicles"]);
+            string vehiclesUrl = site.Url;
+            site.Get(SiteClient.OpenedWindows(site.PostBack("wucFileList1$wucButtonInsert$linkButton1"))["WarehouseVehicleEdit"]);
+
+            var fields = FilesTerminalConfigurationTests.FormFields(site.Html);
+            string plate = "AA-" + DateTime.Now.Ticks % 100000;
+            fields["txtVehicleLicensePlate"] = plate;
+            fields["txtLoadLocation"] = "Porto";
+            Assert.Contains("ReloadList()", site.PostBack("wucButtonConfirm$linkButton1", fields));
+            Assert.Contains(plate, site.Get(vehiclesUrl));
+
+            // Back in the warehouse's window, which stayed open behind the list: confirm.
+            typeof(SiteClient).GetProperty("Url").SetValue(site, editUrl);
+            typeof(SiteClient).GetProperty("Html").SetValue(site, edit);
+            Assert.Contains("RefreshListKeepPage", site.PostBack("wucButtonConfirm$linkButton1", FilesTerminalConfigurationTests.FormFields(edit)));
+            using (var database = ReportTests.OpenCompany1())
+            {
+                Assert.Equal("Porto", database.WarehouseVehicles.Single(v => v.VehicleLicensePlate == plate).LoadLocation);
+            }
+        }
+    }
+}
