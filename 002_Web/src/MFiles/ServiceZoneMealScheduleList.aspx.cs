@@ -79,10 +79,9 @@ namespace Web.MFiles
             {
                 if (Session[SESSION_NAME_SERVICE_ZONE_MEAL_SCHEDULE_LIST] == null)
                 {
-                    // Only Insert and Clone read the zone's rows from the database when the
-                    // session key is empty; any other operation with no session list starts with
-                    // just the blank rows.
-                    if (PageOperation == WebUIBaseDefinitions.ePageOperation.Insert || PageOperation == WebUIBaseDefinitions.ePageOperation.Clone)
+                    // Edit and Clone read the zone's rows from the database when the session key
+                    // is empty; a new zone starts with just the blank rows.
+                    if (PageOperation == WebUIBaseDefinitions.ePageOperation.Edit || PageOperation == WebUIBaseDefinitions.ePageOperation.Clone)
                     {
                         listServiceZoneMealSchedule = (from szms in CompanyDatabase.ServiceZoneMealSchedules
                                                        where szms.ServiceZoneID == PageOperationID

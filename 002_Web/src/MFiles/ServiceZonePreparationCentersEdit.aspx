@@ -1,0 +1,14 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MFiles.ServiceZonePreparationCentersEdit" %>
+<%@ Register Src="../WebUserControls/wucFileList.ascx" TagName="wucFileList" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <uc:wucFileList ID="wucFileList1" runat="server" />
+    </form>
+</body>
+</html>
