@@ -43,7 +43,7 @@ namespace Web
             Modify = Edit,
             Read = View,
             Create = Insert,
-            Add = Insert,
+            Add = Edit,
             New = Insert,
             AddNew = Insert
         }
