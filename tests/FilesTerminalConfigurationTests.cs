@@ -39,8 +39,7 @@ namespace Tests
             Assert.Contains("WindowClose", site.Html);
 
             // Back in the terminal's window, which stayed open behind the others: confirm.
-            typeof(SiteClient).GetProperty("Url").SetValue(site, editUrl);
-            typeof(SiteClient).GetProperty("Html").SetValue(site, edit);
+            site.ReturnTo(editUrl, edit);
             site.PostBack("wucButtonConfirm$linkButton1", FormFields(edit));
             Assert.Contains("ReloadList()", site.Html);
 

@@ -34,8 +34,7 @@ namespace Tests
             Assert.Contains(plate, site.Get(vehiclesUrl));
 
             // Back in the warehouse's window, which stayed open behind the list: confirm.
-            typeof(SiteClient).GetProperty("Url").SetValue(site, editUrl);
-            typeof(SiteClient).GetProperty("Html").SetValue(site, edit);
+            site.ReturnTo(editUrl, edit);
             Assert.Contains("RefreshListKeepPage", site.PostBack("wucButtonConfirm$linkButton1", FilesTerminalConfigurationTests.FormFields(edit)));
             using (var database = ReportTests.OpenCompany1())
             {
