@@ -38,10 +38,11 @@ namespace Web
             Insert = 1,
             Edit = 2,
             Clone = 3,
-            View = 4,
+            // The document type and serial screens read View for the existing row that id= opens.
+            View = Edit,
             Update = Edit,
             Modify = Edit,
-            Read = View,
+            Read = 4,
             Create = Insert,
             Add = Insert,
             New = Insert,
