@@ -1196,13 +1196,13 @@ namespace Web
                 // them is not writable. If both fail, the error is swallowed and the certificate
                 // stays empty. Later calls, such as reading NotAfter, then fail or return
                 // defaults.
-                certificate.Import(rawdata, password, X509KeyStorageFlags.MachineKeySet);
+                certificate = new X509Certificate2(rawdata, password, X509KeyStorageFlags.MachineKeySet);
             }
             catch
             {
                 try
                 {
-                    certificate.Import(rawdata, password, X509KeyStorageFlags.UserKeySet);
+                    certificate = new X509Certificate2(rawdata, password, X509KeyStorageFlags.UserKeySet);
                 }
                 catch
                 {
