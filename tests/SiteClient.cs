@@ -20,16 +20,29 @@ namespace Tests
         public string Html { get; private set; }
         public string Url { get; private set; }
 
+        public SiteClient()
+        {
+        }
+
+        /// <summary>
+        /// Another window of the same browser: the same session, a page of its own.
+        /// </summary>
+        public SiteClient(SiteClient browser)
+        {
+            cookies = browser.cookies;
+        }
+
         public string Get(string url)
         {
-            return Send(url, null);
+            return Send(url, null, null);
         }
 
         /// <summary>
         /// Posts the page last read back to itself, with its hidden fields and the fields given;
         /// target is the control whose event is raised (e.g. "wucButtonConfirm$linkButton1").
+        /// A file given for fileField is sent as a browser sends a form with a file (multipart).
         /// </summary>
-        public string PostBack(string target, Dictionary<string, string> fields = null)
+        public string PostBack(string target, Dictionary<string, string> fields = null, string fileField = null, string fileName = null, byte[] file = null)
         {
             var form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
@@ -42,11 +55,18 @@ namespace Tests
             {
                 form[field.Key] = field.Value;
             }
-            string action = HttpUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            return Send(new Uri(new Uri(Url), action).ToString(), string.Join("&", form.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value))));
+            string action = new Uri(new Uri(Url), HttpUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value)).ToString();
+            if (fileField == null)
+            {
+                return Send(action, Encoding.UTF8.GetBytes(string.Join("&", form.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value)))), "application/x-www-form-urlencoded");
+            }
+            string boundary = "----SiteClient" + Guid.NewGuid().ToString("N");
+            string head = string.Concat(form.Select(f => string.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"\r\n\r\n{2}\r\n", boundary, f.Key, f.Value)))
+                + string.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; filename=\"{2}\"\r\nContent-Type: application/octet-stream\r\n\r\n", boundary, fileField, fileName);
+            return Send(action, Encoding.UTF8.GetBytes(head).Concat(file).Concat(Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n")).ToArray(), "multipart/form-data; boundary=" + boundary);
         }
 
-        private string Send(string url, string body)
+        private string Send(string url, byte[] body, string contentType)
         {
             var request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Site), url));
             request.CookieContainer = cookies;
@@ -54,9 +74,8 @@ namespace Tests
             if (body != null)
             {
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
-                byte[] data = Encoding.UTF8.GetBytes(body);
-                using (Stream stream = request.GetRequestStream()) stream.Write(data, 0, data.Length);
+                request.ContentType = contentType;
+                using (Stream stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
             }
             HttpWebResponse response;
             try { response = (HttpWebResponse)request.GetResponse(); }
