@@ -29,17 +29,16 @@ namespace Tests
             // The peripherals tab, then its document types button.
             site.PostBack("wucTVMain$butTab_MVMain_3$linkButton1", fields);
             edit = site.PostBack("wucButtonDocumentTypes$linkButton1", FormFields(site.Html));
-            string editUrl = site.Url;
-            site.Get(SiteClient.OpenedWindows(edit)["DocumentTypes"]);
-            site.PostBack(Regex.Match(site.Html, @"__doPostBack\(&#39;([^&]*lnkSelect)&#39;").Groups[1].Value);
-            string documentTypeEdit = SiteClient.OpenedWindows(site.Html)["TerminalConfigurationDocumentTypeEdit"];
+            var window = new SiteClient(site);
+            window.Get(SiteClient.OpenedWindows(edit)["DocumentTypes"]);
+            window.PostBack(Regex.Match(window.Html, @"__doPostBack\(&#39;([^&]*lnkSelect)&#39;").Groups[1].Value);
+            string documentTypeEdit = SiteClient.OpenedWindows(window.Html)["TerminalConfigurationDocumentTypeEdit"];
             string documentTypeID = Regex.Match(documentTypeEdit, "[?&]id=([0-9]+)").Groups[1].Value;
-            site.Get(documentTypeEdit);
-            site.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string> { { "ddlPrintLogo_POS", "True" } });
-            Assert.Contains("WindowClose", site.Html);
+            window.Get(documentTypeEdit);
+            window.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string> { { "ddlPrintLogo_POS", "True" } });
+            Assert.Contains("WindowClose", window.Html);
 
             // Back in the terminal's window, which stayed open behind the others: confirm.
-            site.ReturnTo(editUrl, edit);
             site.PostBack("wucButtonConfirm$linkButton1", FormFields(edit));
             Assert.Contains("ReloadList()", site.Html);
 

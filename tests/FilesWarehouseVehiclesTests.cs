@@ -19,22 +19,21 @@ namespace Tests
             string list = ReportTests.OpenScreen(site, "fileWarehouses");
             site.PostBack(Regex.Match(list, @"__doPostBack\(&#39;([^&]*lnkSelect)&#39;").Groups[1].Value);
             string edit = site.Get(SiteClient.OpenedWindows(site.Html)["WarehouseEdit"]);
-            string editUrl = site.Url;
             site.PostBack("wucButtonVehicles$linkButton1", FilesTerminalConfigurationTests.FormFields(edit));
             edit = site.Html;
-            site.Get(SiteClient.OpenedWindows(edit)["WarehouseVehicles"]);
-            string vehiclesUrl = site.Url;
-            site.Get(SiteClient.OpenedWindows(site.PostBack("wucFileList1$wucButtonInsert$linkButton1"))["WarehouseVehicleEdit"]);
+            var window = new SiteClient(site);
+            window.Get(SiteClient.OpenedWindows(edit)["WarehouseVehicles"]);
+            string vehiclesUrl = window.Url;
+            window.Get(SiteClient.OpenedWindows(window.PostBack("wucFileList1$wucButtonInsert$linkButton1"))["WarehouseVehicleEdit"]);
 
-            var fields = FilesTerminalConfigurationTests.FormFields(site.Html);
+            var fields = FilesTerminalConfigurationTests.FormFields(window.Html);
             string plate = "AA-" + DateTime.Now.Ticks % 100000;
             fields["txtVehicleLicensePlate"] = plate;
             fields["txtLoadLocation"] = "Porto";
-            Assert.Contains("ReloadList()", site.PostBack("wucButtonConfirm$linkButton1", fields));
-            Assert.Contains(plate, site.Get(vehiclesUrl));
+            Assert.Contains("ReloadList()", window.PostBack("wucButtonConfirm$linkButton1", fields));
+            Assert.Contains(plate, window.Get(vehiclesUrl));
 
             // Back in the warehouse's window, which stayed open behind the list: confirm.
-            site.ReturnTo(editUrl, edit);
             Assert.Contains("RefreshListKeepPage", site.PostBack("wucButtonConfirm$linkButton1", FilesTerminalConfigurationTests.FormFields(edit)));
             using (var database = ReportTests.OpenCompany1())
             {

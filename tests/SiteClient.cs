@@ -38,15 +38,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// Goes back to a window that stayed open behind another, as it was last read.
-        /// </summary>
-        public void ReturnTo(string url, string html)
-        {
-            Url = url;
-            Html = html;
-        }
-
-        /// <summary>
         /// Posts the page last read back to itself, with its hidden fields and the fields given;
         /// target is the control whose event is raised (e.g. "wucButtonConfirm$linkButton1").
         /// A file given for fileField is sent as a browser sends a form with a file (multipart).
