@@ -46,7 +46,15 @@ namespace Tests
             return Send(new Uri(new Uri(Url), action).ToString(), string.Join("&", form.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value))));
         }
 
-        private string Send(string url, string body)
+        /// <summary>
+        /// Posts a JSON body to the address, as a page's script calls a page method or web service.
+        /// </summary>
+        public string PostJson(string url, string json)
+        {
+            return Send(url, json, "application/json; charset=utf-8");
+        }
+
+        private string Send(string url, string body, string contentType = "application/x-www-form-urlencoded")
         {
             var request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Site), url));
             request.CookieContainer = cookies;
@@ -54,7 +62,7 @@ namespace Tests
             if (body != null)
             {
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentType = contentType;
                 byte[] data = Encoding.UTF8.GetBytes(body);
                 using (Stream stream = request.GetRequestStream()) stream.Write(data, 0, data.Length);
             }
