@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The search utility of company 1, opened from the main menu: a text entered finds the
+	/// document lines that hold it, listed in the results window that the search opens.
+	/// </summary>
+	public class UtilsSearchTests
+	{
+		/// <summary>
+		/// Waits for the progress window of the screen's window to end; returns its last page.
+		/// </summary>
+		public static string WaitForProgress(SiteClient site, string windowID)
+		{
+			site.Get("ProgressBox.aspx?jOS=" + windowID + "ProgressWindowID&jOSP=" + windowID);
+			for (int i = 0; i < 120 && !site.Html.Contains("WindowExecute(") && !site.Html.Contains("warning.png") && !site.Html.Contains("information.png"); i++)
+			{
+				Thread.Sleep(500);
+				site.PostBack("lnkRefresh");
+			}
+			return site.Html;
+		}
+
+		[Fact]
+		public void TextEnteredFindsTheDocumentLinesThatHoldIt()
+		{
+			string word = "Search" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			DorneTia.DocumentHeader document = UtilsTestDocuments.NewClosedDocument("Line with " + word);
+
+			var site = new SiteClient();
+			string screen = ReportTests.OpenScreen(site, "utilsSearch");
+			Assert.Contains("id=\"txtText\"", screen);
+			site.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string> { { "txtText", word } });
+
+			// The search runs on a thread of its own; when it ends, its progress window opens the
+			// results window.
+			string progress = Regex.Unescape(Regex.Match(WaitForProgress(site, "utilsSearch"), @"WindowExecute\('[^']*', '((?:[^'\\]|\\.)*)'").Groups[1].Value);
+			string results = site.Get(SiteClient.OpenedWindows(progress)["SearchResults"]);
+			Assert.Matches(">Line with " + word + "<.*?>" + Regex.Escape(UtilsTestDocuments.DocumentTypeCode + " " + document.DocumentNumber) + "<", results);
+		}
+	}
+}
