@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DorneTia;
 using Web;
@@ -62,6 +63,21 @@ namespace Tests
 			{
 				return database.DocumentHeaders.Single(dh => dh.DocumentDetails.Any(dd => dd.Designation == designation));
 			}
+		}
+
+		/// <summary>
+		/// Opens the document utility of the menu option from the main menu and enters the type
+		/// of the document given, which fills its serials; returns the screen's fields as the user
+		/// leaves them (type, serial and year of the document).
+		/// </summary>
+		public static Dictionary<string, string> OpenWithDocumentType(SiteClient site, string option, DocumentHeader document)
+		{
+			ReportTests.OpenScreen(site, option);
+			var fields = new Dictionary<string, string> { { "txtEntityCode", "" }, { "txtDocumentTypeCode", DocumentTypeCode } };
+			site.PostBack("txtDocumentTypeCode", fields);
+			fields["ddlDocumentSerial"] = document.DocumentSerialID.ToString();
+			fields["txtDocumentYear"] = document.DocumentYear.ToString();
+			return fields;
 		}
 	}
 }
