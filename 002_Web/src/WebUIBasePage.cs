@@ -59,6 +59,18 @@ namespace Web
                     Window.Close();
                     return;
                 }
+
+                // The toolbox's most and last used options: a window opened from the menu counts a use.
+                if (!IsPostBack && this.CurrentSession != null && this.CurrentSession.UserAccount != null && !string.IsNullOrEmpty(this.PageOptionID) && Window.ID == this.PageOptionID)
+                {
+                    int userAccountID = this.CurrentSession.UserAccount.ID;
+                    UserUsedOption usedOption = CompanyDatabase.UserUsedOptions.FirstOrDefault(uuo => uuo.UserAccountID == userAccountID && uuo.OptionID == this.PageOptionID);
+                    if (usedOption == null)
+                        CompanyDatabase.UserUsedOptions.InsertOnSubmit(usedOption = new UserUsedOption { UserAccountID = userAccountID, OptionID = this.PageOptionID });
+                    usedOption.Count++;
+                    usedOption.LastUsedDateTime = DateTime.Now;
+                    CompanyDatabase.SubmitChanges();
+                }
             }
             else
                 this.PageOptionAccess = new WebUIBasePage.cPageOptionAccess(true, true);
