@@ -58,6 +58,8 @@ namespace Tests
         {
             var request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Site), url));
             request.CookieContainer = cookies;
+            // As a browser, it names itself (the about box tells the client's system and browser).
+            request.UserAgent = "Mozilla/5.0 (X11; Linux x86_64; rv:128.0) Gecko/20100101 Firefox/128.0";
             request.Timeout = 300000;
             if (body != null)
             {
