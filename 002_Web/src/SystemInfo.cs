@@ -238,9 +238,9 @@ namespace Web
             {
                 public static string GetName(HttpRequest Request)
                 {
-                    // An empty header collection is passed, so detection rests on the user agent
-                    // alone and any header-based rules in the browser definitions never fire.
-                    HttpBrowserCapabilities BrowserCapabilities = GetBrowserCapabilities(Request.UserAgent, new System.Collections.Specialized.NameValueCollection());
+                    // The request's own capabilities, read from its user agent: Mono's System.Web
+                    // has no BrowserCapabilitiesFactory for GetBrowserCapabilities to run.
+                    HttpBrowserCapabilities BrowserCapabilities = Request.Browser;
 
                     // This produces text such as "Chrome 120.0". It uses the values the browser
                     // definitions assign, which may be "Unknown" for agents they do not recognise.
