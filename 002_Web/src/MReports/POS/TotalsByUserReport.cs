@@ -329,7 +329,7 @@ namespace Web.MReports.POS
                         FixedAmount = tax.FixedAmount,
                         TotalTaxesFee = g.Sum(t => factors[t.DocumentHeaderID] * t.Total),
                         TotalTaxesFeeType = tax.Type,
-                        TotalDetailsTaxesDesignation = tax.Designation
+                        TotalDetailsTaxesDesignation = tax.Designation ?? ""
                     });
                 }
 
