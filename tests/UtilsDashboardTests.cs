@@ -32,9 +32,9 @@ namespace Tests
 			Assert.Contains("DashboardUpdateChart(true, 'DashboardChart_0', 'MonthlyBilling', 500, 300", screen);
 			decimal before = MonthlyBilling(site, DateTime.Today);
 
-			// A simplified invoice (D1, a sale that the company's SAF-T counts) adds its total before
+			// An invoice-receipt (D5, a sale that the company's SAF-T counts) adds its total before
 			// tax to its month.
-			DorneTia.DocumentHeader invoice = UtilsTestDocuments.NewClosedDocument("Dashboard sale " + Guid.NewGuid().ToString("N").Substring(0, 8), 12.30M, "D1");
+			DorneTia.DocumentHeader invoice = UtilsTestDocuments.NewClosedDocument("Dashboard sale " + Guid.NewGuid().ToString("N").Substring(0, 8), 12.30M, "D5");
 			Assert.Equal(10.00M, invoice.TotalWithoutTaxesAfterDiscounts);
 			Assert.Equal(before + 10.00M, MonthlyBilling(site, invoice.DocumentDate));
 		}

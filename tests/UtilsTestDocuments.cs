@@ -54,7 +54,7 @@ namespace Tests
 				documents.SetDocumentDetailWithArticleInformation(country, ref document, database.Currencies.Single(c => c.ID == configuration.LocalCurrencyID), ref line, database.Articles.OrderBy(a => a.ID).First(), overwrite);
 				documents.InsertDocumentDetail(false, document, ref line, DateTime.Now);
 
-				var close = new BFDocument.cCloseDocumentProperties { CompanyCertificationCountry = country, Company = company, UserAccount = user, TerminalConfiguration = terminal, DocumentHeaderID = document.ID, Date = document.DocumentDate };
+				var close = new BFDocument.cCloseDocumentProperties { Resource = new ResourceTools.cResource(), CompanyCertificationCountry = country, Company = company, UserAccount = user, TerminalConfiguration = terminal, DocumentHeaderID = document.ID, Date = document.DocumentDate };
 				documents.CloseDocument(close);
 				if (!close.Closed)
 					throw new Exception(close.ErrorMessage);
