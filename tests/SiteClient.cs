@@ -66,10 +66,20 @@ namespace Tests
             return Send(action, Encoding.UTF8.GetBytes(head).Concat(file).Concat(Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n")).ToArray(), "multipart/form-data; boundary=" + boundary);
         }
 
+        /// <summary>
+        /// Posts a JSON body to the address, as a page's script calls a page method or web service.
+        /// </summary>
+        public string PostJson(string url, string json)
+        {
+            return Send(url, Encoding.UTF8.GetBytes(json), "application/json; charset=utf-8");
+        }
+
         private string Send(string url, byte[] body, string contentType)
         {
             var request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Site), url));
             request.CookieContainer = cookies;
+            // As a browser, it names itself (the about box tells the client's system and browser).
+            request.UserAgent = "Mozilla/5.0 (X11; Linux x86_64; rv:128.0) Gecko/20100101 Firefox/128.0";
             request.Timeout = 300000;
             if (body != null)
             {
