@@ -106,6 +106,24 @@ namespace Web
 
         #region Numbers, dates and booleans
 
+        /// <summary>
+        /// A whole number given as text (as the point of sale's client sends it); 0 when it is
+        /// not one.
+        /// </summary>
+        public static int AsInt32(this string Text)
+        {
+            return Text.AsNullableInt32() ?? 0;
+        }
+
+        /// <summary>
+        /// A whole number given as text; null when the text is empty or not one.
+        /// </summary>
+        public static int? AsNullableInt32(this string Text)
+        {
+            int value;
+            return int.TryParse(Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? (int?)value : null;
+        }
+
         public static string AsString(this int? Value, string Default)
         {
             return Value.HasValue ? Value.Value.ToString() : Default;
