@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlTypes;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Web;
@@ -16,10 +17,11 @@ using static Web.LogTools;
 using Web.ReportTools;
 using Web.WebUserControls;
 using DorneTia;
-using Image = System.Drawing.Image;
 
 namespace Web.MTransactions
 {
+	using Image = System.Drawing.Image;
+
 	public partial class EntitiesCurrentAccountPrint : WebUIBasePage
 	{
 		protected override void OnInit(EventArgs e)
@@ -307,6 +309,147 @@ namespace Web.MTransactions
 			public DateTime DocumentValueDate { get; set; }
 
 			public byte InternalType { get; set; }
+		}
+
+		/// <summary>
+		/// Builds the statement of the entities' current accounts: for each entity in the codes
+		/// and type chosen (only active ones when asked), what its account held before the from-date,
+		/// then its movements to the to-date with the documents they come from (all, only those
+		/// not paid, or only those paid) and a running balance; then runs the report. An error is
+		/// returned, not thrown.
+		/// </summary>
+		private Exception runRpt()
+		{
+			try
+			{
+				markImageBallFull = LoadMarkImage("BallFull.png");
+				markImageBallEmpty = LoadMarkImage("BallEmpty.png");
+				markImageBallHalf = LoadMarkImage("BallHalf.png");
+
+				int fromCode = entityFromCode.HasContent() ? Convert.ToInt32(entityFromCode) : int.MinValue;
+				int toCode = entityToCode.HasContent() ? Convert.ToInt32(entityToCode) : int.MaxValue;
+				eEntityType entityType = (eEntityType)Convert.ToByte(ddlEntityType.SelectedValue);
+				bool onlyActive = cbOnlyActive.Checked;
+
+				var entities = CompanyDatabase.Entities.Where(e => e.Code >= fromCode && e.Code <= toCode && (!onlyActive || e.IsActive));
+				if (entityType != eEntityType.All)
+				{
+					entities = entities.Where(e => e.EntityType == (byte)entityType || e.EntityType == (byte)eEntityType.CustomerAndSupplier);
+				}
+
+				var movements = (from eca in CompanyDatabase.EntityCurrentAccounts
+								 join e in entities on eca.EntityID equals e.ID
+								 where eca.ValueDate < toDate
+								 orderby e.Code, eca.ValueDate, eca.ID
+								 select new { eca, e.Code, e.Name }).ToList();
+
+				List<int> documentHeaderIDs = movements.Where(m => m.eca.DocumentHeaderID.HasValue).Select(m => m.eca.DocumentHeaderID.Value).Distinct().ToList();
+				Dictionary<int, DocumentHeader> documents = CompanyDatabase.DocumentHeaders.Where(dh => documentHeaderIDs.Contains(dh.ID)).ToDictionary(dh => dh.ID);
+				BFDocument bfDocument = new BFDocument(CompanyDatabase, generalConfiguration);
+
+				listEntitiesCurrentAccount.Clear();
+				int order = 0;
+				foreach (var entity in movements.GroupBy(m => new { m.eca.EntityID, m.Code, m.Name }))
+				{
+					var previous = entity.Where(m => m.eca.ValueDate < fromDate).ToList();
+					decimal balance = previous.Sum(m => m.eca.Debit - m.eca.Credit);
+					if (previous.Any())
+					{
+						listEntitiesCurrentAccount.Add(new cEntitiesCurrentAccount()
+						{
+							OrderID = order++,
+							EntityID = entity.Key.EntityID,
+							EntityCode = entity.Key.Code,
+							EntityName = entity.Key.Name,
+							ValueDate = fromDate.AddDays(-1),
+							CreatedDate = "",
+							Description = Resource.GetString("EntityCurrentAccountEditSum"),
+							Debit = previous.Sum(m => m.eca.Debit),
+							Credit = previous.Sum(m => m.eca.Credit),
+							Balance = balance
+						});
+					}
+
+					foreach (var movement in entity.Where(m => m.eca.ValueDate >= fromDate))
+					{
+						DocumentHeader document = movement.eca.DocumentHeaderID.HasValue && documents.ContainsKey(movement.eca.DocumentHeaderID.Value) ? documents[movement.eca.DocumentHeaderID.Value] : null;
+						if (document != null && ddlDocumentShow.SelectedValue == EntityCurrentAccountEdit.eEntityCurrentAccoutDocumentStateView.NotPayed && document.Total == document.TotalLiquidated)
+						{
+							continue;
+						}
+						if (ddlDocumentShow.SelectedValue == EntityCurrentAccountEdit.eEntityCurrentAccoutDocumentStateView.Payed && (document == null || document.Total != document.TotalLiquidated))
+						{
+							continue;
+						}
+
+						balance += movement.eca.Debit - movement.eca.Credit;
+						listEntitiesCurrentAccount.Add(new cEntitiesCurrentAccount()
+						{
+							OrderID = order++,
+							ID = movement.eca.ID,
+							EntityID = movement.eca.EntityID,
+							EntityCode = movement.Code,
+							EntityName = movement.Name,
+							ValueDate = movement.eca.ValueDate,
+							CreatedDate = movement.eca.CreatedDate.ToShortDateString(),
+							CreatedDateUsedInQuery = movement.eca.CreatedDate,
+							Description = movement.eca.Description,
+							Debit = movement.eca.Debit,
+							Credit = movement.eca.Credit,
+							Balance = balance,
+							MarkImage = document == null ? null : GetEntityCurrentAccountDocumentMarkImage(document),
+							ReferenceDocumentNumber = document == null ? "" : bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, document),
+							ReferenceDocumentDesignation = document == null ? "" : document.DocumentType.Designation,
+							ReferenceDocumentDate = document == null ? movement.eca.ValueDate : document.DocumentDate,
+							DocumentValueDate = document == null ? movement.eca.ValueDate : document.ValueDate,
+							Total = document?.Total,
+							TotalLiquidated = document?.TotalLiquidated,
+							DocToEntityType = document?.EntityType,
+							DocumentHeaderRemarks = document == null ? "" : document.Remarks,
+							InternalType = document == null ? (byte)0 : document.InternalType
+						});
+					}
+				}
+
+				ReportMethod.LoadLayout(rpt, PathTools.GetFullReportName(PathTools.eContentType.ReportsEntityCurrentAccount, CurrentSession.Company.Number, ReportName, customReportRow.Visible && Convert.ToByte(ddlCustomReport.SelectedValue) == (byte)Global.eCustomReport.Yes));
+				rpt.Document.Printer.PrinterName = "";
+				rpt.DataSource = listEntitiesCurrentAccount;
+				rpt.Restart();
+				ResourceTools.SetResource(Resource, rpt);
+
+				DorneTia.Currency localCurrency = new BFCurrency(CompanyDatabase).GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
+				ReportMethod.SetReportLabelContent(rpt, "lblHeader", CurrentSession.Company.ComercialDesignation);
+				ReportMethod.SetReportLabelContent(rpt, "lblDateTime", DateTime.Now.ToString());
+				ReportMethod.SetReportLabelContent(rpt, "lblValueFormat", Global.GetValueStringFormat(localCurrency.DocumentDecimals, true));
+
+				ReportMethod.ClearDynamicQuery();
+				ReportMethod.AddDynamicQuery(string.Format("{0} - {1}", txtFromDate.Text, txtToDate.Text));
+				if (entityFromCode.HasContent() || entityToCode.HasContent())
+				{
+					ReportMethod.AddDynamicQuery(string.Format("{0} - {1}", entityFromCode, entityToCode));
+				}
+				ReportMethod.AddDynamicQuery(ddlEntityType.SelectedItem.Text);
+				ReportMethod.AddDynamicQuery(ddlDocumentShow.SelectedItem.Text);
+				ReportMethod.ApplyDynamicQuery(rpt, "lblDynamicQuery");
+
+				rpt.Run(false);
+			}
+			catch (Exception ex)
+			{
+				return ex;
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// The mark of a document's settlement, from the style's images; none when the style has
+		/// no such image.
+		/// </summary>
+		private Image LoadMarkImage(string filename)
+		{
+			string path = Server.MapPath(CurrentSession.Style.ImagesPath + filename);
+			return File.Exists(path) ? Image.FromFile(path) : null;
 		}
 	}
 }

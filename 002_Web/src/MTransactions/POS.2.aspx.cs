@@ -707,7 +707,7 @@ namespace Web.MTransactions
                     this.ClientScript.RegisterArrayDeclaration("OpenCashDrawerContent", String.Format("'{0}'", peripheralTools.CashDrawer.GetContentForClient().Replace("\"", "\\\"").Replace("'", "\\'")));
                     // The printer type is passed as its integer enum value, and the remote address
                     // is quoted as a JavaScript string.
-                    this.divPOSOpenCashDrawer.Attributes["onclick"] = String.Format("OpenDrawer(true, {0}, '{1}', {2});", (int)cPrinterTools.ePrinterType.CashDrawer, peripheralTools.CashDrawer.RemoteAddress, "true");
+                    this.divPOSOpenCashDrawer.Attributes["onclick"] = String.Format("OpenDrawer(true, {0}, '{1}', {2});", (int)ePeripheralPrinterType.POS, peripheralTools.CashDrawer.RemoteAddress, "true");
                 }
                 else
                 {

@@ -129,13 +129,13 @@ namespace Web.MTransactions
                 if (servicezonetable.Any())
                 {
                     var table = servicezonetable.First();
-                    if (table.PriceType != (int)ePriceType.Undefined)
+                    if (table.PriceType != (int)ePriceType.Default)
                     {
                         this.SetPriceType((ePriceType)table.PriceType);
                     }
-                    if (table.Type == (int)eServiceZoneTableType.KitchenOrders)
+                    if (table.Type == (int)eTableType.Delivery)
                     {
-                        DocumentHeader.InternalType = (int)eDocumentHeaderInternalType.SimplifiedInvoice;
+                        DocumentHeader.InternalType = (int)eDocumentInternalType.Delivery;
                     }
 
                 }
@@ -166,7 +166,7 @@ namespace Web.MTransactions
             this.txtMessage.Text = "";
             this.txtMessageTitle.Text = "";
 
-            DorneTia.eTableStatus tableStatus;
+            eTableStatus tableStatus;
 
             // In cafe-restaurant POS mode, if the table has canceled products and the Service Zone has no Cancel Document Type defined, warn the user and leave the table
             if (this.DocumentHeader != null && this.bFoodAndBeverageMode && CurrentSession.TerminalConfiguration.ServiceZone.CanceledDocumentTypeID.HasValue == false)
@@ -193,7 +193,7 @@ namespace Web.MTransactions
                 }
             }
 
-            if(bFoodAndBeverageMode && isDeliverylicensed && DocumentHeader.InternalType == (int)eDocumentHeaderInternalType.SimplifiedInvoice)
+            if(bFoodAndBeverageMode && isDeliverylicensed && DocumentHeader.InternalType == (int)eDocumentInternalType.Delivery)
             {
                 if (this.DocumentHeader.EntityAreaID != null && this.DocumentHeader.Area.DeliveryArticleID != null)
                 {
@@ -209,7 +209,7 @@ namespace Web.MTransactions
                 }
             }
 
-            tableStatus = DorneTia.eTableStatus.Free;
+            tableStatus = eTableStatus.Free;
             // tableStatus is set to Free above only because it is an out argument. The value
             // bfDoc.ExitTable writes is not read afterwards.
             bfDoc.ExitTable(CurrentSession.ApplicationInfo, CurrentSession.Path, CurrentSession.Company, CurrentSession.CompanyCertificationCountry, Resource, generalConfiguration.WorkingDate,
@@ -324,12 +324,12 @@ namespace Web.MTransactions
                     // After Orders are Printed choose to do what:
                     switch (CurrentSession.TerminalConfiguration.ServiceZone.AfterRequestPrinting)
                     {
-                        case (byte)eAfterRequestPrinting.Nothing:
+                        case (byte)eAfterRequestPrinting.DoNothing:
                             break;
-                        case (byte)eAfterRequestPrinting.PrintBillInKitchen:
+                        case (byte)eAfterRequestPrinting.RequestBillAndRequestPaymentWithoutPaymentTypeAndWithoutPrintingReport:
                             this.BillAllDetails();
                             break;
-                        case (byte)eAfterRequestPrinting.CloseAndPrintInvoice:
+                        case (byte)eAfterRequestPrinting.RequestBillAndRequestPaymentUsingMoneyAndWithoutPrintingReport:
                             // The sales person is set and saved before billing and payment, so the
                             // closed document records the user who sent the order.
                             DocumentHeader.SalesPersonID = CurrentSession.UserAccount.SalesPersonID;
@@ -357,10 +357,10 @@ namespace Web.MTransactions
                             }
                             
                             break;
-                        case (byte)eAfterRequestPrinting.PrintBill:
+                        case (byte)eAfterRequestPrinting.RequestBill:
                             this.BillAllDetails();
                             break;
-                        case (byte)eAfterRequestPrinting.CloseAndPrintInvoiceWithoutPrinting:
+                        case (byte)eAfterRequestPrinting.RequestPaymentUsingMoneyWithoutPrintingReport:
                             DocumentHeader.SalesPersonID = CurrentSession.UserAccount.SalesPersonID;
                             this.SaveDocument();
                             this.RefreshDocument(false);
@@ -369,7 +369,7 @@ namespace Web.MTransactions
                             // payment is taken on the document total as it stands.
                             this.CloseAndPrint(true); // We still want to print the document, but not to the peripherals
                             break;
-                        case (byte)eAfterRequestPrinting.CloseAndPrintInvoiceWithoutBill:
+                        case (byte)eAfterRequestPrinting.RequestPaymentUsingMoneyAndPrintReport:
                             DocumentHeader.SalesPersonID = CurrentSession.UserAccount.SalesPersonID;
                             this.SaveDocument();
                             this.RefreshDocument(false);

@@ -431,7 +431,7 @@ namespace Web.MTransactions
                        where (od.IsClosed == false)
                          && (od.IsPOS)
                          && (od.ID != ExcludeOpenedDocument)
-                         && (od.InternalType == (int)BFDocumentType.eInternalType.Normal || od.InternalType == (int)BFDocumentType.eInternalType.CanceledDuringProcessed)
+                         && (od.InternalType == (int)eDocumentInternalType.Standard || od.InternalType == (int)eDocumentInternalType.Delivery)
                          && !listDocumentTypesCantEdit.Contains(od.DocumentTypeID)
                          && !listDocumentTypesCantRead.Contains(od.DocumentTypeID)
                          && (od.TerminalConfigurationID == this.CurrentSession.TerminalConfiguration.ID)
@@ -443,7 +443,7 @@ namespace Web.MTransactions
                        where (od.IsClosed == false)
                          && (od.IsPOS)
                          && (od.ID != ExcludeOpenedDocument)
-                         && (od.InternalType == (int)BFDocumentType.eInternalType.Normal || od.InternalType == (int)BFDocumentType.eInternalType.CanceledDuringProcessed)
+                         && (od.InternalType == (int)eDocumentInternalType.Standard || od.InternalType == (int)eDocumentInternalType.Delivery)
                          && !listDocumentTypesCantEdit.Contains(od.DocumentTypeID)
                          && !listDocumentTypesCantRead.Contains(od.DocumentTypeID)
                        orderby od.DocumentDate descending

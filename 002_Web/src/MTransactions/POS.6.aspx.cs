@@ -219,7 +219,7 @@ namespace Web.MTransactions
 
                 // Entity data is checked against the certification rules of the closing document
                 // type when one is forced, otherwise of the current one.
-                if (CertificationTools.ValidateEntity(CurrentSession.CompanyCertificationCountry, (closingdocumenttype != null) ? (eDocumentTypeCVCode)closingdocumenttype.CVCode.GetValueOrDefault() : (eDocumentTypeCVCode)DocumentHeader.DocumentType.CVCode.GetValueOrDefault(), (DocumentHeader.DocumentCurrencyID == generalConfiguration.LocalCurrencyID), DocumentHeader.Total, DocumentHeader.EntityName, DocumentHeader.EntityTaxPayerID, DocumentHeader.EntityAddress, DocumentHeader.EntityPhone, DocumentHeader.EntityMobilePhone, "", "", "", CompanyDatabase.Countries.Where(c => c.ID == DocumentHeader.EntityCountryID).Single().Code) != eCertificationValidationResult.ValidationOK)
+                if (CertificationTools.ValidateEntity(CurrentSession.CompanyCertificationCountry, (closingdocumenttype != null) ? (eDocumentTypeCVCode)closingdocumenttype.CVCode.GetValueOrDefault() : (eDocumentTypeCVCode)DocumentHeader.DocumentType.CVCode.GetValueOrDefault(), (DocumentHeader.DocumentCurrencyID == generalConfiguration.LocalCurrencyID), DocumentHeader.Total, DocumentHeader.EntityName, DocumentHeader.EntityTaxPayerID, DocumentHeader.EntityAddress, DocumentHeader.EntityPhone, DocumentHeader.EntityMobilePhone, "", "", "", CompanyDatabase.Countries.Where(c => c.ID == DocumentHeader.EntityCountryID).Single().Code) != eEntityValidationResult.AllOk)
                 {
                     ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("CapeVerdeEntityInformationIsRequired"));
                     return false;
@@ -274,7 +274,7 @@ namespace Web.MTransactions
                     }
                 }
 
-                if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType != (byte)CashPaymentManagementSystemModelType.NoCashPaymentManagementSystem)
+                if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType != (byte)eCashPaymentManagementSystemModelType.None)
                 {
                     if (paymentType.PaymentPeripheralType == (byte)ePaymentPeripheralType.CashPaymentManagementSystem)
                     {
@@ -303,7 +303,7 @@ namespace Web.MTransactions
                         // round trip.
                         if (!jsonpayment.retvalue1.StartsWith("AskCPMS"))
                         {
-                            if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType == (int)CashPaymentManagementSystemModelType.CashlogyCash)
+                            if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType == (int)eCashPaymentManagementSystemModelType.CashlogyPOS1500)
                             {
                                 if (!CurrentSession.TerminalConfiguration.CashPaymentManagementSystemCashlogyConnectorScreens)
                                 {
@@ -311,7 +311,7 @@ namespace Web.MTransactions
 
                                     CashPaymentManagementSystem.OperationResult LresultE = cpms.CheckError();
 
-                                    if (LresultE == CashPaymentManagementSystem.OperationResult.ok)
+                                    if (LresultE == CashPaymentManagementSystem.OperationResult.OK)
                                     {
                                         if (DocumentHeader.CurrentAccountTransactionType == eCurrentAccountTransactionType.Credit)
                                         {
@@ -321,7 +321,7 @@ namespace Web.MTransactions
                                             {
                                                 LresultE = cpms.Cashlogy_Credit(paymentEntered);
 
-                                                if (LresultE != CashPaymentManagementSystem.OperationResult.ok)
+                                                if (LresultE != CashPaymentManagementSystem.OperationResult.OK)
                                                 {
                                                     ShowReturnMessage(Resource.GetString("POSAttention"), cpms.GetErrorMessage(LresultE));
 
@@ -395,7 +395,7 @@ namespace Web.MTransactions
 
                                             CashPaymentManagementSystem.OperationResult LresultC = cpms.Cashlogy_ConnectorCredit(paymentEntered);
 
-                                            if (LresultC != CashPaymentManagementSystem.OperationResult.ok)
+                                            if (LresultC != CashPaymentManagementSystem.OperationResult.OK)
                                             {
                                                 ShowReturnMessage(Resource.GetString("POSAttention"), cpms.GetErrorMessage(LresultC));
 
@@ -441,7 +441,7 @@ namespace Web.MTransactions
 
                             }
                             else
-                                if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType == (int)CashPaymentManagementSystemModelType.Suzohapp)
+                                if (CurrentSession.TerminalConfiguration.CashPaymentManagementSystemModelType == (int)eCashPaymentManagementSystemModelType.VNE)
                             {
                                 if (DocumentHeader.CurrentAccountTransactionType == eCurrentAccountTransactionType.Credit)
                                 {
@@ -498,7 +498,7 @@ namespace Web.MTransactions
                     }
                 }
 
-                if (CurrentSession.TerminalConfiguration.CardPaymentTerminalModelType != (byte)CardPaymentTerminalModelType.NoCardPaymentTerminal)
+                if (CurrentSession.TerminalConfiguration.CardPaymentTerminalModelType != (byte)eCardPaymentTerminalType.None)
                 {
                     if (paymentType.PaymentPeripheralType == (byte)ePaymentPeripheralType.CardPaymentTerminal)
                     {
@@ -555,9 +555,9 @@ namespace Web.MTransactions
                             }
                             else
                             {
-                                new CardPaymentTerminal(this, Resource, CompanyDatabase, CurrentSession.TerminalConfiguration, CurrentSession.UserAccount, eCardPaymentTerminalType.Payment).Debit(tmptotaltopay);
+                                new CardPaymentTerminal(this, Resource, CompanyDatabase, CurrentSession.TerminalConfiguration, CurrentSession.UserAccount, eCardPaymentTerminalType.None).Debit(tmptotaltopay);
 
-                                if (CurrentSession.TerminalConfiguration.CardPaymentTerminalModelType == (int)CardPaymentTerminalModelType.Verifone)
+                                if (CurrentSession.TerminalConfiguration.CardPaymentTerminalModelType == (int)eCardPaymentTerminalType.GAP)
                                 {
                                     jsonpayment.retvalue1 = "AskCPT1";
                                 }
@@ -578,7 +578,7 @@ namespace Web.MTransactions
 
                 if (paymentType.ElectronicPaymentType != null)
                 {
-                    if ((paymentType.ElectronicPaymentType ?? 0) == (int)eElectronicPaymentType.MB)
+                    if ((paymentType.ElectronicPaymentType ?? 0) == (int)ePaymentTypeElectronicPaymentType.MBWay)
                     {
                         // Phone payment uses the same two-pass pattern: the request runs on its
                         // own thread and "AskEP" is returned. The thread copies the request's
@@ -627,7 +627,7 @@ namespace Web.MTransactions
                     // A room-charge payment type uses the folio on the document and its own PMS,
                     // and can never give change. Other payment types clear the folio and fall back
                     // to the default PMS, if there is one.
-                    if (paymentType.CurrentAccountTransferType == (byte)eCurrentAccountTransferType.ForPMS && paymentType.PMSInterfaceID != null)
+                    if (paymentType.CurrentAccountTransferType == (byte)ePaymentTypeCurrentAccountTransferType.PMS && paymentType.PMSInterfaceID != null)
                     {
                         folio = DocumentHeader.FolioNumber;
                         pms = CompanyDatabase.PMSInterfaces.Where(p => p.ID == paymentType.PMSInterfaceID).First();
@@ -662,7 +662,7 @@ namespace Web.MTransactions
 
                             return false;
                         }
-                        if (pms.Type == (int)ePMSImplementationType.PeltetorPMSInterface)
+                        if (pms.Type == (int)ePMSInterfaceType.InovGuest)
                         {
                             // Hotel system versions are cached per PMS ID in session, so the
                             // version call runs once per session for each interface. A failed call
@@ -735,7 +735,7 @@ namespace Web.MTransactions
                                         // A blocked credit limit refuses any non-credit room
                                         // charge. The remaining allowance must also cover the
                                         // whole document total.
-                                        if (guestinformation.CreditLimitControl == ((byte)ePMSCreditLimitControl.Blocked).ToString() && paymentType.CurrentAccountTransactionType != eCurrentAccountTransactionType.Credit)
+                                        if (guestinformation.CreditLimitControl == ((byte)BFPMS.eLimitationType.Block).ToString() && paymentType.CurrentAccountTransactionType != eCurrentAccountTransactionType.Credit)
                                         {
                                             jsonpayment.retvalue1 = "PMSNotValid";
 
@@ -866,7 +866,7 @@ namespace Web.MTransactions
                             }
                         }
                         else
-                            if (pms.Type == (int)ePMSImplementationType.MyCommendInterface)
+                            if (pms.Type == (int)ePMSInterfaceType.MicrosoftDynamicsBeLive)
                         {
                             if (String.IsNullOrEmpty(folio))
                             {
@@ -1040,11 +1040,11 @@ namespace Web.MTransactions
                                                     // multiple uses without validation" always passes
                                                     // here. Any other setting falls through to "already
                                                     // used".
-                                                    if (paymentType.CreditDocumentUse == (byte)ePOSCreditDocumentUse.SingleUse && chk.Count() == 0 || paymentType.CreditDocumentUse == (byte)ePOSCreditDocumentUse.AllowMultipleUsesWithoutValidation)
+                                                    if (paymentType.CreditDocumentUse == (byte)ePaymentTypeCreditDocumentUse.OneTimeOnly && chk.Count() == 0 || paymentType.CreditDocumentUse == (byte)ePaymentTypeCreditDocumentUse.UntilCreditValue)
                                                     {
                                                     
                                                         if (chk.Any()) {
-                                                            alreadyUsedIn = chk.Sum(c => c.PaymentValue).GetValueOrDefault();
+                                                            alreadyUsedIn = chk.Sum(c => (decimal?)c.PaymentValue).GetValueOrDefault();
                                                         }
 
                                                         // Payments in the current, unsaved list also count
@@ -1203,7 +1203,7 @@ namespace Web.MTransactions
                     documentHeaderPayment.ConsumptionClassification = 0;
                 }
                 else
-                    if (DocumentHeader.DocumentType.RegisterConsumptionClassification == (byte)eDocumentTypeRegisterConsumptionClassification.TransactionLevel)
+                    if (DocumentHeader.DocumentType.RegisterConsumptionClassification == (byte)eRegisterConsumptionClassification.DefinedInPMSInterface)
                 {
                     switch (jsonpayment.px)
                     {
@@ -1222,13 +1222,13 @@ namespace Web.MTransactions
                 {
                     switch (DocumentHeader.DocumentType.RegisterConsumptionClassification)
                     {
-                        case (byte)eDocumentTypeRegisterConsumptionClassification.ForceOutsideGuest:
+                        case (byte)eRegisterConsumptionClassification.WalkBy:
                             documentHeaderPayment.ConsumptionClassification = 0;
                             break;
-                        case (byte)eDocumentTypeRegisterConsumptionClassification.ForceCharge:
+                        case (byte)eRegisterConsumptionClassification.Other:
                             documentHeaderPayment.ConsumptionClassification = 1;
                             break;
-                        case (byte)eDocumentTypeRegisterConsumptionClassification.ForceInsideGuest:
+                        case (byte)eRegisterConsumptionClassification.Guest:
                             documentHeaderPayment.ConsumptionClassification = 2;
                             break;
                     }
@@ -1519,7 +1519,7 @@ namespace Web.MTransactions
                             // document that was actually paid: the split one here, the current one
                             // in the else branch. History is recorded first so the previous state
                             // is kept.
-                            if (bFoodAndBeverageMode && isDeliverylicensed && DocumentHeader.InternalType == (byte)eDocumentHeaderInternalType.Delivery)
+                            if (bFoodAndBeverageMode && isDeliverylicensed && DocumentHeader.InternalType == (byte)eDocumentInternalType.Delivery)
                             {
                                 keepheader.InternalType = DocumentHeader.InternalType;
 
@@ -1544,7 +1544,7 @@ namespace Web.MTransactions
                         }
                         else
                         {
-                            if (bFoodAndBeverageMode && isDeliverylicensed && DocumentHeader.InternalType == (byte)eDocumentHeaderInternalType.Delivery)
+                            if (bFoodAndBeverageMode && isDeliverylicensed && DocumentHeader.InternalType == (byte)eDocumentInternalType.Delivery)
                             {
                                 if (generalConfiguration.AfterPaymentStateID != null)
                                 {
@@ -1628,7 +1628,7 @@ namespace Web.MTransactions
                         // limit type that case is reported after posting.
                         if (DocumentHeader.PMSInterfaceID != null)
                         {
-                            if (CompanyDatabase.PMSInterfaces.Single(p => p.ID == DocumentHeader.PMSInterfaceID).Type != (byte)ePMSImplementationType.MyCommendInterface)
+                            if (CompanyDatabase.PMSInterfaces.Single(p => p.ID == DocumentHeader.PMSInterfaceID).Type != (byte)ePMSInterfaceType.MicrosoftDynamicsBeLive)
                             {
                                 if (pmsversion < new Version(2, 70))
                                 {

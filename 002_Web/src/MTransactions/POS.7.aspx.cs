@@ -17,7 +17,7 @@ namespace Web.MTransactions
             // canceled, canceled lines are kept too. The condition reads the page's DocumentHeader
             // property, not the header loaded below.
             var documentDetails = CompanyDatabase.DocumentDetails.Where(dt => dt.DocumentHeaderID == DocumentHeaderID && (dt.IsCanceled == false || DocumentHeader.IsCanceled))
-                .OrderBy(dd => dd.SortOrder);
+                .OrderBy(dd => dd.SortOrder).AsQueryable();
             // Both queries are deferred LINQ to SQL queries. ddExtras is built before
             // documentDetails is narrowed, so it still holds every child line (answers, extras) of
             // the document.
@@ -35,7 +35,7 @@ namespace Web.MTransactions
                     strDocDetExt.Clear();
                     // On a delivery document whose entity has an area, the area's delivery-charge
                     // article is skipped here and not rendered as an order line.
-                    if (DocH.InternalType == (byte)eDocumentType.Delivery)
+                    if (DocH.InternalType == (byte)eDocumentInternalType.Delivery)
                         if (DocH.Entity != null)
                             if (DocH.EntityAreaID != null && DocH.Area.DeliveryArticleID == documentdetail.ArticleID)
                                 continue;

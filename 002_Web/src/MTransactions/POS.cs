@@ -177,7 +177,7 @@ namespace Web.MTransactions {
                             // Default and menu-article lines are bound as new rows ("+"). Any
                             // other internal type, such as a sub-item, rebinds its parent line
                             // ("="), so the parent's updated totals are shown.
-                            if (req.InternalType == eDocumentDetailInternalType.Default || req.InternalType == eDocumentDetailInternalType.MenuArticle) {
+                            if (req.InternalType == eDocumentDetailInternalType.Standard || req.InternalType == eDocumentDetailInternalType.MenuArticle) {
                                 //All shortdesignation from the offer should be the same, get any
                                 var bdesignation = string.IsNullOrEmpty(d.ShortDesignation) ? d.Designation : d.ShortDesignation;
                                 BindDocumentDetail(false, "+", d.SortOrder, d.ID, bdesignation, d.UnitaryPriceWithTaxesBeforeDiscounts, d.UnitaryPriceWithoutTaxesBeforeDiscounts, d.Quantity, d.Unit.UnitCode, d.TotalWithTaxes, d.TotalWithoutTaxes, d.IsDescriptive, d.IsRequested, d.ArticleID, d.Article.ArticleCode);

@@ -70,12 +70,12 @@ namespace Web.MTransactions
 
         foreach (var cpc in list.Keys)
         {
-          if (PrintRequestsInPreparationCenter(list[cpc], cpc.PreparationCenter, ReportTools.eReportType.Request, false, ref contentToBeProcessedByClient, TableNumber, printreason) == BFPrint.ePrintDocumentResult.AllOk)
+          if (PrintRequestsInPreparationCenter(list[cpc], cpc.PreparationCenter, ReportTools.eReportType.Request, false, ref contentToBeProcessedByClient, TableNumber, printreason) == eDocumentPrintResult.Success)
           {
             foreach (var detail in list[cpc].List)
             {
               var fire = new DocumentDetailHistory() {
-                OperationType = (byte)eDocumentDetailHistoryOperation.Fire, 
+                OperationType = (byte)eDocumentDetailHistoryOperationType.PrintInPreparationCenter, 
                 OperationDate = currentDateTime, 
                 DocumentDetailID = detail.DocumentDetail.ID, 
                 UserAccountID = CurrentSession.UserAccount.ID, 
@@ -182,14 +182,14 @@ namespace Web.MTransactions
         bool doitnow = false;
         if(CurrentSession.TerminalConfiguration.RedirectedPrinterPOS == null)
         {
-          if (Billdocheader.DocumentType.PrintPreview || (CurrentSession.TerminalConfiguration.PrinterPOSConnectionType == (int)ePrinterPOSConnectionType.WorkgroupPrinter && CurrentSession.TerminalConfiguration.PrinterPOSProcessedBy == (int)ePrinterPOSProcessedBy.Local))
+          if (Billdocheader.DocumentType.PrintPreview || (CurrentSession.TerminalConfiguration.PrinterPOSConnectionType == (int)ePeripheralConnectionType.RemoteXML && CurrentSession.TerminalConfiguration.PrinterPOSProcessedBy == (int)ePeripheralProcessedBy.Client))
             doitnow = false;
           else
             doitnow = true;
         }
         else 
         {
-          if (Billdocheader.DocumentType.PrintPreview || (CurrentSession.TerminalConfiguration.RedirectedPrinterPOSConnectionType == (int)ePrinterPOSConnectionType.WorkgroupPrinter && CurrentSession.TerminalConfiguration.RedirectedPrinterPOSProcessedBy == (int)ePrinterPOSProcessedBy.Local))
+          if (Billdocheader.DocumentType.PrintPreview || (CurrentSession.TerminalConfiguration.RedirectedPrinterPOSConnectionType == (int)ePeripheralConnectionType.RemoteXML && CurrentSession.TerminalConfiguration.RedirectedPrinterPOSProcessedBy == (int)ePeripheralProcessedBy.Client))
             doitnow = false;
           else
             doitnow = true;
@@ -243,7 +243,7 @@ namespace Web.MTransactions
             DocumentHeader = Billdocheader,
             DocumentPrintOptions = docPrintOption
           }
-          ) != ePrintDocumentResult.AllOk)
+          ) != eDocumentPrintResult.Success)
           {
             ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("DocumentIssueErrorPrintingDocument"));
           }
