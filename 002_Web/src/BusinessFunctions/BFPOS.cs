@@ -354,7 +354,7 @@ namespace Web.BusinessFunctions
 
             foreach (cRequest request in ListRequests)
             {
-                Article article = request.Article ?? bfArticle.GetArticleInfo(request.ArticleID);
+                Article article = request.Article ?? CompanyDatabase.Articles.SingleOrDefault(a => a.ID == request.ArticleID);
                 if (article == null)
                 {
                     result.Status = eAddRequestsStatus.ArticleDoesNotExist;
@@ -560,7 +560,7 @@ namespace Web.BusinessFunctions
         {
             foreach (cRequestRelatedArticle related in RelatedArticles)
             {
-                Article article = bfArticle.GetArticleInfo(related.ArticleID);
+                Article article = CompanyDatabase.Articles.SingleOrDefault(a => a.ID == related.ArticleID);
                 if (article == null)
                     continue;
                 cEditingDocumentDetail detail = new cEditingDocumentDetail();
