@@ -121,17 +121,17 @@ namespace Web.MTransactions
         /// </summary>
         protected void lnkPostBackWithValidation_Click(object sender, EventArgs e)
         {
-            RunOperation(Request.Form["__EVENTARGUMENT"]);
+            RunOperation(Request[postEventArgumentID]);
         }
 
         protected void lnkPostBackWithoutValidation_Click(object sender, EventArgs e)
         {
-            RunOperation(Request.Form["__EVENTARGUMENT"]);
+            RunOperation(Request[postEventArgumentID]);
         }
 
         private void RunOperation(string argument)
         {
-            if (string.IsNullOrEmpty(argument) || (Session[SESSION_POS_CRITICAL_MESSAGE] != null && argument != "ExitTable"))
+            if (string.IsNullOrEmpty(argument))
             {
                 return;
             }
@@ -181,6 +181,7 @@ namespace Web.MTransactions
                     }
                     break;
                 case "ExitPOS": ExitAndDeleteEmptyDocument(true); break;
+                case "CriticalMessageSeen": Session[SESSION_POS_CRITICAL_MESSAGE] = null; break;
             }
         }
 

@@ -585,7 +585,7 @@ namespace Web.MTransactions
         private void ShowPoleDisplayFinalPayment(string currencyDesignation, decimal value, decimal change)
         {
             ShowPoleDisplay(string.Format("{0} {1}", currencyDesignation, Global.GetFormatedValue(value, localCurrency.DocumentDecimals, true)),
-                string.Format("{0} {1}", CurrentSession.TerminalConfiguration.PoleDisplayMessageItems, Global.GetFormatedValue(change, localCurrency.DocumentDecimals, true)));
+                Global.GetFormatedValue(change, localCurrency.DocumentDecimals, true));
         }
 
         private void ShowPoleDisplay(string line1, string line2)

@@ -219,6 +219,24 @@ namespace Web.MTransactions
         }
 
         /// <summary>
+        /// The progress of the closing, as the worker leaves it in the session, goes to the page:
+        /// its state and its text; the reports left for the browser to print are handed to it once.
+        /// </summary>
+        protected void Page_PreRender(object sender, EventArgs e)
+        {
+            cPOSCloseTheDayProgress progress = this.Session[SESSION_NAME_CLOSE_THE_DAY_PROGRESS] as cPOSCloseTheDayProgress;
+            this.txtResult.Text = progress == null ? "" : ((int)progress.Status).ToString();
+            this.txtMessage.Text = progress == null ? "" : progress.Designation;
+
+            InternalReports.cContentToBeProcessedByClient content = this.Session[SESSION_NAME_CLOSE_THE_DAY_CONTENT_TO_BE_PROCESSED_BY_CLIENT] as InternalReports.cContentToBeProcessedByClient;
+            if (progress != null && progress.Status == ePOSCloseTheDayStatus.ProcessingClientContent && content != null)
+            {
+                this.Session.Remove(SESSION_NAME_CLOSE_THE_DAY_CONTENT_TO_BE_PROCESSED_BY_CLIENT);
+                content.Process(this, this.CurrentSession.Path.HTTP.Scripts, "");
+            }
+        }
+
+        /// <summary>
         /// The postback alone is enough to refresh the progress panel.
         /// </summary>
         protected void lnkRefresh_Click(object sender, EventArgs e)
