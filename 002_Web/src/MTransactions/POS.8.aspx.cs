@@ -84,6 +84,16 @@ namespace Web.MTransactions
             }
 
             LoadDocument(Convert.ToInt32(Session[SESSION_POS_ACTIVE_DOCUMENTHEADER_ID]));
+            DocumentForeign = DocumentForeign ?? new cDocumentForeign();
+            DocumentClose = DocumentClose ?? new cDocumentClose();
+            Session[SESSION_NAME_DOCUMENT_FOREIGN] = DocumentForeign;
+            Session[SESSION_NAME_DOCUMENT_CLOSE] = DocumentClose;
+            // A stored document is read again on every postback, so each request works on it as
+            // it stands.
+            if (IsDocumentSaved())
+            {
+                Session[SESSION_POS_ACTIVE_DOCUMENTHEADER_ID] = DocumentHeader.ID;
+            }
 
             // Outside tables the point of sale always has a document to add articles to.
             if (DocumentHeader == null && !bFoodAndBeverageMode)
@@ -300,6 +310,8 @@ namespace Web.MTransactions
                 listDocumentHeaderPayment.Clear();
             }
             txtDocumentHeaderID.Text = "";
+            Session[SESSION_NAME_DOCUMENT_FOREIGN] = DocumentForeign;
+            Session[SESSION_NAME_DOCUMENT_CLOSE] = DocumentClose;
 
             if (!bOnlyClearSession && !bFoodAndBeverageMode)
             {
@@ -525,10 +537,12 @@ namespace Web.MTransactions
         private void SetDocumentType(int documentTypeID, int? warehouseID = null)
         {
             bool hasAccess = new BFUser(CompanyDatabase).HasAccessToDocumentType(CurrentSession.UserAccount.UserGroupID, documentTypeID, CurrentSession.AccessType, eOptionCheck.CanInsert);
-            DorneTia.DocumentType documentType = CompanyDatabase.DocumentTypes.FirstOrDefault(dt => dt.ID == documentTypeID && dt.IsActive);
+            // A document not yet stored takes its type from a context that saves nothing, so no
+            // save of this request stores it through its type.
+            DorneTia.DocumentType documentType = (IsDocumentSaved() ? CompanyDatabase : GetNewCompanyDatabaseContext()).DocumentTypes.FirstOrDefault(dt => dt.ID == documentTypeID && dt.IsActive);
             if (!hasAccess || documentType == null)
             {
-                DocumentHeader.DocumentTypeID = 0;
+                DocumentHeader.DocumentType = null;
                 DocumentHeader.DocumentSerialID = 0;
                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSCreateDocumentError"));
                 return;
@@ -537,7 +551,7 @@ namespace Web.MTransactions
             eEntityElectronicDocumentsType electronicDocumentsType = ((eEntityElectronicDocumentsType?)DocumentHeader.Entity?.ElectronicDocumentsType).GetValueOrDefault();
             DorneTia.DocumentSerial documentSerial = new BFDocumentType(CompanyDatabase).GetActiveSerials(CurrentSession.ApplicationInfo, documentTypeID, DocumentHeader.DocumentDate, electronicDocumentsType).FirstOrDefault();
 
-            DocumentHeader.DocumentTypeID = documentType.ID;
+            DocumentHeader.DocumentType = documentType;
             DocumentHeader.DocumentSerialID = documentSerial == null ? 0 : documentSerial.ID;
             DocumentHeader.EntityType = documentType.EntityType;
             DocumentHeader.TransactionType = documentType.TransactionType;
