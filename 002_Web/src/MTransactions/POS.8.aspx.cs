@@ -539,20 +539,21 @@ namespace Web.MTransactions
             bool hasAccess = new BFUser(CompanyDatabase).HasAccessToDocumentType(CurrentSession.UserAccount.UserGroupID, documentTypeID, CurrentSession.AccessType, eOptionCheck.CanInsert);
             // A document not yet stored takes its type from a context that saves nothing, so no
             // save of this request stores it through its type.
-            DorneTia.DocumentType documentType = (IsDocumentSaved() ? CompanyDatabase : GetNewCompanyDatabaseContext()).DocumentTypes.FirstOrDefault(dt => dt.ID == documentTypeID && dt.IsActive);
+            DorneTiaDataContext database = IsDocumentSaved() ? CompanyDatabase : GetNewCompanyDatabaseContext();
+            DorneTia.DocumentType documentType = database.DocumentTypes.FirstOrDefault(dt => dt.ID == documentTypeID && dt.IsActive);
             if (!hasAccess || documentType == null)
             {
                 DocumentHeader.DocumentType = null;
-                DocumentHeader.DocumentSerialID = 0;
+                DocumentHeader.DocumentSerial = null;
                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSCreateDocumentError"));
                 return;
             }
 
             eEntityElectronicDocumentsType electronicDocumentsType = ((eEntityElectronicDocumentsType?)DocumentHeader.Entity?.ElectronicDocumentsType).GetValueOrDefault();
-            DorneTia.DocumentSerial documentSerial = new BFDocumentType(CompanyDatabase).GetActiveSerials(CurrentSession.ApplicationInfo, documentTypeID, DocumentHeader.DocumentDate, electronicDocumentsType).FirstOrDefault();
+            DorneTia.DocumentSerial documentSerial = new BFDocumentType(database).GetActiveSerials(CurrentSession.ApplicationInfo, documentTypeID, DocumentHeader.DocumentDate, electronicDocumentsType).FirstOrDefault();
 
             DocumentHeader.DocumentType = documentType;
-            DocumentHeader.DocumentSerialID = documentSerial == null ? 0 : documentSerial.ID;
+            DocumentHeader.DocumentSerial = documentSerial;
             DocumentHeader.EntityType = documentType.EntityType;
             DocumentHeader.TransactionType = documentType.TransactionType;
             DocumentHeader.CurrentAccountTransactionType = documentType.CurrentAccountTransactionType;
