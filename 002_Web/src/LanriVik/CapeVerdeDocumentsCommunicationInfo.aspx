@@ -1,0 +1,29 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.LanriVik.CapeVerdeDocumentsCommunicationInfo" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <table>
+            <tr>
+                <td><asp:Label ID="lblReasonTypeCode" runat="server" Text="|CapeVerdeReasonTypeCode" /></td>
+                <td><asp:DropDownList ID="ddlReasonTypeCode" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlReasonTypeCode_SelectedIndexChanged" /></td>
+            </tr>
+            <tr id="TRReasonTypeDescription" runat="server">
+                <td><asp:Label ID="lblReasonTypeDescription" runat="server" Text="|CapeVerdeReasonTypeDescription" /></td>
+                <td>
+                    <asp:TextBox ID="txtReasonTypeDescription" runat="server" />
+                    <asp:RequiredFieldValidator ID="rfvReasonTypeDescription" runat="server" ControlToValidate="txtReasonTypeDescription" Display="Dynamic" Text="*" />
+                </td>
+            </tr>
+        </table>
+        <div class="cButtons">
+            <uc:wucButton ID="wucButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" CausesValidation="false" />
+        </div>
+    </form>
+</body>
+</html>
