@@ -18,6 +18,7 @@ namespace Web.LanriVik
     public partial class ExportInventory : WebUIBasePage
     {
         public const string UsedPageOptionID = "utilsExportInventoryFile";
+        public override string PageOptionID { get { return UsedPageOptionID; } }
         
         private const string INVENTORY_NOSTOCK_PLACEHOLDER = "INVENTORY_NOSTOCK_PLACEHOLDER";
 

@@ -19,6 +19,7 @@ namespace Web.LanriVik
     public partial class ExportInventoryCV : Web.WebUIBasePage
     {
         public const string UsedPageOptionID = "utilsExportInventoryFileCV";
+        public override string PageOptionID { get { return UsedPageOptionID; } }
         private const string INVENTORY_NOSTOCK_PLACEHOLDER = "INVENTORY_NOSTOCK_PLACEHOLDER";
 
         private class cStock
