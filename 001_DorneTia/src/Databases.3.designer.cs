@@ -996,6 +996,8 @@ namespace DorneTia
 		
 		private int _PDF;
 		
+		private int _LastRequestStatus;
+		
 		public ViewElectronicTransaction()
 		{
 		}
@@ -1124,6 +1126,22 @@ namespace DorneTia
 				if ((this._PDF != value))
 				{
 					this._PDF = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastRequestStatus", DbType="Int NOT NULL")]
+		public int LastRequestStatus
+		{
+			get
+			{
+				return this._LastRequestStatus;
+			}
+			set
+			{
+				if ((this._LastRequestStatus != value))
+				{
+					this._LastRequestStatus = value;
 				}
 			}
 		}
