@@ -163,20 +163,20 @@ GO
 DROP TABLE [dbo].[ViewElectronicTransaction]
 GO
 -- TransactionType: 0 internal document sent by EDI, 1 internal document sent as PDF, 2 external document, 3 pack acquired.
--- EDI and PDF: credits bought by a pack (positive) or used by a document (-1).
+-- EDI and PDF: credits bought by a pack (positive) or used by a document (-1). LastRequestStatus: the document's last request (0 for the others).
 CREATE VIEW [dbo].[ViewElectronicTransaction] AS
 SELECT edt.[CreationDate] AS [TransactionDate], 3 AS [TransactionType], CONVERT(int, NULL) AS [DocumentHeaderID], edt.[UserAccountID],
   CONVERT(nvarchar(65), edt.[PackDesignation]) AS [Identification], CONVERT(tinyint, NULL) AS [ElectronicDocumentsType],
-  CASE WHEN edt.[PackType] = 0 THEN edt.[Quantity] ELSE 0 END AS [EDI], CASE WHEN edt.[PackType] <> 0 THEN edt.[Quantity] ELSE 0 END AS [PDF]
+  CASE WHEN edt.[PackType] = 0 THEN edt.[Quantity] ELSE 0 END AS [EDI], CASE WHEN edt.[PackType] <> 0 THEN edt.[Quantity] ELSE 0 END AS [PDF], 0 AS [LastRequestStatus]
 FROM [dbo].[ElectronicDocumentsTransaction] edt
 UNION ALL
 SELECT dhei.[LastRequestDate], CASE WHEN dhei.[ElectronicDocumentsType] = 2 THEN 0 ELSE 1 END, dh.[ID], dh.[UserAccountID],
   CONVERT(nvarchar(65), dh.[DocumentNumber]), dhei.[ElectronicDocumentsType],
-  CASE WHEN dhei.[ElectronicDocumentsType] = 2 THEN -1 ELSE 0 END, CASE WHEN dhei.[ElectronicDocumentsType] = 2 THEN 0 ELSE -1 END
+  CASE WHEN dhei.[ElectronicDocumentsType] = 2 THEN -1 ELSE 0 END, CASE WHEN dhei.[ElectronicDocumentsType] = 2 THEN 0 ELSE -1 END, CONVERT(int, dhei.[LastRequestStatus])
 FROM [dbo].[DocumentHeaderElectronicInformation] dhei
   INNER JOIN [dbo].[DocumentHeader] dh ON dh.[ID] = dhei.[DocumentHeaderID]
 UNION ALL
-SELECT edda.[CreationDate], 2, CONVERT(int, NULL), edda.[UserAccountID], CONVERT(nvarchar(65), edda.[ExternalIdentification]), CONVERT(tinyint, NULL), 0, -1
+SELECT edda.[CreationDate], 2, CONVERT(int, NULL), edda.[UserAccountID], CONVERT(nvarchar(65), edda.[ExternalIdentification]), CONVERT(tinyint, NULL), 0, -1, 0
 FROM [dbo].[ElectronicDocumentsDigitalArchive] edda
 WHERE edda.[DocumentHeaderID] IS NULL
 GO
