@@ -5,8 +5,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// File screens that company 1's licence hides: the main menu does not offer their options, and
-    /// each screen opened by its address answers the refusal, the script that closes its window.
+    /// File and utility screens that company 1's licence hides: the main menu does not offer their
+    /// options, and each screen opened by its address answers the refusal, the script that closes
+    /// its window (a page named without its folder is in MFiles).
     /// </summary>
     public class FilesLicenceHiddenScreensTests
     {
@@ -38,7 +39,20 @@ namespace Tests
             { "fileSchool", new[] { "SchoolFileList", "SchoolEdit" } },
             { "fileSettlement", new[] { "SettlementFileList", "SettlementEdit", "SettlementEntityList", "SettlementEntityEdit" } },
             { "fileTheme", new[] { "ThemeFileList", "ThemeEdit" } },
-            { "fileUnits", new[] { "UnitFileList", "UnitEdit" } }
+            { "fileUnits", new[] { "UnitFileList", "UnitEdit" } },
+            { "utilsAccountingInterfaceLog", new[] { "LanriVik/AccountingInterfaceList", "LanriVik/AccountingInterfaceDelete" } },
+            { "utilsArticlesLabels", new[] { "LanriVik/ArticlesLabels" } },
+            { "utilsArticlesRecalculateStock", new[] { "LanriVik/ArticlesRecalculateStock" } },
+            { "utilsArticlesRecalculateTotals", new[] { "LanriVik/ArticlesRecalculateTotals" } },
+            { "utilsCapeVerdeDocumentsCommunication", new[] { "LanriVik/CapeVerdeDocumentsCommunication" } },
+            { "utilsDigitalArchive", new[] { "LanriVik/DigitalArchive", "LanriVik/DigitalArchiveDetails", "LanriVik/DigitalArchiveDetailsDelete" } },
+            { "utilsElectronicDocuments", new[] { "LanriVik/ElectronicDocuments", "LanriVik/ElectronicDocumentsDetails", "LanriVik/ElectronicDocumentsPacks" } },
+            { "utilsEntityRecalculateBalance", new[] { "LanriVik/EntityRecalculateBalance" } },
+            { "utilsExportInventoryFile", new[] { "LanriVik/ExportInventory" } },
+            { "utilsExportInventoryLog", new[] { "LanriVik/ExportInventoryList", "LanriVik/ExportInventoryDelete" } },
+            { "utilsExportInventoryFileCV", new[] { "LanriVik/ExportInventoryCV" } },
+            { "utilsExportInventoryLogCV", new[] { "LanriVik/ExportInventoryListCV" } },
+            { "utilsGenerateSEPAFile", new[] { "LanriVik/GenerateSEPAFile" } }
         };
 
         [Fact]
@@ -54,7 +68,7 @@ namespace Tests
                 {
                     // The refusal is the close script that the page registers first; the page's own
                     // escape-key script names the same call only inside a handler.
-                    string html = site.Get("MFiles/" + page + ".aspx?jOS=Hidden&jOSP=");
+                    string html = site.Get((page.Contains("/") ? "" : "MFiles/") + page + ".aspx?jOS=Hidden&jOSP=");
                     Assert.True(Regex.IsMatch(html, @"(^|\n)top\.WindowClose\('Hidden'\);"), page + ": " + html);
                 }
             }
