@@ -357,26 +357,21 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
-        /// Active document types of an issue type the user's group may issue.
+        /// Active document types of an issue type (the transaction and entity types that the
+        /// issue type's list shows) that the user's group is not denied to create.
         /// </summary>
         public List<DocumentType> GetAvailableDocumentTypesForIssueType(CertificationTools.eCertificationCountry certificationCountry, eDocumentIssueType IssueType, int? UserGroupID, eAccessType AccessType)
         {
-            var types = CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive);
-            switch (IssueType)
-            {
-                case eDocumentIssueType.CustomerStandard:
-                case eDocumentIssueType.CustomerOrder:
-                    types = types.Where(dt => dt.EntityType == (byte)eEntityType.Customer || dt.EntityType == (byte)eEntityType.CustomerAndSupplier);
-                    break;
-                case eDocumentIssueType.SupplierStandard:
-                case eDocumentIssueType.SupplierOrder:
-                    types = types.Where(dt => dt.EntityType == (byte)eEntityType.Supplier || dt.EntityType == (byte)eEntityType.CustomerAndSupplier);
-                    break;
-            }
-            if (IssueType == eDocumentIssueType.CustomerOrder || IssueType == eDocumentIssueType.SupplierOrder)
-                types = types.Where(dt => dt.TransactionType == (byte)eTransactionType.Order);
-            List<int> allowed = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(UserGroupID, AccessType, null, null, null, null);
-            return types.OrderBy(dt => dt.Code).ToList().Where(dt => allowed.Contains(dt.ID)).ToList();
+            byte entityType = (byte)(IssueType == eDocumentIssueType.SupplierStandard || IssueType == eDocumentIssueType.SupplierOrder ? eEntityType.Supplier : eEntityType.Customer);
+            var types = CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive &&
+                (IssueType == eDocumentIssueType.Fabrication && dt.TransactionType == (byte)eTransactionType.Fabrication ||
+                 IssueType == eDocumentIssueType.Budgeting && dt.TransactionType == (byte)eTransactionType.Budgeting ||
+                 dt.EntityType == entityType &&
+                 ((IssueType == eDocumentIssueType.SupplierStandard || IssueType == eDocumentIssueType.CustomerStandard) && dt.TransactionType == (byte)eTransactionType.DocumentTransaction ||
+                  (IssueType == eDocumentIssueType.SupplierOrder || IssueType == eDocumentIssueType.CustomerOrder) && dt.TransactionType == (byte)eTransactionType.OrderTransaction ||
+                  IssueType == eDocumentIssueType.CustomerStandard && dt.TransactionType == (byte)eTransactionType.AdjustmentTransaction)));
+            List<int> denied = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(UserGroupID, AccessType, null, null, false, null);
+            return types.OrderBy(dt => dt.Code).ToList().Where(dt => !denied.Contains(dt.ID)).ToList();
         }
 
         /// <summary>

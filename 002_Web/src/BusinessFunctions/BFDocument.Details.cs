@@ -1179,8 +1179,8 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
-        /// Adds a detail to a document: stores it with its child rows, moves its stock and adds
-        /// it to the document's totals.
+        /// Adds a detail to a document: stores it with its child rows and moves its stock; the
+        /// callers recalculate the document's totals.
         /// </summary>
         public void InsertDocumentDetail(bool UpdateStock, DocumentHeader DocumentHeader, ref cEditingDocumentDetail EditingDocumentDetail, DateTime CurrentDateTime)
         {
@@ -1203,8 +1203,6 @@ namespace Web.BusinessFunctions
 
             SetDocumentDetailStock(UpdateStock, DocumentHeader, EditingDocumentDetail, false);
             AddDocumentDetailHistory(NewDocumentDetail.ID, DocumentHeader, eDocumentDetailHistoryOperationType.Request, CurrentDateTime);
-
-            new BFDocumentCalculation(CompanyDatabase, generalConfiguration).RecalculateDocumentValues(DocumentHeader, NewDocumentDetail);
         }
 
         /// <summary>

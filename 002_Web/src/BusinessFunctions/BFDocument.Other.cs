@@ -47,7 +47,6 @@ namespace Web.BusinessFunctions
         public void CalculateBudgetingQuantities(int DocumentHeaderID, eBudgetingAddPercentageToField FieldToAddPercentage, float? PercentageToAdd, eDocumentIssuePresentedValues PresentedValues)
         {
             budgetingCalculationDictionaries = new cBudgetingCalculationDictionaries();
-            DocumentHeader documentHeader = CompanyDatabase.DocumentHeaders.Single(dh => dh.ID == DocumentHeaderID);
             double factor = FieldToAddPercentage == eBudgetingAddPercentageToField.Quantity && PercentageToAdd.HasValue && PresentedValues == eDocumentIssuePresentedValues.Updated ? 1 + PercentageToAdd.Value / 100.0 : 1;
             BFArticle bfArticle = new BFArticle(CompanyDatabase, generalConfiguration);
             Dictionary<string, double> available = new Dictionary<string, double>();
@@ -62,7 +61,7 @@ namespace Web.BusinessFunctions
 
             foreach (DocumentDetail detail in CompanyDatabase.DocumentDetails.Where(dd => dd.DocumentHeaderID == DocumentHeaderID && !dd.IsDescriptive).OrderBy(dd => dd.SortOrder).ToList())
             {
-                int warehouseID = detail.SourceWarehouseID ?? documentHeader.SourceWarehouseID;
+                int warehouseID = detail.SourceWarehouseID ?? detail.DocumentHeader.SourceWarehouseID;
                 double required = detail.Quantity * detail.UnitAbsoluteValue * factor;
                 string key = string.Format("{0}|{1}|{2}", warehouseID, detail.ArticleID, detail.ArticleMatrixID);
                 double stock = takeStock(warehouseID, detail.ArticleID, detail.ArticleMatrixID);

@@ -206,6 +206,7 @@ namespace Web.BusinessFunctions
                         bfCalc.RecalculateDocumentDetailValues(documentHeader, currency, ref detail);
                     InsertDocumentDetail(UpdateStock, documentHeader, ref detail, Date);
                 }
+                bfCalc.RecalculateDocumentValues(documentHeader);
             }
             catch (Exception ex)
             {

@@ -385,7 +385,24 @@ namespace Web.MTransactions
         {
             // Returns null when nothing has been stored under the key. The cast of null succeeds,
             // so callers must check for null.
-            return (List<cDetailsTableRow>)Session[GetDetailTableRowsSessionName()];
+            List<cDetailsTableRow> DetailTableRows = (List<cDetailsTableRow>)Session[GetDetailTableRowsSessionName()];
+            // The cached controls keep the page, naming container and automatic IDs of the request
+            // that built them: each is taken out and put back, which clears them, so that this
+            // page takes them in again when the rows are added.
+            if (DetailTableRows != null)
+                DetailTableRows.ForEach(DetailTableRow => DetachControls(DetailTableRow.TableRow));
+            return DetailTableRows;
+        }
+
+        private static void DetachControls(System.Web.UI.Control control)
+        {
+            if (control.Parent != null)
+                control.Parent.Controls.Remove(control);
+            foreach (System.Web.UI.Control child in control.Controls.Cast<System.Web.UI.Control>().ToList())
+            {
+                DetachControls(child);
+                control.Controls.Add(child);
+            }
         }
 
         private void ShowDocumentEditDetails()
