@@ -159,8 +159,10 @@ namespace Web.ReportTools
 		Request = 4,
 		RequestCancelation = 5,
 		RequestTransfer = 6,
-		POSDocuments = 7,
-		RetailDocuments = 8,
+		// The documents of the back office and of the point of sale are the printing's names
+		// for the document and invoice reports, whose template is the document type's.
+		POSDocuments = Invoice,
+		RetailDocuments = Document,
 		Report = 9
 	}
 
