@@ -20,6 +20,18 @@ namespace Tests
         public string Html { get; private set; }
         public string Url { get; private set; }
 
+        public SiteClient()
+        {
+        }
+
+        /// <summary>
+        /// Another window of the same session: a page of its own, the same cookies.
+        /// </summary>
+        public SiteClient(SiteClient session)
+        {
+            cookies = session.cookies;
+        }
+
         public string Get(string url)
         {
             return Send(url, null);
