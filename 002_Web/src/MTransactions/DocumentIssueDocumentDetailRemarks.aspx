@@ -1,0 +1,26 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MTransactions.DocumentIssueDocumentDetailRemarks" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <table>
+          <tr id="TREdit" runat="server"><td>
+            <asp:TextBox ID="txtRemarks" runat="server" TextMode="MultiLine" Rows="6" />
+          </td></tr>
+          <tr id="TRView" runat="server"><td>
+            <asp:Panel ID="panelRemarks" runat="server"></asp:Panel>
+          </td></tr>
+        </table>
+        <uc:wucButton ID="wucButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+    </form>
+</body>
+</html>

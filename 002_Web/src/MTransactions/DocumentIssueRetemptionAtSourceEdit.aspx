@@ -1,0 +1,21 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MTransactions.DocumentIssueRetemptionAtSourceEdit" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <asp:Label ID="lblRetemptionAtSourceTaxType" runat="server" Text="|DocumentIssueRetemptionAtSourceTaxType" />
+        <asp:DropDownList ID="ddlRetemptionAtSourceTaxType" runat="server" />
+        <asp:Label ID="lblRetemptionAtSourceTaxDescription" runat="server" Text="|DocumentIssueRetemptionAtSourceTaxDescription" />
+        <asp:TextBox ID="txtRetemptionAtSourceTaxDescription" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+    </form>
+</body>
+</html>
