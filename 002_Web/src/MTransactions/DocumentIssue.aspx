@@ -123,7 +123,11 @@
                                 <tr id="TRAuthorizationStatus" runat="server">
                                     <td><asp:Label ID="lblAuthorizationStatus" runat="server" Text="|DocumentIssueAuthorizationStatus" /></td>
                                     <td>
-                                        <asp:DropDownList ID="ddlAuthorizationStatus" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlAuthorizationStatus_SelectedIndexChanged" />
+                                        <asp:DropDownList ID="ddlAuthorizationStatus" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlAuthorizationStatus_SelectedIndexChanged">
+                                            <asp:ListItem Value="0" Text="|DocumentAuthorizationStatusStandby" />
+                                            <asp:ListItem Value="1" Text="|DocumentAuthorizationStatusNotAuthorized" />
+                                            <asp:ListItem Value="2" Text="|DocumentAuthorizationStatusAuthorized" />
+                                        </asp:DropDownList>
                                         <asp:ImageButton ID="ibAuthorizationDescription" runat="server" CausesValidation="false" OnClick="ibAuthorizationDescription_Click" />
                                     </td>
                                 </tr>
