@@ -459,6 +459,44 @@ namespace Web.MTransactions
             ReloadDocument();
         }
 
+        /// <summary>
+        /// The issue numbers marked in the article return window become lines of the document,
+        /// each with its quantity to return in the article's stock unit; the window is closed.
+        /// </summary>
+        protected void lbAddArticlesToReturn_Command(object sender, CommandEventArgs e)
+        {
+            var articlesToReturn = (List<DocumentIssueArticleReturn.cArticleToReturn>)Session[DocumentIssueArticleReturn.SESSION_NAME_DOCUMENT_ISSUE_ARTICLERETURN];
+            if (articlesToReturn == null || !DocumentIsOpenedAndCanProceed() || (!IsDocumentSaved() && !SaveDocument()))
+            {
+                return;
+            }
+            BFDocument bfDocument = new BFDocument(CompanyDatabase, generalConfiguration);
+            bool updatesStockControl = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.StockControlExistencesAndInventory);
+            List<DorneTia.DocumentDetail> newDocumentDetails = new List<DorneTia.DocumentDetail>();
+            foreach (var articleToReturn in articlesToReturn.Where(ar => ar.cbReturn.Checked && ar.QuantityToReturn > 0))
+            {
+                cEditingDocumentDetail documentDetail = null;
+                bfDocument.SetDocumentDetailWithArticleInformation(CurrentSession.CompanyCertificationCountry, ref DocumentHeader, DocumentForeign.DocumentCurrency, ref documentDetail, articleToReturn.Article, new BFDocument.cSetDocumentDetailOverwriteInformation()
+                {
+                    ArticleIssueNumber = articleToReturn.ArticleIssueNumber,
+                    UnitID = articleToReturn.Unit.ID,
+                    Quantity = articleToReturn.QuantityToReturn,
+                    QuantityX = articleToReturn.QuantityXToReturn,
+                    QuantityY = articleToReturn.QuantityYToReturn,
+                    QuantityZ = articleToReturn.QuantityZToReturn,
+                    UserAccountID = CurrentSession.UserAccount.ID
+                });
+                DorneTia.DocumentDetail newDocumentDetail;
+                bfDocument.InsertDocumentDetail(updatesStockControl, DocumentHeader, ref documentDetail, Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), out newDocumentDetail);
+                newDocumentDetails.Add(newDocumentDetail);
+            }
+            Session.Remove(DocumentIssueArticleReturn.SESSION_NAME_DOCUMENT_ISSUE_ARTICLERETURN);
+            Window.Close("DocumentsIssueTransactionsArticleReturn");
+            RecalculateDocumentValues(newDocumentDetails.ToArray());
+            RemoveDetailTableRowsSession();
+            ShowDocumentDetails();
+        }
+
         private void ShowTradeAgreementInformation(int articleID, int unitID, bool pricesIncludeTaxes)
         {
             DorneTia.Article article = CompanyDatabase.Articles.Where(a => a.ID == articleID).SingleOrDefault();

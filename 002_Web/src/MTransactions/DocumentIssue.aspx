@@ -297,7 +297,7 @@
                 <asp:LinkButton ID="lbConfirmOnCloseWindow" runat="server" CausesValidation="false" OnCommand="lbConfirmOnCloseWindow_Command" style="display:none" />
                 <asp:LinkButton ID="lbConfirmOnCloseConfirmValuesWindow" runat="server" CausesValidation="false" OnCommand="lbConfirmOnCloseConfirmValuesWindow_Command" style="display:none" />
                 <asp:LinkButton ID="lbRefreshDetailsStock" runat="server" CausesValidation="false" OnCommand="lbRefreshDetailsStock_Command" style="display:none" />
-                <asp:LinkButton ID="lbAddArticlesToReturn" runat="server" CausesValidation="false" style="display:none" />
+                <asp:LinkButton ID="lbAddArticlesToReturn" runat="server" CausesValidation="false" OnCommand="lbAddArticlesToReturn_Command" style="display:none" />
                 <asp:LinkButton ID="lbImportDocuments" runat="server" CausesValidation="false" style="display:none" />
                 <asp:LinkButton ID="lbImportOrders" runat="server" CausesValidation="false" OnCommand="lbImportOrders_Command" style="display:none" />
                 <asp:LinkButton ID="lbImportStock" runat="server" CausesValidation="false" OnCommand="lbImportStock_Command" style="display:none" />
