@@ -73,10 +73,17 @@ namespace Web.API.Controller
 
         /// <summary>
         /// Only the result list is replaced here. Data and status code keep whatever was set
-        /// before, so with nothing set earlier the reply stays 200.
+        /// before, so with nothing set earlier the reply stays 200. A status that the code throws
+        /// (ResponseInfo.GetReturn of a result with no code, a refused session or schedule) stays
+        /// that status, with no code, as Response() then answers it.
         /// </summary>
         protected void SetResult(Exception exception)
         {
+            if (exception is HttpResponseException httpResponseException)
+            {
+                SetResult(ReturnCode.NotDefined, statusCode: httpResponseException.Response.StatusCode);
+                return;
+            }
             results = new List<ResultInfo> { new ResultInfo() { ReturnCode = ReturnCode.Exception, Message = exception.Message } };
         }
 

@@ -15,11 +15,11 @@ namespace Web.API.Model
 
         public static HttpResponseMessage GetReturn(List<ResultInfo> results, object dataInfo, HttpStatusCode statusCode)
         {
-            if (results.First().ReturnCode == ReturnCode.ThrowStausCode)
+            if (results.FirstOrDefault()?.ReturnCode == ReturnCode.ThrowStausCode)
             {
                 throw new HttpResponseException(statusCode);
             }
-            else if (results.First().ReturnCode == ReturnCode.NotDefined)
+            else if (results.FirstOrDefault()?.ReturnCode == ReturnCode.NotDefined)
             {
                 throw new HttpResponseException(statusCode);
             }
