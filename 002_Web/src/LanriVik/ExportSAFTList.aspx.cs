@@ -90,7 +90,7 @@ namespace Web.LanriVik
                     // A monthly export opens a popup listing one link per month. Other periods
                     // link straight to the download page.
                     if (SAFTExportLog.ExportPeriod != (byte)eSAFTExportPeriod.Monthly)
-                        e.Row.Cells[(int)eColumn.SAFTFileDownload].Text = String.Format("<a href='{0}' target='_blank' title='{2}' onclick='HideSAFTExport();'><img src='{1}download.png' border='0' /></a>", string.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, ((byte)PathTools.eContentType.ExportsSAFT), SAFTExportLog.ID), CurrentSession.Style.ImagesPath, tmpFilename);
+                        e.Row.Cells[(int)eColumn.SAFTFileDownload].Text = String.Format("<a href='{0}' target='_blank' title='{2}' onclick='HideSAFTExport();'><img src='{1}download.png' border='0' /></a>", string.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.SAFT, SAFTExportLog.ID), CurrentSession.Style.ImagesPath, tmpFilename);
                     else e.Row.Cells[(int)eColumn.SAFTFileDownload].Text = String.Format("<img src='{0}DocumentIssueExtraContent.png' class='cDocumentIssueExtraContentImage' onclick='event.cancelBubble = true; ShowSAFTExport({1}); return(false);' align='bottom' />", CurrentSession.Style.ImagesPath, SAFTExportLog.ID);
                 }
                 else

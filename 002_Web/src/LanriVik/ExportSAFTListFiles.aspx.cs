@@ -77,13 +77,13 @@ namespace Web.LanriVik
             if (File.Exists(PathTools.GetDynamicContentDiskPath(PathTools.eContentType.ExportsSAFT, CurrentSession.Company.Number, new string[] { String.Format("{0:0000}", SAFTExportLog.StartDate.Year) }, fileDownloadNameOnDisk, true)))
             {
                 if (SAFTExportLog.ExportPeriod != (byte)eSAFTExportPeriod.Monthly)
-                    sb.AppendFormat("<img src='{1}download.png' border='0' /><a href='{0}' target='_blank'>{2}</a><br />", string.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, ((byte)PathTools.eContentType.ExportsSAFT), SAFTExportLog.ID), CurrentSession.Style.ImagesPath, fileDownloadNameOnDisk);
+                    sb.AppendFormat("<img src='{1}download.png' border='0' /><a href='{0}' target='_blank'>{2}</a><br />", string.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.SAFT, SAFTExportLog.ID), CurrentSession.Style.ImagesPath, fileDownloadNameOnDisk);
                 else
                     for (int i = SAFTExportLog.StartDate.Month; i <= SAFTExportLog.EndDate.Month; i++)
                     {
                         fileDownloadNameOnDisk = String.Format(SAFTExportLog.Filename, i);
                         // The month parameter tells the download page which monthly file to send.
-                        sb.AppendFormat("<img src='{1}download.png' border='0' /><a href='{0}' target='_blank'>{2}</a><br />", string.Format("{0}?type={1}&ID={2}&month={3}", CurrentSession.Path.HTTP.DownloadPage, ((byte)PathTools.eContentType.ExportsSAFT), SAFTExportLog.ID, i), CurrentSession.Style.ImagesPath, fileDownloadNameOnDisk);
+                        sb.AppendFormat("<img src='{1}download.png' border='0' /><a href='{0}' target='_blank'>{2}</a><br />", string.Format("{0}?type={1}&ID={2}&month={3}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.SAFT, SAFTExportLog.ID, i), CurrentSession.Style.ImagesPath, fileDownloadNameOnDisk);
                     }
             }
 
