@@ -87,7 +87,7 @@ namespace Web.LanriVik
                     // The upper bound is the day after dtTo, exclusive, so every time on the To
                     // day is included. For example, To 31/03 matches records before 01/04 00:00.
                     var ids = CompanyDatabase.SAFTExportLogs.Where(el => (dtFrom == DateTime.MinValue || el.ApplicationDate >= dtFrom) &&
-                                                                         (dtTo == DateTime.MaxValue || el.ApplicationDate < dtTo.AddDays(1)) &&
+                                                                         (dtTo == DateTime.MaxValue || el.ApplicationDate.AddDays(-1) < dtTo) &&
                                                                          (tmpRemoveExportResult < 0 || el.ExportResult == tmpRemoveExportResult) &&
                                                                          (tmpRemoveExportPeriod < 0 || el.ExportPeriod == tmpRemoveExportPeriod))
                                                                    .Select(el => el.ID);
