@@ -1,0 +1,29 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.LanriVik.ExportSAFT" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <table>
+            <tr>
+                <td><asp:Label ID="lblYear" runat="server" Text="|ExportSAFTYear" /></td>
+                <td><asp:DropDownList ID="ddlYear" runat="server" /></td>
+            </tr>
+            <tr>
+                <td><asp:Label ID="lblMonth" runat="server" Text="|ExportSAFTMonthly" /></td>
+                <td><asp:DropDownList ID="ddlMonth" runat="server" /></td>
+            </tr>
+        </table>
+        <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+        <div class="cButtons">
+            <uc:wucButton ID="wucButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" />
+        </div>
+    </form>
+</body>
+</html>

@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.LanriVik.ExportSAFTListFiles" %>
+<%@ Register Src="../WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <div id="DIVSAFTExportFiles" runat="server"></div>
+        <div class="cButtons">
+            <uc:wucButton ID="wucButtonClose" runat="server" />
+        </div>
+    </form>
+</body>
+</html>
