@@ -437,6 +437,8 @@ namespace Web
 
                 ShowCurrentSessionInformation();
                 DrawMenu();
+                // An option without a window address of its own (the licence) posts back: it opens as the main page opens options.
+                ASPxMenu1.ItemClick += (sender2, args) => Window.OpenFromMenuID(args.Item.Name);
 
                 DeleteTemporaryFiles();
                 ShowToolbox();
