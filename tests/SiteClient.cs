@@ -31,6 +31,15 @@ namespace Tests
         /// </summary>
         public string PostBack(string target, Dictionary<string, string> fields = null)
         {
+            return PostBack(target, fields, null, null, null);
+        }
+
+        /// <summary>
+        /// Posts the page back as a browser posts a form that holds a file upload
+        /// (multipart/form-data), the file's name and content given for the upload field.
+        /// </summary>
+        public string PostBack(string target, Dictionary<string, string> fields, string fileField, string fileName, byte[] file)
+        {
             var form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
             {
@@ -43,19 +52,33 @@ namespace Tests
                 form[field.Key] = field.Value;
             }
             string action = HttpUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            return Send(new Uri(new Uri(Url), action).ToString(), string.Join("&", form.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value))));
+            string url = new Uri(new Uri(Url), action).ToString();
+            if (fileField == null)
+            {
+                return Send(url, Encoding.UTF8.GetBytes(string.Join("&", form.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value)))), "application/x-www-form-urlencoded");
+            }
+            string boundary = "----" + Guid.NewGuid().ToString("N");
+            var body = new MemoryStream();
+            Action<string> write = text => { byte[] bytes = Encoding.UTF8.GetBytes(text); body.Write(bytes, 0, bytes.Length); };
+            foreach (var field in form)
+            {
+                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + field.Key + "\"\r\n\r\n" + field.Value + "\r\n");
+            }
+            write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            body.Write(file, 0, file.Length);
+            write("\r\n--" + boundary + "--\r\n");
+            return Send(url, body.ToArray(), "multipart/form-data; boundary=" + boundary);
         }
 
-        private string Send(string url, string body)
+        private string Send(string url, byte[] data, string contentType = null)
         {
             var request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Site), url));
             request.CookieContainer = cookies;
             request.Timeout = 300000;
-            if (body != null)
+            if (data != null)
             {
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
-                byte[] data = Encoding.UTF8.GetBytes(body);
+                request.ContentType = contentType;
                 using (Stream stream = request.GetRequestStream()) stream.Write(data, 0, data.Length);
             }
             HttpWebResponse response;
