@@ -20,7 +20,7 @@ namespace Tests
             int code;
             using (var database = ReportTests.OpenCompany1())
             {
-                code = database.Entities.Max(e => e.Code) + 1;
+                code = (database.Entities.Select(e => (int?)e.Code).Max() ?? 0) + 1;
             }
             string csv = "sep=;\nCode;Name;Type;TaxPayerID;Address;ZipCode;Location;Country\n"
                 + code + ";Customer " + code + ";Customer;123456789;Rua A;1000-001;Lisboa;PT\n"

@@ -43,7 +43,7 @@ namespace Tests
             {
                 DorneTia.DocumentType invoice = database.DocumentTypes.First(dt => dt.EntityType == (byte)Web.eEntityType.Customer && dt.ReportOperationType == "+");
                 int currencyID = database.GeneralConfigurations.First().LocalCurrencyID;
-                DorneTia.Entity customer = RulesCompany.Add(database, new DorneTia.Entity { Code = database.Entities.Max(e => e.Code) + 1, Name = "SAF-T customer", EntityType = (byte)Web.eEntityType.Customer, TaxPayerID = "123456789", IsActive = true, CountryID = database.Countries.First().ID, CurrencyID = currencyID });
+                DorneTia.Entity customer = RulesCompany.Add(database, new DorneTia.Entity { Code = (database.Entities.Select(e => (int?)e.Code).Max() ?? 0) + 1, Name = "SAF-T customer", EntityType = (byte)Web.eEntityType.Customer, TaxPayerID = "123456789", IsActive = true, CountryID = database.Countries.First().ID, CurrencyID = currencyID });
                 string number = "FT SAFT/" + (database.DocumentHeaders.Count() + 1);
                 RulesCompany.Add(database, new DorneTia.DocumentHeader
                 {
@@ -68,7 +68,8 @@ namespace Tests
         public void MonthsFileIsWrittenListedAndDownloaded()
         {
             var site = new SiteClient();
-            DateTime month = DateTime.Today.AddMonths(-1);
+            // Three months back: the main page warns of an unexported previous month at each log in.
+            DateTime month = DateTime.Today.AddMonths(-3);
             string invoice = AddInvoice(month);
             DorneTia.SAFTExportLog log = ExportMonth(site, month);
             Assert.Equal(new DateTime(month.Year, month.Month, 1), log.StartDate);
