@@ -1,0 +1,30 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MTransactions.InventoryEditImportFile" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <div id="DIVPanelCenteredInWindowOpacy" style="display:none"></div>
+        <div id="DIVPanelCenteredInWindow" style="display:none"><img id="AjaxProgress" runat="server" alt="" /></div>
+        <table>
+            <tr>
+                <td><asp:Label ID="lblImportFile" runat="server" Text="|InventoryEditImportFilename" /></td>
+                <td>
+                    <asp:FileUpload ID="fuImportFile" runat="server" />
+                    <asp:CustomValidator ID="cvImportFile" runat="server" Display="Dynamic" Text="*" />
+                </td>
+            </tr>
+        </table>
+        <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+        <div class="cButtons">
+            <uc:wucButton ID="wucButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" />
+        </div>
+    </form>
+</body>
+</html>

@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MTransactions.InventoryEditInventoryDetailBatch" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <table>
+            <tr>
+                <td><asp:Label ID="lblDesignation" runat="server" Text="|InventoryEditInventoryArticleBatchHeader" /></td>
+                <td>
+                    <asp:TextBox ID="txtDesignation" runat="server" />
+                    <asp:RequiredFieldValidator ID="rfvDesignation" runat="server" ControlToValidate="txtDesignation" Display="Dynamic" Text="*" />
+                </td>
+            </tr>
+        </table>
+        <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+        <div class="cButtons">
+            <uc:wucButton ID="wucButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" runat="server" />
+        </div>
+    </form>
+</body>
+</html>
