@@ -178,9 +178,9 @@ namespace Web.MTransactions
             // AuthorizationStatus
             switch ((eDocumentAuthorizationStatus)PreviewDocument.DocumentHeader.AuthorizationStatus)
             {
-                case eDocumentAuthorizationStatus.Authorized: lblAuthorizationStatus.Text = Resource.GetString("DocumentAuthorizationStatusStandby"); break;
+                case eDocumentAuthorizationStatus.Authorized: lblAuthorizationStatus.Text = Resource.GetString("DocumentAuthorizationStatusAuthorized"); break;
                 case eDocumentAuthorizationStatus.NotAuthorized: lblAuthorizationStatus.Text = Resource.GetString("DocumentAuthorizationStatusNotAuthorized"); break;
-                case eDocumentAuthorizationStatus.Standby: lblAuthorizationStatus.Text = Resource.GetString("DocumentAuthorizationStatusAuthorized"); break;
+                case eDocumentAuthorizationStatus.Standby: lblAuthorizationStatus.Text = Resource.GetString("DocumentAuthorizationStatusStandby"); break;
             }
 
             // totals
