@@ -607,9 +607,11 @@ namespace Web.BusinessFunctions
             }
 
             // The totals are rebuilt first: the recalculation reloads the header from the database,
-            // which would drop the date and final number set below.
+            // which would drop the date and final number set below. A receipt has no lines: its
+            // totals are those of the documents it pays.
             BFDocumentCalculation bfCalc = new BFDocumentCalculation(CompanyDatabase, generalConfiguration);
-            bfCalc.RecalculateDocumentValues(documentHeader);
+            if (!documentHeader.IsReceipt)
+                bfCalc.RecalculateDocumentValues(documentHeader);
 
             if (Properties.CanUpdateDocumentDate)
             {
@@ -629,7 +631,7 @@ namespace Web.BusinessFunctions
                 documentHeader.DocumentNumberPartSerial = serial;
             }
 
-            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument)
+            if (generalConfiguration.DocumentTotalsRoundingType == (byte)eDocumentTotalsRoundingType.WhenClosingDocument && !documentHeader.IsReceipt)
             {
                 Currency currency = new BFCurrency(CompanyDatabase).GetCurrencyInfo(documentHeader.DocumentCurrencyID);
                 bfCalc.UpdateTotalsInDocument(bfCalc.GetRoundedDocumentTotals(documentHeader, currency.DocumentRounding), documentHeader);

@@ -208,8 +208,9 @@ namespace Web.BusinessFunctions
 
         /// <summary>
         /// Creates the receipts (customers) or payment orders (suppliers) for the selected
-        /// documents, one for all or one per document, relates each paid document to it,
-        /// liquidates it, records the payment and closes the receipt.
+        /// documents, one for all or one per document, relates it to each paid document (the
+        /// receipt is the relation's source), closes it and, when it is paid now, records the
+        /// payment and liquidates the documents.
         /// </summary>
         public cCreateReceiptOrPaymentOrderInfo PayDocuments(ref cPayDocuments Parameters)
         {
@@ -217,7 +218,9 @@ namespace Web.BusinessFunctions
             try
             {
                 List<DocumentPayment.cDocumentToPay> documents = Parameters.ListDocuments.Where(d => d.ValueToLiquidate != 0).ToList();
-                DocumentType documentType = Parameters.DocumentTypeID.HasValue ? GetDocumentTypeFromID(Parameters.DocumentTypeID.Value) : null;
+                // A payment order (no type given) is issued with the service zone's payment order type.
+                int? documentTypeID = Parameters.DocumentTypeID ?? GetTerminalConfiguration(Parameters.TerminalConfigurationID)?.ServiceZone.SupplierPaymentOrderDocumentTypeID;
+                DocumentType documentType = documentTypeID.HasValue ? GetDocumentTypeFromID(documentTypeID.Value) : null;
                 if (documentType == null) { info.Result = eReceiptOrPaymentOrderCreationResult.DocumentTypeNotFound; return info; }
                 if (Parameters.Entity == null) { info.Result = eReceiptOrPaymentOrderCreationResult.RequiresEntityInformation; return info; }
                 if (documents.Select(d => d.DocumentHeader.UseCashAccountingScheme).Distinct().Count() > 1)
@@ -273,14 +276,14 @@ namespace Web.BusinessFunctions
                         decimal value = Math.Min(Math.Abs(documentToPay.ValueToLiquidate), Math.Abs(paid.Total - paid.TotalLiquidated));
                         CompanyDatabase.DocumentRelations.InsertOnSubmit(new DocumentRelation()
                         {
-                            SourceDocumentHeaderID = paid.ID,
-                            TargetDocumentHeaderID = receipt.ID,
+                            SourceDocumentHeaderID = receipt.ID,
+                            TargetDocumentHeaderID = paid.ID,
                             TotalInSourceDocumentCurrency = value,
                             TotalInTargetDocumentCurrency = value
                         });
-                        paid.TotalLiquidated += value;
-                        if (paid.TotalLiquidated >= paid.Total)
-                            paid.LiquidatedDate = Parameters.WorkingDateTime;
+                        // A receipt issued unpaid liquidates its documents when it is paid (PayReceipt).
+                        if (Parameters.PayReceipt)
+                            Liquidate(paid, value, Parameters.WorkingDateTime);
                     }
                     CompanyDatabase.SubmitChanges();
 
@@ -366,6 +369,13 @@ namespace Web.BusinessFunctions
             return bfPrint.listFullHTTPArchivedFilename.FirstOrDefault();
         }
 
+        private static void Liquidate(DocumentHeader DocumentHeader, decimal Value, DateTime Date)
+        {
+            DocumentHeader.TotalLiquidated += Value;
+            if (DocumentHeader.TotalLiquidated >= DocumentHeader.Total)
+                DocumentHeader.LiquidatedDate = Date;
+        }
+
         private void AddDocumentPayment(DocumentHeader DocumentHeader, int PaymentTypeID, decimal Value)
         {
             PaymentType paymentType = CompanyDatabase.PaymentTypes.Single(pt => pt.ID == PaymentTypeID);
@@ -430,13 +440,16 @@ namespace Web.BusinessFunctions
         }
 
         /// <summary>
-        /// Records the payment of an issued receipt and marks it liquidated.
+        /// Records the payment of an issued receipt: the documents it relates to are liquidated by
+        /// their part of it, and it is marked liquidated.
         /// </summary>
         public void PayReceipt(ResourceTools.cResource Resource, CertificationTools.eCertificationCountry certificationCountry, int ReceiptDocumentHeaderID, DateTime CurrentDateTime, int UserAccountID, string EntityCurrentAccountDocumentDescriptionFormat, int? PaymentTypeID, DateTime ValueDate)
         {
             DocumentHeader receipt = CompanyDatabase.DocumentHeaders.Single(dh => dh.ID == ReceiptDocumentHeaderID);
             if (PaymentTypeID.HasValue)
                 AddDocumentPayment(receipt, PaymentTypeID.Value, receipt.Total - receipt.TotalLiquidated);
+            foreach (DocumentRelation relation in CompanyDatabase.DocumentRelations.Where(dr => dr.SourceDocumentHeaderID == ReceiptDocumentHeaderID).ToList())
+                Liquidate(CompanyDatabase.DocumentHeaders.Single(dh => dh.ID == relation.TargetDocumentHeaderID), relation.TotalInTargetDocumentCurrency, CurrentDateTime);
             receipt.TotalLiquidated = receipt.Total;
             receipt.LiquidatedDate = CurrentDateTime;
             receipt.ValueDate = ValueDate;
@@ -459,13 +472,10 @@ namespace Web.BusinessFunctions
                     return eReceiptChangeValueResult.AlreadyInCurrentAccount;
 
                 decimal difference = NewTotal - receipt.Total;
-                foreach (DocumentRelation relation in CompanyDatabase.DocumentRelations.Where(dr => dr.TargetDocumentHeaderID == ReceiptDocumentHeaderID).Take(1))
+                foreach (DocumentRelation relation in CompanyDatabase.DocumentRelations.Where(dr => dr.SourceDocumentHeaderID == ReceiptDocumentHeaderID).Take(1))
                 {
                     relation.TotalInSourceDocumentCurrency += difference;
                     relation.TotalInTargetDocumentCurrency += difference;
-                    DocumentHeader paid = CompanyDatabase.DocumentHeaders.Single(dh => dh.ID == relation.SourceDocumentHeaderID);
-                    paid.TotalLiquidated += difference;
-                    paid.LiquidatedDate = paid.TotalLiquidated >= paid.Total ? (DateTime?)CurrentDateTime : null;
                 }
                 receipt.TotalWithoutTaxesBeforeDiscounts = NewTotal;
                 receipt.TotalWithoutTaxesAfterDiscounts = NewTotal;
