@@ -275,6 +275,8 @@ namespace Web.MTransactions
                  this.ClientScript.GetPostBackEventReference(lbConfirmPrintLetterEntityInfo, "") +
                 "}\n",
                 true);
+            // The payment order window calls this when its confirmation is answered Yes.
+            ClientScript.RegisterClientScriptBlock(GetType(), "ConfirmPaymentOrder", "function ConfirmPaymentOrder() { " + ClientScript.GetPostBackEventReference(lbConfirmPaymentOrder, "") + "; }\n", true);
             
             OverrideFormKeyEscape(Window.GetCloseScript());
 

@@ -67,6 +67,8 @@ namespace Web.MTransactions
 
                 this.BindForm();
             }
+            // The confirmation's Yes runs this: the payment list that opened this window issues the order.
+            ClientScript.RegisterClientScriptBlock(GetType(), "ConfirmPaymentOrder", "function ConfirmPaymentOrder() { " + Window.GetExecuteJavascript(Window.ParentID, "ConfirmPaymentOrder();", Window.ID) + Window.GetCloseScript() + " }\n", true);
             OverrideFormKeyEscape(Window.GetCloseScript());
         }
 
