@@ -190,7 +190,7 @@ GO
 DROP TABLE [dbo].[viewEntityList]
 GO
 CREATE VIEW [dbo].[viewEntityList] AS
-SELECT e.[ID], e.[Code], e.[Name], e.[EntityType], e.[TaxPayerID], e.[PhoneSearch], e.[MobilePhone], e.[IsActive]
+SELECT e.[ID], e.[Code], e.[Name], e.[EntityType], e.[TaxPayerID], e.[PhoneSearch], e.[MobilePhone], e.[IsActive], COALESCE(e.[Winmax3CustomerCode], e.[Winmax3SupplierCode]) AS [Winmax3Code]
 FROM [dbo].[Entity] e
 GO
 DROP TABLE [dbo].[ViewGlobalReportDocumentHeader]
