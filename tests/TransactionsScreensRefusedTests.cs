@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -5,10 +6,11 @@ namespace Tests
 {
     /// <summary>
     /// Transaction screens that an unregistered company's licence hides (payments, receipts,
-    /// current accounts, inventory, internal requisitions, orders in standby, settlements): the
-    /// main menu does not offer them, and each screen opened by its address answers the refusal
-    /// that closes its window. Their windows, which no menu option checks, are built: without a
-    /// session they answer that it was lost, as every page does.
+    /// current accounts, inventory, internal requisitions, orders in standby, settlements, and
+    /// the sales article totals report, whose menu group the licence hides): the main menu does
+    /// not offer them, and each screen refuses its address with the script that closes its window.
+    /// Their windows, which no option checks, and the report are built: without a session they
+    /// answer that it was lost, as every page does.
     /// </summary>
     public class TransactionsScreensRefusedTests
     {
@@ -26,6 +28,7 @@ namespace Tests
                 new[] { "transactionInternalRequisitionsToProcess", "InternalRequisitionsToProcess" },
                 new[] { "transactionOrderDocumentsInStandby", "OrderDocumentsInStandby" },
                 new[] { "transactionSettlementProcess", "SettlementProcess" },
+                new[] { "reportTransactionsSalesArticleTotals" },
             };
             foreach (string[] screen in screens)
             {
@@ -41,15 +44,16 @@ namespace Tests
             {
                 "DocumentPaymentList", "DocumentPaymentDocumentRemarks", "DocumentPaymentPaymentOrderPrint", "DocumentPaymentPrintLetterEntityInfo",
                 "EntityCurrentAccountPrint", "EntityCurrentAccountRelatedDocuments", "InventoryInsert", "InventoryEditInsertArticles",
-                "InventoryEditInventoryDetailBatch", "InventoryEditInventoryDetailSerialNumber", "InventoryEditImportFile", "InternalRequisitionsCreatedDocuments",
-                "OrderDocumentsInStandbyAuthorizationDescription", "SettlementProcessingList", "SettlementProcessedDocuments", "DocumentIssueExportFile",
-                "DocumentIssueImportAutomatic", "DocumentIssueImportAutomaticPreview", "DocumentIssueImportCSV", "DocumentIssueImportContinuous",
-                "DocumentIssueImportDocuments", "DocumentIssueImportDocumentsGroup", "DocumentIssueImportDocumentsPreview", "DocumentIssueImportFile",
-                "DocumentIssueImportOrders", "DocumentIssueImportStock", "DocumentIssueImportStockPreview", "DocumentIssueImportXML",
+                "InventoryEditInventoryDetailBatch", "InventoryEditInventoryDetailSerialNumber", "InventoryEditImportFile",
+                "InternalRequisitionsCreatedDocuments", "OrderDocumentsInStandbyAuthorizationDescription", "SettlementProcessingList",
+                "SettlementProcessedDocuments", "DocumentIssueExportFile", "DocumentIssueImportAutomatic", "DocumentIssueImportAutomaticPreview",
+                "DocumentIssueImportCSV", "DocumentIssueImportContinuous", "DocumentIssueImportDocuments", "DocumentIssueImportDocumentsGroup",
+                "DocumentIssueImportDocumentsPreview", "DocumentIssueImportFile", "DocumentIssueImportOrders", "DocumentIssueImportStock",
+                "DocumentIssueImportStockPreview", "DocumentIssueImportXML",
             };
-            foreach (string window in windows)
+            foreach (string window in windows.Select(w => "MTransactions/" + w).Concat(new[] { "FenvoTo/Transactions/SalesArticleTotals" }))
             {
-                Assert.Contains("top.document.location.href=top.document.location.href", new SiteClient().Get("MTransactions/" + window + ".aspx"));
+                Assert.Contains("top.document.location.href=top.document.location.href", new SiteClient().Get(window + ".aspx"));
             }
         }
     }
