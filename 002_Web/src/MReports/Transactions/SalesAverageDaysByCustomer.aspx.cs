@@ -435,13 +435,13 @@ namespace Web.MReports.Transactions
 
             List<int> sourceIDs = sourceDocuments.Select(sd => sd.DocumentHeaderID).ToList();
 
-            // Each relation to a document that is not deleted is one settlement of the source
-            // document.
+            // Each document that is not deleted and relates to one of these (a receipt is its
+            // relation's source) is one settlement of it.
             var relations = (from dr in reportCompanyDatabase.DocumentRelations
-                             join target in reportCompanyDatabase.DocumentHeaders on dr.TargetDocumentHeaderID equals target.ID
+                             join target in reportCompanyDatabase.DocumentHeaders on dr.SourceDocumentHeaderID equals target.ID
                              join targetType in reportCompanyDatabase.DocumentTypes on target.DocumentTypeID equals targetType.ID
-                             where sourceIDs.Contains(dr.SourceDocumentHeaderID) && target.IsDeleted == false
-                             select new { dr.SourceDocumentHeaderID, target, TargetTypeCode = targetType.Code }).ToList();
+                             where sourceIDs.Contains(dr.TargetDocumentHeaderID) && target.IsDeleted == false
+                             select new { SourceDocumentHeaderID = dr.TargetDocumentHeaderID, target, TargetTypeCode = targetType.Code }).ToList();
 
             foreach (var relation in relations.OrderBy(r => r.target.DocumentDate))
             {
