@@ -1,0 +1,87 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MReports.Files.SalesPerson" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucHelpList.ascx" TagName="wucHelpList" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta http-equiv="X-UA-Compatible" content="IE=edge" />
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <asp:UpdateProgress ID="UpdateProgress1" runat="server">
+            <ProgressTemplate><img id="AjaxProgress" runat="server" alt="" /></ProgressTemplate>
+        </asp:UpdateProgress>
+        <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+            <ContentTemplate>
+                <table>
+                    <tr>
+                        <td><asp:Label ID="lblFromCode" runat="server" Text="|ReportFromSalesPersonCode" /></td>
+                        <td>
+                            <asp:TextBox ID="txtSalesPersonFromCode" runat="server" />
+                            <uc:wucHelpList ID="wucSalesPersonHelpListFromCode" runat="server" HelpWindowID="fileSalesPerson" UpdateTextbox="txtSalesPersonFromCode" UpdateField="SalesPersonCode" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblTo" runat="server" Text="|ReportToSalesPerson" /></td>
+                        <td>
+                            <asp:TextBox ID="txtSalesPersonToCode" runat="server" />
+                            <uc:wucHelpList ID="wucSalesPersonHelpListToCode" runat="server" HelpWindowID="fileSalesPerson" UpdateTextbox="txtSalesPersonToCode" UpdateField="SalesPersonCode" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblOrderBy" runat="server" Text="|ReportOrderBy" /></td>
+                        <td>
+                            <asp:DropDownList ID="ddlOrder" runat="server">
+                                <asp:ListItem Value="0" Text="|ReportOrderByCode" />
+                                <asp:ListItem Value="1" Text="|ReportOrderByName" />
+                            </asp:DropDownList>
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblShow" runat="server" Text="|ReportShow" /></td>
+                        <td>
+                            <asp:DropDownList ID="ddlShow" runat="server">
+                                <asp:ListItem Value="0" Text="|ReportActiveShow" />
+                                <asp:ListItem Value="1" Text="|ReportInactiveShow" />
+                                <asp:ListItem Value="2" Text="|ReportBothShow" Selected="True" />
+                            </asp:DropDownList>
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblSendTo" runat="server" Text="|ReportSendTo" /></td>
+                        <td>
+                            <asp:DropDownList ID="ddlSendTo" runat="server" AutoPostBack="true" />
+                        </td>
+                    </tr>
+                    <tr id="exportRow" runat="server">
+                        <td><asp:Label ID="lblDocType" runat="server" Text="|ReportDocumentFormat" /></td>
+                        <td>
+                            <asp:DropDownList ID="ddlDocType" runat="server">
+                                <asp:ListItem Value="0" Text="|ReportDocumentFormatPdf" />
+                                <asp:ListItem Value="1" Text="|ReportDocumentFormatXls" />
+                                <asp:ListItem Value="2" Text="|ReportDocumentFormatRtf" />
+                                <asp:ListItem Value="3" Text="|ReportDocumentFormatCSV" />
+                            </asp:DropDownList>
+                        </td>
+                    </tr>
+                    <tr id="customReportRow" runat="server">
+                        <td><asp:Label ID="lblCustomReport" runat="server" Text="|ReportTemplateType" /></td>
+                        <td>
+                            <asp:DropDownList ID="ddlCustomReport" runat="server">
+                                <asp:ListItem Value="0" Text="|ReportTemplateTypeInternal" />
+                                <asp:ListItem Value="1" Text="|ReportTemplateTypeCustom" />
+                            </asp:DropDownList>
+                        </td>
+                    </tr>
+                </table>
+                <uc:wucButton ID="wucButtonConfirm" runat="server" />
+                <uc:wucButton ID="wucButtonCancel" runat="server" />
+                <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+            </ContentTemplate>
+        </asp:UpdatePanel>
+    </form>
+</body>
+</html>
