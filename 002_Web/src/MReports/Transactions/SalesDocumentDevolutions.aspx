@@ -1,0 +1,156 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Web.MReports.Transactions.SalesDocumentDevolutions" %>
+<%@ Register Src="~/WebUserControls/wucButton.ascx" TagName="wucButton" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucHelpList.ascx" TagName="wucHelpList" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucMessagePanel.ascx" TagName="wucMessagePanel" TagPrefix="uc" %>
+<%@ Register Src="~/WebUserControls/wucNumericUpDown.ascx" TagName="wucNumericUpDown" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta http-equiv="X-UA-Compatible" content="IE=edge" />
+    <title></title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <asp:UpdateProgress ID="UpdateProgress1" runat="server">
+            <ProgressTemplate><img id="AjaxProgress" runat="server" alt="" /></ProgressTemplate>
+        </asp:UpdateProgress>
+        <asp:Panel ID="panelFormFields" runat="server">
+        <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+            <ContentTemplate>
+                <table>
+                    <tr>
+                        <td><asp:Label ID="lblTargetYear" runat="server" Text="|ReportDocumentTargetYear" /></td>
+                        <td>
+                            <asp:TextBox ID="txtYear" runat="server" />
+                            <asp:RangeValidator ID="rvYear" runat="server" ControlToValidate="txtYear" Type="Integer" MinimumValue="0" MaximumValue="9999" EnableClientScript="false" Display="Dynamic" Text="*" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblFromArticleCode" runat="server" Text="|ReportFromArticle" /></td>
+                        <td>
+                            <asp:TextBox ID="txtArticleFromCode" runat="server" />
+                            <uc:wucHelpList ID="wucArticleHelpListFromCode" runat="server" HelpWindowID="fileArticles" UpdateTextbox="txtArticleFromCode" UpdateField="ArticleCode" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblToArticle" runat="server" Text="|ReportToArticle" /></td>
+                        <td>
+                            <asp:TextBox ID="txtArticleToCode" runat="server" />
+                            <uc:wucHelpList ID="wucArticleHelpListToCode" runat="server" HelpWindowID="fileArticles" UpdateTextbox="txtArticleToCode" UpdateField="ArticleCode" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblWarehouseFromCode" runat="server" Text="|ReportFromWarehouseCode" /></td>
+                        <td>
+                            <asp:TextBox ID="txtWarehouseFromCode" runat="server" />
+                            <uc:wucHelpList ID="wucWarehouseHelpListFromCode" runat="server" HelpWindowID="fileWarehouses" UpdateTextbox="txtWarehouseFromCode" UpdateField="WarehouseCode" />
+                            <asp:RangeValidator ID="rvWarehouseFromCode" runat="server" ControlToValidate="txtWarehouseFromCode" Type="Integer" MinimumValue="0" MaximumValue="9999" EnableClientScript="false" Display="Dynamic" Text="*" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblTo" runat="server" Text="|ReportToWarehouse" /></td>
+                        <td>
+                            <asp:TextBox ID="txtWarehouseToCode" runat="server" />
+                            <uc:wucHelpList ID="wucWarehouseHelpListToCode" runat="server" HelpWindowID="fileWarehouses" UpdateTextbox="txtWarehouseToCode" UpdateField="WarehouseCode" />
+                            <asp:RangeValidator ID="rvWarehouseToCode" runat="server" ControlToValidate="txtWarehouseToCode" Type="Integer" MinimumValue="0" MaximumValue="9999" EnableClientScript="false" Display="Dynamic" Text="*" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblArticleIssueNumberFrom" runat="server" Text="|ReportFromArticleIssueNumber" /></td>
+                        <td>
+                            <asp:TextBox ID="txtArticleIssueNumberFrom" runat="server" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="Label2" runat="server" Text="|ReportToArticleIssueNumber" /></td>
+                        <td>
+                            <asp:TextBox ID="txtArticleIssueNumberTo" runat="server" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblArticleIssueNumberFromYear" runat="server" Text="|ReportFromArticleIssueNumberYear" /></td>
+                        <td>
+                            <asp:TextBox ID="txtArticleIssueNumberFromYear" runat="server" />
+                            <asp:RangeValidator ID="rvArticleIssueNumberFromYear" runat="server" ControlToValidate="txtArticleIssueNumberFromYear" Type="Integer" MinimumValue="0" MaximumValue="9999" EnableClientScript="false" Display="Dynamic" Text="*" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="Label3" runat="server" Text="|ReportToArticleIssueNumberYear" /></td>
+                        <td>
+                            <asp:TextBox ID="txtArticleIssueNumberToYear" runat="server" />
+                            <asp:RangeValidator ID="rvArticleIssueNumberToYear" runat="server" ControlToValidate="txtArticleIssueNumberToYear" Type="Integer" MinimumValue="0" MaximumValue="9999" EnableClientScript="false" Display="Dynamic" Text="*" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblArticleIssueNumberFromWeek" runat="server" Text="|ReportFromArticleIssueNumberWeek" /></td>
+                        <td>
+                            <asp:TextBox ID="txtArticleIssueNumberFromWeek" runat="server" />
+                            <uc:wucNumericUpDown ID="wucNUDFromNumberOfDays" runat="server" ControlToUpdate="txtArticleIssueNumberFromWeek" MinimumValue="0" MaximumValue="99" />
+                            <asp:RangeValidator ID="rvArticleIssueNumberFromWeek" runat="server" ControlToValidate="txtArticleIssueNumberFromWeek" Type="Integer" MinimumValue="0" MaximumValue="99" EnableClientScript="false" Display="Dynamic" Text="*" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="Label1" runat="server" Text="|ReportToArticleIssueNumberWeek" /></td>
+                        <td>
+                            <asp:TextBox ID="txtArticleIssueNumberToWeek" runat="server" />
+                            <uc:wucNumericUpDown ID="wucNUDArticleIssueNumberToWeek" runat="server" ControlToUpdate="txtArticleIssueNumberToWeek" MinimumValue="0" MaximumValue="99" />
+                            <asp:RangeValidator ID="rvArticleIssueNumberToWeek" runat="server" ControlToValidate="txtArticleIssueNumberToWeek" Type="Integer" MinimumValue="0" MaximumValue="99" EnableClientScript="false" Display="Dynamic" Text="*" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblFromEntityCode" runat="server" Text="|ReportFromCustomer" /></td>
+                        <td>
+                            <asp:TextBox ID="txtEntityFromCode" runat="server" />
+                            <uc:wucHelpList ID="wucEntityHelpListFromCode" runat="server" HelpWindowID="fileEntity" UpdateTextbox="txtEntityFromCode" UpdateField="Code" />
+                            <asp:RangeValidator ID="rvEntityFromCode" runat="server" ControlToValidate="txtEntityFromCode" Type="Integer" MinimumValue="0" MaximumValue="9999999" EnableClientScript="false" Display="Dynamic" Text="*" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblToEntityCode" runat="server" Text="|ReportToCustomer" /></td>
+                        <td>
+                            <asp:TextBox ID="txtEntityToCode" runat="server" />
+                            <uc:wucHelpList ID="wucEntityHelpListToCode" runat="server" HelpWindowID="fileEntity" UpdateTextbox="txtEntityToCode" UpdateField="Code" />
+                            <asp:RangeValidator ID="rvEntityToCode" runat="server" ControlToValidate="txtEntityToCode" Type="Integer" MinimumValue="0" MaximumValue="9999999" EnableClientScript="false" Display="Dynamic" Text="*" />
+                        </td>
+                    </tr>
+                    <tr>
+                        <td><asp:Label ID="lblSendTo" runat="server" Text="|ReportSendTo" /></td>
+                        <td>
+                            <asp:DropDownList ID="ddlSendTo" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlSendTo_SelectedIndexChanged" />
+                        </td>
+                    </tr>
+                    <tr id="exportRow" runat="server">
+                        <td><asp:Label ID="lblDocType" runat="server" Text="|ReportDocumentFormat" /></td>
+                        <td>
+                            <asp:DropDownList ID="ddlDocType" runat="server">
+                                <asp:ListItem Value="0" Text="|ReportDocumentFormatPdf" />
+                                <asp:ListItem Value="1" Text="|ReportDocumentFormatXls" />
+                                <asp:ListItem Value="2" Text="|ReportDocumentFormatRtf" />
+                                <asp:ListItem Value="3" Text="|ReportDocumentFormatCSV" />
+                            </asp:DropDownList>
+                        </td>
+                    </tr>
+                    <tr id="customReportRow" runat="server">
+                        <td><asp:Label ID="lblCustomReport" runat="server" Text="|ReportTemplateType" /></td>
+                        <td>
+                            <asp:DropDownList ID="ddlCustomReport" runat="server">
+                                <asp:ListItem Value="0" Text="|ReportTemplateTypeInternal" />
+                                <asp:ListItem Value="1" Text="|ReportTemplateTypeCustom" />
+                            </asp:DropDownList>
+                        </td>
+                    </tr>
+                </table>
+            </ContentTemplate>
+        </asp:UpdatePanel>
+        </asp:Panel>
+        <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+            <ContentTemplate>
+                <uc:wucButton ID="wucButtonConfirm" runat="server" />
+                <uc:wucButton ID="wucButtonCancel" runat="server" />
+                <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
+            </ContentTemplate>
+        </asp:UpdatePanel>
+    </form>
+</body>
+</html>
