@@ -18,6 +18,26 @@ namespace Tests
     public class ReportTests
     {
         /// <summary>
+        /// Report screens that company 1's licence hides, by menu option: their pages, which
+        /// FilesLicenceHiddenScreensTests opens by their address.
+        /// </summary>
+        public static readonly Dictionary<string, string[]> LicenceHiddenScreens = new Dictionary<string, string[]>
+        {
+            { "reportFileArticlesOrderPoint", new[] { "MReports/Files/ArticleOrderPoint" } },
+            { "reportFileArticlesStockRupture", new[] { "MReports/Files/ArticleStockRupture" } },
+            { "reportFileDimensions", new[] { "MReports/Files/Dimension" } },
+            { "reportFileDiscountPolicies", new[] { "MReports/Files/DiscountPolicy" } },
+            { "reportFileFamilies", new[] { "MReports/Files/Family" } },
+            { "reportFileIdioms", new[] { "MReports/Files/Idiom" } },
+            { "reportFileSalesPerson", new[] { "MReports/Files/SalesPerson" } },
+            { "reportFileWarehouses", new[] { "MReports/Files/Warehouse" } },
+            { "reportTransactionsElectronicPayments", new[] { "MReports/Transactions/ElectronicPayments" } },
+            { "reportTransactionsPurchasesDocumentDevolutions", new[] { "MReports/Transactions/PurchasesDocumentDevolutions" } },
+            { "reportTransactionsSalesDocumentDevolutions", new[] { "MReports/Transactions/SalesDocumentDevolutions" } },
+            { "reportTransactionsSalesCostSales", new[] { "MReports/Transactions/SalesCostSales" } }
+        };
+
+        /// <summary>
         /// Company 1's database (the company is made on the first log in).
         /// </summary>
         public static DorneTia.DorneTiaDataContext OpenCompany1()
