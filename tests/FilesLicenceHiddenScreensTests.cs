@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -47,14 +48,14 @@ namespace Tests
             var site = new SiteClient();
             string main = StartPathTests.LogIn(site);
 
-            foreach (var screen in Screens)
+            foreach (var screen in Screens.Concat(ReportTests.LicenceHiddenScreens))
             {
                 Assert.DoesNotContain("data-name=\"" + screen.Key + "\"", main);
                 foreach (string page in screen.Value)
                 {
                     // The refusal is the close script that the page registers first; the page's own
                     // escape-key script names the same call only inside a handler.
-                    string html = site.Get("MFiles/" + page + ".aspx?jOS=Hidden&jOSP=");
+                    string html = site.Get((page.Contains("/") ? "" : "MFiles/") + page + ".aspx?jOS=Hidden&jOSP=");
                     Assert.True(Regex.IsMatch(html, @"(^|\n)top\.WindowClose\('Hidden'\);"), page + ": " + html);
                 }
             }
