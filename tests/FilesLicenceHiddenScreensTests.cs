@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -61,7 +62,7 @@ namespace Tests
             var site = new SiteClient();
             string main = StartPathTests.LogIn(site);
 
-            foreach (var screen in Screens)
+            foreach (var screen in Screens.Concat(ReportTests.LicenceHiddenScreens))
             {
                 Assert.DoesNotContain("data-name=\"" + screen.Key + "\"", main);
                 foreach (string page in screen.Value)
