@@ -432,6 +432,76 @@ CREATE UNIQUE INDEX [IX_Unit_UnitCode] ON [dbo].[Unit] ([UnitCode]) WHERE [UnitC
 GO
 CREATE UNIQUE INDEX [IX_Theme_Designation] ON [dbo].[Theme] ([Designation])
 GO
+-- The same for the other file screens whose save code shows a code, designation, description or login in use on these errors
+-- (the MFiles edit screens of each table, SYVIRIO/StoreEdit).
+CREATE UNIQUE INDEX [IX_Allergenic_Code] ON [dbo].[Allergenic] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_Area_AreaCode] ON [dbo].[Area] ([AreaCode])
+GO
+CREATE UNIQUE INDEX [IX_Article_ArticleCode] ON [dbo].[Article] ([ArticleCode])
+GO
+CREATE UNIQUE INDEX [IX_CashDrawer_Designation] ON [dbo].[CashDrawer] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_Currency_CurrencyCode] ON [dbo].[Currency] ([CurrencyCode])
+GO
+CREATE UNIQUE INDEX [IX_Descriptive_Code] ON [dbo].[Descriptive] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_Dimension_Code] ON [dbo].[Dimension] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_DocumentSerial_Designation] ON [dbo].[DocumentSerial] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_DocumentType_Code] ON [dbo].[DocumentType] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_EducationArea_Designation] ON [dbo].[EducationArea] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_Entity_Code] ON [dbo].[Entity] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_EntityDigitalArchive_Designation] ON [dbo].[EntityDigitalArchive] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_Family_FamilyCode] ON [dbo].[Family] ([FamilyCode])
+GO
+CREATE UNIQUE INDEX [IX_Idiom_Code] ON [dbo].[Idiom] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_PaymentCondition_PaymentConditionCode] ON [dbo].[PaymentCondition] ([PaymentConditionCode])
+GO
+CREATE UNIQUE INDEX [IX_Periodicity_Designation] ON [dbo].[Periodicity] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_PMSInterface_Designation] ON [dbo].[PMSInterface] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_PoleDisplay_Designation] ON [dbo].[PoleDisplay] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_PreparationCenter_Designation] ON [dbo].[PreparationCenter] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_PrinterDriver_Designation] ON [dbo].[PrinterDriver] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_Promotion_Designation] ON [dbo].[Promotion] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_Publisher_Designation] ON [dbo].[Publisher] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_RequestCancelReason_Description] ON [dbo].[RequestCancelReason] ([Description])
+GO
+CREATE UNIQUE INDEX [IX_SalesPerson_SalesPersonCode] ON [dbo].[SalesPerson] ([SalesPersonCode])
+GO
+CREATE UNIQUE INDEX [IX_Scale_Designation] ON [dbo].[Scale] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_School_Designation] ON [dbo].[School] ([Designation])
+GO
+CREATE UNIQUE INDEX [IX_ServiceZone_Code] ON [dbo].[ServiceZone] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_Settlement_Code] ON [dbo].[Settlement] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_ShippingType_ShippingTypeCode] ON [dbo].[ShippingType] ([ShippingTypeCode])
+GO
+CREATE UNIQUE INDEX [IX_Store_Code] ON [dbo].[Store] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_TaxFee_Code] ON [dbo].[TaxFee] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_TerminalConfiguration_Code] ON [dbo].[TerminalConfiguration] ([Code])
+GO
+CREATE UNIQUE INDEX [IX_UserAccount_UserLogin] ON [dbo].[UserAccount] ([UserLogin])
+GO
+CREATE UNIQUE INDEX [IX_VisualInterface_Designation] ON [dbo].[VisualInterface] ([Designation])
+GO
 -- A warehouse code or suffix already in use is refused; MFiles/WarehouseEdit tells the two apart by these names in the message.
 ALTER TABLE [dbo].[Warehouse] ADD CONSTRAINT [WarehouseCodeUniqueConstrain] UNIQUE ([WarehouseCode])
 GO
