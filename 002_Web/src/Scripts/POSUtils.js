@@ -46,8 +46,15 @@ function HideOverlay() {
     if (overlay) overlay.style.display = 'none';
 }
 
-function StartedProcessing() { ShowOverlay(); }
-function FinishedProcessing() { HideOverlay(); }
+function StartedProcessing() {
+    IsProcessingPeripheralOperation = true;
+    ShowOverlay();
+}
+
+function FinishedProcessing() {
+    IsProcessingPeripheralOperation = false;
+    HideOverlay();
+}
 
 // A printout sent by the browser ended (the point of sale and the close of the day register
 // the short form of the printing script, so the page defines these).
@@ -128,9 +135,12 @@ function POSEndRequest() {
     POSLastOperation = '';
 }
 
+// In every page, the overlay goes once the postback's answer is in, unless a printout goes on.
 window.addEventListener('load', function () {
+    var manager = window.Sys && Sys.WebForms ? Sys.WebForms.PageRequestManager.getInstance() : null;
+    if (manager) manager.add_endRequest(function () { if (!IsProcessingPeripheralOperation) HideOverlay(); });
     if (!POSElement('lnkPostBackWithValidation')) return;
-    if (window.Sys && Sys.WebForms) Sys.WebForms.PageRequestManager.getInstance().add_endRequest(POSEndRequest);
+    if (manager) manager.add_endRequest(POSEndRequest);
     POSShowMessages(null);
 });
 
