@@ -218,7 +218,8 @@ namespace Web.SYVIRIO
 
         /// <summary>
         /// The documents issued from the transaction (its document relations of the same source),
-        /// as "type number" separated by commas.
+        /// as "type number" separated by commas: a link that shows them, each with its preview, in
+        /// the related documents panel (SearchRelatedDocuments).
         /// </summary>
         private Control GetAssociatedDocumentsControl(long transactionID)
         {
@@ -236,6 +237,10 @@ namespace Web.SYVIRIO
                 Label labelAssociatedDocuments = new Label();
                 labelAssociatedDocuments.CssClass = "cFormLabel";
                 labelAssociatedDocuments.Text = string.Join(", ", documents.Select(d => string.Format("{0} {1}", d.Code, d.DocumentNumber)));
+                if (documents.Any())
+                {
+                    labelAssociatedDocuments.Text = string.Format("<a href=\"#\" onclick=\"ShowRelatedDocuments('{0}', {1});return(false);\" class=\"cMWIDocumentSelectionRelatedDocuments\">{2}</a>", transactionID, source, labelAssociatedDocuments.Text);
+                }
                 tdContent.Controls.Add(labelAssociatedDocuments);
             }
 

@@ -50,6 +50,41 @@ namespace Web.SYVIRIO
             OverrideFormKeyEscape(Window.GetCloseScript());
         }
 
+        /// <summary>
+        /// One row per document issued from the search's transaction (transactionID and source in
+        /// the address, as DocumentSelectionSearch opens this panel): its type and number as a link
+        /// to its preview (the anchor's ID ends in the relation's ID), its date and its total.
+        /// </summary>
+        private void DrawRelatedDocuments()
+        {
+            long transactionID = Convert.ToInt64(Request.QueryString["transactionID"]);
+            byte source = Convert.ToByte(Request.QueryString["source"]);
+            var bfDocument = new BFDocument(CompanyDatabase, generalConfiguration);
+            bool even = true;
+
+            lblDocNumber.Text = transactionID.ToString();
+
+            foreach (DorneTia.MWIPeltetorDocumentRelation relation in CompanyDatabase.MWIPeltetorDocumentRelations.Where(r => r.TransactionID == transactionID && r.Source == source).OrderBy(r => r.ID))
+            {
+                DocumentHeader document = relation.DocumentHeader;
+                HtmlTableRow row = HTMLTools.CreateNewRow(even);
+                even = !even;
+
+                var anchor = new HtmlAnchor { ID = "aRelatedDocument_" + relation.ID, HRef = "#" };
+                anchor.InnerText = string.Format("{0} {1}", document.DocumentType.Code, bfDocument.GetDocumentNumberInVisualFormat(CurrentSession.CompanyCertificationCountry, document));
+                anchor.ServerClick += GeneratePDFAndOpenWindow;
+                var cell = new HtmlTableCell();
+                cell.Controls.Add(anchor);
+                row.Cells.Add(cell);
+
+                HTMLTools.AddCell(row, "", document.DocumentDate.ToShortDateString(), "center");
+                Currency currency = CompanyDatabase.Currencies.Single(c => c.ID == document.DocumentCurrencyID);
+                HTMLTools.AddCell(row, "", Global.GetFormatedValue(document.Total, currency.DocumentDecimals, true), "right");
+
+                TABLERelatedDocuments.Rows.Add(row);
+            }
+        }
+
         protected void GeneratePDFAndOpenWindow(object sender,EventArgs e)
         {
             var anchor = (HtmlAnchor)sender;
