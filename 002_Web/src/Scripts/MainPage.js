@@ -74,3 +74,26 @@ function TerminalCashFlowReportClose(url) { POSReportClose('reportPOSTerminalCas
 function TotalsByDayReportClose(url) { POSReportClose('reportPOSTotalsByDay', url); }
 function TotalsByHoursReportClose(url) { POSReportClose('reportPOSTotalsByHours', url); }
 function UserReportClose(url) { POSReportClose('reportPOSUsers', url); }
+
+// A control's tooltip (ResourceTools.UpdateTooltip writes the calls into the windows): its text,
+// URL-encoded, shows beside the mouse until the mouse leaves the control.
+function showDetails(e, text, file) {
+    var tip = document.getElementById('DIVTooltip');
+    if (!tip) {
+        tip = document.createElement('div');
+        tip.id = 'DIVTooltip';
+        tip.style.cssText = 'position:absolute;z-index:100000;background:#ffffe0;border:1px solid #808080;padding:2px';
+        document.body.appendChild(tip);
+    }
+    var x = e.clientX, y = e.clientY, frame = e.view && e.view.frameElement;
+    if (frame) { var r = frame.getBoundingClientRect(); x += r.left; y += r.top; }
+    tip.textContent = decodeURIComponent(text.replace(/\+/g, ' '));
+    tip.style.left = (x + 12) + 'px';
+    tip.style.top = (y + 12) + 'px';
+    tip.style.display = 'block';
+}
+
+function hideTooltip(e) {
+    var tip = document.getElementById('DIVTooltip');
+    if (tip) tip.style.display = 'none';
+}
