@@ -156,6 +156,10 @@ namespace Web.WebUserControls
 
         #region Open
 
+        /// <summary>
+        /// A window opened with no parent named (null or empty, as the calendar and colour picker
+        /// controls pass) is a child of the window that opens it.
+        /// </summary>
         public string GetOpenScript(string Name, string TitleOrResourceID, string URL, int Width, int Height,
             eWindowProperties Properties = DefaultProperties, eWindowNotification Notification = DefaultNotification, string Icon = "", bool CloseMenu = false, string ParentWindowID = null)
         {
@@ -166,7 +170,7 @@ namespace Web.WebUserControls
             }
             string icon = string.IsNullOrEmpty(Icon) || Icon.Contains("/") ? (Icon ?? "") : Page.CurrentSession.Style.ImagesPathMenu + Icon;
             return string.Format("javascript: top.WindowOpen('{0}', '{1}', '{2}', {3}, {4}, {5}, {6}, '{7}', '{8}', {9});",
-                JS(Name), JS(title), JS(URL), Width, Height, (int)Properties, (int)Notification, JS(icon), JS(ParentWindowID ?? ID), CloseMenu ? "true" : "false");
+                JS(Name), JS(title), JS(URL), Width, Height, (int)Properties, (int)Notification, JS(icon), JS(string.IsNullOrEmpty(ParentWindowID) ? ID : ParentWindowID), CloseMenu ? "true" : "false");
         }
 
         public string GetOpenScript(OpenWindowSettings Settings)
