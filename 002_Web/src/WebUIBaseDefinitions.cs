@@ -897,7 +897,7 @@ namespace Web
                         {
                             ToolboxFile = UI + "Toolbox.aspx";
                             TooltipFile = UI + "Tooltip.aspx";
-                            ShowImageFile = UI + "ImagePreview.aspx";
+                            ShowImageFile = UI + "ShowImage.aspx";
                             EmailPreviewFile = UI + "EmailPreview.aspx";
                             ColorPickerFile = UI + "ColorPicker.aspx";
                             CalendarFile = UI + "Calendar.aspx";
