@@ -78,6 +78,11 @@ namespace Web
                 config.Routes.MapHttpRoute("API", "api/{category}/{controller}/{id}", new { id = RouteParameter.Optional });
             });
 
+            // A company's address, its code and optionally a terminal's number (e.g. /ABC/2), opens
+            // the program on that company: RoutingCheck hands them to the start page.
+            System.Web.Routing.RouteTable.Routes.MapPageRoute("Company", "{CompanyCode}", "~/RoutingCheck.aspx", false, null, new System.Web.Routing.RouteValueDictionary { { "CompanyCode", @"[^.]+" } });
+            System.Web.Routing.RouteTable.Routes.MapPageRoute("CompanyTerminal", "{CompanyCode}/{TerminalNumber}", "~/RoutingCheck.aspx", false, null, new System.Web.Routing.RouteValueDictionary { { "CompanyCode", @"[^.]+" }, { "TerminalNumber", @"\d+" } });
+
             BackgroundWorkControl = new BackgroundWork.cWorkControl();
             Thread backgroundWorkThread = new Thread(BackgroundWork.Start);
             backgroundWorkThread.IsBackground = true;
