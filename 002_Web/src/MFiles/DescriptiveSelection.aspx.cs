@@ -1,5 +1,11 @@
 namespace Web.MFiles
 {
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Web.UI.WebControls;
+    using Web.WebUserControls;
+
     /// <summary>
     /// Descriptive selection window of the article edit page. The selection is kept in session
     /// under SESSION_NAME_DESCRIPTIVE_SELECTION as a dictionary keyed by descriptive ID, and the
@@ -22,6 +28,127 @@ namespace Web.MFiles
             public bool Selected;
             public bool Print;
             public bool Changed;
+        }
+
+        private enum eColumn { Code, Designation, Selected, Print }
+
+        public override string PageOptionID => "fileArticles";
+
+        protected override void OnInit(EventArgs e)
+        {
+            wucButtonConfirm.OnButtonClick += new wucButton.ButtonClickEvent(wucButton_OnCommand);
+
+            base.OnInit(e);
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.OnClick = Window.GetCloseScript();
+
+                if (!PageOptionAccess.CanEdit)
+                {
+                    wucButtonConfirm.Visible = false;
+                    wucButtonCancel.Text = Resource.GetString("Exit");
+                }
+
+                BindForm();
+            }
+
+            OverrideFormKeyEscape(Window.GetCloseScript());
+        }
+
+        /// <summary>
+        /// Active descriptives and the selected ones, by code, each with its selected and print
+        /// boxes.
+        /// </summary>
+        private void BindForm()
+        {
+            Dictionary<int, cDescriptive> selection = GetSelection();
+
+            gvDescriptives.Columns[(int)eColumn.Code].HeaderText = Resource.GetString("DescriptiveCode");
+            gvDescriptives.Columns[(int)eColumn.Designation].HeaderText = Resource.GetString("DescriptiveDesignation");
+            gvDescriptives.Columns[(int)eColumn.Print].HeaderText = Resource.GetString("DescriptiveSelectionPrint");
+            gvDescriptives.DataSource = CompanyDatabase.Descriptives.OrderBy(d => d.Code).ToList().Where(d => d.IsActive || (selection.ContainsKey(d.ID) && selection[d.ID].Selected)).ToList();
+            gvDescriptives.DataBind();
+
+            foreach (GridViewRow row in gvDescriptives.Rows)
+            {
+                cDescriptive descriptive;
+                if (selection.TryGetValue((int)gvDescriptives.DataKeys[row.RowIndex].Value, out descriptive))
+                {
+                    ((CheckBox)row.FindControl("cbSelected")).Checked = descriptive.Selected;
+                    ((CheckBox)row.FindControl("cbPrint")).Checked = descriptive.Print;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The choice made earlier in this edit (kept in session); else the article's stored links;
+        /// for a new article, the descriptives of the family (familyID) that the edit page names.
+        /// </summary>
+        private Dictionary<int, cDescriptive> GetSelection()
+        {
+            Dictionary<int, cDescriptive> selection = Session[SESSION_NAME_DESCRIPTIVE_SELECTION] as Dictionary<int, cDescriptive>;
+            if (selection != null)
+            {
+                return selection;
+            }
+
+            selection = new Dictionary<int, cDescriptive>();
+            if (PageOperationID.HasValue)
+            {
+                foreach (DorneTia.ArticleDescriptive link in CompanyDatabase.ArticleDescriptives.Where(ad => ad.ArticleID == PageOperationID.Value))
+                {
+                    selection[link.DescriptiveID] = new cDescriptive { ID = link.DescriptiveID, ArticleDescriptiveID = link.ID, Selected = true, Print = link.Print };
+                }
+            }
+            else
+            {
+                int familyID;
+                int.TryParse(Request.QueryString["familyID"], out familyID);
+                foreach (DorneTia.FamilyDescriptive link in CompanyDatabase.FamilyDescriptives.Where(fd => fd.FamilyID == familyID))
+                {
+                    selection[link.DescriptiveID] = new cDescriptive { ID = link.DescriptiveID, Selected = true, Print = link.Print, Changed = true };
+                }
+            }
+            return selection;
+        }
+
+        /// <summary>
+        /// Keeps the choice in session, each descriptive marked Changed when its selected or print
+        /// box changed, and closes the window.
+        /// </summary>
+        private void wucButton_OnCommand(string command, string argument)
+        {
+            if (command == "Confirm")
+            {
+                Dictionary<int, cDescriptive> selection = GetSelection();
+
+                foreach (GridViewRow row in gvDescriptives.Rows)
+                {
+                    int descriptiveID = (int)gvDescriptives.DataKeys[row.RowIndex].Value;
+                    bool selected = ((CheckBox)row.FindControl("cbSelected")).Checked;
+                    bool print = ((CheckBox)row.FindControl("cbPrint")).Checked;
+                    cDescriptive descriptive;
+                    if (!selection.TryGetValue(descriptiveID, out descriptive))
+                    {
+                        descriptive = new cDescriptive { ID = descriptiveID };
+                        selection.Add(descriptiveID, descriptive);
+                    }
+                    descriptive.Code = Convert.ToInt32(row.Cells[(int)eColumn.Code].Text);
+                    descriptive.Designation = Server.HtmlDecode(row.Cells[(int)eColumn.Designation].Text);
+                    descriptive.Changed = descriptive.Changed || descriptive.Selected != selected || descriptive.Print != print;
+                    descriptive.Selected = selected;
+                    descriptive.Print = print;
+                }
+
+                Session[SESSION_NAME_DESCRIPTIVE_SELECTION] = selection;
+                Window.Close();
+            }
         }
     }
 }
