@@ -1339,6 +1339,7 @@ namespace Web
 
                             break;
                         case "fileAccountingInterface":
+                        case "fileAccountingInterfaceExport":
                             if (!IsLicenseOptionAvailable(eLicenseOptionType.AccountingInterface))
                             {
                                 canUseMenuOption = false;
