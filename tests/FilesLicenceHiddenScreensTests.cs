@@ -13,14 +13,17 @@ namespace Tests
     {
         private static readonly Dictionary<string, string[]> Screens = new Dictionary<string, string[]>
         {
-            { "fileArticles", new[] { "ArticleScaleInfo" } },
+            { "fileAccountingInterfaceExport", new[] { "AccountingInterfaceExport" } },
+            { "fileArticles", new[] { "ArticleScaleInfo", "ArticleFileList", "ArticleEntityList", "ArticleExtrasAndHoldsSelection", "DescriptiveSelection" } },
+            { "fileAutomaticInventory", new[] { "AutomaticInventoryWarehouses" } },
+            { "fileCategories", new[] { "CategoryEdit" } },
             { "fileDimensions", new[] { "DimensionFileList" } },
             { "fileDiscountPolicies", new[] { "DiscountPolicyEdit" } },
             { "fileEducationArea", new[] { "EducationAreaFileList" } },
             { "fileElectronicDocumentsConfiguration", new[] { "ElectronicDocumentsEdit", "SAFEAccountCreation" } },
             { "fileElectronicPaymentsConfiguration", new[] { "ElectronicPaymentsEdit" } },
             { "fileEntity", new[] { "EntityFileList" } },
-            { "fileFamilies", new[] { "FamilyEdit" } },
+            { "fileFamilies", new[] { "FamilyEdit", "FamilyFileList" } },
             { "fileFireReasons", new[] { "FireReasonFileList" } },
             { "fileIdioms", new[] { "IdiomFileList" } },
             { "fileMenus", new[] { "MenuFileList" } },
