@@ -127,6 +127,7 @@ namespace Web.MFiles
             if (command == "Confirm")
             {
                 Dictionary<int, cDescriptive> selection = GetSelection();
+                Dictionary<int, DorneTia.Descriptive> descriptives = CompanyDatabase.Descriptives.ToDictionary(d => d.ID);
 
                 foreach (GridViewRow row in gvDescriptives.Rows)
                 {
@@ -139,8 +140,12 @@ namespace Web.MFiles
                         descriptive = new cDescriptive { ID = descriptiveID };
                         selection.Add(descriptiveID, descriptive);
                     }
-                    descriptive.Code = Convert.ToInt32(row.Cells[(int)eColumn.Code].Text);
-                    descriptive.Designation = Server.HtmlDecode(row.Cells[(int)eColumn.Designation].Text);
+                    DorneTia.Descriptive stored;
+                    if (descriptives.TryGetValue(descriptiveID, out stored))
+                    {
+                        descriptive.Code = stored.Code;
+                        descriptive.Designation = stored.Designation;
+                    }
                     descriptive.Changed = descriptive.Changed || descriptive.Selected != selected || descriptive.Print != print;
                     descriptive.Selected = selected;
                     descriptive.Print = print;
