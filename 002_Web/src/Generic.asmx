@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="Generic.asmx.cs" Class="Web.WebServices.Generic" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="wsInternal.asmx.cs" Class="Web.WebServices.wsInternal" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="wsUpdateOnChange.asmx.cs" Class="Web.WebServices.wsUpdateOnChange" %>
