@@ -151,10 +151,9 @@ namespace Web
             {
                 public static string GetName()
                 {
-                    // This needs a live request; HttpContext.Current is null outside one.
-                    // LogonUserIdentity is the Windows identity of the request, which under
-                    // anonymous access is the account the site runs as.
-                    return HttpContext.Current.Request.LogonUserIdentity.Name;
+                    // The site is reached with anonymous access, so the request's identity is the
+                    // account the site runs as (Mono has no LogonUserIdentity).
+                    return System.Security.Principal.WindowsIdentity.GetCurrent().Name;
                 }
             }
 
