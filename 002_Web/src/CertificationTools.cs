@@ -948,8 +948,7 @@ namespace Web
                 }
                 EncryptedCreated = Convert.ToBase64String(msCreated.ToArray());
 
-                X509Certificate2 xc = new X509Certificate2();
-                xc.Import(GetCertificateContent(eCertificationType.TACommunicationPublicKeyCertificate));
+                X509Certificate2 xc = new X509Certificate2(GetCertificateContent(eCertificationType.TACommunicationPublicKeyCertificate));
 
                 RSACryptoServiceProvider RSA = new RSACryptoServiceProvider();
                 RSA.FromXmlString(xc.PublicKey.Key.ToXmlString(false));
