@@ -248,13 +248,12 @@ namespace Web.WebServices
 
         private class cGetArticlesResult : cBaseResult
         {
-            public cArticles Articles;
+            public cArticles Articles = new cArticles();
             public byte VisibleSalePrices;
             public bool HasFB;
 
             public override string GetXML()
             {
-                // Articles must be set before GetXML is called, or this throws.
                 return GetXML("GetArticlesResult", Articles.GetXML(VisibleSalePrices, HasFB));
             }
         }
@@ -388,14 +387,13 @@ namespace Web.WebServices
 
         private class cGetTotalsPerTerminalResult : cBaseResult
         {
-            public List<cTotalsPerTerminal> List;
+            public List<cTotalsPerTerminal> List = new List<cTotalsPerTerminal>();
 
             public override string GetXML()
             {
                 StringBuilder stringBuilder = new StringBuilder();
                 stringBuilder.Append("<Terminals>\n");
-                // List must be assigned before GetXML is called. An empty list gives an empty
-                // Terminals element.
+                // An empty list gives an empty Terminals element.
                 foreach (cTotalsPerTerminal totalsPerTerminal in List)
                 {
                     stringBuilder.Append(totalsPerTerminal.GetXML());
@@ -507,7 +505,7 @@ namespace Web.WebServices
 
         private class cGetDocumentHeadersResult : cBaseResult
         {
-            public List<cDocumentHeaders> List;
+            public List<cDocumentHeaders> List = new List<cDocumentHeaders>();
 
             public override string GetXML()
             {
@@ -644,7 +642,7 @@ namespace Web.WebServices
 
         private class cGetDocumentDetailsResult : cBaseResult
         {
-            public List<cDocumentDetail> List;
+            public List<cDocumentDetail> List = new List<cDocumentDetail>();
 
             public override string GetXML()
             {

@@ -195,7 +195,7 @@ namespace Web.WebServices
 
         private class cGetUserAccountsResult : cBaseResult
         {
-            public cUserAccounts UserAccounts;
+            public cUserAccounts UserAccounts = new cUserAccounts();
 
             public override string GetXML()
             {
@@ -272,7 +272,7 @@ namespace Web.WebServices
 
         private class cGetUserGroupsResult : cBaseResult
         {
-            public cUserGroups UserGroups;
+            public cUserGroups UserGroups = new cUserGroups();
 
             public override string GetXML()
             {
@@ -322,7 +322,7 @@ namespace Web.WebServices
 
         private class cGetWarehousesResult : cBaseResult
         {
-            public cWarehouses Warehouses;
+            public cWarehouses Warehouses = new cWarehouses();
 
             public override string GetXML()
             {
@@ -372,7 +372,7 @@ namespace Web.WebServices
 
         private class cGetPaymentConditionsResult : cBaseResult
         {
-            public cPaymentConditions PaymentConditions;
+            public cPaymentConditions PaymentConditions = new cPaymentConditions();
 
             public override string GetXML()
             {
@@ -429,7 +429,7 @@ namespace Web.WebServices
 
         private class cGetPaymentTypesResult : cBaseResult
         {
-            public cPaymentTypes PaymentTypes;
+            public cPaymentTypes PaymentTypes = new cPaymentTypes();
 
             public override string GetXML()
             {
@@ -479,7 +479,7 @@ namespace Web.WebServices
 
         private class cGetShippingTypesResult : cBaseResult
         {
-            public cShippingTypes ShippingTypes;
+            public cShippingTypes ShippingTypes = new cShippingTypes();
 
             public override string GetXML()
             {

@@ -178,7 +178,7 @@ namespace Web.WebServices
 
         private class cGetEntityByNameResult : cBaseResult
         {
-            public List<cEntity> listEntities;
+            public List<cEntity> listEntities = new List<cEntity>();
 
             /// <summary>
             /// Fluid method that returns itself with a updated result.
@@ -193,7 +193,6 @@ namespace Web.WebServices
             {
                 StringBuilder sbAux = new StringBuilder();
 
-                // listEntities must be assigned before GetXML runs, because Any() throws on null.
                 // An empty list writes no Entities container.
                 if (listEntities.Any())
                 {
@@ -297,26 +296,23 @@ namespace Web.WebServices
 
         private class cGetEntityCurrentAccountResult : cBaseResult
         {
-            public cEntityCurrentAccount EntityCurrentAccount;
+            public cEntityCurrentAccount EntityCurrentAccount = new cEntityCurrentAccount();
 
             public override string GetXML()
             {
-                // EntityCurrentAccount must be assigned before GetXML, because it is dereferenced
-                // without a check.
                 return this.GetXML("GetEntityCurrentAccount", EntityCurrentAccount.GetXML());
             }
         }
 
         private class cGetEntitiesResult : cBaseResult
         {
-            public List<cEntity> listEntities;
+            public List<cEntity> listEntities = new List<cEntity>();
 
             public override string GetXML()
             {
                 StringBuilder sbAux = new StringBuilder();
 
-                // Same rule as the by-name result. The list must be non-null, and an empty list
-                // omits the Entities element.
+                // Same rule as the by-name result: an empty list omits the Entities element.
                 if (listEntities.Any())
                 {
                     sbAux.Append("    <Entities>\n");
@@ -476,11 +472,10 @@ namespace Web.WebServices
 
         private class cGetFamiliesResult : cBaseResult
         {
-            public cFamilies Families;
+            public cFamilies Families = new cFamilies();
 
             public override string GetXML()
             {
-                // Families must be assigned before GetXML, because it is dereferenced directly.
                 return this.GetXML("GetFamiliesResult", Families.GetXML());
             }
         }
@@ -673,9 +668,9 @@ namespace Web.WebServices
         private class cGetSalesPersonsResult : cBaseResult
         {
             /// <summary>
-            /// SalesPersons must be assigned before GetXML. An empty list leaves the payload empty.
+            /// An empty list leaves the payload empty.
             /// </summary>
-            public cSalesPersons SalesPersons;
+            public cSalesPersons SalesPersons = new cSalesPersons();
 
             public override string GetXML()
             {
@@ -728,9 +723,9 @@ namespace Web.WebServices
         private class cGetServiceZonesResult : cBaseResult
         {
             /// <summary>
-            /// ServiceZones must be assigned before GetXML. An empty list leaves the payload empty.
+            /// An empty list leaves the payload empty.
             /// </summary>
-            public cServiceZones ServiceZones;
+            public cServiceZones ServiceZones = new cServiceZones();
 
             public override string GetXML()
             {
@@ -846,11 +841,10 @@ namespace Web.WebServices
 
         private class cGetTaxesResult : cBaseResult
         {
-            public cTaxes Taxes;
+            public cTaxes Taxes = new cTaxes();
 
             public override string GetXML()
             {
-                // Taxes must be assigned before GetXML.
                 return this.GetXML("GetTaxesResult", Taxes.GetXML());
             }
         }
@@ -901,11 +895,10 @@ namespace Web.WebServices
 
         private class cGetTerminalConfigurationsResult : cBaseResult
         {
-            public cTerminalConfigurations TerminalConfigurations;
+            public cTerminalConfigurations TerminalConfigurations = new cTerminalConfigurations();
 
             public override string GetXML()
             {
-                // TerminalConfigurations must be assigned before GetXML.
                 return this.GetXML("GetTerminalConfigurationsResult", TerminalConfigurations.GetXML());
             }
         }
