@@ -21,10 +21,11 @@ namespace Tests
         private const string EmailTab = "wucTVMain$butTab_MVMain_7$linkButton1";
 
         /// <summary>
-        /// Starts the e-mail stand-in on a free port below 32768 (the general configuration keeps
-        /// the port in a smallint); what it receives is gathered in received.
+        /// Builds and starts the stand-in of stubs/ named (its project's folder) on a free port
+        /// below 32768 (the settings keep some ports in a smallint); what it writes out is gathered
+        /// in output. Arguments are added to its own.
         /// </summary>
-        public static Process StartEmailServer(out int port, StringBuilder received)
+        public static Process StartStandIn(string name, out int port, StringBuilder output, string arguments = "")
         {
             var random = new Random();
             while (true)
@@ -41,15 +42,15 @@ namespace Tests
                 {
                 }
             }
-            string project = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "stubs", "SmtpServer"));
+            string project = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "stubs", name));
             var build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\" -nologo -v q -o \"" + Path.Combine(project, "bin", "run") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             build.StandardOutput.ReadToEnd();
             build.WaitForExit();
-            var server = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(project, "bin", "run", "SmtpServer.dll") + "\" --port " + port) { UseShellExecute = false, RedirectStandardOutput = true });
-            server.OutputDataReceived += (sender, e) => { lock (received) received.AppendLine(e.Data); };
+            var server = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(project, "bin", "run", name + ".dll") + "\" --port " + port + " " + arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            server.OutputDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
             server.BeginOutputReadLine();
-            for (int i = 0; i < 600 && !received.ToString().Contains("listening"); i++) Thread.Sleep(100);
-            Assert.Contains("listening", received.ToString());
+            for (int i = 0; i < 600 && !output.ToString().Contains("listening"); i++) Thread.Sleep(100);
+            Assert.Contains("listening", output.ToString());
             return server;
         }
 
@@ -58,7 +59,7 @@ namespace Tests
         {
             var received = new StringBuilder();
             int port;
-            Process server = StartEmailServer(out port, received);
+            Process server = StartStandIn("SmtpServer", out port, received);
             try
             {
                 // The company's e-mail server and sender, on the general configuration's e-mail tab.

@@ -1345,11 +1345,11 @@ namespace Web
                     // An alternative file takes priority over the regular .w4c file. Only the test
                     // PFX has one, named TesteWebservices.pfx. Read errors are ignored, and the
                     // built-in content stays in use.
-                    if (!string.IsNullOrEmpty(certificate.AlternativeFilename) && File.Exists(root + "Certificates\\" + certificate.AlternativeFilename))
+                    if (!string.IsNullOrEmpty(certificate.AlternativeFilename) && File.Exists(Path.Combine(root, "Certificates", certificate.AlternativeFilename)))
                     {
                         try
                         {
-                            certificate.FileContent = File.ReadAllBytes(root + "Certificates\\" + certificate.AlternativeFilename);
+                            certificate.FileContent = File.ReadAllBytes(Path.Combine(root, "Certificates", certificate.AlternativeFilename));
                             certificate.IsInternal = false;
                             certificate.UsingAlternativeFilename = true;
                         }
@@ -1357,11 +1357,11 @@ namespace Web
                         {
                         }
                     }
-                    else if (File.Exists(root + "Certificates\\" + certificate.Filename))
+                    else if (File.Exists(Path.Combine(root, "Certificates", certificate.Filename)))
                     {
                         try
                         {
-                            certificate.FileContent = File.ReadAllBytes(root + "Certificates\\" + certificate.Filename);
+                            certificate.FileContent = File.ReadAllBytes(Path.Combine(root, "Certificates", certificate.Filename));
                             certificate.IsInternal = false;
                         }
                         catch
