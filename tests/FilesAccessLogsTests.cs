@@ -18,9 +18,8 @@ namespace Tests
 			using (var database = ReportTests.OpenCompany1())
 			{
 				var site = new SiteClient();
-				ReportTests.OpenScreen(site, "utilsUserAccountAccessLog");
-				// The newest accesses are on the last page, which the user opens with its button.
-				string list = site.PostBack("", new Dictionary<string, string> { { "wucFileList1$btnLast.x", "1" }, { "wucFileList1$btnLast.y", "1" } });
+				// The list opens on its last page, that of the newest accesses.
+				string list = ReportTests.OpenScreen(site, "utilsUserAccountAccessLog");
 				DorneTia.UserAccountAccessLog access = database.UserAccountAccessLogs.Where(l => l.UserAccount.UserLogin == StartPathTests.DefaultLogin).OrderByDescending(l => l.ID).First();
 				Assert.Matches(Regex.Escape(access.AccessDateTime.ToString("dd/MM/yyyy HH:mm:ss")) + "<.*?>" + StartPathTests.DefaultLogin + "<", list);
 				// The address is kept encrypted and shown decrypted.
