@@ -179,15 +179,17 @@ namespace Web.MTransactions
                         InternalReports.cContentToBeProcessedByClient content = new InternalReports.cContentToBeProcessedByClient();
                         PrintDocumentCopy(ref content, txtGiftTicket.Text == "1", operation == "Preview" ? eDocumentPrintOptions.GeneratePreviewScript : eDocumentPrintOptions.Print, parameter);
                         ProcessContentForClient(content, "PrintingDocument");
+                        UpdatepanelPanelPaymentToPayValue.Update();
                     }
                     break;
-                case "PrintCreditDocument":
+                case "PRINTCLOSEDDOCUMENT":
                     DorneTia.DocumentHeader creditDocument = CompanyDatabase.DocumentHeaders.FirstOrDefault(dh => dh.ID == parameter.AsInt32());
                     if (creditDocument != null)
                     {
                         InternalReports.cContentToBeProcessedByClient content = new InternalReports.cContentToBeProcessedByClient();
                         PrintReturnOfGoodsCreditDocument(creditDocument, ref content, txtGiftTicket.Text == "1", creditDocument.DocumentType.PrintPreview ? eDocumentPrintOptions.GeneratePreviewScript : eDocumentPrintOptions.Print);
                         ProcessContentForClient(content, "PrintingDocument");
+                        UpdatepanelPanelPaymentToPayValue.Update();
                     }
                     break;
                 case "ExitPOS": ExitAndDeleteEmptyDocument(true); break;
@@ -214,6 +216,19 @@ namespace Web.MTransactions
             jsonpayment.cd = jsonpayment.cd ?? "";
             PaymentValue(jsonpayment, GetTotalToPay());
             UpdatepanelPanelPaymentToPayValue.Update();
+        }
+
+        /// <summary>
+        /// The cash drawer that the server opens (one the browser opens gets its content with the
+        /// page).
+        /// </summary>
+        protected void lnkOpenDrawer_Click(object sender, EventArgs e)
+        {
+            cPeripheralTools peripheralTools = new cPeripheralTools(CompanyDatabase, CurrentSession.TerminalConfiguration, Global.GetCurrentIPAddress(Request));
+            if (!peripheralTools.CashDrawer.Open(CurrentSession.Company.Number))
+            {
+                ShowReturnMessage(Resource.GetString("POSAttention"), peripheralTools.LastException.Message);
+            }
         }
 
         protected void lnkForceExitPOS_Click(object sender, EventArgs e)

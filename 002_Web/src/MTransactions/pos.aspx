@@ -161,8 +161,8 @@
             <asp:UpdatePanel ID="UpdatepanelPanelPaymentToPayValue" runat="server" UpdateMode="Conditional">
                 <ContentTemplate>
                     <asp:Label ID="lblPanelPaymentToPayValue" runat="server" />
-                    <asp:LinkButton ID="lnkPrintDocument" runat="server" CausesValidation="false" />
-                    <asp:LinkButton ID="lnkOpenDrawer" runat="server" CausesValidation="false" />
+                    <asp:LinkButton ID="lnkPrintDocument" runat="server" OnClick="lnkPostBackWithoutValidation_Click" CausesValidation="false" />
+                    <asp:LinkButton ID="lnkOpenDrawer" runat="server" OnClick="lnkOpenDrawer_Click" CausesValidation="false" />
                     <asp:LinkButton ID="lnkPaymentOperation" runat="server" OnClick="lnkPaymentOperation_Click" CausesValidation="false" />
                     <div style="display: none">
                         <asp:TextBox ID="txtPaymentOperationValues" runat="server" />
@@ -210,7 +210,7 @@
                         <td><asp:Label ID="lblEditDocumentDetailDesignation" runat="server" Text="|POSEditDocumentDetailDesignation" /></td>
                         <td>
                             <asp:TextBox ID="txtEditDocumentDetailDesignation" runat="server" />
-                            <asp:RequiredFieldValidator ID="RequiredFieldValidator7" runat="server" ControlToValidate="txtEditDocumentDetailDesignation" Display="Dynamic" Text="*" />
+                            <asp:RequiredFieldValidator ID="RequiredFieldValidator7" runat="server" ValidationGroup="DocumentDetail" ControlToValidate="txtEditDocumentDetailDesignation" Display="Dynamic" Text="*" />
                             <div id="lblMatrix" runat="server"></div>
                         </td>
                     </tr>
@@ -226,7 +226,7 @@
                         <td><asp:Label ID="lblEditDocumentDetailQuantity" runat="server" Text="|POSEditDocumentDetailQuantity" /></td>
                         <td>
                             <asp:TextBox ID="txtEditDocumentDetailQuantity" runat="server" />
-                            <asp:RegularExpressionValidator ID="revQuantity" runat="server" ControlToValidate="txtEditDocumentDetailQuantity" ValidationExpression="^-?\d+([.,]\d+)?$" Display="Dynamic" Text="*" />
+                            <asp:RegularExpressionValidator ID="revQuantity" runat="server" ValidationGroup="DocumentDetail" ControlToValidate="txtEditDocumentDetailQuantity" ValidationExpression="^-?\d+([.,]\d+)?$" Display="Dynamic" Text="*" />
                             <div id="EditDocumentDetailQuantityButtonMinus" runat="server"><asp:LinkButton ID="lnkEditDocumentDetailQuantityMinus" runat="server" Text="-" CausesValidation="false" /></div>
                             <div id="EditDocumentDetailQuantityButtonPlus" runat="server"><asp:LinkButton ID="lnkEditDocumentDetailQuantityPlus" runat="server" Text="+" CausesValidation="false" /></div>
                         </td>
@@ -235,16 +235,16 @@
                         <td><asp:Label ID="lblEditDocumentDetailUnityPrice" runat="server" Text="|POSEditDocumentDetailUnityPrice" /></td>
                         <td>
                             <asp:TextBox ID="txtEditDocumentDetailUnityPrice" runat="server" />
-                            <asp:RegularExpressionValidator ID="revUnitaryPrice" runat="server" ControlToValidate="txtEditDocumentDetailUnityPrice" ValidationExpression="^-?\d+([.,]\d+)?$" Display="Dynamic" Text="*" />
+                            <asp:RegularExpressionValidator ID="revUnitaryPrice" runat="server" ValidationGroup="DocumentDetail" ControlToValidate="txtEditDocumentDetailUnityPrice" ValidationExpression="^-?\d+([.,]\d+)?$" Display="Dynamic" Text="*" />
                         </td>
                     </tr>
                     <tr>
                         <td><asp:Label ID="lblEditDocumentDetailDiscount1" runat="server" Text="|POSEditDocumentDetailDiscount1" /></td>
                         <td>
                             <asp:TextBox ID="txtEditDocumentDetailDiscount1" runat="server" />
-                            <asp:RangeValidator ID="rvDiscount1" runat="server" ControlToValidate="txtEditDocumentDetailDiscount1" Type="Double" MinimumValue="0" MaximumValue="100" Display="Dynamic" Text="*" />
+                            <asp:RangeValidator ID="rvDiscount1" runat="server" ValidationGroup="DocumentDetail" ControlToValidate="txtEditDocumentDetailDiscount1" Type="Double" MinimumValue="0" MaximumValue="100" Display="Dynamic" Text="*" />
                             <asp:TextBox ID="txtEditDocumentDetailDiscount2" runat="server" />
-                            <asp:RangeValidator ID="rvDiscount2" runat="server" ControlToValidate="txtEditDocumentDetailDiscount2" Type="Double" MinimumValue="0" MaximumValue="100" Display="Dynamic" Text="*" />
+                            <asp:RangeValidator ID="rvDiscount2" runat="server" ValidationGroup="DocumentDetail" ControlToValidate="txtEditDocumentDetailDiscount2" Type="Double" MinimumValue="0" MaximumValue="100" Display="Dynamic" Text="*" />
                         </td>
                     </tr>
                     <tr>
@@ -259,7 +259,7 @@
                         <td><asp:Label ID="lblEditDocumentDetailTotal" runat="server" Text="|POSEditDocumentDetailTotal" /></td>
                         <td>
                             <asp:TextBox ID="txtEditDocumentDetailTotal" runat="server" />
-                            <asp:RegularExpressionValidator ID="revTotal" runat="server" ControlToValidate="txtEditDocumentDetailTotal" ValidationExpression="^-?\d+([.,]\d+)?$" Display="Dynamic" Text="*" />
+                            <asp:RegularExpressionValidator ID="revTotal" runat="server" ValidationGroup="DocumentDetail" ControlToValidate="txtEditDocumentDetailTotal" ValidationExpression="^-?\d+([.,]\d+)?$" Display="Dynamic" Text="*" />
                         </td>
                     </tr>
                     <tr id="EditDocumentDetailRemarksTR" runat="server">
@@ -271,7 +271,7 @@
                     </tr>
                 </table>
                 <asp:LinkButton ID="lnkStartDocumentDetailEdit" runat="server" CausesValidation="false" />
-                <asp:LinkButton ID="lnkEndDocumentDetailEdit" runat="server" />
+                <asp:LinkButton ID="lnkEndDocumentDetailEdit" runat="server" ValidationGroup="DocumentDetail" />
                 <asp:LinkButton ID="lnkCancelDocumentDetailEdit" runat="server" CausesValidation="false" />
                 <asp:LinkButton ID="lnkDeleteDocumentDetailEdit" runat="server" CausesValidation="false" />
                 <asp:LinkButton ID="lnkDeleteSelectedDetails" runat="server" CausesValidation="false" />
