@@ -532,7 +532,7 @@ function ChangeSysButtonImage(state, name) {
 
 function ShowSubMenu(name) {
     var bar = POSElement('PanelSystemButtonsSubBars');
-    if (bar) bar.style.display = bar.style.display == 'none' ? '' : 'none';
+    if (bar) bar.style.display = bar.style.display == 'block' ? '' : 'block';
 }
 
 // The POS reports, opened from the point of sale: each closes itself with the file it wrote,
@@ -587,7 +587,7 @@ function sortTable(headerID, tableID, column, direction) {
 }
 
 // Printers' redirection: the printers to redirect are chosen on the left, and the one they go
-// to is pressed on the right ("Redirect|from|...|to").
+// to is pressed on the right ("Redirect|from|...|to"), or their redirection removed ("Remove|from|...").
 function POSPrinterElement(button) { return button && button.jquery ? button[0] : button; }
 
 function FromClick(button) {
@@ -604,4 +604,9 @@ function ToUp(button) {
     to.classList.remove('cPressed');
     var from = Array.prototype.map.call(document.querySelectorAll('#PanelFromPrinterInside .cSelected'), function (e) { return e.id; });
     if (from.length) __doPostBack('lnkCommand', 'Redirect|' + from.join('|') + '|' + to.id);
+}
+
+function RemoveRedirect() {
+    var from = Array.prototype.map.call(document.querySelectorAll('#PanelFromPrinterInside .cSelected'), function (e) { return e.id; });
+    if (from.length) __doPostBack('lnkCommand', 'Remove|' + from.join('|'));
 }
