@@ -21,8 +21,8 @@
                     </tr>
                 </table>
                 <div>
-                    <span id="ButtonRemove" runat="server"></span>
-                    <span id="ButtonExit" runat="server"></span>
+                    <span id="ButtonRemove" runat="server" onclick="RemoveRedirect()"></span>
+                    <span id="ButtonExit" runat="server" onclick="parent.POSWindowClose('PrinterRedirect')"></span>
                 </div>
                 <asp:LinkButton ID="lnkCommand" runat="server" OnClick="lnkCommand_Click" />
             </ContentTemplate>
