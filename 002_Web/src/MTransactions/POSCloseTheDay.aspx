@@ -18,7 +18,7 @@
                 <asp:LinkButton ID="lnkRefresh" runat="server" OnClick="lnkRefresh_Click" />
                 <asp:TextBox ID="txtResult" runat="server" style="display: none" />
                 <asp:TextBox ID="txtMessage" runat="server" ReadOnly="true" />
-                <asp:LinkButton ID="lnkStartCloseTheDay" runat="server" OnClick="lnkStartCloseTheDay_Click" />
+                <asp:LinkButton ID="lnkStartCloseTheDay" runat="server" OnClick="lnkStartCloseTheDay_Click"><asp:Label runat="server" Text="|POSMessageBoxOK" /></asp:LinkButton>
             </ContentTemplate>
         </asp:UpdatePanel>
     </form>

@@ -43,8 +43,8 @@
                 <div>
                     <span id="ButtonKeyboard" runat="server"></span>
                     <span id="ButtonCancel" runat="server"></span>
-                    <asp:LinkButton ID="lnkSubValue" runat="server" OnClick="lnkSubValue_Click" />
-                    <asp:LinkButton ID="lnkAddValue" runat="server" OnClick="lnkAddValue_Click" />
+                    <asp:LinkButton ID="lnkSubValue" runat="server" OnClick="lnkSubValue_Click"><asp:Label runat="server" Text="|POSReportTerminalCashFlowRemove" /></asp:LinkButton>
+                    <asp:LinkButton ID="lnkAddValue" runat="server" OnClick="lnkAddValue_Click"><asp:Label runat="server" Text="|POSReportTerminalCashFlowAdd" /></asp:LinkButton>
                 </div>
                 <asp:HiddenField ID="hfPrintingFromClientResult" runat="server" />
                 <asp:LinkButton ID="lbErrorPrintingFromClient" runat="server" OnClick="lbErrorPrintingFromClient_Click" CausesValidation="false" />
