@@ -46,7 +46,7 @@
                     </div>
                     <asp:TextBox ID="txtDatePickerFormat" runat="server" style="display:none;" />
                     <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
-                    <asp:LinkButton ID="lnkPrint" runat="server" Text="|ButtonConfirm" OnClick="lnkPrint_Click" />
+                    <asp:LinkButton ID="lnkPrint" runat="server" OnClick="lnkPrint_Click"><asp:Label runat="server" Text="|ButtonConfirm" /></asp:LinkButton>
                     <asp:HiddenField ID="hfPrintingFromClientResult" runat="server" />
                     <asp:LinkButton ID="lbErrorPrintingFromClient" runat="server" OnClick="lbErrorPrintingFromClient_Click" style="display:none;" />
                 </ContentTemplate>

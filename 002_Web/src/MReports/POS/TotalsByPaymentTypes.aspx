@@ -54,7 +54,7 @@
         <div>
             <span id="ButtonCancel" runat="server"></span>
             <span id="ButtonConfirm" runat="server"></span>
-            <asp:LinkButton ID="lnkPrint" runat="server" Text="|ButtonConfirm" OnClick="lnkPrint_Click" />
+            <asp:LinkButton ID="lnkPrint" runat="server" OnClick="lnkPrint_Click"><asp:Label runat="server" Text="|ButtonConfirm" /></asp:LinkButton>
         </div>
     </form>
 </body>
