@@ -26,9 +26,9 @@
                 </div>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonShowHideExtendedContent" runat="server" />
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonShowHideExtendedContent" Text="|CompanySelectButtonShowExtendedContent" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
                 <asp:LinkButton ID="lbShowLicense" runat="server" OnCommand="lbShowLicense_Command" style="display:none" />
             </ContentTemplate>

@@ -16,23 +16,23 @@
             </tr>
             <tr id="TRExtendedText" runat="server">
                 <td colspan="2">
-                    <uc:wucButton ID="wucButtonShowHideExtendedText" runat="server" />
+                    <uc:wucButton ID="wucButtonShowHideExtendedText" Text="|ButtonErrorShowExtendedText" runat="server" />
                     <div id="DIVExtendedTextContent" runat="server"><asp:Panel ID="panelExtendedText" runat="server" /></div>
                 </td>
             </tr>
         </table>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonSendToitBase" runat="server" />
+            <uc:wucButton ID="wucButtonSendToitBase" Text="|ButtonSendToitBase" runat="server" />
             <uc:wucButton ID="wucButtonExtraLeft" runat="server" />
             <uc:wucButton ID="wucButtonExtra1Left" runat="server" />
-            <uc:wucButton ID="wucButtonAbort" runat="server" />
-            <uc:wucButton ID="wucButtonRetry" runat="server" />
-            <uc:wucButton ID="wucButtonOk" runat="server" />
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonYes" runat="server" />
-            <uc:wucButton ID="wucButtonNo" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
-            <uc:wucButton ID="wucButtonIgnore" runat="server" />
+            <uc:wucButton ID="wucButtonAbort" Text="|ButtonAbort" runat="server" />
+            <uc:wucButton ID="wucButtonRetry" Text="|ButtonRetry" runat="server" />
+            <uc:wucButton ID="wucButtonOk" Text="|ButtonOk" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonYes" Text="|ButtonYes" runat="server" />
+            <uc:wucButton ID="wucButtonNo" Text="|ButtonNo" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonIgnore" Text="|ButtonIgnore" runat="server" />
             <uc:wucButton ID="wucButtonExtraRight" runat="server" />
         </div>
     </form>

@@ -29,14 +29,14 @@
                     </tr>
                     <tr id="TRExtendedText" runat="server" visible="false">
                         <td colspan="2">
-                            <uc:wucButton ID="wucButtonShowHideExtendedText" runat="server" />
+                            <uc:wucButton ID="wucButtonShowHideExtendedText" Text="|ButtonErrorShowExtendedText" runat="server" />
                             <div id="DIVExtendedTextContent" runat="server" visible="false"><asp:Panel ID="panelExtendedText" runat="server" /></div>
                         </td>
                     </tr>
                 </table>
                 <div id="DIVButtons" runat="server" class="cButtons">
-                    <uc:wucButton ID="wucButtonOk" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonOk" Text="|ButtonOk" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
                 <asp:LinkButton ID="lnkRefresh" runat="server" OnClick="lnkRefresh_Click" style="display:none" />
                 <asp:HiddenField ID="hfProcessInClientResult" runat="server" />

@@ -23,10 +23,10 @@
         </table>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonKeyboard" runat="server" />
-            <uc:wucButton ID="wucButtonRetry" runat="server" Visible="false" />
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonKeyboard" Text="|Keyboard" runat="server" />
+            <uc:wucButton ID="wucButtonRetry" Text="|ButtonRetry" runat="server" Visible="false" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
     </form>
 </body>

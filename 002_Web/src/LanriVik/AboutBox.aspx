@@ -12,7 +12,7 @@
         <div id="panelApplicationVersion" runat="server"></div>
         <div id="panelApplicationCopyright" runat="server"></div>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonSendToitBase" runat="server" />
+            <uc:wucButton ID="wucButtonSendToitBase" Text="|ButtonSendToitBase" runat="server" />
             <uc:wucButton ID="wucButtonOk" runat="server" Text="|ButtonOk" />
         </div>
     </form>

@@ -32,10 +32,10 @@
         <asp:UpdatePanel ID="UpdatePanel2" runat="server">
             <ContentTemplate>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonCheckAll" runat="server" />
-                    <uc:wucButton ID="wucButtonUncheckAll" runat="server" />
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonCheckAll" Text="|ArticlesLabelsListCheckAll" runat="server" />
+                    <uc:wucButton ID="wucButtonUncheckAll" Text="|UncheckAll" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
             </ContentTemplate>

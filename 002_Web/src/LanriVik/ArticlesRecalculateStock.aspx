@@ -106,8 +106,8 @@
                     </tr>
                 </table>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <asp:LinkButton ID="lbConfirmRecalculateStock" runat="server" OnClick="lbConfirmRecalculateStock_Click" style="display:none" />

@@ -12,8 +12,8 @@
         <asp:UpdatePanel ID="UpdatePanel1" runat="server">
             <ContentTemplate>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonReset" runat="server" />
-                    <uc:wucButton ID="wucButtonClose" runat="server" />
+                    <uc:wucButton ID="wucButtonReset" Text="|DashboardButtonReset" runat="server" />
+                    <uc:wucButton ID="wucButtonClose" Text="|ButtonCancel" runat="server" />
                 </div>
             </ContentTemplate>
         </asp:UpdatePanel>

@@ -64,8 +64,8 @@
                     </tr>
                 </table>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" CausesValidation="false" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" CausesValidation="false" />
                 </div>
                 <asp:LinkButton ID="lbCheckInventoriesAfterDocuments" runat="server" OnClick="lbCheckInventoriesAfterDocuments_Click" style="display:none" />
                 <asp:LinkButton ID="lbConfirmDocumentRemoveAndUpdateInventories" runat="server" OnClick="lbConfirmDocumentRemoveAndUpdateInventories_Click" style="display:none" />

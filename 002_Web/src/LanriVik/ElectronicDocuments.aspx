@@ -33,10 +33,10 @@
             </tr>
         </table>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonClose" runat="server" />
-            <uc:wucButton ID="wucButtonDetails" runat="server" />
-            <uc:wucButton ID="wucButtonBuyPacks" runat="server" />
-            <uc:wucButton ID="wucButtonReload" runat="server" />
+            <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
+            <uc:wucButton ID="wucButtonDetails" Text="|ElectronicDocumentsDetails" runat="server" />
+            <uc:wucButton ID="wucButtonBuyPacks" Text="|ElectronicDocumentsBuyPacks" runat="server" />
+            <uc:wucButton ID="wucButtonReload" Text="|ElectronicDocumentsReload" runat="server" />
         </div>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <asp:LinkButton ID="lbConfirmReload" runat="server" OnCommand="lbConfirmReload_Command" style="display:none" />

@@ -15,9 +15,9 @@
             </tr>
         </table>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonYes" runat="server" />
-            <uc:wucButton ID="wucButtonNo" runat="server" />
-            <uc:wucButton ID="wucButtonOk" runat="server" />
+            <uc:wucButton ID="wucButtonYes" Text="|ButtonYes" runat="server" />
+            <uc:wucButton ID="wucButtonNo" Text="|ButtonNo" runat="server" />
+            <uc:wucButton ID="wucButtonOk" Text="|ButtonOk" runat="server" />
         </div>
     </form>
 </body>

@@ -15,8 +15,8 @@
             </tr>
         </table>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonSkip" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonSkip" Text="|EntityCurrentAccountConversionSkip" runat="server" />
         </div>
     </form>
 </body>

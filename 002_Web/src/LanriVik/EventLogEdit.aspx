@@ -34,8 +34,8 @@
             </tr>
         </table>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonSendToitBase" runat="server" />
-            <uc:wucButton ID="wucButtonExit" runat="server" />
+            <uc:wucButton ID="wucButtonSendToitBase" Text="|ButtonSendToitBase" runat="server" />
+            <uc:wucButton ID="wucButtonExit" Text="|Exit" runat="server" />
         </div>
     </form>
 </body>

@@ -56,8 +56,8 @@
                 </table>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
                 <asp:LinkButton ID="lbConfirmExportInventory" runat="server" OnClick="lbConfirmExportInventory_Click" style="display:none" />
             </ContentTemplate>

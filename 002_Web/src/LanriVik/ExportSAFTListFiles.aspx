@@ -9,7 +9,7 @@
     <form id="form1" runat="server">
         <div id="DIVSAFTExportFiles" runat="server"></div>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonClose" runat="server" />
+            <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
         </div>
     </form>
 </body>

@@ -21,9 +21,9 @@
         </table>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonKeyboard" runat="server" />
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" CausesValidation="false" />
+            <uc:wucButton ID="wucButtonKeyboard" Text="|Keyboard" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" CausesValidation="false" />
         </div>
     </form>
 </body>

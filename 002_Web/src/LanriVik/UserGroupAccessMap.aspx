@@ -25,9 +25,9 @@
             </tr>
         </table>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonYes" runat="server" />
-            <uc:wucButton ID="wucButtonNo" runat="server" />
-            <uc:wucButton ID="wucButtonClose" runat="server" Visible="false" />
+            <uc:wucButton ID="wucButtonYes" Text="|ButtonYes" runat="server" />
+            <uc:wucButton ID="wucButtonNo" Text="|ButtonNo" runat="server" />
+            <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" Visible="false" />
         </div>
     </form>
 </body>

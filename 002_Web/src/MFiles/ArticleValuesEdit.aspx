@@ -44,7 +44,7 @@
             </tr>
         </table>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
     </form>
 </body>

@@ -23,8 +23,8 @@
                 <td><asp:DropDownList ID="ddlType" runat="server" /></td>
             </tr>
         </table>
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
     </form>
 </body>

@@ -113,8 +113,8 @@
         <asp:UpdatePanel ID="UpdatePanel2" runat="server">
             <ContentTemplate>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
-                <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                <uc:wucButton ID="wucButtonCancel" runat="server" />
+                <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </form>

@@ -127,10 +127,10 @@
                 </asp:MultiView>
             </ContentTemplate>
         </asp:UpdatePanel>
-        <uc:wucButton ID="wucButtonDocumentTypes" runat="server" />
-        <uc:wucButton ID="wucButtonBlock" runat="server" />
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonDocumentTypes" Text="|TerminalConfigurationButtonDocumentTypes" runat="server" />
+        <uc:wucButton ID="wucButtonBlock" Text="|DocumentSerialButtonBlock" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <asp:LinkButton ID="lbConfirmBlockDocumentSerial" runat="server" OnClick="lbConfirmBlockDocumentSerial_Click" style="display:none" />
     </form>

@@ -124,9 +124,9 @@
                                     <td><asp:CheckBox ID="cbPrintsValues" runat="server" /></td>
                                 </tr>
                         </table>
-                        <uc:wucButton ID="wucButtonExport" runat="server" />
-                        <uc:wucButton ID="wucButtonImport" runat="server" />
-                        <uc:wucButton ID="wucButtonGetHash" runat="server" />
+                        <uc:wucButton ID="wucButtonExport" Text="|DocumentTypeExportTitle" runat="server" />
+                        <uc:wucButton ID="wucButtonImport" Text="|DocumentTypeImportTitle" runat="server" />
+                        <uc:wucButton ID="wucButtonGetHash" Text="|DocumentTypeHash" runat="server" />
                     </asp:View>
                     <asp:View ID="View7" runat="server">
                         <table>
@@ -251,9 +251,9 @@
                 </asp:MultiView>
             </ContentTemplate>
         </asp:UpdatePanel>
-        <uc:wucButton ID="wucButtonDocumentSerials" runat="server" />
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonDocumentSerials" Text="|DocumentTypeDocumentSerials" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <asp:LinkButton ID="lbConfirmDocumentType" runat="server" OnClick="lbConfirmDocumentType_Click" style="display:none" />
         <asp:LinkButton ID="lbConfirmDocumentTypeWithInvalidHash" runat="server" OnClick="lbConfirmDocumentTypeWithInvalidHash_Click" style="display:none" />

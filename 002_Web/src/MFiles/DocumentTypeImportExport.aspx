@@ -22,8 +22,8 @@
             </tr>
         </table>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
     </form>
 </body>
 </html>

@@ -38,7 +38,7 @@
                         <td><asp:TextBox ID="txtUserEmail" runat="server" /><asp:RegularExpressionValidator ID="revUserEmail" runat="server" ControlToValidate="txtUserEmail" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" Text="*" Display="Dynamic" /><asp:CustomValidator ID="cvUserEmail" runat="server" Text="*" Display="Dynamic" /></td>
                     </tr>
                 </table>
-                <uc:wucButton ID="wucButtonReload" runat="server" />
+                <uc:wucButton ID="wucButtonReload" Text="|ElectronicDocumentsReload" runat="server" />
             </asp:View>
             <asp:View ID="View2" runat="server">
                 <table>
@@ -67,11 +67,11 @@
                         <td><asp:Label ID="lblSAFEAccountUsedSignaturesInfo" runat="server" /></td>
                     </tr>
                 </table>
-                <uc:wucButton ID="wucButtonSAFEAccountCreate" runat="server" />
-                <uc:wucButton ID="wucButtonSAFEAccountCancel" runat="server" />
-                <uc:wucButton ID="wucButtonSAFEAccountReplace" runat="server" />
-                <uc:wucButton ID="wucButtonSAFEAccountCancelProcessing" runat="server" />
-                <uc:wucButton ID="wucButtonSAFEGetCredentials" runat="server" />
+                <uc:wucButton ID="wucButtonSAFEAccountCreate" Text="|ElectronicDocumentsSAFEAccountCreate" runat="server" />
+                <uc:wucButton ID="wucButtonSAFEAccountCancel" Text="|ElectronicDocumentsSAFEAccountCancel" runat="server" />
+                <uc:wucButton ID="wucButtonSAFEAccountReplace" Text="|ElectronicDocumentsSAFEAccountReplace" runat="server" />
+                <uc:wucButton ID="wucButtonSAFEAccountCancelProcessing" Text="|ElectronicDocumentsSAFEAccountCancelProcessing" runat="server" />
+                <uc:wucButton ID="wucButtonSAFEGetCredentials" Text="|ElectronicDocumentsGetCredentials" runat="server" />
             </asp:View>
             <asp:View ID="View3" runat="server">
                 <table>
@@ -156,9 +156,9 @@
             </asp:View>
         </asp:MultiView>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonSAFEMiddlewareTest" runat="server" />
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonSAFEMiddlewareTest" Text="|ElectronicDocumentsSAFEMiddlewareTest" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
         <asp:LinkButton ID="lbConfirmReload" runat="server" OnCommand="lbConfirmReload_Command" style="display:none" />
         <asp:LinkButton ID="lbConfirmSAFEAccountCancel" runat="server" OnCommand="lbConfirmSAFEAccountCancel_Command" style="display:none" />

@@ -33,8 +33,8 @@
         </table>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonImport" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonImport" Text="|EntityCheckTaxPayerIDImport" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
     </form>
 </body>

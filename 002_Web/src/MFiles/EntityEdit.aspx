@@ -130,8 +130,8 @@
                                 <td><asp:TextBox ID="txtBalance" runat="server" ReadOnly="true" /></td>
                             </tr>
                         </table>
-                        <uc:wucButton ID="wucButtonEntityCurrentAccount" runat="server" />
-                        <uc:wucButton ID="wucButtonEntityStatistics" runat="server" />
+                        <uc:wucButton ID="wucButtonEntityCurrentAccount" Text="|EntityButtonEntityCurrentAccount" runat="server" />
+                        <uc:wucButton ID="wucButtonEntityStatistics" Text="|EntityButtonEntityStatistics" runat="server" />
                     </asp:View>
                     <asp:View ID="View3" runat="server">
                         <table>
@@ -310,16 +310,16 @@
         </asp:UpdatePanel>
         <asp:UpdatePanel ID="UpdatePanel3" runat="server">
             <ContentTemplate>
-                <uc:wucButton ID="wucButtonEntityAddresses" runat="server" />
-                <uc:wucButton ID="wucButtonEntityContacts" runat="server" />
-                <uc:wucButton ID="wucButtonEntityBankDetails" runat="server" />
-                <uc:wucButton ID="wucButtonEntitySettlements" runat="server" />
-                <uc:wucButton ID="wucButtonEntityDigitalArchive" runat="server" />
+                <uc:wucButton ID="wucButtonEntityAddresses" Text="|EntityButtonEntityAddresses" runat="server" />
+                <uc:wucButton ID="wucButtonEntityContacts" Text="|EntityButtonEntityContacts" runat="server" />
+                <uc:wucButton ID="wucButtonEntityBankDetails" Text="|EntityButtonEntityBankDetail" runat="server" />
+                <uc:wucButton ID="wucButtonEntitySettlements" Text="|EntityButtonEntitySettlements" runat="server" />
+                <uc:wucButton ID="wucButtonEntityDigitalArchive" Text="|EntityButtonEntityDigitalArchive" runat="server" />
             </ContentTemplate>
         </asp:UpdatePanel>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <asp:LinkButton ID="lbConfirmUsingDuplicatedTaxPayerID" runat="server" OnClick="lbConfirmUsingDuplicatedTaxPayerID_Click" style="display:none" />

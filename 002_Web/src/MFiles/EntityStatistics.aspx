@@ -53,7 +53,7 @@
             </tr>
         </table>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonClose" runat="server" />
+            <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
         </div>
     </form>
 </body>

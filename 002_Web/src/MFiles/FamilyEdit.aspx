@@ -154,14 +154,14 @@
         </table>
         <asp:UpdatePanel ID="UpdatePanel3" runat="server">
             <ContentTemplate>
-                <uc:wucButton ID="wucButtonSubFamilies" runat="server" />
+                <uc:wucButton ID="wucButtonSubFamilies" Text="|FamilyButtonSubFamilies" runat="server" />
             </ContentTemplate>
         </asp:UpdatePanel>
         <asp:UpdatePanel ID="UpdatePanel4" runat="server">
             <ContentTemplate>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
             </ContentTemplate>
         </asp:UpdatePanel>

@@ -21,13 +21,13 @@
         </table>
         <asp:UpdatePanel ID="UpdatePanel3" runat="server">
             <ContentTemplate>
-                <uc:wucButton ID="wucButtonSubSubSubFamilies" runat="server" />
+                <uc:wucButton ID="wucButtonSubSubSubFamilies" Text="|SubSubFamilyButtonSubSubSubFamilies" runat="server" />
             </ContentTemplate>
         </asp:UpdatePanel>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
     </form>
 </body>

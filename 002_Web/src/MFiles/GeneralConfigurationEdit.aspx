@@ -948,8 +948,8 @@
             </ContentTemplate>
         </asp:UpdatePanel>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <asp:LinkButton ID="lbConfirmAndChangeTaxPayerID" runat="server" CausesValidation="false" OnClick="lbConfirmAndChangeTaxPayerID_Click" />

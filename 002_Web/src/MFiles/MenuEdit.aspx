@@ -41,11 +41,11 @@
         </table>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonIdioms" runat="server" />
-            <uc:wucButton ID="wucButtonArticleGroups" runat="server" />
-            <uc:wucButton ID="wucButtonArticles" runat="server" />
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonIdioms" Text="|MenuButtonIdioms" runat="server" />
+            <uc:wucButton ID="wucButtonArticleGroups" Text="|MenuButtonArticleGroups" runat="server" />
+            <uc:wucButton ID="wucButtonArticles" Text="|MenuButtonArticles" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
     </form>
 </body>

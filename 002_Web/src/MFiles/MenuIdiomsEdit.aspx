@@ -29,8 +29,8 @@
                     </asp:UpdatePanel>
                 </asp:Panel>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
                 <asp:LinkButton ID="lbChangeOrder" runat="server" OnClick="lbChangeOrder_Click" style="display:none" />
                 <asp:HiddenField ID="hfContent" runat="server" />

@@ -105,10 +105,10 @@
         </table>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonAssignFamilies" runat="server" />
-            <uc:wucButton ID="wucButtonAssignPaymentTypes" runat="server" />
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonAssignFamilies" Text="|PMSInterfaceButtonAssignFamilies" runat="server" />
+            <uc:wucButton ID="wucButtonAssignPaymentTypes" Text="|PMSInterfaceButtonAssignPaymentTypes" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
     </form>
 </body>

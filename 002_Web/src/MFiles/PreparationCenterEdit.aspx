@@ -63,7 +63,7 @@
                                 <td><asp:Label ID="lblPrinterRedirected" runat="server" Text="|PreparationCenterPrinterRedirected" /></td>
                                 <td>
                                     <asp:TextBox ID="txtPrinterRedirectedTo" runat="server" MaxLength="100" Enabled="false" />
-                                    <uc:wucButton ID="wucButtonRemovePrinterRedirection" runat="server" />
+                                    <uc:wucButton ID="wucButtonRemovePrinterRedirection" Text="|PreparationCenterButtonRemovePrinterRedirection" runat="server" />
                                 </td>
                             </tr>
                             <tr>
@@ -240,9 +240,9 @@
             <ContentTemplate>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonArticles" runat="server" />
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonArticles" Text="|PreparationCenterButtonArticles" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
             </ContentTemplate>
         </asp:UpdatePanel>

@@ -211,9 +211,9 @@
         <asp:UpdatePanel ID="UpdatePanel3" runat="server">
             <ContentTemplate>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonAnonymise" runat="server" />
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonAnonymise" Text="|ButtonAnonymise" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <asp:LinkButton ID="lbConfirmAnonymise" runat="server" OnClick="lbConfirmAnonymise_Click" CausesValidation="false" style="display: none" />

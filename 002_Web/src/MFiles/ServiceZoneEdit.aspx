@@ -487,8 +487,8 @@
                                     </table>
                                 </asp:View>
                             </asp:MultiView>
-                            <uc:wucButton ID="wucButtonTables" runat="server" />
-                            <uc:wucButton ID="wucButtonMealSchedule" runat="server" />
+                            <uc:wucButton ID="wucButtonTables" Text="|ServiceZoneButtonTables" runat="server" />
+                            <uc:wucButton ID="wucButtonMealSchedule" Text="|ServiceZoneButtonMealSchedule" runat="server" />
                         </td>
                     </tr>
                 </table>
@@ -496,13 +496,13 @@
         </asp:MultiView>
         <asp:UpdatePanel ID="UpdatePanel3" runat="server">
             <ContentTemplate>
-                <uc:wucButton ID="wucButtonArticles" runat="server" />
+                <uc:wucButton ID="wucButtonArticles" Text="|ServiceZoneButtonArticles" runat="server" />
             </ContentTemplate>
         </asp:UpdatePanel>
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
     </form>
 </body>

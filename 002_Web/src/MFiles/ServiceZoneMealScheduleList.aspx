@@ -24,9 +24,9 @@
                 </asp:Panel>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
-                    <uc:wucButton ID="wucButtonClose" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
                 </div>
             </ContentTemplate>
         </asp:UpdatePanel>

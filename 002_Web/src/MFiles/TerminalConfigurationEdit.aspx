@@ -232,7 +232,7 @@
                                                                 <td><asp:Label ID="lblPrinterRedirected" runat="server" Text="|TerminalConfigurationPOSPrinterRedirected" /></td>
                                                                 <td colspan="2">
                                                                     <asp:TextBox ID="txtPrinterRedirectedTo" runat="server" Enabled="false" />
-                                                                    <uc:wucButton ID="wucButtonRemovePrinterRedirection" runat="server" />
+                                                                    <uc:wucButton ID="wucButtonRemovePrinterRedirection" Text="|PreparationCenterButtonRemovePrinterRedirection" runat="server" />
                                                                 </td>
                                                             </tr>
                                                         </table>
@@ -274,7 +274,7 @@
                                             </ContentTemplate>
                                         </asp:UpdatePanel>
                                         <div class="cButtons">
-                                            <uc:wucButton ID="wucButtonDocumentTypes" runat="server" />
+                                            <uc:wucButton ID="wucButtonDocumentTypes" Text="|TerminalConfigurationButtonDocumentTypes" runat="server" />
                                         </div>
                                     </asp:View>
                                     <asp:View ID="View5" runat="server">
@@ -413,7 +413,7 @@
                                                 </td>
                                             </tr>
                                             <tr id="TRTestScale" runat="server">
-                                                <td colspan="3"><uc:wucButton ID="wucButtonTesteScale" runat="server" /></td>
+                                                <td colspan="3"><uc:wucButton ID="wucButtonTesteScale" Text="|TerminalConfigurationButtonTestScale" runat="server" /></td>
                                             </tr>
                                         </table>
                                     </asp:View>
@@ -484,8 +484,8 @@
                 </asp:MultiView>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
             </ContentTemplate>
         </asp:UpdatePanel>

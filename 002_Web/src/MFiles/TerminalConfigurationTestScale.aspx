@@ -17,8 +17,8 @@
                 <asp:Panel ID="panelScaleTest" runat="server" Height="200px" ScrollBars="Auto" />
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonTest" runat="server" />
-                    <uc:wucButton ID="wucButtonClose" runat="server" />
+                    <uc:wucButton ID="wucButtonTest" Text="|ButtonTest" runat="server" />
+                    <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
                 </div>
             </ContentTemplate>
         </asp:UpdatePanel>

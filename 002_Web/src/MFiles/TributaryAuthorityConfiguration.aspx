@@ -93,8 +93,8 @@
                 </asp:MultiView>
             </ContentTemplate>
         </asp:UpdatePanel>
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <asp:LinkButton ID="lbMissingSmtpServerContinue" runat="server" OnClick="lbMissingSmtpServerContinue_Click" style="display:none" />
         <asp:LinkButton ID="lbShowSerials" runat="server" OnClick="lbShowSerials_Click" style="display:none" />

@@ -123,10 +123,10 @@
             </ContentTemplate>
         </asp:UpdatePanel>
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonStores" runat="server" />
-            <uc:wucButton ID="wucButtonAnonymise" runat="server" />
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonStores" Text="|UserAccountButtonStores" runat="server" />
+            <uc:wucButton ID="wucButtonAnonymise" Text="|ButtonAnonymise" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
         <asp:LinkButton ID="lbConfirmAnonymise" runat="server" OnClick="lbConfirmAnonymise_Click" />
     </form>

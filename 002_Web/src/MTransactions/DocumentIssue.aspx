@@ -276,17 +276,17 @@
                     </tr>
                 </table>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonInsertDocumentDetail" runat="server" />
-                    <uc:wucButton ID="wucButtonConfirmDocumentDetail" runat="server" />
-                    <uc:wucButton ID="wucButtonCancelDocumentDetail" runat="server" />
-                    <uc:wucButton ID="wucButtonDocumentInfo" runat="server" />
-                    <uc:wucButton ID="wucButtonUpdateCurrentAvailableStock" runat="server" />
-                    <uc:wucButton ID="wucButtonSwapPresentedValues" runat="server" />
-                    <uc:wucButton ID="wucButtonDigitalArchive" runat="server" />
-                    <uc:wucButton ID="wucButtonCloseWithoutPrinting" runat="server" />
-                    <uc:wucButton ID="wucButtonClose" runat="server" />
-                    <uc:wucButton ID="wucButtonPrintDocument" runat="server" />
-                    <uc:wucButton ID="wucButtonExit" runat="server" />
+                    <uc:wucButton ID="wucButtonInsertDocumentDetail" Text="|Insert" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirmDocumentDetail" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancelDocumentDetail" Text="|ButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonDocumentInfo" Text="|DocumentIssueButtonInfo" runat="server" />
+                    <uc:wucButton ID="wucButtonUpdateCurrentAvailableStock" Text="|DocumentIssueButtonUpdateCurrentAvailableStock" runat="server" />
+                    <uc:wucButton ID="wucButtonSwapPresentedValues" Text="|DocumentIssueButtonSwapPresentedValuesToOriginal" runat="server" />
+                    <uc:wucButton ID="wucButtonDigitalArchive" Text="|DocumentIssueButtonDigitalArchive" runat="server" />
+                    <uc:wucButton ID="wucButtonCloseWithoutPrinting" Text="|DocumentIssueButtonCloseWithoutPrinting" runat="server" />
+                    <uc:wucButton ID="wucButtonClose" Text="|DocumentIssueButtonClose" runat="server" />
+                    <uc:wucButton ID="wucButtonPrintDocument" Text="|DocumentIssueButtonPrint" runat="server" />
+                    <uc:wucButton ID="wucButtonExit" Text="|Exit" runat="server" />
                 </div>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <asp:LinkButton ID="lbConfirmDeleteRow" runat="server" CausesValidation="false" OnCommand="lbConfirmDeleteRow_Command" style="display:none" />

@@ -136,7 +136,7 @@
             </asp:View>
           </asp:MultiView>
         </div>
-        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
     </form>
 </body>
 </html>

@@ -61,7 +61,7 @@
         </asp:Panel>
         <asp:Label ID="lblTotal" runat="server" Text="|DocumentIssueArticleStockTotal" />
         <asp:Label ID="lblTotalInfo" runat="server" />
-        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
     </form>
 </body>
 </html>

@@ -59,8 +59,8 @@
               <asp:TextBox ID="txtTotal" runat="server" />
             </td></tr>
           </table>
-          <uc:wucButton ID="wucButtonConfirm" runat="server" />
-          <uc:wucButton ID="wucButtonCancel" runat="server" />
+          <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+          <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
           <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         </ContentTemplate></asp:UpdatePanel>
     </form>

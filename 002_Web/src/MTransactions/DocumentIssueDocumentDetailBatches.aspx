@@ -41,9 +41,9 @@
                   <table id="TABLEDocumentDetailBatches" runat="server"></table>
                 </asp:Panel>
         <uc:wucButton ID="wucButtonEditMode" runat="server" />
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
-        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <asp:TextBox ID="txtEditMode" runat="server" style="display:none" />
         <asp:TextBox ID="txtScrollPosition" runat="server" style="display:none" />

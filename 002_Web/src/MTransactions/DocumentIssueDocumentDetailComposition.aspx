@@ -50,10 +50,10 @@
                 <asp:Panel ID="panel2" runat="server">
                   <table id="TABLEArticleCompositionList" runat="server"></table>
                 </asp:Panel>
-        <uc:wucButton ID="wucButtonInsert" runat="server" />
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
-        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucButton ID="wucButtonInsert" Text="|Insert" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         <asp:LinkButton ID="lbConfirmDelete" runat="server" CausesValidation="false" style="display:none" OnCommand="lbConfirmDelete_Command" />
         <asp:LinkButton ID="lbRefreshList" runat="server" CausesValidation="false" style="display:none" OnCommand="lbRefreshList_Command" />

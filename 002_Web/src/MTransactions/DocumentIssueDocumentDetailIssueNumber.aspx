@@ -30,9 +30,9 @@
               <asp:RangeValidator ID="rvReturnYear" runat="server" ControlToValidate="txtReturnYear" Type="Integer" MinimumValue="0" MaximumValue="2147483647" Display="Dynamic" Text="*" />
             </td></tr>
           </table>
-          <uc:wucButton ID="wucButtonConfirm" runat="server" />
-          <uc:wucButton ID="wucButtonCancel" runat="server" />
-          <uc:wucButton ID="wucButtonClose" runat="server" />
+          <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+          <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
+          <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
           <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
         </ContentTemplate></asp:UpdatePanel>
     </form>

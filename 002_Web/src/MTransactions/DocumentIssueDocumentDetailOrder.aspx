@@ -16,7 +16,7 @@
         <asp:Label ID="lblDocumentDateValue" runat="server" />
         <asp:Label ID="lblQuantity" runat="server" />
         <asp:Label ID="lblQuantityValue" runat="server" />
-        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
     </form>
 </body>
 </html>

@@ -25,8 +25,8 @@
             <asp:CompareValidator ID="cvQuantityZ" runat="server" ControlToValidate="txtQuantityZ" Operator="DataTypeCheck" Type="Double" Display="Dynamic" Text="*" />
           </td></tr>
         </table>
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
     </form>
 </body>

@@ -11,9 +11,9 @@
         <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <asp:DropDownList ID="ddlTaxExemptionReason" runat="server" />
         <asp:CustomValidator ID="cvTaxExemptionReason" runat="server" Display="Dynamic" Text="*" />
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
-        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
     </form>
 </body>

@@ -9,9 +9,9 @@
     <form id="form1" runat="server">
         <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <table id="TABLETaxes" runat="server"></table>
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
-        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
         <asp:LinkButton ID="lbRefreshTaxList" runat="server" CausesValidation="false" style="display:none" OnCommand="lbRefreshTaxList_Command" />
         <asp:HiddenField ID="hfPostContent" runat="server" />
     </form>

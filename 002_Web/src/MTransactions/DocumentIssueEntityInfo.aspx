@@ -22,8 +22,8 @@
         <asp:Label ID="lblEntityCountryDesignation" runat="server" />
         <asp:CustomValidator ID="cvEntityCountryCode" runat="server" ControlToValidate="txtEntityCountryCode" Display="Dynamic" Text="*" />
         <uc:wucHelpList ID="wucHLEntityCountryCode" runat="server" HelpWindowID="fileCountries" UpdateTextbox="txtEntityCountryCode" UpdateField="Code" />
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
     </form>
 </body>

@@ -127,10 +127,10 @@
               <table>
                 <tr id="TREntityElectronicDocumentStatus" runat="server"><td><asp:Label ID="lblEntityElectronicDocumentStatus" runat="server" /> <asp:Label ID="lblEntityElectronicDocumentStatusInfo" runat="server" /></td></tr>
               </table>
-              <uc:wucButton ID="wucButtonEntityRefreshElectronicDocumentStatusInfo" runat="server" />
-              <uc:wucButton ID="wucButtonEntityViewFile" runat="server" />
-              <uc:wucButton ID="wucButtonEntityViewCurrentAccount" runat="server" />
-              <uc:wucButton ID="wucButtonEntityViewSendDocumentByEmail" runat="server" />
+              <uc:wucButton ID="wucButtonEntityRefreshElectronicDocumentStatusInfo" Text="|DocumentIssueInfoEntityButtonRefreshEletronicDocumentStatusInfo" runat="server" />
+              <uc:wucButton ID="wucButtonEntityViewFile" Text="|DocumentIssueInfoEntityButtonViewFile" runat="server" />
+              <uc:wucButton ID="wucButtonEntityViewCurrentAccount" Text="|DocumentIssueInfoEntityButtonViewCurrentAccount" runat="server" />
+              <uc:wucButton ID="wucButtonEntityViewSendDocumentByEmail" Text="|DocumentIssueInfoEntityButtonViewSendDocumentByEmail" runat="server" />
             </asp:View>
             <asp:View ID="View17" runat="server">
               <table id="TABLEElecronicPaymentReferences" runat="server">
@@ -140,7 +140,7 @@
                 <tr><td><asp:Label ID="Label16" runat="server" Text="|DocumentIssueInfoElectronicPaymentType" /></td><td><asp:Label ID="Label17" runat="server" Text="|DocumentIssueInfoElectronicPaymentMobilePhone" /></td><td><asp:Label ID="Label18" runat="server" Text="|DocumentIssueInfoElectronicPaymentValue" /></td><td><asp:Label ID="Label20" runat="server" Text="|DocumentIssueInfoElectronicPaymentStatus" /></td><td><asp:Label ID="Label22" runat="server" Text="|DocumentIssueInfoElectronicPaymentDateTime" /></td></tr>
               </table>
               <div id="DIVElecronicPaymentNoInfo" runat="server"><asp:Label ID="lblElecronicPaymentNoInfo" runat="server" Text="|DocumentIssueInfoElectronicPaymentNoInfo" /></div>
-              <uc:wucButton ID="wucButtonElectronicPaymentNewReference" runat="server" />
+              <uc:wucButton ID="wucButtonElectronicPaymentNewReference" Text="|DocumentIssueInfoElectronicPaymentNewReference" runat="server" />
             </asp:View>
             <asp:View ID="View5" runat="server">
               <table>
@@ -187,7 +187,7 @@
                       <tr><td><asp:Label ID="lblTAInformationTADocCodeLastTryDateTime" runat="server" Text="|DocumentIssueInfoTransportTAInformationTADocCodeLastTryDateTime" /> <asp:Label ID="lblTAInformationTADocCodeLastTryDateTimeInfo" runat="server" /></td></tr>
                       <tr><td><asp:Label ID="lblTAInformationTADocCodeNumberOfRetries" runat="server" Text="|DocumentIssueInfoTransportTAInformationTADocCodeNumberOfRetries" /> <asp:Label ID="lblTAInformationTADocCodeNumberOfRetriesInfo" runat="server" /></td></tr>
                     </table>
-                    <uc:wucButton ID="wucButtonTAInformationCommunicateDocument" runat="server" />
+                    <uc:wucButton ID="wucButtonTAInformationCommunicateDocument" Text="|DocumentIssueInfoTransportTAInformationCommunicateDocument" runat="server" />
                   </asp:View>
                 </asp:MultiView>
               </ContentTemplate></asp:UpdatePanel>
@@ -206,7 +206,7 @@
                 <tr id="TRCVReasonTypeCode" runat="server"><td><asp:Label ID="lblReasonTypeCode" runat="server" Text="|CapeVerdeReasonTypeCode" /> <asp:DropDownList ID="ddlReasonTypeCode" runat="server" OnSelectedIndexChanged="ddlReasonTypeCode_SelectedIndexChanged" AutoPostBack="true" /></td></tr>
                 <tr id="TRReasonTypeDescription" runat="server"><td><asp:Label ID="lblReasonTypeDescription" runat="server" Text="|CapeVerdeReasonTypeDescription" /> <asp:TextBox ID="txtReasonTypeDescription" runat="server" /> <asp:RequiredFieldValidator ID="rfvReasonTypeDescription" runat="server" ControlToValidate="txtReasonTypeDescription" Display="Dynamic" Text="*" /></td></tr>
               </table>
-              <table id="TABLECVButtons" runat="server"><tr><td><uc:wucButton ID="wucButtonCVUpdate" runat="server" /></td></tr></table>
+              <table id="TABLECVButtons" runat="server"><tr><td><uc:wucButton ID="wucButtonCVUpdate" Text="|DocumentIssueInfoCVInformationUpdate" runat="server" /></td></tr></table>
             </asp:View>
             <asp:View ID="View6" runat="server">
               <table>
@@ -218,9 +218,9 @@
               <table id="TABLECustomContent" runat="server"></table>
             </asp:View>
           </asp:MultiView>
-          <uc:wucButton ID="wucButtonConfirm" runat="server" />
-          <uc:wucButton ID="wucButtonCancel" runat="server" />
-          <uc:wucButton ID="wucButtonClose" runat="server" />
+          <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+          <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
+          <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
           <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
           <asp:LinkButton ID="lbConfirmToCommunicateDocument" runat="server" CausesValidation="false" style="display:none" OnClick="lbConfirmToCommunicateDocument_Click" />
           <asp:LinkButton ID="lbConfirmToUpdateTransportDocumentIdentification" runat="server" CausesValidation="false" style="display:none" OnClick="lbConfirmToUpdateTransportDocumentIdentification_Click" />

@@ -19,8 +19,8 @@
               <asp:DropDownList ID="ddlPrintReportName" runat="server" />
             </td></tr>
           </table>
-          <uc:wucButton ID="wucButtonConfirm" runat="server" />
-          <uc:wucButton ID="wucButtonCancel" runat="server" />
+          <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+          <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
           <asp:HiddenField ID="hfPrintingFromClientResult" runat="server" />
           <asp:LinkButton ID="lbErrorPrintingFromClient" runat="server" CausesValidation="false" style="display:none" OnClick="lbErrorPrintingFromClient_Click" />
           <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />

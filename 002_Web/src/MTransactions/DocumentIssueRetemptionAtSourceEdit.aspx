@@ -13,8 +13,8 @@
         <asp:DropDownList ID="ddlRetemptionAtSourceTaxType" runat="server" />
         <asp:Label ID="lblRetemptionAtSourceTaxDescription" runat="server" Text="|DocumentIssueRetemptionAtSourceTaxDescription" />
         <asp:TextBox ID="txtRetemptionAtSourceTaxDescription" runat="server" />
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
     </form>
 </body>

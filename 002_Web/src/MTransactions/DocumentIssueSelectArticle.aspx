@@ -15,8 +15,8 @@
         <uc:wucHelpList ID="wucHLArticleCode" runat="server" HelpWindowID="fileArticles" UpdateTextbox="txtArticleCode" UpdateField="ArticleCode" />
         <asp:RequiredFieldValidator ID="rfvArticleCode" runat="server" ControlToValidate="txtArticleCode" Display="Dynamic" Text="*" />
         <asp:Label ID="lblArticleDesignation" runat="server" Text="|ArticleDesignation" />
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
     </form>
 </body>

@@ -72,7 +72,7 @@
             <td><asp:TextBox ID="txtTradeAgreement5Discount2" runat="server" /></td>
           </tr>
         </table>
-        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
     </form>
 </body>
 </html>

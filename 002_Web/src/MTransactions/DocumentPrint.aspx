@@ -119,8 +119,8 @@
                     </tr>
                 </table>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
                 <asp:LinkButton ID="lbConfirmDocumentPrint" runat="server" CausesValidation="false" OnClick="lbConfirmDocumentPrint_Click" style="display:none" />
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />

@@ -11,8 +11,8 @@
         <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <asp:CheckBoxList ID="cblStores" runat="server" />
         <div class="cButtons">
-            <uc:wucButton ID="wucButtonConfirm" runat="server" />
-            <uc:wucButton ID="wucButtonCancel" runat="server" />
+            <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+            <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         </div>
     </form>
 </body>

@@ -13,7 +13,7 @@
                         <td id="TDMainFilter" runat="server"><table id="TABLENewFilter" runat="server"><tr><td></td></tr></table></td>
                         <td><asp:ImageButton ID="ibAddFilter" runat="server" OnClick="ibAddFilter_Click" /></td>
                         <td id="TDMainFilterDummy" runat="server"></td>
-                        <td><uc:wucButton ID="wucButtonFilter" runat="server" /></td>
+                        <td><uc:wucButton ID="wucButtonFilter" Text="|FileListFilter" runat="server" /></td>
                     </tr>
                     <tr id="TRExtraFilter" runat="server" visible="false">
                         <td colspan="4"><asp:Label ID="lblExtraFilter" runat="server" /><asp:CheckBox ID="cbExtraFilter" runat="server" /></td>
@@ -54,8 +54,8 @@
                     <uc:wucButton ID="wucButtonExtraButtonRight1" runat="server" Visible="false" />
                     <uc:wucButton ID="wucButtonExtraButtonRight2" runat="server" Visible="false" />
                     <uc:wucButton ID="wucButtonExtraButtonRight3" runat="server" Visible="false" />
-                    <uc:wucButton ID="wucButtonInsert" runat="server" />
-                    <uc:wucButton ID="wucButtonExit" runat="server" />
+                    <uc:wucButton ID="wucButtonInsert" Text="|Insert" runat="server" />
+                    <uc:wucButton ID="wucButtonExit" Text="|Exit" runat="server" />
                 </div>
             </div>
             <asp:LinkButton ID="lnkRefresh" runat="server" OnCommand="lnkRefresh_Command" style="display:none" />

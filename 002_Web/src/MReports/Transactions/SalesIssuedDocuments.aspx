@@ -269,8 +269,8 @@
         </asp:Panel>
         <asp:UpdatePanel ID="UpdatePanel2" runat="server">
             <ContentTemplate>
-                <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                <uc:wucButton ID="wucButtonCancel" runat="server" />
+                <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
             </ContentTemplate>
         </asp:UpdatePanel>
