@@ -25,7 +25,7 @@
                     <td>
                         <div id="FileListDiv" runat="server" class="FileListDiv">
                             <div id="HeaderDIV" runat="server"><table id="headertable" runat="server"><tr id="headertabletr" runat="server"><td></td></tr></table></div>
-                            <asp:GridView ID="fileList" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PagerSettings-Visible="false" CssClass="FileList"
+                            <asp:GridView ID="fileList" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" CssClass="FileList"
                                 OnRowDataBound="fileList_RowDataBound" OnRowCommand="fileList_RowCommand" OnSorting="fileList_Sorting" OnPageIndexChanging="fileList_PageIndexChanging"
                                 OnLoad="fileList_Load" OnDataBound="fileList_DataBound" OnPreRender="fileList_PreRender">
                                 <Columns>

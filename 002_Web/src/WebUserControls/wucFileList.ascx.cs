@@ -1507,10 +1507,12 @@ namespace Web.WebUserControls
 
                     bfc.ButtonType = ButtonType.Image;
                     bfc.CommandName = "Delete2";
+
+                    // The styles are set once the field is in the grid, where Mono keeps them in
+                    // the view state (set before, they are lost on the next postback).
+                    fileList.Columns.Add(bfc);
                     bfc.HeaderStyle.CssClass = "HideComponent";
                     bfc.ItemStyle.CssClass = "HideComponent";
-
-                    fileList.Columns.Add(bfc);
                 }
 
 
