@@ -64,7 +64,7 @@
                 <div id="DIVTabStripContent" runat="server">
                 <asp:MultiView ID="MultiView1" runat="server" ActiveViewIndex="0">
                     <asp:View ID="View1" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel1" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                     <table>
                         <tr>
@@ -242,7 +242,7 @@
                         </asp:UpdatePanel>
                     </asp:View>
                     <asp:View ID="View8" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel10" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel10" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                         <div id="DIVTaxesPanel" runat="server">
                             <asp:Label ID="lblPurchaseTaxesFee" runat="server" Text="|ArticlePurchaseTaxesFees" />
@@ -408,7 +408,7 @@
                     </asp:View>
                     <asp:View ID="View3" runat="server">
                         <div id="DIVPOS" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel8" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel8" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                         <uc:wucTabView ID="wucTabViewPOS" runat="server" />
                         <asp:MultiView ID="MVPOS" runat="server" ActiveViewIndex="0">
@@ -603,7 +603,7 @@
                             </td>
                         </tr>
                         </table>
-                        <asp:UpdatePanel ID="UpdatePanel5" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel5" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                         <div id="DIVEditingRemarks" runat="server">
                             <asp:Label ID="lblInternalRemarks" runat="server" Text="|ArticleInternalRemarks" />
@@ -628,7 +628,7 @@
                         </asp:UpdatePanel>
                     </asp:View>
                     <asp:View ID="View5" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel9" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel9" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                         <table>
                         <tr>

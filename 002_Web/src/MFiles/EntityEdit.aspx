@@ -292,7 +292,7 @@
                         </table>
                     </asp:View>
                     <asp:View ID="View5" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <div id="DIVEditingRemarks" runat="server">
                                     <asp:TextBox ID="txtRemarks" runat="server" TextMode="MultiLine" Rows="10" />

@@ -123,7 +123,7 @@
                                 </tr>
                             </table>
                             <asp:Panel ID="panelTaxOnFamilyList" runat="server">
-                                <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+                                <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional">
                                     <ContentTemplate>
                                         <table id="TABLETaxOnFamilyList" runat="server"></table>
                                     </ContentTemplate>

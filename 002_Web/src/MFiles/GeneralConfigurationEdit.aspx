@@ -17,7 +17,7 @@
                 <uc:wucTabView ID="wucTVMain" runat="server" />
                 <asp:MultiView ID="MVMain" runat="server" ActiveViewIndex="0">
                     <asp:View ID="View19" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel6" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel6" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <uc:wucTabView ID="WucTVCompany" runat="server" />
                                 <asp:MultiView ID="MVCompany" runat="server" ActiveViewIndex="0">
@@ -150,7 +150,7 @@
                         </table>
                     </asp:View>
                     <asp:View ID="View2" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel5" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel5" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <uc:wucTabView ID="WucTVArticles" runat="server" />
                                 <asp:MultiView ID="MVArticles" runat="server" ActiveViewIndex="0">
@@ -651,7 +651,7 @@
                         </asp:MultiView>
                     </asp:View>
                     <asp:View ID="View9" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel3" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel3" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <uc:wucTabView ID="wucTVEmails" runat="server" />
                                 <asp:MultiView ID="MVEmails" runat="server" ActiveViewIndex="0">
@@ -728,7 +728,7 @@
                         </asp:UpdatePanel>
                     </asp:View>
                     <asp:View ID="View10" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <uc:wucTabView ID="wucTVLetters" runat="server" />
                                 <asp:MultiView ID="MVLetters" runat="server" ActiveViewIndex="0">
@@ -821,7 +821,7 @@
                         </table>
                     </asp:View>
                     <asp:View ID="View17" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel4" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel4" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <uc:wucTabView ID="WucTVMisc" runat="server" />
                                 <asp:MultiView ID="MVMisc" runat="server" ActiveViewIndex="0">

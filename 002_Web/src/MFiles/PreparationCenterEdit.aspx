@@ -113,7 +113,7 @@
                         </table>
                     </asp:View>
                     <asp:View ID="View2" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <uc:wucTabView ID="wucMonitor" runat="server" />
                                 <asp:MultiView ID="MVMonitor" runat="server" ActiveViewIndex="0">

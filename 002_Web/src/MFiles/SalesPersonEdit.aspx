@@ -196,7 +196,7 @@
                         </table>
                     </asp:View>
                     <asp:View ID="View3" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <div id="DIVEditingRemarks" runat="server"><asp:TextBox ID="txtRemarks" runat="server" TextMode="MultiLine" Rows="8" /></div>
                                 <div id="DIVViewingRemarksHistory" runat="server"><asp:Panel ID="panelRemarksHistory" runat="server" /></div>

@@ -96,7 +96,7 @@
                             </tr>
                         </table>
                         <asp:Panel ID="panel1" runat="server">
-                            <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+                            <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional">
                                 <ContentTemplate>
                                     <table id="TABLETaxOnFeeList" runat="server"></table>
                                 </ContentTemplate>

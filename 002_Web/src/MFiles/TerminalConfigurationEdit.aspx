@@ -175,12 +175,12 @@
                         </table>
                     </asp:View>
                     <asp:View ID="View4" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <uc:wucTabView ID="wucTVPeripheral" runat="server" />
                                 <asp:MultiView ID="MVPeripheral" runat="server" ActiveViewIndex="0">
                                     <asp:View ID="View8" runat="server">
-                                        <asp:UpdatePanel ID="UpdatePanel4" runat="server">
+                                        <asp:UpdatePanel ID="UpdatePanel4" runat="server" UpdateMode="Conditional">
                                             <ContentTemplate>
                                                 <uc:wucTabView ID="wucTVPrinters" runat="server" />
                                                 <asp:MultiView ID="MVPrinters" runat="server" ActiveViewIndex="0">
@@ -278,7 +278,7 @@
                                         </div>
                                     </asp:View>
                                     <asp:View ID="View5" runat="server">
-                                        <asp:UpdatePanel ID="UpdatePanel3" runat="server">
+                                        <asp:UpdatePanel ID="UpdatePanel3" runat="server" UpdateMode="Conditional">
                                             <ContentTemplate>
                                                 <uc:wucTabView ID="wucTVPoleDisplay" runat="server" />
                                                 <asp:MultiView ID="MVPoleDisplay" runat="server" ActiveViewIndex="0">

@@ -60,7 +60,7 @@
             </tr>
           </table>
           <asp:Panel ID="panelTaxList" runat="server">
-            <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate>
+            <asp:UpdatePanel ID="UpdatePanel4" runat="server" UpdateMode="Conditional"><ContentTemplate>
               <table id="TABLESaleTaxList" runat="server"></table>
             </ContentTemplate></asp:UpdatePanel>
           </asp:Panel>

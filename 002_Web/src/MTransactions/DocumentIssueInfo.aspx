@@ -66,7 +66,7 @@
               </table>
             </asp:View>
             <asp:View ID="View3" runat="server">
-              <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate>
+              <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional"><ContentTemplate>
                 <uc:wucTabView ID="wucTVTaxes" runat="server" />
                 <asp:MultiView ID="MultiView2" runat="server" ActiveViewIndex="0">
                   <asp:View ID="View7" runat="server">
@@ -155,7 +155,7 @@
               </asp:Panel>
             </asp:View>
             <asp:View ID="View10" runat="server">
-              <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
+              <asp:UpdatePanel ID="UpdatePanel3" runat="server" UpdateMode="Conditional"><ContentTemplate>
                 <uc:wucTabView ID="wucTVTransport" runat="server" />
                 <asp:MultiView ID="MultiView3" runat="server" ActiveViewIndex="0">
                   <asp:View ID="View11" runat="server">
