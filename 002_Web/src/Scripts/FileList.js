@@ -19,10 +19,8 @@ function FileListHighLight(row, highlight, className) {
     row.className = highlight ? 'FileListHighLightRow' : className;
 }
 
-// The answer of the delete confirmation box (the message box "FileListDeleteAskConfirmation",
-// which leaves its closing to this script): the box closes, and on Yes the grid posts back the
-// command that deletes the row.
+// The answer of the delete confirmation box: on Yes the grid posts back the command that deletes
+// the row.
 function FileListDeleteConfirmation(gridID, argument, command) {
-    top.WindowClose('FileListDeleteAskConfirmation');
     if (command == 'ButtonYes') __doPostBack(gridID, argument);
 }

@@ -52,13 +52,11 @@ function CanOpenToolboxWindow() {
 // A help list window (windowId) chose a value for a text box of its parent window.
 function UpdateTextbox(windowId, parentId, textboxId, value, closeWindow, fireOnChange) {
     WindowExecute(parentId, "var t=document.getElementById('" + textboxId + "'); if(t){ t.value=" + JSON.stringify(value) + "; "
-        + (fireOnChange ? "if(t.onchange) t.onchange(); " : "") + "t.focus(); }", windowId);
-    if (closeWindow) WindowClose(windowId);
+        + (fireOnChange ? "if(t.onchange) t.onchange(); " : "") + "t.focus(); }", closeWindow ? windowId : '');
 }
 
 function SetFocusOnTextBox(windowId, parentId, textboxId, closeWindow) {
-    WindowExecute(parentId, "var t=document.getElementById('" + textboxId + "'); if(t) t.focus();", windowId);
-    if (closeWindow) WindowClose(windowId);
+    WindowExecute(parentId, "var t=document.getElementById('" + textboxId + "'); if(t) t.focus();", closeWindow ? windowId : '');
 }
 
 // A POS report screen wrote its report: its window closes and the report file, if any, opens in

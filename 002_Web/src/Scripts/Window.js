@@ -127,13 +127,16 @@ function WindowRefreshMain(showProgress) {
     window.location.href = window.location.href;
 }
 
-// Runs a script in a window's page ('' is the main page); a failure is written to the console
-// with the page class that asked.
+// Runs a script in a window's page ('' is the main page), and then closes the caller's window
+// when one is named (a message box answered, a progress box done); a failure is written to the
+// console with the page class that asked.
 function WindowExecute(id, script, callerId, callerClass) {
     var target = id ? (Windows[id] ? Windows[id].frame.contentWindow : null) : window;
-    if (!target) return;
-    try { target.eval(script); }
-    catch (e) { if (window.console) console.error((callerClass || callerId || '') + ': ' + e); }
+    if (target) {
+        try { target.eval(script); }
+        catch (e) { if (window.console) console.error((callerClass || callerId || '') + ': ' + e); }
+    }
+    if (callerId) setTimeout(function () { WindowClose(callerId); }, 0);
 }
 
 function IsWindowOpened(id) {
