@@ -372,12 +372,12 @@ namespace Web.WebUserControls
         /// </summary>
         public void RefreshParentList(bool KeepPage)
         {
-            Register(GetExecuteJavascript(ParentID, KeepPage ? "RefreshListKeepPage();" : "ReloadList();", ID));
+            Register(GetExecuteJavascript(ParentID, KeepPage ? "RefreshListKeepPage();" : "ReloadList();", ""));
         }
 
         public void RefreshParentListAndCloseCurrentWindow(bool KeepPage = false)
         {
-            Register(GetExecuteJavascript(ParentID, KeepPage ? "RefreshListKeepPage();" : "ReloadList();", ID) + GetCleanCloseScript());
+            Register(GetExecuteJavascript(ParentID, KeepPage ? "RefreshListKeepPage();" : "ReloadList();", "") + GetCleanCloseScript());
         }
 
         public void ReloadParentListAndCloseCurrentWindow()
@@ -390,7 +390,8 @@ namespace Web.WebUserControls
         #region Execute javascript
 
         /// <summary>
-        /// Runs a script in another window ("" is the main page).
+        /// Runs a script in another window ("" is the main page); the caller's window, when named,
+        /// closes once the script has run.
         /// </summary>
         public string GetExecuteJavascript(string WindowID, string Script, string CallerWindowID, string CallerClass = null)
         {
