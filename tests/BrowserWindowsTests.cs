@@ -18,7 +18,7 @@ namespace Tests
             site.Get(StartPathTests.OpenLogin(site));
             Assert.Contains(">ButtonConfirm</span>", site.Html);
 
-            string list = ReportTests.OpenScreen(site, "fileAreas");
+            string list = ReportTests.OpenScreen(site, "fileCountries");
             foreach (string caption in new[] { "FileListFilter", "Insert", "Exit" })
             {
                 Assert.Contains(">" + caption + "</span>", list);
