@@ -196,7 +196,7 @@
                         </table>
                     </asp:View>
                     <asp:View ID="View3" runat="server">
-                        <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+                        <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional">
                             <ContentTemplate>
                                 <div id="DIVEditingRemarks" runat="server"><asp:TextBox ID="txtRemarks" runat="server" TextMode="MultiLine" Rows="8" /></div>
                                 <div id="DIVViewingRemarksHistory" runat="server"><asp:Panel ID="panelRemarksHistory" runat="server" /></div>
@@ -211,9 +211,9 @@
         <asp:UpdatePanel ID="UpdatePanel3" runat="server">
             <ContentTemplate>
                 <div class="cButtons">
-                    <uc:wucButton ID="wucButtonAnonymise" runat="server" />
-                    <uc:wucButton ID="wucButtonConfirm" runat="server" />
-                    <uc:wucButton ID="wucButtonCancel" runat="server" />
+                    <uc:wucButton ID="wucButtonAnonymise" Text="|ButtonAnonymise" runat="server" />
+                    <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+                    <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
                 </div>
                 <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
                 <asp:LinkButton ID="lbConfirmAnonymise" runat="server" OnClick="lbConfirmAnonymise_Click" CausesValidation="false" style="display: none" />

@@ -96,7 +96,7 @@
                             </tr>
                         </table>
                         <asp:Panel ID="panel1" runat="server">
-                            <asp:UpdatePanel ID="UpdatePanel2" runat="server">
+                            <asp:UpdatePanel ID="UpdatePanel2" runat="server" UpdateMode="Conditional">
                                 <ContentTemplate>
                                     <table id="TABLETaxOnFeeList" runat="server"></table>
                                 </ContentTemplate>
@@ -126,8 +126,8 @@
                 </asp:MultiView>
             </ContentTemplate>
         </asp:UpdatePanel>
-        <uc:wucButton ID="wucButtonConfirm" runat="server" />
-        <uc:wucButton ID="wucButtonCancel" runat="server" />
+        <uc:wucButton ID="wucButtonConfirm" Text="|ButtonConfirm" runat="server" />
+        <uc:wucButton ID="wucButtonCancel" Text="|ButtonCancel" runat="server" />
         <uc:wucMessagePanel ID="wucMessagePanel1" runat="server" />
     </form>
 </body>

@@ -60,7 +60,7 @@
             </tr>
           </table>
           <asp:Panel ID="panelTaxList" runat="server">
-            <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate>
+            <asp:UpdatePanel ID="UpdatePanel4" runat="server" UpdateMode="Conditional"><ContentTemplate>
               <table id="TABLESaleTaxList" runat="server"></table>
             </ContentTemplate></asp:UpdatePanel>
           </asp:Panel>
@@ -136,7 +136,7 @@
             </asp:View>
           </asp:MultiView>
         </div>
-        <uc:wucButton ID="wucButtonClose" runat="server" />
+        <uc:wucButton ID="wucButtonClose" Text="|ButtonClose" runat="server" />
     </form>
 </body>
 </html>
