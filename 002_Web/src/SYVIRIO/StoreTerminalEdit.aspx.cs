@@ -125,7 +125,7 @@ namespace Web.SYVIRIO
         private TerminalConfiguration GetTerminalConfiguration()
         {
             int code;
-            return int.TryParse(txtTerminalConfigurationCode.Text, out code) ? CompanyDatabase.TerminalConfigurations.SingleOrDefault(tc => tc.Code == code) : null;
+            return int.TryParse(txtTerminalConfigurationCode.Text, out code) ? new BFTerminalConfiguration(CompanyDatabase).GetTerminalConfigurationFromCode(code) : null;
         }
 
         /// <summary>
