@@ -56,9 +56,8 @@ namespace Web
             /// <summary>
             /// The two rows, each cut or padded to the display's columns, in its character set.
             /// </summary>
-            public byte[] GetContent(string line1, string line2)
+            private static byte[] GetContent(DorneTia.PoleDisplay display, string line1, string line2)
             {
-                DorneTia.PoleDisplay display = GetPoleDisplay();
                 List<byte> content = new List<byte>();
                 content.AddRange(ConvertSequenceToByteArray(display.InitEscapeSequence));
                 content.AddRange(ConvertSequenceToByteArray(display.BeginEscapeSequence));
@@ -93,14 +92,15 @@ namespace Web
             /// </summary>
             public bool Show(string line1, string line2)
             {
-                if (!IsConfigured())
+                DorneTia.PoleDisplay display = GetPoleDisplay();
+                if (display == null)
                 {
                     return true;
                 }
 
                 try
                 {
-                    byte[] content = GetContent(line1, line2);
+                    byte[] content = GetContent(display, line1, line2);
                     switch ((ePeripheralConnectionType)TerminalConfiguration.PoleDisplayConnectionType)
                     {
                         case ePeripheralConnectionType.Remote:
