@@ -138,6 +138,65 @@ namespace Tests
 			return article;
 		}
 
+		/// <summary>
+		/// A new document of the type, created through the business function given as the document
+		/// screens create one (the point of sale's when isPOS): from the store, by the user, on the
+		/// terminal given (the company's unless told).
+		/// </summary>
+		public DocumentHeader NewDocument(BFDocument documents, DocumentType type, TerminalConfiguration terminal = null, bool isPOS = false, int? targetWarehouseID = null, int? entityID = null)
+		{
+			return documents.CreateNewEmptyDocumentHeader(new BFDocument.NewEmptyDocument
+			{
+				CertificationCountry = CertificationTools.eCertificationCountry.None,
+				Company = Owner,
+				TerminalConfiguration = terminal ?? Terminal,
+				UserAccountID = User.ID,
+				IsPOS = isPOS,
+				NewDocumentTypeID = type.ID,
+				EntityID = entityID,
+				SourceWarehouseID = Store.ID,
+				TargetWarehouseID = targetWarehouseID
+			});
+		}
+
+		/// <summary>
+		/// Closes the document on its date through the business function given, by the user on the
+		/// terminal given (the company's unless told); the close must succeed.
+		/// </summary>
+		public void Close(BFDocument documents, DocumentHeader document, TerminalConfiguration terminal = null)
+		{
+			var close = new BFDocument.cCloseDocumentProperties
+			{
+				CompanyCertificationCountry = CertificationTools.eCertificationCountry.None,
+				UserAccount = User,
+				TerminalConfiguration = terminal ?? Terminal,
+				DocumentHeaderID = document.ID,
+				Date = document.DocumentDate
+			};
+			documents.CloseDocument(close);
+			Assert.True(close.Closed, close.ErrorMessage);
+		}
+
+		public void Dispose()
+		{
+			Database.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// Tests over the RulesCompany: each test has a data context of its own on its database.
+	/// </summary>
+	public abstract class RulesCompanyTests : IClassFixture<RulesCompany>, IDisposable
+	{
+		protected readonly RulesCompany company;
+		protected readonly DorneTiaDataContext Database;
+
+		protected RulesCompanyTests(RulesCompany company)
+		{
+			this.company = company;
+			Database = new DorneTiaDataContext(company.ConnectionString);
+		}
+
 		public void Dispose()
 		{
 			Database.Dispose();
@@ -148,20 +207,10 @@ namespace Tests
 	/// The business rules that documents, prices, stock and access rest on, each checked against
 	/// figures worked out by hand.
 	/// </summary>
-	public class BusinessRuleTests : IClassFixture<RulesCompany>, IDisposable
+	public class BusinessRuleTests : RulesCompanyTests
 	{
-		private readonly RulesCompany company;
-		private readonly DorneTiaDataContext Database;
-
-		public BusinessRuleTests(RulesCompany company)
+		public BusinessRuleTests(RulesCompany company) : base(company)
 		{
-			this.company = company;
-			Database = new DorneTiaDataContext(company.ConnectionString);
-		}
-
-		public void Dispose()
-		{
-			Database.Dispose();
 		}
 
 		private BFDocument Documents()
@@ -171,16 +220,7 @@ namespace Tests
 
 		private DocumentHeader NewDocument(DocumentType type, int? targetWarehouseID = null)
 		{
-			return Documents().CreateNewEmptyDocumentHeader(new BFDocument.NewEmptyDocument
-			{
-				CertificationCountry = CertificationTools.eCertificationCountry.None,
-				Company = company.Owner,
-				TerminalConfiguration = company.Terminal,
-				UserAccountID = company.User.ID,
-				NewDocumentTypeID = type.ID,
-				SourceWarehouseID = company.Store.ID,
-				TargetWarehouseID = targetWarehouseID
-			});
+			return company.NewDocument(Documents(), type, targetWarehouseID: targetWarehouseID);
 		}
 
 		/// <summary>
@@ -203,16 +243,7 @@ namespace Tests
 
 		private void Close(DocumentHeader document)
 		{
-			var close = new BFDocument.cCloseDocumentProperties
-			{
-				CompanyCertificationCountry = CertificationTools.eCertificationCountry.None,
-				UserAccount = company.User,
-				TerminalConfiguration = company.Terminal,
-				DocumentHeaderID = document.ID,
-				Date = document.DocumentDate
-			};
-			Documents().CloseDocument(close);
-			Assert.True(close.Closed, close.ErrorMessage);
+			company.Close(Documents(), document);
 		}
 
 		private DocumentHeader Stored(DocumentHeader document)

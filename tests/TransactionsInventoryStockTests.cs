@@ -13,20 +13,10 @@ namespace Tests
 	/// screen (InventoryEdit) calls them: a line counted from the article's stock on the
 	/// inventory date, inserted, confirmed with another count and removed.
 	/// </summary>
-	public class TransactionsInventoryStockTests : IClassFixture<RulesCompany>, IDisposable
+	public class TransactionsInventoryStockTests : RulesCompanyTests
 	{
-		private readonly RulesCompany company;
-		private readonly DorneTiaDataContext Database;
-
-		public TransactionsInventoryStockTests(RulesCompany company)
+		public TransactionsInventoryStockTests(RulesCompany company) : base(company)
 		{
-			this.company = company;
-			Database = new DorneTiaDataContext(company.ConnectionString);
-		}
-
-		public void Dispose()
-		{
-			Database.Dispose();
 		}
 
 		[Fact]

@@ -10,20 +10,10 @@ namespace Tests
 	/// <summary>
 	/// The point of sale's close of the day through the business function as its window runs it.
 	/// </summary>
-	public class TransactionsPOSCloseTheDayTests : IClassFixture<RulesCompany>, IDisposable
+	public class TransactionsPOSCloseTheDayTests : RulesCompanyTests
 	{
-		private readonly RulesCompany company;
-		private readonly DorneTiaDataContext Database;
-
-		public TransactionsPOSCloseTheDayTests(RulesCompany company)
+		public TransactionsPOSCloseTheDayTests(RulesCompany company) : base(company)
 		{
-			this.company = company;
-			Database = new DorneTiaDataContext(company.ConnectionString);
-		}
-
-		public void Dispose()
-		{
-			Database.Dispose();
 		}
 
 		[Fact]
@@ -38,18 +28,8 @@ namespace Tests
 			TerminalConfiguration terminal = Database.TerminalConfigurations.Single(t => t.ID == company.Terminal.ID);
 			DocumentType ticket = company.NewDocumentType("FD", eEntityType.Customer, "=", true, false);
 			var bfDoc = new BFDocument(Database, configuration);
-			Func<DocumentHeader> newSale = () => bfDoc.CreateNewEmptyDocumentHeader(new BFDocument.NewEmptyDocument
-			{
-				CertificationCountry = CertificationTools.eCertificationCountry.None, Company = company.Owner, TerminalConfiguration = terminal,
-				UserAccountID = company.User.ID, IsPOS = true, NewDocumentTypeID = ticket.ID, SourceWarehouseID = company.Store.ID
-			});
-			DocumentHeader open = newSale(), closed = newSale();
-			var close = new BFDocument.cCloseDocumentProperties
-			{
-				CompanyCertificationCountry = CertificationTools.eCertificationCountry.None, UserAccount = company.User, TerminalConfiguration = terminal, DocumentHeaderID = closed.ID, Date = closed.DocumentDate
-			};
-			bfDoc.CloseDocument(close);
-			Assert.True(close.Closed, close.ErrorMessage);
+			DocumentHeader open = company.NewDocument(bfDoc, ticket, terminal, isPOS: true), closed = company.NewDocument(bfDoc, ticket, terminal, isPOS: true);
+			company.Close(bfDoc, closed, terminal);
 
 			// The window lists the steps of a manual close, then runs them.
 			var endOfDay = new BFEndOfDay(new ResourceTools.cResource(), Database, CertificationTools.eCertificationCountry.None, terminal, company.User, company.Owner, null, null, "127.0.0.1");

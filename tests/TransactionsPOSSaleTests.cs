@@ -13,20 +13,10 @@ namespace Tests
 	/// document it stores on the first article, the articles it adds, the payment it records and
 	/// the close that numbers the document and moves its stock.
 	/// </summary>
-	public class TransactionsPOSSaleTests : IClassFixture<RulesCompany>, IDisposable
+	public class TransactionsPOSSaleTests : RulesCompanyTests
 	{
-		private readonly RulesCompany company;
-		private readonly DorneTiaDataContext Database;
-
-		public TransactionsPOSSaleTests(RulesCompany company)
+		public TransactionsPOSSaleTests(RulesCompany company) : base(company)
 		{
-			this.company = company;
-			Database = new DorneTiaDataContext(company.ConnectionString);
-		}
-
-		public void Dispose()
-		{
-			Database.Dispose();
 		}
 
 		[Fact]
@@ -40,16 +30,7 @@ namespace Tests
 			var bfArticle = new BFArticle(Database, company.Configuration);
 
 			// The first article stores the document, as the screen's save does.
-			DocumentHeader sale = bfDoc.CreateNewEmptyDocumentHeader(new BFDocument.NewEmptyDocument
-			{
-				CertificationCountry = CertificationTools.eCertificationCountry.None,
-				Company = company.Owner,
-				TerminalConfiguration = terminal,
-				UserAccountID = company.User.ID,
-				IsPOS = true,
-				NewDocumentTypeID = ticket.ID,
-				SourceWarehouseID = company.Store.ID
-			});
+			DocumentHeader sale = company.NewDocument(bfDoc, ticket, terminal, isPOS: true);
 
 			// Two at 12.30 with 23 % tax: 24.60, of which 20.00 without tax.
 			var pos = new BFPOS(Database, CertificationTools.eCertificationCountry.None, company.Configuration, terminal, null, company.User);

@@ -46,17 +46,11 @@ namespace Tests
 
 		private DocumentHeader Invoice(BFDocument documents, DocumentType type, Entity customer, decimal price)
 		{
-			DocumentHeader invoice = documents.CreateNewEmptyDocumentHeader(new BFDocument.NewEmptyDocument
-			{
-				CertificationCountry = CertificationTools.eCertificationCountry.None, Company = company.Owner, TerminalConfiguration = company.Terminal,
-				UserAccountID = company.User.ID, NewDocumentTypeID = type.ID, EntityID = customer.ID, SourceWarehouseID = company.Store.ID
-			});
+			DocumentHeader invoice = company.NewDocument(documents, type, entityID: customer.ID);
 			cEditingDocumentDetail line = null;
 			documents.SetDocumentDetailWithArticleInformation(CertificationTools.eCertificationCountry.None, ref invoice, company.Euro, ref line, company.NewArticle(company.Vat23), new BFDocument.cSetDocumentDetailOverwriteInformation { Quantity = 1, UnitaryPriceWithoutTaxesBeforeDiscounts = price });
 			documents.InsertDocumentDetail(false, invoice, ref line, DateTime.Now);
-			var close = new BFDocument.cCloseDocumentProperties { CompanyCertificationCountry = CertificationTools.eCertificationCountry.None, UserAccount = company.User, TerminalConfiguration = company.Terminal, DocumentHeaderID = invoice.ID, Date = invoice.DocumentDate };
-			documents.CloseDocument(close);
-			Assert.True(close.Closed, close.ErrorMessage);
+			company.Close(documents, invoice);
 			return invoice;
 		}
 
