@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Web;
 
 namespace Tests
@@ -72,6 +73,22 @@ namespace Tests
         public string PostJson(string url, string json)
         {
             return Send(url, Encoding.UTF8.GetBytes(json), "application/json; charset=utf-8");
+        }
+
+        /// <summary>
+        /// Opens the progress window of the work that the page of window windowID started and
+        /// refreshes it each second, as its page does, until it shows one of the ends given or the
+        /// seconds given are up; returns its last page.
+        /// </summary>
+        public string WaitForProgress(string windowID, int seconds, params string[] ends)
+        {
+            Get("ProgressBox.aspx?jOS=" + windowID + "ProgressWindowID&jOSP=" + windowID);
+            for (int i = 0; i < seconds && !ends.Any(Html.Contains); i++)
+            {
+                Thread.Sleep(1000);
+                PostBack("lnkRefresh");
+            }
+            return Html;
         }
 
         private string Send(string url, byte[] body, string contentType)
