@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Web;
 using Xunit;
 
@@ -95,12 +94,7 @@ namespace Tests
 
             // The report runs on a thread of its own; its progress box opens the report's window
             // when the PDF is written.
-            site.Get("ProgressBox.aspx?jOS=" + option + "ProgressWindowID&jOSP=" + option);
-            for (int i = 0; i < 120 && !site.Html.Contains("WindowExecute(") && !site.Html.Contains("warning.png"); i++)
-            {
-                Thread.Sleep(1000);
-                site.PostBack("lnkRefresh");
-            }
+            site.WaitForProgress(option, 120, "WindowExecute(", "warning.png");
             Match download = Regex.Match(Regex.Unescape(Regex.Match(site.Html, @"WindowExecute\('[^']*', '((?:[^'\\]|\\.)*)'").Groups[1].Value), @"[^']*Download\.aspx\?[^']*");
             Assert.True(download.Success, site.Html);
             return PdfText(Regex.Unescape(download.Value));
