@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 
 namespace Tests
@@ -77,13 +76,7 @@ namespace Tests
         private static void WaitForUpgrade(SiteClient site, string windowID, string url)
         {
             site.Get(url);
-            site.Get("ProgressBox.aspx?jOS=" + windowID + "ProgressWindowID&jOSP=" + windowID);
-            for (int i = 0; i < 300 && !site.Html.Contains("WindowRefreshMain"); i++)
-            {
-                Thread.Sleep(1000);
-                site.PostBack("lnkRefresh");
-            }
-            Assert.Contains("WindowRefreshMain", site.Html);
+            Assert.Contains("WindowRefreshMain", site.WaitForProgress(windowID, 300, "WindowRefreshMain"));
         }
 
         [Fact]
