@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using DorneTia;
 using Xunit;
 
@@ -65,12 +64,7 @@ namespace Tests
             Assert.Contains("ConfirmDocumentCloseWindow()", close.Html);
             site.PostBack("lbConfirmOnCloseWindow");
             var progress = new SiteClient(site);
-            progress.Get("ProgressBox.aspx?jOS=DocumentIssueProgressWindowID&jOSP=DocumentIssue");
-            for (int i = 0; i < 60 && !progress.Html.Contains("WindowExecute("); i++)
-            {
-                Thread.Sleep(1000);
-                progress.PostBack("lnkRefresh");
-            }
+            progress.WaitForProgress("DocumentIssue", 60, "WindowExecute(");
             return database.DocumentHeaders.Single(dh => dh.ID == id);
         }
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using System.Threading;
 using DorneTia;
 using Xunit;
 
@@ -34,12 +33,7 @@ namespace Tests
                 Assert.Contains("TransactionDocumentPrintConfirmation", site.Html);
                 site.PostBack("lbConfirmDocumentPrint", fields);
 
-                site.Get("ProgressBox.aspx?jOS=transactionDocumentPrintProgressWindowID&jOSP=transactionDocumentPrint");
-                for (int i = 0; i < 60 && !site.Html.Contains("WindowExecute(") && !site.Html.Contains("warning.png"); i++)
-                {
-                    Thread.Sleep(1000);
-                    site.PostBack("lnkRefresh");
-                }
+                site.WaitForProgress("transactionDocumentPrint", 60, "WindowExecute(", "warning.png");
                 Match download = Regex.Match(Regex.Unescape(site.Html), @"[^']*Download\.aspx\?[^']*");
                 Assert.True(download.Success, site.Html);
                 string text = ReportTests.PdfText(download.Value);

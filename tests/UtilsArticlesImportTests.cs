@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using Xunit;
 
 namespace Tests
@@ -16,18 +15,13 @@ namespace Tests
     {
         /// <summary>
         /// Opens the progress window of the task that the screen of the window started and
-        /// returns its page once the task ended.
+        /// returns its page once the task ended, which it must have done without a warning.
         /// </summary>
         public static string WaitForProgress(SiteClient site, string windowID)
         {
-            site.Get("ProgressBox.aspx?jOS=" + windowID + "ProgressWindowID&jOSP=" + windowID);
-            for (int i = 0; i < 120 && !site.Html.Contains("information.png") && !site.Html.Contains("warning.png"); i++)
-            {
-                Thread.Sleep(1000);
-                site.PostBack("lnkRefresh");
-            }
-            Assert.Contains("information.png", site.Html);
-            return site.Html;
+            string progress = site.WaitForProgress(windowID, 120, "information.png", "warning.png");
+            Assert.Contains("information.png", progress);
+            return progress;
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Tests
 			Assert.Contains("UtilsEndOfMonthConfirm", ReportTests.OpenScreen(site, "utilsEndOfMonth"));
 			site.PostBack("wucButtonYes$linkButton1");
 			// It runs on a thread of its own; its progress window tells when it has ended.
-			Assert.Contains("UtilsEndOfDayOrMonthFinishedWithSuccess", UtilsSearchTests.WaitForProgress(site, "utilsEndOfMonth"));
+			Assert.Contains("UtilsEndOfDayOrMonthFinishedWithSuccess", site.WaitForProgress("utilsEndOfMonth", 60, "WindowExecute(", "warning.png", "information.png"));
 
 			using (var database = ReportTests.OpenCompany1())
 			{

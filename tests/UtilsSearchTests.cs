@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 
 namespace Tests
@@ -12,20 +11,6 @@ namespace Tests
 	/// </summary>
 	public class UtilsSearchTests
 	{
-		/// <summary>
-		/// Waits for the progress window of the screen's window to end; returns its last page.
-		/// </summary>
-		public static string WaitForProgress(SiteClient site, string windowID)
-		{
-			site.Get("ProgressBox.aspx?jOS=" + windowID + "ProgressWindowID&jOSP=" + windowID);
-			for (int i = 0; i < 120 && !site.Html.Contains("WindowExecute(") && !site.Html.Contains("warning.png") && !site.Html.Contains("information.png"); i++)
-			{
-				Thread.Sleep(500);
-				site.PostBack("lnkRefresh");
-			}
-			return site.Html;
-		}
-
 		[Fact]
 		public void TextEnteredFindsTheDocumentLinesThatHoldIt()
 		{
@@ -39,7 +24,7 @@ namespace Tests
 
 			// The search runs on a thread of its own; when it ends, its progress window opens the
 			// results window.
-			string progress = Regex.Unescape(Regex.Match(WaitForProgress(site, "utilsSearch"), @"WindowExecute\('[^']*', '((?:[^'\\]|\\.)*)'").Groups[1].Value);
+			string progress = Regex.Unescape(Regex.Match(site.WaitForProgress("utilsSearch", 60, "WindowExecute(", "warning.png", "information.png"), @"WindowExecute\('[^']*', '((?:[^'\\]|\\.)*)'").Groups[1].Value);
 			string results = site.Get(SiteClient.OpenedWindows(progress)["SearchResults"]);
 			Assert.Matches(">Line with " + word + "<.*?>" + Regex.Escape(UtilsTestDocuments.DocumentTypeCode + " " + document.DocumentNumber) + "<", results);
 		}
