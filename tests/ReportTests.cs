@@ -37,16 +37,31 @@ namespace Tests
         };
 
         /// <summary>
+        /// The global database (companies, terminals, company log).
+        /// </summary>
+        public static ValleBex.ValleBexDataContext OpenGlobal()
+        {
+            return new ValleBex.ValleBexDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global");
+        }
+
+        /// <summary>
+        /// Company 1's row in the global database (the company is made on the first log in).
+        /// </summary>
+        public static ValleBex.Company Company1()
+        {
+            StartPathTests.LogIn(new SiteClient());
+            using (var global = OpenGlobal())
+            {
+                return global.Companies.Single(c => c.Number == 1);
+            }
+        }
+
+        /// <summary>
         /// Company 1's database (the company is made on the first log in).
         /// </summary>
         public static DorneTia.DorneTiaDataContext OpenCompany1()
         {
-            StartPathTests.LogIn(new SiteClient());
-            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
-            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
-            {
-                return new DorneTia.DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName);
-            }
+            return new DorneTia.DorneTiaDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=" + Company1().DatabaseName);
         }
 
         /// <summary>
