@@ -47,12 +47,7 @@ namespace Tests
         /// </summary>
         public static string UnknownSessionToken()
         {
-            ReportTests.OpenCompany1().Dispose();
-            int companyID;
-            using (var database = new ValleBex.ValleBexDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global"))
-            {
-                companyID = database.Companies.Single(c => c.Number == 1).ID;
-            }
+            int companyID = ReportTests.Company1().ID;
             string key = XDocument.Load(Path.Combine(Environment.GetEnvironmentVariable("TEST_SITE_DIR"), "web.config")).Descendants("add").Single(a => (string)a.Attribute("key") == "APITokenSecretKey").Attribute("value").Value;
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             string content = Base64Url(Encoding.UTF8.GetBytes("{\"alg\":\"HS256\",\"typ\":\"JWT\"}")) + "." + Base64Url(Encoding.UTF8.GetBytes(

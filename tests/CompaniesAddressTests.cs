@@ -15,7 +15,7 @@ namespace Tests
         public void CompanyCodeAndTerminalInTheAddressOpenTheProgramOnTheCompany()
         {
             StartPathTests.LogIn(new SiteClient());
-            using (var global = new ValleBex.ValleBexDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global"))
+            using (var global = ReportTests.OpenGlobal())
             {
                 string code = global.Companies.Single(c => c.Number == 1).Code;
                 global.ExecuteCommand("UPDATE [dbo].[Company] SET [Code] = {0} WHERE [Number] = 1", "C1ADDRESS");

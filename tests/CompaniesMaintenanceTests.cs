@@ -12,11 +12,6 @@ namespace Tests
     /// </summary>
     public class CompaniesMaintenanceTests
     {
-        private static ValleBex.ValleBexDataContext OpenGlobal()
-        {
-            return new ValleBex.ValleBexDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global");
-        }
-
         /// <summary>
         /// Opens the new company window from the company list and returns the list's address.
         /// </summary>
@@ -43,7 +38,7 @@ namespace Tests
             site.PostBack("wucButtonConfirm$linkButton1", fields);
             Assert.Contains("ReloadList()", site.Html);
             ValleBex.Company company;
-            using (var global = OpenGlobal())
+            using (var global = ReportTests.OpenGlobal())
             {
                 company = global.Companies.Single(c => c.ComercialDesignation == designation);
                 Assert.Equal(fields["txtNumber"], company.Number.ToString());
@@ -81,7 +76,7 @@ namespace Tests
             Assert.Contains("CompanyRemoveSecondConfirmation", site.Html);
             site.PostBack("lbConfirmRemove", remove);
             Assert.Contains("RefreshListKeepPage()", site.Html);
-            using (var global = OpenGlobal())
+            using (var global = ReportTests.OpenGlobal())
             {
                 Assert.False(global.Companies.Any(c => c.ID == company.ID));
             }
@@ -101,7 +96,7 @@ namespace Tests
             fields["txtCountryCode"] = "QQ";
             site.PostBack("wucButtonConfirm$linkButton1", fields);
             Assert.Contains("CompanyInvalidCountryCode", site.Html);
-            using (var global = OpenGlobal())
+            using (var global = ReportTests.OpenGlobal())
             {
                 Assert.False(global.Companies.Any(c => c.ComercialDesignation == "Company of no country"));
             }

@@ -19,7 +19,6 @@ namespace Tests
         [Fact]
         public void BackgroundWorkStartedWithTheApplicationTakesUpTheCompanysWorkAndStopsAtItsLicence()
         {
-            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
             using (var database = ReportTests.OpenCompany1())
             {
                 // Company 1 sends e-mail (its general configuration names an e-mail server).
@@ -39,7 +38,7 @@ namespace Tests
                     { "ddlUserGroup", group }, { "ddlCulture", "" }, { "txtMaximumDiscountPercentage", "100" }, { "cbIsActive", "on" },
                     { "txtEmail", login.ToLower() + "@internal-mail.example" }, { "txtPasswordExpirationDate", DateTime.Today.AddDays(3).ToString("dd/MM/yyyy") } });
                 Assert.Contains("ReloadList()", site.Html);
-                using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
+                using (var global = ReportTests.OpenGlobal())
                 {
                     Assert.True(global.Companies.Single(c => c.Number == 1).RequiresBackgroundWork);
                 }
@@ -54,7 +53,7 @@ namespace Tests
                 {
                     Thread.Sleep(1000);
                     try { new SiteClient().Get("Default.aspx"); } catch (Exception) { }
-                    using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
+                    using (var global = ReportTests.OpenGlobal())
                     {
                         company = global.Companies.Single(c => c.Number == 1);
                     }

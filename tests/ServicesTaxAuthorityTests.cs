@@ -51,12 +51,7 @@ namespace Tests
         [Fact]
         public void SettingsAreSavedOnceTheSeriesServiceListsTheSeriesAndARefusedPasswordIsNotSaved()
         {
-            string taxPayer;
-            using (var global = new ValleBex.ValleBexDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global"))
-            {
-                StartPathTests.LogIn(new SiteClient());
-                taxPayer = global.Companies.Single(c => c.Number == 1).TaxPayerID;
-            }
+            string taxPayer = ReportTests.Company1().TaxPayerID;
             var output = new StringBuilder();
             int port;
             Process server = ServicesEmailTests.StartStandIn("TaxAuthority", out port, output, "--key \"" + InstallCertificates() + "\" --account " + taxPayer + "/27=secret");

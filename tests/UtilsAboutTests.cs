@@ -13,7 +13,7 @@ namespace Tests
 		public void AboutBoxShowsTheSessionsCompanyAndUser()
 		{
 			string about = ReportTests.OpenScreen(new SiteClient(), "utilsAbout");
-			using (var global = new ValleBex.ValleBexDataContext(System.Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global"))
+			using (var global = ReportTests.OpenGlobal())
 			{
 				Assert.Contains("<b>AboutCompany:</b> 0001 - " + global.Companies.Single(c => c.Number == 1).ComercialDesignation + "<", about);
 			}

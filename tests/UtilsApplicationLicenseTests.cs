@@ -21,7 +21,7 @@ namespace Tests
             site.PostBack("ASPxMenu1", new Dictionary<string, string> { { "__EVENTARGUMENT", "utilsApplicationLicense" } });
             Assert.Contains("data-name=\"utilsApplicationLicense\"", site.Html);
 
-            using (var database = new ValleBex.ValleBexDataContext(System.Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global"))
+            using (var database = ReportTests.OpenGlobal())
             {
                 ValleBex.Company company = database.Companies.Single(c => c.Number == 1);
                 Assert.True(string.IsNullOrEmpty(company.LicenseSoftkey));

@@ -26,7 +26,7 @@ namespace Tests
 		{
 			Global.Path.Disk.Update(Environment.GetEnvironmentVariable("TEST_SITE_DIR"));
 			using (var database = ReportTests.OpenCompany1())
-			using (var global = new ValleBex.ValleBexDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global"))
+			using (var global = ReportTests.OpenGlobal())
 			{
 				GeneralConfiguration configuration = database.GeneralConfigurations.Single();
 				TerminalConfiguration terminal = database.TerminalConfigurations.OrderBy(t => t.ID).First();
