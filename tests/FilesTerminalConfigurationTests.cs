@@ -53,8 +53,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// What the browser posts: the enabled text boxes, the checked boxes and each list's
-        /// selected item, as the window shows them.
+        /// What the browser posts: the enabled text boxes and text areas, the checked boxes and
+        /// each list's selected item, as the window shows them.
         /// </summary>
         public static Dictionary<string, string> FormFields(string html)
         {
@@ -64,6 +64,8 @@ namespace Tests
                 if (m.Value.Contains("disabled")) continue;
                 fields[Regex.Match(m.Value, "name=\"([^\"]+)\"").Groups[1].Value] = HttpUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
             }
+            foreach (Match m in Regex.Matches(html, "<textarea[^>]* name=\"([^\"]+)\"[^>]*>\\s*([^<]*)</textarea>"))
+                fields[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
             foreach (Match m in Regex.Matches(html, "<input [^>]*type=\"checkbox\" name=\"([^\"]+)\" checked=\"checked\""))
                 fields[m.Groups[1].Value] = "on";
             foreach (Match m in Regex.Matches(html, "<select name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
