@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -21,16 +20,8 @@ namespace Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
-            foreach (string arguments in new[]
-            {
-                "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out certificate.pem -days 30 -subj \"/CN=" + commonName + "\"",
-                "pkcs12 -export -legacy -in certificate.pem -inkey key.pem -out certificate.pfx -passout pass:" + password
-            })
-            {
-                var openssl = Process.Start(new ProcessStartInfo("openssl", arguments) { UseShellExecute = false, WorkingDirectory = folder, RedirectStandardError = true });
-                openssl.StandardError.ReadToEnd();
-                openssl.WaitForExit();
-            }
+            ServicesTaxAuthorityTests.OpenSsl(folder, "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out certificate.pem -days 30 -subj \"/CN=" + commonName + "\"");
+            ServicesTaxAuthorityTests.OpenSsl(folder, "pkcs12 -export -legacy -in certificate.pem -inkey key.pem -out certificate.pfx -passout pass:" + password);
             byte[] file = File.ReadAllBytes(Path.Combine(folder, "certificate.pfx"));
             Directory.Delete(folder, true);
             return file;

@@ -16,7 +16,10 @@ namespace Tests
     {
         private const string SerialsTab = "wucTabView1$butTab_MultiView1_2$linkButton1";
 
-        private static void OpenSsl(string folder, string arguments)
+        /// <summary>
+        /// Runs openssl with the arguments in the folder and waits for it.
+        /// </summary>
+        public static void OpenSsl(string folder, string arguments)
         {
             var openssl = Process.Start(new ProcessStartInfo("openssl", arguments) { UseShellExecute = false, WorkingDirectory = folder, RedirectStandardError = true });
             openssl.StandardError.ReadToEnd();
