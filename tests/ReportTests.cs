@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Web;
 using Xunit;
 
@@ -38,16 +37,31 @@ namespace Tests
         };
 
         /// <summary>
+        /// The global database (companies, terminals, company log).
+        /// </summary>
+        public static ValleBex.ValleBexDataContext OpenGlobal()
+        {
+            return new ValleBex.ValleBexDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global");
+        }
+
+        /// <summary>
+        /// Company 1's row in the global database (the company is made on the first log in).
+        /// </summary>
+        public static ValleBex.Company Company1()
+        {
+            StartPathTests.LogIn(new SiteClient());
+            using (var global = OpenGlobal())
+            {
+                return global.Companies.Single(c => c.Number == 1);
+            }
+        }
+
+        /// <summary>
         /// Company 1's database (the company is made on the first log in).
         /// </summary>
         public static DorneTia.DorneTiaDataContext OpenCompany1()
         {
-            StartPathTests.LogIn(new SiteClient());
-            string server = Environment.GetEnvironmentVariable("TEST_SQL_SERVER");
-            using (var global = new ValleBex.ValleBexDataContext(server + "Initial Catalog=Global"))
-            {
-                return new DorneTia.DorneTiaDataContext(server + "Initial Catalog=" + global.Companies.Single(c => c.Number == 1).DatabaseName);
-            }
+            return new DorneTia.DorneTiaDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=" + Company1().DatabaseName);
         }
 
         /// <summary>
@@ -95,12 +109,7 @@ namespace Tests
 
             // The report runs on a thread of its own; its progress box opens the report's window
             // when the PDF is written.
-            site.Get("ProgressBox.aspx?jOS=" + option + "ProgressWindowID&jOSP=" + option);
-            for (int i = 0; i < 120 && !site.Html.Contains("WindowExecute(") && !site.Html.Contains("warning.png"); i++)
-            {
-                Thread.Sleep(1000);
-                site.PostBack("lnkRefresh");
-            }
+            site.WaitForProgress(option, 120, "WindowExecute(", "warning.png");
             Match download = Regex.Match(Regex.Unescape(Regex.Match(site.Html, @"WindowExecute\('[^']*', '((?:[^'\\]|\\.)*)'").Groups[1].Value), @"[^']*Download\.aspx\?[^']*");
             Assert.True(download.Success, site.Html);
             return PdfText(Regex.Unescape(download.Value));

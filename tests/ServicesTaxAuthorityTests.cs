@@ -16,7 +16,10 @@ namespace Tests
     {
         private const string SerialsTab = "wucTabView1$butTab_MultiView1_2$linkButton1";
 
-        private static void OpenSsl(string folder, string arguments)
+        /// <summary>
+        /// Runs openssl with the arguments in the folder and waits for it.
+        /// </summary>
+        public static void OpenSsl(string folder, string arguments)
         {
             var openssl = Process.Start(new ProcessStartInfo("openssl", arguments) { UseShellExecute = false, WorkingDirectory = folder, RedirectStandardError = true });
             openssl.StandardError.ReadToEnd();
@@ -51,12 +54,7 @@ namespace Tests
         [Fact]
         public void SettingsAreSavedOnceTheSeriesServiceListsTheSeriesAndARefusedPasswordIsNotSaved()
         {
-            string taxPayer;
-            using (var global = new ValleBex.ValleBexDataContext(Environment.GetEnvironmentVariable("TEST_SQL_SERVER") + "Initial Catalog=Global"))
-            {
-                StartPathTests.LogIn(new SiteClient());
-                taxPayer = global.Companies.Single(c => c.Number == 1).TaxPayerID;
-            }
+            string taxPayer = ReportTests.Company1().TaxPayerID;
             var output = new StringBuilder();
             int port;
             Process server = ServicesEmailTests.StartStandIn("TaxAuthority", out port, output, "--key \"" + InstallCertificates() + "\" --account " + taxPayer + "/27=secret");
