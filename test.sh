@@ -18,7 +18,7 @@ export TEST_SQL_SERVER="Data Source=127.0.0.1,$SQL_PORT;User ID=sa;Password=sa;C
 export TEST_SITE_DIR="$RUN_DIR/site"
 RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 set +e
-(cd "$ROOT/tests/bin" && mono "$RUNNER" Tests.dll -noshadow -parallel none) | tee "$RUN_DIR/tests.log"
+(cd "$ROOT/tests/bin" && mono "$RUNNER" Tests.dll -noshadow -appdomains denied -parallel none) | tee "$RUN_DIR/tests.log"
 set -e
 awk '/Total:/ { gsub(",", ""); for (i = 1; i <= NF; i++) { if ($i == "Total:") t = $(i+1); if ($i == "Errors:") e = $(i+1); if ($i == "Failed:") f = $(i+1); if ($i == "Skipped:") s = $(i+1) } }
      END { if (t == "") { print "0 passed, 1 failed"; exit 1 } print (t - f - e - s) " passed, " (f + e) " failed"; exit (f + e > 0) }' "$RUN_DIR/tests.log"

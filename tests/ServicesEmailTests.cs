@@ -42,7 +42,7 @@ namespace Tests
                 {
                 }
             }
-            string project = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "stubs", name));
+            string project = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(ServicesEmailTests).Assembly.Location), "..", "..", "stubs", name));
             var build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\" -nologo -v q -o \"" + Path.Combine(project, "bin", "run") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             build.StandardOutput.ReadToEnd();
             build.WaitForExit();
