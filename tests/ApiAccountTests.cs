@@ -96,9 +96,9 @@ namespace Tests
         {
             StartPathTests.LogIn(new SiteClient());
 
-            // Company 1 is not registered: its credentials are refused a token (401, no code).
+            // Company 1 is not registered: its web-services user is refused a token (401, no code).
             Assert.Equal((HttpStatusCode.Unauthorized, "Unauthorized", ""), Send("POST", "Account/GenerateToken", null,
-                "{\"Company\":\"0001\",\"UserLogin\":\"" + StartPathTests.DefaultLogin + "\",\"Password\":\"" + StartPathTests.NewPassword + "\",\"TerminalCode\":1}"));
+                "{\"Company\":\"0001\",\"UserLogin\":\"" + ServicesGenericTests.WebServicesLogin() + "\",\"Password\":\"" + ServicesGenericTests.WebServicesPassword + "\",\"TerminalCode\":1}"));
             // A body without the user's login is refused before any look-up.
             Assert.Equal(HttpStatusCode.Unauthorized, Send("POST", "Account/GenerateToken", null, "{\"Company\":\"0001\",\"TerminalCode\":1}").status);
 

@@ -1,6 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
 
@@ -8,31 +11,75 @@ namespace Tests
 {
     /// <summary>
     /// The generic web service (WebServices/Generic.asmx), called by SOAP as an outside program
-    /// calls it: a user whose password is wrong is refused with the method's own result.
+    /// calls it, with a web-services group and user made through the screens: a user whose
+    /// password is wrong is refused with the method's own result.
     /// </summary>
     public class ServicesGenericTests
     {
-        [Fact]
-        public void WarehousesAskedWithAWrongPasswordAreRefusedWithTheMethodsResult()
+        public const string WebServicesPassword = "ws secret";
+        private static string webServicesLogin;
+
+        /// <summary>
+        /// The login of a user of a web-services group of company 1, both entered once in their
+        /// edit windows (user groups and user accounts screens of the main menu).
+        /// </summary>
+        public static string WebServicesLogin()
         {
-            StartPathTests.LogIn(new SiteClient());
+            if (webServicesLogin != null)
+            {
+                return webServicesLogin;
+            }
+            var site = new SiteClient();
+            ReportTests.OpenScreen(site, "fileConfigurationUserGroup");
+            site.Get(SiteClient.OpenedWindows(site.PostBack("wucFileList1$wucButtonInsert$linkButton1"))["UserGroupEdit"]);
+            string group = "Web services " + DateTime.Now.Ticks % 100000000;
+            var fields = new Dictionary<string, string> { { "txtDesignation", group }, { "cbIsActive", "on" }, { "ddlType", "1" }, { "txtMaximumLoginAttempts", "0" },
+                { "txtMaximumConcurrentLogin", "0" }, { "txtMinutesToDeleteIdleUsers", "30" }, { "txtPasswordExpirationDays", "" }, { "txtEmail", "" },
+                { "txtHourBegin", "00:00" }, { "txtHourEnd", "23:59" } };
+            foreach (string day in new[] { "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday", "Sunday" })
+            {
+                fields["cbWeekDay" + day] = "on";
+            }
+            Assert.Contains("ReloadList()", site.PostBack("wucButtonConfirm$linkButton1", fields));
+
+            ReportTests.OpenFromMenu(site, site.Get("MainPage.aspx"), "fileConfigurationUserAccount");
+            string edit = site.Get(SiteClient.OpenedWindows(site.PostBack("wucFileList1$wucButtonInsert$linkButton1"))["UserAccountEdit"]);
+            string login = "WS" + DateTime.Now.Ticks % 100000000;
+            Assert.Contains("ReloadList()", site.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string> { { "txtUserName", "Web services " + login },
+                { "txtUserLogin", login }, { "txtUserPassword", WebServicesPassword }, { "ddlCulture", "" }, { "txtMaximumDiscountPercentage", "0" }, { "cbIsActive", "on" },
+                { "txtSalesPersonCode", "" }, { "ddlUserGroup", Regex.Match(edit, "<option[^>]*value=\"(\\d+)\">" + group + "<").Groups[1].Value } }));
+            return webServicesLogin = login;
+        }
+
+        /// <summary>
+        /// Calls the method of WebServices/Generic.asmx by SOAP with the parameters given (XML
+        /// elements) and answers the result, decoded.
+        /// </summary>
+        public static string Call(string method, string parameters)
+        {
             string envelope = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
-                + "<GetWarehouses xmlns=\"winmax4\"><CompanyCode>1</CompanyCode><UserLogin>" + StartPathTests.DefaultLogin + "</UserLogin><UserPassword>not the password</UserPassword>"
-                + "<Winmax4GetWarehousesRQXML /></GetWarehouses></soap:Body></soap:Envelope>";
+                + "<" + method + " xmlns=\"winmax4\">" + parameters + "</" + method + "></soap:Body></soap:Envelope>";
             var request = (HttpWebRequest)WebRequest.Create(SiteClient.Site + "WebServices/Generic.asmx");
             request.Method = "POST";
             request.ContentType = "text/xml; charset=utf-8";
-            request.Headers.Add("SOAPAction", "\"winmax4/GetWarehouses\"");
+            request.Headers.Add("SOAPAction", "\"winmax4/" + method + "\"");
             byte[] body = Encoding.UTF8.GetBytes(envelope);
             using (Stream stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
             using (var response = (HttpWebResponse)request.GetResponse())
             using (var reader = new StreamReader(response.GetResponseStream()))
             {
-                string result = HttpUtility.HtmlDecode(reader.ReadToEnd());
-                Assert.Contains("<x:GetWarehousesResult xmlns:x='urn:GetWarehousesResult'>", result);
-                Assert.Contains("<Code>3</Code>", result);
-                Assert.Contains("<Message>WSResultInvalidUserAuthenticationOrAccessDenied", result);
+                return HttpUtility.HtmlDecode(reader.ReadToEnd());
             }
+        }
+
+        [Fact]
+        public void WarehousesAskedWithAWrongPasswordAreRefusedWithTheMethodsResult()
+        {
+            string result = Call("GetWarehouses", "<CompanyCode>1</CompanyCode><UserLogin>" + WebServicesLogin() + "</UserLogin><UserPassword>not the password</UserPassword>"
+                + "<Winmax4GetWarehousesRQXML />");
+            Assert.Contains("<x:GetWarehousesResult xmlns:x='urn:GetWarehousesResult'>", result);
+            Assert.Contains("<Code>3</Code>", result);
+            Assert.Contains("<Message>WSResultInvalidUserAuthenticationOrAccessDenied", result);
         }
     }
 }

@@ -38,6 +38,19 @@ namespace Tests
 				.Cast<Match>().Skip(column).Take(4).Select(m => m.Groups[1].Value).ToArray();
 			Assert.Equal(new[] { "&radic;", "&nbsp;", "&nbsp;", "&nbsp;" }, rights("MenuUtilsAbout"));
 			Assert.Equal(new[] { "&radic;", "&radic;", "&radic;", "&radic;" }, rights("MenuUtilsSearch"));
+
+			// The seeded group, whose user opens every option, is a standard group: the map marks
+			// its menu rights, and its edit window shows its type as standard.
+			UserGroup seeded;
+			using (var database = ReportTests.OpenCompany1())
+			{
+				seeded = database.UserGroups.OrderBy(g => g.ID).First();
+			}
+			column = groups.IndexOf(seeded.Designation) * 4;
+			Assert.Equal(new[] { "&radic;", "&radic;", "&radic;", "&radic;" }, rights("MenuUtilsUserGroupAccessMap"));
+			ReportTests.OpenFromMenu(site, site.Get("MainPage.aspx"), "fileConfigurationUserGroup");
+			string edit = site.Get(Regex.Replace(SiteClient.OpenedWindows(site.PostBack("wucFileList1$wucButtonInsert$linkButton1"))["UserGroupEdit"], "\\?", "?id=" + seeded.ID + "&"));
+			Assert.Matches("<option selected=\"selected\" value=\"0\">UserGroupTypeStandard</option>", edit);
 		}
 	}
 }

@@ -9,10 +9,14 @@ namespace DorneTia
 	/// </summary>
 	public partial class UserGroup
 	{
+		/// <summary>
+		/// The type of the seeded group. The site reads a group's type as eUserGroupType
+		/// (Standard = 0, WebServices = 1): the admin group, whose users work through the menu, is
+		/// a standard group.
+		/// </summary>
 		public enum eType : byte
 		{
-			Normal = 0,
-			Admin = 1
+			Admin = 0
 		}
 	}
 }
