@@ -260,7 +260,7 @@ namespace Web.WebServices
 
         private class cDocumentPrintResult : cBaseResult
         {
-            public string HTTPPath;
+            public string HTTPPath = "";
 
             public override string GetXML()
             {
