@@ -1,29 +1,29 @@
-using System.Collections.Generic;
 using System.Linq;
+using System.Web;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// The application licence option (utilsApplicationLicense) of the main menu posts back to the
-    /// main page, which opens it as it opens options; the company stays in the licence state that
-    /// the check leaves it (no key is made).
+    /// The application licence window, opened from company 1's main menu: it shows the company's
+    /// registration as the licence check leaves it (not registered: no serial number, no soft
+    /// key), and the company's licence columns stay empty (no key is made).
     /// </summary>
     public class UtilsApplicationLicenseTests
     {
         [Fact]
-        public void LicenceOptionPostsBackToTheMainPageAndTheCompanyStaysUnregistered()
+        public void LicenceWindowShowsTheUnregisteredCompanysRegistration()
         {
-            var site = new SiteClient();
-            string main = StartPathTests.LogIn(site);
-            Assert.Contains("data-name=\"utilsApplicationLicense\"><a href=\"javascript:__doPostBack(&#39;ASPxMenu1&#39;,&#39;utilsApplicationLicense&#39;)\"", main);
-
-            site.PostBack("ASPxMenu1", new Dictionary<string, string> { { "__EVENTARGUMENT", "utilsApplicationLicense" } });
-            Assert.Contains("data-name=\"utilsApplicationLicense\"", site.Html);
+            string licence = ReportTests.OpenScreen(new SiteClient(), "utilsApplicationLicense");
 
             using (var database = ReportTests.OpenGlobal())
             {
                 ValleBex.Company company = database.Companies.Single(c => c.Number == 1);
+                Assert.Contains("id=\"lblCompanyNumberInfo\">1<", licence);
+                Assert.Contains("id=\"lblComercialDesignationInfo\">" + HttpUtility.HtmlEncode(company.ComercialDesignation) + "<", licence);
+                Assert.Contains("id=\"lblTaxPayerIDInfo\">" + HttpUtility.HtmlEncode(company.TaxPayerID) + "<", licence);
+                Assert.Contains("id=\"lblSerialNumberInfo\"></span>", licence);
+                Assert.Contains("id=\"lblSoftwareKeyInfo\"></span>", licence);
                 Assert.True(string.IsNullOrEmpty(company.LicenseSoftkey));
                 Assert.True(string.IsNullOrEmpty(company.LicenseSerialNumber));
             }

@@ -437,7 +437,7 @@ namespace Web
 
                 ShowCurrentSessionInformation();
                 DrawMenu();
-                // An option without a window address of its own (the licence) posts back: it opens as the main page opens options.
+                // An option without a window address of its own posts back: it opens as the main page opens options.
                 ASPxMenu1.ItemClick += (sender2, args) => Window.OpenFromMenuID(args.Item.Name);
 
                 DeleteTemporaryFiles();
