@@ -12,7 +12,8 @@ namespace Tests
     /// <summary>
     /// The generic web service (WebServices/Generic.asmx), called by SOAP as an outside program
     /// calls it, with a web-services group and user made through the screens: a user whose
-    /// password is wrong is refused with the method's own result.
+    /// password is wrong is refused with the method's own result; with the right one, a request is
+    /// checked against its schema (XSD/) before the licence refuses the method.
     /// </summary>
     public class ServicesGenericTests
     {
@@ -80,6 +81,20 @@ namespace Tests
             Assert.Contains("<x:GetWarehousesResult xmlns:x='urn:GetWarehousesResult'>", result);
             Assert.Contains("<Code>3</Code>", result);
             Assert.Contains("<Message>WSResultInvalidUserAuthenticationOrAccessDenied", result);
+        }
+
+        [Fact]
+        public void WarehousesAskedWithARequestAreRefusedByTheLicenceAndACodeThatIsNotANumberByTheSchema()
+        {
+            string parameters = "<CompanyCode>1</CompanyCode><UserLogin>" + WebServicesLogin() + "</UserLogin><UserPassword>" + WebServicesPassword + "</UserPassword>";
+            string request = "<x:GetWarehousesRQ xmlns:x='urn:GetWarehousesRQ'><Warehouses><Warehouse><Code>{0}</Code></Warehouse></Warehouses></x:GetWarehousesRQ>";
+            string result = Call("GetWarehouses", parameters + "<Winmax4GetWarehousesRQXML>" + HttpUtility.HtmlEncode(string.Format(request, "1")) + "</Winmax4GetWarehousesRQXML>");
+            Assert.Contains("<Code>2</Code>", result);
+            Assert.Contains("<Message>WSResultLicenseNotAvailable", result);
+
+            result = Call("GetWarehouses", parameters + "<Winmax4GetWarehousesRQXML>" + HttpUtility.HtmlEncode(string.Format(request, "W1")) + "</Winmax4GetWarehousesRQXML>");
+            Assert.Contains("<Code>4</Code>", result);
+            Assert.Contains("W1", result);
         }
     }
 }
