@@ -9,6 +9,15 @@ DO $$ BEGIN
 	END IF;
 END $$;
 
+-- text columns and parameters are citext, so that text compares without regard to case as SQL Server's default collation does;
+-- a column of varchar(n) refuses longer text as varchar(n) does
+CREATE EXTENSION IF NOT EXISTS citext SCHEMA public;
+CREATE OR REPLACE FUNCTION dbo.check_length(v text, n integer) RETURNS boolean LANGUAGE plpgsql IMMUTABLE AS $$
+BEGIN
+	IF length(rtrim(v, ' ')) > n THEN RAISE EXCEPTION 'value too long for type character varying(%)', n USING ERRCODE = '22001'; END IF;
+	RETURN true;
+END $$;
+
 -- bit columns take 1 and 0, and compare with them
 UPDATE pg_catalog.pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
 CREATE OR REPLACE FUNCTION dbo.bool_eq_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 = ($2 <> 0)';

@@ -128,6 +128,7 @@ static class Program
 		if (version != helpersVersion)
 		{
 			Execute(c, helpers);
+			c.ReloadTypes();
 			Execute(c, $"CREATE OR REPLACE FUNCTION dbo.sqlstandin_version() RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT '{helpersVersion}'::text$$");
 		}
 		helped[database] = true;

@@ -583,7 +583,11 @@ static class TSql
 		if (item[1].Is("AS")) throw Unsupported("computed column");
 		int i = ReadType(item, 1, out var name, out var size, out var scale);
 		bool rowVersion = name.Equals("rowversion", StringComparison.OrdinalIgnoreCase) || name.Equals("timestamp", StringComparison.OrdinalIgnoreCase);
-		result.Add(Raw(PgType(name, size, scale, true)));
+		string type = PgType(name, size, scale, true);
+		// text compares without regard to case, as SQL Server's default collation does: citext, its length checked as varchar(n) checks it
+		var length = System.Text.RegularExpressions.Regex.Match(type, @"^varchar\((\d+)\)$");
+		if (type == "text" || length.Success) type = "citext" + (length.Success ? $" CHECK (dbo.check_length({QuoteName(item[0].Text)}, {length.Groups[1].Value}))" : "");
+		result.Add(Raw(type));
 		if (rowVersion)
 		{
 			result.Add(Raw("NOT NULL DEFAULT dbo.newrowversion()"));

@@ -559,7 +559,7 @@ sealed class TdsType
 		Time => NpgsqlDbType.Time,
 		Guid => NpgsqlDbType.Uuid,
 		BigVarBinary or BigBinary or Image => NpgsqlDbType.Bytea,
-		_ => NpgsqlDbType.Text
+		_ => NpgsqlDbType.Citext
 	};
 
 	/// <summary>Converts a value to the CLR type this type holds (for variables and parameters).</summary>
