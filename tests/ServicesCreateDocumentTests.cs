@@ -1,4 +1,3 @@
-using System.Security;
 using Xunit;
 
 namespace Tests
@@ -17,20 +16,10 @@ namespace Tests
             string document = "<x:Winmax4Document xmlns:x='urn:Winmax4Document'><Header><TerminalConfigurationCode>{0}</TerminalConfigurationCode>"
                 + "<DocumentTypeCode>ORC</DocumentTypeCode><DocumentDate>2024-05-06T10:00:00</DocumentDate><IsPOS>0</IsPOS></Header>"
                 + "<Details><Detail><ArticleCode>1</ArticleCode><Quantity>2.5</Quantity><UnitaryPriceBeforeDiscounts>10.00</UnitaryPriceBeforeDiscounts></Detail></Details></x:Winmax4Document>";
-            Assert.Contains("WSResultLicenseNotAvailable", CreateDocument(string.Format(document, "1")));
-            string refused = CreateDocument(string.Format(document, "one"));
+            Assert.Contains("WSResultLicenseNotAvailable", ServicesGenericTests.CallAsWebServicesUser("CreateDocument", "Winmax4DocumentXML", string.Format(document, "1")));
+            string refused = ServicesGenericTests.CallAsWebServicesUser("CreateDocument", "Winmax4DocumentXML", string.Format(document, "one"));
             Assert.Contains("TerminalConfigurationCode", refused);
             Assert.DoesNotContain("WSResultLicenseNotAvailable", refused);
-        }
-
-        /// <summary>
-        /// Calls CreateDocument for company 1 as the web-services user and returns its answer.
-        /// </summary>
-        static string CreateDocument(string document)
-        {
-            return ServicesGenericTests.Call("CreateDocument", "<CompanyCode>1</CompanyCode><UserLogin>" + ServicesGenericTests.WebServicesLogin() + "</UserLogin><UserPassword>"
-                + ServicesGenericTests.WebServicesPassword + "</UserPassword><Winmax4DocumentXML>" + SecurityElement.Escape(document) + "</Winmax4DocumentXML>"
-                + "<ReturnCreatedDocumentXML>false</ReturnCreatedDocumentXML>");
         }
     }
 }

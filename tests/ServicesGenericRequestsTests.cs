@@ -1,4 +1,3 @@
-using System.Web;
 using Xunit;
 
 namespace Tests
@@ -30,22 +29,13 @@ namespace Tests
             foreach (string[] method in methods)
             {
                 string request = "<x:" + method[2] + " xmlns:x='urn:" + method[2] + "'>" + method[3] + "</x:" + method[2] + ">";
-                string result = Call(method[0], method[1], string.Format(request, "1"));
+                string result = ServicesGenericTests.CallAsWebServicesUser(method[0], method[1], string.Format(request, "1"));
                 Assert.Contains("<Message>WSResultLicenseNotAvailable", result);
 
-                result = Call(method[0], method[1], string.Format(request, "one"));
+                result = ServicesGenericTests.CallAsWebServicesUser(method[0], method[1], string.Format(request, "one"));
                 Assert.Contains("<Code>4</Code>", result);
                 Assert.Contains("is invalid according to its datatype", result);
             }
-        }
-
-        /// <summary>
-        /// Calls the method for company 1 as the web-services user, its request in the parameter.
-        /// </summary>
-        static string Call(string method, string parameter, string xml)
-        {
-            return ServicesGenericTests.Call(method, "<CompanyCode>1</CompanyCode><UserLogin>" + ServicesGenericTests.WebServicesLogin() + "</UserLogin><UserPassword>"
-                + ServicesGenericTests.WebServicesPassword + "</UserPassword><" + parameter + ">" + HttpUtility.HtmlEncode(xml) + "</" + parameter + ">");
         }
     }
 }

@@ -73,6 +73,16 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Calls the method as the web-services user of company 1, with the request (XML) in the
+        /// parameter named.
+        /// </summary>
+        public static string CallAsWebServicesUser(string method, string parameter, string request)
+        {
+            return Call(method, "<CompanyCode>1</CompanyCode><UserLogin>" + WebServicesLogin() + "</UserLogin><UserPassword>" + WebServicesPassword + "</UserPassword><"
+                + parameter + ">" + HttpUtility.HtmlEncode(request) + "</" + parameter + ">");
+        }
+
         [Fact]
         public void WarehousesAskedWithAWrongPasswordAreRefusedWithTheMethodsResult()
         {
@@ -86,13 +96,12 @@ namespace Tests
         [Fact]
         public void WarehousesAskedWithARequestAreRefusedByTheLicenceAndACodeThatIsNotANumberByTheSchema()
         {
-            string parameters = "<CompanyCode>1</CompanyCode><UserLogin>" + WebServicesLogin() + "</UserLogin><UserPassword>" + WebServicesPassword + "</UserPassword>";
             string request = "<x:GetWarehousesRQ xmlns:x='urn:GetWarehousesRQ'><Warehouses><Warehouse><Code>{0}</Code></Warehouse></Warehouses></x:GetWarehousesRQ>";
-            string result = Call("GetWarehouses", parameters + "<Winmax4GetWarehousesRQXML>" + HttpUtility.HtmlEncode(string.Format(request, "1")) + "</Winmax4GetWarehousesRQXML>");
+            string result = CallAsWebServicesUser("GetWarehouses", "Winmax4GetWarehousesRQXML", string.Format(request, "1"));
             Assert.Contains("<Code>2</Code>", result);
             Assert.Contains("<Message>WSResultLicenseNotAvailable", result);
 
-            result = Call("GetWarehouses", parameters + "<Winmax4GetWarehousesRQXML>" + HttpUtility.HtmlEncode(string.Format(request, "W1")) + "</Winmax4GetWarehousesRQXML>");
+            result = CallAsWebServicesUser("GetWarehouses", "Winmax4GetWarehousesRQXML", string.Format(request, "W1"));
             Assert.Contains("<Code>4</Code>", result);
             Assert.Contains("W1", result);
         }
