@@ -14,13 +14,14 @@ namespace Tests
     {
         /// <summary>
         /// A self-signed certificate with its key as a .pfx file protected by the password, in the
-        /// older encryption that Mono reads.
+        /// older encryption that Mono reads. It is valid for a year: from the next day on, one that
+        /// ends within 30 days makes the main page warn at each log in and stop before its menu.
         /// </summary>
         private static byte[] NewCertificateFile(string commonName, string password)
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
-            ServicesTaxAuthorityTests.OpenSsl(folder, "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out certificate.pem -days 30 -subj \"/CN=" + commonName + "\"");
+            ServicesTaxAuthorityTests.OpenSsl(folder, "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out certificate.pem -days 365 -subj \"/CN=" + commonName + "\"");
             ServicesTaxAuthorityTests.OpenSsl(folder, "pkcs12 -export -legacy -in certificate.pem -inkey key.pem -out certificate.pfx -passout pass:" + password);
             byte[] file = File.ReadAllBytes(Path.Combine(folder, "certificate.pfx"));
             Directory.Delete(folder, true);
