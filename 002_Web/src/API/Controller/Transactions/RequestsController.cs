@@ -55,6 +55,8 @@ namespace Web.API.Controller.Transactions
                             else
                                 SetResult(statusCode: HttpStatusCode.NotFound);
                         }
+                        else
+                            SetResult(serviceResult);
                     }
                 }
             }
