@@ -36,7 +36,7 @@ namespace Web.API.Docs.Structure
                 if (cnt != 1) str.Append(",");
                 str.Append("{");
                 str.Append(string.Format("id:'{0}'", cnt++));
-                // Names and descriptions are inserted raw between single quotes, with no escaping.
+                // Names are inserted raw between single quotes, with no escaping.
                 // The output is a JS literal, not strict JSON, with unquoted keys.
                 str.Append(",name: '" + cat.Name + "'");
                 str.Append(",visible: true");
@@ -50,7 +50,7 @@ namespace Web.API.Docs.Structure
                     str.Append(string.Format("id:'{0}'", ctrlCnt++));
                     str.Append(",name:'" + ctrl.Name + "'");
                     if (ctrl.RequiresAuthentication) str.Append(",requiresAuthentication:" + ctrl.RequiresAuthentication.ToString().ToLower()); 
-                    if (!string.IsNullOrEmpty(ctrl.DescriptionAttr?.Text)) str.Append(",description:'" + ctrl.DescriptionAttr.Text + "'");
+                    if (!string.IsNullOrEmpty(ctrl.DescriptionAttr?.Text)) str.Append(",description:'" + ctrl.DescriptionAttr.Text.Replace("\\", "\\\\").Replace("'", "\\'") + "'");
                     
                     str.Append(",methods: [");
 
@@ -63,7 +63,7 @@ namespace Web.API.Docs.Structure
                         str.Append(",type:'" + method.Type.ToString().ToUpper() + "'");
 
                         if (method.RequiresAuthentication) str.Append(",requiresAuthentication:" + method.RequiresAuthentication.ToString().ToLower()); 
-                        if (!string.IsNullOrEmpty(method.DescriptionAttr?.Text)) str.Append(",description:'" + method.DescriptionAttr.Text + "'");
+                        if (!string.IsNullOrEmpty(method.DescriptionAttr?.Text)) str.Append(",description:'" + method.DescriptionAttr.Text.Replace("\\", "\\\\").Replace("'", "\\'") + "'");
                         
 
                         //RequiresLoggedUser
@@ -395,6 +395,10 @@ namespace Web.API.Docs.Structure
 
         private List<MemberInfo> getFields(Type type, bool onlyEditable = false)
         {
+            if (type.IsArray)
+            {
+                type = type.GetElementType();
+            }
 
             if (type.IsGenericType)
             {
@@ -584,10 +588,9 @@ namespace Web.API.Docs.Structure
                         continue;
                     }
 
-                    // A null Item2 leaves fieldType null, and the PropertyInfo fallback below then
-                    // fills it in. For a FieldInfo with no override match, this also discards the
-                    // FieldType read above.
-                    fieldType = os.Item2;
+                    // A null Item2 keeps the FieldType read above, or leaves fieldType null for a
+                    // property, which the PropertyInfo fallback below then fills in.
+                    if (os.Item2 != null) fieldType = os.Item2;
 
                 }
 
