@@ -514,7 +514,7 @@ namespace Web.API.Helper
 
         public static bool HasAccess(DorneTia.DorneTiaDataContext CompanyDatabase, int? userGroupID, AccessOption accessOption)
         {
-            if (accessOption.Verb != Web.API.Model.MethodFlag.NotDefined && !string.IsNullOrEmpty(accessOption.ID) && userGroupID.HasValue)
+            if (accessOption != null && accessOption.Verb != Web.API.Model.MethodFlag.NotDefined && !string.IsNullOrEmpty(accessOption.ID) && userGroupID.HasValue)
             {
                 int intOptionType;
 
