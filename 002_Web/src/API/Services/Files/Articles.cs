@@ -306,12 +306,12 @@ namespace Web.API.Services.Files
         {
             foreach (Article article in articlesList)
             {
-                // Every active idiom is loaded; the idiomIDs argument is not applied to this
-                // query.
+                // Only active idioms whose ID is in idiomIDs are loaded.
                 IQueryable<ArticleIdiom> idioms = (from ai in CompanyDatabase.ArticleIdioms
                                                    join i in CompanyDatabase.Idioms on ai.IdiomID equals i.ID
                                                    where ai.ArticleID == article.ID &&
-                                                       i.IsActive
+                                                       i.IsActive &&
+                                                       idiomIDs.Contains(i.ID)
                                                    select new ArticleIdiom()
                                                    {
                                                        ID = i.ID,
