@@ -16,9 +16,10 @@ namespace Web.API.Services.Reports
 
         public static ReportCashFlowRSReport Get(DorneTiaDataContext CompanyDatabase, ReportCashFlowFilter filter, int terminalConfigurationID)
         {
-            // Truncates to midnight so the filter covers the whole calendar day; this runs before
-            // the null check, so a null filter throws here.
-            filter.Date = filter.Date.Date;
+            // Truncates to midnight so the filter covers the whole calendar day; skipped when no
+            // filter is supplied.
+            if (filter != null)
+                filter.Date = filter.Date.Date;
 
             var terminalConfiguration = CompanyDatabase.TerminalConfigurations.Single(tc => tc.ID == terminalConfigurationID);
             // The request counter is incremented and saved before the listing runs, so every call
