@@ -26,9 +26,13 @@ namespace Web.API.Services.Transactions
             // requestSettings.
             Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company);
             CertificationTools.eCertificationCountry CertificationCountry = CertificationTools.GetCertificationCountry(new Web.BusinessFunctions.BFCountry(CompanyDatabase).GetCountryFromID(company.CountryID).Code);
-            // An inactive or unknown user gives null here. The permission checks below dereference
-            // it.
+            // An inactive or unknown user gives null here, which is refused as a missing
+            // permission.
             DorneTia.UserAccount userAccount = CompanyDatabase.UserAccounts.Where(u => u.ID == userAccountID && u.IsActive).FirstOrDefault();
+            if (userAccount == null)
+            {
+                return new ServiceResult { ReturnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation, StatusCode = HttpStatusCode.BadRequest };
+            }
             Web.BusinessFunctions.BFPOS BFPOSUser = new Web.BusinessFunctions.BFPOS(CompanyDatabase, CertificationCountry, generalConfiguration, terminalConfiguration, applicationInfo, userAccount);
             Web.BusinessFunctions.BFUser BFUser = new Web.BusinessFunctions.BFUser(CompanyDatabase);
 
@@ -81,11 +85,11 @@ namespace Web.API.Services.Transactions
                 {
                     if (billRQ.TableSplitNumber.HasValue)
                     {
-                        RequestIDs = CompanyDatabase.DocumentDetails.Where(d => d.DocumentHeaderID == documentheader.ID && d.ParentDocumentDetailID == null && d.TableSplitNumber == billRQ.TableSplitNumber).Select(d => d.ID).ToList();
+                        RequestIDs = CompanyDatabase.DocumentDetails.Where(d => d.DocumentHeaderID == documentheader.ID && d.ParentDocumentDetailID == null && d.IsCanceled == false && d.TableSplitNumber == billRQ.TableSplitNumber).Select(d => d.ID).ToList();
                     }
                     else
                     {
-                        RequestIDs = CompanyDatabase.DocumentDetails.Where(d => d.DocumentHeaderID == documentheader.ID && d.ParentDocumentDetailID == null).Select(d => d.ID).ToList();
+                        RequestIDs = CompanyDatabase.DocumentDetails.Where(d => d.DocumentHeaderID == documentheader.ID && d.ParentDocumentDetailID == null && d.IsCanceled == false).Select(d => d.ID).ToList();
                     }
                 }
             }
@@ -143,9 +147,9 @@ namespace Web.API.Services.Transactions
             // Verificar se o utilizador da sessão tem acesso ao ecra do POS.
             if (hasPermissionAccess)
             {
-                // The menu-option access is checked here by user ID, while the later checks pass
-                // the user's group ID.
-                if (!BFUser.HasAccessToMenuOption(userAccount.ID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
+                // The menu-option access is checked here by the user's group ID, as in the later
+                // checks.
+                if (!BFUser.HasAccessToMenuOption(userAccount.UserGroupID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
                 {
                     hasPermissionAccess = false;
                 }
