@@ -33,6 +33,10 @@ namespace Web.API.Services.Transactions
 
                 //User Account
                 var userAccount = CompanyDatabase.UserAccounts.Where(u => u.ID == userAccountID && u.IsActive).FirstOrDefault();
+                if (userAccount == null)
+                {
+                    return new ServiceResult { ReturnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation, StatusCode = HttpStatusCode.BadRequest };
+                }
                 {
                     BFPOS bfpos = new BFPOS(CompanyDatabase, certificationCountry, generalConfiguration, terminalConfiguration, applicationInfo, userAccount);
 
@@ -82,12 +86,12 @@ namespace Web.API.Services.Transactions
                             if (paymentRQ.TableSplitNumber.HasValue)
                             {
                                 //All Credits of the TableSplitNumber
-                                RequestIDs = CompanyDatabase.DocumentDetails.Where(d => d.DocumentHeaderID == documentheader.ID && d.ParentDocumentDetailID == null && d.TableSplitNumber == paymentRQ.TableSplitNumber).Select(d => d.ID).ToList();
+                                RequestIDs = CompanyDatabase.DocumentDetails.Where(d => d.DocumentHeaderID == documentheader.ID && d.ParentDocumentDetailID == null && d.IsCanceled == false && d.TableSplitNumber == paymentRQ.TableSplitNumber).Select(d => d.ID).ToList();
                             }
                             else
                             {
                                 //All Credits of the Table
-                                RequestIDs = CompanyDatabase.DocumentDetails.Where(d => d.DocumentHeaderID == documentheader.ID && d.ParentDocumentDetailID == null).Select(d => d.ID).ToList();
+                                RequestIDs = CompanyDatabase.DocumentDetails.Where(d => d.DocumentHeaderID == documentheader.ID && d.ParentDocumentDetailID == null && d.IsCanceled == false).Select(d => d.ID).ToList();
                             }
                         }
                     }
@@ -147,9 +151,8 @@ namespace Web.API.Services.Transactions
 
                     // Each check runs only while all earlier ones have passed. The first failure
                     // decides the outcome, and all failures give the same return code. The
-                    // issue-document check uses the user's own ID, while the menu checks below use
-                    // the user's group ID.
-                    if (flagPermissions && !bfUser.HasAccessToMenuOption(userAccount.ID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
+                    // menu checks use the user's group ID.
+                    if (flagPermissions && !bfUser.HasAccessToMenuOption(userAccount.UserGroupID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
                     {
                         flagPermissions = false;
                     }
