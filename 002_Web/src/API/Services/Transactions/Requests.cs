@@ -45,7 +45,7 @@ namespace Web.API.Services.Transactions
             // table is busy, need to check if the current user can access to busy table 
 
 
-            DorneTia.TableRelation tableRelation = BFDocument.GetTableInformation(serviceZone.ID, requestsRQ.TableNumber.Value);
+            DorneTia.TableRelation tableRelation = requestsRQ.TableNumber != null ? BFDocument.GetTableInformation(serviceZone.ID, requestsRQ.TableNumber.Value) : null;
 
             // An occupied table already has a relation; the user who opened it is kept so the lock
             // and user-group checks below can compare against it. With no relation these checks
@@ -67,15 +67,15 @@ namespace Web.API.Services.Transactions
 
             // Each check runs only while returnCode is still Ok, so the first failure is the one
             // reported.
-            if (returnCode == ReturnCode.Ok && !BFUser.HasAccessToMenuOption(userAccount.ID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
+            if (returnCode == ReturnCode.Ok && !BFUser.HasAccessToMenuOption(userAccount.UserGroupID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
                 returnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation;
 
-            if (returnCode == ReturnCode.Ok && !BFUser.HasAccessToMenuOption(userAccount.ID, "POStransactionDocumentsIssueSendOrder", eAccessType.Normal, eOptionCheck.CanRead))
+            if (returnCode == ReturnCode.Ok && !BFUser.HasAccessToMenuOption(userAccount.UserGroupID, "POStransactionDocumentsIssueSendOrder", eAccessType.Normal, eOptionCheck.CanRead))
                 returnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation;
 
 
             // VALIDAR SERVICE ZONE / TABLE
-            if (returnCode == ReturnCode.Ok && !isValidServiceZoneTable(CompanyDatabase, serviceZone.ID, requestsRQ.TableNumber.Value))
+            if (returnCode == ReturnCode.Ok && requestsRQ.TableNumber != null && !isValidServiceZoneTable(CompanyDatabase, serviceZone.ID, requestsRQ.TableNumber.Value))
                 returnCode = ReturnCode.InvalidTable;
 
             // VALIDAR CONFIGURAÇÃO SE MESA É DO USER 
@@ -86,7 +86,6 @@ namespace Web.API.Services.Transactions
             if (returnCode == ReturnCode.Ok && userAccountToIssue != null && userAccountToIssue.UserGroupID != userAccount.UserGroupID)
             {
 
-                // This check passes the user group ID where the other checks pass the user ID.
                 if (!BFUser.HasAccessToMenuOption(userAccount.UserGroupID, "POStransactionDocumentsIssueAccessTablesFromOtherUsers", eAccessType.Normal, eOptionCheck.CanRead))
                     returnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation;
             }
@@ -374,7 +373,7 @@ namespace Web.API.Services.Transactions
             UserAccount userAccount = CompanyDatabase.UserAccounts.Where(u => u.ID == userAccountID).FirstOrDefault();
 
             // check if user can use option in menu MenuOptionUseFoodAndBeverage is not checked from the start, that permission its only needed for menu commands
-            if (!BFUser.HasAccessToMenuOption(userAccount.ID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
+            if (!BFUser.HasAccessToMenuOption(userAccount.UserGroupID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
                 return new ServiceResult() { ReturnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation, StatusCode = System.Net.HttpStatusCode.BadRequest };
 
 
