@@ -44,6 +44,12 @@ namespace Web.API.Services.Transactions
             CertificationTools.eCertificationCountry country = CertificationTools.GetCertificationCountry(cCountry.GetCountryFromID(company.CountryID).Code);
 
             DorneTia.UserAccount ua = CompanyDatabase.UserAccounts.Where(u => (u.ID == userAccountID) && u.IsActive).FirstOrDefault();
+            if (ua == null)
+                return new ServiceResult
+                {
+                    StatusCode = HttpStatusCode.BadRequest,
+                    ReturnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation
+                };
 
             BFPOS cPOS = new BFPOS(CompanyDatabase, country, gc, tc, applicationInfo, ua);
             BFUser user = new BFUser(CompanyDatabase);
@@ -113,6 +119,7 @@ namespace Web.API.Services.Transactions
                     RequestIDs = CompanyDatabase.DocumentDetails
                                     .Where(dd => dd.DocumentHeaderID == dh.ID &&
                                            dd.IsCanceled == false &&
+                                           dd.ParentDocumentDetailID == null &&
                                            dd.TableSplitNumber == transferRQ.TableSplitNumber)
                                     .Select(dd => dd.ID)
                                     .ToList();
@@ -121,7 +128,8 @@ namespace Web.API.Services.Transactions
                 {
                     RequestIDs = CompanyDatabase.DocumentDetails
                                     .Where(dd => dd.DocumentHeaderID == dh.ID &&
-                                           dd.IsCanceled == false)
+                                           dd.IsCanceled == false &&
+                                           dd.ParentDocumentDetailID == null)
                                     .Select(dd => dd.ID)
                                     .ToList();
                 }
@@ -153,8 +161,8 @@ namespace Web.API.Services.Transactions
             // example, 3 IDs with one child line among them give 2 < 3.
             List<int> RequestIDsN1 = RequestList.Where(d => d.ParentDocumentDetailID == null && (RequestIDs.Contains(d.ID))).Select(d => d.ID).ToList().Intersect(RequestIDs).ToList();
 
-            // In the table-based path, RequestIDs also holds child lines, so the check fails
-            // whenever the table has sub-lines.
+            // In the table-based path, RequestIDs holds only top-level lines, so sub-lines do
+            // not make the check fail.
             if (RequestIDsN1.Count == 0 || RequestIDsN1.Count < RequestIDs.Count)
             {
                 return new ServiceResult
@@ -213,7 +221,7 @@ namespace Web.API.Services.Transactions
                 Tablenumber = dh.TableNumber,
                 DestinationTableNumber = transferRQ.TargetTableNumber,
                 DestinationTableSplitNumber = transferRQ.TargetTableSplitNumber,
-                DestinationServiceZoneID = tc.ServiceZoneID
+                DestinationServiceZoneID = targetSZ.ID
             };
 
             ReturnCode returnCode = ReturnCode.Ok;
@@ -221,7 +229,7 @@ namespace Web.API.Services.Transactions
             // Checks run in order, and the first failure sets the return code and skips the rest.
             if (returnCode == ReturnCode.Ok)
             {
-                if (!user.HasAccessToMenuOption(ua.ID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
+                if (!user.HasAccessToMenuOption(ua.UserGroupID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
                 {
                     returnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation;
                 }
@@ -229,7 +237,7 @@ namespace Web.API.Services.Transactions
 
             if (returnCode == ReturnCode.Ok)
             {
-                if (!user.HasAccessToMenuOption(ua.ID, "POStransactionDocumentsIssueTransferOrder", eAccessType.Normal, eOptionCheck.CanRead))
+                if (!user.HasAccessToMenuOption(ua.UserGroupID, "POStransactionDocumentsIssueTransferOrder", eAccessType.Normal, eOptionCheck.CanRead))
                 {
                     returnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation;
                 }
@@ -237,7 +245,7 @@ namespace Web.API.Services.Transactions
 
             if (returnCode == ReturnCode.Ok)
             {
-                if (!cPOS.isValidServiceZoneTable(tc.ServiceZoneID, transferRQ.TargetTableNumber))
+                if (!cPOS.isValidServiceZoneTable(targetSZ.ID, transferRQ.TargetTableNumber))
                 {
                     returnCode = ReturnCode.InvalidTable;
                 }
@@ -245,7 +253,7 @@ namespace Web.API.Services.Transactions
 
             if (returnCode == ReturnCode.Ok)
             {
-                if (!cPOS.UserCanUseTable(tc.ServiceZone, ua.ID, transferRQ.TargetTableNumber))
+                if (!cPOS.UserCanUseTable(targetSZ, ua.ID, transferRQ.TargetTableNumber))
                 {
                     returnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation;
                 }
@@ -264,7 +272,7 @@ namespace Web.API.Services.Transactions
             if (returnCode == ReturnCode.Ok)
             {
                 // Someone else's table needs an extra permission. That permission is checked by
-                // user group, while the others are checked by user ID.
+                // user group, like the others.
                 if (dh.UserAccountID != ua.ID)
                 {
                     if (!user.HasAccessToMenuOption(ua.UserGroupID, "POStransactionDocumentsIssueAccessTablesFromOtherUsers", eAccessType.Normal, eOptionCheck.CanRead))
