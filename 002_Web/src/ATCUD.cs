@@ -232,10 +232,9 @@ namespace Web
             }
             if (!string.IsNullOrEmpty(validationCode))
             {
-                // The element name here is spelled with a lowercase "s" in codValidacaoserie,
-                // unlike codValidacaoSerie in the cancel and close requests; the service matches
-                // element names case-sensitively.
-                builder.Append("       <codValidacaoserie>" + SecurityElement.Escape(validationCode) + "</codValidacaoserie>");
+                // The element name here is spelled codValidacaoSerie, as in the cancel and close
+                // requests; the service matches element names case-sensitively.
+                builder.Append("       <codValidacaoSerie>" + SecurityElement.Escape(validationCode) + "</codValidacaoSerie>");
             }
             if (initialDate.HasValue)
             {
