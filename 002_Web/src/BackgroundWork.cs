@@ -116,9 +116,9 @@ namespace Web
                 HostingEnvironment.RegisterObject(this);
             }
             /// <summary>
-            /// Blocks the hosting shutdown until TryToStartBackgroundWork has joined every company
-            /// thread and set SafeToShutdown. Shutdown therefore lasts as long as the longest
-            /// running company job.
+            /// Blocks the hosting shutdown until SafeToShutdown is set, by TryToStartBackgroundWork
+            /// once it has joined every company thread, or by Start when it ends without it.
+            /// Shutdown therefore lasts as long as the longest running company job.
             /// </summary>
             public void Stop(bool immediate)
             {
@@ -324,6 +324,11 @@ namespace Web
             // defined.
             while (!PathTools.HasPathDefined())
             {
+                if (Global.BackgroundWorkControl.ApplicationEnding)
+                {
+                    Global.BackgroundWorkControl.SafeToShutdown = true;
+                    return;
+                }
                 Thread.Sleep(100);
             }
 
@@ -363,6 +368,7 @@ namespace Web
                 // the retry loop ends.
                 if (Global.BackgroundWorkControl.SafeToShutdown || Global.BackgroundWorkControl.ApplicationEnding)
                 {
+                    Global.BackgroundWorkControl.SafeToShutdown = true;
                     break;
                 }
 
