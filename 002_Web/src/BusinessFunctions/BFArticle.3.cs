@@ -397,7 +397,7 @@ namespace Web.BusinessFunctions
                     // A "+" movement raised the source, so it counts -1 here, while the target was
                     // moved the other way and counts +1. Warehouses outside the list keep a
                     // multiplier of 0 and leave the total unchanged.
-                    if (listWarehouseIDs.Contains(articletransaction.SourceWarehouseID))
+                    if (listWarehouseIDs == null || !listWarehouseIDs.Any() || listWarehouseIDs.Contains(articletransaction.SourceWarehouseID))
                     {
                         if (stockTransactionType == "+")
                             sourceWarehouseMultiplier = -1;
@@ -405,7 +405,7 @@ namespace Web.BusinessFunctions
                             sourceWarehouseMultiplier = 1;
                     }
 
-                    if (articletransaction.TargetWarehouseID.HasValue && listWarehouseIDs.Contains(articletransaction.TargetWarehouseID.Value))
+                    if (articletransaction.TargetWarehouseID.HasValue && (listWarehouseIDs == null || !listWarehouseIDs.Any() || listWarehouseIDs.Contains(articletransaction.TargetWarehouseID.Value)))
                     {
                         if (stockTransactionType == "+")
                             targetWarehouseMultiplier = 1;
