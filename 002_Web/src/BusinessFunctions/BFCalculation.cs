@@ -574,7 +574,7 @@ namespace Web.BusinessFunctions {
                         } else {
                             // An exempted or reverted tax is never included in the value, so it is
                             // computed forward on the value and not subtracted.
-                            TaxValue = Value * ((decimal)eDDtax.Percentage / 100);
+                            TaxValue = ((decimal)eDDtax.TaxablePercentageOfPrice * Value / 100) * ((decimal)eDDtax.Percentage / 100);
                         }
                         break;
                     case eTaxFeeType.FixedAmount:
