@@ -386,7 +386,7 @@ namespace Web.BusinessFunctions
 					// Delete file in the disk
 					if (entityDigitalArchive.Type == (byte)DorneTia.DigitalArchive.eType.File)
 					{
-						string filePath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.EntityDigitalArchive, companyNumber, new string[] { string.Format("{0}", entityDigitalArchive) }, entityDigitalArchive.Filename);
+						string filePath = PathTools.GetDynamicContentDiskPath(PathTools.eContentType.EntityDigitalArchive, companyNumber, new string[] { string.Format("{0}", entityDigitalArchive.EntityID) }, entityDigitalArchive.Filename);
 						if (File.Exists(filePath))
 							File.Delete(filePath);
 					}
