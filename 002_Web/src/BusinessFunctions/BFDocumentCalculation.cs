@@ -495,8 +495,8 @@ namespace Web.BusinessFunctions
 
         /// <summary>
         /// Builds the tax list GenericCalculation needs from the line taxes, sorted by ApplyOrder.
-        /// Fixed-amount taxes are multiplied by QuantityForTotal because that amount is set per
-        /// unit. Informative amounts are left as they are.
+        /// Fixed-amount taxes are multiplied by QuantityForTotal when discounts apply on the total,
+        /// because that amount is set per unit. Informative amounts are left as they are.
         /// </summary>
         public List<cEditingDocumentDetailTax> GetTaxFeeRateList(cEditingDocumentDetail editingDocumentDetail, DorneTia.DocumentHeader documentHeader)
         {
@@ -525,7 +525,7 @@ namespace Web.BusinessFunctions
                 if (editingDocumentDetailTaxFeeRate.Type == eTaxFeeType.Percentage)
                     editingDocumentDetailTaxFeeRate.Percentage = ddtf.Percentage;
                 else if (editingDocumentDetailTaxFeeRate.Type == eTaxFeeType.FixedAmount)
-                    editingDocumentDetailTaxFeeRate.FixedAmount = ddtf.FixedAmount * (decimal)editingDocumentDetail.QuantityForTotal;
+                    editingDocumentDetailTaxFeeRate.FixedAmount = generalConfiguration.ApplyDiscountOn == (byte)eApplyDiscountOn.Total ? ddtf.FixedAmount * (decimal)editingDocumentDetail.QuantityForTotal : ddtf.FixedAmount;
                 else if (editingDocumentDetailTaxFeeRate.Type == eTaxFeeType.Informative)
                     editingDocumentDetailTaxFeeRate.FixedAmount = ddtf.FixedAmount;
 
