@@ -156,9 +156,9 @@ namespace Web.BusinessFunctions
 
                 //So to do this operation more than once, you would need to have the database connection open and create a new transaction for the second iteration.
                 bool Complete = false;
-                // Retries until one pass commits: a pass whose SubmitChanges throws is rolled back
-                // and the whole read-modify-write is repeated with a fresh transaction. No retry
-                // limit exists, so a failure that recurs on every pass keeps this loop running.
+                // Retries until one pass commits: a pass whose SubmitChanges reports a change
+                // conflict is rolled back and the whole read-modify-write is repeated with a fresh
+                // transaction. Any other failure is rolled back and rethrown to the caller.
                 while (!Complete)
                 {
                     CompanyDatabase.Transaction = CompanyDatabase.Connection.BeginTransaction();
@@ -201,9 +201,11 @@ namespace Web.BusinessFunctions
                         CompanyDatabase.Transaction.Commit();
                         Complete = true;
                     }
-                    catch
+                    catch (Exception ex)
                     {
                         CompanyDatabase.Transaction.Rollback();
+                        if (!(ex is System.Data.Linq.ChangeConflictException))
+                            throw;
                     }
                 }                
 
