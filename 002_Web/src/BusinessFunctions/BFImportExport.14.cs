@@ -91,7 +91,7 @@ namespace Web.BusinessFunctions
             sb.AppendFormat("<PaymentStatus>{0}</PaymentStatus>", TADocumentInfo.Resource.GetString(TADocumentInfo.DocumentHeader.IsDeleted ? "ExportSAFTInvoiceStatusDeleted" : "ExportSAFTInvoiceStatusNotDeleted"));
 
             //17
-            sb.AppendFormat("<PaymentStatusDate>{0}</PaymentStatusDate>", xmlTools.ConvertDateTimeToXML(TADocumentInfo.DocumentHeader.DocumentDate));
+            sb.AppendFormat("<PaymentStatusDate>{0}</PaymentStatusDate>", xmlTools.ConvertDateTimeToXML(TADocumentInfo.DocumentHeader.SystemDate));
 
             // Every opening element written with AppendFormat must be closed in the same order
             // here. The service parses the body as nested XML, so a misplaced closing tag breaks
