@@ -125,7 +125,7 @@ namespace Web.BusinessFunctions
             }
 
             // if no tax fee rate is defined for internal or external, use the first internal tax fee rate with SAFT designation 'IVA23'
-            if (internalTaxFeeRate == null && externalTaxFeeRate == null)
+            if (internalTaxFee != null && internalTaxFeeRate == null && externalTaxFeeRate == null)
             {
                 // Only reached when neither side produced a rate. The default is always taken from
                 // the internal fee.
@@ -244,7 +244,10 @@ namespace Web.BusinessFunctions
                         return parsedValue.ToString();
                     }));
             // Family (mandatory). Create it if it does not exist
-            articleXmlElementText.Append($" <FamilyCode>{family.FamilyCode}</FamilyCode>");
+            if (family != null)
+            {
+                articleXmlElementText.Append($" <FamilyCode>{family.FamilyCode}</FamilyCode>");
+            }
             // SubFamily. Create it if it does not exist
             SubFamily subFamily = null;
             // Sub-levels are searched and numbered within their parent only. The same code or
