@@ -60,7 +60,7 @@ namespace Web.BusinessFunctions
                 sb.AppendLine(string.Format("\t\t\t\t\t" + "<TaxExemptionReasonCode>{0}</TaxExemptionReasonCode>", taxExemptionReason));
             }
             else
-                sb.AppendLine(string.Format("\t\t\t\t\t" + "<TaxPercentage>{0}</TaxPercentage>", taxPercentage));
+                sb.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "\t\t\t\t\t" + "<TaxPercentage>{0}</TaxPercentage>", taxPercentage));
             if (taxTotal != 0)
                 sb.AppendLine("\t\t\t\t\t" + "<TaxTotal>" + GetXMLValue(taxTotal) + "</TaxTotal>");
             sb.AppendLine("\t\t\t\t" + "</Tax>");
@@ -69,7 +69,7 @@ namespace Web.BusinessFunctions
             if (retemptionAtSourcePercentage > 0 && totalRetemptionAtSourceWithoutTaxes > 0)
             {
                 sb.AppendLine("\t\t\t\t" + "<Tax TaxTypeCode=\"" + CV.Middleware.RetemptionAtSourceCode + "\">");
-                sb.AppendLine(string.Format("\t\t\t\t\t" + "<TaxPercentage>{0}</TaxPercentage>", retemptionAtSourcePercentage));
+                sb.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "\t\t\t\t\t" + "<TaxPercentage>{0}</TaxPercentage>", retemptionAtSourcePercentage));
                 sb.AppendLine("\t\t\t\t" + "</Tax>");
             }
             sb.AppendLine("\t\t\t\t" + "<Item>");
