@@ -503,7 +503,7 @@ namespace Web.BusinessFunctions
 					lUnitType = (eUnitType)lDictionaryUnit[lPOSTipArticle.SellUnitID].UnitType;
 				}
 
-				lStrXMLBuilder.Append(AddLineCIUSPT(Resource, lID++, lIsCreditNote, lStrUnitCode, Codes.GetUnitCode(Resource, lStrUnitCode, "", lUnitType), 1, lDocumentCurrency, documentHeader.POSTipValue.Value, lStrDesignation, Codes.GetDefaultTaxCode(), 0, lTipTax.EDICodeType, documentHeader.POSTipValue.Value, lDictionaryUnit, lTipTax.TaxExemptionReasonID, lDictionaryTaxExemptionReason));
+				lStrXMLBuilder.Append(AddLineCIUSPT(Resource, lID++, lIsCreditNote, lStrUnitCode, Codes.GetUnitCode(Resource, lStrUnitCode, "", lUnitType), 1, lDocumentCurrency, documentHeader.POSTipValue.Value, lStrDesignation, Codes.GetDefaultTaxCode(), 0, lTipTax?.EDICodeType ?? eTaxFeeRateEDICodeType.ISE, documentHeader.POSTipValue.Value, lDictionaryUnit, lTipTax?.TaxExemptionReasonID, lDictionaryTaxExemptionReason));
 			}
 
 			if (!lIsCreditNote)
