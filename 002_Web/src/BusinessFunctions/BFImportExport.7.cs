@@ -90,7 +90,7 @@ namespace Web.BusinessFunctions
                 sbLineCIUSPT.AppendLine("</cac:AdditionalItemProperty>");
                 sbLineCIUSPT.AppendLine("<cac:AdditionalItemProperty>");
                 sbLineCIUSPT.AppendLine("    <cbc:Name>#TAXEXEMPTIONREASON@CLASSIFIEDTAXCATEGORY#</cbc:Name>");
-                sbLineCIUSPT.AppendLine("    <cbc:Value>" + taxExemptionReason + "</cbc:Value>");
+                sbLineCIUSPT.AppendLine("    <cbc:Value>" + Saphety.GetText(taxExemptionReason) + "</cbc:Value>");
                 sbLineCIUSPT.AppendLine("</cac:AdditionalItemProperty>");
             }
 
