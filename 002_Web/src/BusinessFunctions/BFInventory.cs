@@ -109,7 +109,8 @@ namespace Web.BusinessFunctions
                 // adjusted.
                 foreach (InventoryDetail inventoryDetail in CompanyDatabase.InventoryDetails.Where(id => id.InventoryHeaderID == inventoryHeaderID))
                 {
-                    RemoveInventoryDetail(inventoryHeader.WarehouseID, inventoryDetail);
+                    if (RemoveInventoryDetail(inventoryHeader.WarehouseID, inventoryDetail) != eInventoryDetailRemoveResult.Success)
+                        throw LastException;
                 }
 
                 CompanyDatabase.InventoryHeaders.DeleteOnSubmit(inventoryHeader);
