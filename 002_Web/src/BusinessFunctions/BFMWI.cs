@@ -49,6 +49,9 @@ namespace Web.BusinessFunctions
                 LoyaltyProgramID = documentHeader.LoyaltyProgramID;
                 DocTotal = documentHeader.DocTotal;
                 NetTotal = documentHeader.NetTotal;
+                TransactionNetAmount = documentHeader.TransactionNetAmount;
+                TransactionTaxAmount = documentHeader.TransactionTaxAmount;
+                ExtendedDiscountAmount = documentHeader.ExtendedDiscountAmount;
                 AssociatedDocuments = documentHeader.AssociatedDocuments;
                 SGFTickets_FACTURA_ID = documentHeader.SGFTickets_FACTURA_ID;
                 Source = documentHeader.Source;
@@ -661,9 +664,9 @@ namespace Web.BusinessFunctions
                 {
                     BackupDBConnection.Open();
 
-                    // SGF keeps one table per year and store, named TBO_<year>TICKET_<business
-                    // unit>. A missing table means that store has no data for the year.
-                    if (!DatabaseTools.SQLTableExists(SGFTicketsConnectionString, string.Format("TBO_{0}TICKET_{1}", document.BeginDateTime.Value.Year, document.BusinessUnitID)))
+                    // SGF keeps one table per year and store, named TBO_<year>TICKET_<store
+                    // code>. A missing table means that store has no data for the year.
+                    if (!DatabaseTools.SQLTableExists(SGFTicketsConnectionString, string.Format("TBO_{0}TICKET_{1}", document.BeginDateTime.Value.Year, document.StoreCode)))
                     {
                         return eImportResult.SelectedStoreDoesntHaveTransactionsForSelectedYear;
                     }
@@ -672,7 +675,7 @@ namespace Web.BusinessFunctions
                                       "                                         ShopNumber=@ShopNumber, TK_IdFecha, TK_IdTicket, TK_IdCaja, TK_IdLinea, TK_NumArticulo, " +
                                       "                                        TK_Nombre, TK_Precio, TK_Unidades, TK_PcIVA, TK_ImpIVA, TK_BImponible, TK_PcDescuento, TK_Descuento, TK_Total, TK_Importe" +
                                       "                                        FROM " +
-                                      "                                         TBO_" + document.BeginDateTime.Value.Year + "TICKET_" + document.BusinessUnitID + " WHERE" +
+                                      "                                         TBO_" + document.BeginDateTime.Value.Year + "TICKET_" + document.StoreCode + " WHERE" +
                                       "                                            TK_IdTicket=@TR AND TK_IdCaja=@RG AND TK_IdFecha>@FromDate AND TK_IdFecha<@ToDate" +
                                       " ORDER BY TK_IdFecha, TK_IdTicket, TK_IdCaja, TK_IdLinea";
 
@@ -943,7 +946,7 @@ namespace Web.BusinessFunctions
                         LEFT OUTER JOIN [Operator] AS OP ON T.OperatorID = OP.ID
                         LEFT OUTER JOIN [PriceModifier] AS PM ON S.ID = PM.SaleID
                         LEFT OUTER JOIN [TaxDetail] as TaxDetail on S.ID = TaxDetail.SaleID and TaxDetail.SaleID IS NOT NULL AND TaxDetail.TransactionID IS NULL
-                        INNER JOIN [TaxDetailType] AS TDT ON TaxDetail.TaxDetailTypeID = TDT.ID
+                        LEFT OUTER JOIN [TaxDetailType] AS TDT ON TaxDetail.TaxDetailTypeID = TDT.ID
                         WHERE T.ID = @TransactionID
                     ";
 
@@ -1318,6 +1321,8 @@ namespace Web.BusinessFunctions
                 }
             }
 
+            List<cDocumentHeader> newDocuments = new List<cDocumentHeader>();
+
             try
             {
                 var storeCode = 0;
@@ -1392,15 +1397,15 @@ namespace Web.BusinessFunctions
                             newDocument.EntityTaxPayerID = "";
                             newDocument.CurrencyCode = LocalCurrency.CurrencyCode;
                             DocumentList.Add(newDocument);
+                            newDocuments.Add(newDocument);
 
                             result = eImportResult.AllOk;
                         }
                     }
 
-                    // The constructors set IsNew to true and this class never clears it. So every
-                    // header already in the list is queried here against this store's PBC_VAT, not
-                    // only the ones just read.
-                    foreach (cDocumentHeader document in DocumentList.Where(d => d.IsNew))
+                    // The constructors set IsNew to true and this class never clears it. Only the
+                    // headers read by this call are queried here against this store's PBC_VAT.
+                    foreach (cDocumentHeader document in newDocuments.Where(d => d.IsNew))
                     {
                         SQLExpr1 =
                             " SELECT   VAT_TYPE,   SUM(GROSS_AMOUNT) as GROSS_AMOUNT,   SUM(NET_AMOUNT) as NET_AMOUNT";
@@ -1471,9 +1476,9 @@ namespace Web.BusinessFunctions
                 {
                     DWConnection.Open();
 
-                    // Only headers without a Calypso ID are completed from CWIDocuments. Headers
-                    // from the datawarehouse search already carry one from their join.
-                    foreach (cDocumentHeader document in DocumentList.Where(d => d.IsNew && d.CalypsoDocumentID == ""))
+                    // Only the headers read by this call, without a Calypso ID and with a date,
+                    // are completed from CWIDocuments.
+                    foreach (cDocumentHeader document in newDocuments.Where(d => d.IsNew && d.CalypsoDocumentID == "" && d.BeginDateTime.HasValue))
                     {
                         string SQLExpr1 =
                             " SELECT   EntityTaxPayerID,   Peltetor4DocumentIdentification,   CalypsoDocumentID";
