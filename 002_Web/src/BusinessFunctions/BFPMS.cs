@@ -664,7 +664,7 @@ namespace Web.BusinessFunctions
                             listGuestsInPeriod.Add(new cGuestsInPeriod()
                             {
                                 Date = XMLTools.GetDateTime(xnWorkingDay, "Date").Value,
-                                Guests = (byte)XMLTools.GetInt(xnWorkingDay, "Guests", 0, 0).Value
+                                Guests = XMLTools.GetInt(xnWorkingDay, "Guests", 0, 0).Value
                             });
                         }
                     }
