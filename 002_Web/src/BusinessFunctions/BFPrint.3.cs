@@ -57,6 +57,7 @@ namespace Web.BusinessFunctions
         private string GetPrintDocumentDetailTaxes(DocumentDetail documentDetail, List<BFTax.cDocumentTaxSummary> listTaxesSummary, eTaxBehavior taxBehavior, eDetailTaxContent taxContent)
         {
             string taxes = "";
+            List<string> printedLetters = new List<string>();
 
             foreach (DocumentDetailTotalTaxesFee documentDetailTotalTaxesFee in CompanyDatabase.DocumentDetailTotalTaxesFees.Where(ddttf => ddttf.DocumentDetailID == documentDetail.ID && ddttf.TaxBehavior == (byte)taxBehavior))
             {
@@ -79,11 +80,12 @@ namespace Web.BusinessFunctions
                 taxSummary = listTaxesSummary.Where(ts => ts.TaxUniqueKey == detailTaxKey).SingleOrDefault();
 
                 // This skips taxes with no summary entry. It also skips any tax whose letter
-                // already appears anywhere in the text built so far, so a letter prints once even
-                // when several fees share it. Because the test is a substring test, it also
-                // matches text inside detailed designations.
-                if (taxSummary != null && !(taxes.Contains(taxSummary.TaxIdentificationLetter)))
+                // was already handled by an earlier fee, so a letter prints once even
+                // when several fees share it.
+                if (taxSummary != null && !(printedLetters.Contains(taxSummary.TaxIdentificationLetter.ToString())))
                 {
+                    printedLetters.Add(taxSummary.TaxIdentificationLetter.ToString());
+
                     if (taxContent == eDetailTaxContent.IdentificationLetters)
                     {
                         if (taxes != "")
