@@ -1271,9 +1271,8 @@ namespace Web.BusinessFunctions
                         }
                     }
 
-                    // Without a SAF-T code, and outside Cape Verde, the filter stays as the whole
-                    // table, so a row is found and updated only when the table holds exactly one
-                    // reason.
+                    // Without a SAF-T code, and outside Cape Verde, reasons are matched by
+                    // designation.
                     IQueryable<TaxExemptionReason> taxExemptionReasons = this.CompanyDatabase.TaxExemptionReasons.Select(ter => ter);
                     if (CertificationTools.HasSAFT(certificationCountry) && SAFTCode.HasContent())
                     {
@@ -1282,6 +1281,10 @@ namespace Web.BusinessFunctions
                     else if (certificationCountry == CertificationTools.eCertificationCountry.CapeVerde)
                     {
                         taxExemptionReasons = taxExemptionReasons.Where(ter => ter.CVCode == taxExemptionReasonNumber);
+                    }
+                    else
+                    {
+                        taxExemptionReasons = taxExemptionReasons.Where(ter => ter.Designation == Designation);
                     }
 
                     bool UpdateExisting = false;
