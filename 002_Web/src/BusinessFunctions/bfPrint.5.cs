@@ -287,9 +287,7 @@ namespace Web.BusinessFunctions
                                 if (options.PrinterConnectionType == ePeripheralConnectionType.Remote && Report is InternalReports.cActiveReport)
                                 {
                                     cPeripheralTools PT;
-                                    // PrinterDriver is dereferenced here, so a printer without a
-                                    // configured driver fails at this point.
-                                    PT = new cPeripheralTools(CompanyDatabase, options.TerminalConfiguration, Global.GetCurrentIPAddress(options.Page), options.PrinterName, options.PrinterAddress, options.PrinterConnectionType, options.PrinterDriver.PrintInRawMode, options.PrinterProcessedBy);
+                                    PT = new cPeripheralTools(CompanyDatabase, options.TerminalConfiguration, Global.GetCurrentIPAddress(options.Page), options.PrinterName, options.PrinterAddress, options.PrinterConnectionType, options.PrinterDriver?.PrintInRawMode ?? false, options.PrinterProcessedBy);
                                     if (!PT.Printer.PrintReport(((InternalReports.cActiveReport)Report).GetReport().Document))
                                     {
                                         exGenerate = PT.LastException;
@@ -297,7 +295,7 @@ namespace Web.BusinessFunctions
                                 }
                                 else
                                 {
-                                    exGenerate = Report.PrintRpt(CompanyDatabase, options.TerminalConfiguration.ID, options.PrinterName, options.PrinterConnectionType, options.PrinterProcessedBy, options.PrinterAddress, options.PrinterDriver.PrintInRawMode, Global.GetCurrentIPAddress(options.Page), ref ContentToBeProcessedByClient);
+                                    exGenerate = Report.PrintRpt(CompanyDatabase, options.TerminalConfiguration.ID, options.PrinterName, options.PrinterConnectionType, options.PrinterProcessedBy, options.PrinterAddress, options.PrinterDriver?.PrintInRawMode ?? false, Global.GetCurrentIPAddress(options.Page), ref ContentToBeProcessedByClient);
                                 }
                             }
                             else
@@ -328,21 +326,22 @@ namespace Web.BusinessFunctions
                             {
                                 if (options.DocumentPrintOptions == eDocumentPrintOptions.GenerateOnly || options.DocumentPrintOptions == eDocumentPrintOptions.Print)
                                 {
-                                    // A single archived copy with no e-mail is exported and
+                                    // A single archived copy with no e-mail is exported here and
                                     // archived on a background thread and the method returns at
                                     // once, so the printing count is incremented here because the
                                     // increment after the copy loop is never reached on this path.
                                     if (options.TotalCopies == 1 && options.Archive && options.DocumentHeader != null && options.EmailToSendPrintDocument == null)
                                     {
                                         IncrementPrintingCount(options.DocumentHeader, TotalCopiesPrinted, options.ReportType);
-                                        // The lambda captures Report and CopyNumber; Report is
-                                        // disposed at the end of the using block while the thread
-                                        // may still be exporting from it.
+                                        // Report is disposed at the end of the using block, so it
+                                        // is exported before the thread starts and the thread only
+                                        // uses the exported filename.
+                                        Exception exExport = Report.ExportRpt(options.Company, options.TerminalConfiguration, options.Path, eReportSendTo.Screen, ReportTools.eDocumentFormat.Pdf, options.PreviewZoom, ReportFileName, options.TerminalConfiguration.Code, String.Format("{0}_{1}_{2}", options.UniqueID, CopyNumber, DateTime.Now.Ticks));
+                                        string exportedFilename = exExport == null ? Report.GetFullDiskExportFilename() : null;
                                         Global.CallMethodInANewThread(() =>
                                         {
-                                            Exception exExport = Report.ExportRpt(options.Company, options.TerminalConfiguration, options.Path, eReportSendTo.Screen, ReportTools.eDocumentFormat.Pdf, options.PreviewZoom, ReportFileName, options.TerminalConfiguration.Code, String.Format("{0}_{1}_{2}", options.UniqueID, CopyNumber, DateTime.Now.Ticks));
                                             if (exExport == null)
-                                                ArchiveFile(Report.GetFullDiskExportFilename(), false, options.Path.HTTP.DownloadPage, options.Company.Number, options.DocumentHeader.ID, options.DocumentHeader.DocumentDate, options.DocumentHeader.DocumentType.Code, bfDoc.GetSafeDocumentNumberForFilename(options.DocumentHeader.DocumentNumber), true);
+                                                ArchiveFile(exportedFilename, false, options.Path.HTTP.DownloadPage, options.Company.Number, options.DocumentHeader.ID, options.DocumentHeader.DocumentDate, options.DocumentHeader.DocumentType.Code, bfDoc.GetSafeDocumentNumberForFilename(options.DocumentHeader.DocumentNumber), true);
                                         });
                                         return eDocumentPrintResult.Success;
                                     }
@@ -541,13 +540,13 @@ namespace Web.BusinessFunctions
                                 {
                                     if (options.EmailToSendPrintDocument.GeneratePreviewScript)
                                     {
-                                        // The preview key uses DocumentHeader.ID, so previewing an
-                                        // e-mail requires a document header.
-                                        EmailPreviewScript += EmailTools.GenerateEmailPreviewScript(string.Format("DOC_ID_{0}", options.DocumentHeader.ID), options.Page, Email);
+                                        // The preview key uses DocumentHeader.ID when a document
+                                        // header exists.
+                                        EmailPreviewScript += EmailTools.GenerateEmailPreviewScript(string.Format("DOC_ID_{0}", options.DocumentHeader?.ID), options.Page, Email);
                                     }
                                     else
                                     {
-                                        EmailTools.PreviewEmail(string.Format("DOC_ID_{0}", options.DocumentHeader.ID), options.Page, Email);
+                                        EmailTools.PreviewEmail(string.Format("DOC_ID_{0}", options.DocumentHeader?.ID), options.Page, Email);
                                     }
                                 }
                                 else
