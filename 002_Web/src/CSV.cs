@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using Microsoft.VisualBasic.FileIO;
@@ -34,7 +35,7 @@ namespace Web {
             if (content.HasValue) {
                 // The date is written with a fixed pattern, not the current culture, so the text
                 // is the same on every server.
-                Append(content.Value.ToString("yyyy/MM/dd"));
+                Append(content.Value.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
             }
             else {
                 Append("");
@@ -139,6 +140,9 @@ namespace Web {
                     // A "sep=" line with nothing after it keeps the comma.
                     if (!string.IsNullOrEmpty(headerFirstLine.Substring(4).Trim())) {
                         splitChar = headerFirstLine.Substring(4).Trim();
+                    }
+                    else if (headerFirstLine.Length > 4) {
+                        splitChar = headerFirstLine.Substring(4);
                     }
                 }
                 else {
