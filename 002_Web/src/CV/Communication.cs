@@ -360,6 +360,8 @@ namespace Web.CV
                     resultStatus = eResultStatus.NoOperationRequired;
                 }
 
+                serial = null;
+                number = 0;
                 if (success && operation == eOperation.CommunicateDocument)
                 {
                     Document.TerminalConfiguration = CompanyDatabase.TerminalConfigurations.Single(tc => tc.ID == Document.DocumentHeader.TerminalConfigurationID);
@@ -368,8 +370,7 @@ namespace Web.CV
                     // Uses the stored serial when present. Otherwise it is taken from the document
                     // number. An empty result after extraction is reported apart, as
                     // SerialNotDefined.
-                    string serial = Document.DocumentHeader.DocumentNumberPartSerial;
-                    long number;
+                    serial = Document.DocumentHeader.DocumentNumberPartSerial;
                     if (!serial.HasContent() && !new BusinessFunctions.BFDocument(CompanyDatabase).ExtractDocumentNumberAndSerial(CertificationTools.eCertificationCountry.CapeVerde, Document.DocumentHeader, out number, out serial))
                     {
                         success = false;
@@ -413,8 +414,8 @@ namespace Web.CV
                             TaxpayerID = Company.TaxPayerID,
                             LedCode = Document.LED.Code,
                             DocumentTypeCode = Document.DocumentTypeCVCode,
-                            DocumentNumber = Document.DocumentHeader.DocumentNumberPartNumber.Value,
-                            DocumentSerial = Document.DocumentHeader.DocumentNumberPartSerial,
+                            DocumentNumber = Document.DocumentHeader.DocumentNumberPartNumber ?? number,
+                            DocumentSerial = serial,
                         };
                         documentHeaderCVQueue.IUD = IUD.GetFullContent();
                         CompanyDatabase.SubmitChanges();
@@ -515,7 +516,7 @@ namespace Web.CV
         public List<Middleware.Message> LastMessages;
 
         /// <summary>
-        /// Runs on a new thread and swallows every exception. Callers poll Finished() and read
+        /// Runs on a new thread; an exception ends it as Finished. Callers poll Finished() and read
         /// GetLastResultStatus() and LastMessages.
         /// </summary>
         public void ParallelProcessDocument()
@@ -529,13 +530,18 @@ namespace Web.CV
             {
                 processDocument();
             }
-            catch
+            catch (Exception ex)
             {
-
+                lastException = ex;
+                resultStatus = eResultStatus.Exception;
+                processStatus = eProcessStatus.Finished;
             }
         }
 
         cDocument Document;
+        // The serial and number found by Init, from the header or from the document number.
+        string serial;
+        long number;
         /// <summary>
         /// After every attempt the queue row, if still present, is set to Offline issue mode with
         /// the last result status. So only the first attempt goes out as Online. On success the row
@@ -552,7 +558,7 @@ namespace Web.CV
                     processStatus = eProcessStatus.GeneratingXML;
 
                     // The IUD passed in is the one saved by Init. The number and serial are set
-                    // again from the header so the XML matches the document.
+                    // again as Init found them so the XML matches the document.
                     Middleware.IUD IUD = new Middleware.IUD(Repository, EmitterCountryCode, documentHeaderCVQueue.IUD)
                     {
                         Date = Document.DocumentHeader.DocumentDate,
@@ -560,8 +566,8 @@ namespace Web.CV
                         LedCode = Document.LED.Code,
                         DocumentTypeCode = Document.DocumentTypeCVCode,
                     };
-                    IUD.DocumentNumber = Document.DocumentHeader.DocumentNumberPartNumber.Value;
-                    IUD.DocumentSerial = Document.DocumentHeader.DocumentNumberPartSerial;
+                    IUD.DocumentNumber = Document.DocumentHeader.DocumentNumberPartNumber ?? number;
+                    IUD.DocumentSerial = serial;
 
                     // CommunicationDate is refreshed and saved before building the transmission
                     // XML, because the XML embeds this value.
