@@ -1394,7 +1394,7 @@ namespace Web.CV
         "POST",
         ContentType.Json,
         ContentType.MultipartFormData,
-        Encoding.ASCII.GetBytes(content),
+        Encoding.UTF8.GetBytes(content),
         GetClientHeader(new Dictionary<string, string> { { "cv-ef-repository-code", repository.AsValuedString() }, { "cv-ef-signature-type", "internally-detached" } }),
         null,
         filename
