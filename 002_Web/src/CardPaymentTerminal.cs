@@ -403,6 +403,7 @@ namespace Web
         private OperationResult SendGapCommand(eCardPaymentTerminalCommand command, decimal value = 0)
         {
             int BufferSize = MAX_BUFFER_SIZE;
+            TcpClient client = null;
             string requestString = "";
             string responseString = "";
             OperationStatus OperationStatus;
@@ -442,7 +443,7 @@ namespace Web
                 listCommandHistory.Add(command.ToString() + " => request " + requestString);
                 addDebugInformation(command.ToString() + " => request " + requestString);
 
-                TcpClient client = new TcpClient();
+                client = new TcpClient();
                 if (client.ConnectAsync(ip, port).Wait(1000) == false)
                 {
                     OperationStatus.Status = OperationResult.CantConnect.ToString();
@@ -617,6 +618,13 @@ namespace Web
                 addDebugInformation(command.ToString() + " Exception - " + ex.Message + ex.InnerException);
                 parentpage.Session[POS_CARDPAYMENTTERMINAL_OPERATION_STATUS] = OperationStatus;
             }
+            finally
+            {
+                if (client != null)
+                {
+                    client.Close();
+                }
+            }
             return OperationResult.UndefinedError;
         }
 
@@ -629,6 +637,7 @@ namespace Web
             string RequestXML = "";
             JCCRequest request = new JCCRequest();
             string ResponseString = "";
+            TcpClient client = null;
             OperationStatus OperationStatus;
             if (parentpage.Session[POS_CARDPAYMENTTERMINAL_OPERATION_STATUS] != null)
             {
@@ -684,7 +693,7 @@ namespace Web
 
                 JCCResponse response = new JCCResponse();
 
-                TcpClient client = new TcpClient();
+                client = new TcpClient();
                 if (client.ConnectAsync(ip, port).Wait(1000) == false)
                 {
                     OperationStatus.Status = OperationResult.UndefinedError.ToString();
@@ -837,6 +846,13 @@ namespace Web
                 addDebugInformation(command.ToString() + " Exception - " + ex.Message + ex.InnerException);
                 return OperationResult.UndefinedError;
             }
+            finally
+            {
+                if (client != null)
+                {
+                    client.Close();
+                }
+            }
         }
 
         private OperationResult SendECRCommand(eCardPaymentTerminalCommand command, decimal value = 0)
@@ -848,6 +864,7 @@ namespace Web
             string RequestXML = "";
             ECRRequest request = new ECRRequest();
             string ResponseString = "";
+            TcpClient client = null;
             OperationStatus OperationStatus;
             if (parentpage.Session[POS_CARDPAYMENTTERMINAL_OPERATION_STATUS] != null)
             {
@@ -895,7 +912,7 @@ namespace Web
 
                 ECRResponse response = new ECRResponse();
 
-                TcpClient client = new TcpClient();
+                client = new TcpClient();
                 if (client.ConnectAsync(ip, port).Wait(1000) == false)
                 {
                     OperationStatus.Status = OperationResult.UndefinedError.ToString();
@@ -1046,6 +1063,13 @@ namespace Web
                 parentpage.Session[POS_CARDPAYMENTTERMINAL_OPERATION_STATUS] = OperationStatus;
                 addDebugInformation(command.ToString() + " Exception - " + ex.Message + ex.InnerException);
                 return OperationResult.UndefinedError;
+            }
+            finally
+            {
+                if (client != null)
+                {
+                    client.Close();
+                }
             }
         }
 
