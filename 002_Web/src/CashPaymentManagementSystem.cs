@@ -445,7 +445,7 @@ namespace Web
                             {
                                 req_tipo = 10,
                                 user_name = userAcoount.UserName,
-                                amount = valuetopay.ToString().Replace(".", "").Replace(",", "")
+                                amount = Math.Truncate((valuetopay * 100)).ToString()
                             });
 
                             if (VNE_SendAndReceiveCommand(Data, ref strMessage))
