@@ -395,6 +395,11 @@ namespace Web
                                             }
                                             catch
                                             {
+                                                if (this.LogTools != null)
+                                                    LogTools.Add(LogTools.eType.UpgradeError, Resource.GetFormatedString("UpgradeErrorScriptExecute", ScriptName), e.Message);
+
+                                                LastException = e;
+                                                Result = false;
                                                 break;
                                             }
 
@@ -676,6 +681,9 @@ namespace Web
                             ResultExceptions.Add(e);
                             break;
                         }
+
+                        TempScriptBuilder.Length = 0;
+                        SkipErrors = false;
                     }
                 }
                 else if (!ScriptLine.Trim().StartsWith(SCRIPT_COMMAND_REMARK))
