@@ -258,9 +258,8 @@ namespace Web.EDI
 					return DocumentTypeEDICode.CreditNote;
 				case "ND":
 					return DocumentTypeEDICode.DebitNote;
-				// "RG" is the only code whose output differs from its input: it becomes "FR".
-				// Every other listed code maps to the same text.
-				case "RG":
+				// Every listed code maps to the same text.
+				case "FR":
 					return DocumentTypeEDICode.InvoiceReceipt;
 				case "FS":
 					return DocumentTypeEDICode.SimplifiedInvoice;
