@@ -161,7 +161,10 @@ namespace Web
                 xResponseXML.LoadXml(responseXML);
 
                 // Get the result code
-                Enum.TryParse(xt.GetString(xResponseXML.DocumentElement, "Code"), out result);
+                if (!Enum.TryParse(xt.GetString(xResponseXML.DocumentElement, "Code"), out result))
+                {
+                    result = eGetDocumentTypeHashResponseCode.NotDefined;
+                }
 
                 // If everything went well...
                 if (result == eGetDocumentTypeHashResponseCode.OK)
