@@ -177,7 +177,7 @@ public class HighCharts
     }
     /// <summary>
     /// Wraps the stored body as function() { ... } inside a quoted string. The body text is
-    /// inserted as given, without passing through Encode.
+    /// passed through Encode before it is inserted.
     /// </summary>
     public class cFunction
     {
@@ -187,7 +187,7 @@ public class HighCharts
             if (this.Value != null)
             {
                 if (sbData.Length > 0) sbData.Append(", ");
-                sbData.AppendFormat("\"{0}\": \"function() {{ {1} }}\"", FieldName, this.Value);
+                sbData.AppendFormat("\"{0}\": \"function() {{ {1} }}\"", FieldName, Encode(this.Value));
             }
         }
     }
@@ -1395,8 +1395,8 @@ public class HighCharts
 
     #region Plot Lines
     /// <summary>
-    /// A single plot line object is written under "plotLines". The point value is written under the
-    /// "x" key.
+    /// A single plot line object is written inside the "plotLines" array. The point value is written
+    /// under the "value" key.
     /// </summary>
     public class cPlotLines
     {
@@ -1440,22 +1440,22 @@ public class HighCharts
                 // from zero: March (3) is written as 2.
                 if (this.Value is DateTime)
                 {
-                    sbData.AppendFormat("\"x\" : Date.UTC({0}, {1}, {2})",
+                    sbData.AppendFormat("\"value\" : Date.UTC({0}, {1}, {2})",
                         ((DateTime)this.Value).Year,
                         ((DateTime)this.Value).Month - 1,
                         ((DateTime)this.Value).Day
                     );
                 }
-                else if (IsNumber(this.Value)) sbData.AppendFormat("\"x\" : {0}", this.Value.ToString().Replace(",", "."));
-                else sbData.AppendFormat("\"x\" : \"{0}\"", Encode(this.Value.ToString()));
+                else if (IsNumber(this.Value)) sbData.AppendFormat("\"value\" : {0}", this.Value.ToString().Replace(",", "."));
+                else sbData.AppendFormat("\"value\" : \"{0}\"", Encode(this.Value.ToString()));
             }
             this.width.Serialize("width", ref sbData);
             this.zIndex.Serialize("zIndex", ref sbData);
 
             if (sbData.Length > 0)
             {
-                sbData.Insert(0, "\"plotLines\": { ");
-                sbData.Append("}");
+                sbData.Insert(0, "\"plotLines\": [{ ");
+                sbData.Append("}]");
                 if (!first) sbData.Insert(0, ", ");
             }
 
@@ -2807,13 +2807,13 @@ public class HighCharts
                 sbData.AppendFormat("\"type\": \"{0}\"", this.ChartType.ToString().ToLower());
             }
             this.name.Serialize("name", ref sbData);
-            sbData.Append(this.Data.Serialize(false));
+            sbData.Append(this.Data.Serialize(sbData.Length == 0));
             this.id.Serialize("id", ref sbData);
             this.index.Serialize("index", ref sbData);
             this.legendIndex.Serialize("legendIndex", ref sbData);
-            sbData.Append(this.DataLabels.Serialize(false));
-            sbData.Append(this.Tooltip.Serialize(false));
-            if (this.DashStyle.HasValue) sbData.AppendFormat(", \"dashStyle\" : \"{0}\"", this.DashStyle.ToString().ToLower());
+            sbData.Append(this.DataLabels.Serialize(sbData.Length == 0));
+            sbData.Append(this.Tooltip.Serialize(sbData.Length == 0));
+            if (this.DashStyle.HasValue) sbData.AppendFormat("{0}\"dashStyle\" : \"{1}\"", sbData.Length > 0 ? ", " : "", this.DashStyle.ToString().ToLower());
             this.xAxis.Serialize("xAxis", ref sbData);
             this.yAxis.Serialize("yAxis", ref sbData);
             this.zIndex.Serialize("zIndex", ref sbData);
