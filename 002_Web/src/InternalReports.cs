@@ -118,7 +118,7 @@ namespace Web
                 {
                     // Quotes are escaped because each string becomes a JavaScript string literal
                     // in the page array.
-                    ScriptManager.RegisterArrayDeclaration(Page, "ContentToBeProcessedInClient", "\"" + s.Replace("\"", "\\\"").Replace("'", "\\'") + "\"");
+                    ScriptManager.RegisterArrayDeclaration(Page, "ContentToBeProcessedInClient", HttpUtility.JavaScriptStringEncode(s, true));
                 }
 
                 ScriptManager.RegisterClientScriptInclude(Page, GetType(), "Peripheral", string.Format("{0}Peripheral.js", PathHTTPScrips));
@@ -2091,11 +2091,11 @@ namespace Web
                 }
                 if (!string.IsNullOrEmpty(printerDriver.UnderlineOn))
                 {
-                    AddAttributesCustomContent("underline", "true", new UTF8Encoding().GetString(cPeripheralTools.ConvertSequenceToByteArray(printerDriver.UnderlineOn)));
+                    AddAttributesCustomContent("underlined", "true", new UTF8Encoding().GetString(cPeripheralTools.ConvertSequenceToByteArray(printerDriver.UnderlineOn)));
                 }
                 if (!string.IsNullOrEmpty(printerDriver.UnderlineOff))
                 {
-                    AddAttributesCustomContent("underline", "false", new UTF8Encoding().GetString(cPeripheralTools.ConvertSequenceToByteArray(printerDriver.UnderlineOff)));
+                    AddAttributesCustomContent("underlined", "false", new UTF8Encoding().GetString(cPeripheralTools.ConvertSequenceToByteArray(printerDriver.UnderlineOff)));
                 }
                 if (!string.IsNullOrEmpty(printerDriver.SmoothOn))
                 {
@@ -2670,13 +2670,13 @@ namespace Web
                     {
                         // An image takes a placeholder space at column 0 of its row. Its bytes
                         // travel in the properties, and controls below it move down one row.
-                        SetContentInDocument(" ", 0, SectionY, new InternalReports.cWinmax4ReportProperties() { ImageContent = Image.Content.ToArray(), ImageResize = Image.Resize, ImageResizeValue = Image.ResizeValue, ImageMargins = Image.Margins }, true);
+                        SetContentInDocument(" ", 0, SectionY + Image.Y, new InternalReports.cWinmax4ReportProperties() { ImageContent = Image.Content.ToArray(), ImageResize = Image.Resize, ImageResizeValue = Image.ResizeValue, ImageMargins = Image.Margins }, true);
 
                         if (Image.ParentControl != null)
                         {
-                            // Uses SectionY - 1 as the threshold so controls at the image's own
-                            // row offset are also moved.
-                            IncreasePositionInControlsBelow(SectionY - 1, Image.ParentControl, 1);
+                            // Uses the image's own Y as the threshold so controls at the image's
+                            // own row offset are also moved.
+                            IncreasePositionInControlsBelow(Image.Y, Image.ParentControl, 1);
                         }
                     }
                 }
@@ -3541,7 +3541,7 @@ namespace Web
 
                         // Once a label's ID is resolved, content stored earlier under that ID
                         // through SetLabelText becomes the label's text.
-                        if (dicOtherContent.TryGetValue(control.ID, out otherContent))
+                        if (control is InternalReports.cWinmax4ReportLabel && dicOtherContent.TryGetValue(control.ID, out otherContent))
                         {
                             ((InternalReports.cWinmax4ReportLabel)control).Text = otherContent.Content;
                         }
