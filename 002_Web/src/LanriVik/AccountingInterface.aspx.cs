@@ -100,20 +100,13 @@ namespace Web.LanriVik
             DateTime dtWorking = Global.GetCurrentWorkingDateTime(this.CompanyDatabase.GeneralConfigurations.First(), this.CurrentSession.TerminalConfiguration, this.CurrentSession.Company);
 
             DateTime dtFrom;
-            // If the text does not parse, TryParse leaves dtFrom as DateTime.MinValue rather than
-            // falling back to the working date, so a malformed date widens the range instead of
-            // failing.
-            if (!string.IsNullOrEmpty(this.txtFromDate.Text))
-                DateTime.TryParse(this.txtFromDate.Text, out dtFrom);
-            else
+            // If the text is empty or does not parse, dtFrom falls back to the working date.
+            if (string.IsNullOrEmpty(this.txtFromDate.Text) || !DateTime.TryParse(this.txtFromDate.Text, out dtFrom))
                 dtFrom = dtWorking.Date;
 
             DateTime dtTo;
-            // A malformed text gives DateTime.MinValue here too, and the swap below then moves it
-            // into dtFrom.
-            if (!string.IsNullOrEmpty(this.txtToDate.Text))
-                DateTime.TryParse(this.txtToDate.Text, out dtTo);
-            else
+            // An empty or malformed text falls back to the working date here too.
+            if (string.IsNullOrEmpty(this.txtToDate.Text) || !DateTime.TryParse(this.txtToDate.Text, out dtTo))
                 dtTo = dtWorking.Date;
 
             // Reversed dates are swapped rather than rejected, so 10/05 to 01/05 exports 01/05 to
