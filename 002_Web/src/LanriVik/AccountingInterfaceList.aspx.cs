@@ -179,6 +179,8 @@ namespace Web.LanriVik
         private void RowDataBound(object sender, GridViewRowEventArgs e)
         {
             AccountingExportLog AccountingExportLog = this.CompanyDatabase.AccountingExportLogs.SingleOrDefault(ael => ael.ID == Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID")));
+            if (AccountingExportLog == null)
+                return;
 
             // A log with no user account comes from an automatic run. It gets its own style, and
             // the mouseout script is rewritten so the highlight restores that class rather than
