@@ -126,7 +126,8 @@ namespace Web.LanriVik
 
             // Event handlers are not kept across requests, so the TextChanged handlers are
             // attached again for every row on each load.
-            SetEvents();
+            if (listArticlePricesToUpdate != null)
+                SetEvents();
 
             // Escape closes the window the same way as the Cancel button.
             OverrideFormKeyEscape(Window.GetCloseScript());
@@ -591,6 +592,7 @@ namespace Web.LanriVik
             else
             {
                 lblValidator.Visible = true;
+                IsPageValid = false;
             }
         }
     }
