@@ -94,6 +94,10 @@ namespace Web.LanriVik
 
         private void wucButton_OnCommand(string command, string argument)
         {
+            if (!IsMenuOptionAvailable("utilsChangeWorkingDate"))
+            {
+                return;
+            }
             if (command == "Confirm")
             {
                 DateTime newWorkingDate;
@@ -136,6 +140,10 @@ namespace Web.LanriVik
 
         protected void lbConfirmChangeWorkingDate_Click(object sender, EventArgs e)
         {
+            if (!IsMenuOptionAvailable("utilsChangeWorkingDate"))
+            {
+                return;
+            }
             // Parse is used without a check because the text already passed TryParse before the
             // confirmation box was shown.
             DateTime newWorkingDate = DateTime.Parse(txtWorkingDate.Text);
