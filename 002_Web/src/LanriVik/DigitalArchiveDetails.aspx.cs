@@ -147,7 +147,7 @@ namespace Web.LanriVik
         /// </summary>
         private void RowDataBound(object sender, GridViewRowEventArgs e)
         {
-            if (DataBinder.Eval(e.Row.DataItem, "SizeInBytes") != null)
+            if (DataBinder.Eval(e.Row.DataItem, "SizeInBytes") != null && !Convert.IsDBNull(DataBinder.Eval(e.Row.DataItem, "SizeInBytes")))
             {
                 Int64 size = Convert.ToInt64(DataBinder.Eval(e.Row.DataItem, "SizeInBytes"));
                 e.Row.Cells[(int)eColumn.SizeInBytes].Text = Global.GetFormatedMemorySize(Resource, size, eMemorySizeUnit.Default);
@@ -192,7 +192,7 @@ namespace Web.LanriVik
             switch (command)
             {
                 case wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    ScriptManager.RegisterStartupScript(this, GetType(), "CloseWindow", Window.GetCloseScript(), true);
                     break;
 
                 case wucFileList.eCommandType.Select:
