@@ -308,10 +308,10 @@ namespace Web.LanriVik
 
         private Boolean ValidateDocumentYear()
         {
-            DocumentYear = WebUIBaseDefinitions.ConvertToIntNull(txtDocumentYear.Text);
-            cvDocumentYear.IsValid = DocumentYear != null;
+            DocumentYear = TRYear.Visible ? WebUIBaseDefinitions.ConvertToIntNull(txtDocumentYear.Text) : (Int32?)null;
+            cvDocumentYear.IsValid = !TRYear.Visible || DocumentYear != null;
 
-            return DocumentYear != null;
+            return cvDocumentYear.IsValid;
         }
 
         private Boolean ValidateDocumentNumber()
