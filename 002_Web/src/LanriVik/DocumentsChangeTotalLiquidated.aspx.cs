@@ -370,9 +370,9 @@ namespace Web.LanriVik
 
         private bool ValidateDocumentYear()
         {
-            DocumentYear = ConvertToIntNull(txtDocumentYear.Text);
-            cvDocumentYear.IsValid = DocumentYear.HasValue;
-            return DocumentYear.HasValue;
+            DocumentYear = TRYear.Visible ? ConvertToIntNull(txtDocumentYear.Text) : null;
+            cvDocumentYear.IsValid = !TRYear.Visible || DocumentYear.HasValue;
+            return cvDocumentYear.IsValid;
         }
 
         private bool ValidateDocumentNumber()
