@@ -283,9 +283,9 @@ namespace Web.LanriVik
 
         private bool ValidateDocumentYear()
         {
-            DocumentYear = ConvertToIntNull(txtDocumentYear.Text);
-            cvDocumentYear.IsValid = DocumentYear.HasValue;
-            return DocumentYear.HasValue;
+            DocumentYear = TRYear.Visible ? ConvertToIntNull(txtDocumentYear.Text) : (int?)null;
+            cvDocumentYear.IsValid = !TRYear.Visible || DocumentYear.HasValue;
+            return cvDocumentYear.IsValid;
         }
 
         private bool ValidateDocumentNumber()
