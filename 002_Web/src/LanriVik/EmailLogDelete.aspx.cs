@@ -92,9 +92,10 @@ namespace Web.LanriVik
                     // as "no lower bound".
                     DateTime dtFrom = string.IsNullOrEmpty(txtEmailLogFromOSDate.Text) ? DateTime.MinValue : Convert.ToDateTime(txtEmailLogFromOSDate.Text);
                     // An empty To box becomes DateTime.MaxValue and removes the upper bound; the
-                    // query must test for it before calling AddDays(1), which would overflow on
-                    // MaxValue.
+                    // exclusive bound is computed here, outside the query, because AddDays(1)
+                    // would overflow on MaxValue.
                     DateTime dtTo = string.IsNullOrEmpty(txtEmailLogToOSDate.Text) ? DateTime.MaxValue : Convert.ToDateTime(txtEmailLogToOSDate.Text);
+                    DateTime dtToExclusive = dtTo == DateTime.MaxValue ? DateTime.MaxValue : dtTo.AddDays(1);
 
                     if (tmpRemoveSendResult == null)
                     {
@@ -113,7 +114,7 @@ namespace Web.LanriVik
                     IQueryable<DorneTia.EmailLog> EmailLogsToDelete = from el in CompanyDatabase.EmailLogs
                                                                                     where
                                                                                           (dtFrom == DateTime.MinValue || el.OSDateTime >= dtFrom) &&
-                                                                                          (dtTo == DateTime.MaxValue || el.OSDateTime < dtTo.AddDays(1)) &&
+                                                                                          (dtTo == DateTime.MaxValue || el.OSDateTime < dtToExclusive) &&
                                                                                           (!tmpRemoveSendResult.HasValue || el.SendResult == tmpRemoveSendResult)
                                                                                     select el;
 
