@@ -129,7 +129,7 @@ namespace Web.LanriVik
                     break;
 
                 case WebUserControls.wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    ScriptManager.RegisterStartupScript(this, GetType(), "CloseWindow", Window.GetCloseScript(), true);
                     break;
 
                 case WebUserControls.wucFileList.eCommandType.ExtraButton:
