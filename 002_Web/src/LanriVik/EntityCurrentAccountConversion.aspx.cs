@@ -149,6 +149,7 @@ namespace Web.LanriVik
                             // Entries with unequal positive credit and debit are skipped without
                             // logging. They keep a null DocumentHeaderID, so they are picked up
                             // again on every later run.
+                            problems = true;
                             continue;
                         }
 
