@@ -50,6 +50,7 @@ namespace Web.LanriVik
                     int tmpLogType = string.IsNullOrEmpty(ddlEventLogType.SelectedValue) ? -1 : Convert.ToInt16(ddlEventLogType.SelectedValue);
                     DateTime dtFrom = string.IsNullOrEmpty(txtEventLogFromOSDate.Text) ? DateTime.MinValue : Convert.ToDateTime(txtEventLogFromOSDate.Text);
                     DateTime dtTo = string.IsNullOrEmpty(txtEventLogToOSDate.Text) ? DateTime.MaxValue : Convert.ToDateTime(txtEventLogToOSDate.Text);
+                    DateTime dtToNext = dtTo == DateTime.MaxValue ? dtTo : dtTo.AddDays(1);
 
                     if (tmpLogType < 0)
                         this.LogTools.AddToDisk(this, LogTools.eType.Warning, Resource.GetFormatedString("EventLogRemovingAll", dtFrom, dtTo));
@@ -60,7 +61,7 @@ namespace Web.LanriVik
                         from eventLog in CompanyDatabase.EventLogs
                         where ((tmpLogType < 0 ||  eventLog.LogType == tmpLogType) && 
                             (dtFrom == DateTime.MinValue || eventLog.OSDateTime >= dtFrom) && 
-                            (dtTo == DateTime.MaxValue || eventLog.OSDateTime < dtTo.AddDays(1)))
+                            (dtTo == DateTime.MaxValue || eventLog.OSDateTime < dtToNext))
                         select eventLog
                     );
 
