@@ -818,12 +818,12 @@ namespace Web.LanriVik
             double QuantityToSubstract = 0;
 
             if ((InventoryExportLog.WarehouseFromCode == 0 || sourceWarehouseCode >= InventoryExportLog.WarehouseFromCode)
-                && (InventoryExportLog.WarehouseToCode == 0 || sourceWarehouseCode <= InventoryExportLog.WarehouseToCode))
+                && ((InventoryExportLog.WarehouseToCode ?? 0) == 0 || sourceWarehouseCode <= InventoryExportLog.WarehouseToCode))
             { QuantityToSubstract += quantity; }
 
             if (targetWarehouseCode.HasValue // Exists TargetSite (Movement)
                 && (InventoryExportLog.WarehouseFromCode == 0 || targetWarehouseCode >= InventoryExportLog.WarehouseFromCode)
-                && (InventoryExportLog.WarehouseToCode == 0 || targetWarehouseCode <= InventoryExportLog.WarehouseToCode))
+                && ((InventoryExportLog.WarehouseToCode ?? 0) == 0 || targetWarehouseCode <= InventoryExportLog.WarehouseToCode))
             { QuantityToSubstract -= quantity; }
 
             cStock s;
