@@ -467,7 +467,7 @@ namespace Web.LanriVik
         void Element(string Name, string Content = "", string[][] Attributes = null)
         {
             this.StartElement(Name, Attributes, false);
-            this.sbInventory.Append(this.xmlTools.GetSafeContent(Content));
+            this.sbInventory.Append(Content);
             this.EndElement(Name);
         }
 
@@ -841,13 +841,13 @@ namespace Web.LanriVik
             // an in-range source counts as positive and quantity moved into an in-range target as
             // negative, so a transfer between two in-range warehouses nets to zero and is skipped.
             if (((InventoryExportLog.WarehouseFromCode == 0) || (sourceWarehouseCode >= InventoryExportLog.WarehouseFromCode))
-                && ((InventoryExportLog.WarehouseToCode == 0) || (sourceWarehouseCode <= InventoryExportLog.WarehouseToCode)))
+                && (((InventoryExportLog.WarehouseToCode ?? 0) == 0) || (sourceWarehouseCode <= InventoryExportLog.WarehouseToCode)))
             {
                 stockQuantity += quantity;
             }
             if (targetWarehouseCode.HasValue
                 && ((InventoryExportLog.WarehouseFromCode == 0) || (targetWarehouseCode >= InventoryExportLog.WarehouseFromCode))
-                && ((InventoryExportLog.WarehouseToCode == 0) || (targetWarehouseCode <= InventoryExportLog.WarehouseToCode)))
+                && (((InventoryExportLog.WarehouseToCode ?? 0) == 0) || (targetWarehouseCode <= InventoryExportLog.WarehouseToCode)))
             {
                 stockQuantity -= quantity;
             }
