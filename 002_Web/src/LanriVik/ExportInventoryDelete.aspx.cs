@@ -126,13 +126,14 @@ namespace Web.LanriVik
           // the query checks for.
           DateTime dtFrom = String.IsNullOrEmpty (txtInventoryExportLogFromApplicationDate.Text) ? DateTime.MinValue : Convert.ToDateTime (txtInventoryExportLogFromApplicationDate.Text);
           DateTime dtTo = String.IsNullOrEmpty (txtInventoryExportLogToApplicationDate.Text) ? DateTime.MaxValue : Convert.ToDateTime (txtInventoryExportLogToApplicationDate.Text);
+          DateTime dtToNextDay = dtTo == DateTime.MaxValue ? DateTime.MaxValue : dtTo.AddDays (1);
 
           // The upper bound is exclusive on the next day, so the whole To day is included, e.g. To
           // 05/03 keeps rows up to 05/03 23:59:59. Checking MaxValue first matters because
           // MaxValue.AddDays(1) would overflow.
           IQueryable<int> remove = CompanyDatabase.InventoryExportLogs
             .Where (el => (dtFrom == DateTime.MinValue || el.ApplicationDate >= dtFrom)
-                       && (dtTo == DateTime.MaxValue || el.ApplicationDate < dtTo.AddDays (1))
+                       && (dtTo == DateTime.MaxValue || el.ApplicationDate < dtToNextDay)
                        && (tmpRemoveExportResult < 0 || el.ExportResult == tmpRemoveExportResult)
                        && (tmpRemoveExportFormat < 0 || el.ExportFormat == tmpRemoveExportFormat))
              .Select (el => el.ID);
