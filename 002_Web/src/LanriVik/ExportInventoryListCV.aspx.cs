@@ -17,12 +17,12 @@ namespace Web.LanriVik
   public partial class ExportInventoryListCV : WebUIBasePage
   {
     /// <summary>
-    /// Position of the download column. This page has no ExportFormat column, yet Filename still
-    /// lands at index 9, so this must be kept in step with the AddField order below.
+    /// Position of the download column. This page has no ExportFormat column, so Filename
+    /// lands at index 8; this must be kept in step with the AddField order below.
     /// </summary>
     private enum eColumn
     {
-      InventoryFileDownload = 9
+      InventoryFileDownload = 8
     }
 
     #region Properties
