@@ -237,7 +237,7 @@ namespace Web.LanriVik
                     }
                     break;
                 case wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    Window.Close();
                     break;
                 case wucFileList.eCommandType.ExtraButton:
                     
