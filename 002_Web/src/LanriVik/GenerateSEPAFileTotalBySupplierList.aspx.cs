@@ -130,9 +130,8 @@ namespace Web.LanriVik
                                 if (seleccionarBancoPrincipal)
                                     supplier.SupplierSelectedBankDetailID = bdl.BankDetailID;
                                 seleccionarBancoPrincipal = false;
-                                // Only an empty string marks IBAN or SWIFT as missing. A null
-                                // value still counts as valid here.
-                                if (bdl.IBAN != "" && bdl.SWIFT != "")
+                                // A null or empty string marks IBAN or SWIFT as missing.
+                                if (!string.IsNullOrEmpty(bdl.IBAN) && !string.IsNullOrEmpty(bdl.SWIFT))
                                     bdl.isValid = true;
                                 else
                                     bdl.isValid = false;
@@ -446,7 +445,7 @@ namespace Web.LanriVik
                                 writer.Write(selectedBankdetail.SWIFT + "\t");
                                 writer.Write(supplier.SupplierTotal.ToString() + "\t");
                                 writer.Write(LimitStringCharacters(supplier.SupplierName, 21) + "\t");
-                                writer.Write(LimitStringCharacters(supplier.SupplierAdditionalInformation, 140));
+                                writer.Write(LimitStringCharacters(supplier.SupplierAdditionalInformation ?? "", 140));
                                 // The line break is skipped only after the last supplier in the
                                 // whole list. If that supplier is not selected, the file ends with
                                 // a trailing empty line.
