@@ -60,6 +60,7 @@ namespace Web.LanriVik
                         // tested in the query so the bound is skipped, and MaxValue.AddDays(1) is
                         // never evaluated.
                         DateTime dtTo = string.IsNullOrEmpty(this.txtAccessLogToDate.Text) ? DateTime.MaxValue : Convert.ToDateTime(this.txtAccessLogToDate.Text);
+                        DateTime dtToNextDay = dtTo == DateTime.MaxValue ? DateTime.MaxValue : dtTo.AddDays(1);
 
                         // Logs the range to disk before deleting, so the attempt is recorded even
                         // if the delete fails.
@@ -68,7 +69,7 @@ namespace Web.LanriVik
                         // The upper bound is inclusive of the whole "to" day, because the test is
                         // less than the next midnight: 31/12/2023 keeps every entry up to
                         // 31/12/2023 23:59:59.
-                        CompanyDatabase.UserAccountAccessLogs.DeleteAllOnSubmit(CompanyDatabase.UserAccountAccessLogs.Where(userAccountAccessLog => (dtFrom == DateTime.MinValue || userAccountAccessLog.AccessDateTime >= dtFrom) && (dtTo == DateTime.MaxValue || userAccountAccessLog.AccessDateTime < dtTo.AddDays(1))));
+                        CompanyDatabase.UserAccountAccessLogs.DeleteAllOnSubmit(CompanyDatabase.UserAccountAccessLogs.Where(userAccountAccessLog => (dtFrom == DateTime.MinValue || userAccountAccessLog.AccessDateTime >= dtFrom) && (dtTo == DateTime.MaxValue || userAccountAccessLog.AccessDateTime < dtToNextDay)));
                         CompanyDatabase.SubmitChanges();
 
                         // Runs only when the delete succeeded, which makes the parent list reload
