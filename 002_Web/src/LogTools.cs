@@ -98,9 +98,10 @@ namespace Web
             // falling back to disk.
             if (CompanyDatabase == null) return null;
 
+            DorneTia.EventLog NewEventLog = null;
             try
             {
-                DorneTia.EventLog NewEventLog = new DorneTia.EventLog();
+                NewEventLog = new DorneTia.EventLog();
                 NewEventLog.LogType = (short)Type;
                 // The subject is cut to its first 150 characters, so a 200-character subject keeps
                 // characters 0 to 149. A null Subject throws here and goes to the disk fallback.
@@ -122,13 +123,18 @@ namespace Web
                 }
 
                 CompanyDatabase.EventLogs.InsertOnSubmit(NewEventLog);
-                // If the submit fails, the entry stays pending in the shared data context and may
-                // be sent again on that context's next SubmitChanges.
+                // If the submit fails, the pending entry is withdrawn from the shared data context
+                // so that context's next SubmitChanges does not send it again.
                 CompanyDatabase.SubmitChanges();
                 return NewEventLog;
             }
             catch
             {
+                if (NewEventLog != null)
+                {
+                    try { CompanyDatabase.EventLogs.DeleteOnSubmit(NewEventLog); }
+                    catch { }
+                }
                 // The fallback keeps only the type and subject; the body and e-mail link are lost.
                 AddToDisk(this.CurrentSession, Type, Subject);
             }
