@@ -267,7 +267,7 @@ namespace Web.MAnalyticMaps
             {
                 get
                 {
-                    cGridContentRecord lGridContentRecord = this._list.OrderByDescending(r => r.AverageSalePrice).FirstOrDefault();
+                    cGridContentRecord lGridContentRecord = this._list.OrderBy(r => r.AverageSalePrice).FirstOrDefault();
                     return (lGridContentRecord != null) ? lGridContentRecord.AverageSalePrice : 0.0M;
                 }
             }
