@@ -655,9 +655,11 @@ namespace Web.MCompanies
                 company.SAFTLocation = Convert.ToByte(ddlSAFTLocation.SelectedValue);
                 company.SAFTaxEntity = !string.IsNullOrEmpty(txtSAFTaxEntity.Text) ? txtSAFTaxEntity.Text : Resource.GetString("ExportSAFTTaxEntity");
 
-                // CreationDate is set to the current time on every save, including edits, not only
-                // on insert.
-                company.CreationDate = DateTime.Now;
+                // CreationDate is set to the current time only for a new or cloned company.
+                if (company.ID <= 0)
+                {
+                    company.CreationDate = DateTime.Now;
+                }
 
                 int WorkingDateTimeZoneAddHour = 0;
                 // A time zone value that is not a number leaves the stored offset unchanged. A
