@@ -224,7 +224,7 @@ namespace Web.MFiles
             AccountingInterfaceExport.cDocumentTypeFamilyGroup sourceDocumentTypeFamilyGroup = null;
             if (ImportType == AccountingInterfaceExport.eImportType.DocumentTypeFamilyGroup && ddlDocumentTypeFamilyGroup.SelectedValue != ImportAll)
             {
-                sourceDocumentTypeFamilyGroup = DocumentTypeFamilyGroups.List.Where(dtfg => dtfg.DocumentTypeID == sourceDocumentType.ID && dtfg.FamilyGroupID == Convert.ToInt32(ddlDocumentTypeFamilyGroup.SelectedValue)).First();
+                sourceDocumentTypeFamilyGroup = DocumentTypeFamilyGroups.List.Where(dtfg => dtfg.DocumentTypeID == sourceDocumentType.ID && dtfg.FamilyGroupID == Convert.ToInt32(ddlDocumentTypeFamilyGroup.SelectedValue)).FirstOrDefault();
             }
 
             // Clear current content
@@ -239,7 +239,7 @@ namespace Web.MFiles
                 }
                 else if (ImportType == AccountingInterfaceExport.eImportType.DocumentTypeFamilyGroup)
                 {
-                    if (sourceDocumentTypeFamilyGroup == null)
+                    if (ddlDocumentTypeFamilyGroup.SelectedValue == ImportAll)
                     {
                         foreach (var dtfg in DocumentTypeFamilyGroups.List.Where(dtfg => dtfg.DocumentTypeID == currentDocumentTypeID))
                         {
@@ -267,12 +267,12 @@ namespace Web.MFiles
             }
             else if (ImportType == AccountingInterfaceExport.eImportType.DocumentTypeFamilyGroup)
             {
-                if (sourceDocumentTypeFamilyGroup == null)
+                if (ddlDocumentTypeFamilyGroup.SelectedValue == ImportAll)
                 {
                     // For "all groups", each of the source document type's family groups is merged
                     // into the matching group of the target. The target group is created and added
                     // to the session list when it does not exist yet.
-                    foreach (var sourceFamilyGroup in DocumentTypeFamilyGroups.List.Where(dtfg => dtfg.DocumentTypeID == sourceDocumentType.ID))
+                    foreach (var sourceFamilyGroup in DocumentTypeFamilyGroups.List.Where(dtfg => dtfg.DocumentTypeID == sourceDocumentType.ID).ToList())
                     {
                         // SingleOrDefault throws if the list holds two entries for the same
                         // document type and family group pair.
@@ -292,9 +292,8 @@ namespace Web.MFiles
                             DocumentTypeFamilyGroups.List.Add(cacheDestination);
                         }
 
-                        // This branch copies every account in Accounts, while the other branches
-                        // copy only GetVisible().
-                        foreach (var at in sourceFamilyGroup.Accounts)
+                        // Like the other branches, this branch copies only GetVisible().
+                        foreach (var at in sourceFamilyGroup.GetVisible())
                         {
                             if (!cacheDestination.ExistsAccount(at))
                             {
@@ -303,7 +302,7 @@ namespace Web.MFiles
                         }
                     }
                 }
-                else
+                else if (sourceDocumentTypeFamilyGroup != null)
                 {
                     foreach (var at in sourceDocumentTypeFamilyGroup.GetVisible())
                     {
