@@ -52,7 +52,14 @@ namespace Web.MFiles
                 wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
-                BindForm();
+                if (this.Allergenic == null)
+                {
+                    wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("AllergenicUpdateError"), false);
+                }
+                else
+                {
+                    BindForm();
+                }
             }
 
             OverrideFormKeyEscape(Window.GetCloseScript());
@@ -67,8 +74,8 @@ namespace Web.MFiles
         {
             if (PageOperationID != null)
             {
-                // SingleOrDefault gives null for an unknown ID, and BindForm would then fail
-                // reading it.
+                // SingleOrDefault gives null for an unknown ID; the first load then shows an
+                // error instead of binding the form.
                 this.Allergenic = (from pc in CompanyDatabase.Allergenics
                                    where pc.ID == PageOperationID
                                    select pc).SingleOrDefault();
