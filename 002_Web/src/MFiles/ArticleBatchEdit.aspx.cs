@@ -111,7 +111,7 @@ namespace Web.MFiles
         {
             // The check runs before any field is written, so a rejected designation leaves the
             // stored batch unchanged.
-            if (!batches.IsValidDesignation(batch.ID, txtDesignation.Text))
+            if (!batches.IsValidDesignation(batch.ID, txtDesignation.Text.ToUpper()))
             {
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleBatchErrorDesignationAlreadyExists"));
                 return;
@@ -128,8 +128,7 @@ namespace Web.MFiles
                 // A batch added in this session stays Inserted even after later edits.
                 batch.Status = eObjectStatus.Updated;
             }
-            // Designations are stored upper-cased, but the uniqueness check compares the typed
-            // text as entered, so "ab" passes against an existing "AB".
+            // Designations are stored upper-cased, the same form the uniqueness check compares.
             batch.Designation = txtDesignation.Text.ToUpper();
             batch.Remarks = txtRemarks.Text;
             batch.IsActive = cbIsActive.Checked;
