@@ -199,8 +199,9 @@ namespace Web.MFiles
                     var lData = from stock in CompanyDatabase.ArticleStockByBatches
                                 where stock.ArticleBatchID == Convert.ToInt32(ItemID)
                                 select stock;
+                    cBatch lDelBatch = Batches.GetFromID(Convert.ToInt32(ItemID));
                     // Returning false tells the list control the command failed.
-                    if (lData.Count() > 0)
+                    if ((lDelBatch == null || lDelBatch.Status != eObjectStatus.Inserted) && lData.Count() > 0)
                     {
                         wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleBatchErrorCannotDeleteAlreadyInUse"));
                         return false;
