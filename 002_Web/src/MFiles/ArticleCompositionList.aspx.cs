@@ -428,7 +428,7 @@ namespace Web.MFiles
          this.txtMinimumDoses.Text = TemporaryArticleComponents.MinimumDoses.ToString();
          this.txtCompositionDoses.Text = TemporaryArticleComponents.CompositionDoses.ToString(Global.GetValueStringFormat(generalConfiguration.QuantityNumberOfDecimals, false));
          Web.Global.SetSafeDropdownValue(ref ddlCompositionDosesUnit, TemporaryArticleComponents.CompositionDosesUnitID);
-         Global.SetSafeDropdownValue(ref ddlConfectionTimeHours, ts.Hours);
+         Global.SetSafeDropdownValue(ref ddlConfectionTimeHours, (int)ts.TotalHours);
          Global.SetSafeDropdownValue(ref ddlConfectionTimeMinutes, ts.Minutes);
          Global.SetSafeDropdownValue(ref ddlConfectionTimeSeconds, ts.Seconds);
          this.txtHowToPrepare.Text = TemporaryArticleComponents.HowToPrepare;
