@@ -211,7 +211,7 @@ namespace Web.MFiles
                          from w in warehousesEmpty.DefaultIfEmpty()
                          join ap in CompanyDatabase.ArticlePrices on ac.Article.ID equals ap.ArticleID into articlePricesEmpty
                          from articlePrices in articlePricesEmpty.DefaultIfEmpty()
-                         where !ac.Deleted && articlePrices.CurrencyID == this.generalConfiguration.LocalCurrencyID
+                         where !ac.Deleted && (articlePrices == null || articlePrices.CurrencyID == this.generalConfiguration.LocalCurrencyID)
                          orderby ac.editingDocumentDetailComponent.SortOrder
                          select new
                          {
@@ -289,10 +289,10 @@ namespace Web.MFiles
 
                 this.ReportMethod.SetReportTextBoxContent(this.rpt, "txtMinimumDoses", TemporaryArticleComponents.MinimumDoses.ToString(), false);
                 this.ReportMethod.SetReportTextBoxContent(this.rpt, "txtCompositionDoses", TemporaryArticleComponents.CompositionDoses.ToString(), false);
-                // Hours, Minutes and Seconds are the components of the TimeSpan. For example, 3725
+                // The hours are the whole hours of the TimeSpan, days included. For example, 3725
                 // seconds prints as 1 hour, 2 minutes and 5 seconds.
                 TimeSpan t = new TimeSpan(0, 0, TemporaryArticleComponents.ConfectionTimeInSeconds);
-                this.ReportMethod.SetReportTextBoxContent(this.rpt, "txtConfectionTime", string.Format("{0} {1} {2} {3} {4} {5}", t.Hours, Resource.GetString("ArticleConfectionTimeHours"), t.Minutes, Resource.GetString("ArticleConfectionTimeMinutes"), t.Seconds, Resource.GetString("ArticleConfectionTimeSeconds")), false);
+                this.ReportMethod.SetReportTextBoxContent(this.rpt, "txtConfectionTime", string.Format("{0} {1} {2} {3} {4} {5}", (int)t.TotalHours, Resource.GetString("ArticleConfectionTimeHours"), t.Minutes, Resource.GetString("ArticleConfectionTimeMinutes"), t.Seconds, Resource.GetString("ArticleConfectionTimeSeconds")), false);
                 this.ReportMethod.SetReportTextBoxContent(this.rpt, "txtHowToPrepare", TemporaryArticleComponents.HowToPrepare, false);
                 this.ReportMethod.SetReportTextBoxContent(this.rpt, "txtHowToServe", TemporaryArticleComponents.HowToServe, false);
 
