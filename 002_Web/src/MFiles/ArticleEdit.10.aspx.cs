@@ -555,9 +555,9 @@ namespace Web.MFiles {
                                         existingArticleEntity.TradeAgreement4Discount2 = tmpArticleEntity.TradeAgreement4Discount2;
                                         existingArticleEntity.TradeAgreement5LowerBound = tmpArticleEntity.TradeAgreement5LowerBound;
                                         existingArticleEntity.TradeAgreement5UpperBound = tmpArticleEntity.TradeAgreement5UpperBound;
-                                        existingArticleEntity.TradeAgreement5Discount2 = tmpArticleEntity.TradeAgreement5Discount1;
+                                        existingArticleEntity.TradeAgreement5Discount2 = tmpArticleEntity.TradeAgreement5Discount2;
 
-                                        existingArticleEntity.TradeAgreement5Discount1 = tmpArticleEntity.TradeAgreement5Discount2;
+                                        existingArticleEntity.TradeAgreement5Discount1 = tmpArticleEntity.TradeAgreement5Discount1;
 
                                         existingArticleEntity.SellTradeAgreementUnitID = tmpArticleEntity.SellTradeAgreementUnitID;
                                         existingArticleEntity.SellTradeAgreementStartDate = tmpArticleEntity.SellTradeAgreementStartDate;
@@ -580,9 +580,9 @@ namespace Web.MFiles {
                                         existingArticleEntity.SellTradeAgreement4Discount2 = tmpArticleEntity.SellTradeAgreement4Discount2;
                                         existingArticleEntity.SellTradeAgreement5LowerBound = tmpArticleEntity.SellTradeAgreement5LowerBound;
                                         existingArticleEntity.SellTradeAgreement5UpperBound = tmpArticleEntity.SellTradeAgreement5UpperBound;
-                                        existingArticleEntity.SellTradeAgreement5Discount2 = tmpArticleEntity.SellTradeAgreement5Discount1;
+                                        existingArticleEntity.SellTradeAgreement5Discount2 = tmpArticleEntity.SellTradeAgreement5Discount2;
 
-                                        existingArticleEntity.SellTradeAgreement5Discount1 = tmpArticleEntity.SellTradeAgreement5Discount2;
+                                        existingArticleEntity.SellTradeAgreement5Discount1 = tmpArticleEntity.SellTradeAgreement5Discount1;
 
                                         foreach (Dictionary<string, ArticleEntityList.cArticleEntityPrice> entityPricesPerPriceGroup in tmpArticleEntity.dicPrices.Values)
                                             foreach (ArticleEntityList.cArticleEntityPrice tmpArticleEntityPrice in entityPricesPerPriceGroup.Values)
@@ -1067,7 +1067,7 @@ namespace Web.MFiles {
                                         if (articleCompositionImage.IsNew)
                                         {
                                             if (!articleCompositionImage.IsDeleted)
-                                                articleCompositionImage.InsertIntoDatabase(CompanyDatabase, PageOperationID.Value);
+                                                articleCompositionImage.InsertIntoDatabase(CompanyDatabase, article.ID);
                                         }
                                         else if (articleCompositionImage.IsDeleted)
                                             articleCompositionImage.DeleteFromDatabase(CompanyDatabase);
@@ -1118,7 +1118,7 @@ namespace Web.MFiles {
                                 if (PageOperation == ePageOperation.Edit)
                                     CompanyDatabase.ArticleComissions.DeleteAllOnSubmit(CompanyDatabase.ArticleComissions.Where(ac => ac.ArticleID == PageOperationID));
                                 foreach (ArticleComissionsEdit.cArticleComission articleComission in (List<ArticleComissionsEdit.cArticleComission>)Session[ArticleComissionsEdit.SESSION_NAME_ARTICLE_COMISSIONS])
-                                    CompanyDatabase.ArticleComissions.InsertOnSubmit(new DorneTia.ArticleComission() { ArticleID = articleComission.ArticleID, ComissionType = articleComission.ComissionType, LowerBound = articleComission.LowerBound, UpperBound = articleComission.UpperBound, Percentage = articleComission.Percentage });
+                                    CompanyDatabase.ArticleComissions.InsertOnSubmit(new DorneTia.ArticleComission() { ArticleID = article.ID, ComissionType = articleComission.ComissionType, LowerBound = articleComission.LowerBound, UpperBound = articleComission.UpperBound, Percentage = articleComission.Percentage });
                                 CompanyDatabase.SubmitChanges();
                             }
                             else
