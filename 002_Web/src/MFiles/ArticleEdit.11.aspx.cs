@@ -626,7 +626,7 @@ namespace Web.MFiles
 					bShowCurrentStock = false;
 				}
 
-				if (ddlStockViewIssueNumber.Items.Count > 1 && ddlStockViewIssueNumber.SelectedValue != "0")
+				if (eStockControl == eShouldDoStockControl.Yes && ddlStockViewIssueNumber.Items.Count > 1 && ddlStockViewIssueNumber.SelectedValue != "0")
 				{
 					cArticleStockByIssueNumber byIssueNumber = null;
 					ArticleStock.ByIssueNumber.TryGetValue(Convert.ToInt32(ddlStockViewIssueNumber.SelectedValue), out byIssueNumber);
