@@ -30,9 +30,9 @@ namespace Web.MFiles
             // On a postback the record shown last is restored from the session so the pager can
             // step from it; on a first request, or once the session entry is gone, the page starts
             // at the newest change.
-            if (IsPostBack && Session[SESSION_NAME_ARTICLE_HISTORY] != null)
+            if (IsPostBack && Session[SESSION_NAME_ARTICLE_HISTORY + PageOperationID] != null)
             {
-                articleHistory = (ArticleHistory)Session[SESSION_NAME_ARTICLE_HISTORY];
+                articleHistory = (ArticleHistory)Session[SESSION_NAME_ARTICLE_HISTORY + PageOperationID];
             }
             else
             {
@@ -205,7 +205,7 @@ namespace Web.MFiles
                     // are enabled.
                     hasMoreNext = true;
                     articleHistory = query.First();
-                    Session[SESSION_NAME_ARTICLE_HISTORY] = articleHistory;
+                    Session[SESSION_NAME_ARTICLE_HISTORY + PageOperationID] = articleHistory;
                 }
                 else
                 {
@@ -253,7 +253,7 @@ namespace Web.MFiles
                 }
 
                 articleHistory = query.First();
-                Session[SESSION_NAME_ARTICLE_HISTORY] = articleHistory;
+                Session[SESSION_NAME_ARTICLE_HISTORY + PageOperationID] = articleHistory;
             }
             else
             {
