@@ -535,16 +535,17 @@ namespace Web.MFiles
                         }
                     }
                     // Selection is restored after both lists are filled because FindByValue needs
-                    // the item to exist. Every attribute with ListBoxSelected set is expected to
-                    // have passed the visibility filter above.
+                    // the item to exist. An attribute with ListBoxSelected set that the visibility
+                    // filter above hid is skipped.
                     foreach (cAttribute a in dimension.Attributes.List.Values)
                     {
                         if (a.ListBoxSelected)
                         {
-                            if (a.Used)
-                                ListBoxArticleMatrixAttributesSelected.Items.FindByValue(a.ID.ToString()).Selected = true;
-                            else
-                                ListBoxArticleMatrixAttributesNotSelected.Items.FindByValue(a.ID.ToString()).Selected = true;
+                            ListItem found = a.Used
+                                ? ListBoxArticleMatrixAttributesSelected.Items.FindByValue(a.ID.ToString())
+                                : ListBoxArticleMatrixAttributesNotSelected.Items.FindByValue(a.ID.ToString());
+                            if (found != null)
+                                found.Selected = true;
                         }
                     }
                 }
