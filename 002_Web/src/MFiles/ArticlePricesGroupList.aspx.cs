@@ -48,6 +48,18 @@ namespace Web.MFiles
             LoadArticleMatrix();
         }
 
+        protected override void OnUnload(EventArgs e)
+        {
+            // The row controls live in the session, so this page's handler is detached at the end
+            // of the request; the next request attaches its own.
+            foreach (var aml in ArticleMatrixes.List.Values)
+            {
+                aml.ddlPriceGroup.SelectedIndexChanged -= ddlPriceGroup_SelectedIndexChanged;
+            }
+
+            base.OnUnload(e);
+        }
+
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -385,6 +397,7 @@ namespace Web.MFiles
                 // not declared in the markup, so the handler has to be attached again on each
                 // request. Because Page_Load draws the matrix before postback events are raised,
                 // the change the user posted reaches ddlPriceGroup_SelectedIndexChanged.
+                aml.ddlPriceGroup.SelectedIndexChanged -= ddlPriceGroup_SelectedIndexChanged;
                 aml.ddlPriceGroup.SelectedIndexChanged += ddlPriceGroup_SelectedIndexChanged;
 
                 TABLEArticlePricesGroupList.Rows.Add(row);
@@ -859,11 +872,11 @@ namespace Web.MFiles
                         {
                             //Se nao possui OriginalID entao é um preço de venda ou Lucro introduzido pelo utilizador, define o Status de inserted, caso o preço tenha ficado Normal
                             //nao é inserted na Base de Dados
-                            if (aml.ddlPriceGroup.SelectedValue != aml.OriginalPriceGroup)
+                            if (aml.SelectedPriceGroup != aml.OriginalPriceGroup)
                             {
                                 // A new row set to "A" is marked Unchanged, so nothing is inserted
                                 // for the default group.
-                                if (aml.ddlPriceGroup.SelectedValue == "A")
+                                if (aml.SelectedPriceGroup == "A")
                                 {
                                     //O Sistema entende que nao é preciso defenir um valor para o Grupo de venda A, pois caso contrario na ficha de Artigos, 
                                     aml.Status = eObjectStatus.Unchanged;
