@@ -15,7 +15,7 @@ namespace Web.MFiles
     public partial class ArticleSelection : WebUIBasePage
     {
         public static string SESSION_NAME_ARTICLE_SELECTION_SERVICE_ZONE_ARTICLES = "ArticleSelectionServiceZoneArticles";
-        public static string SESSION_NAME_ARTICLE_SELECTION_DESCRIPTIVE_ARTICLES = "ArticleSelectionServiceZoneArticles";
+        public static string SESSION_NAME_ARTICLE_SELECTION_DESCRIPTIVE_ARTICLES = "ArticleSelectionDescriptiveArticles";
         public static string SESSION_NAME_ARTICLE_SELECTION_PREPARATION_CENTER_SERVICE_ZONE_ARTICLES = "ArticleSelectionPreparationCenterServiceZoneArticles";
         public static string SESSION_NAME_ARTICLE_SELECTION_CATEGORY_SERVICE_ZONE_ARTICLES = "ArticleSelectionCategoryServiceZoneArticles";
         public static string SESSION_NAME_ARTICLE_SELECTION_SUBCATEGORY_SERVICE_ZONE_ARTICLES = "ArticleSelectionSubCategoryServiceZoneArticles";
@@ -597,7 +597,9 @@ namespace Web.MFiles
                 // The hidden field holds the ID written by the row click script.
                 int articleID = Convert.ToInt32(hiddenText.Value);
                 cArticle a;
-                if (dicArticles.TryGetValue(articleID, out a))
+                if (EditType == eEditType.DescriptiveArticles)
+                    CheckOrUncheckArticle(articleID, !IsArticleSelected(articleID));
+                else if (dicArticles.TryGetValue(articleID, out a))
                 {
                     // A row click flips the selection and sets Print to match, so a newly ticked
                     // descriptive article is also marked for printing. Changed is set only when
