@@ -25,18 +25,18 @@ namespace Web.MFiles
             base.OnInit(e);
 
             // Armazenar os dados na primeira vez que a página é carregada
-            if (Session["listStockDimension"] == null || IsPostBack == false)
-                Session["listStockDimension"] = this.listStockDimension;
+            if (Session["listStockDimension" + this.PageOperationID] == null || IsPostBack == false)
+                Session["listStockDimension" + this.PageOperationID] = this.listStockDimension;
             else
-                this.listStockDimension = (List<ArticleEdit.cStockDimension>)Session["listStockDimension"];
+                this.listStockDimension = (List<ArticleEdit.cStockDimension>)Session["listStockDimension" + this.PageOperationID];
 
             // On every first load the session entry is replaced with an empty dictionary. That
             // empty dictionary makes LoadDetailedStock rebuild the figures for this article
             // instead of reusing another article's cache.
-            if (Session[SESSION_NAME_STOCK_DETAILED] == null || IsPostBack == false)
-                Session[SESSION_NAME_STOCK_DETAILED] = this.dicStockDetailed;
+            if (Session[SESSION_NAME_STOCK_DETAILED + this.PageOperationID] == null || IsPostBack == false)
+                Session[SESSION_NAME_STOCK_DETAILED + this.PageOperationID] = this.dicStockDetailed;
             else
-                this.dicStockDetailed = (Dictionary<Int32, Dictionary<String, ArticleEdit.cArticleStock>>)Session[SESSION_NAME_STOCK_DETAILED];
+                this.dicStockDetailed = (Dictionary<Int32, Dictionary<String, ArticleEdit.cArticleStock>>)Session[SESSION_NAME_STOCK_DETAILED + this.PageOperationID];
 
             this.LoadArticle();
 
