@@ -94,8 +94,9 @@ namespace Web.MFiles
 			{
 				case "Articles":
 					// The current zone and article selection goes through session to the selection
-					// page. On Edit, ConfirmForm reads it back from the same key.
+					// page. ConfirmForm reads it back from the same key.
 					Session[ArticleSelection.SESSION_NAME_ARTICLE_SELECTION_SUBCATEGORY_SERVICE_ZONE_ARTICLES] = subCategory.dicServiceZoneArticles;
+					ViewState["ArticlesOpened"] = true;
 					Window.Open("CategorySubCategoryServiceZones", Resource.GetString("CategorySubCategoryArticlesServiceZones"),
 						string.Format(@"{0}ServiceZoneSelection.aspx?editType={1}&categoryID={5}&subcategoryID={2}&categoryDesignation={3}{4}",
 						CurrentSession.Path.HTTP.MFiles,
@@ -128,10 +129,15 @@ namespace Web.MFiles
 			{
 				subCategory.Designation = txtDesignation.Text;
 				subCategory.Status = eObjectStatus.Updated;
-				subCategory.dicServiceZoneArticles = (Dictionary<int, Dictionary<int, ArticleSelection.cArticle>>)Session[ArticleSelection.SESSION_NAME_ARTICLE_SELECTION_SUBCATEGORY_SERVICE_ZONE_ARTICLES];
+				if (ViewState["ArticlesOpened"] != null)
+					subCategory.dicServiceZoneArticles = (Dictionary<int, Dictionary<int, ArticleSelection.cArticle>>)Session[ArticleSelection.SESSION_NAME_ARTICLE_SELECTION_SUBCATEGORY_SERVICE_ZONE_ARTICLES];
 			}
 			else
 			{       // insert or clone, update session data
+				// A clone works on its own reference, so the source subcategory keeps its selection.
+				Dictionary<int, Dictionary<int, ArticleSelection.cArticle>> dicServiceZoneArticles = subCategory.dicServiceZoneArticles;
+				if (ViewState["ArticlesOpened"] != null)
+					dicServiceZoneArticles = (Dictionary<int, Dictionary<int, ArticleSelection.cArticle>>)Session[ArticleSelection.SESSION_NAME_ARTICLE_SELECTION_SUBCATEGORY_SERVICE_ZONE_ARTICLES];
 				// On insert or clone, the POS article links stored for the source subcategory are
 				// copied into the selection. Entries already there are kept. For an insert,
 				// OriginalID belongs to a new instance, so the query matches whatever links carry
@@ -141,14 +147,14 @@ namespace Web.MFiles
 					foreach (ServiceZoneArticle serviceZoneArticle in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == (byte)ServiceZoneArticle.eTypes.POS && sza.ServiceZoneID == serviceZone.ID && sza.SubCategoryID == subCategory.OriginalID))
 					{
 						Dictionary<int, ArticleSelection.cArticle> articlesSelectionOfsubFamily = null;
-						if (subCategory.dicServiceZoneArticles == null)
+						if (dicServiceZoneArticles == null)
 						{
-							subCategory.dicServiceZoneArticles = new Dictionary<int, Dictionary<int, ArticleSelection.cArticle>>();
+							dicServiceZoneArticles = new Dictionary<int, Dictionary<int, ArticleSelection.cArticle>>();
 						}
-						if (subCategory.dicServiceZoneArticles.TryGetValue(serviceZoneArticle.ServiceZoneID, out articlesSelectionOfsubFamily) == false)
+						if (dicServiceZoneArticles.TryGetValue(serviceZoneArticle.ServiceZoneID, out articlesSelectionOfsubFamily) == false)
 						{
 							articlesSelectionOfsubFamily = new Dictionary<int, ArticleSelection.cArticle>();
-							subCategory.dicServiceZoneArticles.Add(serviceZoneArticle.ServiceZoneID, articlesSelectionOfsubFamily);
+							dicServiceZoneArticles.Add(serviceZoneArticle.ServiceZoneID, articlesSelectionOfsubFamily);
 						}
 						if (!articlesSelectionOfsubFamily.ContainsKey(serviceZoneArticle.ArticleID))
 						{
@@ -164,7 +170,7 @@ namespace Web.MFiles
 					}
 				}
 				// An original ID of 0 marks the entry as not yet saved to the database.
-				subCategories.Add(0, ParentUniqueID, Convert.ToInt32(txtCode.Text), txtDesignation.Text, subCategory.dicServiceZoneArticles);
+				subCategories.Add(0, ParentUniqueID, Convert.ToInt32(txtCode.Text), txtDesignation.Text, dicServiceZoneArticles);
 			}
 
 
