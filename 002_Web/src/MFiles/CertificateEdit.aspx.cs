@@ -15,6 +15,7 @@ namespace Web.MFiles
     #region Session names
 
     private const string SESSION_NAME_CERTIFICATE = "CertificateEditCertificate";
+    private const string FORM_FIELD_CERTIFICATE_KEY = "CertificateEditCertificateKey";
 
     #endregion
 
@@ -27,6 +28,7 @@ namespace Web.MFiles
     #region Local variables
 
     DorneTia.Certificate certificate = new DorneTia.Certificate();
+    string certificateKey = null;
 
     #endregion
         
@@ -63,11 +65,15 @@ namespace Web.MFiles
 
         // Clears a certificate left in the session by an earlier insert, so a new window starts at
         // the upload step.
-        Session.Remove(SESSION_NAME_CERTIFICATE);
+        Session.Remove(GetCertificateSessionName());
 
         // Carrega os dados do formulário
         BindForm();
       }
+
+      // Each window keeps its own session slot, identified by a key posted back with the form.
+      GetCertificateSessionName();
+      ClientScript.RegisterHiddenField(FORM_FIELD_CERTIFICATE_KEY, this.certificateKey);
 
       // The tooltip lists the allowed extensions. It is reset on every request because tooltips
       // are rebuilt here.
@@ -81,6 +87,17 @@ namespace Web.MFiles
     #endregion
 
     #region Bind Form
+
+    private string GetCertificateSessionName()
+    {
+      if (this.certificateKey == null)
+      {
+        this.certificateKey = IsPostBack ? Request.Form[FORM_FIELD_CERTIFICATE_KEY] : null;
+        if (string.IsNullOrEmpty(this.certificateKey))
+          this.certificateKey = Guid.NewGuid().ToString("N");
+      }
+      return SESSION_NAME_CERTIFICATE + this.certificateKey;
+    }
 
     /// <summary>
     /// Carrega os dados do certificado
@@ -107,11 +124,11 @@ namespace Web.MFiles
         // this with its own active flag.
         this.certificate.IsActive = true;
       }
-      else if (Session[SESSION_NAME_CERTIFICATE] != null)
+      else if (Session[GetCertificateSessionName()] != null)
       {
         // Insert postbacks reuse the certificate parsed from the upload. A new page instance would
         // otherwise start blank, and the second Confirm would try to load a file again.
-        this.certificate = (DorneTia.Certificate)Session[SESSION_NAME_CERTIFICATE];
+        this.certificate = (DorneTia.Certificate)Session[GetCertificateSessionName()];
       }
     }
 
@@ -211,7 +228,7 @@ namespace Web.MFiles
           this.certificate.IsActive = true;
 
           // Guarda o certificado na sessão para quando recarregar o page_load
-          Session[SESSION_NAME_CERTIFICATE] = this.certificate;
+          Session[GetCertificateSessionName()] = this.certificate;
 
           // Rebinding now shows the edit table with the parsed subject, issuer and dates, so the
           // user can confirm.
