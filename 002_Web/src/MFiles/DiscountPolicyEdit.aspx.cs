@@ -407,7 +407,7 @@ namespace Web.MFiles
         }
         /// <summary>
         /// A decimal count of 0 applies to type 0 and to any unknown type. The bound fields are
-        /// hidden for type 0, so that count only matters for the fixed percentage expression.
+        /// hidden for type 0, so that count has no effect there.
         /// </summary>
         private void SetNumericFieldsFormatAndValidators()
         {
@@ -448,9 +448,9 @@ namespace Web.MFiles
 
         private void SetNumericFieldsValidators(byte decimalCount)
         {
-            // The fixed-percentage expression is built from the type's decimal count rather than
-            // the percentage decimal count, unlike the tier percentage validators below.
-            this.revDiscountPercentage.ValidationExpression = Global.GetValidationExpressionForNumericField(System.Threading.Thread.CurrentThread, decimalCount, false);
+            // The fixed-percentage expression is built from the percentage decimal count, like
+            // the tier percentage validators below.
+            this.revDiscountPercentage.ValidationExpression = Global.GetValidationExpressionForNumericField(System.Threading.Thread.CurrentThread, Global.GetPercentageDecimalCount(), false);
 
             // Bound validators are disabled for type 0 because their rows are hidden and would
             // otherwise still validate stale or empty text.
