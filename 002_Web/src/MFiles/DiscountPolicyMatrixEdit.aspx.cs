@@ -161,7 +161,7 @@ namespace Web.MFiles
             MaximumEntityDiscountLevel = generalConfiguration.MaximumEntityDiscountLevel;
             MaximumArticleDiscountLevel = generalConfiguration.MaximumArticleDiscountLevel;
 
-            if (!IsPostBack)
+            if (!IsPostBack || Session["dDiscountPolicies"] == null)
             {
                 // Every cell is first filled with an empty Fixed policy (ID 0, 0%), so
                 // DrawDiscountPolicyMatrix can index any key in range without a missing-key check.
@@ -193,8 +193,8 @@ namespace Web.MFiles
             }
             else
             {
-                // On postback the cells come from Session. If the session has expired this is
-                // null, and DrawDiscountPolicyMatrix will throw.
+                // On postback the cells come from Session. If the session has expired they are
+                // rebuilt from the database above instead.
                 dDiscountPolicies = (Dictionary<string, cDiscountPolicy>)Session["dDiscountPolicies"];
             }
 
