@@ -603,14 +603,14 @@ namespace Web.MFiles
             if (documentSerialsWithSameFormat.Any())
             {
                 // Document types come from the popup selection when the user opened it, otherwise
-                // from the stored links when editing; a new series with no selection is never seen
-                // as a duplicate.
+                // from the stored links when editing or cloning; a new series with no selection is never
+                // seen as a duplicate.
                 List<int> currentDocumentSerialDocumentTypeIDs = null;
                 if (Session[DocumentSerialDocumentTypesEdit.SESSION_NAME_DOCUMENT_SERIAL_DOCUMENT_TYPES] != null)
                 {
                     currentDocumentSerialDocumentTypeIDs = ((List<DocumentSerialDocumentTypesEdit.cDocumentTypeSerial>)Session[DocumentSerialDocumentTypesEdit.SESSION_NAME_DOCUMENT_SERIAL_DOCUMENT_TYPES]).Where(dsdt => dsdt.cbMark.Checked).Select(dsdt => dsdt.DocumentTypeID).ToList();
                 }
-                else if (this.PageOperation == ePageOperation.Edit)
+                else if (this.PageOperation == ePageOperation.Edit || this.PageOperation == ePageOperation.Clone)
                 {
                     currentDocumentSerialDocumentTypeIDs = (from DocumentTypeSerial dts in this.CompanyDatabase.DocumentTypeSerials where dts.DocumentSerialID == this.PageOperationID select dts.DocumentTypeID).ToList();
                 }
@@ -844,7 +844,7 @@ namespace Web.MFiles
             documentSerial.IsActive = this.cbIsActive.Checked;
             documentSerial.DateBegin = ConvertToDateTime(this.txtDateBegin.Text);
             documentSerial.DateEnd = ConvertToDateTime(this.txtDateEnd.Text);
-            if (this.cbYearly.Enabled || updateAll)
+            if (this.txtFormat.Enabled || updateAll)
             {
                 documentSerial.Yearly = this.cbYearly.Checked;
                 documentSerial.SignDocumentsType = Convert.ToByte(this.ddlSignDocumentsType.SelectedValue);
