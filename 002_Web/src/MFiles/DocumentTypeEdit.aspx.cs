@@ -531,9 +531,9 @@ namespace Web.MFiles
         protected void ddlSAFTCode_SelectIndexChanged(object sender, EventArgs e)
         {
             // Temporary numbering can be changed only when there is no SAF-T code. The box is
-            // always re-checked here, and ConfirmForm forces it on when a code is set.
+            // checked here when a code is set, and ConfirmForm forces it on in that case too.
             cbUseTemporaryNumbering.Enabled = ddlSAFTCode.SelectedValue == "";
-            cbUseTemporaryNumbering.Checked = true;
+            if (ddlSAFTCode.SelectedValue != "") cbUseTemporaryNumbering.Checked = true;
 
             CertificationTools.cSAFTDocument documentSAFT = CertificationTools.GetSAFTDocumentFromCode(this.CurrentSession.CompanyCertificationCountry, ddlSAFTCode.SelectedValue);
             TRAlternativeDocumentType.Visible = (documentSAFT != null && !string.IsNullOrEmpty(documentSAFT.AlternativeSAFTDocumentCode));
@@ -1044,7 +1044,7 @@ namespace Web.MFiles
             this.cbAffectsArticleTransactionTotals.Enabled = true;
             this.ddlCalculateArticleTotals.Enabled = true;
 
-            txtPrinterCopiesForeignCurrency.Text = "0";
+            if (!txtPrinterCopiesForeignCurrency.Enabled) txtPrinterCopiesForeignCurrency.Text = "0";
             txtPrinterCopiesForeignCurrency.Enabled = true;
             wucNumericUpDown2.MaximumValue = 99;
 
