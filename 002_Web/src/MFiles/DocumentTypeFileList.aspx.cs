@@ -122,7 +122,7 @@ namespace Web.MFiles
                     RemoveDocumentType(Convert.ToInt32(ItemID));
                     break;
                 case wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    Window.Close();
                     break;
                 default:
                     wucMessagePanel1.ClearMessage();
@@ -149,9 +149,13 @@ namespace Web.MFiles
                         using (var transaction = new TransactionScope())
                         {
                             //remove FK restraint from StoreTerminalConfigurations
-                            CompanyDatabase.StoreTerminalConfigurations.DeleteAllOnSubmit(
-                                CompanyDatabase.StoreTerminalConfigurations.Where(
-                                    stc => stc.InvoiceDocumentTypeID == ID || stc.CreditNoteDocumentTypeID == ID || stc.TransportDocumentTypeID == ID));
+                            foreach (var stc in CompanyDatabase.StoreTerminalConfigurations.Where(
+                                    stc => stc.InvoiceDocumentTypeID == ID || stc.CreditNoteDocumentTypeID == ID || stc.TransportDocumentTypeID == ID).ToList())
+                            {
+                                if (stc.InvoiceDocumentTypeID == ID) stc.InvoiceDocumentTypeID = null;
+                                if (stc.CreditNoteDocumentTypeID == ID) stc.CreditNoteDocumentTypeID = null;
+                                if (stc.TransportDocumentTypeID == ID) stc.TransportDocumentTypeID = null;
+                            }
 
                             //remove FK restraint from DocumentTypeStates
                             CompanyDatabase.DocumentTypeStates.DeleteAllOnSubmit(CompanyDatabase.DocumentTypeStates.Where(dts => dts.DocumentTypeID == ID));
