@@ -54,7 +54,7 @@ namespace Web.MFiles
 
                 imgExportedFilename.ImageUrl = string.Format("{0}download.png", CurrentSession.Style.ImagesPath);
                 linkExportedFile.HRef = string.Format("{0}?type={1}&filename={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.DocumentType, Server.UrlEncode(ExportFilename));
-                lblExportedFileName.Text = ExportFilename;
+                lblExportedFileName.Text = Server.HtmlEncode(ExportFilename);
             }
             else
             {
