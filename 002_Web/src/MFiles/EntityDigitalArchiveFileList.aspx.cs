@@ -131,14 +131,26 @@ namespace Web.MFiles
 					string sFileSize = "";
 					if (entityDigitalArchive.FileSizeInBytes != null)
 						sFileSize = string.Format(" ({0})", Global.GetFormatedMemorySize(Resource, (long)entityDigitalArchive.FileSizeInBytes, eMemorySizeUnit.Default));
-					sLinks = string.Format("<a href='{0}?type={1}&id={2}' target='_blank' title='{3}'><img src='{4}download.png' border='0' /></a>", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.EntityDigitalArchive, entityDigitalArchive.ID, entityDigitalArchive.Filename + sFileSize, CurrentSession.Style.ImagesPath);
+					sLinks = string.Format("<a href='{0}?type={1}&id={2}' target='_blank' title='{3}'><img src='{4}download.png' border='0' /></a>", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.EntityDigitalArchive, entityDigitalArchive.ID, HttpUtility.HtmlEncode(entityDigitalArchive.Filename + sFileSize), CurrentSession.Style.ImagesPath);
 					break;
 				case eEntityDigitalArchiveType.URL:
-					sLinks = string.Format("<a href='{0}' target='_blank' title='{0}'><img src='{1}url.png' border='0' /></a>", entityDigitalArchive.URL, CurrentSession.Style.ImagesPath);
+					sLinks = string.Format("<a href='{0}' target='_blank' title='{1}'><img src='{2}url.png' border='0' /></a>", HttpUtility.HtmlEncode(SafeLinkUrl(entityDigitalArchive.URL)), HttpUtility.HtmlEncode(entityDigitalArchive.URL), CurrentSession.Style.ImagesPath);
 					break;
 			}
 
 			e.Row.Cells[ColumnLink].Text = sLinks;
+		}
+
+		private static string SafeLinkUrl(string url)
+		{
+			if (string.IsNullOrEmpty(url))
+				return url;
+			// Browsers skip blanks and control characters in a scheme, so they are dropped before
+			// it is compared; only schemes that run script are left out of the link.
+			string link = new string(url.Where(c => c > ' ').ToArray()).ToLowerInvariant();
+			if (link.StartsWith("javascript:") || link.StartsWith("vbscript:") || link.StartsWith("data:"))
+				return "";
+			return url;
 		}
 
 		bool wucFileList1_ControlCommand(wucFileList.eCommandType command, string ItemID)
