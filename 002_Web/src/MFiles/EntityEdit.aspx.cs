@@ -2251,9 +2251,9 @@ namespace Web.MFiles
                             // In order to have the ID to create Settlements
                             CompanyDatabase.SubmitChanges();
 
-                            // Only rows that had no database ID take the new one; this is what the
-                            // settlement mapping reads.
-                            if (address.OriginalID <= 0)
+                            // Rows that had no database ID, and every row of a clone, take the new one;
+                            // this is what the settlement mapping reads.
+                            if (address.OriginalID <= 0 || PageOperation == ePageOperation.Clone)
                                 address.OriginalID = DatabaseAddress.ID;
                         }
                     }
@@ -2743,7 +2743,7 @@ namespace Web.MFiles
                 Address = txtAddress.Text,
                 ZipCode = txtZipCode.Text,
                 Location = txtLocation.Text,
-                CountryID = EntityCountry.ID,
+                CountryID = EntityCountry?.ID ?? entity.CountryID,
                 MobilePhone = txtMobilePhone.Text,
                 Phone = txtPhone.Text,
                 Fax = txtFax.Text,
