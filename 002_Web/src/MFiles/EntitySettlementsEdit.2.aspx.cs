@@ -160,7 +160,7 @@ namespace Web.MFiles
             {
                 // Reuses the list already in session so edits, additions and deletions made in the
                 // dialogs survive postbacks and are not overwritten by database rows.
-                Settlements = (EntityEdit.cSettlements)Session[EntityEdit.SESSION_NAME_SETTLEMENT];
+                Settlements = (EntityEdit.cSettlements)Session[EntityEdit.SESSION_NAME_SETTLEMENT] ?? Settlements;
             }
         }
 
