@@ -810,12 +810,13 @@ namespace Web.MFiles
 
                     try
                     {
-                        // Errors from this submit are caught and dropped, and the rest of the save
-                        // goes on.
+                        // Errors from this submit are passed on to the outer handler, which stops
+                        // the save.
                         CompanyDatabase.SubmitChanges();
                     }
                     catch
                     {
+                        throw;
                     }
                 }
 
