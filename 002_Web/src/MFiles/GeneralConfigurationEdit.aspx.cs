@@ -2087,12 +2087,12 @@ namespace Web.MFiles
 
                 GenericGeneralConfiguration generalGenericConfiguration = Database.Procedures.GenericGeneralConfiguration.GetData(CommonFunctions.DefaultIntValue);
                 // This guard checks the generic configuration, but the values it loads are read
-                // from generalConfiguration. ToString on a null tip article code would throw.
+                // from generalConfiguration. A null tip article code is loaded as an empty value.
                 if (generalGenericConfiguration != null)
                 {
                     txtPOSTipDesignationText.Text = Server.UrlDecode(generalConfiguration.POSTipDesignationText);
                     txtPOSTipExportArticleCode.Text = generalConfiguration.POSTipExportArticleCode;
-                    wucHLPOSTipExportArticleCode.WucHDHelpListHfValues = generalConfiguration.POSTipExportArticleCode.ToString();
+                    wucHLPOSTipExportArticleCode.WucHDHelpListHfValues = Convert.ToString(generalConfiguration.POSTipExportArticleCode);
                 }
             }
         }
@@ -2238,9 +2238,9 @@ namespace Web.MFiles
             }
 
 
-            // The POS tip article check is tied to the dashboards tab, so an invalid tip code is
+            // The POS tip article check is tied to the POS tip tab, so an invalid tip code is
             // caught only while that tab is active.
-            if (CurrentMiscView == MVMisc.Views[3].ID && MVMain.ActiveViewIndex == 8 && WucTVMisc.ActiveView == CommonConstants.GENERALCONFIGDASHBOARDS)
+            if (CurrentMiscView == View46.ID && MVMain.ActiveViewIndex == 8 && MVMisc.GetActiveView() == View46)
             {
                 if (!this.SetEditValidateValues_Misc())
                 {
