@@ -395,7 +395,7 @@ namespace Web.MFiles
                     foreach (DocumentType documentType in documentTypes)
                     {
                         strMessage += string.Format("&nbsp;&nbsp;{0} - {1} - {2}<br />",
-                                                    documentType.Code, documentType.Designation, GetPriceTypeResource((ePriceType)documentType.PriceType));
+                                                    HttpUtility.HtmlEncode(documentType.Code), HttpUtility.HtmlEncode(documentType.Designation), GetPriceTypeResource((ePriceType)documentType.PriceType));
                     }
 
                     strMessage += "<br />";
@@ -412,7 +412,7 @@ namespace Web.MFiles
                     foreach (Entity entity in entities.Take(10))
                     {
                         strMessage += string.Format("&nbsp;&nbsp;{0} - {1} - {2}<br />",
-                                                    entity.Code, entity.Name, GetPriceTypeResource((ePriceType)entity.PriceType));
+                                                    HttpUtility.HtmlEncode(entity.Code), HttpUtility.HtmlEncode(entity.Name), GetPriceTypeResource((ePriceType)entity.PriceType));
                     }
 
                     strMessage += "<br />";
@@ -430,7 +430,7 @@ namespace Web.MFiles
                     foreach (Promotion promotion in promotions)
                     {
                         strMessage += string.Format("&nbsp;&nbsp;{0} - {1}<br />",
-                                                    promotion.Designation, GetPriceTypeResource((ePriceType)promotion.PriceType));
+                                                    HttpUtility.HtmlEncode(promotion.Designation), GetPriceTypeResource((ePriceType)promotion.PriceType));
                     }
 
                     strMessage += "<br />";
@@ -444,7 +444,7 @@ namespace Web.MFiles
                     foreach (Menu menu in menus)
                     {
                         strMessage += string.Format("&nbsp;&nbsp;{0} - {1}<br />",
-                                                    menu.Designation, GetPriceTypeResource((ePriceType)menu.PriceType));
+                                                    HttpUtility.HtmlEncode(menu.Designation), GetPriceTypeResource((ePriceType)menu.PriceType));
                     }
 
                     strMessage += "<br />";
@@ -465,7 +465,7 @@ namespace Web.MFiles
                     foreach (var serviceZone in serviceZones.Distinct())
                     {
                         strMessage += string.Format("&nbsp;&nbsp;{0} - {1} - {2}<br />",
-                                                    serviceZone.Code, serviceZone.Designation, GetPriceTypeResource((ePriceType)serviceZone.PriceType));
+                                                    HttpUtility.HtmlEncode(serviceZone.Code), HttpUtility.HtmlEncode(serviceZone.Designation), GetPriceTypeResource((ePriceType)serviceZone.PriceType));
                     }
 
                     strMessage += "<br />";
@@ -480,7 +480,7 @@ namespace Web.MFiles
                     foreach(TerminalConfiguration terminalConfiguration in terminalConfigurations)
                     {
                         strMessage += string.Format("&nbsp;&nbsp;{0} - {1} - {2}<br />",
-                                                    terminalConfiguration.Code, terminalConfiguration.Designation, GetPriceTypeResource((ePriceType)terminalConfiguration.PriceType));
+                                                    HttpUtility.HtmlEncode(terminalConfiguration.Code), HttpUtility.HtmlEncode(terminalConfiguration.Designation), GetPriceTypeResource((ePriceType)terminalConfiguration.PriceType));
                     }
 
                     strMessage += "<br />";
