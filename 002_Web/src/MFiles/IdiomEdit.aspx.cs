@@ -133,7 +133,7 @@ namespace Web.MFiles
                     // below. Without this, the loaded source would be overwritten instead of
                     // copied.
                     if (PageOperation == WebUIBaseDefinitions.ePageOperation.Clone)
-                        idiom = new DorneTia.Idiom();
+                        idiom = new DorneTia.Idiom { Picture = idiom.Picture };
                     // define idiom data
                     idiom.Code = txtCode.Text.ToUpper();
                     idiom.Designation = txtDesignation.Text;
