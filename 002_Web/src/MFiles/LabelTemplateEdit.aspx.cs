@@ -144,14 +144,16 @@ namespace Web.MFiles
             } while (CompanyDatabase.LabelTemplates.Where(rt => rt.Designation == newDesignation).Any());
             txtDesignation.Text = newDesignation;
 
-            string newFilename = txtFilename.Text;
+            string shownFilename = txtFilename.Text;
+            string newFilename;
             do
             {
                 // Uniqueness is checked against the stored form with the four-digit company
                 // prefix, but only the part after it is shown.
-                newFilename = string.Format(@"{0}\{1}", CurrentSession.Company.Number.ToString("0000"), SuggestUniqueSimilarContent(newFilename));
+                shownFilename = SuggestUniqueSimilarContent(shownFilename);
+                newFilename = string.Format(@"{0}\{1}", CurrentSession.Company.Number.ToString("0000"), shownFilename);
             } while (CompanyDatabase.LabelTemplates.Where(rt => rt.Filename == newFilename).Any());
-            txtFilename.Text = newFilename.Substring(newFilename.IndexOf(@"\")+1);
+            txtFilename.Text = shownFilename;
         }
 
         /// <summary>
