@@ -422,8 +422,8 @@ namespace Web.MFiles
                     {
                         // Groups are copied before articles, so every source group that was copied
                         // is already in the map at this point.
-                        int? articleGroupID = menuArticleItem.MenuArticleGroupID;
-                        if (articleGroupID != null && menuArticleGroupIDs.ContainsKey(menuArticleItem.MenuArticleGroupID.Value))
+                        int? articleGroupID = null;
+                        if (menuArticleItem.MenuArticleGroupID != null && menuArticleGroupIDs.ContainsKey(menuArticleItem.MenuArticleGroupID.Value))
                             articleGroupID = menuArticleGroupIDs[menuArticleItem.MenuArticleGroupID.Value];
 
                         DorneTia.MenuArticle menuArticle = new DorneTia.MenuArticle()
