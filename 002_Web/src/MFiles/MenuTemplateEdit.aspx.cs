@@ -152,7 +152,7 @@ namespace Web.MFiles
 			string newFilename = txtFilename.Text;
 			do
 			{
-				newFilename = string.Format("{0:0000}\\{1}", CurrentSession.Company.Number, SuggestUniqueSimilarContent(newFilename));
+				newFilename = string.Format("{0:0000}\\{1}", CurrentSession.Company.Number, SuggestUniqueSimilarContent(newFilename.Substring(newFilename.IndexOf("\\") + 1)));
 			} while (CompanyDatabase.MenuTemplates.Any(rt => rt.Filename == newFilename));
 			// The company folder prefix is stripped again because the text box holds only the bare
 			// name.
