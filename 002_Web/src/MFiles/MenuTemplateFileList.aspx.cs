@@ -119,7 +119,7 @@ namespace Web.MFiles
 
 			// The download link passes the download type and the row ID; its tooltip shows the
 			// filename without the folder.
-			e.Row.Cells[(int)eColumn.Download].Text = string.Format("<a href='{0}' target='_blank' title='{2}'><img src='{1}download.png' border='0' /></a>", CurrentSession.Path.HTTP.DownloadPage + "?type=" + ((byte)eDownloadType.MenuTemplates).ToString() + "&ID=" + Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID")), CurrentSession.Style.ImagesPath, title);
+			e.Row.Cells[(int)eColumn.Download].Text = string.Format("<a href='{0}' target='_blank' title='{2}'><img src='{1}download.png' border='0' /></a>", CurrentSession.Path.HTTP.DownloadPage + "?type=" + ((byte)eDownloadType.MenuTemplates).ToString() + "&ID=" + Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID")), CurrentSession.Style.ImagesPath, Server.HtmlEncode(title));
 		}
 
 		private bool wucFileList1_ControlCommand(wucFileList.eCommandType command, string ItemID)
