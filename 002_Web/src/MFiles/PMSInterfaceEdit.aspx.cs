@@ -206,6 +206,17 @@ namespace Web.MFiles
 				PMSInterface.WebserviceURL = new BFPMS(CompanyDatabase).GetDefaultWebserviceURL((ePMSInterfaceType)PMSInterface.Type);
 				PMSInterface.RegisterWalkByTransactions = true;
 				PMSInterface.ShowGuestList = true;
+
+				// A new interface starts with an empty list. On postbacks it comes from the session,
+				// so a list fetched by a test survives until Confirm.
+				if (!IsPostBack || Session[SESSION_NAME_PMS_INTERFACE_CACHE_SUB_DEPARTMENTS] == null)
+				{
+					Session[SESSION_NAME_PMS_INTERFACE_CACHE_SUB_DEPARTMENTS] = ListCacheSubDepartments;
+				}
+				else
+				{
+					ListCacheSubDepartments = (List<PMSInterfaceCacheSubDepartment>)Session[SESSION_NAME_PMS_INTERFACE_CACHE_SUB_DEPARTMENTS];
+				}
 			}
 		}
 
