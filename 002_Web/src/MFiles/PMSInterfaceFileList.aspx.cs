@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Web.UI;
+using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI.WebControls;
 using System.Data.Linq.SqlClient;
@@ -143,7 +144,7 @@ namespace Web.MFiles
                     RemovePMSInterface(Convert.ToInt32(ItemID));
                     break;
                 case wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    ScriptManager.RegisterStartupScript(Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
                     break;
                 default:
                     this.wucMessagePanel1.ClearMessage();
@@ -160,6 +161,7 @@ namespace Web.MFiles
         /// </summary>
         private void RemovePMSInterface(int ID)
         {
+            bool openedConnection = false;
             try
             {
                 IQueryable<PMSInterface> PMSInterfaces = CompanyDatabase.PMSInterfaces.Where(PMSInterface => PMSInterface.ID == ID);
@@ -167,7 +169,13 @@ namespace Web.MFiles
                 if (PMSInterfaces.Any())
                 { 
                     // The relation rows are removed and submitted before the interface itself, so
-                    // they cannot block its deletion.
+                    // they cannot block its deletion; both submits share one transaction.
+                    if (CompanyDatabase.Connection.State != ConnectionState.Open)
+                    {
+                        CompanyDatabase.Connection.Open();
+                        openedConnection = true;
+                    }
+                    CompanyDatabase.Transaction = CompanyDatabase.Connection.BeginTransaction();
                     CompanyDatabase.PMSInterfaceSubDepartmentRelations.DeleteAllOnSubmit(
                         CompanyDatabase.PMSInterfaceSubDepartmentRelations
                             .Where(sdr => sdr.PMSInterfaceID == ID));
@@ -176,12 +184,20 @@ namespace Web.MFiles
                     // First is safe only because Any confirmed a match just above.
                     CompanyDatabase.PMSInterfaces.DeleteOnSubmit(PMSInterfaces.First());
                     CompanyDatabase.SubmitChanges();
+                    CompanyDatabase.Transaction.Commit();
+                    CompanyDatabase.Transaction = null;
 
                     this.wucFileList1.UpdateFileList(false);
                 }
             }
             catch (Exception ex)
             {
+                if (CompanyDatabase.Transaction != null)
+                {
+                    CompanyDatabase.Transaction.Rollback();
+                    CompanyDatabase.Transaction = null;
+                }
+
                 bool LogError = true;
                 string ErrorMessage = Resource.GetString("PMSInterfaceErrorRemoving");
 
@@ -203,6 +219,13 @@ namespace Web.MFiles
                 }
 
                 this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), ErrorMessage, false);
+            }
+            finally
+            {
+                if (openedConnection)
+                {
+                    CompanyDatabase.Connection.Close();
+                }
             }
         }
         #endregion
