@@ -308,7 +308,7 @@ namespace Web.MFiles
                 // The candidate is checked in the stored form, with the company number padded to
                 // four digits as a folder. For example, company 7 gives "0007\Invoice (1).rpt".
                 // The loop repeats until no stored Filename matches.
-                newFilename = String.Format("{0:0000}\\{1}", CurrentSession.Company.Number, SuggestUniqueSimilarContent(newFilename));
+                newFilename = String.Format("{0:0000}\\{1}", CurrentSession.Company.Number, SuggestUniqueSimilarContent(newFilename.Substring(newFilename.IndexOf("\\") + 1)));
             } while (CompanyDatabase.ReportTemplates.Where(rt => rt.Filename == newFilename).Any());
             // Only the part after the company folder is shown. ConfirmForm adds the folder back
             // when it saves.
