@@ -189,7 +189,7 @@ namespace Web.MFiles
             {
                 // Stored filenames carry a four-digit company prefix, for example "0012\report
                 // (1).rpt". The uniqueness test runs against that full prefixed form.
-                newFilename = String.Format("{0:0000}\\{1}", CurrentSession.Company.Number, SuggestUniqueSimilarContent(newFilename));
+                newFilename = String.Format("{0:0000}\\{1}", CurrentSession.Company.Number, SuggestUniqueSimilarContent(newFilename.Substring(newFilename.IndexOf("\\") + 1)));
             }
             while ((from rt in CompanyDatabase.RequestTemplates
                     where rt.Filename == newFilename
