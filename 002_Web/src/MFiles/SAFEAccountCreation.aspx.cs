@@ -152,7 +152,7 @@ namespace Web.MFiles
 
             // When a previous account exists and differs from the new one, the previous account is
             // cancelled.
-            if (SAFECommunication.Config.Account.PreviousID.HasContent() && SAFECommunication.Config.Account.PreviousID != SAFECommunication.Config.Account.ID)
+            if (SAFECommunication.Config.Account != null && SAFECommunication.Config.Account.PreviousID.HasContent() && SAFECommunication.Config.Account.PreviousID != SAFECommunication.Config.Account.ID)
             {
                 SAFECommunication.AccountCancel(SAFECommunication.Config.Account.PreviousID);
             }
@@ -160,7 +160,7 @@ namespace Web.MFiles
             qelectronicDocumentsConfiguration = CompanyDatabase.ElectronicDocumentsConfigurations.Single();
             qelectronicDocumentsConfiguration.SAFEAccountStatus = SAFECommunication.GetAccountStatusFromProcessingStatus().AsValuedString();
 
-            if (SAFECommunication.Config.Account.ID.HasContent())
+            if (SAFECommunication.Config.Account != null && SAFECommunication.Config.Account.ID.HasContent())
             {
                 // The account ID is stored encrypted, never as plain text.
                 qelectronicDocumentsConfiguration.SAFEAccountID = Encryption.GenericEncryptWithKey(SAFECommunication.Config.Account.ID);
