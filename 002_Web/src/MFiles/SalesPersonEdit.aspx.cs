@@ -356,6 +356,7 @@ namespace Web.MFiles {
             salesPerson.Address = Encryption.GenericEncryptWithKey(GDPR.Anonymise(Encryption.GenericDecryptWithKey(salesPerson.Address)));
             salesPerson.ZipCode = Encryption.GenericEncryptWithKey(GDPR.Anonymise(Encryption.GenericDecryptWithKey(salesPerson.ZipCode)));
             salesPerson.Phone = Encryption.GenericEncryptWithKey(GDPR.Anonymise(Encryption.GenericDecryptWithKey(salesPerson.Phone)));
+            salesPerson.PhoneSearch = Encryption.SimpleEncryptOneWay(Encryption.GenericDecryptWithKey(salesPerson.Phone));
             salesPerson.Email = Encryption.GenericEncryptWithKey(GDPR.Anonymise(Encryption.GenericDecryptWithKey(salesPerson.Email)));
             salesPerson.Fax = Encryption.GenericEncryptWithKey(GDPR.Anonymise(Encryption.GenericDecryptWithKey(salesPerson.Fax)));
             salesPerson.Mobile = Encryption.GenericEncryptWithKey(GDPR.Anonymise(Encryption.GenericDecryptWithKey(salesPerson.Mobile)));
