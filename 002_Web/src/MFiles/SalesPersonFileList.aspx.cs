@@ -111,7 +111,7 @@ namespace Web.MFiles
                     RemoveSalesPerson(Convert.ToInt32(ItemID));
                     break;
                 case WebUserControls.wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
                     break;
                 default:
                     wucMessagePanel1.ClearMessage();
