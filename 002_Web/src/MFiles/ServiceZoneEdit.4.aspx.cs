@@ -218,9 +218,9 @@ namespace Web.MFiles
             // The template list is filled before SelectedValue is set, otherwise there is nothing
             // to select.
             bfPrint.FillAvailableDocumentReportTemplates(CurrentSession.Company.Number, ref ddlGiftReport, true, "");
-            // A null GiftReportName is mapped to an empty string so that SelectedValue is never
+            // A null GiftReportName is mapped to an empty string so that the dropdown is never
             // given null.
-            ddlGiftReport.SelectedValue = serviceZone.GiftReportName != null ? serviceZone.GiftReportName : "";
+            Global.SetSafeDropdownValue(ref ddlGiftReport, serviceZone.GiftReportName != null ? serviceZone.GiftReportName : "");
             txtEACCode.Text = serviceZone.EACCode;
             txtDocumentsHeader.Text = serviceZone.DocumentsHeader;
             txtDocumentsFooter.Text = serviceZone.DocumentsFooter;
