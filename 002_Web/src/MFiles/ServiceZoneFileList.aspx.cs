@@ -115,7 +115,7 @@ namespace Web.MFiles
                     RemoveServiceZone(Convert.ToInt32(ItemID));
                     break;
                 case wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
                     break;
                 default:
                     wucMessagePanel1.ClearMessage();
@@ -131,6 +131,8 @@ namespace Web.MFiles
         /// </summary>
         private void RemoveServiceZone(int ID)
         {
+            System.Data.Common.DbTransaction transaction = null;
+            bool openedConnection = false;
             try
             {
                 var serviceZones = from servicezone in CompanyDatabase.ServiceZones
@@ -154,20 +156,36 @@ namespace Web.MFiles
                         select sdr);
 
                     // The linked rows are submitted first, so the zone delete that follows does
-                    // not run into them. If the zone delete then fails, the linked rows are
-                    // already gone.
+                    // not run into them. If the zone delete then fails, the transaction is
+                    // rolled back and the linked rows are kept.
+                    if (CompanyDatabase.Connection.State != ConnectionState.Open)
+                    {
+                        CompanyDatabase.Connection.Open();
+                        openedConnection = true;
+                    }
+                    transaction = CompanyDatabase.Connection.BeginTransaction();
+                    CompanyDatabase.Transaction = transaction;
                     CompanyDatabase.SubmitChanges();
 
                     CompanyDatabase.ServiceZones.DeleteOnSubmit(serviceZones.First());
                     // A zone still referenced elsewhere fails here with a SqlException handled
                     // below.
                     CompanyDatabase.SubmitChanges();
+                    transaction.Commit();
+                    CompanyDatabase.Transaction = null;
+                    transaction = null;
 
                     wucFileList1.UpdateFileList(false);
                 }
             }
             catch (Exception ex)
             {
+                if (transaction != null)
+                {
+                    transaction.Rollback();
+                    CompanyDatabase.Transaction = null;
+                }
+
                 bool bLog = true;
                  string strResource = Resource.GetString("ServiceZoneErrorRemoving");
 
@@ -189,6 +207,11 @@ namespace Web.MFiles
                 }
 
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), strResource, false);
+            }
+            finally
+            {
+                if (openedConnection)
+                    CompanyDatabase.Connection.Close();
             }
         }
     }
