@@ -146,6 +146,19 @@ namespace Web.MFiles
 
             OverrideFormKeyEscape(Window.GetCloseScript());
         }
+        protected override void OnUnload(EventArgs e)
+        {
+            // The row controls live in session, so the handlers of this page instance are
+            // detached at the end of each request; SetEvents attaches them again next time.
+            if (listMealSchedule != null)
+            {
+                foreach (cMealSchedule Control in listMealSchedule)
+                {
+                    Control.txtDesignation.TextChanged -= TxtDesignation_TextChanged;
+                }
+            }
+            base.OnUnload(e);
+        }
         private void SetEvents()
         {
             foreach (cMealSchedule Control in listMealSchedule)
@@ -221,9 +234,9 @@ namespace Web.MFiles
                     continue;
                 }
 
-                // Only the hours are required; a blank minute posts an empty value, and
+                // Hours and minutes are required; a blank item posts an empty value, and
                 // Convert.ToByte of an empty string throws.
-                if (string.IsNullOrEmpty(ms.ddlFromHour.SelectedValue))
+                if (string.IsNullOrEmpty(ms.ddlFromHour.SelectedValue) || string.IsNullOrEmpty(ms.ddlFromMinute.SelectedValue))
                 {
                     ms.cvFromHour.Visible = true;
                     ms.ddlFromHour.Focus();
@@ -231,7 +244,7 @@ namespace Web.MFiles
                     return;
                 }
 
-                if (string.IsNullOrEmpty(ms.ddlToHour.SelectedValue))
+                if (string.IsNullOrEmpty(ms.ddlToHour.SelectedValue) || string.IsNullOrEmpty(ms.ddlToMinute.SelectedValue))
                 {
                     ms.cvToHour.Visible = true;
                     ms.ddlToHour.Focus();
