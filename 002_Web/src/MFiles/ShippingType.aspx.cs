@@ -187,8 +187,11 @@ namespace Web.MFiles
                 }
                 // These defaults go into the form only; they are written on the tracked entity,
                 // but ConfirmForm overwrites every field before saving.
-                shippingType.ServiceProvider = eShippingTypeServiceProvider.Other.AsByte(); //add default
-                shippingType.CountryID = CurrentSession.Company.CountryID;//add default
+                if (PageOperation != WebUIBaseDefinitions.ePageOperation.Clone)
+                {
+                    shippingType.ServiceProvider = eShippingTypeServiceProvider.Other.AsByte(); //add default
+                    shippingType.CountryID = CurrentSession.Company.CountryID;//add default
+                }
                 txtCode.Focus();
             }
 
