@@ -102,7 +102,7 @@ namespace Web.MFiles
                     break;
                 case wucFileList.eCommandType.Exit:
                     {
-                        Window.GetCloseScript();
+                        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
                     }
                     break;
                 default:
