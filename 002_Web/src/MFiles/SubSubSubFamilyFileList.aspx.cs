@@ -104,7 +104,7 @@ namespace Web.MFiles
                     RemoveSubSubFamily(Convert.ToInt32(ItemID));
                     break;
                 case wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
                     break;
                 default:
                     wucMessagePanel1.ClearMessage();
@@ -118,13 +118,13 @@ namespace Web.MFiles
         {
             try
             {
-                IQueryable<SubSubFamily> SqlFormSubSubFamily = from SubSubFamily in CompanyDatabase.SubSubFamilies
+                IQueryable<SubSubSubFamily> SqlFormSubSubFamily = from SubSubFamily in CompanyDatabase.SubSubSubFamilies
                                                                where SubSubFamily.ID == ID
                                                                select SubSubFamily;
 
                 if (SqlFormSubSubFamily.Any())
                 {
-                    CompanyDatabase.SubSubFamilies.DeleteOnSubmit(SqlFormSubSubFamily.First());
+                    CompanyDatabase.SubSubSubFamilies.DeleteOnSubmit(SqlFormSubSubFamily.First());
                     CompanyDatabase.SubmitChanges();
                     wucFileList1.UpdateFileList(false);
                 };
