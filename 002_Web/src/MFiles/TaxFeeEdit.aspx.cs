@@ -73,11 +73,10 @@ namespace Web.MFiles
                     }
                 }
 
+                this.TaxFeeType = TaxFeeType;
                 Init(Resource, Count);
                 txtDesignation.Text = designation;
                 txtUnitDesignation.Text = unitDesignation;
-
-                this.TaxFeeType = TaxFeeType;
 
                 // Only rows that hold data get their value, dates and dropdowns filled. Blank
                 // padding rows, which have ID 0, value 0 and no force flag, keep an empty value
@@ -139,9 +138,8 @@ namespace Web.MFiles
                 revTaxFeeRate.ErrorMessage = "*";
                 revTaxFeeRate.ControlToValidate = txtValue.ID;
                 // For fixed-amount fees the last argument is true, which loosens the numeric
-                // pattern; the other types pass false. TaxFeeType is still 0 at this point because
-                // the constructor sets it after Init, so the pattern uses 0 rather than the fee's
-                // type.
+                // pattern; the other types pass false. The constructor sets TaxFeeType before
+                // calling Init, so the pattern follows the fee's type.
                 revTaxFeeRate.ValidationExpression = Global.GetValidationExpressionForNumericField(System.Threading.Thread.CurrentThread, ValueDecimals, TaxFeeType == (byte)TaxFee.eTaxFeeType.FixedAmount);
 
                 txtDateBegin.ID = string.Format("txtDateBegin{0}", Count);
