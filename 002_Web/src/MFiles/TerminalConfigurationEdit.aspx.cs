@@ -844,7 +844,7 @@ namespace Web.MFiles
 
         /// <summary>
         /// Shows the zone designation for the typed code and marks the validator invalid when no
-        /// zone has that code. Convert.ToInt32 throws on text that is not a number.
+        /// zone has that code or the text is not a number.
         /// </summary>
         private void UpdateDesignationsFromCode()
         {
@@ -852,8 +852,14 @@ namespace Web.MFiles
             {
                 this.lblServiceZoneDesignation.Text = "";
                 this.rfvServiceZoneCode.IsValid = true;
+                int ServiceZoneCode;
+                if (!int.TryParse(this.txtServiceZoneCode.Text, out ServiceZoneCode))
+                {
+                    this.rfvServiceZoneCode.IsValid = false;
+                    return;
+                }
                 IQueryable<ServiceZone> ServiceZones = (from sz in this.CompanyDatabase.ServiceZones
-                               where sz.Code == System.Convert.ToInt32(this.txtServiceZoneCode.Text)
+                               where sz.Code == ServiceZoneCode
                                select sz);
                 if (ServiceZones.Any())
                 {
@@ -1271,7 +1277,7 @@ namespace Web.MFiles
                     // Set working date to today
                     this.terminalConfiguration.WorkingDate = DateTime.Today;
                     this.CompanyDatabase.SubmitChanges();
-                    BFEndOfDay BFEndOfDay = new BFEndOfDay(this.Resource, this.CompanyDatabase, this.CurrentSession.CompanyCertificationCountry, this.CurrentSession.TerminalConfiguration, this.CurrentSession.UserAccount,
+                    BFEndOfDay BFEndOfDay = new BFEndOfDay(this.Resource, this.CompanyDatabase, this.CurrentSession.CompanyCertificationCountry, this.terminalConfiguration, this.CurrentSession.UserAccount,
                                                            this.CurrentSession.Company, this.CurrentSession.Path, this.CurrentSession.ApplicationInfo, Global.GetCurrentIPAddress(Request));
 
                     // When the edited terminal is the one this session runs on, only the main page
