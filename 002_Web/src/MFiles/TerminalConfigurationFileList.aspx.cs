@@ -108,6 +108,8 @@ namespace Web.MFiles
 		/// </summary>
 		private void RemoveTerminalConfiguration(int ID)
 		{
+			System.Data.Common.DbTransaction transaction = null;
+			bool bConnectionOpened = false;
 			try
 			{
 				var terminalConfiguration = from terminalConfiguration1 in CompanyDatabase.TerminalConfigurations
@@ -115,6 +117,14 @@ namespace Web.MFiles
 											select terminalConfiguration1;
 				if(terminalConfiguration.Any())
 				{
+					if(CompanyDatabase.Connection.State != System.Data.ConnectionState.Open)
+					{
+						CompanyDatabase.Connection.Open();
+						bConnectionOpened = true;
+					}
+					transaction = CompanyDatabase.Connection.BeginTransaction();
+					CompanyDatabase.Transaction = transaction;
+
 					// Remove notifications associated with this terminal configuration
 					CompanyDatabase.Notifications.DeleteAllOnSubmit(from n in CompanyDatabase.Notifications where n.VisibleToTerminalConfigurationID == ID select n);
 					CompanyDatabase.SubmitChanges();
@@ -122,11 +132,14 @@ namespace Web.MFiles
 					// Remove terminal configuration
 					CompanyDatabase.TerminalConfigurations.DeleteOnSubmit(terminalConfiguration.First());
 					CompanyDatabase.SubmitChanges();
+					transaction.Commit();
 					wucFileList1.UpdateFileList(false);
 				}
 			}
 			catch(Exception ex)
 			{
+				if(transaction != null)
+					transaction.Rollback();
 				bool bLog = true;
 				string sMessage = Resource.GetString("TerminalConfigurationErrorRemoving");
 				// SQL error 547 is a constraint conflict: the configuration is still referenced
@@ -140,6 +153,16 @@ namespace Web.MFiles
 				if(bLog)
 					LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request));
 				wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), sMessage, false);
+			}
+			finally
+			{
+				if(transaction != null)
+				{
+					CompanyDatabase.Transaction = null;
+					transaction.Dispose();
+				}
+				if(bConnectionOpened)
+					CompanyDatabase.Connection.Close();
 			}
 		}
 
