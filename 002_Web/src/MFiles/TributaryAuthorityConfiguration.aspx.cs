@@ -235,7 +235,8 @@ namespace Web.MFiles
             if (txtTransportUser.Text.HasContent() && txtTASerialsURL.Text.HasContent() && !cbTASerialsExemptedFromCommunication.Checked)
             {
                 //Check if we are really changing the communication parameters:
-                if (generalConfiguration.ValidatedTaxAuthoritySeriesCommunication && (generalConfiguration.ValidatedTaxAuthoritySeriesCommunication) &&
+                if (generalConfiguration.ValidatedTaxAuthoritySeriesCommunication && !cbRemovePassword.Checked &&
+                    string.IsNullOrEmpty(Convert.ToString(Session[SESSION_NAME_COMMUNICATION_PASSWORD])) &&
                     txtTransportUser.Text == generalConfiguration.TATransportUser.ToString() &&
                     txtTASerialsURL.Text == generalConfiguration.TASerialsURL)
                 {
