@@ -5,6 +5,7 @@ namespace Web.MFiles
     #region
 
     using System;
+    using System.Data.Common;
     using System.Data.SqlClient;
     using System.Linq;
     using System.Web.UI;
@@ -229,6 +230,8 @@ namespace Web.MFiles
 
         private void RemoveUserAccount(int ID)
         {
+            DbTransaction transaction = null;
+
             try
             {
                 var aUserAccount = (from userAccount in this.CompanyDatabase.UserAccounts
@@ -239,6 +242,10 @@ namespace Web.MFiles
                 // is not refreshed and no message is shown.
                 if (aUserAccount.Any())
                 {
+                    this.CompanyDatabase.Connection.Open();
+                    transaction = this.CompanyDatabase.Connection.BeginTransaction();
+                    this.CompanyDatabase.Transaction = transaction;
+
                     // The notification links are deleted and submitted first, so they no longer
                     // reference the account when it is removed in the second submit.
                     this.CompanyDatabase.NotificationUserAccounts.DeleteAllOnSubmit(
@@ -246,12 +253,13 @@ namespace Web.MFiles
                          where nus.UserAccountID == ID
                          select nus));
 
-                    // If the account delete then fails, this first submit is already committed, so
-                    // the notification links stay deleted even though the account remains.
+                    // Both submits run in one transaction, so if the account delete then fails,
+                    // the notification links are restored as well.
                     this.CompanyDatabase.SubmitChanges();
 
                     this.CompanyDatabase.UserAccounts.DeleteOnSubmit(aUserAccount.First());
                     this.CompanyDatabase.SubmitChanges();
+                    transaction.Commit();
                     
                     this.wucFileList1.UpdateFileList(false);
                 }
@@ -282,6 +290,15 @@ namespace Web.MFiles
                 }
 
                 this.wucMessagePanel1.ShowMessage(this.Resource.GetString("MessageTitleAttention"), message, false);
+            }
+            finally
+            {
+                if (transaction != null)
+                {
+                    this.CompanyDatabase.Transaction = null;
+                    transaction.Dispose();
+                    this.CompanyDatabase.Connection.Close();
+                }
             }
         }
     }
