@@ -122,12 +122,35 @@ namespace Web.MFiles
 				{
 					// Notifications that point at this group are deleted and submitted first,
 					// before the group itself, so the group delete is not blocked by them. The two
-					// submits are separate: if the group delete then fails, the notifications stay
-					// removed.
-					CompanyDatabase.Notifications.DeleteAllOnSubmit(CompanyDatabase.Notifications.Where(n=>n.VisibleToUserGroupID == ID));
-					CompanyDatabase.SubmitChanges();
-					CompanyDatabase.UserGroups.DeleteOnSubmit(userGroups.First());
-					CompanyDatabase.SubmitChanges();
+					// submits share one transaction: if the group delete then fails, the notifications
+					// are restored.
+					bool openedConnection = CompanyDatabase.Connection.State == System.Data.ConnectionState.Closed;
+					if (openedConnection)
+					{
+						CompanyDatabase.Connection.Open();
+					}
+					CompanyDatabase.Transaction = CompanyDatabase.Connection.BeginTransaction();
+					try
+					{
+						CompanyDatabase.Notifications.DeleteAllOnSubmit(CompanyDatabase.Notifications.Where(n=>n.VisibleToUserGroupID == ID));
+						CompanyDatabase.SubmitChanges();
+						CompanyDatabase.UserGroups.DeleteOnSubmit(userGroups.First());
+						CompanyDatabase.SubmitChanges();
+						CompanyDatabase.Transaction.Commit();
+					}
+					catch
+					{
+						CompanyDatabase.Transaction.Rollback();
+						throw;
+					}
+					finally
+					{
+						CompanyDatabase.Transaction = null;
+						if (openedConnection)
+						{
+							CompanyDatabase.Connection.Close();
+						}
+					}
 					wucFileList1.UpdateFileList(false);
 				}
 			}
