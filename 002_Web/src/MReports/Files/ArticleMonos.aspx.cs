@@ -421,10 +421,13 @@ namespace Web.MReports.Files
             warehouseToCode = txtWarehouseToCode.Text;
             supplierFromCode = txtSupplierFromCode.Text;
             supplierToCode = txtSupplierToCode.Text;
-            // An empty days box is treated as 0. Any other non-numeric text makes Convert.ToInt32
-            // throw. That happens here, outside the try block, before the progress box is moved to
-            // an error state.
-            fromNumberOfDays = Convert.ToInt32(string.IsNullOrEmpty(txtFromNumberOfDays.Text) ? "0" : txtFromNumberOfDays.Text);
+            // An empty days box is treated as 0. Any other non-numeric text moves the progress box
+            // to an error state and stops the run.
+            if (!int.TryParse(string.IsNullOrEmpty(txtFromNumberOfDays.Text) ? "0" : txtFromNumberOfDays.Text, out fromNumberOfDays))
+            {
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning"), false);
+                return;
+            }
             dateToUse = (eDateToUse)Convert.ToByte(ddlDateToUse.SelectedValue);
             currencyToUse = (eCurrencyToUse)Convert.ToByte(ddlCurrencyToUse.SelectedValue);
             currencyCode = txtCurrencyCode.Text;
