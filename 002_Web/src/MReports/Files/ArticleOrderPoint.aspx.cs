@@ -313,8 +313,7 @@ namespace Web.MReports.Files
 
             ProgressBox.SetInfo(Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("ReportProgressBoxPreparing"), false, true);
 
-            // Selections are copied from the controls at the start of the run; supplier codes are
-            // never copied, so the supplier fields keep their empty initial values.
+            // Selections are copied from the controls at the start of the run.
             familyFromCode = txtFromFamilyCode.Text;
             familyToCode = txtToFamilyCode.Text;
             subFamilyFromCode = txtFromSubFamilyCode.Text;
@@ -325,6 +324,8 @@ namespace Web.MReports.Files
             articleToCode = txtArticleToCode.Text;
             warehouseFromCode = txtWarehouseFromCode.Text;
             warehouseToCode = txtWarehouseToCode.Text;
+            supplierFromCode = txtSupplierFromCode.Text;
+            supplierToCode = txtSupplierToCode.Text;
             showZeroStock = cbShowZeroStock.Checked;
 
             orderIndex = (eOrderBy)Convert.ToByte(ddlOrder.SelectedValue);
