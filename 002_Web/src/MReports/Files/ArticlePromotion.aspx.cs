@@ -375,8 +375,16 @@ namespace Web.MReports.Files
 
             // An empty date widens the range to the limits SQL Server's datetime accepts, so an
             // empty from or to field means no bound on that side.
-            promotionFromDate = (!string.IsNullOrEmpty(txtPromotionFromDate.Text) ? Convert.ToDateTime(txtPromotionFromDate.Text) : System.Data.SqlTypes.SqlDateTime.MinValue.Value);
-            promotionToDate = (!string.IsNullOrEmpty(txtPromotionToDate.Text) ? Convert.ToDateTime(txtPromotionToDate.Text) : System.Data.SqlTypes.SqlDateTime.MaxValue.Value);
+            try
+            {
+                promotionFromDate = (!string.IsNullOrEmpty(txtPromotionFromDate.Text) ? Convert.ToDateTime(txtPromotionFromDate.Text) : System.Data.SqlTypes.SqlDateTime.MinValue.Value);
+                promotionToDate = (!string.IsNullOrEmpty(txtPromotionToDate.Text) ? Convert.ToDateTime(txtPromotionToDate.Text) : System.Data.SqlTypes.SqlDateTime.MaxValue.Value);
+            }
+            catch (FormatException)
+            {
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning"));
+                return;
+            }
             // The "all" entry carries 99, and that value is cast to ePromotionType unchanged.
             promotionType = (ePromotionType)Convert.ToByte(ddlPromotionType.SelectedValue);
 
