@@ -167,7 +167,7 @@ namespace Web.MReports.Files
             // before the range starts or begins after it ends, so one running from 01/12 to 28/02
             // shows up for a January-only range. With ePromotionType.All the type filter is
             // skipped entirely.
-            iqPromotion = (from promotion in reportCompanyDatabase.Promotions where (this.promotionType == ePromotionType.All ? true : promotion.Type == (Byte)this.promotionType) && ! (promotion.DateEnd < this.promotionFromDate || promotion.DateBegin > this.promotionToDate) select promotion);
+            iqPromotion = (from promotion in reportCompanyDatabase.Promotions where (this.promotionType == ePromotionType.All ? true : promotion.Type == (Byte)this.promotionType) && ! (promotion.DateEnd < this.promotionFromDate || promotion.DateBegin >= this.promotionToDate) select promotion);
 
             switch (showIndex)
             {
@@ -250,13 +250,21 @@ namespace Web.MReports.Files
 
             // The filter values are read from the posted controls here, on the worker thread.
             // runRpt relies on these fields being set before it is called.
-            this.promotionFromDate = (String.IsNullOrEmpty(this.txtPromotionFromDate.Text)?System.Data.SqlTypes.SqlDateTime.MinValue.Value: Convert.ToDateTime(this.txtPromotionFromDate.Text));
-            // An empty "to" date falls back to the SQL Server maximum, and a typed date gets one
-            // day added so the whole last day counts. For example, a "to" of 31/03 becomes 01/04
-            // 00:00, and a promotion beginning at 31/03 18:00 still passes the DateBegin >
-            // promotionToDate test. The SqlDateTime bounds keep the parameter inside the range SQL
-            // Server's datetime accepts.
-            this.promotionToDate = (String.IsNullOrEmpty(this.txtPromotionToDate.Text) ? System.Data.SqlTypes.SqlDateTime.MaxValue.Value : Convert.ToDateTime(this.txtPromotionToDate.Text).AddDays(1));
+            try
+            {
+                this.promotionFromDate = (String.IsNullOrEmpty(this.txtPromotionFromDate.Text)?System.Data.SqlTypes.SqlDateTime.MinValue.Value: Convert.ToDateTime(this.txtPromotionFromDate.Text));
+                // An empty "to" date falls back to the SQL Server maximum, and a typed date gets one
+                // day added so the whole last day counts. For example, a "to" of 31/03 becomes 01/04
+                // 00:00, and a promotion beginning at 31/03 18:00 still passes the DateBegin >=
+                // promotionToDate test. The SqlDateTime bounds keep the parameter inside the range SQL
+                // Server's datetime accepts.
+                this.promotionToDate = (String.IsNullOrEmpty(this.txtPromotionToDate.Text) ? System.Data.SqlTypes.SqlDateTime.MaxValue.Value : Convert.ToDateTime(this.txtPromotionToDate.Text).AddDays(1));
+            }
+            catch (FormatException)
+            {
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning"), false, false);
+                return;
+            }
 			this.promotionType = (ePromotionType)Convert.ToByte(this.ddlPromotionType.SelectedValue);
             this.orderIndex = (eOrderBy)Convert.ToByte(this.ddlOrder.SelectedValue);
             this.showIndex = (eShow)Convert.ToByte(this.ddlShow.SelectedValue);
