@@ -313,15 +313,24 @@ namespace Web.MReports.Files
             this.salesPersonFromCode = this.txtSalesPersonFromCode.Text;
             this.salesPersonToCode = this.txtSalesPersonToCode.Text;
             this.currencyToUse = (Web.ReportTools.eCurrencyToUse)Convert.ToByte(this.ddlCurrencyToUse.SelectedValue);
-            this.familyFromCode = string.IsNullOrEmpty(this.txtFromFamilyCode.Text) ? 0 : Convert.ToInt32(this.txtFromFamilyCode.Text);
-            // The empty-box defaults 0 and 999999 for family, sub-family and sub-sub-family make
-            // the range open at that end. Non-numeric text that is not empty makes Convert.ToInt32
-            // throw.
-            this.familyToCode = string.IsNullOrEmpty(this.txtToFamilyCode.Text) ? 999999 : Convert.ToInt32(this.txtToFamilyCode.Text);
-            this.subFamilyFromCode = string.IsNullOrEmpty(this.txtFromSubFamilyCode.Text) ? 0 : Convert.ToInt32(this.txtFromSubFamilyCode.Text);
-            this.subFamilyToCode = string.IsNullOrEmpty(this.txtToSubFamilyCode.Text) ? 999999 : Convert.ToInt32(this.txtToSubFamilyCode.Text);
-            this.subSubFamilyFromCode = string.IsNullOrEmpty(this.txtFromSubSubFamilyCode.Text) ? 0 : Convert.ToInt32(this.txtFromSubSubFamilyCode.Text);
-            this.subSubFamilyToCode = string.IsNullOrEmpty(this.txtToSubSubFamilyCode.Text) ? 999999 : Convert.ToInt32(this.txtToSubSubFamilyCode.Text);
+            try
+            {
+                this.familyFromCode = string.IsNullOrEmpty(this.txtFromFamilyCode.Text) ? 0 : Convert.ToInt32(this.txtFromFamilyCode.Text);
+                // The empty-box defaults 0 and 999999 for family, sub-family and sub-sub-family make
+                // the range open at that end. Non-numeric text that is not empty makes Convert.ToInt32
+                // throw.
+                this.familyToCode = string.IsNullOrEmpty(this.txtToFamilyCode.Text) ? 999999 : Convert.ToInt32(this.txtToFamilyCode.Text);
+                this.subFamilyFromCode = string.IsNullOrEmpty(this.txtFromSubFamilyCode.Text) ? 0 : Convert.ToInt32(this.txtFromSubFamilyCode.Text);
+                this.subFamilyToCode = string.IsNullOrEmpty(this.txtToSubFamilyCode.Text) ? 999999 : Convert.ToInt32(this.txtToSubFamilyCode.Text);
+                this.subSubFamilyFromCode = string.IsNullOrEmpty(this.txtFromSubSubFamilyCode.Text) ? 0 : Convert.ToInt32(this.txtFromSubSubFamilyCode.Text);
+                this.subSubFamilyToCode = string.IsNullOrEmpty(this.txtToSubSubFamilyCode.Text) ? 999999 : Convert.ToInt32(this.txtToSubSubFamilyCode.Text);
+            }
+            catch (Exception ex)
+            {
+                this.LogTools.Add(Web.LogTools.eType.FatalError, ex.Message, Web.Global.GetFormatedException(ex, this.PageRequest));
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, this.Resource.GetString("ReportErrorRunning"), false, false);
+                return;
+            }
             this.articleFromCode = this.txtArticleFromCode.Text;
             // An empty "to" article is replaced by a long run of Z so the range reaches the end of
             // the article codes.
