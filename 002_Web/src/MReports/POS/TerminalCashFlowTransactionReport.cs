@@ -14,6 +14,7 @@ namespace Web.MReports.POS
 
         private BusinessFunctions.BFEndOfDay.cShared Shared;
         private int TerminalCashFlowTransactionID;
+        private string reportFileName = "TerminalCashFlowTransaction.w4r";
 
         public cFormFields FormFields;
 
@@ -127,7 +128,7 @@ namespace Web.MReports.POS
                             LastException = report.ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path,
                                                                 FormFields.ReportSendTo, FormFields.DocumentFormat,
                                                                 Shared.TerminalConfiguration.DefaultZoomReports,
-                                                                ReportFileName,
+                                                                reportFileName,
                                                                 Shared.TerminalConfiguration.Code, i.ToString());
                             // Export file names are only recorded for copies that exported
                             // successfully. Each list gets one entry per such copy, in copy order.
@@ -165,13 +166,13 @@ namespace Web.MReports.POS
 
             InternalReports.cBaseReport result = null;
 
-            // RunRpt overwrites the static ReportFileName. The value is shared by every instance
-            // and is also passed to ExportRpt, so the last driver checked decides the template
-            // name for all instances.
+            // RunRpt picks the template name per instance and also copies it to the static
+            // ReportFileName. The instance value is what this report loads and passes to ExportRpt.
             if (printerDriver != null && printerDriver.ReportTemplateWidth == 1)
-                ReportFileName = "TerminalCashFlowTransaction35Columns.w4r";
+                reportFileName = "TerminalCashFlowTransaction35Columns.w4r";
             else
-                ReportFileName = "TerminalCashFlowTransaction.w4r";
+                reportFileName = "TerminalCashFlowTransaction.w4r";
+            ReportFileName = reportFileName;
 
             // First throws if no general configuration row exists. This call is outside the try
             // blocks, so that exception reaches the caller instead of being stored in
@@ -202,8 +203,8 @@ namespace Web.MReports.POS
 
                 // An explicit ReportSource wins. When none is given, a custom copy of the file for
                 // this company is used only if one exists on disk.
-                bool useCustomVersion = FormFields.ReportSource.HasValue && FormFields.ReportSource.Value == Web.ReportTools.eReportSource.Custom || (!FormFields.ReportSource.HasValue && PathTools.HasCustomVersionOfFile(PathTools.eContentType.ReportsPOS, Shared.Company.Number, ReportFileName));
-                result = InternalReports.LoadReport(PathTools.GetFullReportName(PathTools.eContentType.ReportsPOS, Shared.Company.Number, ReportFileName, useCustomVersion), Shared.Resource);
+                bool useCustomVersion = FormFields.ReportSource.HasValue && FormFields.ReportSource.Value == Web.ReportTools.eReportSource.Custom || (!FormFields.ReportSource.HasValue && PathTools.HasCustomVersionOfFile(PathTools.eContentType.ReportsPOS, Shared.Company.Number, reportFileName));
+                result = InternalReports.LoadReport(PathTools.GetFullReportName(PathTools.eContentType.ReportsPOS, Shared.Company.Number, reportFileName, useCustomVersion), Shared.Resource);
             }
             catch (Exception ex)
             {
