@@ -20,6 +20,7 @@ namespace Web.MReports.POS
 
         // filename of the report definition
         public static String ReportFileName = "TotalsByDay.w4r";
+        private String reportFileName = "TotalsByDay.w4r";
 
         //Form fields
         public class cFormFields
@@ -259,7 +260,7 @@ namespace Web.MReports.POS
                         else
                         {
                             // if the reports is for viewing the pdf file and then print it, need to indicate the number of the copy accordingly                            
-                            LastException = ((cBaseReport)rpt).ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo, FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, ReportFileName, Shared.TerminalConfiguration.Code, iCopy.ToString());
+                            LastException = ((cBaseReport)rpt).ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo, FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, reportFileName, Shared.TerminalConfiguration.Code, iCopy.ToString());
 
                             // if ok get the full filenames and add to list
                             if (LastException == null)
@@ -305,9 +306,9 @@ namespace Web.MReports.POS
 
         private String GetTaxCodeKey(int TaxFeeID, eTaxFeeType Type, float Percentage, decimal FixedAmount)
         {
-            // The ID and value are joined with no separator, so ID 1 with rate 23 and ID 12 with
-            // rate 3 both give "123".
-            return String.Format("{0}{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
+            // The ID and value are joined with a separator, so ID 1 with rate 23 and ID 12 with
+            // rate 3 give different keys.
+            return String.Format("{0}|{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
         }
 
         /// <summary>
@@ -323,7 +324,8 @@ namespace Web.MReports.POS
         {
             cBaseReport result = null;
 
-            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByDay35Columns.w4r" : "TotalsByDay.w4r";
+            reportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByDay35Columns.w4r" : "TotalsByDay.w4r";
+            ReportFileName = reportFileName;
 
             try
             {
@@ -382,7 +384,7 @@ namespace Web.MReports.POS
 
                 decimal total = documentList.Sum(d => factors[d.ID] * d.Total);
 
-                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, reportFileName);
                 if (printerDriver != null)
                     result.SetPrinterDriver(printerDriver);
                 result.Restart();
