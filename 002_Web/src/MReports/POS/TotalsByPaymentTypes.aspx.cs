@@ -190,6 +190,13 @@ public partial class TotalsByPaymentTypes : Web.WebUIBasePage
     /// </summary>
     protected void lnkPrint_Click(object sender, EventArgs e)
     {
+        DateTime parsedDate;
+        if (!string.IsNullOrEmpty(txtDate.Text) && !DateTime.TryParse(txtDate.Text, out parsedDate))
+        {
+            this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"), false);
+            return;
+        }
+
         cContentToBeProcessedByClient clientContent = new cContentToBeProcessedByClient();
 
         TotalsByPaymentTypesReport TPTReport = new TotalsByPaymentTypesReport(new cShared()
