@@ -18,6 +18,7 @@ namespace Web.MReports.POS
         #region Variáveis - Parâmetros do Report específico
 
         public static string ReportFileName = "TotalsByPaymentTypes.w4r";
+        private string reportFileName = "TotalsByPaymentTypes.w4r";
 
         #endregion Variáveis - Parâmetros do Report específico
 
@@ -210,7 +211,7 @@ namespace Web.MReports.POS
                             // The copy number is passed as the last argument, which gives each
                             // exported copy its own name. Both filename lists then get one entry
                             // per successful copy, in copy order.
-                            LastException = Report.ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo, FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, ReportFileName, Shared.TerminalConfiguration.Code, i.ToString());
+                            LastException = Report.ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo, FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, reportFileName, Shared.TerminalConfiguration.Code, i.ToString());
                             if (LastException == null)
                             {
                                 FullHTTPExportFilename.Add(Report.GetFullHTTPExportFilename());
@@ -227,7 +228,7 @@ namespace Web.MReports.POS
                         }
                         else
                         {
-                            ProgressInfo.Advance(eProgressType.FinishedWithSuccess);
+                            ProgressInfo.Advance((i < FormFields.Copies) ? eProgressType.Preparing : eProgressType.FinishedWithSuccess);
                         }
                     }
                     else
@@ -236,9 +237,9 @@ namespace Web.MReports.POS
                     }
                 }
 
-                // Any state other than success after this copy stops the loop. The first failure
+                // Any finished state other than success after this copy stops the loop. The first failure
                 // ends the job, and LastException keeps its cause for the caller.
-                if (!ProgressInfo.FinishedWithSuccess())
+                if (ProgressInfo.Finished() && !ProgressInfo.FinishedWithSuccess())
                 {
                     break;
                 }
@@ -281,13 +282,13 @@ namespace Web.MReports.POS
         }
 
         /// <summary>
-        /// Builds the key from the fee ID followed by the percentage or the fixed amount, with no
-        /// separator. ID 1 with 23% and ID 12 with 3% both give "123". The number's text also
+        /// Builds the key from the fee ID followed by the percentage or the fixed amount, joined
+        /// by a separator. The number's text also
         /// depends on the current culture.
         /// </summary>
         private string GetTaxCodeKey(int TaxFeeID, eTaxFeeType Type, float Percentage, decimal FixedAmount)
         {
-            return string.Format("{0}{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
+            return string.Format("{0}|{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
         }
 
         /// <summary>
@@ -302,7 +303,8 @@ namespace Web.MReports.POS
         {
             cBaseReport result = null;
 
-            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByPaymentTypes35Columns.w4r" : "TotalsByPaymentTypes.w4r";
+            reportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByPaymentTypes35Columns.w4r" : "TotalsByPaymentTypes.w4r";
+            ReportFileName = reportFileName;
 
             try
             {
@@ -357,7 +359,7 @@ namespace Web.MReports.POS
                     });
                 }
 
-                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, reportFileName);
                 if (printerDriver != null)
                     result.SetPrinterDriver(printerDriver);
                 result.Restart();
