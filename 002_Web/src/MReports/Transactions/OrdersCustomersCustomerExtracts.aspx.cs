@@ -538,6 +538,9 @@ namespace Web.MReports.Transactions
                 articleDetail.DocumentDiscountValue -= documentDetail.DocumentDiscountValue;
                 articleDetail.TotalDoc -= documentDetail.TotalDoc;
                 articleDetail.UnitPriceWithoutTaxesAfterDiscounts -= documentDetail.UnitPriceWithoutTaxesAfterDiscounts;
+                articleDetail.TotalWithoutTaxes = -documentDetail.TotalWithoutTaxes;
+                articleDetail.ArticleTotalTaxes = -documentDetail.ArticleTotalTaxes;
+                articleDetail.ArticleDiscounts = -documentDetail.ArticleDiscounts;
             }
 
             // The outstanding quantity is always worked out from the signed values. Example:
