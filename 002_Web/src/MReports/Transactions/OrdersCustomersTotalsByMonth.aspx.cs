@@ -240,9 +240,15 @@ namespace Web.MReports.Transactions
             // second run from the same page does not reuse the window of the first.
             this.ViewState["ordersCustomersTotalsByMonthWindowID"] = (int)this.ViewState["ordersCustomersTotalsByMonthWindowID"] + 1;
 
-            // Throws if the year text is not an integer or lies outside 1..9999; that happens
-            // outside the try block below, so no error state is sent to the progress box.
-            DateTime date = new DateTime(Convert.ToInt32(this.year), 12, 31);
+            // A year text that is not an integer in 1..9999 ends the run with an error state in
+            // the progress box.
+            int targetYear;
+            if (!Int32.TryParse(this.year, out targetYear) || targetYear < 1 || targetYear > 9999)
+            {
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, this.Resource.GetString("ReportErrorRunning"), false, false);
+                return;
+            }
+            DateTime date = new DateTime(targetYear, 12, 31);
             DateTime currentWorkingDate = Global.GetCurrentWorkingDate(this.generalConfiguration, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Company);
             // Only clamps when the chosen year is the current working year: for a working date of
             // 2024-05-10 and year 2024, the read-only database is taken for 2024-05-09 instead of
