@@ -505,10 +505,7 @@ namespace Web.MReports.Transactions {
                 DocumentSalesPerson = documentDetail.DocumentSalesPerson,
                 DocumentWarehouse = documentDetail.DocumentWarehouse,
                 UnitAbsoluteValue = documentDetail.UnitAbsoluteValue,
-                DocumentCodeNumberYear = FormattedDocumentInfoToGroup,
-                TotalWithoutTaxes = documentDetail.TotalWithoutTaxes,
-                ArticleTotalTaxes = documentDetail.ArticleTotalTaxes,
-                ArticleDiscounts = documentDetail.ArticleDiscounts
+                DocumentCodeNumberYear = FormattedDocumentInfoToGroup
             };
 
             // Lines with operation "+" add and those with "-" subtract the document values; any
@@ -520,12 +517,18 @@ namespace Web.MReports.Transactions {
                 articleExtractToAdd.DocumentDiscountValue += documentDetail.DocumentDiscountValue;
                 articleExtractToAdd.TotalDoc += documentDetail.TotalDoc;
                 articleExtractToAdd.UnitPriceWithoutTaxesAfterDiscounts += documentDetail.UnitPriceWithoutTaxesAfterDiscounts;
+                articleExtractToAdd.TotalWithoutTaxes += documentDetail.TotalWithoutTaxes;
+                articleExtractToAdd.ArticleTotalTaxes += documentDetail.ArticleTotalTaxes;
+                articleExtractToAdd.ArticleDiscounts += documentDetail.ArticleDiscounts;
             } else if (ReportOperationType == "-") {
                 articleExtractToAdd.Quantity -= documentDetail.Quantity;
                 articleExtractToAdd.DeliveredQuantity -= documentDetail.DeliveredQuantity;
                 articleExtractToAdd.DocumentDiscountValue -= documentDetail.DocumentDiscountValue;
                 articleExtractToAdd.TotalDoc -= documentDetail.TotalDoc;
                 articleExtractToAdd.UnitPriceWithoutTaxesAfterDiscounts -= documentDetail.UnitPriceWithoutTaxesAfterDiscounts;
+                articleExtractToAdd.TotalWithoutTaxes -= documentDetail.TotalWithoutTaxes;
+                articleExtractToAdd.ArticleTotalTaxes -= documentDetail.ArticleTotalTaxes;
+                articleExtractToAdd.ArticleDiscounts -= documentDetail.ArticleDiscounts;
             }
             // Always computed after the sign is applied, so it stays consistent with the signed
             // quantity and the signed delivered quantity.
