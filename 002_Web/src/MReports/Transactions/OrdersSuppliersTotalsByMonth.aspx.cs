@@ -256,9 +256,15 @@ namespace Web.MReports.Transactions
             // reuse the earlier one.
             ViewState["ordersSuppliersTotalsByMonthWindowID"] = (int)ViewState["ordersSuppliersTotalsByMonthWindowID"] + 1;
 
-            // The year text must be a whole number from 1 to 9999 for this date to be built, and
-            // this runs outside the try block below.
-            var actualDate = new DateTime(Convert.ToInt32(year), 12, 31);
+            // The year text must be a whole number from 1 to 9999 for this date to be built; any
+            // other value ends the run with the error state.
+            int yearNumber;
+            if (!int.TryParse(year, out yearNumber) || yearNumber < 1 || yearNumber > 9999)
+            {
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning"), false, false);
+                return;
+            }
+            var actualDate = new DateTime(yearNumber, 12, 31);
             var currentDate = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
 
             // When the chosen year is the current working year, the end date is moved back to the
