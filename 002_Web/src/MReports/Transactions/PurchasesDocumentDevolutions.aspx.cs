@@ -300,9 +300,18 @@ namespace Web.MReports.Transactions
             // id; Page_Load seeds it with 0, so the cast to int relies on that first GET.
             ViewState["purchasesDocumentDevolutionsWindowID"] = (int)ViewState["purchasesDocumentDevolutionsWindowID"] + 1;
 
-            // Throws if txtYear is empty or not a number; the exception is raised before the try
-            // block, so it is not reported through the progress box.
-            DateTime endOfYear = new DateTime(Convert.ToInt32(year), 12, 31);
+            // An empty txtYear means the current working year; a non-numeric or out-of-range one
+            // is reported through the progress box.
+            if (string.IsNullOrEmpty(year))
+                year = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration,
+                    CurrentSession.Company).Year.ToString();
+            int yearNumber;
+            if (!Int32.TryParse(year, out yearNumber) || yearNumber < DateTime.MinValue.Year || yearNumber > DateTime.MaxValue.Year)
+            {
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning"), false, false);
+                return;
+            }
+            DateTime endOfYear = new DateTime(yearNumber, 12, 31);
             DateTime application = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
             // When the chosen year is the current working year, the database snapshot is taken as
             // of the day before the working date instead of 31 December. Example: year 2024 with
