@@ -77,8 +77,8 @@ namespace Web.MReports.Transactions
             const byte ByteQuantityPlaces1 = 1;
 
             //Get the percentage Tax/Fee for the respective DocumentDetail
-            var vAux = CompanyDatabase.DocumentDetailTotalTaxesFees
-                .Join(CompanyDatabase.TaxFees, ddttf => ddttf.TaxFeeID, tf => tf.ID, (ddttf, tf) => new { ddttf, tf })
+            var vAux = reportCompanyDatabase.DocumentDetailTotalTaxesFees
+                .Join(reportCompanyDatabase.TaxFees, ddttf => ddttf.TaxFeeID, tf => tf.ID, (ddttf, tf) => new { ddttf, tf })
                 .Where(tf => tf.ddttf.DocumentDetailID == documentDetailID && tf.ddttf.Type == eTaxFeeType.Percentage.AsByte())
                 .Select(tf => new { TaxFeeCode = tf.tf.Code, TaxFeeRatePercentage = tf.ddttf.Percentage }).FirstOrDefault();
             // Only the first percentage-type tax/fee found for the detail is used. If the detail
@@ -317,8 +317,8 @@ namespace Web.MReports.Transactions
             // Single throws if no DocumentDetail has this ID.
             if (hasDocumentDetailRemarksDataField && (documentDetailID > 0))
             {
-                // This reads from CompanyDatabase, not from reportCompanyDatabase.
-                DocumentDetail documentDetail = CompanyDatabase.DocumentDetails.Single(dd => dd.ID == documentDetailID);
+                // This reads from reportCompanyDatabase, the same database the detail came from.
+                DocumentDetail documentDetail = reportCompanyDatabase.DocumentDetails.Single(dd => dd.ID == documentDetailID);
                 article.Remarks = documentDetail.Remarks;
             }
         }
