@@ -1199,7 +1199,7 @@ namespace Web.MReports.Transactions
         // date is still ahead, the day before the working date is used, for example working date
         // 10 March gives 9 March. The read-only database chosen from it decides which data the
         // report sees.
-        DateTime selectedDate = new DateTime(Convert.ToInt32(year), 12, 31);
+        DateTime selectedDate = new DateTime(String.IsNullOrEmpty(year) ? Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).Year : Convert.ToInt32(year), 12, 31);
         DateTime currentWorkingDay = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
 
         if ((selectedDate > currentWorkingDay) && (selectedDate.Year == currentWorkingDay.Year))
