@@ -364,6 +364,10 @@ namespace Web.MReports.Transactions {
                   AddArticleValuesFromComponent( reportCompanyDatabase, component, reportOperationType, record.CurrencyID,
                     reportCurrency );
                 } else {
+                  // Component totals come in the document currency; they are converted like the
+                  // line totals above.
+                  component.Total = bfCalculation.ConvertCurrency( bfCurrency.GetCurrencyInfo( record.CurrencyID ), component.Total, reportCurrency,
+                    eCurrencyRoundType.Document, eCurrencyPriceType.Sale, record.TriangulationCurrencyPrice, record.TriangulationCurrencyPrice );
                   AddArticleValues( reportCompanyDatabase, component, reportOperationType, record.CurrencyID, record.ArticleMatrixID, reportCurrency );
                 }
               }
