@@ -33,6 +33,7 @@ namespace Web.MReports.Transactions
         Web.ReportTools.ReportMethods ReportMethod = new Web.ReportTools.ReportMethods();
         string report = "SalesCustomerFamilies";
         BFReports bfReports;
+        DorneTiaDataContext runReportDatabase;
 
         DateTime fromDate;
         DateTime toDate;
@@ -211,6 +212,7 @@ namespace Web.MReports.Transactions
             #region Valida Campos
 
             wucMessagePanel1.ClearMessage();
+            runReportDatabase = reportCompanyDatabase;
 
             // Empty fields get the same boundary values that BindReport puts in the textboxes. The
             // filters below compare against these values to decide whether a range was narrowed at
@@ -575,7 +577,7 @@ namespace Web.MReports.Transactions
         private void AddFamilyValuesFromComponent(cDocumentDetailComponent recordComposition, string ReportOperationType, int EntityCode, string EntityName)
         {
             // Children are looked up by their parent composition ID, not by the document detail.
-            var documentDetailComponents = CompanyDatabase.ViewReportDocumentDetailCompositions
+            var documentDetailComponents = runReportDatabase.ViewReportDocumentDetailCompositions
                 .Where(vrcm => vrcm.ParentDocumentDetailCompositionID == recordComposition.ID)
                 .Select(vrcm => new cDocumentDetailComponent
                 {
