@@ -402,6 +402,9 @@ namespace Web.MReports.Transactions
             // current year that date is still ahead, so yesterday's working date is used instead,
             // e.g. with a working date of 2024-05-10 and year 2024, it uses 2024-05-09. Past and
             // future years keep 31 December.
+            if (string.IsNullOrEmpty(year))
+                year = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration,
+                    CurrentSession.Company).Year.ToString();
             DateTime targetDatabaseDateTime = new DateTime(Convert.ToInt32(year), 12, 31);
 
             DateTime workingCurrentDateTime = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration,
