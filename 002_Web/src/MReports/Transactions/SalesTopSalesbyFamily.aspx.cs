@@ -439,7 +439,7 @@ namespace Web.MReports.Transactions
                     {
                         ReportOperationType = "-";
                     }
-                    else
+                    else if (record.ReportOperationType == "-")
                     {
                         ReportOperationType = "+";
                     }
