@@ -193,10 +193,18 @@ namespace Web.MReports.Transactions {
             // earlier runs; the counter lives in ViewState and starts at 0 on first load.
             ViewState["salesTotalsByMonthWindowID"] = (int)ViewState["salesTotalsByMonthWindowID"] + 1;
 
-            // The report covers the whole year up to December 31; Convert.ToInt32 throws if the
-            // year text is empty or not a number, and this runs before the try block, so such
-            // input never reaches the error logging below.
-            DateTime reportDate = new DateTime(Convert.ToInt32(year), 12, 31);
+            // The report covers the whole year up to December 31; a year text that is empty or
+            // not a valid year is logged and shown as a run error.
+            DateTime reportDate;
+            try {
+                reportDate = new DateTime(Convert.ToInt32(year), 12, 31);
+            }
+            catch (Exception err) {
+                LogTools.Add(Web.LogTools.eType.FatalError, err.Message, Global.GetFormatedException(err, this.PageRequest));
+
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning"), false, false);
+                return;
+            }
             DateTime currentDate = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
 
             // In case of the report year to run being this year, lower by a day, because the date of this year's last day
