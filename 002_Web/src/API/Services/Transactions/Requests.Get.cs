@@ -22,7 +22,7 @@ namespace Web.API.Services.Transactions
             TerminalConfiguration terminalConfiguration = CompanyDatabase.TerminalConfigurations.Single(tc => tc.ID == terminalConfigurationID);
             ServiceZone serviceZone = terminalConfiguration.ServiceZone;
 
-            if (!new BFUser(CompanyDatabase).HasAccessToMenuOption(userAccountID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
+            if (!new BFUser(CompanyDatabase).HasAccessToMenuOption(CompanyDatabase.UserAccounts.Single(u => u.ID == userAccountID).UserGroupID, "POStransactionDocumentsIssue", eAccessType.Normal, eOptionCheck.CanRead))
                 return new ServiceResult() { ReturnCode = ReturnCode.CurrentUserDontHavePermissionToExecuteOperation, StatusCode = System.Net.HttpStatusCode.BadRequest };
 
             if (!serviceZone.WorkWithTables)
