@@ -75,7 +75,8 @@ namespace Web.BusinessFunctions
             } else if (eCodeInUseResult == BFArticle.eCodeInUseResult.InUseByDescriptive) {
                 return eImportArticleFromXMLDocumentResult.CreateArticleHasCodeInUseByADescriptive;
             }
-            Family family = bffamily.GetFamilyFromCode((int)this.xmlTools.GetInt(xmlElementArticle, "FamilyCode"));
+            int? familyCode = this.xmlTools.GetInt(xmlElementArticle, "FamilyCode");
+            Family family = familyCode.HasValue ? bffamily.GetFamilyFromCode(familyCode.Value) : null;
             Unit unit = bfunit.GetUnitFromCode(this.xmlTools.GetString(xmlElementArticle, "StockUnitCode"));
             if (family == null) {
                 return eImportArticleFromXMLDocumentResult.CreateArticleFamilyNotExists;
