@@ -34,7 +34,7 @@ namespace Web.API.Controller.Reports
 			try
 			{
 				// Validation runs before the session is built, so a bad date is rejected without a
-				// session lookup; a null filter throws here and becomes an exception result.
+				// session lookup; a null filter counts as a missing date.
 				if (!HasRequiredFields(filter, out var requiredFields))
 				{
 					SetResult(ReturnCode.RequiredFieldsAreMissing, null, requiredFields.ToArray(), null, null, HttpStatusCode.BadRequest);
@@ -50,7 +50,7 @@ namespace Web.API.Controller.Reports
 				}
 
 				// A null filter would fall back to JSON, but the required-fields check has already
-				// dereferenced it, so a filter always exists by this point.
+				// refused it, so a filter always exists by this point.
 				switch (filter?.Format ?? ReportFormat.JSON)
 				{
 					case ReportFormat.JSON:
@@ -100,7 +100,7 @@ namespace Web.API.Controller.Reports
 			requiredFields = new List<string>();
 			// Any date before 2020 counts as missing, which also catches an unset DateTime whose
 			// year is 1.
-			if(filter.Date.Year < 2020)
+			if(filter == null || filter.Date.Year < 2020)
 			{
 				requiredFields.Add(nameof(filter.Date));
 			}
