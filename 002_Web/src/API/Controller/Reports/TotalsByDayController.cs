@@ -101,7 +101,7 @@ namespace Web.API.Controller.Reports
 			requiredFields = new List<string>();
 			// Same rule as the cash-flow report: years before 2020, including an unset date, are
 			// rejected.
-			if(filter.Date.Year < 2020)
+			if(filter == null || filter.Date.Year < 2020)
 			{
 				requiredFields.Add(nameof(filter.Date));
 			}
