@@ -134,7 +134,7 @@ namespace Web.LanriVik
             switch (command)
             {
                 case wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    Window.Close();
                     break;
                 case wucFileList.eCommandType.Select:
                     // Single throws when no pack or more than one pack has the code, so the null
