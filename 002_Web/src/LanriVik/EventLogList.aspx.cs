@@ -57,7 +57,7 @@ namespace Web.LanriVik
                     break;
 
                 case WebUserControls.wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    Window.Close();
                     break;
 
                 case WebUserControls.wucFileList.eCommandType.ExtraButton:
