@@ -289,10 +289,10 @@ namespace Web.LanriVik
 
         private bool ValidateDocumentYear()
         {
-            this.DocumentYear = WebUIBaseDefinitions.ConvertToIntNull(this.txtDocumentYear.Text);
+            this.DocumentYear = this.TRYear.Visible ? WebUIBaseDefinitions.ConvertToIntNull(this.txtDocumentYear.Text) : null;
 
-            this.cvDocumentYear.IsValid = this.DocumentYear.HasValue;
-            return this.DocumentYear.HasValue;
+            this.cvDocumentYear.IsValid = !this.TRYear.Visible || this.DocumentYear.HasValue;
+            return this.cvDocumentYear.IsValid;
         }
 
         private bool ValidateDocumentNumber()
