@@ -69,6 +69,7 @@ namespace Web.LanriVik
                     // below.
                     DateTime dtFrom = string.IsNullOrEmpty(this.txtFromApplicationDate.Text) ? DateTime.MinValue : Convert.ToDateTime(this.txtFromApplicationDate.Text);
                     DateTime dtTo = string.IsNullOrEmpty(this.txtToApplicationDate.Text) ? DateTime.MaxValue : Convert.ToDateTime(this.txtToApplicationDate.Text);
+                    DateTime dtToNextDay = dtTo == DateTime.MaxValue ? DateTime.MaxValue : dtTo.AddDays(1);
 
                     BFDigitalArchive BFDigitalArchive = new BFDigitalArchive(this.CompanyDatabase);
 
@@ -76,7 +77,7 @@ namespace Web.LanriVik
                     // the ID query is still being enumerated.
                     foreach (int iID in this.CompanyDatabase.AccountingExportLogs
                                                         .Where(ail => (dtFrom == DateTime.MinValue || ail.ApplicationDate >= dtFrom) &&
-                                                                      (dtTo == DateTime.MaxValue || ail.ApplicationDate < dtTo.AddDays(1)) &&
+                                                                      (dtTo == DateTime.MaxValue || ail.ApplicationDate < dtToNextDay) &&
                                                                       (tmpRemoveExportResult < 0 || ail.ExportResult == tmpRemoveExportResult))
                                                         .Select(ail => ail.ID))
                     {
