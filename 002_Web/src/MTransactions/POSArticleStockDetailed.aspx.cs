@@ -61,22 +61,22 @@ namespace Web.MTransactions
             // A fresh list is stored on every first request so that stale dimensions from another
             // article never leak in; on postback the session copy is reused because the dropdowns
             // inside it carry the user's selections.
-            if (Session["listStockDimension"] == null || !IsPostBack)
+            if (Session["listStockDimension" + PageOperationID] == null || !IsPostBack)
             {
-                Session["listStockDimension"] = listStockDimension;
+                Session["listStockDimension" + PageOperationID] = listStockDimension;
             }
             else
             {
-                listStockDimension = (List<cStockDimension>)Session["listStockDimension"];
+                listStockDimension = (List<cStockDimension>)Session["listStockDimension" + PageOperationID];
             }
 
-            if (Session[SESSION_NAME_STOCK_DETAILED] == null || !IsPostBack)
+            if (Session[SESSION_NAME_STOCK_DETAILED + PageOperationID] == null || !IsPostBack)
             {
-                Session[SESSION_NAME_STOCK_DETAILED] = dicStockDetailed;
+                Session[SESSION_NAME_STOCK_DETAILED + PageOperationID] = dicStockDetailed;
             }
             else
             {
-                dicStockDetailed = (Dictionary<int, Dictionary<string, cArticleStock>>)Session[SESSION_NAME_STOCK_DETAILED];
+                dicStockDetailed = (Dictionary<int, Dictionary<string, cArticleStock>>)Session[SESSION_NAME_STOCK_DETAILED + PageOperationID];
             }
 
             LoadArticle();
