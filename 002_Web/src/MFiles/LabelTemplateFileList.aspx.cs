@@ -140,7 +140,7 @@ namespace Web.MFiles
             e.Row.Cells[(int)eColumn.Download].Text = string.Format("<a href='{0}' target='_blank' title='{2}'><img src='{1}download.png' border='0' /></a>",
                                                                     String.Format("{0}?type={1}&ID={2}", CurrentSession.Path.HTTP.DownloadPage, (byte)eDownloadType.LabelTemplates, Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID"))),
                                                                     CurrentSession.Style.ImagesPath,
-                                                                    filename);
+                                                                    Server.HtmlEncode(filename));
         }
 
         private bool wucFileList1_ControlCommand(WebUserControls.wucFileList.eCommandType command, string ItemID)
