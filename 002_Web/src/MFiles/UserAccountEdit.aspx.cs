@@ -330,6 +330,7 @@ namespace Web.MFiles
             // anonymised and encrypted again; the login itself is left as is.
             userAccount.Email = Encryption.GenericEncryptWithKey(GDPR.Anonymise(Encryption.GenericDecryptWithKey(userAccount.Email)));
             userAccount.Phone = Encryption.GenericEncryptWithKey(GDPR.Anonymise(Encryption.GenericDecryptWithKey(userAccount.Phone)));
+            userAccount.PhoneSearch = Encryption.SimpleEncryptOneWay(Encryption.GenericDecryptWithKey(userAccount.Phone));
             userAccount.LastLoginIP = Encryption.GenericEncryptWithKey(GDPR.Anonymise(Encryption.GenericDecryptWithKey(userAccount.LastLoginIP)));
             
             CompanyDatabase.SubmitChanges();
