@@ -218,7 +218,7 @@ namespace Web.MFiles
                     break;
 
                 case wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    ScriptManager.RegisterStartupScript(this, GetType(), "CloseWindow", Window.GetCloseScript(), true);
                     break;
 
                 case wucFileList.eCommandType.ExtraButton:
