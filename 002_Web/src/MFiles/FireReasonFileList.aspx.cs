@@ -142,10 +142,20 @@ namespace Web.MFiles
         /// </summary>
         private void RemoveFireReason(int ID)
         {
+            System.Data.Common.DbTransaction transaction = null;
+            bool openedConnection = false;
             try
             {
-                // The links are removed and committed first, so the reason row is not blocked by
-                // its own centre links. If the later delete fails, these links stay deleted.
+                // The links are removed first, so the reason row is not blocked by its own centre
+                // links. Both deletes share one transaction, so if the later delete fails, the
+                // links are restored.
+                if (CompanyDatabase.Connection.State != ConnectionState.Open)
+                {
+                    CompanyDatabase.Connection.Open();
+                    openedConnection = true;
+                }
+                transaction = CompanyDatabase.Connection.BeginTransaction();
+                CompanyDatabase.Transaction = transaction;
                 CompanyDatabase.FireReasonPreparationCenters.DeleteAllOnSubmit(
                     (from fr in
                         CompanyDatabase.FireReasonPreparationCenters
@@ -163,9 +173,12 @@ namespace Web.MFiles
                     CompanyDatabase.SubmitChanges();
                     wucFileList1.UpdateFileList(false);
                 }
+                transaction.Commit();
             }
             catch (Exception e)
             {
+                if (transaction != null)
+                    transaction.Rollback();
                 bool bLogError = true;
                 string sErrorMsg = Resource.GetString("FireReasonErrorRemoving");
                 if (e is SqlException)
@@ -183,6 +196,16 @@ namespace Web.MFiles
                     this.LogTools.Add(LogTools.eType.FatalError, e.Message, Global.GetFormatedException(e, Request));
 
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), sErrorMsg, false);
+            }
+            finally
+            {
+                if (transaction != null)
+                {
+                    CompanyDatabase.Transaction = null;
+                    transaction.Dispose();
+                }
+                if (openedConnection)
+                    CompanyDatabase.Connection.Close();
             }
         }
     }
