@@ -83,7 +83,8 @@ namespace Web.MReports.Transactions
                 else
                 {
                     // Components pass a null matrix, so they are always priced with price group
-                    // "A".
+                    // "A". Their totals come in the document currency and are converted first.
+                    recordArticleMovement.Total = bfCalculation.ConvertCurrency(bfCurrency.GetCurrencyInfo(CurrencyID), recordArticleMovement.Total, chosenCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale);
                     AddArticleValues(reportCompanyDatabase, recordArticleMovement, ReportOperationType, CurrencyID, null, chosenCurrency);
                 }
             }
