@@ -159,6 +159,7 @@ namespace Web.MReports.POS
         public cProgressInfo ProgressInfo = new cProgressInfo();
 
         public static string ReportFileName = "TotalsByHours.w4r";
+        private string reportFileName = "TotalsByHours.w4r";
 
         #endregion
 
@@ -253,7 +254,7 @@ namespace Web.MReports.POS
                             // own export name. Both filename lists gain one entry per successful
                             // copy, in copy order.
                             LastException = brpt.ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo, FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports,
-                                ReportFileName, Shared.TerminalConfiguration.Code, iCopy.ToString());
+                                reportFileName, Shared.TerminalConfiguration.Code, iCopy.ToString());
 
                             if (LastException == null)
                             {
@@ -301,7 +302,8 @@ namespace Web.MReports.POS
         {
             cBaseReport result = null;
 
-            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByHours35Columns.w4r" : "TotalsByHours.w4r";
+            reportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByHours35Columns.w4r" : "TotalsByHours.w4r";
+            ReportFileName = reportFileName;
 
             try
             {
@@ -327,7 +329,7 @@ namespace Web.MReports.POS
                     listTotalsByHour.Add(totalsByHour);
                 }
 
-                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, reportFileName);
                 if (printerDriver != null)
                 {
                     result.SetPrinterDriver(printerDriver);
