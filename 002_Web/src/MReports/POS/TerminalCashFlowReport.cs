@@ -56,6 +56,7 @@ namespace Web.MReports.POS
         /// Also used by the page to check for a company-specific custom version of this layout.
         /// </summary>
         public static string ReportFileName = "TerminalCashFlow.w4r";
+        private string reportFileName = "TerminalCashFlow.w4r";
 
         #region Public Enums
 
@@ -193,7 +194,7 @@ namespace Web.MReports.POS
                                 this.FormFields.ReportSendTo,
                                 this.FormFields.DocumentFormat,
                                 this.Shared.TerminalConfiguration.DefaultZoomReports,
-                                TerminalCashFlowReport.ReportFileName,
+                                reportFileName,
                                 this.Shared.TerminalConfiguration.Code,
                                 i.ToString());
                             if (this.LastException == null)
@@ -238,7 +239,8 @@ namespace Web.MReports.POS
         {
             cBaseReport result = null;
 
-            TerminalCashFlowReport.ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TerminalCashFlow35Columns.w4r" : "TerminalCashFlow.w4r";
+            reportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TerminalCashFlow35Columns.w4r" : "TerminalCashFlow.w4r";
+            TerminalCashFlowReport.ReportFileName = reportFileName;
 
             try
             {
@@ -276,7 +278,7 @@ namespace Web.MReports.POS
                 }
                 this.globalValueTotal = this.listTerminalCashFlow.Sum(cf => cf.Value);
 
-                result = POSReportTools.LoadReport(this.Shared, this.FormFields.ReportSource, TerminalCashFlowReport.ReportFileName);
+                result = POSReportTools.LoadReport(this.Shared, this.FormFields.ReportSource, reportFileName);
                 if (printerDriver != null)
                 {
                     result.SetPrinterDriver(printerDriver);
