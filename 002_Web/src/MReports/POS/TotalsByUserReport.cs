@@ -17,6 +17,7 @@ namespace Web.MReports.POS
         #region Variáveis - Parâmetros do Report específico
 
         public static string ReportFileName = "TotalsByUser.w4r";
+        private string reportFileName = "TotalsByUser.w4r";
 
         #endregion Variáveis - Parâmetros do Report específico
 
@@ -202,7 +203,7 @@ namespace Web.MReports.POS
                         {
                             // The copy number makes each exported file distinct. The filename
                             // lists get one entry per copy that exported successfully.
-                            LastException = Report.ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo, FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, ReportFileName, Shared.TerminalConfiguration.Code, i.ToString());
+                            LastException = Report.ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo, FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, reportFileName, Shared.TerminalConfiguration.Code, i.ToString());
                             if (LastException == null)
                             {
                                 FullHTTPExportFilename.Add(Report.GetFullHTTPExportFilename());
@@ -263,13 +264,12 @@ namespace Web.MReports.POS
         }
 
         /// <summary>
-        /// The key is the fee ID joined directly to the percentage or the fixed amount, so
-        /// different pairs can give the same key. For example, 1 with 23 and 12 with 3 both give
-        /// "123".
+        /// The key is the fee ID joined by a separator to the percentage or the fixed amount, so
+        /// 1 with 23 and 12 with 3 give different keys.
         /// </summary>
         private string GetTaxCodeKey(int TaxFeeID, eTaxFeeType Type, float Percentage, decimal FixedAmount)
         {
-            return string.Format("{0}{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
+            return string.Format("{0}|{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
         }
 
         /// <summary>
@@ -283,7 +283,8 @@ namespace Web.MReports.POS
         {
             cBaseReport result = null;
 
-            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByUser35Columns.w4r" : "TotalsByUser.w4r";
+            reportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "TotalsByUser35Columns.w4r" : "TotalsByUser.w4r";
+            ReportFileName = reportFileName;
 
             try
             {
@@ -333,7 +334,7 @@ namespace Web.MReports.POS
                     });
                 }
 
-                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, reportFileName);
                 if (printerDriver != null)
                 {
                     result.SetPrinterDriver(printerDriver);
