@@ -55,6 +55,7 @@ namespace Web.MReports.POS {
         }
 
         public static string ReportFileName = "Article.w4r";
+        private string reportFileName = "Article.w4r";
 
         public enum eProgressType {
             NotDefined,
@@ -215,7 +216,7 @@ namespace Web.MReports.POS {
                                     // The copy number is passed to the export so that each copy
                                     // gets its own file.
                                     LastException = Rpt.ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo,
-                                        FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, ReportFileName, Shared.TerminalConfiguration.Code, iCopy.ToString());
+                                        FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, reportFileName, Shared.TerminalConfiguration.Code, iCopy.ToString());
                                     // Paths are added only for successful exports, so both lists
                                     // stay the same length and in copy order.
                                     if (LastException == null) {
@@ -248,11 +249,11 @@ namespace Web.MReports.POS {
 
         /// <summary>
         /// The key combines the tax ID with the percentage for percentage taxes, or with the fixed
-        /// amount otherwise. For example, ID 3 at 23 % gives "323". The values are joined with no
-        /// separator, so different pairs can produce the same key.
+        /// amount otherwise. For example, ID 3 at 23 % gives "3|23". The values are joined with a
+        /// separator, so different pairs give different keys.
         /// </summary>
         private string GetTaxCodeKey(int TaxFeeID, eTaxFeeType Type, float Percentage, decimal FixedAmount) {
-            return string.Format("{0}{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
+            return string.Format("{0}|{1}", TaxFeeID, Type == eTaxFeeType.Percentage ? Percentage.ToString() : FixedAmount.ToString());
         }
 
         /// <summary>
@@ -264,7 +265,8 @@ namespace Web.MReports.POS {
         private InternalReports.cBaseReport RunRpt(DorneTia.PrinterDriver printerDriver) {
             InternalReports.cBaseReport result = null;
 
-            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "Article35Columns.w4r" : "Article.w4r";
+            reportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "Article35Columns.w4r" : "Article.w4r";
+            ReportFileName = reportFileName;
 
             try {
                 DorneTia.GeneralConfiguration generalConfiguration = Shared.CompanyDatabase.GeneralConfigurations.First();
@@ -326,7 +328,7 @@ namespace Web.MReports.POS {
                     listArticles.Add(article);
                 }
 
-                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, reportFileName);
                 if (printerDriver != null)
                     result.SetPrinterDriver(printerDriver);
                 result.Restart();
