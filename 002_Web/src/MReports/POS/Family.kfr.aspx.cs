@@ -46,6 +46,7 @@ namespace Web.MReports.POS
         /// and to name export files.
         /// </summary>
         public static string ReportFileName = "Family.w4r";
+        private string reportFileName = "Family.w4r";
 
 
         #endregion
@@ -309,7 +310,7 @@ namespace Web.MReports.POS
                             // own file name; for copies 1 and 2 the files are suffixed with "1"
                             // and "2".
                             LastException = Rpt.ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo,
-                                                            FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, FamilyReport.ReportFileName,
+                                                            FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, reportFileName,
                                                             Shared.TerminalConfiguration.Code, copyIndex.ToString());
 
                             // Names are recorded only for successful exports, so the lists hold
@@ -340,9 +341,9 @@ namespace Web.MReports.POS
 
         private string GetTaxCodeKey(int TaxFeeID, eTaxFeeType Type, float Percentage, decimal FixedAmount)
         {
-            // The key joins the tax ID with either its percentage or its fixed amount, with no
-            // separator: ID 1 at 23 gives "123", and so does ID 12 at 3.
-            return String.Format("{0}{1}", TaxFeeID, (Type == eTaxFeeType.Percentage) ? Percentage.ToString() : FixedAmount.ToString());
+            // The key joins the tax ID with either its percentage or its fixed amount, with a
+            // separator: ID 1 at 23 gives "1|23", and ID 12 at 3 gives "12|3".
+            return String.Format("{0}|{1}", TaxFeeID, (Type == eTaxFeeType.Percentage) ? Percentage.ToString() : FixedAmount.ToString());
         }        
 
         /// <summary>
@@ -356,7 +357,8 @@ namespace Web.MReports.POS
         {
             cBaseReport result = null;
 
-            ReportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "Family35Columns.w4r" : "Family.w4r";
+            reportFileName = (printerDriver != null && printerDriver.ReportTemplateWidth == 1) ? "Family35Columns.w4r" : "Family.w4r";
+            ReportFileName = reportFileName;
 
             try
             {
@@ -427,7 +429,7 @@ namespace Web.MReports.POS
                     listFamilies.Add(family);
                 }
 
-                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, ReportFileName);
+                result = POSReportTools.LoadReport(Shared, FormFields.ReportSource, reportFileName);
                 if (printerDriver != null)
                     result.SetPrinterDriver(printerDriver);
                 result.Restart();
