@@ -172,11 +172,18 @@ namespace Web.MReports.POS
         /// </summary>
         protected void lnkPrint_Click(object sender, EventArgs e)
         {
+            DateTime parsedDate;
+            if (!string.IsNullOrEmpty(txtDate.Text) && !DateTime.TryParse(txtDate.Text, out parsedDate))
+            {
+                wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"), false);
+                return;
+            }
+
             InternalReports.cContentToBeProcessedByClient ContentToBeProcessedByClient = new InternalReports.cContentToBeProcessedByClient();
 
             TerminalCashFlowReport.cFormFields FormFields = new TerminalCashFlowReport.cFormFields();
             // An empty date falls back to the current working date; otherwise the text is parsed
-            // with the current culture and throws on a value it cannot read.
+            // with the current culture (a value it cannot read was refused above).
             FormFields.Date = string.IsNullOrEmpty(this.txtDate.Text) ? Global.GetCurrentWorkingDateTime(this.generalConfiguration, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Company) : Convert.ToDateTime(txtDate.Text);
             FormFields.ReportSource = (eReportSource)Convert.ToByte(ddlCustomReport.SelectedValue);
             FormFields.ReportSendTo = (eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue);
