@@ -178,6 +178,13 @@ namespace Web.MReports.POS
 
         protected void lnkPrint_Click(object sender, EventArgs e)
         {
+            DateTime parsedDate;
+            if (!string.IsNullOrEmpty(txtDate.Text) && !DateTime.TryParse(txtDate.Text, out parsedDate))
+            {
+                wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"), false);
+                return;
+            }
+
             // Validate runs the validators on the server, so a crafted postback cannot skip the
             // family code checks the browser performs.
             Validate();
@@ -189,7 +196,7 @@ namespace Web.MReports.POS
             // peripheral; the report fills it through the shared object.
             InternalReports.cContentToBeProcessedByClient contentToBeProcessedByClient = new InternalReports.cContentToBeProcessedByClient();
             // An empty date falls back to the current working date; any other text is read with
-            // the current culture, and text it cannot read throws before the report starts.
+            // the current culture (text it cannot read was refused above).
             FamilyReport FamilyReport = new FamilyReport(new Web.BusinessFunctions.BFEndOfDay.cShared { Resource = Resource,
                                                                                                         CompanyDatabase = this.CompanyDatabase,
                                                                                                         Company = this.CurrentSession.Company,
