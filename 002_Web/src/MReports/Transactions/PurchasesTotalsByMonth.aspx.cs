@@ -421,8 +421,15 @@ namespace Web.MReports.Transactions
             // the window name "ViewReportPurchasesTotalsByMonth1".
             this.ViewState["purchasesTotalsByMonthWindowID"] = (int)this.ViewState["purchasesTotalsByMonthWindowID"] + 1;
 
-            // Getting the database instance to use
-            DateTime targetCalendarDate = new DateTime(Convert.ToInt32(year), 12, 31);
+            // Getting the database instance to use; a year text that is not a whole number from 1
+            // to 9999 ends the run with the error state.
+            int yearNumber;
+            if (!int.TryParse(year, out yearNumber) || yearNumber < 1 || yearNumber > 9999)
+            {
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning"), false, false);
+                return;
+            }
+            DateTime targetCalendarDate = new DateTime(yearNumber, 12, 31);
             DateTime workingDate = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
             // When the target year is the current working year, December 31 lies in the future, so
             // the read-only database is chosen for the day before the working date instead.
