@@ -142,7 +142,7 @@ namespace Web.SYVIRIO
                     break;
 
                 case WebUserControls.wucFileList.eCommandType.Exit:
-                    Window.GetCloseScript();
+                    Window.Close();
                     break;
 
                 default:
