@@ -215,7 +215,7 @@ namespace Web.MFiles
                     break;
 
                 case wucFileList.eCommandType.Exit:                    
-                    this.Window.GetCloseScript();
+                    this.Window.Close();
                     break;
 
                 case wucFileList.eCommandType.ExtraButton:
