@@ -71,5 +71,16 @@ namespace Tests
             string currency = database.Currencies.Single(c => c.ID == document.LocalCurrencyID).CurrencyCode;
             Assert.Matches(Regex.Escape("Voucher " + number) + @"\s+" + Regex.Escape(currency) + @"\s+1\s+45[.,]00", text);
         }
+
+        [Fact]
+        public void TotalsByPaymentTypesReportRefusesADateThatIsNoDate()
+        {
+            var site = new SiteClient();
+            ReportTests.OpenScreen(site, "reportPOSPaymentTypes");
+            string page = site.PostBack("lnkPrint", new Dictionary<string, string> { { "txtDate", "abc" } });
+
+            Assert.Contains("ReportErrorPrinting", page);
+            Assert.DoesNotMatch(@"ReportClose\(", page);
+        }
     }
 }

@@ -44,6 +44,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EventLogDeleteWithNoEndDateDeletesTheEventsFromTheStartDateOn()
+		{
+			int id;
+			using (var database = ReportTests.OpenCompany1())
+			{
+				id = RulesCompany.Add(database, new EventLog { OSDateTime = new DateTime(2100, 1, 2), LogType = (short)Web.LogTools.eType.Warning, Subject = "Future event", Body = "" }).ID;
+			}
+			Delete("utilsEventLog", "EventLogDelete", new Dictionary<string, string> { { "txtEventLogFromOSDate", "01/01/2100" }, { "txtEventLogToOSDate", "" }, { "ddlEventLogType", "" } });
+			using (var database = ReportTests.OpenCompany1())
+			{
+				Assert.False(database.EventLogs.Any(l => l.ID == id));
+				Assert.True(database.EventLogs.Any(l => l.OSDateTime < Day.AddYears(100)));
+			}
+		}
+
+		[Fact]
 		public void UserAccountAccessLogDeleteDeletesTheAccessesOfTheDates()
 		{
 			int id;
