@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using DorneTia;
 using Web.WebUserControls;
-using System.Web.UI;
 using System.Web.UI.WebControls;
 using Unit = System.Web.UI.WebControls.Unit;
 
@@ -62,7 +61,7 @@ namespace Web.LanriVik
             switch (command)
             {
                 case wucFileList.eCommandType.Exit:
-                    ScriptManager.RegisterStartupScript(this, GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                    Window.Close();
                     break;
                 case wucFileList.eCommandType.Delete:
                     // Convert.ToInt32 throws on a non-numeric or out-of-range ItemID; the catch

@@ -192,7 +192,7 @@ namespace Web.LanriVik
             switch (command)
             {
                 case wucFileList.eCommandType.Exit:
-                    ScriptManager.RegisterStartupScript(this, GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                    Window.Close();
                     break;
 
                 case wucFileList.eCommandType.Select:

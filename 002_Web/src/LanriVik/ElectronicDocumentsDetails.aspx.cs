@@ -218,7 +218,7 @@ namespace Web.LanriVik
             {
                 // Clears the cache when the window closes, so the next visit reloads it.
                 Session.Remove(SESSION_NAME_CACHE_USERACCOUNTS_LOGINS);
-                ScriptManager.RegisterStartupScript(this, GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                Window.Close();
             }
             else
             {

@@ -129,7 +129,7 @@ namespace Web.LanriVik
                     break;
 
                 case WebUserControls.wucFileList.eCommandType.Exit:
-                    ScriptManager.RegisterStartupScript(this, GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                    Window.Close();
                     break;
 
                 case WebUserControls.wucFileList.eCommandType.ExtraButton:

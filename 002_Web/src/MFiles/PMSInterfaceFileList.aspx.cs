@@ -144,7 +144,7 @@ namespace Web.MFiles
                     RemovePMSInterface(Convert.ToInt32(ItemID));
                     break;
                 case wucFileList.eCommandType.Exit:
-                    ScriptManager.RegisterStartupScript(Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                    Window.Close();
                     break;
                 default:
                     this.wucMessagePanel1.ClearMessage();

@@ -121,7 +121,7 @@ namespace Web.MFiles
                     RemovePaymentCondition(Convert.ToInt32(ItemID));
                     break;
                 case wucFileList.eCommandType.Exit:
-                    ScriptManager.RegisterClientScriptBlock(this.Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                    Window.Close();
                     break;
                 default:
                     wucMessagePanel1.ClearMessage();

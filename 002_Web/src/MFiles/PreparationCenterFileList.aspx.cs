@@ -119,7 +119,7 @@ namespace Web.MFiles
                     RemovePreparationCenter(Convert.ToInt32(ItemID));
                     break;
                 case Web.WebUserControls.wucFileList.eCommandType.Exit:
-                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                    Window.Close();
                     break;
                 default:
                     wucMessagePanel1.ClearMessage();

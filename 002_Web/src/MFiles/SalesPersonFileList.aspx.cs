@@ -111,7 +111,7 @@ namespace Web.MFiles
                     RemoveSalesPerson(Convert.ToInt32(ItemID));
                     break;
                 case WebUserControls.wucFileList.eCommandType.Exit:
-                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                    Window.Close();
                     break;
                 default:
                     wucMessagePanel1.ClearMessage();

@@ -167,7 +167,7 @@ namespace Web.MFiles
                         break;
                     }
                 case wucFileList.eCommandType.Exit:
-                    ScriptManager.RegisterStartupScript(this, GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                    Window.Close();
                     break;
                 case wucFileList.eCommandType.ExtraButton:
                     switch (ItemID)

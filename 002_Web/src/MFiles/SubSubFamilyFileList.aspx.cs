@@ -102,7 +102,7 @@ namespace Web.MFiles
                     break;
                 case wucFileList.eCommandType.Exit:
                     {
-                        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                        Window.Close();
                     }
                     break;
                 default:

@@ -104,7 +104,7 @@ namespace Web.MFiles
                     RemoveSubSubFamily(Convert.ToInt32(ItemID));
                     break;
                 case wucFileList.eCommandType.Exit:
-                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "CloseWindow", Window.GetCloseScript(), true);
+                    Window.Close();
                     break;
                 default:
                     wucMessagePanel1.ClearMessage();
