@@ -713,6 +713,39 @@ namespace Web
             return ResultExceptions.Any() == false;
         }
 
+        /// <summary>
+        /// Runs the submits given in one transaction on the data context's connection: all of
+        /// them are committed, or, when one throws, all are rolled back and the exception is
+        /// passed on. The connection is opened for it when closed, and closed again after.
+        /// </summary>
+        public static void SubmitInOneTransaction(DataContext Database, Action Submits)
+        {
+            bool OpenedConnection = Database.Connection.State != ConnectionState.Open;
+            if (OpenedConnection)
+                Database.Connection.Open();
+            try
+            {
+                Database.Transaction = Database.Connection.BeginTransaction();
+                try
+                {
+                    Submits();
+                    Database.Transaction.Commit();
+                }
+                catch
+                {
+                    Database.Transaction.Rollback();
+                    throw;
+                }
+            }
+            finally
+            {
+                Database.Transaction?.Dispose();
+                Database.Transaction = null;
+                if (OpenedConnection)
+                    Database.Connection.Close();
+            }
+        }
+
         public static void OpenUpgradeWindow(WebUIBaseDefinitions Page)
         {
             Page.Window.Open("DatabaseUpgrade",

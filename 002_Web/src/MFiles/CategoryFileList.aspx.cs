@@ -252,37 +252,27 @@ namespace Web.MFiles
 
 		private void RemoveCategory(int ID)
 		{
-			System.Data.Common.DbTransaction transaction = null;
 			try
 			{
 				var categories = CompanyDatabase.Categories.Where(category => category.ID == ID);
 				if (categories.Any())
 				{
 					var categoryArticles = CompanyDatabase.ServiceZoneArticles.Where(sza => sza.CategoryID == ID);
-					if (CompanyDatabase.Connection.State != System.Data.ConnectionState.Open)
-						CompanyDatabase.Connection.Open();
-					transaction = CompanyDatabase.Connection.BeginTransaction();
-					CompanyDatabase.Transaction = transaction;
 					// Zone links that point to the category are deleted first, in the same
 					// transaction, so they do not block deleting the category.
-					CompanyDatabase.ServiceZoneArticles.DeleteAllOnSubmit(categoryArticles);
-					CompanyDatabase.SubmitChanges();
+					DatabaseTools.SubmitInOneTransaction(CompanyDatabase, () =>
+					{
+						CompanyDatabase.ServiceZoneArticles.DeleteAllOnSubmit(categoryArticles);
+						CompanyDatabase.SubmitChanges();
 
-					CompanyDatabase.Categories.DeleteOnSubmit(categories.First());
-					CompanyDatabase.SubmitChanges();
-					transaction.Commit();
-					transaction = null;
-					CompanyDatabase.Transaction = null;
+						CompanyDatabase.Categories.DeleteOnSubmit(categories.First());
+						CompanyDatabase.SubmitChanges();
+					});
 					wucFileList1.UpdateFileList(false);
 				}
 			}
 			catch (Exception ex)
 			{
-				if (transaction != null)
-				{
-					transaction.Rollback();
-					CompanyDatabase.Transaction = null;
-				}
 				bool log = true;
 				string message = Resource.GetString("CategoryErrorRemoving");
 				// SQL error 547 is a foreign key violation. It means the category is still

@@ -142,43 +142,34 @@ namespace Web.MFiles
         /// </summary>
         private void RemoveFireReason(int ID)
         {
-            System.Data.Common.DbTransaction transaction = null;
-            bool openedConnection = false;
             try
             {
                 // The links are removed first, so the reason row is not blocked by its own centre
                 // links. Both deletes share one transaction, so if the later delete fails, the
                 // links are restored.
-                if (CompanyDatabase.Connection.State != ConnectionState.Open)
+                DatabaseTools.SubmitInOneTransaction(CompanyDatabase, () =>
                 {
-                    CompanyDatabase.Connection.Open();
-                    openedConnection = true;
-                }
-                transaction = CompanyDatabase.Connection.BeginTransaction();
-                CompanyDatabase.Transaction = transaction;
-                CompanyDatabase.FireReasonPreparationCenters.DeleteAllOnSubmit(
-                    (from fr in
-                        CompanyDatabase.FireReasonPreparationCenters
-                     where fr.FireReasonID == ID
-                     select fr));
-                CompanyDatabase.SubmitChanges();
-
-                var fireReason = from FireReason in CompanyDatabase.FireReasons
-                              where FireReason.ID == ID
-                              select FireReason;
-                // An ID that is no longer present does nothing and does not refresh the list.
-                if (fireReason.Any())
-                {
-                    CompanyDatabase.FireReasons.DeleteOnSubmit(fireReason.First());
+                    CompanyDatabase.FireReasonPreparationCenters.DeleteAllOnSubmit(
+                        (from fr in
+                            CompanyDatabase.FireReasonPreparationCenters
+                         where fr.FireReasonID == ID
+                         select fr));
                     CompanyDatabase.SubmitChanges();
-                    wucFileList1.UpdateFileList(false);
-                }
-                transaction.Commit();
+
+                    var fireReason = from FireReason in CompanyDatabase.FireReasons
+                                  where FireReason.ID == ID
+                                  select FireReason;
+                    // An ID that is no longer present does nothing and does not refresh the list.
+                    if (fireReason.Any())
+                    {
+                        CompanyDatabase.FireReasons.DeleteOnSubmit(fireReason.First());
+                        CompanyDatabase.SubmitChanges();
+                        wucFileList1.UpdateFileList(false);
+                    }
+                });
             }
             catch (Exception e)
             {
-                if (transaction != null)
-                    transaction.Rollback();
                 bool bLogError = true;
                 string sErrorMsg = Resource.GetString("FireReasonErrorRemoving");
                 if (e is SqlException)
@@ -196,16 +187,6 @@ namespace Web.MFiles
                     this.LogTools.Add(LogTools.eType.FatalError, e.Message, Global.GetFormatedException(e, Request));
 
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), sErrorMsg, false);
-            }
-            finally
-            {
-                if (transaction != null)
-                {
-                    CompanyDatabase.Transaction = null;
-                    transaction.Dispose();
-                }
-                if (openedConnection)
-                    CompanyDatabase.Connection.Close();
             }
         }
     }

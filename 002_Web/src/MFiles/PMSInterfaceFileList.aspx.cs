@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Web.UI;
-using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI.WebControls;
 using System.Data.Linq.SqlClient;
@@ -161,7 +160,6 @@ namespace Web.MFiles
         /// </summary>
         private void RemovePMSInterface(int ID)
         {
-            bool openedConnection = false;
             try
             {
                 IQueryable<PMSInterface> PMSInterfaces = CompanyDatabase.PMSInterfaces.Where(PMSInterface => PMSInterface.ID == ID);
@@ -170,34 +168,23 @@ namespace Web.MFiles
                 { 
                     // The relation rows are removed and submitted before the interface itself, so
                     // they cannot block its deletion; both submits share one transaction.
-                    if (CompanyDatabase.Connection.State != ConnectionState.Open)
+                    DatabaseTools.SubmitInOneTransaction(CompanyDatabase, () =>
                     {
-                        CompanyDatabase.Connection.Open();
-                        openedConnection = true;
-                    }
-                    CompanyDatabase.Transaction = CompanyDatabase.Connection.BeginTransaction();
-                    CompanyDatabase.PMSInterfaceSubDepartmentRelations.DeleteAllOnSubmit(
-                        CompanyDatabase.PMSInterfaceSubDepartmentRelations
-                            .Where(sdr => sdr.PMSInterfaceID == ID));
-                    CompanyDatabase.SubmitChanges();
+                        CompanyDatabase.PMSInterfaceSubDepartmentRelations.DeleteAllOnSubmit(
+                            CompanyDatabase.PMSInterfaceSubDepartmentRelations
+                                .Where(sdr => sdr.PMSInterfaceID == ID));
+                        CompanyDatabase.SubmitChanges();
 
-                    // First is safe only because Any confirmed a match just above.
-                    CompanyDatabase.PMSInterfaces.DeleteOnSubmit(PMSInterfaces.First());
-                    CompanyDatabase.SubmitChanges();
-                    CompanyDatabase.Transaction.Commit();
-                    CompanyDatabase.Transaction = null;
+                        // First is safe only because Any confirmed a match just above.
+                        CompanyDatabase.PMSInterfaces.DeleteOnSubmit(PMSInterfaces.First());
+                        CompanyDatabase.SubmitChanges();
+                    });
 
                     this.wucFileList1.UpdateFileList(false);
                 }
             }
             catch (Exception ex)
             {
-                if (CompanyDatabase.Transaction != null)
-                {
-                    CompanyDatabase.Transaction.Rollback();
-                    CompanyDatabase.Transaction = null;
-                }
-
                 bool LogError = true;
                 string ErrorMessage = Resource.GetString("PMSInterfaceErrorRemoving");
 
@@ -219,13 +206,6 @@ namespace Web.MFiles
                 }
 
                 this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), ErrorMessage, false);
-            }
-            finally
-            {
-                if (openedConnection)
-                {
-                    CompanyDatabase.Connection.Close();
-                }
             }
         }
         #endregion

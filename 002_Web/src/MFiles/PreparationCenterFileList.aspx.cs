@@ -142,29 +142,13 @@ namespace Web.MFiles
                 {
                     // Assignments are submitted first so that no assignment row still points at
                     // the center when the center itself is deleted.
-                    bool openedConnection = CompanyDatabase.Connection.State == System.Data.ConnectionState.Closed;
-                    if (openedConnection)
-                        CompanyDatabase.Connection.Open();
-                    CompanyDatabase.Transaction = CompanyDatabase.Connection.BeginTransaction();
-                    try
+                    DatabaseTools.SubmitInOneTransaction(CompanyDatabase, () =>
                     {
                         CompanyDatabase.ServiceZoneArticles.DeleteAllOnSubmit(CompanyDatabase.ServiceZoneArticles.Where(sza => sza.PreparationCenterID == ID));
                         CompanyDatabase.SubmitChanges();
                         CompanyDatabase.PreparationCenters.DeleteOnSubmit(preparationCenter.First());
                         CompanyDatabase.SubmitChanges();
-                        CompanyDatabase.Transaction.Commit();
-                    }
-                    catch
-                    {
-                        CompanyDatabase.Transaction.Rollback();
-                        throw;
-                    }
-                    finally
-                    {
-                        CompanyDatabase.Transaction = null;
-                        if (openedConnection)
-                            CompanyDatabase.Connection.Close();
-                    }
+                    });
                     // The list is reloaded only after both deletes succeed.
                     wucFileList1.UpdateFileList(false);  // jak je to úspešné, propočítej list odznovu,z databaze.
                 }

@@ -131,8 +131,6 @@ namespace Web.MFiles
         /// </summary>
         private void RemoveServiceZone(int ID)
         {
-            System.Data.Common.DbTransaction transaction = null;
-            bool openedConnection = false;
             try
             {
                 var serviceZones = from servicezone in CompanyDatabase.ServiceZones
@@ -158,34 +156,21 @@ namespace Web.MFiles
                     // The linked rows are submitted first, so the zone delete that follows does
                     // not run into them. If the zone delete then fails, the transaction is
                     // rolled back and the linked rows are kept.
-                    if (CompanyDatabase.Connection.State != ConnectionState.Open)
+                    DatabaseTools.SubmitInOneTransaction(CompanyDatabase, () =>
                     {
-                        CompanyDatabase.Connection.Open();
-                        openedConnection = true;
-                    }
-                    transaction = CompanyDatabase.Connection.BeginTransaction();
-                    CompanyDatabase.Transaction = transaction;
-                    CompanyDatabase.SubmitChanges();
+                        CompanyDatabase.SubmitChanges();
 
-                    CompanyDatabase.ServiceZones.DeleteOnSubmit(serviceZones.First());
-                    // A zone still referenced elsewhere fails here with a SqlException handled
-                    // below.
-                    CompanyDatabase.SubmitChanges();
-                    transaction.Commit();
-                    CompanyDatabase.Transaction = null;
-                    transaction = null;
+                        CompanyDatabase.ServiceZones.DeleteOnSubmit(serviceZones.First());
+                        // A zone still referenced elsewhere fails here with a SqlException handled
+                        // below.
+                        CompanyDatabase.SubmitChanges();
+                    });
 
                     wucFileList1.UpdateFileList(false);
                 }
             }
             catch (Exception ex)
             {
-                if (transaction != null)
-                {
-                    transaction.Rollback();
-                    CompanyDatabase.Transaction = null;
-                }
-
                 bool bLog = true;
                  string strResource = Resource.GetString("ServiceZoneErrorRemoving");
 
@@ -207,11 +192,6 @@ namespace Web.MFiles
                 }
 
                 wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), strResource, false);
-            }
-            finally
-            {
-                if (openedConnection)
-                    CompanyDatabase.Connection.Close();
             }
         }
     }

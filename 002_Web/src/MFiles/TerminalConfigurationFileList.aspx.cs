@@ -108,8 +108,6 @@ namespace Web.MFiles
 		/// </summary>
 		private void RemoveTerminalConfiguration(int ID)
 		{
-			System.Data.Common.DbTransaction transaction = null;
-			bool bConnectionOpened = false;
 			try
 			{
 				var terminalConfiguration = from terminalConfiguration1 in CompanyDatabase.TerminalConfigurations
@@ -117,29 +115,21 @@ namespace Web.MFiles
 											select terminalConfiguration1;
 				if(terminalConfiguration.Any())
 				{
-					if(CompanyDatabase.Connection.State != System.Data.ConnectionState.Open)
+					DatabaseTools.SubmitInOneTransaction(CompanyDatabase, () =>
 					{
-						CompanyDatabase.Connection.Open();
-						bConnectionOpened = true;
-					}
-					transaction = CompanyDatabase.Connection.BeginTransaction();
-					CompanyDatabase.Transaction = transaction;
+						// Remove notifications associated with this terminal configuration
+						CompanyDatabase.Notifications.DeleteAllOnSubmit(from n in CompanyDatabase.Notifications where n.VisibleToTerminalConfigurationID == ID select n);
+						CompanyDatabase.SubmitChanges();
 
-					// Remove notifications associated with this terminal configuration
-					CompanyDatabase.Notifications.DeleteAllOnSubmit(from n in CompanyDatabase.Notifications where n.VisibleToTerminalConfigurationID == ID select n);
-					CompanyDatabase.SubmitChanges();
-
-					// Remove terminal configuration
-					CompanyDatabase.TerminalConfigurations.DeleteOnSubmit(terminalConfiguration.First());
-					CompanyDatabase.SubmitChanges();
-					transaction.Commit();
+						// Remove terminal configuration
+						CompanyDatabase.TerminalConfigurations.DeleteOnSubmit(terminalConfiguration.First());
+						CompanyDatabase.SubmitChanges();
+					});
 					wucFileList1.UpdateFileList(false);
 				}
 			}
 			catch(Exception ex)
 			{
-				if(transaction != null)
-					transaction.Rollback();
 				bool bLog = true;
 				string sMessage = Resource.GetString("TerminalConfigurationErrorRemoving");
 				// SQL error 547 is a constraint conflict: the configuration is still referenced
@@ -153,16 +143,6 @@ namespace Web.MFiles
 				if(bLog)
 					LogTools.Add(LogTools.eType.FatalError, ex.Message, Global.GetFormatedException(ex, Request));
 				wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), sMessage, false);
-			}
-			finally
-			{
-				if(transaction != null)
-				{
-					CompanyDatabase.Transaction = null;
-					transaction.Dispose();
-				}
-				if(bConnectionOpened)
-					CompanyDatabase.Connection.Close();
 			}
 		}
 

@@ -5,7 +5,6 @@ namespace Web.MFiles
     #region
 
     using System;
-    using System.Data.Common;
     using System.Data.SqlClient;
     using System.Linq;
     using System.Web.UI;
@@ -230,8 +229,6 @@ namespace Web.MFiles
 
         private void RemoveUserAccount(int ID)
         {
-            DbTransaction transaction = null;
-
             try
             {
                 var aUserAccount = (from userAccount in this.CompanyDatabase.UserAccounts
@@ -242,10 +239,6 @@ namespace Web.MFiles
                 // is not refreshed and no message is shown.
                 if (aUserAccount.Any())
                 {
-                    this.CompanyDatabase.Connection.Open();
-                    transaction = this.CompanyDatabase.Connection.BeginTransaction();
-                    this.CompanyDatabase.Transaction = transaction;
-
                     // The notification links are deleted and submitted first, so they no longer
                     // reference the account when it is removed in the second submit.
                     this.CompanyDatabase.NotificationUserAccounts.DeleteAllOnSubmit(
@@ -255,11 +248,13 @@ namespace Web.MFiles
 
                     // Both submits run in one transaction, so if the account delete then fails,
                     // the notification links are restored as well.
-                    this.CompanyDatabase.SubmitChanges();
+                    DatabaseTools.SubmitInOneTransaction(this.CompanyDatabase, () =>
+                    {
+                        this.CompanyDatabase.SubmitChanges();
 
-                    this.CompanyDatabase.UserAccounts.DeleteOnSubmit(aUserAccount.First());
-                    this.CompanyDatabase.SubmitChanges();
-                    transaction.Commit();
+                        this.CompanyDatabase.UserAccounts.DeleteOnSubmit(aUserAccount.First());
+                        this.CompanyDatabase.SubmitChanges();
+                    });
                     
                     this.wucFileList1.UpdateFileList(false);
                 }
@@ -290,15 +285,6 @@ namespace Web.MFiles
                 }
 
                 this.wucMessagePanel1.ShowMessage(this.Resource.GetString("MessageTitleAttention"), message, false);
-            }
-            finally
-            {
-                if (transaction != null)
-                {
-                    this.CompanyDatabase.Transaction = null;
-                    transaction.Dispose();
-                    this.CompanyDatabase.Connection.Close();
-                }
             }
         }
     }

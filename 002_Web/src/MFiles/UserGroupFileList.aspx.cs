@@ -124,33 +124,13 @@ namespace Web.MFiles
 					// before the group itself, so the group delete is not blocked by them. The two
 					// submits share one transaction: if the group delete then fails, the notifications
 					// are restored.
-					bool openedConnection = CompanyDatabase.Connection.State == System.Data.ConnectionState.Closed;
-					if (openedConnection)
-					{
-						CompanyDatabase.Connection.Open();
-					}
-					CompanyDatabase.Transaction = CompanyDatabase.Connection.BeginTransaction();
-					try
+					DatabaseTools.SubmitInOneTransaction(CompanyDatabase, () =>
 					{
 						CompanyDatabase.Notifications.DeleteAllOnSubmit(CompanyDatabase.Notifications.Where(n=>n.VisibleToUserGroupID == ID));
 						CompanyDatabase.SubmitChanges();
 						CompanyDatabase.UserGroups.DeleteOnSubmit(userGroups.First());
 						CompanyDatabase.SubmitChanges();
-						CompanyDatabase.Transaction.Commit();
-					}
-					catch
-					{
-						CompanyDatabase.Transaction.Rollback();
-						throw;
-					}
-					finally
-					{
-						CompanyDatabase.Transaction = null;
-						if (openedConnection)
-						{
-							CompanyDatabase.Connection.Close();
-						}
-					}
+					});
 					wucFileList1.UpdateFileList(false);
 				}
 			}
