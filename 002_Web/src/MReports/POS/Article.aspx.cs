@@ -152,12 +152,8 @@ namespace Web.MReports.POS
 
         protected void lnkPrint_Click(object sender, EventArgs e)
         {
-            DateTime parsedDate;
-            if (!string.IsNullOrEmpty(txtDate.Text) && !DateTime.TryParse(txtDate.Text, out parsedDate))
-            {
-                wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"), false);
+            if (POSReportTools.RefusesUnreadableDate(this, txtDate, wucMessagePanel1))
                 return;
-            }
 
             var contentToBeProcessedClient = new cContentToBeProcessedByClient();
             // The report writes any client-side print job into contentToBeProcessedClient; after

@@ -178,12 +178,8 @@ namespace Web.MReports.POS
 
         protected void lnkPrint_Click(object sender, EventArgs e)
         {
-            DateTime parsedDate;
-            if (!string.IsNullOrEmpty(txtDate.Text) && !DateTime.TryParse(txtDate.Text, out parsedDate))
-            {
-                wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"), false);
+            if (POSReportTools.RefusesUnreadableDate(this, txtDate, wucMessagePanel1))
                 return;
-            }
 
             // Validate runs the validators on the server, so a crafted postback cannot skip the
             // family code checks the browser performs.

@@ -14,6 +14,19 @@ namespace Web.MReports.POS
     public static class POSReportTools
     {
         /// <summary>
+        /// Shows the printing error in the page's message panel, and answers true, when the date
+        /// box holds text that is no date; an empty box is left to the report.
+        /// </summary>
+        public static bool RefusesUnreadableDate(WebUIBaseDefinitions Page, System.Web.UI.WebControls.TextBox txtDate, WebUserControls.wucMessagePanel MessagePanel)
+        {
+            DateTime date;
+            if (string.IsNullOrEmpty(txtDate.Text) || DateTime.TryParse(txtDate.Text, out date))
+                return false;
+            MessagePanel.ShowMessage(Page.Resource.GetString("MessageTitleAttention"), Page.Resource.GetString("ReportErrorPrinting"), false);
+            return true;
+        }
+
+        /// <summary>
         /// The closed sales documents (of customer document types that add or subtract) dated from
         /// FromDate up to, not including, ToDate, neither deleted nor canceled: those of the
         /// terminal, of its service zone or of all terminals, as the report type says, and only

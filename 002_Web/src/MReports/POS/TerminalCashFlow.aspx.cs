@@ -172,12 +172,8 @@ namespace Web.MReports.POS
         /// </summary>
         protected void lnkPrint_Click(object sender, EventArgs e)
         {
-            DateTime parsedDate;
-            if (!string.IsNullOrEmpty(txtDate.Text) && !DateTime.TryParse(txtDate.Text, out parsedDate))
-            {
-                wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"), false);
+            if (POSReportTools.RefusesUnreadableDate(this, txtDate, wucMessagePanel1))
                 return;
-            }
 
             InternalReports.cContentToBeProcessedByClient ContentToBeProcessedByClient = new InternalReports.cContentToBeProcessedByClient();
 

@@ -188,12 +188,8 @@ namespace Web.MReports.POS
 
         protected void lnkPrint_Click(object sender, EventArgs e)
         {
-            DateTime parsedDate;
-            if (!string.IsNullOrEmpty(txtDate.Text) && !DateTime.TryParse(txtDate.Text, out parsedDate))
-            {
-                wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"), false);
+            if (POSReportTools.RefusesUnreadableDate(this, txtDate, wucMessagePanel1))
                 return;
-            }
 
             // An empty box falls back to the current working date. Other text is parsed under the
             // thread culture, so it must match the short date pattern given to the calendar

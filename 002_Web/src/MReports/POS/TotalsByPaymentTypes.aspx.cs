@@ -190,12 +190,8 @@ public partial class TotalsByPaymentTypes : Web.WebUIBasePage
     /// </summary>
     protected void lnkPrint_Click(object sender, EventArgs e)
     {
-        DateTime parsedDate;
-        if (!string.IsNullOrEmpty(txtDate.Text) && !DateTime.TryParse(txtDate.Text, out parsedDate))
-        {
-            this.wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"), false);
+        if (POSReportTools.RefusesUnreadableDate(this, txtDate, wucMessagePanel1))
             return;
-        }
 
         cContentToBeProcessedByClient clientContent = new cContentToBeProcessedByClient();
 

@@ -204,12 +204,8 @@ namespace Web.MReports.POS
 
         protected void lnkPrint_Click(object sender, EventArgs e)
         {
-            DateTime parsedDate;
-            if (!string.IsNullOrEmpty(txtDate.Text) && !DateTime.TryParse(txtDate.Text, out parsedDate))
-            {
-                wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("ReportErrorPrinting"), false);
+            if (POSReportTools.RefusesUnreadableDate(this, txtDate, wucMessagePanel1))
                 return;
-            }
 
             InternalReports.cContentToBeProcessedByClient ProcessingByClient = new InternalReports.cContentToBeProcessedByClient();
             Web.BusinessFunctions.BFEndOfDay.cShared Shared = new Web.BusinessFunctions.BFEndOfDay.cShared() { Resource = this.Resource, CompanyDatabase = this.CompanyDatabase, Company = this.CurrentSession.Company, TerminalConfiguration = this.CurrentSession.TerminalConfiguration, Path = this.CurrentSession.Path, ApplicationInfo = this.CurrentSession.ApplicationInfo, ContentToBeProcessedByClient = ProcessingByClient, CurrentIP = Global.GetCurrentIPAddress(this.Request) };
