@@ -355,6 +355,7 @@ namespace Web.MReports.Transactions
 
                     foreach (var composition in queryResultsComposition)
                     {
+                        composition.Total = bfCalculation.ConvertCurrency(bfCurrency.GetCurrencyInfo(record.DocumentCurrencyID), composition.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, record.TriangulationCurrencyPrice, record.TriangulationCurrencyPrice);
                         if (composition.ArticleType == eArticleType.Composition)
                         {
                             AddArticleValuesFromComponent(reportCompanyDatabase, composition, reportOperationType, record.CustomerCode, record.CustomerName, record.CustomerTaxPayerID);
