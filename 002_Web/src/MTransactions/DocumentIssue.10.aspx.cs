@@ -492,9 +492,9 @@ namespace Web.MTransactions
 
             if (bfPrint.listFullHTTPExportFilename.Any())
             {
-              // The first exported disk file is passed to the electronic communication below. When
-              // nothing was exported, an empty name is passed.
-              entityFilename = bfPrint.listFullDiskExportFilename.First();
+              // The last exported disk file, which belongs to this document, is passed to the
+              // electronic communication below. When nothing was exported, an empty name is passed.
+              entityFilename = bfPrint.listFullDiskExportFilename.Last();
 
               if (documentPreview)
               {
