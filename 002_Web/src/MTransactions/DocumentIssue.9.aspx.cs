@@ -183,6 +183,7 @@ namespace Web.MTransactions
                     // values.
                     BFDocumentCalculation.RecalculateDocumentValues(DocumentHeader.ID);
 
+                    Session.Remove("DocumentImportContinuousDetails");
                     ReloadDocument();
                 }
 
