@@ -181,9 +181,9 @@ namespace Web.MTransactions
         private void BindFormRemarks()
         {
             //Internal Remarks
-            this.panelInternalRemarksHistory.Controls.Add(new LiteralControl(this.article.InternalRemarks));
+            this.panelInternalRemarksHistory.Controls.Add(new LiteralControl(HttpUtility.HtmlEncode(this.article.InternalRemarks)));
             //External Remarks
-            this.panelExternalRemarksHistory.Controls.Add(new LiteralControl(this.article.ExternalRemarks));
+            this.panelExternalRemarksHistory.Controls.Add(new LiteralControl(HttpUtility.HtmlEncode(this.article.ExternalRemarks)));
         }
 
         private void UpdateAvalableUnits()
