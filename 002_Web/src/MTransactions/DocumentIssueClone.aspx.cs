@@ -39,7 +39,7 @@ namespace Web.MTransactions
                 // Without an entity the electronic documents type stays None, and an entity whose
                 // value is null also falls back to None.
                 if (documentHeader.EntityID != null)
-                    electronicDocumentsType = (eEntityElectronicDocumentsType)(CompanyDatabase.Entities.Single(e => e.ID == documentHeader.EntityID).ElectronicDocumentsType
+                    electronicDocumentsType = (eEntityElectronicDocumentsType)(CompanyDatabase.Entities.Single(en => en.ID == documentHeader.EntityID).ElectronicDocumentsType
                         ?? eEntityElectronicDocumentsType.None.AsByte());
                 foreach (DocumentType documentType in bfDocument.GetAvailableDocumentTypesForIssueType(CurrentSession.CompanyCertificationCountry,
                     documentIssueType, CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType))
