@@ -2271,8 +2271,7 @@ namespace Web.MTransactions
         private void AddValidationContent()
         {
             // Totals are summed per family code. Tare lines are subtracted, so a line of 10 and a
-            // tare of 2 give 8. The per-family keys repeat "(1)", so the last family added
-            // overwrites the earlier ones.
+            // tare of 2 give 8. Each family is added under keys that carry its own family code.
             Dictionary<int, decimal>    documentFamilyTotal                     = new Dictionary<int, decimal>();
             Dictionary<int, decimal>    documentFamilyTotalWithoutTaxes         = new Dictionary<int, decimal>();
             Dictionary<int, decimal>    documentFamilyTotalWithTaxes            = new Dictionary<int, decimal>();
@@ -2306,9 +2305,9 @@ namespace Web.MTransactions
             
             foreach(int familyCode in documentFamilyTotal.Keys)
             {
-                DocumentClose.CustomContents.AddValidationContent("@FamilyTotal(1)",                    Math.Round(documentFamilyTotal[familyCode], DocumentForeign.DocumentCurrency.DocumentDecimals));
-                DocumentClose.CustomContents.AddValidationContent("@FamilyTotalWithoutTaxes(1)",        Math.Round(documentFamilyTotalWithoutTaxes[familyCode], DocumentForeign.DocumentCurrency.DocumentDecimals));
-                DocumentClose.CustomContents.AddValidationContent("@FamilyTotalWithTaxes(1)",           Math.Round(documentFamilyTotalWithTaxes[familyCode], DocumentForeign.DocumentCurrency.DocumentDecimals));
+                DocumentClose.CustomContents.AddValidationContent(String.Format("@FamilyTotal({0})", familyCode),                    Math.Round(documentFamilyTotal[familyCode], DocumentForeign.DocumentCurrency.DocumentDecimals));
+                DocumentClose.CustomContents.AddValidationContent(String.Format("@FamilyTotalWithoutTaxes({0})", familyCode),        Math.Round(documentFamilyTotalWithoutTaxes[familyCode], DocumentForeign.DocumentCurrency.DocumentDecimals));
+                DocumentClose.CustomContents.AddValidationContent(String.Format("@FamilyTotalWithTaxes({0})", familyCode),           Math.Round(documentFamilyTotalWithTaxes[familyCode], DocumentForeign.DocumentCurrency.DocumentDecimals));
             }
 
             DocumentClose.CustomContents.AddValidationContent("@DocumentTotalWithoutTaxes(1)",  Math.Round(DocumentHeader.TotalWithoutTaxesAfterDiscounts, DocumentForeign.DocumentCurrency.DocumentDecimals));
