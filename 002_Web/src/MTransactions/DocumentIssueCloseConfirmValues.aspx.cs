@@ -213,7 +213,7 @@ namespace Web.MTransactions
         {
             // The list is rebuilt on the first request, or when the session entry is missing. On
             // postbacks the session copy, with its edits, is reused.
-            if ((!this.IsPostBack) || (this.Session[SESSION_NAME_DOCUMENT_TOTAL_TAXFEES] == null))
+            if ((!this.IsPostBack) || (this.Session[SESSION_NAME_DOCUMENT_TOTAL_TAXFEES + this.PageOperationID] == null))
             {
                 List<cDocumentHeaderTotalTaxesFee> listTotalTaxes = null;
 
@@ -240,11 +240,11 @@ namespace Web.MTransactions
 
                 // Stores the list together with its controls, so later postbacks work on the same
                 // objects.
-                this.Session[SESSION_NAME_DOCUMENT_TOTAL_TAXFEES] = this.listTotalTaxFee;
+                this.Session[SESSION_NAME_DOCUMENT_TOTAL_TAXFEES + this.PageOperationID] = this.listTotalTaxFee;
             }
             else
             {
-                this.listTotalTaxFee = (List<cTotalTaxFee>)this.Session[SESSION_NAME_DOCUMENT_TOTAL_TAXFEES];
+                this.listTotalTaxFee = (List<cTotalTaxFee>)this.Session[SESSION_NAME_DOCUMENT_TOTAL_TAXFEES + this.PageOperationID];
             }
         }
 
@@ -255,6 +255,11 @@ namespace Web.MTransactions
         protected void Page_Load(object sender, EventArgs e)
         {
             this.wucMessagePanel1.ClearMessage();
+
+            if (this.DocumentHeader == null)
+            {
+                return;
+            }
 
             if (!this.IsPostBack)
             {
@@ -311,6 +316,20 @@ namespace Web.MTransactions
 
                 totalTaxFee.txtTotal.TextChanged += new EventHandler(this.txtTotalTaxFee_TextChanged);
             }
+        }
+
+        protected override void OnUnload(EventArgs e)
+        {
+            // The controls are kept in session, so this page's handlers are detached before the
+            // page instance goes away.
+            foreach (cTotalTaxFee totalTaxFee in this.listTotalTaxFee)
+            {
+                totalTaxFee.txtTotalAffected.TextChanged -= new EventHandler(this.txtTotalAffected_TextChanged);
+
+                totalTaxFee.txtTotal.TextChanged -= new EventHandler(this.txtTotalTaxFee_TextChanged);
+            }
+
+            base.OnUnload(e);
         }
 
         #region Bind Functions
