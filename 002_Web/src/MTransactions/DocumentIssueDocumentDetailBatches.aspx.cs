@@ -390,6 +390,25 @@ namespace Web.MTransactions
             base.OnPreRender(e);
         }
 
+        /// <summary>
+        /// The batch controls live in session, so this page's handlers are detached when the
+        /// request ends. DrawTable attaches them again on the next request.
+        /// </summary>
+        protected override void OnUnload(EventArgs e)
+        {
+            foreach (var batch in listBatches)
+            {
+                batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
+                batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
+                batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
+                batch.txtQuantityX.TextChanged -= txtQuantityX_TextChanged;
+                batch.txtQuantityY.TextChanged -= txtQuantityY_TextChanged;
+                batch.txtQuantityZ.TextChanged -= txtQuantityZ_TextChanged;
+            }
+
+            base.OnUnload(e);
+        }
+
         #endregion
 
         #region Methods
@@ -449,17 +468,22 @@ namespace Web.MTransactions
                                                                                                       batch.txtQuantityZ, batch.lblQuantityZValidator);
                 TABLEDocumentDetailBatches.Rows.Add(row);
 
-                // Handlers are re-attached each time the table is drawn. Because each redraw
-                // replaces the rows, the same controls can gain repeated subscriptions within one
-                // request.
+                // Handlers are re-attached each time the table is drawn. Each one is detached
+                // first, so the same controls never hold repeated subscriptions.
+                batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
                 batch.cbMark.CheckedChanged += cbMark_CheckedChanged;
 
+                batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
                 batch.txtDesignation.TextChanged += txtDesignation_TextChanged;
                 batch.txtDesignation.AutoPostBack = true;
 
+                batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
                 batch.txtQuantity.TextChanged += txtQuantity_TextChanged;
+                batch.txtQuantityX.TextChanged -= txtQuantityX_TextChanged;
                 batch.txtQuantityX.TextChanged += txtQuantityX_TextChanged;
+                batch.txtQuantityY.TextChanged -= txtQuantityY_TextChanged;
                 batch.txtQuantityY.TextChanged += txtQuantityY_TextChanged;
+                batch.txtQuantityZ.TextChanged -= txtQuantityZ_TextChanged;
                 batch.txtQuantityZ.TextChanged += txtQuantityZ_TextChanged;
             }
 
@@ -828,9 +852,11 @@ namespace Web.MTransactions
             }
             else if (EditingType == eEditingType.DocumentDetailCompositionBatches)
             {
-                ArticleQuantity = articleComponent.editingDocumentDetailComponent.Quantity - GetQuantityNotAssigned();
+                ArticleQuantity = ArticleQuantity - GetQuantityNotAssigned();
 
-                articleComponent.editingDocumentDetailComponent.Quantity = ArticleQuantity;
+                articleComponent.editingDocumentDetailComponent.Quantity = ArticleQuantity
+                    / (articleComponent.editingDocumentDetailComponent.UnitAbsoluteValue
+                       * articleComponent.editingDocumentDetailComponent.ParentTotalQuantity);
 
                 articleComponent.editingDocumentDetailComponent.QuantityX = articleComponent.editingDocumentDetailComponent.Quantity;
                 articleComponent.editingDocumentDetailComponent.QuantityY = 1;
