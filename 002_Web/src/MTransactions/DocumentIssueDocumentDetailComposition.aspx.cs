@@ -88,6 +88,7 @@ namespace Web.MTransactions
             if ((!LoadDocument()) || (!LoadArticleComponents()))
             {
                 Window.Close();
+                return;
             }
 
             // LoadDocument takes the production type from the editing detail when there is one.
@@ -326,6 +327,9 @@ namespace Web.MTransactions
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (DocumentHeader == null)
+                return;
+
             if (!IsPostBack)
             {
                 wucButtonInsert.InitButton("Insert", "", 0, wucButton.eState.Enable);
@@ -708,7 +712,7 @@ namespace Web.MTransactions
                 case "Insert":
                     {
                         Window.Open("ArticleCompositionEdit", "|ArticleCompositionInsertArticle",
-                            string.Format("{0}DocumentIssueDocumentDetailCompositionEdit.aspx?ArticleID={1}&ArticleDesignation={2}&SessionName={3}&presentedValues={4}", CurrentSession.Path.HTTP.MTransactions, ArticleID, Request.QueryString["ArticleDesignation"], SESSION_NAME_DOCUMENT_ISSUE_ARTICLECOMPOSITION + Window.ID, (byte)documentIssuePresentedValues),
+                            string.Format("{0}DocumentIssueDocumentDetailCompositionEdit.aspx?ArticleID={1}&ArticleDesignation={2}&SessionName={3}&presentedValues={4}", CurrentSession.Path.HTTP.MTransactions, ArticleID, Server.UrlEncode(Request.QueryString["ArticleDesignation"]), SESSION_NAME_DOCUMENT_ISSUE_ARTICLECOMPOSITION + Window.ID, (byte)documentIssuePresentedValues),
                             550, 240, cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
                     }
 
@@ -717,7 +721,7 @@ namespace Web.MTransactions
                 case "Select":
                     {
                         Window.Open("ArticleCompositionEdit", "|ArticleCompositionEditArticle",
-                            string.Format("{0}DocumentIssueDocumentDetailCompositionEdit.aspx?id={1}&ArticleID={2}&ArticleDesignation={3}&SessionName={4}", CurrentSession.Path.HTTP.MTransactions, e.CommandArgument, ArticleID, Request.QueryString["ArticleDesignation"], SESSION_NAME_DOCUMENT_ISSUE_ARTICLECOMPOSITION + Window.ID),
+                            string.Format("{0}DocumentIssueDocumentDetailCompositionEdit.aspx?id={1}&ArticleID={2}&ArticleDesignation={3}&SessionName={4}", CurrentSession.Path.HTTP.MTransactions, e.CommandArgument, ArticleID, Server.UrlEncode(Request.QueryString["ArticleDesignation"]), SESSION_NAME_DOCUMENT_ISSUE_ARTICLECOMPOSITION + Window.ID),
                             550, 240, cWindow.DefaultProperties | cWindow.eWindowProperties.Dialog);
                     }
 
