@@ -292,7 +292,7 @@ namespace Web.MTransactions
             if (articleIssueNumbers.Any())
             {
                 // Já existe, apenas atualiza detalhe de documento com o registo da base de dados
-                if (EditingType == eEditingType.DocumentDetail) EditingDocumentDetail.ArticleIssueNumber = articleIssueNumbers.First();
+                if (EditingType == eEditingType.DocumentDetail || EditingType == eEditingType.DocumentImportArticle) EditingDocumentDetail.ArticleIssueNumber = articleIssueNumbers.First();
                 else if (EditingType == eEditingType.OrderImportArticle) orderImportArticle.orderDocumentDetail.ArticleIssueNumber = articleIssueNumbers.First();
                 else if (EditingType == eEditingType.StockImportArticle) stockImportArticle.EditingDocumentDetail.ArticleIssueNumber = articleIssueNumbers.First();
                 else if (EditingType == eEditingType.InventoryDetail) EditingInventoryDetail.ArticleIssueNumber = articleIssueNumbers.First();
@@ -311,7 +311,7 @@ namespace Web.MTransactions
                 // ArticleIssueNumber has its database ID by then.
                 CompanyDatabase.SubmitChanges();
 
-                if (EditingType == eEditingType.DocumentDetail) EditingDocumentDetail.ArticleIssueNumber = articleIssueNumber;
+                if (EditingType == eEditingType.DocumentDetail || EditingType == eEditingType.DocumentImportArticle) EditingDocumentDetail.ArticleIssueNumber = articleIssueNumber;
                 else if (EditingType == eEditingType.OrderImportArticle) orderImportArticle.orderDocumentDetail.ArticleIssueNumber = articleIssueNumber;
                 else if (EditingType == eEditingType.StockImportArticle) stockImportArticle.EditingDocumentDetail.ArticleIssueNumber = articleIssueNumber;
                 else if (EditingType == eEditingType.InventoryDetail) EditingInventoryDetail.ArticleIssueNumber = articleIssueNumber;
@@ -320,7 +320,7 @@ namespace Web.MTransactions
 
             // Runs after both branches, so the detail always carries the ID of the record it now
             // references, whether that record was found or just created.
-            if (EditingType == eEditingType.DocumentDetail) EditingDocumentDetail.ArticleIssueNumberID = EditingDocumentDetail.ArticleIssueNumber.ID;
+            if (EditingType == eEditingType.DocumentDetail || EditingType == eEditingType.DocumentImportArticle) EditingDocumentDetail.ArticleIssueNumberID = EditingDocumentDetail.ArticleIssueNumber.ID;
             else if (EditingType == eEditingType.OrderImportArticle) orderImportArticle.orderDocumentDetail.ArticleIssueNumberID = orderImportArticle.orderDocumentDetail.ArticleIssueNumber.ID;
             else if (EditingType == eEditingType.StockImportArticle) stockImportArticle.EditingDocumentDetail.ArticleIssueNumberID = stockImportArticle.EditingDocumentDetail.ArticleIssueNumber.ID;
             else if (EditingType == eEditingType.InventoryDetail) EditingInventoryDetail.ArticleIssueNumberID = EditingInventoryDetail.ArticleIssueNumber.ID;
@@ -329,7 +329,7 @@ namespace Web.MTransactions
             // Atualiza a semana e ano do número de lote para documento tipo entidade = cliente
             if (DocumentHeader != null && DocumentHeader.EntityType == 1)
             {
-                if (EditingType == eEditingType.DocumentDetail)
+                if (EditingType == eEditingType.DocumentDetail || EditingType == eEditingType.DocumentImportArticle)
                 {
                     // Convert.ToByte throws if the text is outside 0..255 or not numeric. This
                     // relies on the page validators having already limited the fields.
