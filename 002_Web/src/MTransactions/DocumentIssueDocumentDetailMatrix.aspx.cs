@@ -12,7 +12,8 @@ namespace Web.MTransactions
     public partial class DocumentIssueDocumentDetailMatrix : WebUIBasePage
     {
         /// <summary>
-        /// Session key for the dimension list built on first load. Postbacks reuse this list so
+        /// Session key prefix, combined with the article ID, for the dimension list built on first
+        /// load. Postbacks reuse this list so
         /// that the dropdowns keep their items and the posted selections.
         /// </summary>
         private const string SESSION_NAME_DOCUMENT_DETAIL_DIMENSIONATTRIBUTES = "DocumentDetailDimensionAttributes";
@@ -212,9 +213,10 @@ namespace Web.MTransactions
         /// </summary>
         private void LoadMatrix()
         {
-            if (Page.IsPostBack && Session[SESSION_NAME_DOCUMENT_DETAIL_DIMENSIONATTRIBUTES] != null)
+            string sessionKey = SESSION_NAME_DOCUMENT_DETAIL_DIMENSIONATTRIBUTES + "_" + this.article?.ID;
+            if (Page.IsPostBack && Session[sessionKey] != null)
             {
-                listDimensions = (List<cDimension>)Session[SESSION_NAME_DOCUMENT_DETAIL_DIMENSIONATTRIBUTES];
+                listDimensions = (List<cDimension>)Session[sessionKey];
                 return;
             }
 
@@ -236,7 +238,7 @@ namespace Web.MTransactions
                 listDimensions.Add(Dimension);
             }
 
-            Session[SESSION_NAME_DOCUMENT_DETAIL_DIMENSIONATTRIBUTES] = listDimensions;
+            Session[sessionKey] = listDimensions;
         }
 
         protected void Page_Load(object sender, EventArgs e)
