@@ -124,6 +124,7 @@ namespace Web.MTransactions
             if (EditingDocumentDetail == null)
             {
                 Close(false);
+                Response.End();
             }
         }
 
