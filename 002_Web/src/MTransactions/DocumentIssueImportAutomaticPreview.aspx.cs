@@ -114,6 +114,18 @@ namespace Web.MTransactions
                 importArticle.cbImport.CheckedChanged += new EventHandler(cbImport_CheckedChanged);
             }
         }
+        protected override void OnUnload(EventArgs e)
+        {
+            if (this.ImportArticles != null)
+            {
+                foreach (DocumentIssueImportAutomatic.cImportArticle importArticle in this.ImportArticles.List)
+                {
+                    importArticle.cbImport.CheckedChanged -= new EventHandler(cbImport_CheckedChanged);
+                }
+            }
+
+            base.OnUnload(e);
+        }
         protected void cbImport_CheckedChanged(Object sender, EventArgs e)
         {
             // First throws if no article owns the sender. Each checkbox belongs to exactly one
