@@ -124,6 +124,15 @@ namespace Web.MTransactions
                 importDocument.cbImport.CheckedChanged += cbImport_CheckedChanged;
         }
 
+        protected override void OnUnload(EventArgs e)
+        {
+            // The checkboxes live in session, so this page's handlers are detached at the end of the request.
+            if (ImportDocuments != null)
+                foreach (cDocument importDocument in ImportDocuments.Documents)
+                    importDocument.cbImport.CheckedChanged -= cbImport_CheckedChanged;
+            base.OnUnload(e);
+        }
+
         void DrawTable()
         {
             bool AlternateRow = true;
