@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -299,7 +300,7 @@ namespace Web.MTransactions
                     {
                         double number;
 
-                        if (double.TryParse(lineParts[j].Trim(), out number))
+                        if (double.TryParse(lineParts[j].Trim().Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out number) || double.TryParse(lineParts[j].Trim(), out number))
                         {
                             xmlToValidate.Append("<Quantity>" + number.ToString().Replace(",", ".") + "</Quantity>");
                         }
