@@ -617,9 +617,9 @@ namespace Web.MTransactions
             // Promotion
             if (importArticle.EditingOrderDocumentDetail.PromotionType != ePromotionType.None)
             {
-                // The promotion button uses the detail ID, not the row UniqueID, both in its
-                // control ID and in its argument.
-                AddDocumentDetailProperty("Promotion" + importArticle.EditingOrderDocumentDetail.ID.ToString(), Cell, "DocumentIssuePromotion.png", "DetailPropertyPromotion", importArticle.EditingOrderDocumentDetail.ID.ToString(), "DocumentIssuePropertyPromotion");
+                // The promotion button uses the row UniqueID, like the other property buttons,
+                // both in its control ID and in its argument.
+                AddDocumentDetailProperty("Promotion" + importArticle.UniqueID, Cell, "DocumentIssuePromotion.png", "DetailPropertyPromotion", importArticle.UniqueID, "DocumentIssuePropertyPromotion");
             }
 
             Cell.Controls.Add(importArticle.lblPropertiesValidator);
@@ -693,6 +693,20 @@ namespace Web.MTransactions
                 importArticle.txtQuantityYToImport.TextChanged += new EventHandler(txtQuantityYToImport_TextChanged);
                 importArticle.txtQuantityZToImport.TextChanged += new EventHandler(txtQuantityZToImport_TextChanged);
             }
+        }
+
+        protected override void OnUnload(EventArgs e)
+        {
+            // The rows' controls live in session, so this page's handlers are detached at the end of the request.
+            foreach (cImportArticle importArticle in listImportArticles)
+            {
+                importArticle.cbImport.CheckedChanged -= new EventHandler(cbImport_CheckedChanged);
+                importArticle.txtQuantityToImport.TextChanged -= new EventHandler(txtQuantityToImport_TextChanged);
+                importArticle.txtQuantityXToImport.TextChanged -= new EventHandler(txtQuantityXToImport_TextChanged);
+                importArticle.txtQuantityYToImport.TextChanged -= new EventHandler(txtQuantityYToImport_TextChanged);
+                importArticle.txtQuantityZToImport.TextChanged -= new EventHandler(txtQuantityZToImport_TextChanged);
+            }
+            base.OnUnload(e);
         }
 
         /// <summary>
