@@ -169,6 +169,20 @@ namespace Web.MTransactions
             }
         }
 
+        protected override void OnUnload(EventArgs e)
+        {
+            // The checkboxes outlive this page in Session, so the handlers attached in SetEvents
+            // are removed when the request ends.
+            if (ImportArticles != null)
+            {
+                foreach (var importArticle in ImportArticles.List)
+                {
+                    importArticle.cbImport.CheckedChanged -= cbImport_CheckedChanged;
+                }
+            }
+            base.OnUnload(e);
+        }
+
         #endregion
 
         #region Events
