@@ -88,6 +88,7 @@ namespace Web.MTransactions
             if (source.Any())
             {
                 ClearRows(TABLEElecronicPaymentReferences);
+                TABLEElecronicPaymentReferences.Visible = true;
                 // Take keeps the newest num entries from the descending order. The reorder then
                 // lists them oldest first.
                 foreach (cElectronicPayments item2 in from ep in source.Take(num)
@@ -115,6 +116,7 @@ namespace Web.MTransactions
             if (num > 0 && source2.Any())
             {
                 ClearRows(TABLEElecronicPaymentMBWay);
+                TABLEElecronicPaymentMBWay.Visible = true;
                 foreach (cElectronicPayments item3 in from ep in source2.Take(num)
                     orderby ep.StatusDateTime
                     select ep)
