@@ -59,7 +59,7 @@ namespace Web.MTransactions
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            if (!IsPostBack && DocumentHeader != null)
             {
                 wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
