@@ -62,7 +62,7 @@ namespace Web.MTransactions
                     ddlRetemptionAtSourceTaxType.Items.Add(new ListItem(Resource.GetString(item.Item1), item.Item2));
                 }
 
-                BindForm();
+                if (DocumentHeader != null) BindForm();
 
                 ddlRetemptionAtSourceTaxType.Focus();
             }
