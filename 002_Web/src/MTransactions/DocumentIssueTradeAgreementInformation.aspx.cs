@@ -43,8 +43,8 @@ namespace Web.MTransactions
             LoadArticleEntityInformation();
 
             // When no agreement row is found, the window is closed here, before Page_Load runs its
-            // binding. Page_Load still runs afterwards, and BindForm dereferences articleEntity
-            // without a check.
+            // binding. Page_Load still runs afterwards, but skips the binding when articleEntity
+            // is null.
             if (articleEntity == null)
             {
                 Window.Close();
@@ -54,7 +54,7 @@ namespace Web.MTransactions
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            if (!IsPostBack && articleEntity != null)
             {
                 //Define state (color) of the buttons
                 wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
