@@ -528,6 +528,7 @@ namespace Web.MTransactions
 
                 var documentHeader = CompanyDatabase.DocumentHeaders.Where(dh => dh.ID == documentHeaderID).Single();
                 var documentCurrency = CompanyDatabase.Currencies.Where(c => c.ID == documentHeader.DocumentCurrencyID).Single();
+                var requisitionStockTransactionType = CompanyDatabase.DocumentHeaders.Where(dh => dh.ID == selectedRequisition.DocumentHeaderID).Single().StockTransactionType;
 
                 bool documentDescriptionAdded = false;
 
@@ -633,13 +634,13 @@ namespace Web.MTransactions
                             }
 
                             // A line follows the header's stock direction when it is descriptive,
-                            // when either side is neutral ("="), or when the two already match.
+                            // when either side is neutral ("="), or when the line matches the requisition's header.
                             // Otherwise its direction is flipped, so a line that was opposite the
                             // requisition's header stays opposite the new header.
                             if (editingDocumentDetail.IsDescriptive
                                 || documentHeader.StockTransactionType == "="
                                 || editingDocumentDetail.StockTransactionType == "="
-                                || editingDocumentDetail.StockTransactionType == documentHeader.StockTransactionType)
+                                || editingDocumentDetail.StockTransactionType == requisitionStockTransactionType)
                             {
                                 editingDocumentDetail.StockTransactionType = documentHeader.StockTransactionType;
                             }
