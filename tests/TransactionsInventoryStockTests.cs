@@ -61,5 +61,41 @@ namespace Tests
 			Assert.True(inventories.InsertInventoryDetail(inventory.ID, ref boxes, DateTime.Now, company.User.ID));
 			Assert.Equal(36.0, stock());
 		}
+
+		[Fact]
+		public void InsertArticles_KeepToTheSubSubSubFamilyRangeOfTheForm()
+		{
+			Family family = company.Add(new Family { FamilyCode = 9301, Designation = "Counted goods", IsActive = true });
+			SubFamily subFamily = company.Add(new SubFamily { FamilyID = family.ID, Code = 1, Designation = "Sub" });
+			SubSubFamily subSubFamily = company.Add(new SubSubFamily { SubFamilyID = subFamily.ID, Code = 1, Designation = "Sub sub" });
+			SubSubSubFamily level5 = company.Add(new SubSubSubFamily { SubSubFamilyID = subSubFamily.ID, Code = 5, Designation = "Five" });
+			SubSubSubFamily level7 = company.Add(new SubSubSubFamily { SubSubFamilyID = subSubFamily.ID, Code = 7, Designation = "Seven" });
+			Func<string, int?, Article> article = (code, subSubSubFamilyID) => company.Add(new Article
+			{
+				ArticleCode = code, Designation = code, IsActive = true, FamilyID = family.ID, SubFamilyID = subFamily.ID, SubSubFamilyID = subSubFamily.ID, SubSubSubFamilyID = subSubSubFamilyID,
+				SellUnitID = company.Unit.ID, PurchaseUnitID = company.Unit.ID, StockUnitID = company.Unit.ID, ShouldDoStockControl = 1
+			});
+			Article inFive = article("SSSF5", level5.ID), inSeven = article("SSSF7", level7.ID), withoutLevel = article("SSSF0", null);
+
+			// The filter as InventoryEditInsertArticles builds it: the form's ranges, 0 to 999999
+			// where the user leaves them.
+			Func<int, int, int[]> insert = (from, to) =>
+			{
+				InventoryHeader inventory = company.Add(new InventoryHeader { InventoryDate = DateTime.Today.AddDays(-from).AddSeconds(-1), WarehouseID = company.Depot.ID, CreationUserAccountID = company.User.ID, LastChangeUserAccountID = company.User.ID });
+				var filter = new BFInventory.cInsertArticlesFilter
+				{
+					FromArticleCode = "", ToArticleCode = "ZZZZZZZZZZZZZZZZZZZZZ", FromFamilyCode = family.FamilyCode, ToFamilyCode = family.FamilyCode,
+					FromSubFamilyCode = 0, ToSubFamilyCode = 999999, FromSubSubFamilyCode = 0, ToSubSubFamilyCode = 999999, FromSubSubSubFamilyCode = from, ToSubSubSubFamilyCode = to
+				};
+				Assert.Equal(BFInventory.eAddArticlesToInventoryResult.Success, new BFInventory(Database, company.Configuration).AddArticlesToInventory(filter, inventory.ID, company.User.ID, DateTime.Now, null, null, false, false, false, false));
+				using (var reading = new DorneTiaDataContext(company.ConnectionString))
+					return reading.InventoryDetails.Where(id => id.InventoryHeaderID == inventory.ID).Select(id => id.ArticleID).OrderBy(id => id).ToArray();
+			};
+
+			// Narrowed to 5, only the article of that level is counted; left as it comes, every
+			// article is, with or without a third sub level.
+			Assert.Equal(new[] { inFive.ID }, insert(5, 5));
+			Assert.Equal(new[] { inFive.ID, inSeven.ID, withoutLevel.ID }, insert(0, 999999));
+		}
 	}
 }

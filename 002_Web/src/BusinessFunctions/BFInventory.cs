@@ -799,6 +799,8 @@ namespace Web.BusinessFunctions
             public int? ToSubFamilyCode = null;
             public int? FromSubSubFamilyCode = null;
             public int? ToSubSubFamilyCode = null;
+            public int? FromSubSubSubFamilyCode = null;
+            public int? ToSubSubSubFamilyCode = null;
             public bool IncludeWarehouseArticlesOnly = false;
             public bool IncludeInactiveArticles = false;
         }
@@ -982,8 +984,10 @@ namespace Web.BusinessFunctions
                         from sf in sfs.DefaultIfEmpty()
                         join ssf in CompanyDatabase.SubSubFamilies on a.SubSubFamilyID equals ssf.ID into ssfs
                         from ssf in ssfs.DefaultIfEmpty()
+                        join sssf in CompanyDatabase.SubSubSubFamilies on a.SubSubSubFamilyID equals sssf.ID into sssfs
+                        from sssf in sssfs.DefaultIfEmpty()
                         where a.ShouldDoStockControl != 0
-                        select new { Article = a, FamilyCode = f.FamilyCode, SubFamilyCode = (int?)sf.Code, SubSubFamilyCode = (int?)ssf.Code };
+                        select new { Article = a, FamilyCode = f.FamilyCode, SubFamilyCode = (int?)sf.Code, SubSubFamilyCode = (int?)ssf.Code, SubSubSubFamilyCode = (int?)sssf.Code };
 
             if (!string.IsNullOrEmpty(filter.FromArticleCode))
                 query = query.Where(q => string.Compare(q.Article.ArticleCode, filter.FromArticleCode) >= 0);
@@ -993,14 +997,18 @@ namespace Web.BusinessFunctions
                 query = query.Where(q => q.FamilyCode >= filter.FromFamilyCode.Value);
             if (filter.ToFamilyCode.HasValue)
                 query = query.Where(q => q.FamilyCode <= filter.ToFamilyCode.Value);
-            if (filter.FromSubFamilyCode.HasValue)
+            if (filter.FromSubFamilyCode > 0)
                 query = query.Where(q => q.SubFamilyCode >= filter.FromSubFamilyCode.Value);
             if (filter.ToSubFamilyCode.HasValue)
-                query = query.Where(q => q.SubFamilyCode <= filter.ToSubFamilyCode.Value);
-            if (filter.FromSubSubFamilyCode.HasValue)
+                query = query.Where(q => q.SubFamilyCode == null || q.SubFamilyCode <= filter.ToSubFamilyCode.Value);
+            if (filter.FromSubSubFamilyCode > 0)
                 query = query.Where(q => q.SubSubFamilyCode >= filter.FromSubSubFamilyCode.Value);
             if (filter.ToSubSubFamilyCode.HasValue)
-                query = query.Where(q => q.SubSubFamilyCode <= filter.ToSubSubFamilyCode.Value);
+                query = query.Where(q => q.SubSubFamilyCode == null || q.SubSubFamilyCode <= filter.ToSubSubFamilyCode.Value);
+            if (filter.FromSubSubSubFamilyCode > 0)
+                query = query.Where(q => q.SubSubSubFamilyCode >= filter.FromSubSubSubFamilyCode.Value);
+            if (filter.ToSubSubSubFamilyCode.HasValue)
+                query = query.Where(q => q.SubSubSubFamilyCode == null || q.SubSubSubFamilyCode <= filter.ToSubSubSubFamilyCode.Value);
             if (IncludeWarehouseArticlesOnly)
                 query = query.Where(q => CompanyDatabase.ArticleStocks.Any(ast => ast.ArticleID == q.Article.ID && ast.WarehouseID == warehouseID));
 

@@ -205,7 +205,23 @@ namespace Web.MTransactions
                     filter.ToSubSubFamilyCode = Convert.ToInt32("999999");
                 }
 
-                // The subsubsubfamily range is never copied into the filter.
+                if (int.TryParse(this.txtFromSubSubSubFamilyCode.Text, out iValue))
+                {
+                    filter.FromSubSubSubFamilyCode = iValue;
+                }
+                else
+                {
+                    filter.FromSubSubSubFamilyCode = Convert.ToInt32("0");
+                }
+                if (int.TryParse(this.txtToSubSubSubFamilyCode.Text, out iValue))
+                {
+                    filter.ToSubSubSubFamilyCode = iValue;
+                }
+                else
+                {
+                    filter.ToSubSubSubFamilyCode = Convert.ToInt32("999999");
+                }
+
                 filter.IncludeWarehouseArticlesOnly = this.chkIncludeWarehouseArticlesOnly.Checked;
                 filter.IncludeInactiveArticles = this.chkIncludeInactiveArticles.Checked;
 
