@@ -127,9 +127,10 @@ namespace Web.MTransactions
             }
             catch (Exception exc)
             {
-                // An exception during validation is logged and creation continues with the checks
-                // below.
+                // An exception during validation is logged and creation stops.
                 this.LogTools.Add(LogTools.eType.FatalError, exc.Message, Global.GetFormatedException(exc, Request));
+                wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("InventoryInsertError"), false);
+                return;
             }
 
 
