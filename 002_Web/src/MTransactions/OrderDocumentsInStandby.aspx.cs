@@ -226,12 +226,30 @@ namespace Web.MTransactions
         private void RowDataBound(object sender, GridViewRowEventArgs e)
         {
             //Line Items
-            DocumentType TmpDocType = this.dicCacheDocumentTypes[(int)DataBinder.Eval(e.Row.DataItem, "DocumentTypeID")];
-            Currency Currency = this.dicCacheCurrency[(int)DataBinder.Eval(e.Row.DataItem, "DocumentCurrencyID")];
+            int TmpDocTypeID = (int)DataBinder.Eval(e.Row.DataItem, "DocumentTypeID");
+            DocumentType TmpDocType;
+            if (!this.dicCacheDocumentTypes.TryGetValue(TmpDocTypeID, out TmpDocType))
+            {
+                TmpDocType = CompanyDatabase.DocumentTypes.First(dt => dt.ID == TmpDocTypeID);
+                this.dicCacheDocumentTypes[TmpDocTypeID] = TmpDocType;
+            }
+            int TmpCurrencyID = (int)DataBinder.Eval(e.Row.DataItem, "DocumentCurrencyID");
+            Currency Currency;
+            if (!this.dicCacheCurrency.TryGetValue(TmpCurrencyID, out Currency))
+            {
+                Currency = CompanyDatabase.Currencies.First(c => c.ID == TmpCurrencyID);
+                this.dicCacheCurrency[TmpCurrencyID] = Currency;
+            }
             //Document Type
             e.Row.Cells[eColumn.DocumentTypeDesignation].Text = string.Format("{0} - {1}", TmpDocType.Code, TmpDocType.Designation);
 
-            DocumentSerial DocSerie = this.dicCacheDocumentSerials[(int)DataBinder.Eval(e.Row.DataItem, "DocumentSerialID")];
+            int TmpDocSerieID = (int)DataBinder.Eval(e.Row.DataItem, "DocumentSerialID");
+            DocumentSerial DocSerie;
+            if (!this.dicCacheDocumentSerials.TryGetValue(TmpDocSerieID, out DocSerie))
+            {
+                DocSerie = CompanyDatabase.DocumentSerials.First(ds => ds.ID == TmpDocSerieID);
+                this.dicCacheDocumentSerials[TmpDocSerieID] = DocSerie;
+            }
             // Document number
             if (!string.IsNullOrEmpty(DocSerie.VisualFormat))
             {
