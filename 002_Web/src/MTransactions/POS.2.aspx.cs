@@ -205,7 +205,7 @@ namespace Web.MTransactions
 
 				// This query is ordered by SortOrder, unlike the one above. The attribute writes
 				// below then happen in display order, and rows inserted just before are included.
-				var sortSysButton = from sb in CompanyDatabase.POSSystemButtonsSortOrders where sb.ServiceZoneID == CurrentSession.TerminalConfiguration.ServiceZoneID orderby sb.SortOrder select sb;
+				var sortSysButton = from sb in winmaxDatabase.POSSystemButtonsSortOrders where sb.ServiceZoneID == CurrentSession.TerminalConfiguration.ServiceZoneID orderby sb.SortOrder select sb;
 
 				if (sortSysButton.Any())
 				{
