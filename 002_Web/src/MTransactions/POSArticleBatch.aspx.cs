@@ -720,11 +720,14 @@ namespace Web.MTransactions
 
                 this.TABLEDocumentDetailBatches.Rows.Add(tr);
 
-                // Handlers are attached on every draw because the cBatch controls are kept in
-                // session and re-added to a fresh table on each request.
+                // Handlers are attached on every draw, and detached at unload, because the cBatch
+                // controls are kept in session and re-added to a fresh table on each request.
+                batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
                 batch.cbMark.CheckedChanged += cbMark_CheckedChanged;
+                batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
                 batch.txtDesignation.TextChanged += txtDesignation_TextChanged;
                 batch.txtDesignation.AutoPostBack = true;
+                batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
                 batch.txtQuantity.TextChanged += txtQuantity_TextChanged;
             }
 
@@ -1040,6 +1043,18 @@ namespace Web.MTransactions
             ValidationBGColorAdjustor.SetBGColor(this);
 
             base.OnPreRender(e);
+        }
+
+        protected override void OnUnload(EventArgs e)
+        {
+            foreach (cBatch batch in this.listBatches)
+            {
+                batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
+                batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
+                batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
+            }
+
+            base.OnUnload(e);
         }
 
         protected void chkShowStockOnBatch_CheckedChanged(object sender, EventArgs e)
