@@ -182,6 +182,11 @@ namespace Web.MTransactions
 
         private void DrawArticleStockList()
         {
+            if (article == null)
+            {
+                return;
+            }
+
             // Stock quantities are divided by this value to show them in the selected unit. For
             // example, a stored stock of 24 with an absolute value of 12 is shown as 2.
             double unitAbsoluteValue = new BusinessFunctions.BFUnit(CompanyDatabase).GetAbsoluteValueFromUnitID(Convert.ToInt32(ddlStockViewUnit.SelectedValue));
