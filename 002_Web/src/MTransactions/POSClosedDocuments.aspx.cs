@@ -259,9 +259,14 @@ namespace Web.MTransactions
 
             List<Int32> listDocumentTypesCantRead = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false, null, null, null);
 
-            // An empty date box would make this conversion throw. The filter click handler fills
-            // it with the working date before this runs.
-            DateTime FilterDate = Convert.ToDateTime(txtClosedDocumentsDocumentDateFilter.Text);
+            // An empty or unreadable date box falls back to the working date, which is written
+            // back to the box.
+            DateTime FilterDate;
+            if (!DateTime.TryParse(txtClosedDocumentsDocumentDateFilter.Text, out FilterDate))
+            {
+                FilterDate = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
+                txtClosedDocumentsDocumentDateFilter.Text = FilterDate.ToShortDateString();
+            }
 
             var closedDocuments = from cd in CompanyDatabase.DocumentHeaders
                                   where cd.IsClosed == true
