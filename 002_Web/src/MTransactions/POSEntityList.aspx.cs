@@ -62,7 +62,10 @@ namespace Web.MTransactions
                     </style>
                         "));
 
-            LoadDocument();
+            if (!LoadDocument())
+            {
+                Response.Redirect("../MainPage.aspx", true);
+            }
 
             bfDoc = new BusinessFunctions.BFDocument(CompanyDatabase, generalConfiguration);
             
