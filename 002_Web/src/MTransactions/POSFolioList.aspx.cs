@@ -239,8 +239,8 @@ namespace Web.MTransactions
                                 HttpUtility.HtmlEncode(guest.FolioNumber),
                                 HttpUtility.HtmlEncode(guest.RoomID),
                                 HttpUtility.HtmlEncode(guest.Name),
-                                guest.ValueBeforeReachesLimitAdviseAndBlock.HasValue
-                                    ? Global.GetFormatedValue(guest.ValueBeforeReachesLimitAdviseAndBlock, currency.DocumentDecimals, true)
+                                guest.Balance.HasValue
+                                    ? Global.GetFormatedValue(guest.Balance, currency.DocumentDecimals, true)
                                     : "",
                                 folioNumberScript);
                         }
@@ -252,8 +252,8 @@ namespace Web.MTransactions
                                 HttpUtility.HtmlEncode(guest.FolioNumber),
                                 HttpUtility.HtmlEncode(guest.RoomID),
                                 HttpUtility.HtmlEncode(guest.Name),
-                                guest.ValueBeforeReachesLimitAdviseAndBlock.HasValue
-                                    ? Global.GetFormatedValue(guest.ValueBeforeReachesLimitAdviseAndBlock, currency.DocumentDecimals, true)
+                                guest.Balance.HasValue
+                                    ? Global.GetFormatedValue(guest.Balance, currency.DocumentDecimals, true)
                                     : "",
                                 folioNumberScript);
                         }
