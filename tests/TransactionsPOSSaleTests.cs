@@ -74,5 +74,16 @@ namespace Tests
 				Assert.Equal(5.40M, reading.DocumentHeaderPayments.Single(p => p.DocumentHeaderID == sale.ID).ExchangeValueInLocalCurrency);
 			}
 		}
+
+		[Fact]
+		public void ImportDocumentsSearchedWithTheDateFieldClearedAnswersWithItsWindow()
+		{
+			// The point of sale's import documents window, searched with its date field cleared.
+			var site = new SiteClient();
+			StartPathTests.LogIn(site);
+			site.Get("MTransactions/POSImportDocuments.aspx");
+			site.PostBack("lnkStartImportDocuments", new Dictionary<string, string> { { "txtImportDocumentsDateFilter", "" } });
+			Assert.Contains("lnkStartImportDocuments", site.Html);
+		}
 	}
 }

@@ -294,8 +294,13 @@ namespace Web.MTransactions
             List<int> listDocumentTypesCantRead = new BFDocumentType(CompanyDatabase).GetListDocumentTypeIDsAccess(CurrentSession.UserAccount.UserGroupID, CurrentSession.AccessType, false, null, null, null);
 
             // This parses using the server's current culture, so the date the user enters must
-            // follow that culture's short date format. A text that cannot be parsed throws.
-            DateTime FilterDate = Convert.ToDateTime(txtImportDocumentsDateFilter.Text);
+            // follow that culture's short date format. A text that cannot be parsed falls back to
+            // the terminal's current working date.
+            DateTime FilterDate;
+            if (!DateTime.TryParse(txtImportDocumentsDateFilter.Text, out FilterDate))
+            {
+                FilterDate = Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company);
+            }
 
             // Only closed, non-canceled documents dated on the chosen calendar day are included.
             // Budget transactions and document types the user group cannot read are left out. The
