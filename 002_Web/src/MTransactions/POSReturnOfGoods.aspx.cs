@@ -254,8 +254,8 @@ namespace Web.MTransactions {
                 TableCell cd6 = new TableCell();
                 TableCell cd7 = new TableCell();
 
-                cd1.Text = det.ArticleCode;
-                cd2.Text = det.ArticleDesignation;
+                cd1.Text = HttpUtility.HtmlEncode(det.ArticleCode);
+                cd2.Text = HttpUtility.HtmlEncode(det.ArticleDesignation);
                 cd3.Text = det.Quantity.ToString(Global.GetQuantityStringFormat(generalConfiguration.QuantityNumberOfDecimals)) + " " + det.UnityCode;
                 cd4.Text = det.UnitaryPriceWithTaxesAfterDiscounts.ToString(Global.GetValueStringFormat(DocumentCurrencyDecimals));
                 cd5.Text = det.TotalWithTaxes.ToString(Global.GetValueStringFormat(DocumentCurrencyDecimals));
@@ -745,6 +745,7 @@ namespace Web.MTransactions {
 
         private void ShowReturnMessage(string titleRCID, string message, string focus = null)
         {
+            message = HttpUtility.JavaScriptStringEncode(message);
             if (String.IsNullOrEmpty(focus))
             {
                 ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "JavascriptMessage",
