@@ -124,7 +124,7 @@ namespace Web.MTransactions
 
         /// <summary>
         /// Adds cash. When the machine checkbox is checked, the input is checked first and the cash
-        /// is taken through the machine on a background thread while the parent page shows its
+        /// is taken through the machine within this request, then the parent page shows its
         /// machine view; otherwise the movement is saved directly.
         /// </summary>
         protected void lnkAddValue_Click(object sender, EventArgs e)
@@ -147,7 +147,7 @@ namespace Web.MTransactions
 
 
 
-                Global.CallMethodInANewThread(new System.Threading.ThreadStart(delegate { NewGetValue(Request); }));
+                NewGetValue(Request);
                 this.ClientScript.RegisterStartupScript(this.GetType(), "ShowParentMessage", "parent.ShowCPMS();", true);
 
 
@@ -159,9 +159,8 @@ namespace Web.MTransactions
         }
 
         /// <summary>
-        /// Takes cash in through the machine. It runs on a separate thread started by
-        /// lnkAddValue_Click, after that request may have ended, so the page it touches may no
-        /// longer be rendered.
+        /// Takes cash in through the machine. It runs within the request of lnkAddValue_Click,
+        /// so the page it touches is still rendered.
         /// </summary>
         private void NewGetValue(HttpRequest Request)
         {
@@ -198,7 +197,7 @@ namespace Web.MTransactions
         }
 
         /// <summary>
-        /// Opens the Cashlogy connector back-office screens. Any exception is swallowed, so a
+        /// Opens the Cashlogy connector back-office screens. Any exception is logged, but a
         /// failure here leaves no message on the page.
         /// </summary>
         private void CashlogyBackofice(HttpRequest Request)
@@ -249,9 +248,9 @@ namespace Web.MTransactions
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                LogTools.Add(eType.FatalError, ex.Message, Global.GetFormatedException(ex));
             }
         }
 
