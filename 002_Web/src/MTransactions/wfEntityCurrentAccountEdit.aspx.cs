@@ -44,6 +44,11 @@ namespace Web.MTransactions
 
         private Currency localCurrency;
 
+        private string EntityMovementsSessionKey
+        {
+            get { return SESSION_NAME_ENTITYMOVEMENTS + "_" + this.PageOperationID; }
+        }
+
         #endregion
 
         #region entityMovements API
@@ -107,7 +112,7 @@ namespace Web.MTransactions
             {
                 // Clearing the cache on first load stops a list kept from a previous visit,
                 // possibly for another entity, from being shown.
-                Session.Remove(EntityCurrentAccountEdit.SESSION_NAME_ENTITYMOVEMENTS);
+                Session.Remove(this.EntityMovementsSessionKey);
 
                 // When preventOpeningDocs is present, the page stays view-only: there is no print
                 // button, and selecting rows or links does not open documents.
@@ -142,7 +147,7 @@ namespace Web.MTransactions
             {
                 wucButtonDateFilter.InitButton("DateFilter", "", wucButton.eType.Search, wucButton.eState.Enable);
 
-                Entity entity = CompanyDatabase.Entities.Where(e => e.ID == PageOperationID).SingleOrDefault();
+                Entity entity = CompanyDatabase.Entities.Where(en => en.ID == PageOperationID).SingleOrDefault();
 
                 if (entity != null)
                 {
@@ -502,7 +507,7 @@ namespace Web.MTransactions
         /// </summary>
         private void LoadEntityMovements(bool force = false)
         {
-            if (force || Session[SESSION_NAME_ENTITYMOVEMENTS] == null)
+            if (force || Session[this.EntityMovementsSessionKey] == null)
             {
                 // This is an inner join on DocumentHeaderID. Only movements with a matching
                 // document header are listed, and each row carries that header's totals for the
@@ -596,11 +601,11 @@ namespace Web.MTransactions
 
                 // This overwrites the cache so later postbacks show the list built with these
                 // filters.
-                Session[SESSION_NAME_ENTITYMOVEMENTS] = this.EntityCurrentAccountListValue;
+                Session[this.EntityMovementsSessionKey] = this.EntityCurrentAccountListValue;
             }
             else
             {
-                this.EntityCurrentAccountListValue = (List<EntityCurrentAccountView>)Session[SESSION_NAME_ENTITYMOVEMENTS];
+                this.EntityCurrentAccountListValue = (List<EntityCurrentAccountView>)Session[this.EntityMovementsSessionKey];
             }
         }
 
