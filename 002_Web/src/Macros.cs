@@ -137,9 +137,9 @@ namespace Web
         {
             if (Content == null) Content = "";
 
-            // The loop repeats the replacement when the content itself produces the code again.
-            // Content that contains the code never ends the loop.
-            while (Text.IndexOf(MacroFormattedCode) >= 0)
+            // Every occurrence of the code is replaced once, in a single pass; codes that the
+            // content contains or produces are left as they are.
+            if (Text.IndexOf(MacroFormattedCode) >= 0)
             {
                 Text = Text.Replace(MacroFormattedCode, Content);
             }
@@ -188,9 +188,9 @@ namespace Web
         {
             foreach (cMacro Macro in GetSendDocumentEmailMacros())
             {
-                // Same repeat rule as in ReplaceMacroWithContent: a value that contains its own
-                // placeholder keeps the loop running.
-                while (Text.IndexOf(string.Format("[{0}]", Macro.Code)) >= 0)
+                // Same rule as in ReplaceMacroWithContent: every occurrence is replaced once, in a
+                // single pass.
+                if (Text.IndexOf(string.Format("[{0}]", Macro.Code)) >= 0)
                 {
                     Text = Text.Replace(string.Format("[{0}]", Macro.Code), GetTextForMacroOnSendDocument(documentHeader, Macro.TextMacro, Company));
                 }
@@ -266,7 +266,7 @@ namespace Web
                 // table.
                 if (Macro.TextMacro != eTextMacro.PaymentTable)
                 {
-                    while (Text.IndexOf(string.Format("[{0}]", Macro.Code)) >= 0)
+                    if (Text.IndexOf(string.Format("[{0}]", Macro.Code)) >= 0)
                     {
                         Text = Text.Replace(string.Format("[{0}]", Macro.Code), GetTextForMacroOnLiquidatedDocuments(documentHeader, documentCurrency, entityBankAccount, Macro.TextMacro));
                     }
