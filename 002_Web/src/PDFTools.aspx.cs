@@ -283,7 +283,7 @@ namespace Web
                             if (!string.IsNullOrEmpty(buffer))
                             {
                                 // draw text
-                                drawing.DrawString(buffer, font, brush, x, y, XStringFormats.Default);
+                                drawing.DrawString(buffer, font, brush, x, y, XStringFormats.TopLeft);
                                 x += drawing.MeasureString(buffer.Replace(" ", "_"), font).Width;
                                 rowHeight = Math.Max(rowHeight, drawing.MeasureString(buffer.Replace(" ", "_"), font).Height);
                                 buffer = "";
@@ -308,7 +308,7 @@ namespace Web
                     buffer = buffer.TrimEnd(Array.Empty<char>());
 
                     // draw text
-                    drawing.DrawString(buffer, font, brush, x, y, XStringFormats.Default);
+                    drawing.DrawString(buffer, font, brush, x, y, XStringFormats.TopLeft);
                     x += drawing.MeasureString(buffer.Replace(" ", "_"), font).Width;
                     rowHeight = Math.Max(rowHeight, drawing.MeasureString(buffer.Replace(" ", "_"), font).Height);
                     buffer = "";
