@@ -450,7 +450,7 @@ namespace Web
 
                         // The partial bar is drawn only when the maximum is not zero. A zero or
                         // null maximum falls through to a full bar.
-                        if (Info.State == eStates.EndedWithProgressWarning && Info.MaximumValue != 0)
+                        if (Info.State == eStates.EndedWithProgressWarning && Info.MaximumValue.GetValueOrDefault() != 0)
                         {
                             int progress_size = (PROGRESSBAR_MAX_WIDTH * Info.ActualValue) / (int)Info.MaximumValue;
                             progress1.Style.Add(HtmlTextWriterStyle.Width, progress_size.ToString() + "px");
@@ -544,9 +544,10 @@ namespace Web
                     progress1.Style.Add(HtmlTextWriterStyle.Width, "0px");
                     lblMessage.Text = Info.Text;
 
-                    // After an error the session entry is cleared. Polling continues, through
-                    // Refresh at the end, with the Info already loaded for this request.
+                    // After an error the session entry is cleared and polling stops, so the error
+                    // text stays on screen.
                     Session[PROGRESS_INFO_SESSION_NAME + Window.ID] = null;
+                    refresh = false;
                 }
 
                 if (Info.State == eStates.Close)
