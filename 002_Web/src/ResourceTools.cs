@@ -212,7 +212,7 @@ namespace Web
         }
         /// <summary>
         /// Shared by all requests and keyed by upper-cased culture name. The dictionary is static
-        /// and is written without a lock.
+        /// and is accessed under a lock on itself.
         /// </summary>
         public static Dictionary<string, cAssemblyCache> ResourceAssemblyCache = new Dictionary<string, cAssemblyCache>();
 
@@ -500,12 +500,15 @@ namespace Web
             {
                 Assembly assembly = null;
                 cAssemblyCache cachedAssemblies;
-                if (ResourceAssemblyCache.TryGetValue(culture.ToUpper(), out cachedAssemblies))
+                lock (ResourceAssemblyCache)
                 {
-                    if (tooltip)
-                        assembly = cachedAssemblies.TooltipAssembly;
-                    else
-                        assembly = cachedAssemblies.Assembly;
+                    if (ResourceAssemblyCache.TryGetValue(culture.ToUpper(), out cachedAssemblies))
+                    {
+                        if (tooltip)
+                            assembly = cachedAssemblies.TooltipAssembly;
+                        else
+                            assembly = cachedAssemblies.Assembly;
+                    }
                 }
 
                 if (assembly == null)
@@ -521,16 +524,19 @@ namespace Web
 
                     // One cache entry serves both assemblies of a culture, so the second load
                     // fills the other field of the same entry.
-                    if (cachedAssemblies == null)
+                    lock (ResourceAssemblyCache)
                     {
-                        cachedAssemblies = new cAssemblyCache();
-                        ResourceAssemblyCache.Add(culture.ToUpper(), cachedAssemblies);
-                    }
+                        if (cachedAssemblies == null && !ResourceAssemblyCache.TryGetValue(culture.ToUpper(), out cachedAssemblies))
+                        {
+                            cachedAssemblies = new cAssemblyCache();
+                            ResourceAssemblyCache.Add(culture.ToUpper(), cachedAssemblies);
+                        }
 
-                    if(!tooltip)
-                        cachedAssemblies.Assembly = assembly;
-                    else
-                        cachedAssemblies.TooltipAssembly = assembly;
+                        if(!tooltip)
+                            cachedAssemblies.Assembly = assembly;
+                        else
+                            cachedAssemblies.TooltipAssembly = assembly;
+                    }
                 }
 
                 return assembly;
