@@ -858,12 +858,13 @@ namespace Web.SYVIRIO
                      }
                   }
 
-                  // Results other than InvalidCurrency and ImportedPartially build no exception.
-                  // For those, processing continues with the header as imported.
-                  if (ImportDetailException != null)
+                  // Results other than InvalidCurrency and ImportedPartially use the general
+                  // import message, since the header has already been removed.
+                  if (ImportDetailException == null)
                   {
-                     throw ImportDetailException;
+                     ImportDetailException = new Exception(Resource.GetString("WSCreateDocumentCouldntImportAll"));
                   }
+                  throw ImportDetailException;
                }
 
                // If the XML has no CloseDocument element the value defaults to true.
