@@ -20,6 +20,10 @@ namespace Tests
         private readonly CookieContainer cookies = new CookieContainer();
         public string Html { get; private set; }
         public string Url { get; private set; }
+        /// <summary>
+        /// The name that the requests give for the browser; null sends none.
+        /// </summary>
+        public string UserAgent = "Mozilla/5.0 (X11; Linux x86_64; rv:128.0) Gecko/20100101 Firefox/128.0";
 
         public SiteClient()
         {
@@ -96,7 +100,7 @@ namespace Tests
             var request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(Site), url));
             request.CookieContainer = cookies;
             // As a browser, it names itself (the about box tells the client's system and browser).
-            request.UserAgent = "Mozilla/5.0 (X11; Linux x86_64; rv:128.0) Gecko/20100101 Firefox/128.0";
+            if (UserAgent != null) request.UserAgent = UserAgent;
             request.Timeout = 300000;
             if (body != null)
             {

@@ -20,5 +20,13 @@ namespace Tests
 			Assert.Contains("<b>AboutUserName (" + StartPathTests.DefaultLogin + "):</b>", about);
 			Assert.Contains("<b>AboutBrowser :</b> ", about);
 		}
+
+		[Fact]
+		public void AboutBoxOpensForABrowserThatSendsNoUserAgent()
+		{
+			var site = new SiteClient { UserAgent = null };
+			string about = ReportTests.OpenScreen(site, "utilsAbout");
+			Assert.Contains("<b>AboutOperatingSystem :</b> SystemInfoOperativeSystemUnableToDetermineName<", about);
+		}
 	}
 }

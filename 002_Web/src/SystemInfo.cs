@@ -221,8 +221,8 @@ namespace Web
                         // The first pattern that matches wins, so the list order matters. The
                         // "Windows NT x.y" rows must stay ahead of the broad "(Windows NT)" row,
                         // or every NT-based agent would be reported as NT 4.0. Request.UserAgent
-                        // can be null, and Regex.IsMatch throws on null input.
-                        if (new Regex(String[0]).IsMatch(Request.UserAgent))
+                        // can be null, so it is matched as an empty string.
+                        if (new Regex(String[0]).IsMatch(Request.UserAgent ?? string.Empty))
                         {
                             OSName = String[1];
                             break;
