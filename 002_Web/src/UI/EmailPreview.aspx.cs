@@ -53,8 +53,8 @@ namespace Web.UI
             {
                 //Show body
 
-                string URL = "EmailPreviewMessageBody.aspx?uniqueID=" + this.uniqueID;
-                string script = "<script type='text/javascript'>document.getElementById('FRAMEBody').src = '" + URL + "';</script>";
+                string URL = "EmailPreviewMessageBody.aspx?uniqueID=" + HttpUtility.UrlEncode(this.uniqueID);
+                string script = "<script type='text/javascript'>document.getElementById('FRAMEBody').src = '" + HttpUtility.JavaScriptStringEncode(URL) + "';</script>";
 
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), "SetIframeSource", script);
 
