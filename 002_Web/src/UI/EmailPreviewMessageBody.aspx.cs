@@ -20,7 +20,7 @@ namespace Web.UI
                 }
                 else
                 {
-                    Response.Write(Message.Body.Replace(System.Environment.NewLine, "<br />"));
+                    Response.Write(Server.HtmlEncode(Message.Body).Replace(System.Environment.NewLine, "<br />"));
                 }
             }
         }
