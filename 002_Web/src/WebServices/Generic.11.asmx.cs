@@ -216,7 +216,7 @@ namespace Web.WebServices
                 Resource = ws.Resource,
                 Company = ws.Company,
                 ApplicationInfo = ws.ApplicationInfo,
-                CurrentWorkingDateTime = Global.GetCurrentWorkingDate(ws.GeneralConfiguration, ws.TerminalConfiguration, ws.Company),
+                CurrentWorkingDateTime = Global.GetCurrentWorkingDateTime(ws.GeneralConfiguration, ws.TerminalConfiguration, ws.Company),
                 DocumentHeader = ws.DocumentHeader,
                 ServiceZone = ws.ServiceZone,
                 TerminalConfiguration = ws.TerminalConfiguration,
@@ -275,11 +275,10 @@ namespace Web.WebServices
                             GetSalesPersonsResult.Filter.UpdatePageInformation(15, 50, SalesPeople.Count());
                             // Pages are numbered from 1. For example, page 3 with a page size of
                             // 15 skips 30 rows and takes the next 15.
-                            SalesPeople = SalesPeople.Skip((GetSalesPersonsResult.Filter.PageNumber.Value - 1) * GetSalesPersonsResult.Filter.PageSize.Value).Take(GetSalesPersonsResult.Filter.PageSize.Value);
+                            SalesPeople = SalesPeople.OrderBy(st => st.SalesPersonCode).Skip((GetSalesPersonsResult.Filter.PageNumber.Value - 1) * GetSalesPersonsResult.Filter.PageSize.Value).Take(GetSalesPersonsResult.Filter.PageSize.Value);
                         }
 
-                        // Ordering happens after Skip/Take, so each page is sorted on its own.
-                        // Which rows fall on a page depends on the database's default order.
+                        // The page is cut from the sales persons sorted by code.
                         foreach (SalesPerson SalesPerson in SalesPeople.OrderBy(st => st.SalesPersonCode))
                         {
                             // Single throws when a salesperson's country is missing, and the catch
