@@ -112,7 +112,7 @@ namespace Web.WebServices
                             // With page 3 and a page size of 50 this skips 100 rows and takes the
                             // next 50. PageNumber and PageSize are read with .Value, so they must
                             // already be set by UpdatePageInformation on the line above.
-                            query = query.Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
+                            query = query.OrderBy(ua => ua.UserLogin).Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
                         }
 
                         // The rows are sorted by login when enumerated.
@@ -223,7 +223,7 @@ namespace Web.WebServices
                             // taken before the page is cut. For example, page 2 with size 50 skips
                             // 50 rows.
                             Result.Filter.UpdatePageInformation(15, 50, query.Count());
-                            query = query.Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
+                            query = query.OrderBy(ug => ug.Designation).Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
                         }
 
                         foreach (UserGroup userGroup in query.OrderBy(ug => ug.Designation))
@@ -517,7 +517,7 @@ namespace Web.WebServices
                                 query = from paymentType in query where paymentType.LastChangeDate > Result.Filter.LastChangeDateAfter select paymentType;
 
                             Result.Filter.UpdatePageInformation(15, 50, query.Count());
-                            query = query.Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
+                            query = query.OrderBy(pt => pt.Designation).Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
                         }
 
 
@@ -641,7 +641,7 @@ namespace Web.WebServices
                             // The total is counted after the date filter and before Skip/Take.
                             // Page 1 always starts at row 0.
                             Result.Filter.UpdatePageInformation(15, 50, query.Count());
-                            query = query.Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
+                            query = query.OrderBy(st => st.ShippingTypeCode).Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
                         }
 
                         // The rows are sorted by code, so the output order does not depend on the
