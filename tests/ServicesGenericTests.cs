@@ -105,5 +105,15 @@ namespace Tests
             Assert.Contains("<Code>4</Code>", result);
             Assert.Contains("W1", result);
         }
+
+        [Fact]
+        public void ARequestedPageSizeOfZeroTakesTheDefaultPageSize()
+        {
+            var filter = new Web.WebServices.Generic.cFilter { PageSize = 0, PageNumber = 2 };
+            filter.UpdatePageInformation(15, 50, 20);
+            Assert.Equal(15, filter.PageSize);
+            Assert.Equal(2, filter.TotalPages);
+            Assert.Equal(2, filter.PageNumber);
+        }
     }
 }

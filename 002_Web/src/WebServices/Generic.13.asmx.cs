@@ -143,9 +143,8 @@ public partial class Generic : System.Web.Services.WebService
         /// <param name="totalResults">Number of total matching results obtained from the query.</param>
         public void UpdatePageInformation(int defaultRecordsPerPage, int maximumRecordsPerPage, int totalResults)
         {
-            // A missing or negative PageSize falls back to the caller's default. A PageSize of 0
-            // passes this check and the next one, and then divides by zero below.
-            if (!this.PageSize.HasValue || this.PageSize < 0)
+            // A missing, zero or negative PageSize falls back to the caller's default.
+            if (!this.PageSize.HasValue || this.PageSize <= 0)
             {
                 this.PageSize = defaultRecordsPerPage;
             }
