@@ -299,11 +299,11 @@ namespace Web.WebServices
             public string GetXML()
             {
                 StringBuilder stringBuilder = new StringBuilder();
+                XMLTools xmlTools = new XMLTools();
                 stringBuilder.Append("    <DocumentNotLiquidated>\n");
-                // The nullable date goes through HtmlEncode(object). A null date gives an empty
-                // element, and other dates come out in the server's current culture format rather
-                // than an XML date format.
-                stringBuilder.AppendFormat("        <DocumentDate>{0}</DocumentDate>\n", HttpUtility.HtmlEncode((object)DocumentDate));
+                // A null date gives an empty element, and other dates are written in the XML date
+                // and time format, like the DocumentDate of the other results.
+                stringBuilder.AppendFormat("        <DocumentDate>{0}</DocumentDate>\n", DocumentDate.HasValue ? xmlTools.ConvertDateTimeToXML(DocumentDate.Value) : "");
                 stringBuilder.Append("    </DocumentNotLiquidated>\n");
                 return stringBuilder.ToString();
             }
