@@ -313,6 +313,7 @@ namespace Web.WebServices
                                         DorneTia.Article article = null;
                                         DorneTia.ArticleMatrix articleMatrix = null;
                                         DorneTia.ArticleIssueNumber articleIssueNumber = null;
+                                        List<String> articleGroupPrices = getPrices_groupPrices;
 
                                         cArticle.Code = articleCode;
                                         // A null setting falls back to two sub-family levels. The
@@ -352,15 +353,15 @@ namespace Web.WebServices
                                                     if (getPrices_useDefaultGroupPrice)
                                                     {
                                                         // When no group price was requested, the list is
-                                                        // replaced by the matrix price group. The variable
-                                                        // keeps this new list for every later article in the
-                                                        // loop, not just this one.
-                                                        getPrices_groupPrices = new List<String> { cArticle.ArticleMatrix.PriceGroup };
+                                                        // replaced by the matrix price group for this
+                                                        // article only. Later articles in the loop keep
+                                                        // the default list.
+                                                        articleGroupPrices = new List<String> { cArticle.ArticleMatrix.PriceGroup };
                                                     }
                                                 }
                                             }
 
-                                            this.UpdateArticleInformation(companyDatabase, CompanyCode, bfArticle, cArticle, getPrices, getStocks, getMatrix, getTaxes, getPrices_useDefaultGroupPrice, digitsOfDimensionAttributes, getPrices_groupPrices, getPrices_currencies, getStocks_warehouses, getTaxes_taxFees);
+                                            this.UpdateArticleInformation(companyDatabase, CompanyCode, bfArticle, cArticle, getPrices, getStocks, getMatrix, getTaxes, getPrices_useDefaultGroupPrice, digitsOfDimensionAttributes, articleGroupPrices, getPrices_currencies, getStocks_warehouses, getTaxes_taxFees);
                                         }
 
                                         Result.Articles.List.Add(cArticle);
@@ -386,12 +387,11 @@ namespace Web.WebServices
                                     // Pages are 1-based. For example, page 3 with a page size of
                                     // 15 skips 30 rows and takes the next 15.
                                     articlesRelated = articlesRelated
+                                                        .OrderBy(a => a.ArticleCode)
                                                         .Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value)
                                                         .Take(Result.Filter.PageSize.Value);
 
-                                    // Sorting happens after Skip/Take, so it orders only the
-                                    // articles already picked for this page, not the whole
-                                    // filtered set.
+                                    // The page is cut from the articles sorted by code.
                                     foreach (DorneTia.Article article in articlesRelated.OrderBy(a => a.ArticleCode))
                                     {
                                         Generic.cArticle cArticle = new Generic.cArticle();
