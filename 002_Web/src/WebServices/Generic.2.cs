@@ -100,7 +100,7 @@ namespace Web.WebServices
                 // is decrypted only when written out.
                 sbData.AppendFormat("            <Email>{0}</Email>\n", HttpUtility.HtmlEncode(Encryption.GenericDecryptWithKey(Email)));
                 sbData.AppendFormat("            <IsBlocked>{0}</IsBlocked>\n", IsBlocked ? 1 : 0);
-                sbData.AppendFormat("            <BlockReason>{0}</BlockReason>\n", BlockReason);
+                sbData.AppendFormat("            <BlockReason>{0}</BlockReason>\n", HttpUtility.HtmlEncode(BlockReason));
                 sbData.AppendFormat("            <CountryCode>{0}</CountryCode>\n", CountryCode);
                 sbData.AppendFormat("            <Account>{0}</Account>\n", Account);
 
@@ -509,16 +509,16 @@ namespace Web.WebServices
 
                 sbData.Append("        <Line>\n");
 
-                sbData.Append ("            <ArticleCode>" + this.ArticleCode + "</ArticleCode>\n");
-                sbData.Append ("            <ArticleDescription>" + this.ArticleDescription + "</ArticleDescription>\n");
+                sbData.Append ("            <ArticleCode>" + HttpUtility.HtmlEncode(this.ArticleCode) + "</ArticleCode>\n");
+                sbData.Append ("            <ArticleDescription>" + HttpUtility.HtmlEncode(this.ArticleDescription) + "</ArticleDescription>\n");
                 sbData.Append ("            <UnitPrice>" + xtData.ConvertDecimalToXML(UnitPrice) + "</UnitPrice>\n");
                 sbData.Append ("            <Quantity>" + xtData.ConvertDecimalToXML(Quantity) + "</Quantity>\n");
                 sbData.Append ("            <TotalPrice>" + xtData.ConvertDecimalToXML(TotalPrice) + "</TotalPrice>\n");
                 sbData.Append ("            <UnitArticleLength>" + xtData.ConvertDecimalToXML(UnitArticleLength) + "</UnitArticleLength>\n");
                 sbData.Append ("            <UnitArticleWidth>" + xtData.ConvertDecimalToXML(UnitArticleWidth) + "</UnitArticleWidth>\n");
-                sbData.Append (string.Format("            <UnitArticleHeight>{0}</UnitArticleHeight>\n",UnitArticleHeight));
-                sbData.Append (string.Format("            <UnitArticleVolume>{0}</UnitArticleVolume>\n",UnitArticleVolume));
-                sbData.Append (string.Format("            <UnitArticleWeight>{0}</UnitArticleWeight>\n",UnitArticleWeight));
+                sbData.Append (string.Format("            <UnitArticleHeight>{0}</UnitArticleHeight>\n",xtData.ConvertDecimalToXML(UnitArticleHeight)));
+                sbData.Append (string.Format("            <UnitArticleVolume>{0}</UnitArticleVolume>\n",xtData.ConvertDecimalToXML(UnitArticleVolume)));
+                sbData.Append (string.Format("            <UnitArticleWeight>{0}</UnitArticleWeight>\n",xtData.ConvertDecimalToXML(UnitArticleWeight)));
 
                 sbData.Append("        </Line>\n");
 
