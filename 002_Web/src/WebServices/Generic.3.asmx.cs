@@ -198,13 +198,13 @@ namespace Web.WebServices
                                 }
                             }
 
-                            // Only InvalidCurrency and ImportedPartially raise an error here. Any
-                            // other non-OK result falls through after the header is removed, and
-                            // the method then tries to close a document that no longer exists.
-                            if (ex != null)
+                            // InvalidCurrency and ImportedPartially raise their own error here. Any
+                            // other non-OK result raises the general import error.
+                            if (ex == null)
                             {
-                                throw ex;
+                                ex = new Exception(receiptResource.GetString("WSCreateDocumentCouldntImportAll"));
                             }
+                            throw ex;
                         }
 
                         // CloseDocument defaults to true when the element is missing, so a
@@ -587,7 +587,7 @@ namespace Web.WebServices
                 {
                     documentHeader.TotalDiscountsWithoutTaxes = totalDiscountsWithoutTaxes.Value;
                 }
-                documentHeader.TotalWithoutTaxesBeforeDiscounts = documentHeader.TotalWithoutTaxesAfterDiscounts - documentHeader.TotalDiscountsWithoutTaxes;
+                documentHeader.TotalWithoutTaxesBeforeDiscounts = documentHeader.TotalWithoutTaxesAfterDiscounts + documentHeader.TotalDiscountsWithoutTaxes;
                 if (totalRetemptionAtSourceWithoutTaxes != null)
                 {
                     documentHeader.TotalRetemptionAtSourceWithoutTaxes = totalRetemptionAtSourceWithoutTaxes.Value;
