@@ -295,6 +295,7 @@ namespace Web.WebServices
                             itemErrorDesignation += System.Environment.NewLine + ex.InnerException.Message;
                         }
                         result.SetResultCode(eResultCode.Exception, itemErrorDesignation);
+                        companyDatabase.Refresh(System.Data.Linq.RefreshMode.OverwriteCurrentValues, companyDatabase.GetChangeSet().Updates);
                     }
                 }
                 else
@@ -326,9 +327,9 @@ namespace Web.WebServices
                         UserAccountID = (userAccount == null) ? (int?)null : userAccount.ID,
                         ApplicationDate = DateTime.Now
                     });
-                // This second SubmitChanges runs on the same context as the update, so if the
-                // update submit failed, the pending header changes are still tracked and would be
-                // attempted again together with the log row.
+                // This second SubmitChanges runs on the same context as the update; pending header
+                // changes from a failed request were reverted in the catch, so only the log row
+                // is written.
                 companyDatabase.SubmitChanges();
             }
 
