@@ -156,6 +156,11 @@ namespace Web.WebServices
                     #region Validate Document Type - OPTIONAL
                     string documentTypeCode = properties.XMLTools.GetString(node, "DocumentTypeCode");
                     DorneTia.DocumentType documentType = properties.CompanyDatabase.DocumentTypes.Where(dt => dt.Code == documentTypeCode).SingleOrDefault();
+                    if (documentType == null)
+                    {
+                        properties.Result.SetResultCode(eResultCode.UnknownDocumentType, properties.Resource, "");
+                        return false;
+                    }
                     #endregion
                     #region Validate Document Number, Serial and Year -  MANDATORY
                     string documentNumber = properties.XMLTools.GetString(node, "DocumentNumber");
