@@ -357,7 +357,7 @@ namespace Web.WebServices
 
                             // Pages are numbered from 1. Example: page 3 with a size of 15 skips
                             // 30 rows and returns the next 15.
-                            VirtualEntities = VirtualEntities.Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
+                            VirtualEntities = VirtualEntities.OrderBy(e => e.Code).Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
                         }
 
                         foreach (DorneTia.Entity _Entity in VirtualEntities.OrderBy(e => e.Code))
@@ -472,7 +472,7 @@ namespace Web.WebServices
 
                             Result.Filter.UpdatePageInformation(15, 50, VirtualFamilies.Count());
 
-                            VirtualFamilies = VirtualFamilies.Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
+                            VirtualFamilies = VirtualFamilies.OrderBy(f => f.FamilyCode).Skip((Result.Filter.PageNumber.Value - 1) * Result.Filter.PageSize.Value).Take(Result.Filter.PageSize.Value);
                         }
 
                         // With no configured depth, two levels below the family are returned.
