@@ -316,11 +316,10 @@ namespace Web.WebServices {
                                         logMessage = logMessage + " - «" + articleCode + "» " + userAccountLanguageResource.GetString("WSCreateArticleHasBarCodeInUseByADescriptive") + "<br />" + Environment.NewLine;
                                         break;
                                 }
+                            }
 
-                                if (!String.IsNullOrEmpty(logMessage)) {
-                                    logMessage = userAccountLanguageResource.GetFormatedString("WSCreateArticleSummary", ArticlesProcessed.ToString(), ArticlesFound.ToString()) + "<br />" + Environment.NewLine + "<br />" + Environment.NewLine + logMessage;
-                                    break;
-                                }
+                            if (!String.IsNullOrEmpty(logMessage)) {
+                                logMessage = userAccountLanguageResource.GetFormatedString("WSCreateArticleSummary", ArticlesProcessed.ToString(), ArticlesFound.ToString()) + "<br />" + Environment.NewLine + "<br />" + Environment.NewLine + logMessage;
                             }
 
                             if (ArticlesProcessed > 0) {
