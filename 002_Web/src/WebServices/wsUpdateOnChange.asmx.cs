@@ -55,6 +55,20 @@ namespace Web.WebServices
             return null;
         }
 
+        private static bool IsSimpleFilter(string query)
+        {
+            char quote = '\0';
+            for (int i = 0; i < query.Length; i++)
+            {
+                char c = query[i];
+                if (quote != '\0') { if (c == quote) quote = '\0'; continue; }
+                if (c == '"' || c == '\'') { quote = c; continue; }
+                if (c == '[' || c == ']') return false;
+                if (c == '.' && !(i > 0 && char.IsDigit(query[i - 1]) && i + 1 < query.Length && char.IsDigit(query[i + 1]))) return false;
+            }
+            return quote == '\0';
+        }
+
         
         [WebMethod(EnableSession = true)]
         public string GetServiceZoneDesignationFromCode(int Code, string CustomQuery)
@@ -67,6 +81,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     serviceZones = serviceZones.Where(CustomQuery);
                 }
 
@@ -92,6 +107,7 @@ namespace Web.WebServices
 
                     if (!string.IsNullOrEmpty(CustomQuery))
                     {
+                        if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                         currencies = currencies.Where(CustomQuery);
                     }
 
@@ -117,6 +133,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     paymentConditions = paymentConditions.Where(CustomQuery);
                 }
 
@@ -140,6 +157,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     documentTypes = documentTypes.Where(CustomQuery);
                 }
 
@@ -163,6 +181,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     warehouses = warehouses.Where(CustomQuery);
                 }
 
@@ -186,6 +205,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     units = units.Where(CustomQuery);
                 }
 
@@ -209,6 +229,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     salesPersons = salesPersons.Where(CustomQuery);
                 }
 
@@ -232,6 +253,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     shippingTypes = shippingTypes.Where(CustomQuery);
                 }
 
@@ -255,6 +277,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     Areas = Areas.Where(CustomQuery);
                 }
 
@@ -278,6 +301,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     families = families.Where(CustomQuery);
                 }
 
@@ -301,6 +325,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     subFamilies = subFamilies.Where(CustomQuery);
                 }
 
@@ -324,6 +349,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     subSubFamilies = subSubFamilies.Where(CustomQuery);
                 }
 
@@ -346,6 +372,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     articles = articles.Where(CustomQuery);
                 }
 
@@ -370,6 +397,7 @@ namespace Web.WebServices
 
                     if (!string.IsNullOrEmpty(CustomQuery))
                     {
+                        if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                         entities = entities.Where(CustomQuery);
                     }
 
@@ -399,6 +427,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     countries = countries.Where(CustomQuery);
                 }
 
@@ -422,6 +451,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     settlements = settlements.Where(CustomQuery);
                 }
 
@@ -445,6 +475,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
+                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
                     terminalConfigurations = terminalConfigurations.Where(CustomQuery);
                 }
 
