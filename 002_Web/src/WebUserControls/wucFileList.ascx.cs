@@ -1138,7 +1138,7 @@ namespace Web.WebUserControls
                             string helpFieldValue = "";
                             helpFieldValue = DataBinder.Eval(e.Row.DataItem, strUpdates[1]).ToString();
 
-                            helpFieldValue = helpFieldValue.Replace("'", "\\'");
+                            helpFieldValue = HttpUtility.JavaScriptStringEncode(helpFieldValue);
 
                             script = "javascript: " + "parent.UpdateTextbox('" + ((WebUIBasePage)Page).Window.ID + "','" + ((WebUIBasePage)Page).Window.ParentID + "','"+ strUpdates[0] +"','" + helpFieldValue + "',true," + ((WebUIBasePage)Page).Window.ParentUpdateFireOnChangeEvent.ToString() + ");";
 
@@ -2153,15 +2153,18 @@ namespace Web.WebUserControls
             {
                 string Where = "";
                 string value = txtContent.Text.ToLower();
+                string keyValue = txtContent.Text;
                 string otherValue = "";
                 if (ddlEnumItems != null && ddlEnumItems.SelectedIndex >= 0)
                 {
                     value = ddlEnumItems.SelectedValue;
+                    keyValue = value;
                 }
 
                 if (TransformFilterValue1 != null)
                 {
                     value = TransformFilterValue1(Field.DataField, value);
+                    keyValue = TransformFilterValue1(Field.DataField, keyValue);
                 }
 
                 if (TransformFilterValue2 != null)
@@ -2183,7 +2186,7 @@ namespace Web.WebUserControls
                     }
                     else if (GenericEncryptWithKey)
                     {
-                        Where += Field.DataField + ".Equals(\"" + Encryption.GenericEncryptWithKey(value) + "\")";
+                        Where += Field.DataField + ".Equals(\"" + Encryption.GenericEncryptWithKey(keyValue) + "\")";
                     }
                     else if (Field.CompareStringWithContains)
                     {
@@ -2202,7 +2205,7 @@ namespace Web.WebUserControls
                         }
                         else
                         {
-                            Where += " OR " + Field.ListField.ExtraOrField + ".Equals(\"" + Encryption.GenericEncryptWithKey(value) + "\")";
+                            Where += " OR " + Field.ListField.ExtraOrField + ".Equals(\"" + Encryption.GenericEncryptWithKey(keyValue) + "\")";
                         }
                     }
                     Where += ")";
@@ -2224,7 +2227,7 @@ namespace Web.WebUserControls
 
             public override FilterContent GetClone()
             {
-                FilterContent c = new FilterContentString(Field, ID, panelIDFormat) { txtContent = { Text = txtContent.Text } };
+                FilterContent c = new FilterContentString(Field, ID, panelIDFormat) { txtContent = { Text = txtContent.Text }, Identic = Identic, SimpleEncryptedOneWay = SimpleEncryptedOneWay, GenericEncryptWithKey = GenericEncryptWithKey };
 
                 return c;
             }
@@ -2447,7 +2450,7 @@ namespace Web.WebUserControls
                 bool val;
                 if (!string.IsNullOrEmpty(value) && bool.TryParse(value, out val))
                 {
-                    Where += "(" + Field.DataField + "=" + (val ? "1" : "0")+ ")";
+                    Where += "(" + Field.DataField + "=" + (val ? "true" : "false")+ ")";
                 }
 
                 return Where;
@@ -2532,12 +2535,21 @@ namespace Web.WebUserControls
                     switch (field.ValueType)
                     {
                         case "System.Boolean":
+                        case "System.Nullable`1[System.Boolean]":
                             c = new FilterContentBoolean(field, innerID, panelIDFormat);
                             break;
                         case "System.Byte":
                         case "System.Int16":
                         case "System.Int32":
                         case "System.Int64":
+                        case "System.Decimal":
+                        case "System.Double":
+                        case "System.Nullable`1[System.Byte]":
+                        case "System.Nullable`1[System.Int16]":
+                        case "System.Nullable`1[System.Int32]":
+                        case "System.Nullable`1[System.Int64]":
+                        case "System.Nullable`1[System.Decimal]":
+                        case "System.Nullable`1[System.Double]":
                             c = new FilterContentNumber(field, innerID, panelIDFormat, field.ValueType == "System.Int64");
                             break;
                         case "System.String":
@@ -2550,6 +2562,7 @@ namespace Web.WebUserControls
                             ((FilterContentString)c).GenericEncryptWithKey = field.ValueType == "System.StringGenericEncryptWithKey";
                             break;
                         case "System.DateTime":
+                        case "System.Nullable`1[System.DateTime]":
                             c = new FilterContentDate(field, innerID, panelIDFormat);
                             break;
 
