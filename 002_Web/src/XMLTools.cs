@@ -578,10 +578,13 @@ namespace Web
         #region "XML Element & Save"
         public XmlElement CreateElement(XmlDocument xmlDoc, string name, string content, bool UseCDATA)
         {
-            // InnerText escapes its content, so the CDATA wrapper appears as escaped text rather
-            // than as a CDATA section.
+            // The content is placed in a real CDATA section child node, so it is not escaped.
             if (UseCDATA && !string.IsNullOrEmpty(content))
-                content = CDATA(content);
+            {
+                XmlElement xmlCDataElt = CreateElement(xmlDoc, name, "", null);
+                xmlCDataElt.AppendChild(xmlDoc.CreateCDataSection(content));
+                return xmlCDataElt;
+            }
             return CreateElement(xmlDoc, name, content, null);
         }
         public XmlElement CreateElement(XmlDocument xmlDoc, string Name, string Content = "", string[][] Attributes = null)
