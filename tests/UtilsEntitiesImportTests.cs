@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using Xunit;
@@ -45,6 +47,34 @@ namespace Tests
                 Assert.Equal("123456789", entities[0].TaxPayerID);
                 Assert.Equal((byte)Web.eEntityType.Supplier, entities[1].EntityType);
                 Assert.Equal("200000004", entities[1].TaxPayerID);
+            }
+        }
+
+        [Fact]
+        public void EntityOfAnUploadedZipFileWithItsCsvFileInAFolderIsCreated()
+        {
+            int code;
+            using (var database = ReportTests.OpenCompany1())
+            {
+                code = (database.Entities.Select(e => (int?)e.Code).Max() ?? 0) + 1;
+            }
+            // The CSV file is zipped inside a folder, as zipping a folder leaves it.
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string csvFullFilename = Path.Combine(folder, "entities.csv");
+            File.WriteAllText(csvFullFilename, "sep=;\nCode;Name;Type;TaxPayerID;Address;ZipCode;Location;Country\n"
+                + code + ";Customer " + code + ";Customer;123456789;Rua A;1000-001;Lisboa;PT\n");
+            byte[] zip = File.ReadAllBytes(Web.ZipTools.Compress(csvFullFilename, "entities/entities.csv"));
+            Directory.Delete(folder, true);
+
+            var site = new SiteClient();
+            ReportTests.OpenScreen(site, "utilsImportExportEntitiesImport");
+            site.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string> { { "ddlEncoding", "0" } }, "fuImportFile", "entities.zip", zip);
+            UtilsArticlesImportTests.WaitForProgress(site, "utilsImportExportEntitiesImport");
+
+            using (var database = ReportTests.OpenCompany1())
+            {
+                Assert.Equal("Customer " + code, database.Entities.Single(e => e.Code == code).Name);
             }
         }
     }

@@ -62,8 +62,10 @@ namespace Web
 
                         // Paths that escape the zip's folder through ".." or rooted names are
                         // skipped.
-                        if (destinationPath.StartsWith(destdir, StringComparison.Ordinal))
+                        if (destinationPath.StartsWith(destdir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.Ordinal)
+                            && !string.IsNullOrEmpty(entry.Name))
                         {
+                            Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
                             entry.ExtractToFile(destinationPath, true);
                             if (File.Exists(destinationPath))
                             {
