@@ -86,10 +86,12 @@ namespace Tests
         [Fact]
         public void TotalsByHoursReportShowsTheSalesOfAnHour()
         {
-            string text = RunPOSReport("reportPOSTotalsByHours", day => AddSale(day.Date.AddHours(5).AddMinutes(40), 77.77m, null));
+            // An hour far from now, so that no sale that another test makes now shares its row.
+            int hour = (DateTime.Now.Hour + 12) % 24;
+            string text = RunPOSReport("reportPOSTotalsByHours", day => AddSale(day.Date.AddHours(hour).AddMinutes(40), 77.77m, null));
 
             // The hour's row and its total.
-            Assert.Matches(@"05:00 - 05:59\s+77[.,]77\s", text);
+            Assert.Matches(string.Format(@"{0:00}:00 - {0:00}:59\s+77[.,]77\s", hour), text);
         }
     }
 }
