@@ -939,14 +939,14 @@ namespace Web.API.Services.Transactions
 
 
 
-            // Settings handed to BFPOS for printing and logging the sent items; the working date
-            // here is the date part from GetCurrentWorkingDate.
+            // Settings handed to BFPOS for printing and logging the sent items, with the working
+            // date and time, as the articles were added.
             BFPOS.cRequestsSettings BFPOSParameters = new BFPOS.cRequestsSettings();
 
             BFPOSParameters.Resource = resource;
             BFPOSParameters.Company = company;
             BFPOSParameters.ApplicationInfo = applicationInfo;
-            BFPOSParameters.CurrentWorkingDateTime = Global.GetCurrentWorkingDate(generalConfiguration, terminalConfiguration, company);
+            BFPOSParameters.CurrentWorkingDateTime = Global.GetCurrentWorkingDateTime(generalConfiguration, terminalConfiguration, company);
             BFPOSParameters.DocumentHeader = documentHeader;
             BFPOSParameters.ServiceZone = terminalConfiguration.ServiceZone;
             BFPOSParameters.TerminalConfiguration = terminalConfiguration;
