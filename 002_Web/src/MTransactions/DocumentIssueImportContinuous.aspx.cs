@@ -383,11 +383,11 @@ namespace Web.MTransactions
                 var row = HTMLTools.CreateNewRow(odd, false, "");
                 odd = !odd;
 
-                HTMLTools.AddCell(row, "", "cImpCode", "", new LiteralControl(d.ArticleCode));
+                HTMLTools.AddCell(row, "", "cImpCode", "", new LiteralControl(HttpUtility.HtmlEncode(d.ArticleCode)));
 
                 var designationLabel = new Label();
                 designationLabel.CssClass = "sDes";
-                designationLabel.Text = d.ArticleDesignation;
+                designationLabel.Text = HttpUtility.HtmlEncode(d.ArticleDesignation);
                 HTMLTools.AddCell(row, "", "cImpDes", "", designationLabel);
 
                 // With a single unit there is nothing to choose. A static select showing that
