@@ -73,7 +73,10 @@ namespace Web.MTransactions
             // This must run before the first-load block, because the reason list reads
             // DocumentHeader.DocumentType. On first load, Session["POS"] must already hold the
             // running sale's DocumentHeader.
-            LoadDocument();
+            if (!LoadDocument())
+            {
+                Response.Redirect("../MainPage.aspx", true);
+            }
 
             if (!IsPostBack)
             {
