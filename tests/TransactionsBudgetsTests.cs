@@ -91,6 +91,19 @@ namespace Tests
         }
 
         [Fact]
+        public void WindowsWithoutTheirDocumentCloseThemselves()
+        {
+            // A new session holds no document, and no document has the ID given: each window
+            // answers the script that closes it instead of failing.
+            var site = new SiteClient();
+            StartPathTests.LogIn(site);
+            foreach (string window in new[] { "DocumentIssueDocumentDetailComposition.aspx?id=1", "DocumentIssueCloseConfirmValues.aspx?id=999999" })
+            {
+                Assert.Contains("top.WindowClose('W')", site.Get("MTransactions/" + window + "&jOS=W&jOSP=P"));
+            }
+        }
+
+        [Fact]
         public void LineWithoutAnArticleIsRefusedWithItsMessage()
         {
             SiteClient site = OpenNewBudget();
