@@ -393,6 +393,9 @@ namespace Web.MReports.Files
                         }).ToList();
                     foreach (cArticleMovement component in components)
                     {
+                        component.TotalWithoutTaxesPurchased = component.TotalWithoutTaxesSold = bfCalculation.ConvertCurrency(GetSelectedCurrency(reportCompanyDatabase, record.DocumentCurrencyID), component.TotalWithoutTaxesSold, reportCurrency, eCurrencyRoundType.Document,
+                                                                                                                               record.EntityType == (byte)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale,
+                                                                                                                               record.TriangulationCurrencyPrice, record.TriangulationCurrencyPrice);
                         if (component.ArticleType == (byte)eArticleType.Composition)
                         {
                             this.AddArticleValuesFromComponent(reportCompanyDatabase, component, operationType);
