@@ -255,6 +255,24 @@ namespace Web.MTransactions
             }
         }
 
+        /// <summary>
+        /// The rows and their controls live in session, so this page's handlers are detached when
+        /// the request ends. SetEvents attaches them again on the next request.
+        /// </summary>
+        protected override void OnUnload(EventArgs e)
+        {
+            foreach (cArticleToReturn atr in listArticlesToReturn)
+            {
+                atr.cbReturn.CheckedChanged -= new EventHandler(cbReturn_CheckedChanged);
+                atr.txtQuantityToReturn.TextChanged -= new EventHandler(txtQuantityToReturn_TextChanged);
+                atr.txtQuantityXToReturn.TextChanged -= new EventHandler(txtQuantityXToReturn_TextChanged);
+                atr.txtQuantityYToReturn.TextChanged -= new EventHandler(txtQuantityYToReturn_TextChanged);
+                atr.txtQuantityZToReturn.TextChanged -= new EventHandler(txtQuantityZToReturn_TextChanged);
+            }
+
+            base.OnUnload(e);
+        }
+
         private void DrawArticlesToReturnList()
         {
             bool AlternateColor = true;
