@@ -720,6 +720,21 @@ namespace Web.MTransactions
             base.OnPreRender(e);
         }
 
+        protected override void OnUnload(EventArgs e)
+        {
+            // The serial number controls live in session, so this page's handlers are detached
+            // when the request ends. DrawTable attaches them again on the next request.
+            if (this.SerialNumbers.ArticleTypeOfSerialNumberForEditing != eTypeOfControlOfSerialNumber.Registration)
+            {
+                foreach (cSerialNumber serialNumber in this.SerialNumbers.GetList())
+                {
+                    serialNumber.cbMark.CheckedChanged -= new EventHandler(this.cbMark_CheckedChanged);
+                }
+            }
+
+            base.OnUnload(e);
+        }
+
         #endregion
 
         #region TabPage_1 - Atribuição automática de N.ºs Série
@@ -767,6 +782,7 @@ namespace Web.MTransactions
                 this.TABLEDocumentDetailSerialNumber.Rows.Add(Row);
 
                 // Atribuição manual de N.ºs Série - Pesquisar e Atribuir
+                serialNumber.cbMark.CheckedChanged -= new EventHandler(this.cbMark_CheckedChanged);
                 serialNumber.cbMark.CheckedChanged += new EventHandler(this.cbMark_CheckedChanged);
             }
         }
