@@ -25,7 +25,10 @@ namespace Web
             // reload all resourcefiles
             if (Request.QueryString["ReloadResources"] == "1")
             {
-                ResourceAssemblyCache.Clear();
+                lock (ResourceAssemblyCache)
+                {
+                    ResourceAssemblyCache.Clear();
+                }
             }
 
             // The reload flags are removed from the forwarded parameters so that the splash page
