@@ -111,5 +111,27 @@ namespace Tests
             Assert.Matches("wucMessagePanel1_LabelMessageDiv[^>]*>DocumentIssueDocumentDetailErrorNoArticleDefined<", site.Html);
             Assert.DoesNotContain("lbSelect", site.Html);
         }
+
+        [Fact]
+        public void QuantityOfALineImportedFromACsvFileKeepsItsDecimalPoint()
+        {
+            using (var database = ReportTests.OpenCompany1())
+            {
+                Article pen = NewArticle(database, "Ink pen"), paper = NewArticle(database, "Paper roll");
+                SiteClient site = OpenNewBudget();
+                site.PostBack("txtArticleCode", new Dictionary<string, string> { { "txtArticleCode", pen.ArticleCode } });
+                site.PostBack("wucButtonInsertDocumentDetail$linkButton1", new Dictionary<string, string> { { "txtUnitaryPrice", "1,00" }, { "txtQuantity", "1" } });
+                int id = int.Parse(Regex.Match(site.Url, @"[?&]id=(\d+)").Groups[1].Value);
+
+                // The document window's import file option, with a comma-separated file: code, quantity.
+                site.PostBack("ASPxMenu1", new Dictionary<string, string> { { "__EVENTARGUMENT", "transactionDocumentsIssueOtherBudgetingTransactionsImportFile" } });
+                var import = new SiteClient(site);
+                import.Get(SiteClient.OpenedWindows(site.Html)["DocumentsIssueTransactionsImportFile"]);
+                import.PostBack("wucButtonConfirm$linkButton1", null, "fuImportFile", "lines.csv", System.Text.Encoding.UTF8.GetBytes(paper.ArticleCode + ",2.5\r\n"));
+                new SiteClient(site).WaitForProgress("DocumentsIssueTransactionsImportFile", 60, "WindowExecute(", "warning.png");
+
+                Assert.Equal(new[] { 2.5 }, database.DocumentDetails.Where(dd => dd.DocumentHeaderID == id && dd.ArticleID == paper.ID).Select(dd => dd.Quantity));
+            }
+        }
     }
 }
