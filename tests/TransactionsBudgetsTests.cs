@@ -133,5 +133,33 @@ namespace Tests
                 Assert.Equal(new[] { 2.5 }, database.DocumentDetails.Where(dd => dd.DocumentHeaderID == id && dd.ArticleID == paper.ID).Select(dd => dd.Quantity));
             }
         }
+
+        [Fact]
+        public void WindowsOfADocumentOrLineThatIsNotThereClose()
+        {
+            using (var database = ReportTests.OpenCompany1())
+            {
+                Article lamp = NewArticle(database, "Floor lamp");
+                SiteClient site = OpenNewBudget();
+                int noDocument = database.DocumentHeaders.Max(dh => dh.ID) + 1000;
+                int noLine = database.DocumentDetails.Select(dd => (int?)dd.ID).Max().GetValueOrDefault() + 1000;
+                int lastEvent = database.EventLogs.Select(l => (int?)l.ID).Max() ?? 0;
+                foreach (string window in new[]
+                {
+                    "DocumentIssuePrint.aspx?id=" + noDocument,
+                    "DocumentIssueRetemptionAtSourceEdit.aspx?id=" + noDocument,
+                    // A new article has no trade agreement with any entity.
+                    string.Format("DocumentIssueTradeAgreementInformation.aspx?entityID=1&currencyID={0}&articleId={1}&entityType=1&unitID={2}&pricesIncludeTaxes=false",
+                        database.Currencies.First().ID, lamp.ID, lamp.SellUnitID),
+                })
+                {
+                    Assert.Matches(@"(?m)^top\.WindowClose\(''\);", new SiteClient(site).Get("MTransactions/" + window));
+                }
+                Assert.Contains("parent.HideTaxes(false)", new SiteClient(site).Get("MTransactions/DocumentIssueDocumentDetailTaxes.aspx?id=" + noLine + "&SourceInfo=1"));
+
+                // None of them fails on the way (a failure is logged as a fatal error).
+                Assert.False(database.EventLogs.Any(l => l.ID > lastEvent && l.LogType == 90));
+            }
+        }
     }
 }
