@@ -41,7 +41,7 @@ namespace Web.MTransactions
             WebServiceCall.UpdateOnChange(ScriptManager1, txtEntityCountryCode, lblEntityCountryDesignation, "GetCountryDesignationFromCode", cvEntityCountryCode);
             RegisterTextboxHelp(txtEntityCountryCode, wucHLEntityCountryCode);
 
-            if (!IsPostBack)
+            if (!IsPostBack && DocumentHeader != null)
             {
                 wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
