@@ -42,7 +42,7 @@ namespace Web.MTransactions
             // The label is hidden on every request, so the required-reason warning appears only
             // after a failed confirm.
             lblRequiredCancelReason.Visible = false;
-            if (!IsPostBack)
+            if (!IsPostBack && documentHeader != null)
             {
                 wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
