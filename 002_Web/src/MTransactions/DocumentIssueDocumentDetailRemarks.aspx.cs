@@ -80,7 +80,7 @@ namespace Web.MTransactions
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            if (!IsPostBack && DocumentDetail != null)
             {
                 // Closed documents and imported document lines are read-only: only the Close
                 // button is shown.
