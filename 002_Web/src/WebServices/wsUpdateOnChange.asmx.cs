@@ -55,7 +55,12 @@ namespace Web.WebServices
             return null;
         }
 
-        private static bool IsSimpleFilter(string query)
+        /// <summary>
+        /// The client's filter, when it only compares the row's own fields with values: no member
+        /// access (a dot outside a number or a string), no indexing and no open string. Any other
+        /// filter throws, so the lookup answers nothing.
+        /// </summary>
+        private static string SimpleFilter(string query)
         {
             char quote = '\0';
             for (int i = 0; i < query.Length; i++)
@@ -63,10 +68,11 @@ namespace Web.WebServices
                 char c = query[i];
                 if (quote != '\0') { if (c == quote) quote = '\0'; continue; }
                 if (c == '"' || c == '\'') { quote = c; continue; }
-                if (c == '[' || c == ']') return false;
-                if (c == '.' && !(i > 0 && char.IsDigit(query[i - 1]) && i + 1 < query.Length && char.IsDigit(query[i + 1]))) return false;
+                if (c == '[' || c == ']') throw new Exception();
+                if (c == '.' && !(i > 0 && char.IsDigit(query[i - 1]) && i + 1 < query.Length && char.IsDigit(query[i + 1]))) throw new Exception();
             }
-            return quote == '\0';
+            if (quote != '\0') throw new Exception();
+            return query;
         }
 
         
@@ -81,8 +87,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    serviceZones = serviceZones.Where(CustomQuery);
+                    serviceZones = serviceZones.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (serviceZones.Any())
@@ -107,8 +112,7 @@ namespace Web.WebServices
 
                     if (!string.IsNullOrEmpty(CustomQuery))
                     {
-                        if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                        currencies = currencies.Where(CustomQuery);
+                        currencies = currencies.Where(SimpleFilter(CustomQuery));
                     }
 
                     if (currencies.Any())
@@ -133,8 +137,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    paymentConditions = paymentConditions.Where(CustomQuery);
+                    paymentConditions = paymentConditions.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (paymentConditions.Any())
@@ -157,8 +160,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    documentTypes = documentTypes.Where(CustomQuery);
+                    documentTypes = documentTypes.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (documentTypes.Any())
@@ -181,8 +183,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    warehouses = warehouses.Where(CustomQuery);
+                    warehouses = warehouses.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (warehouses.Any())
@@ -205,8 +206,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    units = units.Where(CustomQuery);
+                    units = units.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (units.Any())
@@ -229,8 +229,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    salesPersons = salesPersons.Where(CustomQuery);
+                    salesPersons = salesPersons.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (salesPersons.Any())
@@ -253,8 +252,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    shippingTypes = shippingTypes.Where(CustomQuery);
+                    shippingTypes = shippingTypes.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (shippingTypes.Any())
@@ -277,8 +275,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    Areas = Areas.Where(CustomQuery);
+                    Areas = Areas.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (Areas.Any())
@@ -301,8 +298,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    families = families.Where(CustomQuery);
+                    families = families.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (families.Any())
@@ -325,8 +321,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    subFamilies = subFamilies.Where(CustomQuery);
+                    subFamilies = subFamilies.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (subFamilies.Any())
@@ -349,8 +344,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    subSubFamilies = subSubFamilies.Where(CustomQuery);
+                    subSubFamilies = subSubFamilies.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (subSubFamilies.Any())
@@ -372,8 +366,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    articles = articles.Where(CustomQuery);
+                    articles = articles.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (articles.Any())
@@ -397,8 +390,7 @@ namespace Web.WebServices
 
                     if (!string.IsNullOrEmpty(CustomQuery))
                     {
-                        if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                        entities = entities.Where(CustomQuery);
+                        entities = entities.Where(SimpleFilter(CustomQuery));
                     }
 
                     if (entities.Any())
@@ -427,8 +419,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    countries = countries.Where(CustomQuery);
+                    countries = countries.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (countries.Any())
@@ -451,8 +442,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    settlements = settlements.Where(CustomQuery);
+                    settlements = settlements.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (settlements.Any())
@@ -475,8 +465,7 @@ namespace Web.WebServices
 
                 if (!string.IsNullOrEmpty(CustomQuery))
                 {
-                    if (!IsSimpleFilter(CustomQuery)) throw new Exception();
-                    terminalConfigurations = terminalConfigurations.Where(CustomQuery);
+                    terminalConfigurations = terminalConfigurations.Where(SimpleFilter(CustomQuery));
                 }
 
                 if (terminalConfigurations.Any())
