@@ -223,33 +223,30 @@ namespace Web.MTransactions
                 ScriptManager.RegisterClientScriptBlock(Page, GetType(), "ResizePanel", script, true);
             }
         }
+        /// <summary>
+        /// The row of the ID from the session's cache; a row that the cache does not hold yet
+        /// (added after the cache was filled) is read with load and cached.
+        /// </summary>
+        private static T GetCached<T>(Dictionary<int, T> cache, int id, Func<int, T> load)
+        {
+            T value;
+            if (!cache.TryGetValue(id, out value))
+            {
+                value = load(id);
+                cache[id] = value;
+            }
+            return value;
+        }
+
         private void RowDataBound(object sender, GridViewRowEventArgs e)
         {
             //Line Items
-            int TmpDocTypeID = (int)DataBinder.Eval(e.Row.DataItem, "DocumentTypeID");
-            DocumentType TmpDocType;
-            if (!this.dicCacheDocumentTypes.TryGetValue(TmpDocTypeID, out TmpDocType))
-            {
-                TmpDocType = CompanyDatabase.DocumentTypes.First(dt => dt.ID == TmpDocTypeID);
-                this.dicCacheDocumentTypes[TmpDocTypeID] = TmpDocType;
-            }
-            int TmpCurrencyID = (int)DataBinder.Eval(e.Row.DataItem, "DocumentCurrencyID");
-            Currency Currency;
-            if (!this.dicCacheCurrency.TryGetValue(TmpCurrencyID, out Currency))
-            {
-                Currency = CompanyDatabase.Currencies.First(c => c.ID == TmpCurrencyID);
-                this.dicCacheCurrency[TmpCurrencyID] = Currency;
-            }
+            DocumentType TmpDocType = GetCached(this.dicCacheDocumentTypes, (int)DataBinder.Eval(e.Row.DataItem, "DocumentTypeID"), id => CompanyDatabase.DocumentTypes.First(dt => dt.ID == id));
+            Currency Currency = GetCached(this.dicCacheCurrency, (int)DataBinder.Eval(e.Row.DataItem, "DocumentCurrencyID"), id => CompanyDatabase.Currencies.First(c => c.ID == id));
             //Document Type
             e.Row.Cells[eColumn.DocumentTypeDesignation].Text = string.Format("{0} - {1}", TmpDocType.Code, TmpDocType.Designation);
 
-            int TmpDocSerieID = (int)DataBinder.Eval(e.Row.DataItem, "DocumentSerialID");
-            DocumentSerial DocSerie;
-            if (!this.dicCacheDocumentSerials.TryGetValue(TmpDocSerieID, out DocSerie))
-            {
-                DocSerie = CompanyDatabase.DocumentSerials.First(ds => ds.ID == TmpDocSerieID);
-                this.dicCacheDocumentSerials[TmpDocSerieID] = DocSerie;
-            }
+            DocumentSerial DocSerie = GetCached(this.dicCacheDocumentSerials, (int)DataBinder.Eval(e.Row.DataItem, "DocumentSerialID"), id => CompanyDatabase.DocumentSerials.First(ds => ds.ID == id));
             // Document number
             if (!string.IsNullOrEmpty(DocSerie.VisualFormat))
             {
