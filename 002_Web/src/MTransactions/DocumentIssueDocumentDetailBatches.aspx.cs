@@ -398,15 +398,20 @@ namespace Web.MTransactions
         {
             foreach (var batch in listBatches)
             {
-                batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
-                batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
-                batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
-                batch.txtQuantityX.TextChanged -= txtQuantityX_TextChanged;
-                batch.txtQuantityY.TextChanged -= txtQuantityY_TextChanged;
-                batch.txtQuantityZ.TextChanged -= txtQuantityZ_TextChanged;
+                DetachHandlers(batch);
             }
 
             base.OnUnload(e);
+        }
+
+        private void DetachHandlers(cBatch batch)
+        {
+            batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
+            batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
+            batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
+            batch.txtQuantityX.TextChanged -= txtQuantityX_TextChanged;
+            batch.txtQuantityY.TextChanged -= txtQuantityY_TextChanged;
+            batch.txtQuantityZ.TextChanged -= txtQuantityZ_TextChanged;
         }
 
         #endregion
@@ -470,20 +475,15 @@ namespace Web.MTransactions
 
                 // Handlers are re-attached each time the table is drawn. Each one is detached
                 // first, so the same controls never hold repeated subscriptions.
-                batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
+                DetachHandlers(batch);
                 batch.cbMark.CheckedChanged += cbMark_CheckedChanged;
 
-                batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
                 batch.txtDesignation.TextChanged += txtDesignation_TextChanged;
                 batch.txtDesignation.AutoPostBack = true;
 
-                batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
                 batch.txtQuantity.TextChanged += txtQuantity_TextChanged;
-                batch.txtQuantityX.TextChanged -= txtQuantityX_TextChanged;
                 batch.txtQuantityX.TextChanged += txtQuantityX_TextChanged;
-                batch.txtQuantityY.TextChanged -= txtQuantityY_TextChanged;
                 batch.txtQuantityY.TextChanged += txtQuantityY_TextChanged;
-                batch.txtQuantityZ.TextChanged -= txtQuantityZ_TextChanged;
                 batch.txtQuantityZ.TextChanged += txtQuantityZ_TextChanged;
             }
 

@@ -722,12 +722,10 @@ namespace Web.MTransactions
 
                 // Handlers are attached on every draw, and detached at unload, because the cBatch
                 // controls are kept in session and re-added to a fresh table on each request.
-                batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
+                DetachHandlers(batch);
                 batch.cbMark.CheckedChanged += cbMark_CheckedChanged;
-                batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
                 batch.txtDesignation.TextChanged += txtDesignation_TextChanged;
                 batch.txtDesignation.AutoPostBack = true;
-                batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
                 batch.txtQuantity.TextChanged += txtQuantity_TextChanged;
             }
 
@@ -1049,12 +1047,17 @@ namespace Web.MTransactions
         {
             foreach (cBatch batch in this.listBatches)
             {
-                batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
-                batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
-                batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
+                DetachHandlers(batch);
             }
 
             base.OnUnload(e);
+        }
+
+        private void DetachHandlers(cBatch batch)
+        {
+            batch.cbMark.CheckedChanged -= cbMark_CheckedChanged;
+            batch.txtDesignation.TextChanged -= txtDesignation_TextChanged;
+            batch.txtQuantity.TextChanged -= txtQuantity_TextChanged;
         }
 
         protected void chkShowStockOnBatch_CheckedChanged(object sender, EventArgs e)
