@@ -363,6 +363,10 @@ namespace Web.MReports.Files
                 {
                     operationType = operationType == "+" ? "-" : "+";
                 }
+                if (!documentCurrencies.ContainsKey(record.DocumentCurrencyID))
+                {
+                    documentCurrencies.Add(record.DocumentCurrencyID, GetSelectedCurrency(reportCompanyDatabase, record.DocumentCurrencyID));
+                }
                 if (showComponents && record.ArticleType == (byte)eArticleType.Composition)
                 {
                     // The line's first level of components; nested compositions are walked by
@@ -393,7 +397,7 @@ namespace Web.MReports.Files
                         }).ToList();
                     foreach (cArticleMovement component in components)
                     {
-                        component.TotalWithoutTaxesPurchased = component.TotalWithoutTaxesSold = bfCalculation.ConvertCurrency(GetSelectedCurrency(reportCompanyDatabase, record.DocumentCurrencyID), component.TotalWithoutTaxesSold, reportCurrency, eCurrencyRoundType.Document,
+                        component.TotalWithoutTaxesPurchased = component.TotalWithoutTaxesSold = bfCalculation.ConvertCurrency(documentCurrencies[record.DocumentCurrencyID], component.TotalWithoutTaxesSold, reportCurrency, eCurrencyRoundType.Document,
                                                                                                                                record.EntityType == (byte)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale,
                                                                                                                                record.TriangulationCurrencyPrice, record.TriangulationCurrencyPrice);
                         if (component.ArticleType == (byte)eArticleType.Composition)
@@ -409,10 +413,6 @@ namespace Web.MReports.Files
                         }
                     }
                     continue;
-                }
-                if (!documentCurrencies.ContainsKey(record.DocumentCurrencyID))
-                {
-                    documentCurrencies.Add(record.DocumentCurrencyID, GetSelectedCurrency(reportCompanyDatabase, record.DocumentCurrencyID));
                 }
                 decimal total = bfCalculation.ConvertCurrency(documentCurrencies[record.DocumentCurrencyID], record.TotalWithoutTaxes, reportCurrency, eCurrencyRoundType.Document,
                                                               record.EntityType == (byte)eEntityType.Supplier ? eCurrencyPriceType.Purchase : eCurrencyPriceType.Sale,

@@ -353,9 +353,10 @@ namespace Web.MReports.Transactions
                                                                                                                                                     && dsc.SubSubFamilyCode <= Convert.ToInt32(subSubFamilyToCode)));
                     }
 
+                    Currency documentCurrency = bfCurrency.GetCurrencyInfo(record.DocumentCurrencyID);
                     foreach (var composition in queryResultsComposition)
                     {
-                        composition.Total = bfCalculation.ConvertCurrency(bfCurrency.GetCurrencyInfo(record.DocumentCurrencyID), composition.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, record.TriangulationCurrencyPrice, record.TriangulationCurrencyPrice);
+                        composition.Total = bfCalculation.ConvertCurrency(documentCurrency, composition.Total, reportCurrency, eCurrencyRoundType.Document, eCurrencyPriceType.Sale, record.TriangulationCurrencyPrice, record.TriangulationCurrencyPrice);
                         if (composition.ArticleType == eArticleType.Composition)
                         {
                             AddArticleValuesFromComponent(reportCompanyDatabase, composition, reportOperationType, record.CustomerCode, record.CustomerName, record.CustomerTaxPayerID);
