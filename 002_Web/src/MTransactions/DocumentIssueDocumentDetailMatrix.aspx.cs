@@ -13,8 +13,8 @@ namespace Web.MTransactions
     {
         /// <summary>
         /// Session key prefix, combined with the article ID, for the dimension list built on first
-        /// load. Postbacks reuse this list so
-        /// that the dropdowns keep their items and the posted selections.
+        /// load. Postbacks reuse this list so that the dropdowns keep their items and the posted
+        /// selections.
         /// </summary>
         private const string SESSION_NAME_DOCUMENT_DETAIL_DIMENSIONATTRIBUTES = "DocumentDetailDimensionAttributes";
 
