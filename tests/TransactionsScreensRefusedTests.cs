@@ -51,7 +51,7 @@ namespace Tests
                 "DocumentIssueImportDocumentsPreview", "DocumentIssueImportFile", "DocumentIssueImportOrders", "DocumentIssueImportStock",
                 "DocumentIssueImportStockPreview", "DocumentIssueImportXML",
             };
-            foreach (string window in windows.Select(w => "MTransactions/" + w).Concat(new[] { "FenvoTo/Transactions/SalesArticleTotals" }))
+            foreach (string window in windows.Select(w => "MTransactions/" + w).Concat(new[] { "MReports/Transactions/SalesArticleTotals" }))
             {
                 Assert.Contains("top.document.location.href=top.document.location.href", new SiteClient().Get(window + ".aspx"));
             }
