@@ -1,1 +1,0 @@
-<%@ WebService Language="C#" CodeBehind="Generic.asmx.cs" Class="Web.WebServices.Generic" %>
