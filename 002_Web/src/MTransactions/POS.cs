@@ -27,7 +27,6 @@ namespace Web.MTransactions {
                 return;
             }
             try {
-                //#6404
                 if (DocumentHeader.Entity == null) {
                     // A document without an entity cannot use current-account type C or D. A
                     // blocked entity is allowed only the document types that bfDoc permits.
@@ -43,7 +42,6 @@ namespace Web.MTransactions {
                         }
                     }
                 }
-                //#7869
                 if (!IsDocumentSaved()) {
                     // The first save is refused when the source warehouse has an inventory dated
                     // at or after the current working date.
@@ -58,7 +56,6 @@ namespace Web.MTransactions {
                     if (!SaveDocument()) {
                         return;
                     }
-                    //#6060
                     Session[SESSION_POS_ACTIVE_DOCUMENTHEADER_ID] = DocumentHeader.ID;
                 }
 
@@ -151,7 +148,6 @@ namespace Web.MTransactions {
                             }
                         case BFPOS.eAddRequestsStatus.StockBelowMinimum: {
                                 ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetFormatedString(SESSION_NAME_SHOW_MESSAGE_OF_STOCK_BELOW_MINIMUM));
-                                //#9119
                                 OnlyWarning = true;
                                 break;
                             }
@@ -243,7 +239,7 @@ namespace Web.MTransactions {
         }
         #endregion SEPARATOR
 
-        #region #6637 Only select the values of the maindetail. Dont split the entire menu.
+        #region Only select the values of the maindetail. Dont split the entire menu.
         /// <summary>
         /// Wraps a single line ID in a list so the list overload can be reused.
         /// </summary>
@@ -259,7 +255,6 @@ namespace Web.MTransactions {
         /// sub-items are not counted. Canceled lines and their descendants are left out.
         /// </summary>
         private decimal GetDocumentDetailAndChilsTotal(List<int> fulldetailsList) {
-            //#7607
             var onlyMainIncludingChilds = new List<int>();
             foreach (var id in fulldetailsList) {
                 foreach (var maindetail in CompanyDatabase.DocumentDetails.Where(c => c.ID == id && c.IsCanceled == false)) {
