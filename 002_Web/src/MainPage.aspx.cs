@@ -98,9 +98,9 @@ namespace Web
                 {
                     hash = CertificationTools.GenerateHash(DateTime.Now.ToString());
                 }
-                catch (Exception rothEx)
+                catch (Exception ex)
                 {
-                    caughtException = rothEx;
+                    caughtException = ex;
                     hash = "";
                 }
                 // Any exception from hash generation leaves the hash empty, so a failed call and a

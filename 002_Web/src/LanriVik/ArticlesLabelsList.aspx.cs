@@ -997,22 +997,22 @@ namespace Web.LanriVik
 
       ViewState["utilsArticlesLabelsListWindowID"] = (int)ViewState["utilsArticlesLabelsListWindowID"] + 1;
 
-      Exception one = null;
+      Exception runException = null;
 
       try
       {
-        one = runRpt();
+        runException = runRpt();
       }
       catch (Exception e)
       {
-        one = e;
+        runException = e;
       }
       
       ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), false, true);
 
-      if (one == null) //Proceeds to the export if no Exceptions were thrown in the middle of the report processing
+      if (runException == null) //Proceeds to the export if no Exceptions were thrown in the middle of the report processing
       {
-        Exception two = null;
+        Exception printException = null;
 
         if (sendTo == (byte)eReportSendTo.Printer)
         {
@@ -1023,37 +1023,37 @@ namespace Web.LanriVik
               #region Send RAW String to Printer using Peripheral Tools
               cPeripheralTools peripheralTools = new cPeripheralTools(CompanyDatabase, CurrentSession.TerminalConfiguration,
                 Global.GetCurrentIPAddress(this.Page), ePeripheralPrinterType.Labels, CurrentSession.TerminalConfiguration.POSPrintInRawMode);
-              if (!peripheralTools.Printer.PrintReport(((InternalReports.cActiveReport)rpt).GetReport().Document)) two = peripheralTools.LastException;
+              if (!peripheralTools.Printer.PrintReport(((InternalReports.cActiveReport)rpt).GetReport().Document)) printException = peripheralTools.LastException;
               #endregion
             }
-            else two = rpt.PrintRpt(CompanyDatabase, CurrentSession.TerminalConfiguration.PrinterLabels, Global.GetCurrentIPAddress(this.Page));
+            else printException = rpt.PrintRpt(CompanyDatabase, CurrentSession.TerminalConfiguration.PrinterLabels, Global.GetCurrentIPAddress(this.Page));
           }
-          else two = new Exception(Resource.GetString("PrinterNotDefined"));
+          else printException = new Exception(Resource.GetString("PrinterNotDefined"));
         }
         else
         {
           LabelTemplate labelTemplate = CompanyDatabase.LabelTemplates.Single(lt => lt.ID == labelTemplateID); //Get Label Template from the company database
-          two = rpt.ExportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path,
+          printException = rpt.ExportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path,
                               (eReportSendTo)sendTo, (Web.ReportTools.eDocumentFormat)documentType,
                               CurrentSession.TerminalConfiguration.DefaultZoomReports, labelTemplate.Filename, CurrentSession.TerminalConfiguration.Code, ViewState["utilsArticlesLabelsListWindowID"].ToString());
 
-          if (two == null) openWindowScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + labelTemplate.Filename + ViewState["utilsArticlesLabelsListWindowID"], "|UtilsArticlesLabels", rpt.GetFullHTTPExportFilename()));
+          if (printException == null) openWindowScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + labelTemplate.Filename + ViewState["utilsArticlesLabelsListWindowID"], "|UtilsArticlesLabels", rpt.GetFullHTTPExportFilename()));
         }
 
         rpt.Dispose();
         rpt = null;
         this.ReportMethod = null;
 
-        if (two != null) //ERROR: Situation might be due to the preparation/sending the report to the printer/export or when the export detects the preview window was closed inmediatly
+        if (printException != null) //ERROR: Situation might be due to the preparation/sending the report to the printer/export or when the export detects the preview window was closed inmediatly
         {
-          this.LogTools.Add(LogTools.eType.FatalError, two.Message, Global.GetFormatedException(two, PageRequest));
+          this.LogTools.Add(LogTools.eType.FatalError, printException.Message, Global.GetFormatedException(printException, PageRequest));
           ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (sendTo == (ExtensionsExtensionMethods.AsByte(eReportSendTo.Printer)) ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning")), false);
           return;
         }
       }
       else //ERROR: Situation might be due to the running process of the report or sometime between it and the preview
       {
-        this.LogTools.Add(LogTools.eType.FatalError, one.Message, Global.GetFormatedException(one, PageRequest));
+        this.LogTools.Add(LogTools.eType.FatalError, runException.Message, Global.GetFormatedException(runException, PageRequest));
         ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning"), false);
         return;
       }

@@ -283,36 +283,36 @@ namespace Web.MReports.Files
 
             // The read-only database is opened for the day before the current working date, not
             // for currentWorkingdate.
-            DorneTiaDataContext dbv = GetReadOnlyDatabase(Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1));
-            Exception roe = null;
+            DorneTiaDataContext readOnlyDB = GetReadOnlyDatabase(Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1));
+            Exception runException = null;
 
             try
             {
-                runRpt(dbv);
+                runRpt(readOnlyDB);
             }
             catch (Exception err)
             {
-                roe = err;
+                runException = err;
             }
 
             // Step 1 is posted before the result is checked, so a failed run briefly shows
             // "printing" before the error state replaces it.
             ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), false, true);
-            if (roe == null)
+            if (runException == null)
             {
-                Exception ore = null;
+                Exception printException = null;
                 if (Convert.ToByte(ddlSendTo.SelectedValue) == (Byte)eReportSendTo.Printer)
                 {
-                    ore = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
+                    printException = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
                 else
                 {
-                    ore = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path,
+                    printException = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path,
                                 (eReportSendTo)(byte)Convert.ToByte(ddlSendTo.SelectedValue), (eDocumentFormat)(byte)Convert.ToByte(ddlDocType.SelectedValue),
                                 CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code,
                                 (int)this.ViewState["entityWindowID"]);
 
-                    if (ore == null)
+                    if (printException == null)
                     {
                         // The window name combines the report name with the run number from
                         // entityWindowID.
@@ -328,9 +328,9 @@ namespace Web.MReports.Files
                 ReportMethod = null;
 
                 // If there is an error print it
-                if (ore != null)
+                if (printException != null)
                 {
-                    this.LogTools.Add(LogTools.eType.FatalError, ore.Message, Global.GetFormatedException(ore, PageRequest));
+                    this.LogTools.Add(LogTools.eType.FatalError, printException.Message, Global.GetFormatedException(printException, PageRequest));
                     ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(ddlSendTo.SelectedValue) == (Byte)eReportSendTo.Printer) ?
                         Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
@@ -343,7 +343,7 @@ namespace Web.MReports.Files
             }
             else
             {
-                this.LogTools.Add(LogTools.eType.FatalError, roe.Message, Global.GetFormatedException(roe, PageRequest));
+                this.LogTools.Add(LogTools.eType.FatalError, runException.Message, Global.GetFormatedException(runException, PageRequest));
                 ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("ReportErrorRunning"), false, false);
                 return;
             }

@@ -257,16 +257,16 @@ namespace Web.MReports.Files {
       // Print or Export Report
       ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, progressBarId, 1, Resource.GetString("ReportProgressBoxPrinting"), false, true);
       if (exceptionReporting == null) {
-        Exception exceportreport = null;
+        Exception printException = null;
         // Only Printer goes to printRpt. Screen and File both go through exportRpt, which produces
         // a file that a window then opens.
         if (Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer) {
-          exceportreport = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
+          printException = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
         } else {
           // The window ID goes up on every run. This gives each export a distinct file and window
           // name, so an earlier report window is not reused.
-          exceportreport = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["shippingTypeWindowID"]);
-          if (exceportreport == null) {
+          printException = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["shippingTypeWindowID"]);
+          if (printException == null) {
             // The script is set only on a successful export. Printing leaves it empty, so the
             // progress box just closes.
             scriptFromServer = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + report + this.ViewState["shippingTypeWindowID"], "|ShippingTypeReport", ReportMethod.FullHTTPExportFilename));
@@ -281,9 +281,9 @@ namespace Web.MReports.Files {
         ReportMethod = null;
 
         // Progressbox error
-        if (exceportreport != null) {
+        if (printException != null) {
           //Log exception
-          this.LogTools.Add(LogTools.eType.FatalError, exceportreport.Message, Global.GetFormatedException(exceportreport, PageRequest));
+          this.LogTools.Add(LogTools.eType.FatalError, printException.Message, Global.GetFormatedException(printException, PageRequest));
           // The error message depends on the destination: printing failures get their own text,
           // and every other destination reports a run error.
           ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, Convert.ToByte(ddlSendTo.SelectedValue) == (byte)eReportSendTo.Printer ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);

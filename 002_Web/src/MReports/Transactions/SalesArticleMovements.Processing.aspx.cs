@@ -420,22 +420,22 @@ namespace Web.MReports.Transactions
             if (exception == null)
             {
                 //We need to print inside the thread, because otherwise the report will create an empty page in the end
-                Exception exc2ceptn = null;
+                Exception printException = null;
                 // When the output is sent to the printer, no window script is produced, so
                 // scriptContent stays empty and the box simply closes at the end.
                 if (Convert.ToByte(ddlSendTo.SelectedValue) == (int)eReportSendTo.Printer)
                 {
-                    exc2ceptn = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
+                    printException = ReportMethod.printRpt(rpt, CurrentSession.TerminalConfiguration.PrinterReports);
                 }
                 else
                 {
-                    exc2ceptn = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path,
+                    printException = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path,
                         (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (ReportTools.eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue),
                         CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code,
                         (int)ViewState["salesArticleMovementsWindowID"]);
                     // The open-window script is built only after a successful export. The window
                     // name joins the report name with this run's window ID.
-                    if (exc2ceptn == null)
+                    if (printException == null)
                     {
                         scriptContent = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + report + ViewState["salesArticleMovementsWindowID"],
                             "|SalesArticleMovementsReport", ReportMethod.FullHTTPExportFilename));
@@ -450,9 +450,9 @@ namespace Web.MReports.Transactions
                 // A print or export failure is logged as fatal. The box shows a printing message
                 // or a running message depending on the output choice, and the method stops
                 // without closing the box normally.
-                if (exc2ceptn != null)
+                if (printException != null)
                 {
-                    LogTools.Add(LogTools.eType.FatalError, exc2ceptn.Message, Global.GetFormatedException(exc2ceptn, PageRequest));
+                    LogTools.Add(LogTools.eType.FatalError, printException.Message, Global.GetFormatedException(printException, PageRequest));
                     ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Error, -1, -1, (Convert.ToByte(ddlSendTo.SelectedValue) == (int)eReportSendTo.Printer)
                         ? Resource.GetString("ReportErrorPrinting") : Resource.GetString("ReportErrorRunning"), false, false);
                     return;
