@@ -102,14 +102,14 @@ namespace Web.LanriVik
                 // The full table is wide enough for every price column. For example, 9 visible
                 // prices plus 2 extras give 11 * 85 = 935px.
                 TABLEArticlePrices.Width = $"{(visiblePrices + extraPrices) * PriceColumnWidth}px";
-                var ajux = visiblePrices;
+                var containerPriceColumns = visiblePrices;
                 // The visible container is capped at five regular price columns. With 9 prices and
                 // the licence it is (5 + 2) * 85 = 595px, narrower than the 935px table.
-                if (ajux > 5)
+                if (containerPriceColumns > 5)
                 {
-                    ajux = 5;
+                    containerPriceColumns = 5;
                 }
-                DIVPrices.Style.Add("width", $"{(ajux + extraPrices) * PriceColumnWidth}px");
+                DIVPrices.Style.Add("width", $"{(containerPriceColumns + extraPrices) * PriceColumnWidth}px");
             }
             else
             {
@@ -318,17 +318,17 @@ namespace Web.LanriVik
                         // Only articles with at least one price differing from its original are
                         // saved and logged. This is a deferred query, so the save loop and the log
                         // loop each evaluate it again over the same in-memory list.
-                        var articlesToUpdate = listArticlePricesToUpdate.Where(latpu => (latpu.NewPrice1 != latpu.OriginalPrice1) ||
-                                                                                        (latpu.NewPrice2 != latpu.OriginalPrice2) ||
-                                                                                        (latpu.NewPrice3 != latpu.OriginalPrice3) ||
-                                                                                        (latpu.NewPrice4 != latpu.OriginalPrice4) ||
-                                                                                        (latpu.NewPrice5 != latpu.OriginalPrice5) ||
-                                                                                        (latpu.NewPrice6 != latpu.OriginalPrice6) ||
-                                                                                        (latpu.NewPrice7 != latpu.OriginalPrice7) ||
-                                                                                        (latpu.NewPrice8 != latpu.OriginalPrice8) ||
-                                                                                        (latpu.NewPrice9 != latpu.OriginalPrice9) ||
-                                                                                        (latpu.NewPriceExtra != latpu.OriginalPriceExtra) ||
-                                                                                        (latpu.NewPriceHold != latpu.OriginalPriceHold));
+                        var articlesToUpdate = listArticlePricesToUpdate.Where(laptu => (laptu.NewPrice1 != laptu.OriginalPrice1) ||
+                                                                                        (laptu.NewPrice2 != laptu.OriginalPrice2) ||
+                                                                                        (laptu.NewPrice3 != laptu.OriginalPrice3) ||
+                                                                                        (laptu.NewPrice4 != laptu.OriginalPrice4) ||
+                                                                                        (laptu.NewPrice5 != laptu.OriginalPrice5) ||
+                                                                                        (laptu.NewPrice6 != laptu.OriginalPrice6) ||
+                                                                                        (laptu.NewPrice7 != laptu.OriginalPrice7) ||
+                                                                                        (laptu.NewPrice8 != laptu.OriginalPrice8) ||
+                                                                                        (laptu.NewPrice9 != laptu.OriginalPrice9) ||
+                                                                                        (laptu.NewPriceExtra != laptu.OriginalPriceExtra) ||
+                                                                                        (laptu.NewPriceHold != laptu.OriginalPriceHold));
 
 
                         foreach (var articleToUpdatePrices in articlesToUpdate)

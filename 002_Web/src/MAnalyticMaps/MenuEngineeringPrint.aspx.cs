@@ -283,9 +283,9 @@ namespace Web.MAnalyticMaps
 
             // Holds only when the items at the extremes exactly equal the rest; for example, 10
             // items with 5 at the extremes and 5 in between gives Yes.
-            var ommesLaw2 = DifferentPrices == NotDifferentPrices;
-            ReportMethod.SetReportLabelContent(rpt, "lblOmnesLaws2ResultValue", Resource.GetString(ommesLaw2 ? "MenuEngineeringOmnesLawsSummaryResponseYes" : "MenuEngineeringOmnesLawsSummaryResponseNo"));
-            ReportMethod.SetReportImageContent(rpt, "imgOmnesLaws2ResultValue", string.Format("{0}{1}", CurrentSession.Style.DiskImagesPath, (ommesLaw2 ? "BallFull.png" : "BallEmpty.png")));
+            var omnesLaw2 = DifferentPrices == NotDifferentPrices;
+            ReportMethod.SetReportLabelContent(rpt, "lblOmnesLaws2ResultValue", Resource.GetString(omnesLaw2 ? "MenuEngineeringOmnesLawsSummaryResponseYes" : "MenuEngineeringOmnesLawsSummaryResponseNo"));
+            ReportMethod.SetReportImageContent(rpt, "imgOmnesLaws2ResultValue", string.Format("{0}{1}", CurrentSession.Style.DiskImagesPath, (omnesLaw2 ? "BallFull.png" : "BallEmpty.png")));
 
             // Quantity-weighted average actually paid, for example sales of 500 over 100 sold
             // gives 5.00. It stays 0 when nothing was sold.
@@ -312,8 +312,8 @@ namespace Web.MAnalyticMaps
             ReportMethod.SetReportLabelContent(rpt, "lblSummaryOmnesLaw1Value", Resource.GetString(omnesLaw1 <= 3 ? "MenuEngineeringOmnesLawsSummaryResponseYes" : "MenuEngineeringOmnesLawsSummaryResponseNo"));
             ReportMethod.SetReportImageContent(rpt, "imgSummaryOmnesLaw1Value", string.Format("{0}{1}", CurrentSession.Style.DiskImagesPath, (omnesLaw1 <= 3 ? "BallFull.png" : "BallEmpty.png")));
 
-            ReportMethod.SetReportLabelContent(rpt, "lblSummaryOmnesLaw2Value", Resource.GetString(ommesLaw2 ? "MenuEngineeringOmnesLawsSummaryResponseYes" : "MenuEngineeringOmnesLawsSummaryResponseNo"));
-            ReportMethod.SetReportImageContent(rpt, "imgSummaryOmnesLaw2Value", string.Format("{0}{1}", CurrentSession.Style.DiskImagesPath, (ommesLaw2 ? "BallFull.png" : "BallEmpty.png")));
+            ReportMethod.SetReportLabelContent(rpt, "lblSummaryOmnesLaw2Value", Resource.GetString(omnesLaw2 ? "MenuEngineeringOmnesLawsSummaryResponseYes" : "MenuEngineeringOmnesLawsSummaryResponseNo"));
+            ReportMethod.SetReportImageContent(rpt, "imgSummaryOmnesLaw2Value", string.Format("{0}{1}", CurrentSession.Style.DiskImagesPath, (omnesLaw2 ? "BallFull.png" : "BallEmpty.png")));
 
             ReportMethod.SetReportLabelContent(rpt, "lblSummaryOmnesLaw4Value", Resource.GetString(omnesLaw4 >= 0.9M && omnesLaw4 <= 1 ? "MenuEngineeringOmnesLawsSummaryResponseYes" : "MenuEngineeringOmnesLawsSummaryResponseNo"));
             ReportMethod.SetReportImageContent(rpt, "imgSummaryOmnesLaw4Value", string.Format("{0}{1}", CurrentSession.Style.DiskImagesPath, (omnesLaw4 >= 0.9M && omnesLaw4 <= 1 ? "BallFull.png" : "BallEmpty.png")));

@@ -793,9 +793,9 @@ namespace Web.MFiles
                     string taxFeeList = "";
                     // Rows with no selected rate are left out of the new list, matching the save
                     // loop, which deletes those rows.
-                    foreach (var estzl in EditingServiceZoneTaxList.Where(esztl => esztl.ddlTaxFeeRate.SelectedIndex >= 0))
+                    foreach (var esztl in EditingServiceZoneTaxList.Where(esztl => esztl.ddlTaxFeeRate.SelectedIndex >= 0))
                     {
-                        var taxFeeRate = CompanyDatabase.TaxFeeRates.First(tfr => tfr.ID == Convert.ToInt32(estzl.ddlTaxFeeRate.SelectedItem.Value));
+                        var taxFeeRate = CompanyDatabase.TaxFeeRates.First(tfr => tfr.ID == Convert.ToInt32(esztl.ddlTaxFeeRate.SelectedItem.Value));
                         if (!String.IsNullOrEmpty(taxFeeList))
                         {
                             taxFeeList += ", ";
@@ -1202,20 +1202,20 @@ namespace Web.MFiles
                 // Each tax row on the page is matched to its stored row by ID: a selected rate
                 // updates or creates the row, and no selection deletes an existing row. A new row
                 // takes serviceZone.ID, which is valid only after the submit above.
-                foreach (var estxl in EditingServiceZoneTaxList)
+                foreach (var esztl in EditingServiceZoneTaxList)
                 {
                     ServiceZoneHandlingShippingTaxRate serviceZoneTaxSelected = null;
 
-                    if (estxl.ID > 0)
+                    if (esztl.ID > 0)
                     {
-                        var serviceZoneTaxSelectedList = CompanyDatabase.ServiceZoneHandlingShippingTaxRates.Where(hstr => hstr.ID == estxl.ID);
+                        var serviceZoneTaxSelectedList = CompanyDatabase.ServiceZoneHandlingShippingTaxRates.Where(hstr => hstr.ID == esztl.ID);
                         if (serviceZoneTaxSelectedList.Any())
                         {
                             serviceZoneTaxSelected = serviceZoneTaxSelectedList.First();
                         }
                     }
 
-                    if (estxl.ddlTaxFeeRate.SelectedIndex >= 0)
+                    if (esztl.ddlTaxFeeRate.SelectedIndex >= 0)
                     {
                         if (serviceZoneTaxSelected == null)
                         {
@@ -1223,7 +1223,7 @@ namespace Web.MFiles
                             serviceZoneTaxSelected.ServiceZoneID = serviceZone.ID;
                         }
 
-                        serviceZoneTaxSelected.TaxFeeRate = CompanyDatabase.TaxFeeRates.First(tfr => tfr.ID == Convert.ToInt32(estxl.ddlTaxFeeRate.SelectedValue));
+                        serviceZoneTaxSelected.TaxFeeRate = CompanyDatabase.TaxFeeRates.First(tfr => tfr.ID == Convert.ToInt32(esztl.ddlTaxFeeRate.SelectedValue));
                         if (serviceZoneTaxSelected.ID <= 0)
                         {
                             CompanyDatabase.ServiceZoneHandlingShippingTaxRates.InsertOnSubmit(serviceZoneTaxSelected);

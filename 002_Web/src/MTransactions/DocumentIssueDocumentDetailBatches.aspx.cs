@@ -829,8 +829,8 @@ namespace Web.MTransactions
                 EditingDocumentDetail.QuantityZ = 1;
 
                 EditingDocumentDetail.DocumentDetailBatches.Clear();
-                foreach (cBatch bath in listBatches.Where(b => b.ArticleBatch != null && b.Quantity > 0))
-                    EditingDocumentDetail.DocumentDetailBatches.Add(new cEditingDocumentDetailBatch() { ArticleBatchID = bath.ArticleBatch.ID, Quantity = bath.Quantity, QuantityX = bath.QuantityX, QuantityY = bath.QuantityY, QuantityZ = bath.QuantityZ });
+                foreach (cBatch batch in listBatches.Where(b => b.ArticleBatch != null && b.Quantity > 0))
+                    EditingDocumentDetail.DocumentDetailBatches.Add(new cEditingDocumentDetailBatch() { ArticleBatchID = batch.ArticleBatch.ID, Quantity = batch.Quantity, QuantityX = batch.QuantityX, QuantityY = batch.QuantityY, QuantityZ = batch.QuantityZ });
 
                 // Prices and totals depend on the quantity, so the line values are recalculated
                 // before it is replaced or returned.
