@@ -630,8 +630,8 @@ namespace Web
 
         private OperationResult SendJCCCommand(eCardPaymentTerminalCommand command, decimal value = 0)
         {
-            DateTime foo = DateTime.UtcNow;
-            long unixTime = ((DateTimeOffset)foo).ToUnixTimeMilliseconds();
+            DateTime utcNow = DateTime.UtcNow;
+            long unixTime = ((DateTimeOffset)utcNow).ToUnixTimeMilliseconds();
             string SystemID = unixTime.ToString().Substring(0, 12);
 
             string RequestXML = "";
@@ -857,8 +857,8 @@ namespace Web
 
         private OperationResult SendECRCommand(eCardPaymentTerminalCommand command, decimal value = 0)
         {
-            DateTime foo = DateTime.UtcNow;
-            long unixTime = ((DateTimeOffset)foo).ToUnixTimeMilliseconds();
+            DateTime utcNow = DateTime.UtcNow;
+            long unixTime = ((DateTimeOffset)utcNow).ToUnixTimeMilliseconds();
             string SystemID = unixTime.ToString().Substring(0, 12);
 
             string RequestXML = "";

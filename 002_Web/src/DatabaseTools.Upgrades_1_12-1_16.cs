@@ -198,9 +198,9 @@ namespace Web
             CompanyDatabase.SubmitChanges();
 
             // Only rows with a null Type are defaulted to Normal. Any existing value is kept.
-            foreach (ServiceZoneArticle stu in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == null))
+            foreach (ServiceZoneArticle serviceZoneArticle in CompanyDatabase.ServiceZoneArticles.Where(sza => sza.Type == null))
             {
-                stu.Type = (byte)ServiceZoneArticle.eType.ServiceZone;
+                serviceZoneArticle.Type = (byte)ServiceZoneArticle.eType.ServiceZone;
             }
 
             CompanyDatabase.SubmitChanges();

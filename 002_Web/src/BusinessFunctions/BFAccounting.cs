@@ -2012,27 +2012,27 @@ namespace Web.BusinessFunctions
                 designation = exportRow.FamilyGroupDesignation;
             }
 
-            string gitem = exportRow.TransactionInformation;
-            string glcd = exportRow.CurrentAccountTransactionType;
+            string transactionInformation = exportRow.TransactionInformation;
+            string currentAccountTransactionType = exportRow.CurrentAccountTransactionType;
 
             // For a negative value, C and D are swapped. Other letters stay, and any "*" in the
             // transaction information is then replaced by the result.
             if (exportRow.Value < 0)
             {
-                if (glcd == "C")
+                if (currentAccountTransactionType == "C")
                 {
-                    glcd = "D";
+                    currentAccountTransactionType = "D";
                 }
-                else if (glcd == "D")
+                else if (currentAccountTransactionType == "D")
                 {
-                    glcd = "C";
+                    currentAccountTransactionType = "C";
                 }
             }
 
             // Only "*" is replaced. A template without it keeps its fixed text.
-            gitem = gitem.Replace(TRANSACTION_INFORMATION_MACRO_CURRENT_ACCOUNT, glcd);
+            transactionInformation = transactionInformation.Replace(TRANSACTION_INFORMATION_MACRO_CURRENT_ACCOUNT, currentAccountTransactionType);
 
-            excelSheet.Cell(lineNumber, 0).SetValue(gitem);
+            excelSheet.Cell(lineNumber, 0).SetValue(transactionInformation);
             excelSheet.Cell(lineNumber, 1).SetValue(exportRow.Account);
             excelSheet.Cell(lineNumber, 2).SetValue(string.IsNullOrEmpty(exportRow.AccountReflected) ? exportRow.Account : exportRow.AccountReflected);
             excelSheet.Cell(lineNumber, 3).SetValue(((Double)exportRow.DepartmentCode));

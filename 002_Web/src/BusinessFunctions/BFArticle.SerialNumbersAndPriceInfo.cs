@@ -179,9 +179,9 @@ namespace Web.BusinessFunctions
                 // null.
                 if (Article.ShouldDoStockControl == (int)eShouldDoStockControl.ByArticleSerialNumber) 
                 {
-                    ArticleSerialNumber ass = null;
-                    ass = GetArticleSerialNumber(articleID, SerialNumberForOneItem, true);
-                    articleSerialNumberID = ass.ID;
+                    ArticleSerialNumber articleSerialNumber = null;
+                    articleSerialNumber = GetArticleSerialNumber(articleID, SerialNumberForOneItem, true);
+                    articleSerialNumberID = articleSerialNumber.ID;
                 }
 
                 DocumentDetailSerialNumbers.Add(new DocumentDetailSerialNumber

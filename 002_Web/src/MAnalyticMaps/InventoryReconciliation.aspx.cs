@@ -804,24 +804,24 @@ namespace Web.MAnalyticMaps
 
             // The final count's latest NewQuantityDate picks the database snapshot the report
             // reads. With no detail lines, the day before the current working date is used.
-            InventoryDetail loadETE = CompanyDatabase.InventoryDetails.Where(id => id.InventoryHeaderID == Convert.ToInt32(ddlFinalInventory.SelectedValue)).OrderByDescending(id => id.NewQuantityDate).FirstOrDefault();
-            DateTime mompDate;
-            if (loadETE != null)
+            InventoryDetail latestFinalDetail = CompanyDatabase.InventoryDetails.Where(id => id.InventoryHeaderID == Convert.ToInt32(ddlFinalInventory.SelectedValue)).OrderByDescending(id => id.NewQuantityDate).FirstOrDefault();
+            DateTime snapshotDate;
+            if (latestFinalDetail != null)
             {
-                mompDate = loadETE.NewQuantityDate;
+                snapshotDate = latestFinalDetail.NewQuantityDate;
             }
             else
             {
-                mompDate = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1);
+                snapshotDate = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(-1);
             }
-            DorneTiaDataContext mompCompanyDatabase = GetReadOnlyDatabase(mompDate);
+            DorneTiaDataContext snapshotDatabase = GetReadOnlyDatabase(snapshotDate);
 
             // A failure in runRpt is caught here so it is logged and shown in the progress box
             // instead of being lost on the worker thread.
             Exception runException = null;
             try
             {
-                runRpt(mompCompanyDatabase);
+                runRpt(snapshotDatabase);
             }
             catch (Exception ex)
             {

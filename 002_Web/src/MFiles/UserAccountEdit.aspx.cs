@@ -267,27 +267,27 @@ namespace Web.MFiles
 
         protected void ddlUserGroup_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int odays = 0;
+            int expirationDays = 0;
             // SelectedValue must be a number, so the group list must never be empty here or
             // Convert.ToInt32 throws.
             DorneTia.UserGroup usergroup = CompanyDatabase.UserGroups.SingleOrDefault(ug => ug.ID == Convert.ToInt32(ddlUserGroup.SelectedValue));
             if (usergroup != null)
             {
-                odays = usergroup.PasswordExpirationDays ?? 0;
+                expirationDays = usergroup.PasswordExpirationDays ?? 0;
             }
 
             // Under GDPR a group with no expiry rule still gets 90 days, e.g. working date 1 March
             // gives 30 May.
-            if (odays == 0 && generalConfiguration.ApplyGDPR)
+            if (expirationDays == 0 && generalConfiguration.ApplyGDPR)
             {
-                odays = 90;
+                expirationDays = 90;
             }
 
-            if (odays != 0)
+            if (expirationDays != 0)
             {
                 // Counted from the application's working date, not the system clock, and then
                 // shown in the short date format of the current culture.
-                txtPasswordExpirationDate.Text = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(odays).ToShortDateString();
+                txtPasswordExpirationDate.Text = Global.GetCurrentWorkingDate(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company).AddDays(expirationDays).ToShortDateString();
             }
             else
             {

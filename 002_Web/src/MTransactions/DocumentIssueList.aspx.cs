@@ -460,19 +460,19 @@ namespace Web.MTransactions
             e.Row.Cells[eColumn.DocumentTypeDesignation].Text = string.Format("{0} - {1}", DataBinder.Eval(e.Row.DataItem, "DocumenTypeCode"), DataBinder.Eval(e.Row.DataItem, "DocumentTypeDesignation"));
 
             //Inserir o nº de documento formatado
-            DocumentSerial doce = CompanyDatabase.DocumentSerials.Where(ds => ds.ID == (int)DataBinder.Eval(e.Row.DataItem, "DocumentSerialID")).Single();
-            if (!string.IsNullOrEmpty(doce.VisualFormat))
+            DocumentSerial documentSerial = CompanyDatabase.DocumentSerials.Where(ds => ds.ID == (int)DataBinder.Eval(e.Row.DataItem, "DocumentSerialID")).Single();
+            if (!string.IsNullOrEmpty(documentSerial.VisualFormat))
             {
                 // Rows with a numeric part are formatted from that number and serial. Rows without
                 // one (for example supplier serials) convert the stored database-format string to
                 // the visual format instead.
                 if ((long?)DataBinder.Eval(e.Row.DataItem, "DocumentNumberPartNumber") != null)
                 {
-                    e.Row.Cells[eColumn.DocumentNumber].Text = bfDoc.FormatDocumentNumber(doce, (long)DataBinder.Eval(e.Row.DataItem, "DocumentNumberPartNumber"), DataBinder.Eval(e.Row.DataItem, "DocumentNumberPartSerial").ToString(), eDocumentSerialFormatType.Visual);
+                    e.Row.Cells[eColumn.DocumentNumber].Text = bfDoc.FormatDocumentNumber(documentSerial, (long)DataBinder.Eval(e.Row.DataItem, "DocumentNumberPartNumber"), DataBinder.Eval(e.Row.DataItem, "DocumentNumberPartSerial").ToString(), eDocumentSerialFormatType.Visual);
                 }
                 else
                 {
-                    e.Row.Cells[eColumn.DocumentNumber].Text = bfDoc.TransformDocumentNumberFormat(CurrentSession.CompanyCertificationCountry, doce, DataBinder.Eval(e.Row.DataItem, "DocumentNumber").ToString(), eDocumentSerialFormatType.Database, eDocumentSerialFormatType.Visual, (int)DataBinder.Eval(e.Row.DataItem, "DocumentTypeID"), DataBinder.Eval(e.Row.DataItem, "DocumentTypeSAFTCode").ToString(),
+                    e.Row.Cells[eColumn.DocumentNumber].Text = bfDoc.TransformDocumentNumberFormat(CurrentSession.CompanyCertificationCountry, documentSerial, DataBinder.Eval(e.Row.DataItem, "DocumentNumber").ToString(), eDocumentSerialFormatType.Database, eDocumentSerialFormatType.Visual, (int)DataBinder.Eval(e.Row.DataItem, "DocumentTypeID"), DataBinder.Eval(e.Row.DataItem, "DocumentTypeSAFTCode").ToString(),
                                                     ((DateTime)DataBinder.Eval(e.Row.DataItem, "DocumentDate")).Year, (int)DataBinder.Eval(e.Row.DataItem, "SourceWarehouseID"), (int)DataBinder.Eval(e.Row.DataItem, "TerminalConfigurationID"));
                 }
             }
