@@ -77,7 +77,7 @@ namespace Web.MAnalyticMaps
                 {
                     ViewState["windowHeight"] = 160;
                     customReportRow.Visible = true;
-                    Global.SetSafeDropdownValue(ref ddlCustomReport, (int)1);
+                    Global.SetSafeDropdownValue(ref ddlCustomReport, 1);
                 }
                 else
                 {
@@ -386,7 +386,7 @@ namespace Web.MAnalyticMaps
                         CurrentSession.TerminalConfiguration.DefaultZoomReports,
                         rpt,
                         ReportName,
-                        (int)CurrentSession.TerminalConfiguration.Code,
+                        CurrentSession.TerminalConfiguration.Code,
                         0
                     );
 

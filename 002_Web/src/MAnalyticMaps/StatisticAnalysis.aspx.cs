@@ -547,7 +547,7 @@ namespace Web.MAnalyticMaps
                 if (!dicTotalsByServiceZone.TryGetValue(serviceZone.ID, out szTotals))
                 {
                     // Seats are read once, when the zone is first seen.
-                    szTotals = new cTotalByServiceZone() { ServiceZoneID = serviceZone.ID, ServiceZoneCode = (int)serviceZone.Code, ServiceZoneDesignation = serviceZone.Designation, Seats = (int)serviceZone.NumberOfSeats };
+                    szTotals = new cTotalByServiceZone() { ServiceZoneID = serviceZone.ID, ServiceZoneCode = serviceZone.Code, ServiceZoneDesignation = serviceZone.Designation, Seats = serviceZone.NumberOfSeats };
                     dicTotalsByServiceZone.Add(serviceZone.ID, szTotals);
                 }
                 // A row with no meal schedule is grouped under ID 0, so it still counts towards
@@ -853,7 +853,7 @@ namespace Web.MAnalyticMaps
                 }
                 else
                 {
-                    rptException = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)(byte)Convert.ToByte(ddlSendTo.SelectedValue), (ReportTools.eDocumentFormat)(byte)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, GetReportFilename(), CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["StatisticAnalysisWindowID"]);
+                    rptException = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (ReportTools.eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, GetReportFilename(), CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["StatisticAnalysisWindowID"]);
                     if (rptException == null)
                     {
                         // The open-window script reads ReportMethod.FullHTTPExportFilename, so it

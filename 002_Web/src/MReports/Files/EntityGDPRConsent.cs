@@ -308,7 +308,7 @@ namespace Web.MReports.Files
                 else
                 {
                     printException = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path,
-                                (eReportSendTo)(byte)Convert.ToByte(ddlSendTo.SelectedValue), (eDocumentFormat)(byte)Convert.ToByte(ddlDocType.SelectedValue),
+                                (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue),
                                 CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code,
                                 (int)this.ViewState["entityWindowID"]);
 

@@ -427,7 +427,7 @@ namespace Web.MReports.Files
                     // run counter to keep windows apart.
                     if (eBefore == null)
                     {
-                        afterGetScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + report + ViewState["idiomWindowID"], "|IdiomReport", ((ReportMethods)ReportMethod).FullHTTPExportFilename));
+                        afterGetScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + report + ViewState["idiomWindowID"], "|IdiomReport", ReportMethod.FullHTTPExportFilename));
                     }
                 }
 

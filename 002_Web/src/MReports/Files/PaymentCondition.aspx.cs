@@ -414,7 +414,7 @@ namespace Web.MReports.Files
                     // A viewer window script is built only after a successful export.
                     if (eBefore == null)
                     {
-                        afterGetScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + report + ViewState["paymentConditionWindowID"], "|PaymentConditionReport", ((ReportMethods)ReportMethod).FullHTTPExportFilename));
+                        afterGetScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + report + ViewState["paymentConditionWindowID"], "|PaymentConditionReport", ReportMethod.FullHTTPExportFilename));
                     }
                 }
 

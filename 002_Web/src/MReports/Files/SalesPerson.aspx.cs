@@ -324,7 +324,7 @@ namespace Web.MReports.Files
                 }
                 else
                 {
-                    e = ReportMethod.exportRpt(this.CurrentSession.Company, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Path, (eReportSendTo)((byte)Convert.ToByte(this.ddlSendTo.SelectedValue)), (eDocumentFormat)((byte)Convert.ToByte(this.ddlDocType.SelectedValue)), this.CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["salesPersonWindowID"]);
+                    e = ReportMethod.exportRpt(this.CurrentSession.Company, this.CurrentSession.TerminalConfiguration, this.CurrentSession.Path, (eReportSendTo)Convert.ToByte(this.ddlSendTo.SelectedValue), (eDocumentFormat)Convert.ToByte(this.ddlDocType.SelectedValue), this.CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["salesPersonWindowID"]);
 
                     if (e == null)
                     {                 

@@ -253,20 +253,20 @@ namespace Web.MReports.POS
                             // printer together with its connection type, processing mode and
                             // address.
                             if (Shared.TerminalConfiguration.RedirectedPrinterPOS == null)
-                                LastException = ((cBaseReport)rpt).PrintRpt(Shared.CompanyDatabase, Shared.TerminalConfiguration.ID, Shared.TerminalConfiguration.PrinterPOS, (ePeripheralConnectionType)Shared.TerminalConfiguration.PrinterPOSConnectionType, (ePeripheralProcessedBy)Shared.TerminalConfiguration.PrinterPOSProcessedBy, Shared.TerminalConfiguration.PrinterPOSAddress, bPrintInRawMode, Shared.CurrentIP, ref Shared.ContentToBeProcessedByClient);
+                                LastException = rpt.PrintRpt(Shared.CompanyDatabase, Shared.TerminalConfiguration.ID, Shared.TerminalConfiguration.PrinterPOS, (ePeripheralConnectionType)Shared.TerminalConfiguration.PrinterPOSConnectionType, (ePeripheralProcessedBy)Shared.TerminalConfiguration.PrinterPOSProcessedBy, Shared.TerminalConfiguration.PrinterPOSAddress, bPrintInRawMode, Shared.CurrentIP, ref Shared.ContentToBeProcessedByClient);
                             else
-                                LastException = ((cBaseReport)rpt).PrintRpt(Shared.CompanyDatabase, Shared.TerminalConfiguration.ID, Shared.TerminalConfiguration.RedirectedPrinterPOS, (ePeripheralConnectionType)Shared.TerminalConfiguration.RedirectedPrinterPOSConnectionType, (ePeripheralProcessedBy)Shared.TerminalConfiguration.RedirectedPrinterPOSProcessedBy, Shared.TerminalConfiguration.RedirectedPrinterPOSAddress, bPrintInRawMode, Shared.CurrentIP, ref Shared.ContentToBeProcessedByClient);
+                                LastException = rpt.PrintRpt(Shared.CompanyDatabase, Shared.TerminalConfiguration.ID, Shared.TerminalConfiguration.RedirectedPrinterPOS, (ePeripheralConnectionType)Shared.TerminalConfiguration.RedirectedPrinterPOSConnectionType, (ePeripheralProcessedBy)Shared.TerminalConfiguration.RedirectedPrinterPOSProcessedBy, Shared.TerminalConfiguration.RedirectedPrinterPOSAddress, bPrintInRawMode, Shared.CurrentIP, ref Shared.ContentToBeProcessedByClient);
                         }
                         else
                         {
                             // if the reports is for viewing the pdf file and then print it, need to indicate the number of the copy accordingly                            
-                            LastException = ((cBaseReport)rpt).ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo, FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, reportFileName, Shared.TerminalConfiguration.Code, iCopy.ToString());
+                            LastException = rpt.ExportRpt(Shared.Company, Shared.TerminalConfiguration, Shared.Path, FormFields.ReportSendTo, FormFields.DocumentFormat, Shared.TerminalConfiguration.DefaultZoomReports, reportFileName, Shared.TerminalConfiguration.Code, iCopy.ToString());
 
                             // if ok get the full filenames and add to list
                             if (LastException == null)
                             {
-                                FullHTTPExportFilename.Add(((cBaseReport)rpt).GetFullHTTPExportFilename());
-                                FullDiskExportFilename.Add(((cBaseReport)rpt).GetFullDiskExportFilename());
+                                FullHTTPExportFilename.Add(rpt.GetFullHTTPExportFilename());
+                                FullDiskExportFilename.Add(rpt.GetFullDiskExportFilename());
                             }
                         }
 

@@ -321,7 +321,7 @@ namespace Web.MReports.Transactions
 				}
 				else
 				{
-					exc = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)(byte)Convert.ToByte(ddlSendTo.SelectedValue), (eDocumentFormat)(byte)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["SalesCustomerBalanceWindowID"]);
+					exc = ReportMethod.exportRpt(CurrentSession.Company, CurrentSession.TerminalConfiguration, CurrentSession.Path, (eReportSendTo)Convert.ToByte(ddlSendTo.SelectedValue), (eDocumentFormat)Convert.ToByte(ddlDocType.SelectedValue), CurrentSession.TerminalConfiguration.DefaultZoomReports, rpt, report, CurrentSession.TerminalConfiguration.Code, (int)this.ViewState["SalesCustomerBalanceWindowID"]);
 					if (exc == null)
 					{
 						// Only screen or file output that succeeds produces a script to open the

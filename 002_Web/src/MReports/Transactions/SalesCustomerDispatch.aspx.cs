@@ -268,7 +268,7 @@ namespace Web.MReports.Transactions
 			// The to-date is pushed one day forward so the query's exclusive "< toDate" still
 			// includes every document on the chosen last day; the fallback is one day before the
 			// SQL maximum so adding a day cannot overflow. Example: "31/03" becomes 1 April 00:00.
-			toDate = ((DateTime)WebUIBaseDefinitions.ConvertToDateTime(txtToDate.Text, ((DateTime)SqlDateTime.MaxValue.Value).AddDays(-1))).AddDays(1);
+			toDate = ((DateTime)WebUIBaseDefinitions.ConvertToDateTime(txtToDate.Text, SqlDateTime.MaxValue.Value.AddDays(-1))).AddDays(1);
 
 			entityFromCode = txtEntityFromCode.Text;
 			entityToCode = txtEntityToCode.Text;

@@ -706,7 +706,7 @@ namespace Web.MReports.Transactions
 
             // Progress goes from step 0, preparing, to step 1, printing, and then step 2, done,
             // out of a total of 2.
-            ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, (int)0, Resource.GetString("ReportProgressBoxPreparing"), false, true);
+            ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 0, Resource.GetString("ReportProgressBoxPreparing"), false, true);
 
             //Colocar os valores que vão ser passados para a query em valores temporários, pois como é necessário correr o relatório numa thread à parte,
             // se for pedida uma alteração a esses valores, a query vai ser feita com os novos
@@ -755,7 +755,7 @@ namespace Web.MReports.Transactions
                 threadException = e;
             }
 
-            ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, (int)1, Resource.GetString("ReportProgressBoxPrinting"), false, true);
+            ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Running, 2, 1, Resource.GetString("ReportProgressBoxPrinting"), false, true);
 
 
             // O relatório foi todo construído com sucesso, vamos enviá-lo para onde foi selecionado: ecrã, printer ou ficheiro
@@ -802,11 +802,11 @@ namespace Web.MReports.Transactions
             // export produced one.
             if (!String.IsNullOrEmpty(ScriptProcess))
             {
-                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, (int)2, "", false, false, ScriptProcess);
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.ExecuteScriptAndClose, 2, 2, "", false, false, ScriptProcess);
             }
             else
             {
-                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, (int)2, "", false, false, "");
+                ProgressBox.SetInfo(this.Page, ProgressBox.eStates.Close, 2, 2, "", false, false, "");
             }
         }
 

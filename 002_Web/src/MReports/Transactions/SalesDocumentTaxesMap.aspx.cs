@@ -483,7 +483,7 @@ namespace Web.MReports.Transactions
                         DocumentTaxFeeBehavior = line.DocumentTaxFeeBehavior ?? 0,
                         DocumentTaxFeeApplyOrder = line.TaxFeeApplyOrder ?? 0,
                         DocumentTaxFeeGroup = line.DocumentTaxFeeDesignation ?? "",
-                        GroupPosition = (byte)(line.DocumentTaxFeeBehavior ?? 0),
+                        GroupPosition = line.DocumentTaxFeeBehavior ?? 0,
                         TaxFeeExemptionReasonID = exemptionReasonID,
                         TaxFeeExemptionReasonSAFTCode = showDetailTaxes ? (line.DocumentTaxFeeTaxExemptionReasonSAFTCode ?? "") : ""
                     };

@@ -269,7 +269,7 @@ namespace Web.MReports.Transactions
             BFCurrency bfCurrency = new BFCurrency(reportCompanyDatabase);
             DorneTia.Currency localCurrency = bfCurrency.GetCurrencyInfo(generalConfiguration.LocalCurrencyID);
             DorneTia.Currency reportCurrency;
-            if ((eCurrencyToUse)currencyToUse == eCurrencyToUse.LocalCurrency)
+            if (currencyToUse == eCurrencyToUse.LocalCurrency)
             {
                 reportCurrency = localCurrency;
             }
@@ -569,17 +569,17 @@ namespace Web.MReports.Transactions
                     string value = bfReports.GetDropdownListSelectionString(selectedCurrencyCodes.Item1);
                     ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrencies") + ": " + value);
                 }
-                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + ((eCurrencyToUse)currencyToUse == eCurrencyToUse.LocalCurrency ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportCurrency") + " : " + (currencyToUse == eCurrencyToUse.LocalCurrency ? Resource.GetString("ReportCurrencyLocal") : currencyCode));
             }
 
             ReportMethod.AddDynamicQuery(Resource.GetString("ReportTotalsByEntityMinimumTotal") + ": " + this.txtMinimumTotal.Text);
             if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticlesComposition))
             {
-                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesShowOnly") + " : " + ((eArticlesShow)articlesShow == eArticlesShow.ArticlesNormally ? Resource.GetString("ReportArticles") : Resource.GetString("ReportArticlesComposition")));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesShowOnly") + " : " + (articlesShow == eArticlesShow.ArticlesNormally ? Resource.GetString("ReportArticles") : Resource.GetString("ReportArticlesComposition")));
             }
             if (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.ArticleQuestions))
             {
-                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesOfTypeMenu") + " : " + ((eArticlesOfTypeMenu)articlesOfTypeMenu == eArticlesOfTypeMenu.ShowMenu ? Resource.GetString("ArticlesOfTypeMenuShowMenu") : Resource.GetString("ArticlesOfTypeMenuShowComponents")));
+                ReportMethod.AddDynamicQuery(Resource.GetString("ReportArticlesOfTypeMenu") + " : " + (articlesOfTypeMenu == eArticlesOfTypeMenu.ShowMenu ? Resource.GetString("ArticlesOfTypeMenuShowMenu") : Resource.GetString("ArticlesOfTypeMenuShowComponents")));
             }
             // The report says so when it ran against the read-only copy, because that data may lag
             // behind the live database.
