@@ -118,7 +118,7 @@ namespace Web
                 Global.SplitAddressAndPort(terminalConfiguration.CashPaymentManagementSystemAddress, currentaddress, 
                     terminalConfiguration.CashPaymentManagementSystemModelType == (Int32)TerminalConfiguration.CashPaymentManagementModel.VNE ? 443 : 8092, out string strip, out int intport);
                 this.ip = strip;
-                this.port = (int)intport;
+                this.port = intport;
             }
 
             DirectoryInfo directory = new DirectoryInfo(AssemblyDirectory);

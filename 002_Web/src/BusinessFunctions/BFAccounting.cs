@@ -1886,7 +1886,7 @@ namespace Web.BusinessFunctions
                     {
                         swAccountingFile.Write("C");
                     }
-                    else if ((eEntityType)exportRow.EntityType == eEntityType.Supplier)
+                    else if (exportRow.EntityType == eEntityType.Supplier)
                     {
                         swAccountingFile.Write("F");
                     }

@@ -237,7 +237,7 @@ namespace Web.BusinessFunctions
                 entity.DiscountPercentage2 = xmlTools.GetFloat(xmlElementEntity, "DiscountPercentage2", 0, (bImportIfExists_Update ? entity.DiscountPercentage2 : 0)).Value;
                 entity.CreditLimit = xmlTools.GetDecimal(xmlElementEntity, "CreditLimit", 0, (bImportIfExists_Update ? entity.CreditLimit : 0)).Value;
                 entity.SendDocumentsByEmail = bSendDocumentsByEmail;
-                entity.ElectronicDocumentsType = (byte?)bElectronicDocumentsType;
+                entity.ElectronicDocumentsType = bElectronicDocumentsType;
                 entity.InMailingList = xmlTools.GetBoolean(xmlElementEntity, "InMailingList", (bImportIfExists_Update ? entity.InMailingList : true)).Value;
                 entity.ShippingTypeID = shippingType == null ? (int?)null : shippingType.ID;
                 // An unknown or absent currency falls back to the local currency, not to null.
@@ -273,7 +273,7 @@ namespace Web.BusinessFunctions
                 entity.ReceiveReportsDocumentsDue = xmlTools.GetBoolean(xmlElementEntity, "ReceiveReportsDocumentsDue", (bImportIfExists_Update ? entity.ReceiveReportsDocumentsDue : true)).Value;
                 entity.Account = xmlTools.GetString(xmlElementEntity, "Account", "", (bImportIfExists_Update && !string.IsNullOrEmpty(entity.Account) ? entity.Account : ""));
                 entity.AccountAdvance = xmlTools.GetString(xmlElementEntity, "AccountAdvance", "", (bImportIfExists_Update && !string.IsNullOrEmpty(entity.AccountAdvance) ? entity.AccountAdvance : ""));
-                entity.AccountingTaxType = (byte?)xmlTools.GetInt(xmlElementEntity, "AccountingTaxType", 0, (byte?)(bImportIfExists_Update ? entity.AccountingTaxType : (byte?)null));
+                entity.AccountingTaxType = (byte?)xmlTools.GetInt(xmlElementEntity, "AccountingTaxType", 0, (bImportIfExists_Update ? entity.AccountingTaxType : (byte?)null));
                 entity.AccountingTaxClass = xmlTools.GetString(xmlElementEntity, "AccountingTaxClass", "", (bImportIfExists_Update && !string.IsNullOrEmpty(entity.AccountingTaxClass) ? entity.AccountingTaxClass : ""));
                 entity.AccountingTaxClassReverted = xmlTools.GetString(xmlElementEntity, "AccountingTaxClassReverted", "", (bImportIfExists_Update && !string.IsNullOrEmpty(entity.AccountingTaxClassReverted) ? entity.AccountingTaxClassReverted : ""));
                 entity.UseCashAccountingScheme = xmlTools.GetBoolean(xmlElementEntity, "UseCashAccountingScheme", (bImportIfExists_Update ? entity.UseCashAccountingScheme : false)).Value;

@@ -602,7 +602,7 @@ namespace Web.BusinessFunctions
             }
             else
             {
-                return DatabaseTools.GetDatabaseConnectionString(serverName, databaseName, (DatabaseTools.eServerAuthenticationType)authenticationType, userName, userPassword);
+                return DatabaseTools.GetDatabaseConnectionString(serverName, databaseName, authenticationType, userName, userPassword);
             }
         }
 

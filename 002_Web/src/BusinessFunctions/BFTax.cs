@@ -148,7 +148,7 @@ namespace Web.BusinessFunctions
         /// </summary>
         public void FillTaxFeeRatesForTaxFee(ref System.Web.UI.WebControls.DropDownList ddlTaxFeeRates, TaxFee taxFee, DateTime Date, eEntityType EntityType, Currency LocalCurrency, Currency DocumentCurrency, int? SelectID, float? SelectPercentage, decimal? SelectAmount, byte? SAFTDesignationID, byte? SAFTLocation, eTaxFeeRateEDICodeType? EDICodeType = null)
         {
-            this.FillTaxFeeRatesForTaxFee(ref ddlTaxFeeRates, (taxFee == null) ? (int?)null : taxFee.ID, (eTaxFeeType?)((taxFee == null) ? (eTaxFeeType?)null : (eTaxFeeType?)taxFee.Type), Date, EntityType, LocalCurrency, DocumentCurrency, SelectID, SelectPercentage, SelectAmount, SAFTDesignationID, SAFTLocation, EDICodeType);
+            this.FillTaxFeeRatesForTaxFee(ref ddlTaxFeeRates, (taxFee == null) ? (int?)null : taxFee.ID, ((taxFee == null) ? (eTaxFeeType?)null : (eTaxFeeType?)taxFee.Type), Date, EntityType, LocalCurrency, DocumentCurrency, SelectID, SelectPercentage, SelectAmount, SAFTDesignationID, SAFTLocation, EDICodeType);
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace Web.BusinessFunctions
 
         public string GetUnboundTaxFeeRateDesignation(decimal Amount, byte Decimals)
         {
-            return string.Format("{0}{1}", "*", ((decimal)Amount).ToString(Global.GetValueStringFormat(Decimals)));
+            return string.Format("{0}{1}", "*", Amount.ToString(Global.GetValueStringFormat(Decimals)));
         }
 
         /// <summary>
@@ -1133,7 +1133,7 @@ namespace Web.BusinessFunctions
                     documentTaxSummary.Type = (eTaxFeeType)TaxFee.Type;
                     documentTaxSummary.Percentage = TaxFee.Percentage;
                     documentTaxSummary.FixedAmount = TaxFee.FixedAmount;
-                    documentTaxSummary.FormattedFixedAmount = Global.GetFormatedValue(useCurrencyFormat ? Currency : null, (decimal)TaxFee.FixedAmount, Currency.DocumentDecimals, true);
+                    documentTaxSummary.FormattedFixedAmount = Global.GetFormatedValue(useCurrencyFormat ? Currency : null, TaxFee.FixedAmount, Currency.DocumentDecimals, true);
                     documentTaxSummary.FormattedPercentage = Global.GetFormatedPercentage(useCurrencyFormat ? Currency : null, (float)TaxFee.Percentage, "");
                     documentTaxSummary.TaxFeeRateDesignation = TaxFee.TaxFeeRateDesignation;
                     documentTaxSummary.TaxFeeRateUnitDesignation = TaxFee.TaxFeeRateUnitDesignation;

@@ -2768,7 +2768,7 @@ namespace Web.EDI
                                 // false, so the balance is set once below from the server's
                                 // figures rather than summed per row.
                                 eTransactionResult transactionResult = AddTransaction(serialNumber, request_transaction.UserAccountID, request_transaction.Number, request_transaction.PackCode, request_transaction.PackDesignation,
-                                                                                      (eElectronicDocumentsPackType)request_transaction.PackType, request_transaction.Quantity, request_transaction.CreationDate, request_transaction.Hash, false);
+                                                                                      request_transaction.PackType, request_transaction.Quantity, request_transaction.CreationDate, request_transaction.Hash, false);
 
                                 if (transactionResult == eTransactionResult.Exception)
                                 {
