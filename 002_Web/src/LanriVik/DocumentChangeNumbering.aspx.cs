@@ -129,8 +129,8 @@ namespace Web.LanriVik
                     "",
                     false,
                     true,
-                    (int)0,
-                    (int)0);
+                    0,
+                    0);
                 }
 
                 ddlDocumentSerial_SelectedIndexChanged(null, null);
@@ -454,8 +454,8 @@ namespace Web.LanriVik
                     "",
                     false,
                     true,
-                    (int)0,
-                    (int)0);
+                    0,
+                    0);
 
                     return;
                 }
@@ -477,8 +477,8 @@ namespace Web.LanriVik
                     this.Window.GetCleanCloseScript(this.Window.ID),
                     false,
                     true,
-                    (int)0,
-                    (int)0);
+                    0,
+                    0);
             }
         }
     }

@@ -247,12 +247,12 @@ namespace Web.LanriVik
                 foreach (cBankDetail bdl in supplier.SupplierBankDetailList)
                 {
                     string invalidMessage = "";
-                    if (!(bool)bdl.isValid)
+                    if (!bdl.isValid)
                     {
                         invalidMessage = " (" + Resource.GetString("GenerateSEPAFileInvalidBankDetail") + ")";
                     }
                     selectSupplierOptions += string.Format("   <option value='{1}'{2}>{0}</option>\n",
-                        (((bool)bdl.isValid ? HttpUtility.HtmlEncode(bdl.BankDetailDesignation) : HttpUtility.HtmlEncode(bdl.BankDetailDesignation) + invalidMessage)),
+                        ((bdl.isValid ? HttpUtility.HtmlEncode(bdl.BankDetailDesignation) : HttpUtility.HtmlEncode(bdl.BankDetailDesignation) + invalidMessage)),
                         bdl.BankDetailID,
                         ((bdl.BankDetailID == supplier.SupplierSelectedBankDetailID) ? " selected='true'" : ""));
                 }
@@ -490,7 +490,7 @@ namespace Web.LanriVik
                             }
                             // The running count and sum feed NbOfTxs and CtrlSum in both GrpHdr
                             // and PmtInf. They must cover exactly the transactions appended above.
-                            sepaTotal += (decimal)supplier.SupplierTotal;
+                            sepaTotal += supplier.SupplierTotal;
                             sepaCount++;
                         }
 

@@ -136,7 +136,7 @@ namespace Web.MFiles
                     Attributes.Add(new DimensionEdit.cAttribute() { Code = Convert.ToInt32(txtCode.Text), Designation = txtDesignation.Text, IsActive = cbIsActive.Checked });
                 }
 
-                Window.RefreshParentListAndCloseCurrentWindow((bool)(PageOperation == WebUIBaseDefinitions.ePageOperation.Edit ? true : false));
+                Window.RefreshParentListAndCloseCurrentWindow(PageOperation == WebUIBaseDefinitions.ePageOperation.Edit ? true : false);
             }
             else
             {

@@ -52,7 +52,7 @@ namespace Web.MFiles
                     {
                         // For a clone, OriginalID is 0 and status New, so every attribute is
                         // written as new on save and no usage check applies when it is removed.
-                        Attributes.Add(da.ID, new DimensionEdit.cAttribute() { ID = da.ID, OriginalID = (PageOperation == WebUIBaseDefinitions.ePageOperation.Clone ? 0 : da.ID), Code = da.Code, Designation = da.Designation, IsActive = da.IsActive, Status = (eObjectStatus)(PageOperation == WebUIBaseDefinitions.ePageOperation.Clone ? eObjectStatus.Inserted : eObjectStatus.Unchanged) });
+                        Attributes.Add(da.ID, new DimensionEdit.cAttribute() { ID = da.ID, OriginalID = (PageOperation == WebUIBaseDefinitions.ePageOperation.Clone ? 0 : da.ID), Code = da.Code, Designation = da.Designation, IsActive = da.IsActive, Status = (PageOperation == WebUIBaseDefinitions.ePageOperation.Clone ? eObjectStatus.Inserted : eObjectStatus.Unchanged) });
                     }
                 }
 

@@ -174,7 +174,7 @@ namespace Web.MFiles
             this.cbIsActive.Checked = discountPolicy.IsActive;
             // The stored type byte must match an item value in ddlType. Otherwise setting
             // SelectedValue throws.
-            this.ddlType.SelectedValue = ((byte)discountPolicy.DiscountPolicyType).ToString();
+            this.ddlType.SelectedValue = discountPolicy.DiscountPolicyType.ToString();
 
             if (discountPolicy.DiscountPolicyType == 0)
             {

@@ -127,7 +127,7 @@ namespace Web.MFiles
             {
                 // The existing checkbox instance is attached to the row so its Checked state
                 // carries across rebinds. SingleOrDefault throws if two entries share an ID.
-                cDocumentTypeSerial documentSerialDocumentType = ListDocumentSerialDocumentTypes.Where(dts => dts.ID == (uint)Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID"))).SingleOrDefault();
+                cDocumentTypeSerial documentSerialDocumentType = ListDocumentSerialDocumentTypes.Where(dts => dts.ID == Convert.ToUInt32(DataBinder.Eval(e.Row.DataItem, "ID"))).SingleOrDefault();
 
                 if (documentSerialDocumentType != null)
                 {

@@ -177,7 +177,7 @@ namespace Web.MTransactions
                 NumberOfPages++;
             }
 
-            this.PageCount = (int)NumberOfPages;
+            this.PageCount = NumberOfPages;
 
             // Clamps the page number after the list or the stored page number changes. This also
             // bounds Previous and Next, which change the number without checking it.

@@ -267,7 +267,7 @@ namespace Web.MTransactions
             // RowsPerPage rows is taken.
             foreach (DocumentIssueImportStock.cImportArticle importArticle in ImportArticles.GetSortedList(false).Skip(RowsPerPage * (CurrentPageNumber - 1)).Take(RowsPerPage))
             {
-                System.Web.UI.HtmlControls.HtmlTableRow tr = (System.Web.UI.HtmlControls.HtmlTableRow)HTMLTools.CreateNewRow(alternate, false, "");
+                System.Web.UI.HtmlControls.HtmlTableRow tr = HTMLTools.CreateNewRow(alternate, false, "");
                 alternate = !alternate;
 
                 HTMLTools.AddCell(tr, "cDocumentIssueImportStockImport", "center", new System.Web.UI.Control[] { importArticle.cbImport });

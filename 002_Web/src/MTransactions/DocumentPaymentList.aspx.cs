@@ -660,7 +660,7 @@ namespace Web.MTransactions
             // that are now fully settled. Here it is pulled back to the last page that still
             // exists.
             if (CurrentPageNumber > pageCountTemp)
-                CurrentPageNumber = (int)PageCount;
+                CurrentPageNumber = PageCount;
 
             if (CurrentPageNumber < 1)
                 CurrentPageNumber = 1;

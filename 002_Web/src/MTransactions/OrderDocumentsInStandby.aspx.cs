@@ -106,7 +106,7 @@ namespace Web.MTransactions
 
                 this.RowsHeight = (CurrentSession.TerminalConfiguration.VisualInterface.FileListNumberOfRows) * ListLineHeight;
                 wucFileList1.GridFixedHeight = Unit.Pixel(this.RowsHeight + 10);
-                Window.Resize(WindowWidth, (int)WindowHeight + this.RowsHeight, !IsPostBack);
+                Window.Resize(WindowWidth, WindowHeight + this.RowsHeight, !IsPostBack);
             }
 
             if (Session[SESSION_NAME_CACHE_CURRENCY] == null)

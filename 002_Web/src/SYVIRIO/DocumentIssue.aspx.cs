@@ -663,7 +663,7 @@ namespace Web.SYVIRIO
         xmlDoc.LoadXml(allArticles.ToString());
 
         BFImportExport bfImportExport = new BFImportExport(CompanyDatabase, CurrentSession.ApplicationInfo, CurrentSession.CompanyCertificationCountry);
-        foreach (XmlElement storeNode in ((XmlElement)xmlDoc.DocumentElement).SelectNodes("Article"))
+        foreach (XmlElement storeNode in xmlDoc.DocumentElement.SelectNodes("Article"))
         {
           Article createdOrUpdatedArticle;
           // Skip leaves an article that already exists untouched.
