@@ -290,7 +290,7 @@ namespace Web
                                             {
                                                 #region Completed
                                                 listCommandHistory.Add(Data + " => " + strMessage);
-                                                if (Convert.ToDecimal(objCheckPaymentResponse.payment_details.inserted) / 100 == Decimal.Zero)
+                                                if (objCheckPaymentResponse.payment_details.inserted / 100 == Decimal.Zero)
                                                 {
                                                     OS_Current.Total = valuetopay;
                                                     OS_Current.Received = Decimal.Zero;
@@ -304,10 +304,10 @@ namespace Web
                                                 {
                                                     OS_Current.Total = valuetopay;
 
-                                                    if (Convert.ToDecimal(objCheckPaymentResponse.payment_details.withdrawed) == Decimal.Zero)
-                                                        OS_Current.Received = Convert.ToDecimal(objCheckPaymentResponse.payment_details.inserted) / 100;
+                                                    if (objCheckPaymentResponse.payment_details.withdrawed == Decimal.Zero)
+                                                        OS_Current.Received = objCheckPaymentResponse.payment_details.inserted / 100;
                                                     else 
-                                                        OS_Current.Received = Convert.ToDecimal(objCheckPaymentResponse.payment_details.withdrawed) / 100;
+                                                        OS_Current.Received = objCheckPaymentResponse.payment_details.withdrawed / 100;
 
                                                     OS_Current.Missing = Decimal.Zero;
                                                     OS_Current.Status = OperationResult.Success.ToString();
@@ -483,7 +483,7 @@ namespace Web
                                                 #region Completed
                                                 OS_Current = (OperationStatus)parentpage.Session[POS_CASHPAYMENTMANAGEMENTSYSTEM_OPERATION_STATUS];
                                                 listCommandHistory.Add(Data + " => " + strMessage);
-                                                if (Convert.ToDecimal(objCheckPaymentResponse.payment_details.inserted) / 100 == Decimal.Zero)
+                                                if (objCheckPaymentResponse.payment_details.inserted / 100 == Decimal.Zero)
                                                 {
                                                     OS_Current.Total = valuetopay;
                                                     OS_Current.Received = Decimal.Zero;
@@ -496,7 +496,7 @@ namespace Web
                                                 else
                                                 {
                                                     OS_Current.Total = valuetopay;
-                                                    OS_Current.Received = Convert.ToDecimal(objCheckPaymentResponse.payment_details.inserted) / 100;
+                                                    OS_Current.Received = objCheckPaymentResponse.payment_details.inserted / 100;
                                                     OS_Current.Missing = Decimal.Zero;
                                                     OS_Current.Status = OperationResult.Success.ToString();
                                                     OS_Current.strMsg = GetErrorMessage(OperationResult.Success);

@@ -1446,12 +1446,12 @@ namespace Web
 
             public DateTime GetValidFrom()
             {
-                return Convert.ToDateTime(X509Certificate2.NotBefore);
+                return X509Certificate2.NotBefore;
             }
 
             public DateTime GetValidTo()
             {
-                return Convert.ToDateTime(X509Certificate2.NotAfter);
+                return X509Certificate2.NotAfter;
             }
 
             private string ExtractContent(string text, string fieldName)

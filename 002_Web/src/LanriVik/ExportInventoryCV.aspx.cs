@@ -265,7 +265,7 @@ namespace Web.LanriVik
                 UserAccountID = this.CurrentSession.UserAccount.ID,
                 TerminalConfigurationID = this.CurrentSession.TerminalConfiguration.ID,
                 Source = Convert.ToByte(this.ddlSource.SelectedValue),
-                ExportFormat = Convert.ToByte((byte)InventoryExportLog.eExportFormat.CSV),
+                ExportFormat = (byte)InventoryExportLog.eExportFormat.CSV,
                 WarehouseFromCode = WarehouseFromCode,
                 WarehouseToCode = ((WarehouseToCode > 0) ? WarehouseToCode : (int?)(null)),
                 IsFileAvailable = false, // Will be changed just before confirming db changes

@@ -116,7 +116,7 @@ namespace Web.MTransactions
             // The last argument is passed as true; the returned serial number's ID is used
             // straight away, so the call is expected to return a record for any text that passes
             // validation.
-            articleSerialNumber = new BFArticle(this.CompanyDatabase, this.generalConfiguration).GetArticleSerialNumber(article.ID, Convert.ToString(txtSerialNumber.Text), true);
+            articleSerialNumber = new BFArticle(this.CompanyDatabase, this.generalConfiguration).GetArticleSerialNumber(article.ID, txtSerialNumber.Text, true);
 
 
             if (EditingType == eEditingType.InventoryDetail)

@@ -403,7 +403,7 @@ namespace Web.MTransactions
                 if (check.Any())
                     ArticleToAdd = check.First();
 
-                string quantityString = Convert.ToString(Request.QueryString["quantity"]);
+                string quantityString = Request.QueryString["quantity"];
 
                 // nasty, but necessary - parse fails if decimal is set as "," but string contains "."" or vice-versa - this guarantees that we use the current culture, even if string is in the incorrect culture
                 quantityString = quantityString.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
