@@ -116,7 +116,7 @@ namespace Web.MTransactions
             if (!this.TRGroupPrice.Visible)
             {
                 //Repor preço "A" se for Artigo Configurado Simples
-                this.ddlGroupPrice.SelectedValue = "A".ToString();
+                this.ddlGroupPrice.SelectedValue = "A";
             }
         }
 
@@ -161,7 +161,7 @@ namespace Web.MTransactions
 
             this.UpdateAvalableUnits();
             Global.SetSafeDropdownValue(ref this.ddlCurrency, this.localCurrency.ID);
-            Global.SetSafeDropdownValue(ref this.ddlGroupPrice, "A".ToString());
+            Global.SetSafeDropdownValue(ref this.ddlGroupPrice, "A");
             Global.SetSafeDropdownValue(ref this.ddlSellUnit, this.article.SellUnitID);
 
 

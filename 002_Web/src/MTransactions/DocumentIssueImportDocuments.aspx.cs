@@ -100,9 +100,9 @@ namespace Web.MTransactions
                 //SAFT Documents included
                 ddlSAFTDocumentsToInclude.Items.Add(new ListItem(Resource.GetString("DocumentTypeSAFTGroup" + ((byte)0).ToString()), ((byte)0).ToString()));
                 ddlSAFTDocumentsToInclude.Items.Add(new ListItem(Resource.GetString("DocumentTypeSAFTGroup" + ((byte)1).ToString()), ((byte)1).ToString()));
-                ddlSAFTDocumentsToInclude.Items.Add(new ListItem(Resource.GetString("DocumentTypeSAFTGroup" + ((byte)2).ToString()).ToString(), ((byte)2).ToString()));
-                ddlSAFTDocumentsToInclude.Items.Add(new ListItem(Resource.GetString("DocumentTypeSAFTGroup" + ((byte)3).ToString()).ToString(), ((byte)3).ToString()));
-                ddlSAFTDocumentsToInclude.Items.Add(new ListItem(Resource.GetString("DocumentTypeSAFTGroup" + ((byte)4).ToString()).ToString(), ((byte)4).ToString()));
+                ddlSAFTDocumentsToInclude.Items.Add(new ListItem(Resource.GetString("DocumentTypeSAFTGroup" + ((byte)2).ToString()), ((byte)2).ToString()));
+                ddlSAFTDocumentsToInclude.Items.Add(new ListItem(Resource.GetString("DocumentTypeSAFTGroup" + ((byte)3).ToString()), ((byte)3).ToString()));
+                ddlSAFTDocumentsToInclude.Items.Add(new ListItem(Resource.GetString("DocumentTypeSAFTGroup" + ((byte)4).ToString()), ((byte)4).ToString()));
 
                 //Armazém
                 var warehouses = CompanyDatabase.Warehouses.Where(w => w.IsActive).OrderBy(w => w.Designation);

@@ -287,8 +287,8 @@ namespace Web.MReports.Files
 
             // The user's choices are read from the controls here, on the worker thread, before
             // runRpt uses them through the fields.
-            this.salesPersonFromCode = this.txtSalesPersonFromCode.Text.ToString();
-            this.salesPersonToCode = this.txtSalesPersonToCode.Text.ToString();
+            this.salesPersonFromCode = this.txtSalesPersonFromCode.Text;
+            this.salesPersonToCode = this.txtSalesPersonToCode.Text;
             this.orderIndex = (ReportTools.eOrderBy)Convert.ToByte(this.ddlOrder.SelectedValue);
             this.showIndex = (ReportTools.eShow)Convert.ToByte(this.ddlShow.SelectedValue);
 

@@ -262,7 +262,7 @@ namespace Web.MReports.Transactions
 
           if (printException == null)
           {
-            openReportScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + report + ViewState["purchasesIssuedReceiptsWindowID"]?.ToString(), ("|PurchasesIssuedReceiptsReport".ToString()), ReportMethod.FullHTTPExportFilename, false));
+            openReportScript = cWindow.CleanOpenWindowScript(ReportMethod.GetOpenReportWindowScript(this, "ViewReport" + report + ViewState["purchasesIssuedReceiptsWindowID"]?.ToString(), "|PurchasesIssuedReceiptsReport", ReportMethod.FullHTTPExportFilename, false));
           }
         }
 
