@@ -89,9 +89,7 @@ namespace Web
                 LogOperationCallback = logOperationCallback
             };
 
-            CertificationTools.TACommunicationResult result = CertificationTools.TACommunicate(settings);
-            
-            return result;
+            return CertificationTools.TACommunicate(settings);
         }
 
         /// <summary>
@@ -151,9 +149,7 @@ namespace Web
                 LogOperationCallback = logOperationCallback
             };
 
-            CertificationTools.TACommunicationResult result = CertificationTools.TACommunicate(settings);
-
-            return result;
+            return CertificationTools.TACommunicate(settings);
         }
 
         private static string GenerateXMLForDeletingSerial(string serial, string documentClass, string documentType, string validationCode, string reason, bool confirmedDidntUsedSerial)
@@ -200,9 +196,7 @@ namespace Web
                 LogOperationCallback = logOperationCallback
             };
 
-            CertificationTools.TACommunicationResult result = CertificationTools.TACommunicate(settings);
-
-            return result;
+            return CertificationTools.TACommunicate(settings);
         }
 
         private static string GenerateXMLForGettingRegisteredSerials(string serial, string serialType, string documentClass, string documentType, string validationCode, DateTime? initialDate, DateTime? endDate, string status, string processingMedium)
@@ -283,9 +277,7 @@ namespace Web
                 LogOperationCallback = logOperationCallback
             };
 
-            CertificationTools.TACommunicationResult result = CertificationTools.TACommunicate(settings);
-
-            return result;
+            return CertificationTools.TACommunicate(settings);
         }
 
         private static string GenerateXMLForFinalizingSerial(string serie, string documentClass, string documentTypeCode, string validationCode, long lastUsedNumber, string reason)

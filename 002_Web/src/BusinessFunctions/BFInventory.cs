@@ -761,13 +761,11 @@ namespace Web.BusinessFunctions
 
         public IQueryable<InventoryDetail> GetInventoryDetails(int inventoryHeaderID, int articleID, int? articleMatrixID, int? articleIssueNumberID, int? articleBatchID)
         {
-            IQueryable<InventoryDetail> quiryInventoryDetail = CompanyDatabase.InventoryDetails.Where(id =>
+            return CompanyDatabase.InventoryDetails.Where(id =>
                     id.InventoryHeaderID == inventoryHeaderID && id.ArticleID == articleID &&
                     (articleMatrixID == null || id.ArticleMatrixID == articleMatrixID) &&
                     (articleIssueNumberID == null || id.ArticleIssueNumberID == articleIssueNumberID) &&
                     (articleBatchID == null || id.ArticleBatchID == articleBatchID));
-                    
-            return quiryInventoryDetail;
         }
 
         public double GetQuantityFromInventoryInBaseUnit(int inventoryHeaderID, int articleID, int? articleMatrixID, int? articleIssueNumberID, int? articleBatchID)

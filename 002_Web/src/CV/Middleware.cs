@@ -1186,8 +1186,7 @@ namespace Web.CV
     {
       var networkStatusURL = $"{serverBaseAddress}/{version}/core/ssl-qualify";
       var payload = GetJSONResponse(Request(networkStatusURL, "GET", ContentType.Json));
-      var ret = new SSLQualify(Convert.ToBoolean(payload["qualify"]), Convert.ToBoolean(payload["ssl"]));
-      return ret;
+      return new SSLQualify(Convert.ToBoolean(payload["qualify"]), Convert.ToBoolean(payload["ssl"]));
     }
 
     public string GetCoreTransmitterKey()
