@@ -479,7 +479,7 @@ namespace Web.MReports.Transactions
                 .Where(vrdd => vrdd.DocumentDate >= fromDate &&
                         vrdd.DocumentDate < toDate &&
                         vrdd.TransactionType == 0 &&
-                        vrdd.EntityType == 1 &&
+                        vrdd.EntityType == (int)eEntityType.Supplier &&
                         vrdd.IsDeleted == false && vrdd.IsClosed == true)
                         .Select(vrdd => new { vrdd, documentCurrency = bfCurrency.GetCurrencyInfo(vrdd.DocumentCurrencyID) })
                         .Select(

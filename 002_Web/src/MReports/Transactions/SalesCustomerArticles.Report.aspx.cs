@@ -129,7 +129,7 @@ namespace Web.MReports.Transactions
                                 where vrdd.DocumentDate >= fromDate
                                    && vrdd.DocumentDate < toDate
                                    && vrdd.TransactionType == 0
-                                   && vrdd.EntityType == 0
+                                   && vrdd.EntityType == (int)eEntityType.Customer
                                    && vrdd.IsDeleted == false
                                    && vrdd.IsClosed == true
                                 select new { vrdd, documentCurrency = bfCurrency.GetCurrencyInfo(vrdd.DocumentCurrencyID) }).Select(ds => new
@@ -278,11 +278,11 @@ namespace Web.MReports.Transactions
             // sale is not counted twice, once as a whole and once as its parts.
             if (ddlArticlesOfTypeMenu.SelectedValue == "0")
             {
-                queryResults = queryResults.Where(ds => ((int)ds.InternalType != 4));
+                queryResults = queryResults.Where(ds => ((int)ds.InternalType != (int)eDocumentDetailInternalType.MenuComponent));
             }
             else
             {
-                queryResults = queryResults.Where(ds => ((int)ds.InternalType != 3));
+                queryResults = queryResults.Where(ds => ((int)ds.InternalType != (int)eDocumentDetailInternalType.MenuArticle));
             }
 
             // Enumerating the query runs it against the database. From this point on, every step

@@ -142,7 +142,7 @@ namespace Web.MReports.Transactions
 							  vrdh.DocumentDate >= fromDate
 								&& vrdh.DocumentDate < toDate
 								&& vrdh.TransactionType == 0
-								&& vrdh.EntityType == 0
+								&& vrdh.EntityType == (int)eEntityType.Customer
 								&& vrdh.IsDeleted == false
 								&& vrdh.InternalType != 1
 								&& vrdh.IsClosed == true

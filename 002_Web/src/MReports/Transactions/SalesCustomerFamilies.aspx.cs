@@ -266,7 +266,7 @@ namespace Web.MReports.Transactions
                     vrdd.DocumentDate >= fromDate &&
                     vrdd.DocumentDate < toDate &&
                     vrdd.TransactionType == 0 &&
-                    vrdd.EntityType == 0 &&
+                    vrdd.EntityType == (int)eEntityType.Customer &&
                     vrdd.IsDeleted == false &&
                     vrdd.IsClosed == true)
                 .Select(vrdd => new

@@ -249,7 +249,7 @@ namespace Web.MReports.Transactions
                                   where vrdh.DocumentDate >= fromDate
                                   && vrdh.DocumentDate < toDate
                                     && vrdh.TransactionType == 0 
-                                    && vrdh.EntityType == 0
+                                    && vrdh.EntityType == (int)eEntityType.Customer
                                     && vrdh.IsDeleted == false
                                     && vrdh.InternalType != 1 
                                     && vrdh.IsClosed == true

@@ -291,7 +291,7 @@ namespace Web.MReports.Transactions
                     vrdd.DocumentDate >= this.fromDate &&
                     vrdd.DocumentDate < this.toDate &&
                     vrdd.TransactionType == 0 &&
-                    vrdd.EntityType == 0 &&
+                    vrdd.EntityType == (int)eEntityType.Customer &&
                     vrdd.IsDeleted == false &&
                     vrdd.IsClosed == true
                 )
