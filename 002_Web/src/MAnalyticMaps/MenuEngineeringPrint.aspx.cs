@@ -67,8 +67,8 @@ namespace Web.MAnalyticMaps
 
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", (int)0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", (int)0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // The custom-layout row adds 20 to the window height, and the custom layout is
@@ -90,7 +90,7 @@ namespace Web.MAnalyticMaps
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)
                     ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToPrinter"), ((byte)eReportSendTo.Printer).ToString()));
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToFile"), ((byte)eReportSendTo.File).ToString()));
-                Global.SetSafeDropdownValue(ref ddlSendTo, (int)0);
+                Global.SetSafeDropdownValue(ref ddlSendTo, (int)eReportSendTo.Screen);
 
                 var AjaxImg = (System.Web.UI.HtmlControls.HtmlImage)UpdateProgress1.FindControl("AjaxProgress");
                 if (AjaxImg != null)

@@ -112,7 +112,7 @@ namespace Web.MFiles
                 }
 
                 //Check entity type
-                TRReceiveReportsDocumentsDue.Visible = (this.entity.EntityType == 0 || this.entity.EntityType == 2); //Only necessary on this case
+                TRReceiveReportsDocumentsDue.Visible = (this.entity.EntityType == (byte)eEntityType.Customer || this.entity.EntityType == (byte)eEntityType.CustomerAndSupplier); //Only necessary on this case
                 TRGDPRAllowAccessToPersonalInformation.Visible = generalConfiguration.ApplyGDPR;
                 TRGDPRPersonalInformationAccessExpirationDate.Visible = generalConfiguration.ApplyGDPR;
 

@@ -797,7 +797,7 @@ namespace Web.MFiles
             if (TaxFees.Any())
             {
                 BFTax bfTax = new BFTax(CompanyDatabase, generalConfiguration);
-                bfTax.FillTaxFeeRatesForTaxFee(ref ddlTaxRate, TaxFees.First(), Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), (eEntityType)0, LocalCurrency, LocalCurrency, (DefaultTaxRate == null ? null : (int?)DefaultTaxRate.ID), (DefaultTaxRate == null ? null : (float?)DefaultTaxRate.Percentage), (DefaultTaxRate == null ? null : (decimal?)DefaultTaxRate.FixedAmount), (DefaultTaxRate == null ? null : (byte?)DefaultTaxRate.SAFTDesignationID), (DefaultTaxRate == null ? null : DefaultTaxRate.SAFTLocation), (DefaultTaxRate == null ? eTaxFeeRateEDICodeType.NotDefined : (eTaxFeeRateEDICodeType?)DefaultTaxRate.EDICodeType));
+                bfTax.FillTaxFeeRatesForTaxFee(ref ddlTaxRate, TaxFees.First(), Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), eEntityType.Customer, LocalCurrency, LocalCurrency, (DefaultTaxRate == null ? null : (int?)DefaultTaxRate.ID), (DefaultTaxRate == null ? null : (float?)DefaultTaxRate.Percentage), (DefaultTaxRate == null ? null : (decimal?)DefaultTaxRate.FixedAmount), (DefaultTaxRate == null ? null : (byte?)DefaultTaxRate.SAFTDesignationID), (DefaultTaxRate == null ? null : DefaultTaxRate.SAFTLocation), (DefaultTaxRate == null ? eTaxFeeRateEDICodeType.NotDefined : (eTaxFeeRateEDICodeType?)DefaultTaxRate.EDICodeType));
             }
             else
             {

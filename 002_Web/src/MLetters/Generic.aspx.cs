@@ -196,8 +196,8 @@ namespace Web.MLetters
             // Entity type 2 is matched for both customers and suppliers, so such entities receive
             // either letter. A zero code bound means that side of the range is open.
             var entities = CompanyDatabase.Entities.Where(e => e.IsActive && e.InMailingList &&
-                ((EntityType == eEntityType.Customer && (e.EntityType == 0 || e.EntityType == 2))
-                 || (EntityType == eEntityType.Supplier && (e.EntityType == 1 || e.EntityType == 2)))
+                ((EntityType == eEntityType.Customer && (e.EntityType == (int)eEntityType.Customer || e.EntityType == (int)eEntityType.CustomerAndSupplier))
+                 || (EntityType == eEntityType.Supplier && (e.EntityType == (int)eEntityType.Supplier || e.EntityType == (int)eEntityType.CustomerAndSupplier)))
                 && (EntityFromCode == 0 || e.Code >= EntityFromCode) && (EntityToCode == 0 || e.Code <= EntityToCode));
 
             // Contabilizar documentos

@@ -67,7 +67,7 @@ namespace Web.MTransactions
                 TRBatchFilter.Visible = false;
 
                 // The issue number breakdown is offered only for article type 1.
-                TRShowByIssueNumbers.Visible = (this.article.ArticleType == 1);
+                TRShowByIssueNumbers.Visible = (this.article.ArticleType == (byte)eArticleType.Magazine);
                 TRIssueNumberFilter.Visible = false;
 
                 BindForm();

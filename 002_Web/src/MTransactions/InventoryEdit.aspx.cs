@@ -341,11 +341,11 @@ namespace Web.MTransactions {
                 cvArticleCode.IsValid = false;
                 wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("InventoryErrorNoArticleDefined"), false);
             }
-            if (isValid && EditingInventoryDetail.Article.ArticleType == 3 && !EditingInventoryDetail.ArticleMatrixID.HasValue) {
+            if (isValid && EditingInventoryDetail.Article.ArticleType == (byte)eArticleType.Matrix && !EditingInventoryDetail.ArticleMatrixID.HasValue) {
                 isValid = false;
                 InventoryDetailsEvents(null, new CommandEventArgs("DetailPropertyMatrix", 0), eDetailEventOnExternalWindowConfirmation.CallRefreshEditingDetail);
             }
-            if (isValid && EditingInventoryDetail.Article.ArticleType == 1 && !EditingInventoryDetail.ArticleIssueNumberID.HasValue) {
+            if (isValid && EditingInventoryDetail.Article.ArticleType == (byte)eArticleType.Magazine && !EditingInventoryDetail.ArticleIssueNumberID.HasValue) {
                 isValid = false;
                 InventoryDetailsEvents(null, new CommandEventArgs("DetailPropertyMagazine", 0), eDetailEventOnExternalWindowConfirmation.CallRefreshEditingDetail);
             }
