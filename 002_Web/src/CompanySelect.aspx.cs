@@ -66,11 +66,11 @@ namespace Web
             }
             if (!this.IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 // Cancel closes the windows on the client without a postback.
                 this.wucButtonCancel.OnClick = Window.GetCloseAllScript(true);
-                this.wucButtonShowHideExtendedContent.InitButton("ButtonShowHideExtendedContent", "", 0, wucButton.eState.Enable);
+                this.wucButtonShowHideExtendedContent.InitButton("ButtonShowHideExtendedContent", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 HtmlImage ajaxProgress = (HtmlImage)this.UpdateProgress1.FindControl("AjaxProgress");
                 if (ajaxProgress != null)

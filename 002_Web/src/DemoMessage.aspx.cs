@@ -40,7 +40,7 @@ namespace Web
         {
             if (!IsPostBack)
             {
-                wucButtonOk.InitButton("OK", "", 0, wucButton.eState.Disable);
+                wucButtonOk.InitButton("OK", "", wucButton.eType.Normal, wucButton.eState.Disable);
                 // The countdown starts only on the first load; postbacks caused by the timer keep
                 // the original start time.
                 DemoModeCounterInicialDateTime = DateTime.Now;

@@ -39,9 +39,9 @@ namespace Web
             if (!this.IsPostBack)
             {
                 this.BindForm();
-                this.wucButtonClose.InitButton("Close", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Close", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 this.wucButtonClose.OnClick = this.Window.GetCloseScript();
-                this.wucButtonUtils.InitButton("Utils", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonUtils.InitButton("Utils", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
             }
         }
        

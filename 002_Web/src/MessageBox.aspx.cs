@@ -431,28 +431,28 @@ namespace Web
 			// Buttons
 			if( !IsPostBack )
 			{
-				wucButtonAbort.InitButton( GetButtonName(eButton.Abort), "", 0, WebUserControls.wucButton.eState.Enable );
+				wucButtonAbort.InitButton( GetButtonName(eButton.Abort), "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable );
 				wucButtonAbort.Visible = Info.Buttons == eButtons.AbortRetryIgnore;
 
-				wucButtonRetry.InitButton( GetButtonName(eButton.Retry), "", 0, WebUserControls.wucButton.eState.Enable );
+				wucButtonRetry.InitButton( GetButtonName(eButton.Retry), "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable );
 				wucButtonRetry.Visible = Info.Buttons == eButtons.AbortRetryIgnore || Info.Buttons == eButtons.RetryCancel;
 
-				wucButtonOk.InitButton( GetButtonName(eButton.OK), "", 0, WebUserControls.wucButton.eState.Enable );
+				wucButtonOk.InitButton( GetButtonName(eButton.OK), "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable );
 				wucButtonOk.Visible = Info.Buttons == eButtons.OK || Info.Buttons == eButtons.OKCancel;
 
-				wucButtonConfirm.InitButton( GetButtonName(eButton.Confirm), "", 0, WebUserControls.wucButton.eState.Enable );
+				wucButtonConfirm.InitButton( GetButtonName(eButton.Confirm), "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable );
 				wucButtonConfirm.Visible = Info.Buttons == eButtons.ConfirmCancel;
 
-				wucButtonYes.InitButton( GetButtonName(eButton.Yes), "", 0, WebUserControls.wucButton.eState.Enable );
+				wucButtonYes.InitButton( GetButtonName(eButton.Yes), "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable );
 				wucButtonYes.Visible = Info.Buttons == eButtons.YesNoCancel || Info.Buttons == eButtons.YesNo;
 
-				wucButtonNo.InitButton( GetButtonName(eButton.No), "", 0, WebUserControls.wucButton.eState.Enable );
+				wucButtonNo.InitButton( GetButtonName(eButton.No), "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable );
 				wucButtonNo.Visible = Info.Buttons == eButtons.YesNoCancel || Info.Buttons == eButtons.YesNo;
 
-				wucButtonCancel.InitButton( GetButtonName(eButton.Cancel), "", 0, WebUserControls.wucButton.eState.Enable );
+				wucButtonCancel.InitButton( GetButtonName(eButton.Cancel), "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable );
 				wucButtonCancel.Visible = Info.Buttons == eButtons.OKCancel || Info.Buttons == eButtons.YesNoCancel || Info.Buttons == eButtons.RetryCancel || Info.Buttons == eButtons.ConfirmCancel;
 
-				wucButtonIgnore.InitButton( GetButtonName(eButton.Ignore), "", 0, WebUserControls.wucButton.eState.Enable );
+				wucButtonIgnore.InitButton( GetButtonName(eButton.Ignore), "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable );
 				wucButtonIgnore.Visible = Info.Buttons == eButtons.AbortRetryIgnore;
 
 				wucButtonExtraLeft.InitButton( GetButtonName(eButton.ExtraLeft), "", Info.ExtraLeftButtonType, global::Web.WebUserControls.wucButton.eState.Enable );
@@ -483,12 +483,12 @@ namespace Web
 				}
 				wucButtonExtraRight.Visible = !string.IsNullOrEmpty( Info.ExtraRightButtonText );
 
-				wucButtonSendToitBase.InitButton( GetButtonName(eButton.SendToitBase), "", 0, WebUserControls.wucButton.eState.Enable );
+				wucButtonSendToitBase.InitButton( GetButtonName(eButton.SendToitBase), "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable );
 				// Sending the report needs a company database, because SendMessageToitBase reads
 				// configuration and logs through it.
 				wucButtonSendToitBase.Visible = Info.AllowToSendToitBase && CompanyDatabase != null;
 
-				wucButtonShowHideExtendedText.InitButton( GetButtonName(eButton.ShowHideExtendedText), "", 0, global::Web.WebUserControls.wucButton.eState.Enable );
+				wucButtonShowHideExtendedText.InitButton( GetButtonName(eButton.ShowHideExtendedText), "", global::Web.WebUserControls.wucButton.eType.Normal, global::Web.WebUserControls.wucButton.eState.Enable );
 				if (Info.ExtendedTextVisible)
 				{
 					// This reuses the toggle handler, which flips DIVExtendedTextContent.Visible.

@@ -288,10 +288,10 @@ namespace Web
             if (!IsPostBack)
             {
                 imgMessage.ImageUrl = CurrentSession.Style.ImagesPath + "ajaxload2.gif";
-                wucButtonOk.InitButton("ButtonOk", "", 0, wucButton.eState.Enable);
+                wucButtonOk.InitButton("ButtonOk", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonOk.Visible = false;
-                wucButtonCancel.InitButton("ButtonCancel", "", 0, wucButton.eState.Enable);
-                wucButtonShowHideExtendedText.InitButton("ButtonShowHideExtendedText", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("ButtonCancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonShowHideExtendedText.InitButton("ButtonShowHideExtendedText", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 Refresh();
                 lblMessage.Text = Resource.GetString("ProgressBoxInitializingMessage");

@@ -26,7 +26,7 @@ namespace Web
             // survive, so visibility and defaults are not recomputed.
             if (!this.IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 this.imgMessageWarning.ImageUrl = string.Format("{0}warning.png", CurrentSession.Style.ImagesPath);
 
                 // SingleOrDefault throws if more than one row exists; zero rows yields null, which

@@ -83,7 +83,7 @@ namespace Web
                     wucButtonCancel.Visible = false;
                     wucMessagePanel1.Visible = false;
 
-                    wucButtonRetry.InitButton("Retry", "", 0, wucButton.eState.Enable);
+                    wucButtonRetry.InitButton("Retry", "", wucButton.eType.Normal, wucButton.eState.Enable);
                     wucButtonRetry.Visible = true;
 
                     TABLEErrorAccessingMessage.Visible = true;
@@ -92,12 +92,12 @@ namespace Web
                 }
                 else
                 {
-                    wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+                    wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
                     // Shows the progress panel on the client while the confirm postback is
                     // running.
                     wucButtonConfirm.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
-                    wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                    wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                     if (Global.ApplicationWorkingModel == eApplicationWorkingModel.SaaS)
                     {
                         wucButtonCancel.Visible = false;

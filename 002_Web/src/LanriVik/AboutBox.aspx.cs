@@ -64,7 +64,7 @@ namespace Web.LanriVik
                     isEmailConfigurationCorrect = !String.IsNullOrWhiteSpace(generalConfiguration.EmailSMTPServer) && !String.IsNullOrWhiteSpace(generalConfiguration.EmailFromAddress);
 
                 if (isEmailConfigurationCorrect)
-                    wucButtonSendToitBase.InitButton("SendEmail", "", 1, WebUserControls.wucButton.eState.Enable);
+                    wucButtonSendToitBase.InitButton("SendEmail", "", WebUserControls.wucButton.eType.Orange, WebUserControls.wucButton.eState.Enable);
                 else
                     wucButtonSendToitBase.Visible = false;
 

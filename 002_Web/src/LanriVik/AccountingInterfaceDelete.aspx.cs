@@ -44,8 +44,8 @@ namespace Web.LanriVik
                 // NoContent is preselected as the default filter, not "All".
                 Global.SetSafeDropdownValue(ref this.ddlExportResult, ((int)eAccountingInterfaceExportResult.NoContent));
 
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
 
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
 

@@ -351,11 +351,11 @@ namespace Web.LanriVik
       {
         #region User Feedback
         //Init Buttons
-        wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-        wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+        wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+        wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
         wucButtonCancel.OnClick = Window.GetCloseScript();
-        wucButtonCheckAll.InitButton("CheckAll", "", 0, wucButton.eState.Enable);
-        wucButtonUncheckAll.InitButton("UncheckAll", "", 0, wucButton.eState.Enable);
+        wucButtonCheckAll.InitButton("CheckAll", "", wucButton.eType.Normal, wucButton.eState.Enable);
+        wucButtonUncheckAll.InitButton("UncheckAll", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
         ViewState["utilsArticlesLabelsListWindowID"] = 0;
 

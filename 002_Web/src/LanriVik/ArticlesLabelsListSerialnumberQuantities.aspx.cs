@@ -119,8 +119,8 @@ namespace Web.LanriVik
             if (!IsPostBack)
             {
                 //Buttons, Labels, Titles and EnableStates
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 //Aux

@@ -73,8 +73,8 @@ namespace Web.LanriVik
             {
                 //Aux
                 imgMessageQuestion.ImageUrl = string.Format("{0}question.png", CurrentSession.Style.ImagesPath);
-                wucButtonYes.InitButton("ButtonYes", "", 0, wucButton.eState.Enable);
-                wucButtonNo.InitButton("ButtonNo", "", 0, wucButton.eState.Enable);
+                wucButtonYes.InitButton("ButtonYes", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonNo.InitButton("ButtonNo", "", wucButton.eType.Normal, wucButton.eState.Enable);
             }
 
             // Yes takes focus and answers Enter and Space; Escape is mapped to No.

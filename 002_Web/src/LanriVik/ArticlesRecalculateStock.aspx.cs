@@ -105,8 +105,8 @@ namespace Web.LanriVik
                 // Filter state kept in the session from an earlier visit is cleared on first load,
                 // so old family selections do not carry over.
                 bfFamily.RemoveFilterSessions();
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // With no configured level, 2 is assumed. Each sub-family row is shown only when

@@ -82,8 +82,8 @@ namespace Web.LanriVik
                 // the page does not preset the family help lists. On postbacks they are kept.
                 this.bfFamily.RemoveFilterSessions();
 
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 // Cancel closes the window on the client side without a postback.
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 

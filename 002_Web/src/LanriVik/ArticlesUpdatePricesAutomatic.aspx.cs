@@ -76,8 +76,8 @@ namespace Web.LanriVik
                 // the page does not preset the family ranges.
                 this.bfFamily.RemoveFilterSessions();
 
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 this.TRCurrency.Visible = this.CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies);

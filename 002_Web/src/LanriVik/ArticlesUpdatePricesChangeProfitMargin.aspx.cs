@@ -66,8 +66,8 @@ namespace Web.LanriVik
                 // On first load this clears any family filter state kept in session from an
                 // earlier use of the page.
                 bfFamily.RemoveFilterSessions();
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 bool isLicenseOptionFeeAvailable = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.FoodAndBeverage);

@@ -79,8 +79,8 @@ namespace Web.LanriVik
             // the current page from ViewState instead.
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 btnFirst.ImageUrl = CurrentSession.Style.ImagesPath + "ListFirst.gif";

@@ -44,8 +44,8 @@ namespace Web.LanriVik
         {
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 ddlReasonTypeCode.Items.Add(new ListItem(Resource.GetString("CapeVerdeReasonTypeDescription" + eCVReasonTypeCode.AuthorizationServiceUnavailable.AsValuedString()), eCVReasonTypeCode.AuthorizationServiceUnavailable.AsValuedString()));
                 ddlReasonTypeCode.Items.Add(new ListItem(Resource.GetString("CapeVerdeReasonTypeDescription" + eCVReasonTypeCode.EnergyFailure.AsValuedString()), eCVReasonTypeCode.EnergyFailure.AsValuedString()));

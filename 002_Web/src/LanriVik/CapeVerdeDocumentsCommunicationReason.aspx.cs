@@ -50,8 +50,8 @@ namespace Web.LanriVik
                 ddlReasonTypeCode.Items.Add(new ListItem(Resource.GetString("CapeVerdeReasonTypeDescription" + eCVReasonTypeCode.TimeStampServiceUnavailable.AsValuedString()), eCVReasonTypeCode.TimeStampServiceUnavailable.AsValuedString()));
                 ddlReasonTypeCode.Items.Add(new ListItem(Resource.GetString("CapeVerdeReasonTypeDescription" + eCVReasonTypeCode.Other.AsValuedString()), eCVReasonTypeCode.Other.AsValuedString()));
 
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Called by hand on first load so the free-text description row starts hidden

@@ -49,10 +49,10 @@ namespace Web.LanriVik
             this.wucMessagePanel1.ClearMessage();
             if (!IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 // Shows the progress overlay on the client while the postback runs.
                 this.wucButtonConfirm.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
-                this.wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
                 this.AjaxProgress.Src = string.Format("{0}ajaxload2.gif", CurrentSession.Style.ImagesPath);
 

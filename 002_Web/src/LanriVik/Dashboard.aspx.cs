@@ -50,9 +50,9 @@ namespace Web.LanriVik
         {
             if (!IsPostBack)
             {
-                wucButtonReset.InitButton("Reset", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonReset.InitButton("Reset", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 
-                wucButtonClose.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonClose.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
                 wucButtonClose.Linkbutton.Focus();
             }

@@ -110,7 +110,7 @@ namespace Web.LanriVik
             // are kept on postback through view state.
             if (!this.IsPostBack)
             {
-                this.wucButtonClose.InitButton("Close", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Close", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 
                 // Adjust images
 

@@ -58,8 +58,8 @@ namespace Web.LanriVik
 				txtDigitalArchiveDeleteFromDate.Text = fromDate.ToShortDateString();
 				txtDigitalArchiveDeleteToDate.Text = toDate.ToShortDateString();
 				//
-				wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-				wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+				wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+				wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 				// Cancel and Escape both close the window without posting back.
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 				//

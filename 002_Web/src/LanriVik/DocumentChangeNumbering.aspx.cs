@@ -87,8 +87,8 @@ namespace Web.LanriVik
 
             if (!IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 
                 foreach (DocumentType dt in CompanyDatabase.DocumentTypes.Where(dt => dt.IsActive).OrderBy(dt => dt.Designation))
                 {

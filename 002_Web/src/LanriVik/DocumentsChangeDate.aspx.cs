@@ -141,8 +141,8 @@ namespace Web.LanriVik
                     return;
                 }
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 BindForm();
                 Window.Resize(450, 220);

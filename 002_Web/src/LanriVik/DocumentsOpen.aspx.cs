@@ -122,8 +122,8 @@ namespace Web.LanriVik
 
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0);
-                wucButtonCancel.InitButton("Cancel", "", 0);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 BindForm();

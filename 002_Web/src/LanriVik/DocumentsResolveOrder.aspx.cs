@@ -119,8 +119,8 @@ namespace Web.LanriVik
             // Filling them again on postback would duplicate the items.
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", string.Empty, 0, wucButton.eState.Enable);                
-                wucButtonCancel.InitButton("Cancel", string.Empty, 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);                
+                wucButtonCancel.InitButton("Cancel", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();                                
                 foreach (Warehouse w in CompanyDatabase.Warehouses.Where(w => w.IsActive).OrderBy(w => w.Designation))
                     ddlWarehouse.Items.Add(new System.Web.UI.WebControls.ListItem(w.Designation, w.ID.ToString()));

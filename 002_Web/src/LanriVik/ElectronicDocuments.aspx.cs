@@ -60,14 +60,14 @@ namespace Web.LanriVik
             wucMessagePanel1.ClearMessage();
             if (!IsPostBack)
             {
-                wucButtonDetails.InitButton("Details", "", 0, wucButton.eState.Enable);
-                wucButtonBuyPacks.InitButton("BuyPacks", "", 1, wucButton.eState.Enable);
+                wucButtonDetails.InitButton("Details", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonBuyPacks.InitButton("BuyPacks", "", wucButton.eType.Orange, wucButton.eState.Enable);
                 // The client-side script shows the loading panel at once while the server fetches
                 // packs from the provider, which can take a while.
                 wucButtonBuyPacks.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
-                wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
-                wucButtonReload.InitButton("Reload", "", 1, wucButton.eState.Enable);
+                wucButtonReload.InitButton("Reload", "", wucButton.eType.Orange, wucButton.eState.Enable);
 
                 //Eliminate HTTPS Warning of secure/non-secure content
                 AjaxProgress.Src = string.Format("{0}ajaxload2.gif", CurrentSession.Style.ImagesPath);

@@ -38,9 +38,9 @@ namespace Web.LanriVik
             if (!IsPostBack)
             {
                 // CONTROLS
-                wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonConfirm.OnClick = "document.getElementById('DIVPanelCenteredInWindowOpacy').style.display='block';document.getElementById('DIVPanelCenteredInWindow').style.display='block';";
-                wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // ENCODINGS

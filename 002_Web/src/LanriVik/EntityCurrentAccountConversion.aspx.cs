@@ -23,8 +23,8 @@ namespace Web.LanriVik
         {
             if (!this.IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonSkip.InitButton("Skip", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonSkip.InitButton("Skip", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
 
                 this.imgMessageWarning.ImageUrl = string.Format("{0}warning.png", this.CurrentSession.Style.ImagesPath);
             }

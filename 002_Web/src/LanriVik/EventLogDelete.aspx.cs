@@ -31,8 +31,8 @@ namespace Web.LanriVik
                 this.LogTools.FillWithTypes(Resource, ref ddlEventLogType, new ListItem(Resource.GetString("EventLogTypeDesignationAll"), ""));
 
                 //Botões
-                wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 txtEventLogFromOSDate.Focus();

@@ -35,14 +35,14 @@ namespace Web.LanriVik
 
                 if (visibleEmail)
                 {
-                    wucButtonSendToitBase.InitButton("SendEmail", "", 1, WebUserControls.wucButton.eState.Enable);
+                    wucButtonSendToitBase.InitButton("SendEmail", "", WebUserControls.wucButton.eType.Orange, WebUserControls.wucButton.eState.Enable);
                 }
                 else
                 {
                     wucButtonSendToitBase.Visible = false;
                 }
 
-                wucButtonExit.InitButton("Exit", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonExit.InitButton("Exit", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonExit.OnClick = Window.GetCloseScript();
                 wucButtonExit.Linkbutton.Focus();
 

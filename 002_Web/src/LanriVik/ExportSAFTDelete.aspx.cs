@@ -60,8 +60,8 @@ namespace Web.LanriVik
                 ddlSAFTExportLogExportPeriod.Items.Add(new ListItem(Resource.GetString("SAFTExportPeriodMonthly"), ((Byte)DorneTia.SAFTExportLog.ePeriod.Monthly).ToString()));
                 ddlSAFTExportLogExportPeriod.Items.Add(new ListItem(Resource.GetString("SAFTExportPeriodDefined"), ((Byte)DorneTia.SAFTExportLog.ePeriod.Defined).ToString()));
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 txtSAFTExportLogFromApplicationDate.Focus();
             }

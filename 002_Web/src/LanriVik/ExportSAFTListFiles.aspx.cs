@@ -50,7 +50,7 @@ namespace Web.LanriVik
         {
             if (!IsPostBack)
             {
-                wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
             }
 
             // The links are drawn on every request because dynamically added controls are not kept

@@ -68,8 +68,8 @@ namespace Web.LanriVik
             wucMessagePanel1.ClearMessage();
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0);
-                wucButtonCancel.InitButton("Cancel", "", 0);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Inicializar o ecrã

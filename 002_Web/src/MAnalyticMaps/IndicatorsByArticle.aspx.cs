@@ -117,8 +117,8 @@ namespace Web.MAnalyticMaps
             {
                 BindForm();
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Without the transaction-currency license option, both currency rows are hidden.

@@ -496,12 +496,12 @@ namespace Web.MAnalyticMaps
         {
             if (!IsPostBack)
             {
-                this.wucButtonFilter.InitButton("Filter", "", 2, WebUserControls.wucButton.eState.Enable);
-                this.wucButtonClose.InitButton("Close", "", 0, WebUserControls.wucButton.eState.Enable);
-                this.wucButtonClassification.InitButton("Classification", "", 1, WebUserControls.wucButton.eState.Enable);
-                this.wucButtonOmnesLaws.InitButton("OmnesLaws", "", 1, WebUserControls.wucButton.eState.Enable);
-                this.wucButtonChangeMode.InitButton("ChangeMode", "", 1, WebUserControls.wucButton.eState.Enable);
-                this.wucButtonPrint.InitButton("Print", "", 1, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonFilter.InitButton("Filter", "", WebUserControls.wucButton.eType.Search, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Close", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonClassification.InitButton("Classification", "", WebUserControls.wucButton.eType.Orange, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonOmnesLaws.InitButton("OmnesLaws", "", WebUserControls.wucButton.eType.Orange, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonChangeMode.InitButton("ChangeMode", "", WebUserControls.wucButton.eType.Orange, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonPrint.InitButton("Print", "", WebUserControls.wucButton.eType.Orange, WebUserControls.wucButton.eState.Enable);
 
                 this.btnFirst.ImageUrl = this.CurrentSession.Style.ImagesPath + "ListFirst.gif";
                 this.btnPrev.ImageUrl = this.CurrentSession.Style.ImagesPath + "ListPrev.gif";

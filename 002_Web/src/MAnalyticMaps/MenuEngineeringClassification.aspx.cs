@@ -54,7 +54,7 @@ namespace Web.MAnalyticMaps
         {
             if (!IsPostBack)
             {
-                this.wucButtonClose.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonClose.OnClick = Window.GetCloseScript();
                 // The popularity caption is stacked one character per line by putting a break
                 // after each character, so it reads vertically beside the grid.

@@ -98,7 +98,7 @@ namespace Web.MAnalyticMaps
         {
             if (!IsPostBack)
             {
-                this.wucButtonClose.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonClose.OnClick = Window.GetCloseScript();
                 BindForm();
             }

@@ -86,8 +86,8 @@ namespace Web.MCompanies
                     TRLicenseCompany.Visible = false;
                 }
 
-                wucButtonConfirm.InitButton("Confirm", string.Empty, 0);
-                wucButtonCancel.InitButton("Cancel", string.Empty, 0);
+                wucButtonConfirm.InitButton("Confirm", string.Empty, wucButton.eType.Normal);
+                wucButtonCancel.InitButton("Cancel", string.Empty, wucButton.eType.Normal);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 if (PageOptionAccess.CanEdit == false)

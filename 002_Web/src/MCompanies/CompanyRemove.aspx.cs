@@ -92,8 +92,8 @@ namespace Web.MCompanies
                     return;
                 }
                 //
-                wucButtonYes.InitButton( "Yes", "", 0, wucButton.eState.Enable );
-                wucButtonNo.InitButton( "No", "", 0, wucButton.eState.Enable );
+                wucButtonYes.InitButton( "Yes", "", wucButton.eType.Normal, wucButton.eState.Enable );
+                wucButtonNo.InitButton( "No", "", wucButton.eType.Normal, wucButton.eState.Enable );
                 //
                 wucButtonNo.OnClick=Window.GetCloseScript();
                 //

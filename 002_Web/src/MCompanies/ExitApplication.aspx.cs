@@ -53,11 +53,11 @@ namespace Web.MCompanies
             if( !IsPostBack )
             {
                 // Botões
-                wucButtonYes.InitButton( "ButtonYes", "", 0, wucButton.eState.Enable );
+                wucButtonYes.InitButton( "ButtonYes", "", wucButton.eType.Normal, wucButton.eState.Enable );
                 // Shows the progress panel on the client side at once, while the postback that
                 // ends the session is running.
                 wucButtonYes.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
-                wucButtonNo.InitButton( "ButtonNo", "", 0, wucButton.eState.Enable );
+                wucButtonNo.InitButton( "ButtonNo", "", wucButton.eType.Normal, wucButton.eState.Enable );
                 // Imagens
                 AjaxProgress.Src = string.Format( "{0}ajaxload2.gif", CurrentSession.Style.ImagesPath );
                 imgRefreshing.Src = string.Format( "{0}ajaxload2.gif", CurrentSession.Style.ImagesPath );

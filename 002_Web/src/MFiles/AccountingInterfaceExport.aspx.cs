@@ -81,14 +81,14 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
-                wucButtonDocumentTypeAccountInsert.InitButton("DocumentTypeAccountInsert", "", 0, wucButton.eState.Enable);
-                wucButtonDocumentTypeImport.InitButton("DocumentTypeImport", "", 0, wucButton.eState.Enable);
-                wucButtonFamilyGroupInsert.InitButton("FamilyGroupInsert", "", 0, wucButton.eState.Enable);
-                wucButtonDocumentTypeFamilyGroupAccountInsert.InitButton("DocumentTypeFamilyGroupAccountInsert", "", 0, wucButton.eState.Enable);
-                wucButtonDocumentTypeFamilyGroupImport.InitButton("DocumentTypeFamilyGroupImport", "", 0, wucButton.eState.Enable);
+                wucButtonDocumentTypeAccountInsert.InitButton("DocumentTypeAccountInsert", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonDocumentTypeImport.InitButton("DocumentTypeImport", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonFamilyGroupInsert.InitButton("FamilyGroupInsert", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonDocumentTypeFamilyGroupAccountInsert.InitButton("DocumentTypeFamilyGroupAccountInsert", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonDocumentTypeFamilyGroupImport.InitButton("DocumentTypeFamilyGroupImport", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 if (!PageOptionAccess.CanEdit)
                 {

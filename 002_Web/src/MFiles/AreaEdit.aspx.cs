@@ -65,8 +65,8 @@ namespace Web.MFiles {
 			this.RegisterTextboxHelp(this.txtDeliveryArticleCode, this.wucHLDeliveryArticleCode);
 
 			if (!this.IsPostBack) {
-				this.wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-				this.wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+				this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+				this.wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 				this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
 				if (!base.PageOptionAccess.CanEdit) {
 					this.wucButtonConfirm.Visible = false;

@@ -326,13 +326,13 @@ namespace Web.MFiles
          wucTVMain.AddTabs(tabs.ToArray());
          if (!this.IsPostBack)
          {
-            this.wucButtonPrintTechnicalFile.InitButton("PrintTechnicalFile", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-            this.wucButtonAllergenics.InitButton("Allergenics", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-            this.wucButtonAddImages.InitButton("CompositionAddImages", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-            this.wucButtonRemoveSelected.InitButton("CompositionRemoveSelectedImages", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-            this.wucButtonCancel.InitButton("Exit", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-            this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-            this.wucButtonInsert.InitButton("Insert", "", 1, Web.WebUserControls.wucButton.eState.Enable);
+            this.wucButtonPrintTechnicalFile.InitButton("PrintTechnicalFile", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+            this.wucButtonAllergenics.InitButton("Allergenics", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+            this.wucButtonAddImages.InitButton("CompositionAddImages", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+            this.wucButtonRemoveSelected.InitButton("CompositionRemoveSelectedImages", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+            this.wucButtonCancel.InitButton("Exit", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+            this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+            this.wucButtonInsert.InitButton("Insert", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
 
             wucButtonCancel.OnClick = Window.GetCloseScript();
 

@@ -64,8 +64,8 @@ namespace Web.MFiles
             this.wucMessagePanel1.ClearMessage();
             if (!this.IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
                 this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
 

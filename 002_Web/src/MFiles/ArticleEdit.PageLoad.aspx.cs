@@ -25,26 +25,26 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                wucButtonTypeConfigure.InitButton("ArticleTypeConfigure", "", 0, wucButton.eState.Enable);
-                wucButtonTaxesInformative.InitButton("TaxesInformative", "", 0, wucButton.eState.Enable);
-                wucButtonScaleInfo.InitButton("ScaleInfo", "", 0, wucButton.eState.Enable);
-                wucButtonShowDetailedStock.InitButton("DetailedStock", "", 0, wucButton.eState.Enable);
-                wucButtonAnalyticsInformation.InitButton("AnalyticsInformation", "", 0, wucButton.eState.Enable);
-                wucButtonDescriptives.InitButton("Descriptives", "", 0, wucButton.eState.Enable);
-                wucButtonExtrasAndHolds.InitButton("ExtrasAndHolds", "", 0, wucButton.eState.Enable);
-                wucButtonIdioms.InitButton("Idioms", "", 0, wucButton.eState.Enable);
-                wucButtonQuestions.InitButton("Questions", "", 0, wucButton.eState.Enable);
-                wucButtonEducationSchool.InitButton("BookstoreEducationSchool", "", 0, wucButton.eState.Enable);
-                wucButtonValues.InitButton("Values", "", 0, wucButton.eState.Enable);
-                wucButtonSuppliers.InitButton("Suppliers", "", 0, wucButton.eState.Enable);
-                wucButtonCustomers.InitButton("Customers", "", 0, wucButton.eState.Enable);
-                wucButtonBatches.InitButton("Batches", "", 0, wucButton.eState.Enable);
-                wucButtonPricesGroup.InitButton("PricesGroup", "", 0, wucButton.eState.Enable);
-                wucButtonComissions.InitButton("Comissions", "", 0, wucButton.eState.Enable);
-                wucButtonAllergenics.InitButton("Allergenics", "", 0, wucButton.eState.Enable);
-                wucButtonHistory.InitButton("History", "", 0, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonTypeConfigure.InitButton("ArticleTypeConfigure", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonTaxesInformative.InitButton("TaxesInformative", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonScaleInfo.InitButton("ScaleInfo", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonShowDetailedStock.InitButton("DetailedStock", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonAnalyticsInformation.InitButton("AnalyticsInformation", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonDescriptives.InitButton("Descriptives", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonExtrasAndHolds.InitButton("ExtrasAndHolds", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonIdioms.InitButton("Idioms", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonQuestions.InitButton("Questions", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonEducationSchool.InitButton("BookstoreEducationSchool", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonValues.InitButton("Values", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonSuppliers.InitButton("Suppliers", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCustomers.InitButton("Customers", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonBatches.InitButton("Batches", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonPricesGroup.InitButton("PricesGroup", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonComissions.InitButton("Comissions", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonAllergenics.InitButton("Allergenics", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonHistory.InitButton("History", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 if (!PageOptionAccess.CanEdit)
                 {

@@ -702,8 +702,8 @@ namespace Web.MFiles
                 this.TRSellPriceWithoutTaxesFees.Visible = this.articleEntityType == eArticleEntityType.Customer;
                 this.TRSellPriceWithTaxesFees.Visible = this.articleEntityType == eArticleEntityType.Customer;
 
-                this.wucButtonConfirm.InitButton("Confirm", string.Empty, 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", string.Empty, 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
                 // Cancel closes the window on the client and never posts back. This is why
                 // wucButton_OnCommand only has to handle "Confirm".
                 this.wucButtonCancel.OnClick = this.Window.GetCloseScript();

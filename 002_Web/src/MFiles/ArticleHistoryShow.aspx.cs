@@ -60,7 +60,7 @@ namespace Web.MFiles
         {
             if (!IsPostBack)
             {
-                wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
                 wucButtonClose.Linkbutton.Focus();
 

@@ -150,8 +150,8 @@ namespace Web.MFiles
         {
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Users without edit rights see no Confirm button, and Cancel is relabelled as

@@ -289,14 +289,14 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Exit", "", 0, wucButton.eState.Enable);
-                wucButtonAddMatrixDimensions.InitButton("AddDimension", "", 0, wucButton.eState.Enable);
-                wucButtonRemoveMatrixDimensions.InitButton("RemoveDimension", "", 0, wucButton.eState.Enable);
-                wucButtonMatrixDimensionsUp.InitButton("DimensionUp", "", 0, wucButton.eState.Enable);
-                wucButtonMatrixDimensionsDown.InitButton("DimensionDown", "", 0, wucButton.eState.Enable);
-                wucButtonAddMatrixAttributes.InitButton("AddAttribute", "", 0, wucButton.eState.Enable);
-                wucButtonRemoveMatrixAttributes.InitButton("RemoveAttribute", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Exit", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonAddMatrixDimensions.InitButton("AddDimension", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonRemoveMatrixDimensions.InitButton("RemoveDimension", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonMatrixDimensionsUp.InitButton("DimensionUp", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonMatrixDimensionsDown.InitButton("DimensionDown", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonAddMatrixAttributes.InitButton("AddAttribute", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonRemoveMatrixAttributes.InitButton("RemoveAttribute", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 if (!PageOptionAccess.CanEdit)
                 {

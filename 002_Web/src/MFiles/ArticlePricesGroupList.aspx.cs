@@ -64,8 +64,8 @@ namespace Web.MFiles
         {
             if (!IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", string.Empty, 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", string.Empty, 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
                 // Without edit rights, Confirm is hidden and Cancel becomes Exit, so the choices
                 // are never confirmed.
                 if (!PageOptionAccess.CanEdit)

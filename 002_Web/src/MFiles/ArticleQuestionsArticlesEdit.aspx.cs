@@ -31,8 +31,8 @@ namespace Web.MFiles
         {
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", string.Empty, 0);
-                wucButtonCancel.InitButton("Cancel", string.Empty, 0);
+                wucButtonConfirm.InitButton("Confirm", string.Empty, wucButton.eType.Normal);
+                wucButtonCancel.InitButton("Cancel", string.Empty, wucButton.eType.Normal);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 if (!PageOptionAccess.CanEdit)
                 {

@@ -191,8 +191,8 @@ namespace Web.MFiles
                 Global.SetSafeDropdownValue(ref this.ddlScaleInfoUnit, ScalesInfo.CurrentUnitID);
 
 
-                wucButtonConfirm.InitButton("Confirm", string.Empty, 0);
-                wucButtonCancel.InitButton("Cancel", string.Empty, 0);
+                wucButtonConfirm.InitButton("Confirm", string.Empty, wucButton.eType.Normal);
+                wucButtonCancel.InitButton("Cancel", string.Empty, wucButton.eType.Normal);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 if (!PageOptionAccess.CanEdit)
                 {

@@ -72,8 +72,8 @@ namespace Web.MFiles
         {
             if (!IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
 
                 // Users without edit rights see only an exit button and cannot submit changes.

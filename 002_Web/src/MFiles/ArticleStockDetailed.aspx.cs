@@ -76,7 +76,7 @@ namespace Web.MFiles
             if (!this.IsPostBack)
             {
                 // Inicializar os controlos (campos dinâmicos, etc) apenas na primeira vez que carregam
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
                 this.btnFirst.ImageUrl = this.CurrentSession.Style.ImagesPath + "ListFirst.gif";
                 this.btnPrev.ImageUrl = this.CurrentSession.Style.ImagesPath + "ListPrev.gif";

@@ -18,7 +18,7 @@ namespace Web.MFiles
         {
             if (!IsPostBack)
             {
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // The view unit offered first is the one the article edit page asks for.

@@ -45,10 +45,10 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                wucButtonSubCategories.InitButton("SubCategories", "", 1, wucButton.eState.Enable);
-                wucButtonArticles.InitButton("Articles", "", 1, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonSubCategories.InitButton("SubCategories", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonArticles.InitButton("Articles", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 if (!PageOptionAccess.CanEdit)

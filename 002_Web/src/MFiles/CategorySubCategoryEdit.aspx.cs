@@ -55,9 +55,9 @@ namespace Web.MFiles
 		{
 			if (!IsPostBack)
 			{
-				wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-				wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-				wucButtonArticles.InitButton("Articles", "", 1, Web.WebUserControls.wucButton.eState.Enable);
+				wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+				wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+				wucButtonArticles.InitButton("Articles", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 				if (!PageOptionAccess.CanEdit)
 				{

@@ -41,8 +41,8 @@ namespace Web
         if (!IsPostBack)
         {
           // Carrega os botões
-          wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-          wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+          wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+          wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
           wucButtonCancel.OnClick = Window.GetCloseScript();
 
           if (!this.PageOptionAccess.CanEdit)

@@ -78,8 +78,8 @@ namespace Web.MFiles
                 ddlNumberFormatType.Items.Add(new ListItem(Resource.GetString("CurrencyNumberFormatTypeDefault"), ((byte)eCurrencyNumberFormatType.Default).ToString()));
                 ddlNumberFormatType.Items.Add(new ListItem(Resource.GetString("CurrencyNumberFormatTypeCustom"), ((byte)eCurrencyNumberFormatType.Custom).ToString()));
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Without edit rights the confirm button is hidden and cancel turns into Exit, so

@@ -72,8 +72,8 @@ namespace Web.MFiles
                 wucButtonConfirm.InitButton("Confirm", "");
                 wucButtonCancel.InitButton("Cancel", "");
                 wucButtonCancel.OnClick = Window.GetCloseScript();
-                wucButtonArticles.InitButton("Articles", "", 1);
-                wucButtonFamiles.InitButton("Families", "", 1);
+                wucButtonArticles.InitButton("Articles", "", wucButton.eType.Orange);
+                wucButtonFamiles.InitButton("Families", "", wucButton.eType.Orange);
 
                 if (!PageOptionAccess.CanEdit)
                 {

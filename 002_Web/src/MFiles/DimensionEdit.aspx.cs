@@ -105,9 +105,9 @@ namespace Web.MFiles
       {
          if (!IsPostBack)
          {
-            wucButtonAttributes.InitButton("DimensionAttributes", "", 1, wucButton.eState.Enable);
-            wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-            wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+            wucButtonAttributes.InitButton("DimensionAttributes", "", wucButton.eType.Orange, wucButton.eState.Enable);
+            wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+            wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
             wucButtonCancel.OnClick = Window.GetCloseScript();
 
             if (!PageOptionAccess.CanEdit)

@@ -66,9 +66,9 @@ namespace Web.MFiles
                     this.txtEntityDiscountLevel.Text = "1";
                     this.txtArticleDiscountLevel.Text = "1";
 
-                    this.wucButtonShowMatrix.InitButton("ShowMatrix", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                    this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                    this.wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                    this.wucButtonShowMatrix.InitButton("ShowMatrix", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                    this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                    this.wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                     this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
 
                     this.txtEntityDiscountLevel.Focus();
@@ -86,8 +86,8 @@ namespace Web.MFiles
                     this.TRType.Visible = true;
                     this.TRIsActive.Visible = true;
 
-                    this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                    this.wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                    this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                    this.wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                     // Without edit rights the page is read-only: Confirm is hidden and Cancel
                     // becomes Exit. Confirm is the only path to SubmitChanges.
                     if (!PageOptionAccess.CanEdit)

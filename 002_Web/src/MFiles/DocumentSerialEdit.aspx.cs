@@ -152,10 +152,10 @@ namespace Web.MFiles
                 // session value means the user changed types in the popup.
                 Session.Remove(DocumentSerialDocumentTypesEdit.SESSION_NAME_DOCUMENT_SERIAL_DOCUMENT_TYPES);
 
-                this.wucButtonDocumentTypes.InitButton("DocumentTypes", "", 1, wucButton.eState.Enable);
-                this.wucButtonBlock.InitButton("Block", "", 1, wucButton.eState.Enable);
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonDocumentTypes.InitButton("DocumentTypes", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                this.wucButtonBlock.InitButton("Block", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
                 // A user without edit access, or an edited series that is blocked, gets a
                 // read-only page with Exit in place of Cancel.

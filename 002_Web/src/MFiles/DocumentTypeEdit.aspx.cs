@@ -286,13 +286,13 @@ namespace Web.MFiles
                 // that this visit opened the serials window, which ConfirmForm relies on.
                 Session.Remove(DocumentTypeDocumentSerialsEdit.SESSION_NAME_DOCUMENT_TYPE_DOCUMENT_SERIALS);
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
-                wucButtonDocumentSerials.InitButton("DocumentSerials", "", 1, WebUserControls.wucButton.eState.Enable);
-                wucButtonExport.InitButton("Export", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonImport.InitButton("Import", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonGetHash.InitButton("GetHash", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonDocumentSerials.InitButton("DocumentSerials", "", WebUserControls.wucButton.eType.Orange, WebUserControls.wucButton.eState.Enable);
+                wucButtonExport.InitButton("Export", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonImport.InitButton("Import", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonGetHash.InitButton("GetHash", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
 
                 // Hide confirm button if user is not authorized
                 if (!this.PageOptionAccess.CanEdit)

@@ -74,29 +74,29 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonConfirm.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
-                wucButtonReload.InitButton("Reload", "", 1, wucButton.eState.Enable);
+                wucButtonReload.InitButton("Reload", "", wucButton.eType.Orange, wucButton.eState.Enable);
 
-                wucButtonSAFEMiddlewareTest.InitButton("SAFEMiddlewareTest", "", 1, wucButton.eState.Enable);
+                wucButtonSAFEMiddlewareTest.InitButton("SAFEMiddlewareTest", "", wucButton.eType.Orange, wucButton.eState.Enable);
                 wucButtonSAFEMiddlewareTest.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
-                wucButtonSAFEAccountCreate.InitButton("SAFECreateAccount", "", 1, wucButton.eState.Enable);
+                wucButtonSAFEAccountCreate.InitButton("SAFECreateAccount", "", wucButton.eType.Orange, wucButton.eState.Enable);
                 wucButtonSAFEAccountCreate.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
-                wucButtonSAFEAccountReplace.InitButton("SAFEReplaceAccount", "", 1, wucButton.eState.Enable);
+                wucButtonSAFEAccountReplace.InitButton("SAFEReplaceAccount", "", wucButton.eType.Orange, wucButton.eState.Enable);
                 wucButtonSAFEAccountReplace.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
-                wucButtonSAFEAccountCancel.InitButton("SAFEAccountCancel", "", 1, wucButton.eState.Enable);
+                wucButtonSAFEAccountCancel.InitButton("SAFEAccountCancel", "", wucButton.eType.Orange, wucButton.eState.Enable);
                 wucButtonSAFEAccountCancel.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
-                wucButtonSAFEAccountCancelProcessing.InitButton("SAFEAccountCancelProcessing", "", 1, wucButton.eState.Enable);
+                wucButtonSAFEAccountCancelProcessing.InitButton("SAFEAccountCancelProcessing", "", wucButton.eType.Orange, wucButton.eState.Enable);
 
-                wucButtonSAFEGetCredentials.InitButton("SAFEGetCredentials", "", 1, wucButton.eState.Enable);
+                wucButtonSAFEGetCredentials.InitButton("SAFEGetCredentials", "", wucButton.eType.Orange, wucButton.eState.Enable);
                 wucButtonSAFEGetCredentials.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
                 if (!PageOptionAccess.CanEdit)

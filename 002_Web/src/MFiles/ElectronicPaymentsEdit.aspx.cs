@@ -102,11 +102,11 @@ namespace Web.MFiles
             //On the first page load configure elements.
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 // Shows the AJAX progress panel on the client as soon as confirm is clicked, while
                 // the save postback runs.
                 wucButtonConfirm.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 //Close the window if there is no rights to edit.

@@ -24,8 +24,8 @@ namespace Web.MFiles
         {
             if (!IsPostBack)
             {
-                wucButtonImport.InitButton("Import", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonImport.InitButton("Import", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Both CountryCode and TaxPayerID are needed for the lookup; without either one

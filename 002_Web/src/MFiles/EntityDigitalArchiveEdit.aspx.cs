@@ -75,9 +75,9 @@ namespace Web.MFiles
 				//
 				//Initialize buttons:
 				//
-				wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+				wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
 				wucButtonConfirm.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
-				wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+				wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 				if (!PageOptionAccess.CanEdit)
 				{

@@ -535,20 +535,20 @@ namespace Web.MFiles
             if (!IsPostBack)
             {
                 // Initialize the buttons
-                wucButtonEntityContacts.InitButton("EntityContacts", "", 1, wucButton.eState.Enable);
-                wucButtonEntityAddresses.InitButton("EntityAddresses", "", 1, wucButton.eState.Enable);
-                wucButtonEntityBankDetails.InitButton("EntityBankDetails", "", 1, wucButton.eState.Enable);
-                wucButtonEntitySettlements.InitButton("EntitySettlements", "", 1, wucButton.eState.Enable);
-                wucButtonEntityDigitalArchive.InitButton("EntityDigitalArchive", "", 1, wucButton.eState.Enable);
+                wucButtonEntityContacts.InitButton("EntityContacts", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonEntityAddresses.InitButton("EntityAddresses", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonEntityBankDetails.InitButton("EntityBankDetails", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonEntitySettlements.InitButton("EntitySettlements", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonEntityDigitalArchive.InitButton("EntityDigitalArchive", "", wucButton.eType.Orange, wucButton.eState.Enable);
                 wucButtonEntityDigitalArchive.Visible = PageOperation == ePageOperation.Edit;
 
-                wucButtonEntityCurrentAccount.InitButton("EntityCurrentAccount", "", 1, wucButton.eState.Enable);
-                wucButtonEntityStatistics.InitButton("EntityStatistics", "", 1, wucButton.eState.Enable);
+                wucButtonEntityCurrentAccount.InitButton("EntityCurrentAccount", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonEntityStatistics.InitButton("EntityStatistics", "", wucButton.eType.Orange, wucButton.eState.Enable);
                 wucButtonEntityCurrentAccount.Visible = PageOperation == ePageOperation.Edit;
                 wucButtonEntityStatistics.Visible = PageOperation == ePageOperation.Edit;
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 

@@ -303,7 +303,7 @@ namespace Web.MFiles
         {
             if (!Page.IsPostBack)
             {
-                this.wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonClose.OnClick = Window.GetCloseScript();
 
                 foreach (Currency c in this.CompanyDatabase.Currencies)

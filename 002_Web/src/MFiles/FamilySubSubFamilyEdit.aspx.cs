@@ -16,9 +16,9 @@ namespace Web.MFiles
         {
             if (!this.IsPostBack)
             {
-                this.wucButtonSubSubSubFamilies.InitButton("SubSubSubfamilies", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonSubSubSubFamilies.InitButton("SubSubSubfamilies", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
                 if (!this.PageOptionAccess.CanEdit)
                 {

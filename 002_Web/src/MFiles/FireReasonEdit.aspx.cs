@@ -45,9 +45,9 @@ namespace Web.MFiles
                 // selection would otherwise be applied to this reason on Confirm.
                 Session.Remove(PreparationCenterSelection.SESSION_NAME_PREPARATION_CENTERS_SELECTION);
 
-                wucButtonPreparationCenters.InitButton("PreparationCenters", "", 1, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonPreparationCenters.InitButton("PreparationCenters", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 if (!PageOptionAccess.CanEdit)

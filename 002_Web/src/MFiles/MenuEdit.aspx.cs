@@ -49,11 +49,11 @@ namespace Web.MFiles
                 Session.Remove("MenuArticles");
                 Session.Remove("ListEditingMenuArticles");
 
-                wucButtonIdioms.InitButton("Idioms", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonArticleGroups.InitButton("ArticleGroups", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonArticles.InitButton("Articles", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonIdioms.InitButton("Idioms", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonArticleGroups.InitButton("ArticleGroups", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonArticles.InitButton("Articles", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 ddlType.Items.Add(new ListItem(Resource.GetString("MenuTypeDaily"), ((byte)0).ToString()));

@@ -23,8 +23,8 @@ namespace Web.MFiles {
 
         protected void Page_Load(object sender, EventArgs e) {
             if (this.IsPostBack == false) {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
 
                 if (this.PageOptionAccess.CanEdit == false) {

@@ -54,8 +54,8 @@ namespace Web.MFiles
         {
             if (!this.IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", string.Empty, 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", string.Empty, 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
                 if (!this.PageOptionAccess.CanEdit)
                 {

@@ -111,8 +111,8 @@ namespace Web.MFiles
                 ddlCharacterMapping.Items.Add(new ListItem(Resource.GetString("PrinterDriverCharacterMappingNone"), ePrinterDriverCharacterMapping.None.AsValuedString()));
                 ddlCharacterMapping.Items.Add(new ListItem(Resource.GetString("PrinterDriverCharacterMappingStandard"), ePrinterDriverCharacterMapping.Standard.AsValuedString()));
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Without edit rights the page is read-only. Confirm is hidden and Cancel becomes

@@ -87,10 +87,10 @@ namespace Web.MFiles
                 // popup.
                 Session.Remove(ArticleSelection.SESSION_NAME_ARTICLE_SELECTION_PREPARATION_CENTER_SERVICE_ZONE_ARTICLES);
 
-                wucButtonArticles.InitButton("Articles", "", 1, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
-                wucButtonRemovePrinterRedirection.InitButton("RemovePrinterRedirection", "", 0, wucButton.eState.Enable);
+                wucButtonArticles.InitButton("Articles", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonRemovePrinterRedirection.InitButton("RemovePrinterRedirection", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 

@@ -155,9 +155,9 @@ namespace Web.MFiles
                 // applied to this promotion on Confirm.
                 Session.Remove(PromotionArticlesList.SESSION_NAME_PROMOTION_ARTICLES);
 
-                wucButtonArticles.InitButton("Articles", "", 1, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonArticles.InitButton("Articles", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Users without edit rights lose the Confirm button, and Cancel becomes an exit

@@ -169,8 +169,8 @@ namespace Web.MFiles
             // are not overwritten.
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", string.Empty, 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", string.Empty, 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 // Without edit rights, only the Confirm button is hidden and Cancel becomes Exit.
                 // The fields are still filled in for viewing.

@@ -47,12 +47,12 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 // Only shows the progress panel on the client. The server postback still runs
                 // after it.
                 this.wucButtonConfirm.OnClick = "document.getElementById('" + this.DIVAjaxPanel.ClientID + "').style.display='block';";
 
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 this.AjaxProgress.Src = String.Format("{0}ajaxload2.gif", CurrentSession.Style.ImagesPath);

@@ -59,9 +59,9 @@ namespace Web.MFiles {
             RegisterTextboxHelp(txtCountryCode, wucHLCountryCode);
 
             if (!IsPostBack) {
-                wucButtonAnonymise.InitButton("Anonymise", "", 1, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonAnonymise.InitButton("Anonymise", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 if (!PageOptionAccess.CanEdit) {

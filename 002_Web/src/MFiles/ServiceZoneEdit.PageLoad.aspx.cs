@@ -204,12 +204,12 @@ namespace Web.MFiles
                 ibRetailCompanyLogoPreview.ImageUrl = string.Format("{0}imagepreview.png", CurrentSession.Style.ImagesPath);
                 ibPOSCompanyLogoImagePreview.ImageUrl = string.Format("{0}imagepreview.png", CurrentSession.Style.ImagesPath);
 
-                wucButtonArticles.InitButton("Articles", "", 1, wucButton.eState.Enable);
-                wucButtonTables.InitButton("Tables", "", 1, wucButton.eState.Enable);
-                wucButtonMealSchedule.InitButton("MealSchedule", "", 1, wucButton.eState.Enable);
+                wucButtonArticles.InitButton("Articles", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonTables.InitButton("Tables", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonMealSchedule.InitButton("MealSchedule", "", wucButton.eType.Orange, wucButton.eState.Enable);
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 // Cancel runs a client-side close script instead of posting back to the server.
                 wucButtonCancel.OnClick = Window.GetCloseScript();

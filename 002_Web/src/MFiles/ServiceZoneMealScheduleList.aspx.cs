@@ -121,12 +121,12 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 
-                wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 
-                wucButtonClose.InitButton("Close", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
 
                 wucButtonConfirm.Visible = PageOptionAccess.CanEdit;

@@ -106,12 +106,12 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
-                wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
 
                 // Users without edit rights see only Close. Confirm and Cancel stay hidden.

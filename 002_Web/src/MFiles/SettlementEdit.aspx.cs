@@ -107,9 +107,9 @@ namespace Web.MFiles
 
             if (!IsPostBack)
             {
-                wucButtonEntities.InitButton("Entities", "", 1, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonEntities.InitButton("Entities", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 if (PageOptionAccess.CanEdit == false)

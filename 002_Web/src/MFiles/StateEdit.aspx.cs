@@ -49,9 +49,9 @@ namespace Web.MFiles
             {
                 Session.Remove(StateDocumentTypesEdit.SESSION_NAME_STATE_DOCUMENT_TYPES);
 
-                wucButtonDocumentTypes.InitButton("DocumentTypes", "", 1, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonDocumentTypes.InitButton("DocumentTypes", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Set controls state for form in view mode

@@ -327,13 +327,13 @@ namespace Web.MFiles
                 this.ddlCardPaymentTerminalConnectionType.Items.Add(new ListItem(this.Resource.GetString("PeripheralConnectionTypeRemoteTCPIP"), ((byte)ePeripheralConnectionType.RemoteTCPIP).ToString()));
 
                 // Controls initialization
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 // Cancel closes the window on the client without a postback.
                 wucButtonCancel.OnClick = Window.GetCloseScript();
-                wucButtonDocumentTypes.InitButton("DocumentTypes", "", 1, wucButton.eState.Enable);
-                wucButtonTesteScale.InitButton("TestScale", "", 1, wucButton.eState.Enable);
-                wucButtonRemovePrinterRedirection.InitButton("RemovePrinterRedirection", "", 0, wucButton.eState.Enable);
+                wucButtonDocumentTypes.InitButton("DocumentTypes", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonTesteScale.InitButton("TestScale", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonRemovePrinterRedirection.InitButton("RemovePrinterRedirection", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 // Without edit rights the page is read-only: confirm is hidden and cancel becomes
                 // exit.

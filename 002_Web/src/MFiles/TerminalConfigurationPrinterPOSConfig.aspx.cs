@@ -43,8 +43,8 @@ namespace Web.MFiles
 					ddlPrinterDriver.Items.Add(new ListItem(p.Designation, p.ID.ToString()));
 				}
 
-				wucButtonConfirm.InitButton("Confirm", "", 0);
-				wucButtonCancel.InitButton("Cancel", "", 0);
+				wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal);
+				wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal);
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 
 				BindForm();

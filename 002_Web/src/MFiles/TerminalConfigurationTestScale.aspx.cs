@@ -42,8 +42,8 @@ namespace Web.MFiles
 
 			if(!IsPostBack)
 			{
-				wucButtonTest.InitButton("Test", "", 1);
-				wucButtonClose.InitButton("Close", "", 0);
+				wucButtonTest.InitButton("Test", "", wucButton.eType.Orange);
+				wucButtonClose.InitButton("Close", "", wucButton.eType.Normal);
 
 				HtmlImage immgPrint = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");
 				if(immgPrint != null)

@@ -31,8 +31,8 @@ namespace Web.MFiles
 		{
 			if(!IsPostBack)
 			{
-				wucButtonConfirm.InitButton("Confirm", "", 0);
-				wucButtonCancel.InitButton("Cancel", "", 0);
+				wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal);
+				wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal);
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 
 				// Without edit rights the page is read-only: Confirm is hidden and Cancel becomes

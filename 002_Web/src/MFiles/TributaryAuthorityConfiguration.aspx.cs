@@ -43,11 +43,11 @@ namespace Web.MFiles
                 // Cleared on first load so a password typed during an earlier visit to this page
                 // is never reused for the check or the save.
                 Session.Remove(SESSION_NAME_COMMUNICATION_PASSWORD);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 // Shows the progress panel in the browser while the confirm postback runs.
                 wucButtonConfirm.OnClick = "document.getElementById('" + DIVAjaxPanel.ClientID + "').style.display='block';";
 
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Users without edit rights get no confirm button, and cancel is relabelled as

@@ -67,10 +67,10 @@ namespace Web.MFiles
                     ddlUserGroup.Items.Add(new ListItem(_userGroup.Designation, _userGroup.ID.ToString()));
                 }
 
-                wucButtonStores.InitButton("Stores", "", 1, wucButton.eState.Enable);
-                wucButtonAnonymise.InitButton("Anonymise", "", 1, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonStores.InitButton("Stores", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonAnonymise.InitButton("Anonymise", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 if (!PageOptionAccess.CanEdit)

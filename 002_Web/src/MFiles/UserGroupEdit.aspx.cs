@@ -34,8 +34,8 @@ namespace Web.MFiles
                 ddlType.Items.Add(new ListItem(Resource.GetString("UserGroupTypeStandard"), ((byte)eUserGroupType.Standard).ToString()));
                 ddlType.Items.Add(new ListItem(Resource.GetString("UserGroupTypeWebServices"), ((byte)eUserGroupType.WebServices).ToString()));
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 if (!PageOptionAccess.CanEdit)

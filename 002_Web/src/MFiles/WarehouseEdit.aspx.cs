@@ -112,9 +112,9 @@ namespace Web.MFiles
                     }
                 }
 
-                wucButtonVehicles.InitButton("Vehicles", "", 1);
-                wucButtonConfirm.InitButton("Confirm", "", 0);
-                wucButtonCancel.InitButton("Cancel", "", 0);
+                wucButtonVehicles.InitButton("Vehicles", "", wucButton.eType.Orange);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal);
 
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 

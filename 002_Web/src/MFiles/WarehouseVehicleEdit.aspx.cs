@@ -57,8 +57,8 @@ namespace Web.MFiles
 
 			if (IsPostBack == false)
 			{
-				wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-				wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+				wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+				wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 
 				if (PageOptionAccess.CanEdit == false)

@@ -254,20 +254,20 @@ namespace Web.MTransactions
 
                 #region Buttons Initialize
                 //Buttons
-                wucButtonInsertDocumentDetail.InitButton("InsertDocumentDetail", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonConfirmDocumentDetail.InitButton("ConfirmDocumentDetail", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonCancelDocumentDetail.InitButton("CancelDocumentDetail", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonDocumentInfo.InitButton("DocumentInfo", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonUpdateCurrentAvailableStock.InitButton("UpdateCurrentAvailableStock", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonSwapPresentedValues.InitButton("SwapPresentedValues", "", 1, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonInsertDocumentDetail.InitButton("InsertDocumentDetail", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirmDocumentDetail.InitButton("ConfirmDocumentDetail", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancelDocumentDetail.InitButton("CancelDocumentDetail", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonDocumentInfo.InitButton("DocumentInfo", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonUpdateCurrentAvailableStock.InitButton("UpdateCurrentAvailableStock", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonSwapPresentedValues.InitButton("SwapPresentedValues", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
                 // The third InitButton argument is set to 1 when the document has a digital
                 // archive, so the button state reflects it.
                 wucButtonDigitalArchive.InitButton("DigitalArchive", "", (DocumentHeader.HasDigitalArchive ? 1 : 0), Web.WebUserControls.wucButton.eState.Enable);
 
-                wucButtonCloseWithoutPrinting.InitButton("CloseWithoutPrinting", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonClose.InitButton("Close", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonPrintDocument.InitButton("PrintDocument", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonExit.InitButton("Exit", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCloseWithoutPrinting.InitButton("CloseWithoutPrinting", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonPrintDocument.InitButton("PrintDocument", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonExit.InitButton("Exit", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
 
                 //Images
 

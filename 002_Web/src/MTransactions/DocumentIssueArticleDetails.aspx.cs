@@ -72,7 +72,7 @@ namespace Web.MTransactions
 
             if (!IsPostBack)
             {
-                this.wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonClose.OnClick = Window.GetCloseScript();
 
                 //Preencher listas

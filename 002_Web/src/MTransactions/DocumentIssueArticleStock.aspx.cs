@@ -47,7 +47,7 @@ namespace Web.MTransactions
         {
             if (!IsPostBack)
             {
-                wucButtonClose.InitButton("Close", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
 
                 // Fill Unit.

@@ -263,8 +263,8 @@ namespace Web.MTransactions
 
             if (!this.IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
 
                 this.TRRetemptionAtSource.Visible = this.generalConfiguration.WorksWithRetemptionAtSource;

@@ -316,7 +316,7 @@ namespace Web.MTransactions
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 wucButtonClose.InitButton("Close");
                 wucButtonClose.OnClick = Window.GetCloseScript();
-                wucButtonEditMode.InitButton("EditMode", "", 1);
+                wucButtonEditMode.InitButton("EditMode", "", wucButton.eType.Orange);
 
                 wucButtonConfirm.Visible = CanEdit;
                 wucButtonCancel.Visible = CanEdit;

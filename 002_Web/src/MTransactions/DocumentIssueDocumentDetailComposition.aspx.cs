@@ -332,10 +332,10 @@ namespace Web.MTransactions
 
             if (!IsPostBack)
             {
-                wucButtonInsert.InitButton("Insert", "", 0, wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
-                wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                wucButtonInsert.InitButton("Insert", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 wucButtonInsert.Visible = isEditable;
                 wucButtonConfirm.Visible = isEditable;

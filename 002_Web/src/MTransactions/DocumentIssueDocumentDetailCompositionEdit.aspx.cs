@@ -94,8 +94,8 @@ namespace Web.MTransactions
 
             if (!this.IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
                 this.txtQuantity.Text = 1.ToString(Global.GetQuantityStringFormat(this.generalConfiguration.QuantityNumberOfDecimals));
                 this.txtQuantityX.Text = 1.ToString(Global.GetQuantityStringFormat(this.generalConfiguration.QuantityNumberOfDecimals));

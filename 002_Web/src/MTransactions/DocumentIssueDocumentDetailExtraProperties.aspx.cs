@@ -66,7 +66,7 @@ namespace Web.MTransactions
         {
             if (!IsPostBack)
             {
-                wucButtonClose.InitButton("Close", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 // Closing only hides the panel in the parent page.
                 wucButtonClose.OnClick = "parent.HideExtraProperties();";
             }

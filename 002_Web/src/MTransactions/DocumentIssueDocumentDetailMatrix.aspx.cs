@@ -245,10 +245,10 @@ namespace Web.MTransactions
         {
             if (IsPostBack == false)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
-                wucButtonClose.InitButton("Close", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
 
                 // Confirm and Cancel appear when editing is allowed and Close appears otherwise,

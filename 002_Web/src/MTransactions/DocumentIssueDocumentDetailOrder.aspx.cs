@@ -72,7 +72,7 @@ namespace Web.MTransactions
         {
             if (IsPostBack == false)
             {
-                wucButtonClose.InitButton("Close", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
 
                 BindForm();

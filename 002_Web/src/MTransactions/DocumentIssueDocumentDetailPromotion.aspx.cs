@@ -160,7 +160,7 @@ namespace Web.MTransactions
         {
             if (!IsPostBack)
             {
-                wucButtonClose.InitButton("Close", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
                 wucButtonClose.Linkbutton.Focus();
             }

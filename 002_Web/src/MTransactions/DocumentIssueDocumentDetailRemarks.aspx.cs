@@ -86,7 +86,7 @@ namespace Web.MTransactions
                 // button is shown.
                 if (DocumentHeader.IsClosed || EditingType == eEditingType.DocumentImportArticle)
                 {
-                    wucButtonClose.InitButton("Close", "", 0, WebUserControls.wucButton.eState.Enable);
+                    wucButtonClose.InitButton("Close", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                     wucButtonClose.OnClick = Window.GetCloseScript();
                     wucButtonConfirm.Visible = false;
                     wucButtonCancel.Visible = false;
@@ -94,8 +94,8 @@ namespace Web.MTransactions
                 }
                 else
                 {
-                    wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                    wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                    wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                    wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                     wucButtonConfirm.Visible = true;
                     wucButtonCancel.Visible = true;
                     wucButtonClose.Visible = false;

@@ -524,12 +524,12 @@ namespace Web.MTransactions
             // Atribuição automática de N.ºs Série
             if (!this.IsPostBack)
             {
-                this.wucButtonChangeEditingType.InitButton("ChangeEditingType", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonEditMode.InitButton("EditMode", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonChangeEditingType.InitButton("ChangeEditingType", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonEditMode.InitButton("EditMode", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
-                this.wucButtonClose.InitButton("Close", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Close", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonClose.OnClick = this.Window.GetCloseScript();
 
                 this.wucButtonConfirm.Visible = this.SerialNumbers.CanEdit;

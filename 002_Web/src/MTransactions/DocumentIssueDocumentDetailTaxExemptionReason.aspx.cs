@@ -95,7 +95,7 @@ namespace Web.MTransactions
                     }
                 }
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.InitButton("Cancel");
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 wucButtonClose.InitButton("Close");

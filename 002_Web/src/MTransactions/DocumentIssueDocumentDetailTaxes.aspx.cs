@@ -175,9 +175,9 @@ namespace Web.MTransactions
             // Do not reset the data in Postbacks -> Important
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
-                wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 // Confirm and Cancel exist only in session mode; database mode is read only and
                 // offers only Close.
                 wucButtonConfirm.Visible = SourceInfo == eSourceInfo.DocumentSession;

@@ -44,8 +44,8 @@ namespace Web.MTransactions
             lblRequiredCancelReason.Visible = false;
             if (!IsPostBack && documentHeader != null)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 imgMessageQuestion.ImageUrl = string.Format("{0}warning.png", CurrentSession.Style.ImagesPath);

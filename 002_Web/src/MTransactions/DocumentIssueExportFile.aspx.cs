@@ -80,8 +80,8 @@ namespace Web.MTransactions
 			// value the user posted.
 			if (!IsPostBack)
 			{
-				wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-				wucButtonClose.InitButton("Close", "", 0, WebUserControls.wucButton.eState.Enable);
+				wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+				wucButtonClose.InitButton("Close", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonClose.OnClick = Window.GetCloseScript();
 
                 ddlFormat.Items.Add(new System.Web.UI.WebControls.ListItem(Resource.GetString("DocumentIssueExportFormatXMLInternal"), ((byte)eFormat.XMLInternal).ToString()));

@@ -98,8 +98,8 @@ namespace Web.MTransactions {
       this.wucMessagePanel1.ClearMessage();
 
       if(this.IsPostBack == false) {
-        this.wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-        this.wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+        this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+        this.wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
         this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
 
         // Order matters. List 2 leaves out the choice in list 1, and list 3 leaves out the choices

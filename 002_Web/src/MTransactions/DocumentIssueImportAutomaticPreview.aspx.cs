@@ -65,11 +65,11 @@ namespace Web.MTransactions
 
             if (!this.IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
-                this.wucButtonCheckAll.InitButton("CheckAll", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonUncheckAll.InitButton("UncheckAll", "", 1, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonCheckAll.InitButton("CheckAll", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonUncheckAll.InitButton("UncheckAll", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
                 this.btnFirst.ImageUrl = this.CurrentSession.Style.ImagesPath + "ListFirst.gif";
                 this.btnPrev.ImageUrl = this.CurrentSession.Style.ImagesPath + "ListPrev.gif";
                 this.imgActual.ImageUrl = this.CurrentSession.Style.ImagesPath + "ListActual.gif";

@@ -93,8 +93,8 @@ namespace Web.MTransactions
 
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", String.Empty, 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", String.Empty, 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", String.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", String.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 //SAFT Documents included

@@ -79,11 +79,11 @@ namespace Web.MTransactions
 
             if (!IsPostBack)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = this.Window.GetCloseScript();
-                wucButtonCheckAll.InitButton("CheckAll", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonUncheckAll.InitButton("UncheckAll", "", 1, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCheckAll.InitButton("CheckAll", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonUncheckAll.InitButton("UncheckAll", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
 
                 btnFirst.ImageUrl = this.CurrentSession.Style.ImagesPath + "ListFirst.gif";
                 btnPrev.ImageUrl = this.CurrentSession.Style.ImagesPath + "ListPrev.gif";

@@ -118,11 +118,11 @@ namespace Web.MTransactions
 				// document.
 				Session.Remove("DocumentInfoRelatedDocumentsAndDetails");
 				Session.Remove("DocumentInfoRelatedDocumentsFromExternalDetail");
-				wucButtonEntityViewFile.InitButton("EntityViewFile", "", 1);
-				wucButtonEntityViewCurrentAccount.InitButton("EntityViewCurrentAccount", "", 1);
-				wucButtonEntityViewSendDocumentByEmail.InitButton("EntityViewSendDocumentByEmail", "", 1);
+				wucButtonEntityViewFile.InitButton("EntityViewFile", "", wucButton.eType.Orange);
+				wucButtonEntityViewCurrentAccount.InitButton("EntityViewCurrentAccount", "", wucButton.eType.Orange);
+				wucButtonEntityViewSendDocumentByEmail.InitButton("EntityViewSendDocumentByEmail", "", wucButton.eType.Orange);
 				wucButtonEntityRefreshElectronicDocumentStatusInfo.InitButton("EntityRefreshElectronicDocumentStatusInfo");
-				wucButtonElectronicPaymentNewReference.InitButton("ElectronicPaymentNewReference", "", 1);
+				wucButtonElectronicPaymentNewReference.InitButton("ElectronicPaymentNewReference", "", wucButton.eType.Orange);
 				// The communicate button shows in three cases: nothing has been communicated yet,
 				// a record exists but has no code, or a deleted document has a record whose
 				// deletion has not been reported. A null WasDeletedStatusCommunicated counts as
@@ -135,7 +135,7 @@ namespace Web.MTransactions
 					{
 						wucButtonTAInformationCommunicateDocument.Text = Resource.GetString("DocumentIssueInfoTransportTAInformationCommunicateDocumentDeletedStatus");
 					}
-					wucButtonTAInformationCommunicateDocument.InitButton("TAInformationCommunicateDocument", "", 1);
+					wucButtonTAInformationCommunicateDocument.InitButton("TAInformationCommunicateDocument", "", wucButton.eType.Orange);
 				}
 				else
 				{
@@ -146,7 +146,7 @@ namespace Web.MTransactions
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 				wucButtonClose.InitButton("Close");
 				wucButtonClose.OnClick = Window.GetCloseScript();
-				wucButtonCVUpdate.InitButton("CVInformationUpdate", "", 1);
+				wucButtonCVUpdate.InitButton("CVInformationUpdate", "", wucButton.eType.Orange);
 				wucButtonConfirm.Visible = (!DocumentHeader.IsDeleted && PageOptionAccess.CanEdit);
 				wucButtonCancel.Visible = (!DocumentHeader.IsDeleted && PageOptionAccess.CanEdit);
 				wucButtonClose.Visible = (DocumentHeader.IsDeleted || !PageOptionAccess.CanEdit);

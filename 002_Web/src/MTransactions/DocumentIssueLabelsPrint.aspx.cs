@@ -501,8 +501,8 @@ public partial class DocumentIssueLabelsPrint : WebUIBasePage
     {
         if (!IsPostBack)
         {
-            this.wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-            this.wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+            this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+            this.wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
             this.wucButtonCancel.OnClick = Window.GetCloseScript();
             this.LoadLabelsTemplates();
 

@@ -61,8 +61,8 @@ namespace Web.MTransactions
         {
             if (!IsPostBack && DocumentHeader != null)
             {
-                wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 
                 BFPrint BFPrint = new BFPrint(this.CompanyDatabase, CurrentSession.ApplicationInfo);
                 BFPrint.FillAvailableDocumentReportTemplates(CurrentSession.Company.Number, ref this.ddlPrintReportName, DocumentHeader, true, "");

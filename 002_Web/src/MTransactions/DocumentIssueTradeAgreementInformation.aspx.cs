@@ -57,7 +57,7 @@ namespace Web.MTransactions
             if (!IsPostBack && articleEntity != null)
             {
                 //Define state (color) of the buttons
-                wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 //Buttons action
                 wucButtonClose.OnClick = Window.GetCloseScript();

@@ -188,8 +188,8 @@ namespace Web.MTransactions
             if (!IsPostBack)
             {
                 // Init Buttons
-                wucButtonConfirm.InitButton("Confirm", string.Empty, 0, WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", string.Empty, 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", string.Empty, WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", string.Empty, WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 

@@ -54,7 +54,7 @@ namespace Web.MTransactions
         {
             if (!IsPostBack)
             {
-                wucButtonClose.InitButton("Close", string.Empty, 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", string.Empty, WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 
                 wucButtonClose.OnClick = Window.GetCloseScript();
 

@@ -213,12 +213,12 @@ namespace Web.MTransactions
                 TRPrintLetter.Visible = (selectedEntityType == eEntityType.Supplier);
                 
                 //Buttons
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
-                wucButtonCheckAll.InitButton("CheckAll", "", 1, wucButton.eState.Enable);
-                wucButtonUncheckAll.InitButton("UncheckAll", "", 1, wucButton.eState.Enable);
-                wucButtonPaymentOrder.InitButton("PaymentOrder", "", 1, wucButton.eState.Enable);
+                wucButtonCheckAll.InitButton("CheckAll", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonUncheckAll.InitButton("UncheckAll", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonPaymentOrder.InitButton("PaymentOrder", "", wucButton.eType.Orange, wucButton.eState.Enable);
                 
                 btnFirst.ImageUrl = CurrentSession.Style.ImagesPath + "ListFirst.gif";
                 btnPrev.ImageUrl = CurrentSession.Style.ImagesPath + "ListPrev.gif";

@@ -41,9 +41,9 @@ namespace Web.MTransactions
         {
             if (!IsPostBack)
             {
-                 wucButtonConfirm.InitButton("Confirm", "", 0);
+                 wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal);
 
-                wucButtonCancel.InitButton("Cancel", "", 0);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal);
 
                 this.ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));
                 if (Global.ApplicationWorkingModel != eApplicationWorkingModel.SaaS)

@@ -31,7 +31,7 @@ namespace Web.MTransactions
 		{
 			if (!IsPostBack)
 			{
-				wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+				wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
 				wucButtonClose.Linkbutton.Focus();
 			}
 			OverrideFormKeyEscape(Window.GetCloseScript());

@@ -175,7 +175,7 @@ namespace Web.MTransactions
             if (!IsPostBack)
             {
                 // Inicializa botões
-                this.wucButtonRefresh.InitButton("Refresh", "", 0, WebUserControls.wucButton.eState.Enable);
+                this.wucButtonRefresh.InitButton("Refresh", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
 
                 this.ddlWarehouse.Items.Add(new ListItem(Resource.GetString("InternalRequisitionsToProcessWarehouseAll"), ""));
 

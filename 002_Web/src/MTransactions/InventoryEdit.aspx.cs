@@ -418,10 +418,10 @@ namespace Web.MTransactions {
                 // lblInsertArticles_Command only runs after the insert window stores a new one.
                 Session.Remove(SESSION_NAME_INVENTORY_INSERT_ARTICLES_FILTER);
 
-                wucButtonInsertInventoryDetail.InitButton("InsertInventoryDetail", "", 0, wucButton.eState.Enable);
-                wucButtonConfirmInventoryDetail.InitButton("ConfirmInventoryDetail", "", 0, wucButton.eState.Enable);
-                wucButtonCancelInventoryDetail.InitButton("CancelInventoryDetail", "", 0, wucButton.eState.Enable);
-                wucButtonExit.InitButton("Exit", "", 0, wucButton.eState.Enable);
+                wucButtonInsertInventoryDetail.InitButton("InsertInventoryDetail", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonConfirmInventoryDetail.InitButton("ConfirmInventoryDetail", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancelInventoryDetail.InitButton("CancelInventoryDetail", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonExit.InitButton("Exit", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 revNewQuantity.ValidationExpression = Global.GetValidationExpressionForNumericField(Thread.CurrentThread, generalConfiguration.QuantityNumberOfDecimals, true, true);
 

@@ -60,8 +60,8 @@ namespace Web.MTransactions
             {
                 if ((!DocumentHeader.IsClosed && IsMenuOptionAvailable("transactionDocumentIssueOrderInStandby")) || Request.QueryString["ChangeStatus"] != null)
                 {   //Has Permition and document is not closed
-                    wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                    wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                    wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                    wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                     wucButtonCancel.OnClick = Window.GetCloseScript();
                     wucButtonConfirm.Visible = true;
                     wucButtonCancel.Visible = true;
@@ -69,7 +69,7 @@ namespace Web.MTransactions
                 }
                 else
                 {   //doesn't have permissions or is closed, only read
-                    wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                    wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
                     wucButtonClose.OnClick = Window.GetCloseScript();
                     wucButtonConfirm.Visible = false;
                     wucButtonCancel.Visible = false;

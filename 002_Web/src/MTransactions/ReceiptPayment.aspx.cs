@@ -46,11 +46,11 @@ namespace Web.MTransactions
 
             if (IsPostBack == false)
             {
-                wucButtonConfirmReceiptInformation.InitButton("ConfirmReceiptInformation", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonCancelReceiptInformation.InitButton("CancelReceiptInformation", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirmReceiptInformation.InitButton("ConfirmReceiptInformation", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancelReceiptInformation.InitButton("CancelReceiptInformation", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancelReceiptInformation.OnClick    = Window.GetCloseScript();
-                wucButtonConfirmReceiptPayment.InitButton("ConfirmReceiptPayment", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonCancelReceiptPayment.InitButton("CancelReceiptPayment", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirmReceiptPayment.InitButton("ConfirmReceiptPayment", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancelReceiptPayment.InitButton("CancelReceiptPayment", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
 
                 // The first entry, with value "0", means "no payment type". ConfirmReceiptPayment
                 // turns "0" into a null PaymentTypeID.

@@ -134,10 +134,10 @@ namespace Web.SYVIRIO
 
             if (!IsPostBack)
             {
-                wucSeeStatement.InitButton("SeeStatement", "", 2);
-                wucPrintStatement.InitButton("PrintStatement", "", 1);
-                wucExportToExcel.InitButton("ExportToExcel", "", 1);
-                wucButtonExit.InitButton("Exit", "", 0, wucButton.eState.Enable);
+                wucSeeStatement.InitButton("SeeStatement", "", wucButton.eType.Search);
+                wucPrintStatement.InitButton("PrintStatement", "", wucButton.eType.Orange);
+                wucExportToExcel.InitButton("ExportToExcel", "", wucButton.eType.Orange);
+                wucButtonExit.InitButton("Exit", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonExit.OnClick = Window.GetCloseScript();
 
                 wucFileList1.AddField(new cListField { DataField = "ID", Visible = false, FieldType = typeof(int) });

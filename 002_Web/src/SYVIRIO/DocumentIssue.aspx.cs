@@ -99,8 +99,8 @@ namespace Web.SYVIRIO
 
             txtClientTaxPayerID.Focus();
 
-            wucButtonConfirm.InitButton("Confirm", "", 1, Web.WebUserControls.wucButton.eState.Enable);
-            wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+            wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Orange, Web.WebUserControls.wucButton.eState.Enable);
+            wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
             // Cancel only runs the client-side close script and never posts back.
             wucButtonCancel.OnClick = Window.GetCloseScript();
 

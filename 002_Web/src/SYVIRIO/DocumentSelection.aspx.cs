@@ -139,15 +139,15 @@ namespace Web.SYVIRIO
                 txtDocumentsSubTotal.Text = "";
                 txtSelectedDocumentsSubTotal.Text = "";
 
-                wucAssociateDocuments.InitButton("AssociateDocuments", "", 0, wucButton.eState.Enable);
-                wucCheckAll.InitButton("CheckAll", "", 0, wucButton.eState.Enable);
-                wucUncheckAll.InitButton("UncheckAll", "", 0, wucButton.eState.Enable);
-                wucPrintSummary.InitButton("PrintSummary", "", 1, wucButton.eState.Enable);
-                wucIssueCreditNote.InitButton("IssueCreditNote", "", 1, wucButton.eState.Enable);
-                wucIssueInvoice.InitButton("IssueInvoice", "", 1, wucButton.eState.Enable);
-                wucIssueTransportDoc.InitButton("IssueTransportDoc", "", 1, wucButton.eState.Enable);
-                wucButtonClear.InitButton("Clear", "", 0, wucButton.eState.Enable);
-                wucButtonExit.InitButton("Exit", "", 0, wucButton.eState.Enable);
+                wucAssociateDocuments.InitButton("AssociateDocuments", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucCheckAll.InitButton("CheckAll", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucUncheckAll.InitButton("UncheckAll", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucPrintSummary.InitButton("PrintSummary", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucIssueCreditNote.InitButton("IssueCreditNote", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucIssueInvoice.InitButton("IssueInvoice", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucIssueTransportDoc.InitButton("IssueTransportDoc", "", wucButton.eType.Orange, wucButton.eState.Enable);
+                wucButtonClear.InitButton("Clear", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonExit.InitButton("Exit", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonExit.OnClick = Window.GetCloseScript();
 
                 if (fromCurrentAccountPrint == true)

@@ -88,7 +88,7 @@ namespace Web.SYVIRIO
 
                 ddlChooseFunction.Items.Add(new ListItem(Resource.GetString("DocumentSelectionSearchSearchNORVANIXFamily"), ((byte)BFMWI.eDocumentSearchFunction.SearchNORVANIXFamily).ToString()));
 
-                wucSearch.InitButton("Search", "", 2, wucButton.eState.Enable);
+                wucSearch.InitButton("Search", "", wucButton.eType.Search, wucButton.eState.Enable);
 
                 cListField fieldAssociatedDocuments = new cListField();
                 fieldAssociatedDocuments.HeaderText = Resource.GetString("DocumentSelectionSearchAssociatedDocuments");

@@ -63,8 +63,8 @@ namespace Web.SYVIRIO
             if (!IsPostBack)
             {
                 // Set buttons
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 // Users without edit rights get no Confirm button, and Cancel is relabelled as
                 // Exit.

@@ -27,7 +27,7 @@ namespace Web.SYVIRIO
             {
                 #region '--- wucButtonClose ---'
 
-                wucButtonClose.InitButton("Close", "", 0, wucButton.eState.Enable);
+                wucButtonClose.InitButton("Close", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonClose.Linkbutton.Focus();
 
                 #endregion

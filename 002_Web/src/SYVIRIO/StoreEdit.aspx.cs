@@ -104,9 +104,9 @@ namespace Web.SYVIRIO
                 // against this store on Confirm.
                 RemoveAllStoreSessions();
 
-                wucButtonTerminals.InitButton("Terminals", "", 1, WebUserControls.wucButton.eState.Enable);
-                wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+                wucButtonTerminals.InitButton("Terminals", "", WebUserControls.wucButton.eType.Orange, WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 if (!PageOptionAccess.CanEdit)

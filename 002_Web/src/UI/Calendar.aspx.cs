@@ -75,9 +75,9 @@ ClientScript.GetPostBackEventReference(lbSelectDate, "") + @";
                 ddlMonth.SelectedValue = SelectedDate.Month.ToString();
                 ddlYear.SelectedValue = SelectedDate.Year.ToString();
 
-                this.wucButtonPreviousMonth.InitButton("ButtonPreviousMonth", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonNextMonth.InitButton("ButtonNextMonth", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                this.wucButtonClose.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonPreviousMonth.InitButton("ButtonPreviousMonth", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonNextMonth.InitButton("ButtonNextMonth", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonClose.OnClick = Window.GetCloseScript();
 
                 RefreshCalendar();

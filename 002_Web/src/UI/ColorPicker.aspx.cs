@@ -42,7 +42,7 @@ ClientScript.GetPostBackEventReference(lbSelectColorCode, "") + @";
 
             if (!IsPostBack)
             {
-                this.wucButtonClose.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                this.wucButtonClose.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 this.wucButtonClose.OnClick = Window.GetCloseScript();
 
                 RefreshColorPalette();

@@ -66,8 +66,8 @@ namespace Web.UI
                     return;
                 }
 
-                wucButtonSend.InitButton("Send", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonSend.InitButton("Send", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 HtmlImage ajaxLoadProgress = (HtmlImage)UpdateProgress1.FindControl("AjaxProgress");

@@ -6,7 +6,7 @@ namespace Web.UI
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            wucButtonClose.InitButton("Close", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+            wucButtonClose.InitButton("Close", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
             wucButtonClose.OnClick = Window.GetCloseScript();
 
             imgPicturePreview.ImageUrl = string.Format("{0}?type={1}&id={2}", CurrentSession.Path.HTTP.UI.ShowImageFile, Request.QueryString["type"], Request.QueryString["id"]);

@@ -558,9 +558,9 @@ namespace Web.WebUserControls
                     AjaxProgress.Src = string.Format("{0}ajaxload2.gif", ((WebUIBasePage)Page).CurrentSession.Style.ImagesPath);
                 }
 
-                wucButtonInsert.InitButton("Insert", "", 0, wucButton.eState.Enable);
-                wucButtonExit.InitButton("Exit", "", 0, wucButton.eState.Enable);
-                wucButtonFilter.InitButton("Filter", "", 2, wucButton.eState.Enable);
+                wucButtonInsert.InitButton("Insert", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonExit.InitButton("Exit", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonFilter.InitButton("Filter", "", wucButton.eType.Search, wucButton.eState.Enable);
             }
 
             if (ExitButtonCloseAutomatically)

@@ -638,8 +638,8 @@ namespace Web.MReports.Files {
 
                 // Only Confirm has a server handler, wired in OnInit. Cancel just runs the client
                 // close script.
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // fill the items and set the selected value of the sendTo dropdown list

@@ -116,8 +116,8 @@ namespace Web.MReports.Files {
 			this.wucMessagePanel1.ClearMessage();
 			if (!IsPostBack) {
 				BindReport();
-				this.wucButtonConfirm.InitButton("Confirm", Resource.GetString("Confirm"), 0, wucButton.eState.Enable);
-				this.wucButtonCancel.InitButton("Cancel", Resource.GetString("Cancel"), 0, wucButton.eState.Enable);
+				this.wucButtonConfirm.InitButton("Confirm", Resource.GetString("Confirm"), wucButton.eType.Normal, wucButton.eState.Enable);
+				this.wucButtonCancel.InitButton("Cancel", Resource.GetString("Cancel"), wucButton.eType.Normal, wucButton.eState.Enable);
 				this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
 				TRSupplier.Visible = CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.EntitiesSuppliers);

@@ -64,8 +64,8 @@ namespace Web.MReports.Files
             
             if (!IsPostBack)
             {
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Each item value is the enum's byte value as text. Later code reads it back with

@@ -63,8 +63,8 @@ namespace Web.MReports.Files
       if (!this.IsPostBack)
       {
         // Initialize the buttons  
-        this.wucButtonConfirm.InitButton("Confirm", "", 0, WebUserControls.wucButton.eState.Enable);
-        this.wucButtonCancel.InitButton("Cancel", "", 0, WebUserControls.wucButton.eState.Enable);
+        this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
+        this.wucButtonCancel.InitButton("Cancel", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
         this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
 
         // Bind combobox values

@@ -72,8 +72,8 @@ namespace Web.MReports.Files
             {
                 BindReport();
 
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 this.wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Supplier and customer-and-supplier choices only exist with the suppliers licence

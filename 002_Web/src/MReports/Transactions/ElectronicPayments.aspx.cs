@@ -63,8 +63,8 @@ namespace Web.MReports.Transactions
             {
                 BindReport();
 
-                wucButtonConfirm.InitButton("Confirm", "", 0);
-                wucButtonCancel.InitButton("Cancel", "", 0);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 ddlType.Items.Add(new ListItem(Resource.GetString("ElectronicPaymentTypeAll"), ""));

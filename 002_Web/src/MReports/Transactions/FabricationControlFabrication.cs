@@ -99,8 +99,8 @@ namespace Web.MReports.Transactions
             if (!IsPostBack)
             {
                 BindReport();
-                wucButtonConfirm.InitButton("Confirm", "", 0, Web.WebUserControls.wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", Web.WebUserControls.wucButton.eType.Normal, Web.WebUserControls.wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)Web.eReportSendTo.Screen).ToString()));

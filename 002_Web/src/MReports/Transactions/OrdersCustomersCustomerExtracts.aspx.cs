@@ -140,8 +140,8 @@ namespace Web.MReports.Transactions
                 this.BindReport();
 
                 // wucButton initialization
-                this.wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                this.wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                this.wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                this.wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 // Permite fechar esta janela da Procurar
                 this.wucButtonCancel.OnClick = base.Window.GetCloseScript();

@@ -236,8 +236,8 @@ namespace Web.MReports.Transactions
                 bfReports.FillCurrencySelectOptions(ddlCurrencies);
                 bfReports.FillShippingTypesSelectOptions(ddlShippingTypes);
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // The articles-show option is offered only with the articles-composition licence.

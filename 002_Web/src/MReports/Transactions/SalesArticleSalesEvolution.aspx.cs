@@ -309,8 +309,8 @@ namespace Web.MReports.Transactions
       if (this.IsPostBack == false)
       {
         BindReport();
-        wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-        wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+        wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+        wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
         wucButtonCancel.OnClick = Window.GetCloseScript();
         // License options decide which filter rows exist. Hidden rows keep their default text, and
         // those defaults are read as "no filter".

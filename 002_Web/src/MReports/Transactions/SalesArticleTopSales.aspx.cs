@@ -221,8 +221,8 @@ namespace Web.MReports.Transactions
 
                 txtMinimumValue.Text = Global.GetFormatedValue(0d, 2, true);
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 
                 // Rows for sales person, compositions and menu articles appear only when their

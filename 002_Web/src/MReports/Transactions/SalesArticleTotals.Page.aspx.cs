@@ -188,8 +188,8 @@ namespace Web.MReports.Transactions
 			if (!IsPostBack)
 			{
 				this.BindReport();
-				this.wucButtonConfirm.InitButton("Confirm", string.Empty, 0, wucButton.eState.Enable);
-				this.wucButtonCancel.InitButton("Cancel", string.Empty, 0, wucButton.eState.Enable);
+				this.wucButtonConfirm.InitButton("Confirm", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
+				this.wucButtonCancel.InitButton("Cancel", string.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
 				this.wucButtonCancel.OnClick = this.Window.GetCloseScript();
 
 				// Salesperson rows show when any matching license option is present. Articles show

@@ -106,8 +106,8 @@ namespace Web.MReports.Transactions
 				BindReport();
 
 				// Reset buttons
-				wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-				wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+				wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+				wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 				TRSalesPerson.Visible = CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionSalesPerson);
 				if (!CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionCurrencies))

@@ -58,8 +58,8 @@ namespace Web.MReports.Transactions
 			{
 				BindReport();
 
-				wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-				wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+				wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+				wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 				wucButtonCancel.OnClick = Window.GetCloseScript();
 
 				ddlSendTo.Items.Add(new ListItem(Resource.GetString("ReportSendToScreen"), ((byte)eReportSendTo.Screen).ToString()));

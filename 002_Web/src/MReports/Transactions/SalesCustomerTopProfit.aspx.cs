@@ -188,8 +188,8 @@ namespace Web.MReports.Transactions
                 // format.
                 txtMinimumValue.Text = Global.GetFormatedValue(0, 2, true);
 
-                wucButtonConfirm.InitButton("Confirm", "", 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", "", 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", "", wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", "", wucButton.eType.Normal, wucButton.eState.Enable);
 
                 wucButtonCancel.OnClick = Window.GetCloseScript();
 

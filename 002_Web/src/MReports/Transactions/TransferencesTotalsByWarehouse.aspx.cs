@@ -122,8 +122,8 @@ namespace Web.MReports.Transactions
                 BindReport();
 
                 //Labels, WucButtons and Window title Enable/Disable ---------------------------------------------------------------------------------------
-                wucButtonConfirm.InitButton("Confirm", String.Empty, 0, wucButton.eState.Enable);
-                wucButtonCancel.InitButton("Cancel", String.Empty, 0, wucButton.eState.Enable);
+                wucButtonConfirm.InitButton("Confirm", String.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
+                wucButtonCancel.InitButton("Cancel", String.Empty, wucButton.eType.Normal, wucButton.eState.Enable);
                 wucButtonCancel.OnClick = Window.GetCloseScript();
                 TRSalesPerson.Visible = CurrentSession.ApplicationInfo.Registration.IsAnyLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.TransactionSalesPerson);
 
