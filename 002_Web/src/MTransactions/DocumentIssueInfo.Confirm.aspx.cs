@@ -471,7 +471,7 @@ namespace Web.MTransactions
         /// <summary>
         /// Writes content to the operations disk log for the current company number.
         /// </summary>
-        private void mly(string content)
+        private void OperationsDiskLog(string content)
         {
             BackgroundWork.DiskLog(eDiskLogType.Operations, CurrentSession.Company.Number, content);
         }
