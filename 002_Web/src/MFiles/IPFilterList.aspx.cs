@@ -208,7 +208,7 @@ namespace Web.MFiles
                 CompanyDatabase.IPFilters
                 .SingleOrDefault(ipf => ipf.ID == Convert.ToInt32(action[1]));
 
-            if (selectedIPFilter != null)
+            if (selectedIPFilter != null && PageOptionAccess.CanEdit)
             {
                 switch (action[0])
                 {
