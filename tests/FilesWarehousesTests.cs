@@ -9,7 +9,8 @@ namespace Tests
     /// <summary>
     /// The warehouses screen of company 1's menu. The company is not registered, so past its first
     /// warehouse the list offers no new one (the multi-warehouse licence option): the warehouse it
-    /// has is opened from the list, renamed, saved and listed under its new name.
+    /// has is opened from the list, renamed, saved and listed under its new name. Its delete
+    /// column follows the user's delete right.
     /// </summary>
     public class FilesWarehousesTests
     {
@@ -29,6 +30,14 @@ namespace Tests
             site.PostBack("wucButtonConfirm$linkButton1", new Dictionary<string, string> { { "txtDesignation", designation }, { "txtSuffix", suffix }, { "cbIsActive", "on" } });
             Assert.Contains("RefreshListKeepPage", site.Html);
             Assert.Contains(designation, site.Get(listUrl));
+        }
+
+        [Fact]
+        public void ListOffersDeleteToAUserWhoMayDeleteButNotInsert()
+        {
+            var site = new SiteClient();
+            string list = ReportTests.OpenFromMenu(site, FilesIPFilterTests.LogInWithRights(site, "fileWarehouses", true, false, true), "fileWarehouses");
+            Assert.Contains("FileListDeleteHeader", list);
         }
     }
 }

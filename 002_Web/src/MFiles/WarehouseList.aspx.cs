@@ -54,11 +54,11 @@ namespace Web.MFiles
             if (!IsPostBack)
             {
                 
-                // Without the multi-warehouse licence option, both insert and delete are turned
-                // off as soon as one warehouse exists, which keeps the count at one. With no
-                // warehouses yet, the first can still be created.
+                // Without the multi-warehouse licence option, a user who may insert has both insert
+                // and delete turned off as soon as one warehouse exists, so the count never passes
+                // one. With no warehouses yet, the first can still be created.
                 bool AllowInsert = this.PageOptionAccess.CanInsert;
-                bool CanInsertOrRemove = this.PageOptionAccess.CanInsert;
+                bool CanInsertOrRemove = this.PageOptionAccess.CanDelete;
                 if ((AllowInsert) && (CurrentSession.ApplicationInfo.Registration.IsLicenseOptionAvailable(cApplicationInfo.eLicenseOptionType.StockControlWarehouses) == false))
                 {
                     if (CompanyDatabase.Warehouses.Any())
