@@ -107,17 +107,11 @@ namespace Web.MFiles
                     {
                         sortOrder++;
                     }
-                    else
-                    {
-                        // After a linked question, numbering continues from that question's saved
-                        // order, not from the running maximum. Unlinked questions that follow it
-                        // in designation order can therefore repeat sort orders already in use.
-                        sortOrder = pqSave.SortOrder;
-                    }
-                    // An unlinked question starts with ID 0 and inactive. A linked one keeps its
-                    // saved ID and the checked state from the session copy, so unconfirmed
-                    // base-session state carries into the editing copy.
-                    cArticleQuestion pq = new cArticleQuestion(pqSave == null ? 0 : pqSave.ID, pqSave == null ? false : pqSave.cbIsActive.Checked, item, sortOrder);
+                    // An unlinked question starts with ID 0 and inactive, numbered after the
+                    // running maximum. A linked one keeps its saved ID, its saved order and the
+                    // checked state from the session copy, so unconfirmed base-session state
+                    // carries into the editing copy.
+                    cArticleQuestion pq = new cArticleQuestion(pqSave == null ? 0 : pqSave.ID, pqSave == null ? false : pqSave.cbIsActive.Checked, item, pqSave == null ? sortOrder : pqSave.SortOrder);
 
                     // Only questions already linked to the article have saved article links to
                     // load. New ones start with an empty list.
