@@ -126,9 +126,8 @@ namespace Web.MTransactions
 
         private void BindForm()
         {
-            // For a New operation the article code comes from the component already present and is
-            // locked.
-            if (this.PageOperation == ePageOperation.Insert)
+            // In edit mode the article code comes from the component being edited and is locked.
+            if (this.PageOperation == ePageOperation.Edit)
             {
                 this.txtArticleCode.Text = articleComponent.Article.ArticleCode;
                 this.txtArticleCode.Enabled = false;
