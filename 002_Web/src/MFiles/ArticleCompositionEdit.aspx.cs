@@ -177,8 +177,8 @@ namespace Web.MFiles
         private void BindForm()
         {            
             // In edit mode the article is fixed: the code is locked and its help list hidden, and
-            // the unit list is rebuilt for that article.
-            if (PageOperation == ePageOperation.Edit)
+            // the unit list is rebuilt for that article. An unknown ID binds as a new entry.
+            if (PageOperation == ePageOperation.Edit && articleComponent != null)
             {
                 txtArticleCode.Text = articleComponent.Article.ArticleCode;
                 txtArticleCode.Enabled = false;
@@ -487,9 +487,9 @@ namespace Web.MFiles
                 }
             }
 
-            // Duplicates are rejected only when adding; in edit mode the article code field is
-            // disabled, so the article cannot change.
-            if (PageOperation != ePageOperation.Edit)
+            // Duplicates are rejected only when adding, as for an unknown ID in edit mode; in edit
+            // mode the article code field is otherwise disabled, so the article cannot change.
+            if (PageOperation != ePageOperation.Edit || articleComponent == null)
             {
                 if (articleComponents.GetFromArticleID(article.ID) != null)
                 {
