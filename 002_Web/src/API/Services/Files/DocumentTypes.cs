@@ -81,8 +81,8 @@ namespace Web.API.Services.Files
 		}
 
 		/// <summary>
-		/// Maps the database entity type to the API type; any value not listed, including
-		/// CustomerAndSupplier, comes back as Customer.
+		/// Maps the database entity type to the API type; any value not listed comes back as
+		/// Customer.
 		/// </summary>
 		private static Web.API.Model.Files.EntityType GetEntityType( eEntityType entityType )
 		{
@@ -93,6 +93,9 @@ namespace Web.API.Services.Files
 
 				case eEntityType.Supplier:
 					return Web.API.Model.Files.EntityType.Supplier;
+
+				case eEntityType.CustomerAndSupplier:
+					return Web.API.Model.Files.EntityType.CustomerAndSupplier;
 
 				case eEntityType.Other:
 					return Web.API.Model.Files.EntityType.Other;
