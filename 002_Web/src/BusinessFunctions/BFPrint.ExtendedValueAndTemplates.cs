@@ -336,7 +336,7 @@ namespace Web.BusinessFunctions
             FillAvailableDocumentReportTemplates(
                 CompanyNumber,
                 ref ddlReportTemplates,
-                true,
+                AddEmpty,
                 EmptyOptionDesignation,
                 isForCustomer ? (bool?)true : null,
                 isForSupplier ? (bool?)true : null,
