@@ -283,6 +283,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DocumentTotals_TakeOutATaxThatDoesNotIncludePreviousTaxesOnTheNetValue()
+		{
+			TaxFee eco = company.Add(new TaxFee { Code = "ECO", Designation = "Eco", Type = (byte)eTaxFeeType.Percentage, TaxablePercentageOfPrice = 100, ApplyOrder = 2, IncludePreviousTaxesFees = false, IsActive = true });
+			Article article = company.NewArticle(company.Vat23, company.Add(new TaxFeeRate { TaxFeeID = eco.ID, Percentage = 5, Designation = "5%" }));
+
+			// 100.00 without tax takes 23 % (23.00) and 5 % on the 100.00 alone (5.00): 128.00.
+			cEditingDocumentDetail line = AddLine(NewDocument(company.NewDocumentType("FE", eEntityType.Customer, "-", false, false)), article, 1, 100.00M);
+			Assert.Equal(new[] { 100.00M, 28.00M, 128.00M }, new[] { line.TotalWithoutTaxes, line.TotalAppliedTaxes, line.TotalWithTaxes });
+
+			// 128.00 with tax gives back 100.00, 23.00 and 5.00.
+			line = AddLine(NewDocument(company.NewDocumentType("FF", eEntityType.Customer, "-", true, false)), article, 1, 128.00M);
+			Assert.Equal(new[] { 100.00M, 23.00M, 5.00M }, new[] { line.TotalWithoutTaxes, line.DocumentDetailTotalTaxesFees.Single(t => t.TaxFeeID == company.Vat.ID).Total, line.DocumentDetailTotalTaxesFees.Single(t => t.TaxFeeID == eco.ID).Total });
+		}
+
+		[Fact]
 		public void DocumentNumbering_CountsByTypeSerialAndYear_AndClosingGivesTheFinalNumber()
 		{
 			DocumentType type = company.NewDocumentType("NF", eEntityType.Customer, "=", false, false);

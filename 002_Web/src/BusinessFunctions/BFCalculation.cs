@@ -555,6 +555,12 @@ namespace Web.BusinessFunctions {
             // Only that entry may carry the accountTotalAffected flag.
             cEditingDocumentDetailTax MinApplyOrder = TaxesToRemove.OrderBy(t => t.ApplyOrder).FirstOrDefault();
             bool profitValuesApplied = false;
+            // A tax that does not include previous taxes was applied on the net value. Applying
+            // taxes is linear in the value, so the net value follows from what they add to 0 and
+            // to 1.
+            List<cEditingTaxValues> NetTaxesValues = new List<cEditingTaxValues>();
+            decimal FixedTaxes = this.CalculateTaxesAppliedForValue(0, ref NetTaxesValues, TaxesToRemove, TaxIDsExempted, TaxIDsReverted, null, null, TaxesApplicationRoundingMode, false);
+            decimal NetValue = (Value - FixedTaxes) / (1 + this.CalculateTaxesAppliedForValue(1, ref NetTaxesValues, TaxesToRemove, TaxIDsExempted, TaxIDsReverted, null, null, TaxesApplicationRoundingMode, false) - FixedTaxes);
             // Taxes are stripped in reverse apply order, outermost first, to undo the layering
             // done by CalculateTaxesAppliedForValue.
             foreach (cEditingDocumentDetailTax eDDtax in TaxesToRemove.OrderByDescending(ttr => ttr.ApplyOrder)) {
@@ -566,10 +572,14 @@ namespace Web.BusinessFunctions {
 
                 switch (eDDtax.Type) {
                     case eTaxFeeType.Percentage:
-                        if (!TaxExempted && !TaxReverted) {
-                            // This extracts the tax that is included in a gross value. For
-                            // example, a gross of 123 at 23% on 100% taxable gives 123 - 123 /
-                            // 1.23 = 23.
+                        if (!eDDtax.IncludePreviousTaxesFees) {
+                            // A tax that does not include previous taxes is worked out on the net
+                            // value, whether it is included in the value or not.
+                            TaxValue = ((decimal)eDDtax.TaxablePercentageOfPrice * NetValue / 100) * ((decimal)eDDtax.Percentage / 100);
+                        } else if (!TaxExempted && !TaxReverted) {
+                            // This extracts the tax that is included in a gross value, which holds
+                            // the previous taxes too. For example, a gross of 123 at 23% on 100%
+                            // taxable gives 123 - 123 / 1.23 = 23.
                             TaxValue = (Value - (Value / (1 + (((decimal)eDDtax.Percentage / 100) * ((decimal)eDDtax.TaxablePercentageOfPrice / 100)))));
                         } else {
                             // An exempted or reverted tax is never included in the value, so it is
@@ -608,8 +618,8 @@ namespace Web.BusinessFunctions {
                         this.CalculateTaxesRemovedForValue(TaxValue + tmpTotalOfTaxes, ref TaxesValues, eDDtax.TaxesOnTax, TaxIDsExempted, TaxIDsReverted, DecimalCount, Rounding, TaxesApplicationRoundingMode, false);
                         Value -= tmpTotalOfTaxes;
                     }
-                    // Value shrinks with each removal, so the next tax, at a lower ApplyOrder, is
-                    // extracted from the already reduced amount.
+                    // Value shrinks with each removal, so the next tax, at a lower ApplyOrder, that
+                    // includes previous taxes is extracted from the already reduced amount.
                     Value -= TaxValue;
                 }
 
