@@ -368,6 +368,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void MenuEngineering_FooterFoodCostIsTotalCostOverTotalSales()
+		{
+			// As the screen fills its grid: 9 sold at 10.00 costing 2.00, 1 sold at 10.00 costing
+			// 8.00; the cost of 26.00 is 26 % of the sales of 100.00.
+			var grid = new Web.MAnalyticMaps.MenuEngineering.cGridContent();
+			grid.Init(DateTime.Today, DateTime.Today, Web.MAnalyticMaps.MenuEngineering.eFilterType.All, Web.MAnalyticMaps.MenuEngineering.eFilterType.All, Web.MAnalyticMaps.MenuEngineering.eFilterType.All, 50, 70, Web.MAnalyticMaps.MenuEngineering.eAveragePrice.FromDocuments);
+			grid.Add(1, "A1", "Soup", 10.00M, 2.00M);
+			grid.Add(2, "A2", "Steak", 10.00M, 8.00M);
+			grid.Update(1, 10.00M, 9);
+			grid.Update(2, 10.00M, 1);
+			grid.UpdateTotals();
+			Assert.Equal(26.00M, grid.FoodCostPercentage);
+		}
+
+		[Fact]
 		public void StockMovements_FollowTheLinesOfStockDocuments()
 		{
 			Article article = company.NewArticle(company.Vat23);

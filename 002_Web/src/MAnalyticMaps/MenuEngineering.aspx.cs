@@ -417,11 +417,11 @@ namespace Web.MAnalyticMaps
                     this.IsProfitableCount += lRecord.IsProfitable ? 1 : 0;
                 }
 
-                // The footer food cost is total cost over total sale price, not an average of row
-                // percentages. When there is no sale price the previous value is left as it was.
-                if (this.SumAverageSalePrice != 0)
+                // The footer food cost is total cost over total sales, not an average of row
+                // percentages. When there are no sales the previous value is left as it was.
+                if (this.SumTotalSales != 0)
                 {
-                    this.FoodCostPercentage = Math.Round((SumAverageCostPrice / SumAverageSalePrice) * 100.0M, 2);
+                    this.FoodCostPercentage = Math.Round((SumTotalCost / SumTotalSales) * 100.0M, 2);
                 }
 
                 // Integer division, so the page count is a ceiling without a rounding step. With 9
