@@ -430,6 +430,7 @@ namespace Web.MReports.Transactions
 					  select new { vrdh, documentCurrency = bfCurrency.GetCurrencyInfo(vrdh.DocumentCurrencyID) } into ViewGlobalReportDocumentHeaders
 					  select new
 					  {
+						  DocumentID = ViewGlobalReportDocumentHeaders.vrdh.DocumentHeaderID,
 						  ViewGlobalReportDocumentHeaders.vrdh.DocumentTypeCode,
 						  DocumentDate = ViewGlobalReportDocumentHeaders.vrdh.DocumentDate.Date,
 						  ViewGlobalReportDocumentHeaders.vrdh.CurrentAccountTransactionType,

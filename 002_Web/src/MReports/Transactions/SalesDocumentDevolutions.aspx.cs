@@ -229,8 +229,8 @@ namespace Web.MReports.Transactions
             if (string.IsNullOrEmpty(entityFromCode)) entityFromCode = "0";
             if (string.IsNullOrEmpty(entityToCode)) entityToCode = "9999999";
 
-            // Distinct is applied to the whole projected row, so detail lines that match in every
-            // selected field, quantity included, appear only once in the report.
+            // Distinct is applied to the whole projected row. DocumentDetailID is part of it, so
+            // two detail lines that match in every other field are not merged.
             var theQueryTMP = (from vrdd in reportCompanyDatabase.ViewReportDocumentDetails
                                where vrdd.DocumentYear == Convert.ToInt32(year)
                                      && vrdd.TransactionType == (byte)eTransactionType.Sales
@@ -239,6 +239,7 @@ namespace Web.MReports.Transactions
                                      && vrdd.IsClosed == true
                                select new
                                {
+                                   DocumentDetailID = vrdd.DocumentDetailID,
                                    Quantity = vrdd.Quantity,
                                    IssueNumber = vrdd.IssueNumber == null ? "" : vrdd.IssueNumber,
                                    IssueNumberYear = vrdd.IssueNumberYear == null ? 0 : (int)vrdd.IssueNumberYear,
