@@ -174,25 +174,20 @@ namespace Web.WebServices
                 stringId = GetUserAccountValidationResultDesignation(result);
             }
 
-            // The event log is written only when no entity code came back. A successful create or
-            // update that returns a code leaves no log row. An import result that returns no
-            // entity but is not one of the rejected cases still logs stringId with LogType OKWS,
-            // because success is true by then.
-            if (newEntityCode == 0)
+            // Every call that ends with a message is logged: a create or update with its text as
+            // information, a rejected import or a failed login with its error.
+            if (!string.IsNullOrEmpty(stringId) || !string.IsNullOrEmpty(ErrorMessage))
             {
-                if (!string.IsNullOrEmpty(stringId) || !string.IsNullOrEmpty(ErrorMessage))
+                db.EventLogs.InsertOnSubmit(new EventLog()
                 {
-                    db.EventLogs.InsertOnSubmit(new EventLog()
-                    {
-                        UserAccountID = userLogged?.ID,
-                        OSDateTime = DateTime.Now,
-                        ApplicationDate = DateTime.Now,
-                        Body = (!string.IsNullOrEmpty(stringId)) ? stringId : ErrorMessage,
-                        Subject = ResourceTools.DefaultResource.GetString("WebServiceCreateEntity"),
-                        LogType = (success) ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError
-                    });
-                    db.SubmitChanges();
-                }
+                    UserAccountID = userLogged?.ID,
+                    OSDateTime = DateTime.Now,
+                    ApplicationDate = DateTime.Now,
+                    Body = (!string.IsNullOrEmpty(stringId)) ? stringId : ErrorMessage,
+                    Subject = ResourceTools.DefaultResource.GetString("WebServiceCreateEntity"),
+                    LogType = (success) ? (short)LogTools.eType.WebserviceCallInformation : (short)LogTools.eType.WebserviceCallError
+                });
+                db.SubmitChanges();
             }
 
             return success;
