@@ -7,7 +7,8 @@ namespace Tests
 {
 	/// <summary>
 	/// The search utility of company 1, opened from the main menu: a text entered finds the
-	/// document lines that hold it, listed in the results window that the search opens.
+	/// document lines that hold it, listed in the results window that the search opens; that
+	/// window opened with no search before it shows an empty list.
 	/// </summary>
 	public class UtilsSearchTests
 	{
@@ -27,6 +28,15 @@ namespace Tests
 			string progress = Regex.Unescape(Regex.Match(site.WaitForProgress("utilsSearch", 60, "WindowExecute(", "warning.png", "information.png"), @"WindowExecute\('[^']*', '((?:[^'\\]|\\.)*)'").Groups[1].Value);
 			string results = site.Get(SiteClient.OpenedWindows(progress)["SearchResults"]);
 			Assert.Matches(">Line with " + word + "<.*?>" + Regex.Escape(UtilsTestDocuments.DocumentTypeCode + " " + document.DocumentNumber) + "<", results);
+		}
+
+		[Fact]
+		public void ResultsWindowOpenedWithNoSearchBeforeShowsAnEmptyList()
+		{
+			var site = new SiteClient();
+			StartPathTests.LogIn(site);
+			string results = site.Get("LanriVik/SearchResults.aspx?searchtype=0&jOS=SearchResults&jOSP=");
+			Assert.Contains("top.WindowSetTitle('SearchResults', '')", results);
 		}
 	}
 }

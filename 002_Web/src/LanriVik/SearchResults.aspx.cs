@@ -97,9 +97,9 @@ namespace Web.LanriVik
                 // no extra filter.
                 wucFileList1.InitList("SearchResultsListValues", "DocumentDate", "ID", false, false, true, null, 10, new System.Web.UI.WebControls.Unit(100, System.Web.UI.WebControls.UnitType.Percentage), false, true, "");
 
-                // Throws if the session title entry is missing, for example after the session
-                // expires.
-                Window.SetTitle(Session[Search.SESSION_NAME_SEARCH_RESULT_TITLE].ToString());
+                // A missing session title entry, for example after the session expires, gives an
+                // empty title.
+                Window.SetTitle(Convert.ToString(Session[Search.SESSION_NAME_SEARCH_RESULT_TITLE]));
             }
         }
 
