@@ -173,6 +173,7 @@ namespace Web.LanriVik
             List<DorneTia.DocumentHeader> lstDocuments = GetDocuments(StartDate, EndDate);
             int iTotal = 0;
             int iSend = 0;
+            int iToSend = 0;
             int iDocumentsAlreadySentCount = 0;
 
             if(lstDocuments.Count() > 0)
@@ -197,11 +198,12 @@ namespace Web.LanriVik
                     // A new BFImportExport is created for each document.
                     BFImportExport bfImportExport = new BFImportExport(this.CompanyDatabase, CurrentSession.ApplicationInfo, CurrentSession.CompanyCertificationCountry);
 
-                    // Documents that need no communication are skipped but were already counted in
-                    // iTotal. So iSend equals iTotal only when every document required
-                    // communication and succeeded.
+                    // Documents that need no communication are skipped. They count in iTotal for
+                    // the progress only; the finish message compares iSend with iToSend, the
+                    // documents that required communication.
                     if (bfImportExport.TACommunicationDocumentRequiresCommunication(document, true).HasValue)
                     {
+                        iToSend++;
                         BFImportExport.cTACommunicationResult result = bfImportExport.TACommunicateDocument(eTACommunicationType.ImediatAndQueue, CurrentSession.Company,
                             document, this.Resource, writeToDailyFile);
 
@@ -241,7 +243,7 @@ namespace Web.LanriVik
                     }
                 }
                 // All sent, none sent, or some sent each selects a different finish message.
-                if(iSend == iTotal)
+                if(iSend == iToSend)
                 {
                     sFinishString = Resource.GetString("TributaryAuthorityDocumentsCommunicationSendProgressFinishedSuccess");
                     bWarning = true;
