@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -549,7 +550,9 @@ namespace Web.MTransactions
 	        {
                 return;   
 	        }
-            if (Request.QueryString["OnConfirmFunction"] != null)
+            // OnConfirmFunction is called only when it is a plain script function name; any other
+            // value closes the window, as when there is none.
+            if (Request.QueryString["OnConfirmFunction"] != null && Regex.IsMatch(Request.QueryString["OnConfirmFunction"], @"^[A-Za-z_$][\w$.]*\z"))
             {
                 string ParentID = this.Window.ParentID;
                 if (Request.QueryString["ParentWindowID"] != null)
