@@ -247,6 +247,12 @@ namespace Web.MReports.Transactions
                     // when logging a failure.
                     PageRequest = this.Page.Request;
                     
+                    // Each run gets a new window ID, which goes into the export call and the report
+                    // window name, so a later run opens its own window instead of reusing the one
+                    // from an earlier run. It is raised here, on the request thread, so the view
+                    // state saved with this response keeps it.
+                    this.ViewState["ordersCustomersIssuedDocumentsWindowID"] = (int)this.ViewState["ordersCustomersIssuedDocumentsWindowID"] + 1;
+
                     // The report runs on a separate thread while the progress box registered above
                     // polls its state; the request is kept in a field first so errors logged from
                     // that thread can still be formatted with it.
@@ -300,11 +306,6 @@ namespace Web.MReports.Transactions
 
             this.currencyToUse = (Web.ReportTools.eCurrencyToUse)Convert.ToByte(ddlCurrencyToUse.SelectedValue);
             this.currencyCode = txtCurrencyCode.Text;
-
-            // Each run gets a new window ID, which goes into the export call and the report window
-            // name, so a later run opens its own window instead of reusing the one from an earlier
-            // run.
-            this.ViewState["ordersCustomersIssuedDocumentsWindowID"] = (int)this.ViewState["ordersCustomersIssuedDocumentsWindowID"] + 1;
 
             // The read-only database is chosen by the last day actually selected, so the exclusive
             // bound is moved back by the day added above.

@@ -217,6 +217,10 @@ namespace Web.MReports.Transactions
                     //Get The Page Request
                     this.PageRequest = this.Page.Request;
 
+                    // Window ID Of Links To Shown, raised here on the request thread so the view
+                    // state saved with this response keeps it
+                    ViewState[this.report + "WindowID"] = ((int)ViewState[this.report + "WindowID"]) + 1;
+
                     //Show The Report
                     Global.CallMethodInANewThread(new ThreadStart(this.ProcessReport));
                 }
@@ -260,9 +264,6 @@ namespace Web.MReports.Transactions
 
             this.currencyToUse = (eCurrencyToUse)Convert.ToByte(this.ddlCurrencyToUse.SelectedValue);
             this.currencyCode = this.txtCurrencyCode.Text;
-
-            // Window ID Of Links To Shown
-            ViewState[this.report + "WindowID"] = ((int)ViewState[this.report + "WindowID"]) + 1;
 
             // The read-only database is chosen by the last included day, so the exclusive upper
             // bound is stepped back by one day before it is passed.
