@@ -206,14 +206,15 @@ namespace Web.MTransactions
           {
             try
             {
-              DocumentHeader threadDocumentHeader = GetNewCompanyDatabaseContext().DocumentHeaders.Where(dh => dh.ID == documentHeaderID).Single();
-              BFPrint print = new BFPrint(CompanyDatabase, CurrentSession.ApplicationInfo);
+              DorneTiaDataContext threadDatabase = GetNewCompanyDatabaseContext();
+              DocumentHeader threadDocumentHeader = threadDatabase.DocumentHeaders.Where(dh => dh.ID == documentHeaderID).Single();
+              BFPrint print = new BFPrint(threadDatabase, CurrentSession.ApplicationInfo);
               print.GenerateAndPrintReport(new cGenerateAndPrintReportOptions()
               {
                 ReportType = ReportTools.eReportType.POSDocuments,
                 Page = webUIBasePage,
                 DocumentHeader = threadDocumentHeader,
-                DocumentPrintOptions = Billdocheader.DocumentType.PrintPreview ? eDocumentPrintOptions.Preview : eDocumentPrintOptions.Print
+                DocumentPrintOptions = threadDocumentHeader.DocumentType.PrintPreview ? eDocumentPrintOptions.Preview : eDocumentPrintOptions.Print
               }
               );
             }
