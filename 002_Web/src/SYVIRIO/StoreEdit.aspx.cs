@@ -159,7 +159,7 @@ namespace Web.SYVIRIO
 
         /// <summary>
         /// Insert and Clone leave the code editable. Any other operation shows the stored code
-        /// read-only, because ConfirmForm never writes the code back.
+        /// read-only, because ConfirmForm writes the code only on insert and clone.
         /// </summary>
         private void BindForm()
         {
@@ -312,6 +312,13 @@ namespace Web.SYVIRIO
         {
             try
             {
+                // A clone saves into a fresh store, so the loaded source store is left unchanged
+                // and a new row is inserted.
+                if (PageOperation == WebUIBaseDefinitions.ePageOperation.Clone)
+                {
+                    store = new DorneTia.Store();
+                }
+
                 string code = txtCode.Text.Trim().ToUpper();
                 Nullable<int> invoiceDocumentTypeID = null, creditNoteDocumentTypeID = null, transportDocumentType = null;
                 Nullable<int> invoiceElectronicDocumentTypeID = null, creditNoteElectronicDocumentTypeID = null;
@@ -384,7 +391,8 @@ namespace Web.SYVIRIO
                     return;
                 }
 
-                // Avoid duplicates when managing stores online
+                // Avoid duplicates when managing stores online; a new store takes the typed code and is
+                // queued for insert
                 switch (PageOperation)
                 {
                     case WebUIBaseDefinitions.ePageOperation.Insert:
@@ -394,6 +402,8 @@ namespace Web.SYVIRIO
                             wucMessagePanel1.ShowMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("StoreUpdateErrorCodeInUse"), false);
                             return;
                         }
+                        store.Code = code;
+                        CompanyDatabase.Stores.InsertOnSubmit(store);
                         break;
                 }
 
@@ -402,6 +412,7 @@ namespace Web.SYVIRIO
                     store.IsActive = cbIsActive.Checked;
                 }
 
+                store.Designation = txtDesignation.Text;
                 store.InvoiceDocumentTypeID = invoiceDocumentTypeID;
                 store.CreditNoteDocumentTypeID = creditNoteDocumentTypeID;
                 store.TransportDocumentTypeID = transportDocumentType;
