@@ -298,9 +298,9 @@ namespace Web.WebUserControls
             this.CommandName = command;
             this.CommandArgument = commandarg;
             this.State = state;
-            // The field is assigned directly, so the CSS class for the new type is applied only by
-            // a later SetType, the Type setter or the first-load Page_Load.
-            _Type = type;
+            // Set through the property, so the CSS class follows the new type at once, on a
+            // postback too.
+            this.Type = type;
         }
 
         #region [ Constants ]
