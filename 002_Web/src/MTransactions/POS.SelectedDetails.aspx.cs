@@ -123,6 +123,9 @@ namespace Web.MTransactions
 
       if (discounttype != eDiscountType.DontChange)
         ListIDsSelected = DiscountIDs(ListIDsSelected, discounttype, discount);
+      // A refused discount has shown its message and gives no list: nothing is billed.
+      if (ListIDsSelected == null)
+        return;
 
       if (split > 0)
         SplitDetailsByPartsAndBill(ListIDsSelected, split, "B");
@@ -389,13 +392,13 @@ namespace Web.MTransactions
         if (discount > 100 || discount < 0)
         {
           ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSInvalidDiscountPercentage"));
-          return lIds;
+          return null;
         }
 
         if ((float)discount > CurrentSession.UserAccount.MaximumDiscountPercentage)
         {
           ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetFormatedString("UserAcountMaximumDiscountPercentage", CurrentSession.UserAccount.MaximumDiscountPercentage.ToString(Global.GetPercentageStringFormat())));
-          return lIds;
+          return null;
         }
 
         bfDoc.SetDocumentDiscount(stockControl, Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), DocumentHeader, (float)discount, lIds, out setDetailDiscountSplitResult);
@@ -406,13 +409,13 @@ namespace Web.MTransactions
         if ((discount > 0 && discount > total) || (discount < 0))
         {
           ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSInvalidDiscountValue"));
-          return lIds;
+          return null;
         }
 
         if ((total > 0) && ((float)(discount * 100 / total) > CurrentSession.UserAccount.MaximumDiscountPercentage))
         {
           ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetFormatedString("UserAcountMaximumDiscountPercentage", CurrentSession.UserAccount.MaximumDiscountPercentage.ToString(Global.GetPercentageStringFormat())));
-          return lIds;
+          return null;
         }
 
         if (bfDoc.SetDocumentDiscount(stockControl, Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), DocumentHeader, discount, lIds, out setDetailDiscountSplitResult))
@@ -423,7 +426,7 @@ namespace Web.MTransactions
         if (discount > GetDocumentTotal() || discount < 0)
         {
           ShowReturnMessage(Resource.GetString("MessageTitleAttention"), Resource.GetString("POSInvalidDiscountValue"));
-          return lIds;
+          return null;
         }
         bfDoc.AssignDiscountToDocument(stockControl, Global.GetCurrentWorkingDateTime(generalConfiguration, CurrentSession.TerminalConfiguration, CurrentSession.Company), DocumentHeader, 0, 0, lIds, out setDetailDiscountSplitResult);
         DocumentHeader.DirectDiscountAmount = 0;
