@@ -461,7 +461,7 @@ namespace Web.MTransactions
 
       Decimal tip = Convert.ToDecimal(parameter.Replace(".", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator));
       Decimal total = GetTotalToPayWithoutTip();
-      Decimal toPay = GetTotalToPay();
+      Decimal toPay = total + tip;
       ResetPayments();
 
       if (tip > total)
