@@ -95,6 +95,9 @@ namespace Web.MTransactions
         protected void Page_Load(object sender, EventArgs e)
         {
             this.wucMessagePanel1.ClearMessage();
+            // OnInit found no document to preview and has asked the window to close.
+            if (PreviewDocument == null)
+                return;
             if (!this.IsPostBack)
             {
                 this.wucButtonConfirm.InitButton("Confirm", "", WebUserControls.wucButton.eType.Normal, WebUserControls.wucButton.eState.Enable);
