@@ -74,8 +74,8 @@ namespace Web.MTransactions
       }
       else
       {
-        // A normal document is processed alone, and its Entity is left unset. The email and
-        // electronic branch below therefore only runs for documents split from a global order.
+        // A normal document is processed alone; cProcessDocument takes its Entity from the
+        // header, so the email and electronic branch below runs for it too.
         listProcessDocuments.Add(new cProcessDocument(DocumentHeader));
       }
 
