@@ -653,6 +653,12 @@ namespace Web.Resources {
             }
         }
         
+        internal static string MWICurrentAccountPrintErrorSearching {
+            get {
+                return ResourceManager.GetString("MWICurrentAccountPrintErrorSearching", resourceCulture);
+            }
+        }
+        
         internal static string MWICurrentAccountPrintNoDetails {
             get {
                 return ResourceManager.GetString("MWICurrentAccountPrintNoDetails", resourceCulture);

@@ -366,10 +366,10 @@ namespace Web.SYVIRIO
             // The list is rebuilt from scratch on every search; the main company is read first,
             // then the linked company if one is configured, then the ticket tables.
             ClientDocumentsList.Clear();
-            AddDocuments(dbReadOnly, fromDate, toDate, txtTaxPayerIDFilter.Text, true, null, ref ClientDocumentsList);
+            bool allRead = AddDocuments(dbReadOnly, fromDate, toDate, txtTaxPayerIDFilter.Text, true, null, ref ClientDocumentsList);
             if (BFMWI.MWIGeneralConfiguration.Peltetor4CompanyID != null)
-                AddDocuments(dbReadOnly, fromDate, toDate, txtTaxPayerIDFilter.Text, false, BFMWI.MWIGeneralConfiguration.Peltetor4CompanyID.Value, ref ClientDocumentsList);
-            AddDocumentsFromSGFTickets(fromDate, toDate, txtTaxPayerIDFilter.Text, ref ClientDocumentsList);
+                allRead &= AddDocuments(dbReadOnly, fromDate, toDate, txtTaxPayerIDFilter.Text, false, BFMWI.MWIGeneralConfiguration.Peltetor4CompanyID.Value, ref ClientDocumentsList);
+            allRead &= AddDocumentsFromSGFTickets(fromDate, toDate, txtTaxPayerIDFilter.Text, ref ClientDocumentsList);
 
             // Stored again after filling so that later postbacks, which reload the list from the
             // session, see the results.
@@ -378,7 +378,11 @@ namespace Web.SYVIRIO
             Global.LogOperation(CurrentSession, generalConfiguration.LogOperations, eOperationLogType.MWI, string.Format("CurrentAccountPrint - SearchDocuments{0} - Ended - FromDate: {1}, ToDate: {2}, TaxPayerID: {3} - Total time: {4}ms ", readOnlyLog, fromDate, toDate, txtTaxPayerIDFilter.Text, totalTimeWatch.ElapsedMilliseconds));
 
             //Update ProcessBox
-            ProgressBox.SetInfo(this, ProgressBox.eStates.ExecuteScriptAndClose, 0, 0, "", false, false, Page.ClientScript.GetPostBackEventReference(lbRefresh, ""));
+            // A source that could not be read is shown as an error; its OK still lists what was found.
+            if (!allRead)
+                ProgressBox.SetInfo(this, ProgressBox.eStates.Error, -1, -1, Resource.GetString("MWICurrentAccountPrintErrorSearching"), false, false, Page.ClientScript.GetPostBackEventReference(lbRefresh, "") + ";");
+            else
+                ProgressBox.SetInfo(this, ProgressBox.eStates.ExecuteScriptAndClose, 0, 0, "", false, false, Page.ClientScript.GetPostBackEventReference(lbRefresh, ""));
         }
 
         protected void lbRefresh_Click(object sender, EventArgs e)
