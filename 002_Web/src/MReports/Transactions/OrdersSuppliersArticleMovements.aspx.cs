@@ -138,10 +138,9 @@ namespace Web.MReports.Transactions
                 ddlSendTo.SelectedValue = ((byte)eReportSendTo.Screen).ToString();
 
                 bfReports.FillShippingTypesSelectOptions(ddlShippingTypes);
-                // The exclusion list is handed to FillDocumentTypesSelectOptions with Supplier in
-                // it.
+                // The supplier's document types are listed, the order types among them.
                 List<eEntityType> excludedDocumentTypeEntities = new List<eEntityType>() { eEntityType.Supplier };
-                bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, CurrentSession.CompanyCertificationCountry, excludedDocumentTypeEntities, false);
+                bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, CurrentSession.CompanyCertificationCountry, excludedDocumentTypeEntities, false, false);
                 bfReports.FillCurrencySelectOptions(ddlCurrencies);
 
                 //Set focus
@@ -460,8 +459,8 @@ namespace Web.MReports.Transactions
             if (!selectedShippingTypes.isAllSelected)
                 detailQuery = detailQuery.Where(vrdd => selectedShippingTypes.valuesList.Contains(vrdd.ShippingTypeCode == null ? "" : vrdd.ShippingTypeCode));
             (List<string> valuesList, bool isAllSelected) selectedDocumentTypeCodes = bfReports.GetSelectedOptions(ddlDocumentType, false);
-            // The screen lists the supplier's standard document types only, so with all of them
-            // chosen every order shows, and a narrower choice keeps the orders of those types.
+            // The screen lists the supplier's document types, so with all of them chosen every
+            // order shows, and a narrower choice keeps the orders of those types.
             if (!selectedDocumentTypeCodes.isAllSelected)
                 detailQuery = detailQuery.Where(vrdd => selectedDocumentTypeCodes.valuesList.Contains(vrdd.DocumentTypeCode));
             (List<string> valuesList, bool isAllSelected) selectedCurrencyCodes = bfReports.GetSelectedOptions(ddlCurrencies, false);
