@@ -104,7 +104,7 @@ namespace Web.MReports.Transactions
                 this.ddlSendTo.SelectedValue = ((byte)Enum.Parse(typeof(eReportSendTo), eReportSendTo.Screen.ToString())).ToString();
 
                 List<eEntityType> list = new List<eEntityType>() { eEntityType.Customer };
-                this.bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, this.CurrentSession.CompanyCertificationCountry, list);
+                this.bfReports.FillDocumentTypesSelectOptions(ddlDocumentType, this.CurrentSession.CompanyCertificationCountry, list, false, false);
                 this.bfReports.FillCurrencySelectOptions(ddlCurrencies);
                 this.bfReports.FillShippingTypesSelectOptions(ddlShippingTypes);
                 this.bfReports.FillPaymentConditionSelectOptions(ddlPaymentConditions);
