@@ -928,7 +928,7 @@ namespace Web.BusinessFunctions
             }
         }
 
-        public enum eAddArticlesToInventoryResult { Canceled, Processing, ArticlesNotFound, Success }
+        public enum eAddArticlesToInventoryResult { Canceled, Processing, ArticlesNotFound, Success, Error }
         public eAddArticlesToInventoryResult AddArticlesToInventory(BFInventory.cInsertArticlesFilter filter,
             int inventoryHeaderID, int userAccountID, DateTime currentDateTime, Func<bool> Cancel, Action<bool, int, int, string> Progress,
             bool setToZero, bool skipIfExists, bool IncludeWarehouseArticlesOnly, bool IncludeInactiveArticlesWithStock)
@@ -953,7 +953,7 @@ namespace Web.BusinessFunctions
             }
 
             // The header is always marked FinishedProcessing at the end, whether the run was
-            // canceled, found nothing or succeeded.
+            // canceled, found nothing, failed to save a line or succeeded.
             InventoryHeader inventoryHeader = CompanyDatabase.InventoryHeaders.Where(ih => ih.ID == inventoryHeaderID).Single();
             inventoryHeader.LastChangeDate = currentDateTime;
             inventoryHeader.LastChangeUserAccountID = userAccountID;
@@ -1085,9 +1085,11 @@ namespace Web.BusinessFunctions
 
                 // With setToZero every line is counted as 0. Otherwise a null quantity makes the
                 // new count equal the expected stock.
-                AddInventoryDetail(currentDateTime, userAccountID, inventoryHeader,
+                eInventoryAddArticleResult addResult = AddInventoryDetail(currentDateTime, userAccountID, inventoryHeader,
                     articleForInventory.Article, articleForInventory.ArticleMatrix, articleForInventory.ArticleIssueNumber, articleForInventory.ArticleBatch, articleForInventory.ArticleSerialNumber,
                     articleForInventory.Unit, articleForInventory.UnitAbsoluteValue, setToZero ? 0.0 : articleForInventory.Quantity, articleForInventory.UseArticleScale, skipIfExists, articleIDsInTransactions);
+                if (addResult == eInventoryAddArticleResult.ErrorInserting || addResult == eInventoryAddArticleResult.ErrorUpdating)
+                    result = eAddArticlesToInventoryResult.Error;
                 
                 // Cancellation is checked after each article, so the article being processed is
                 // always completed.

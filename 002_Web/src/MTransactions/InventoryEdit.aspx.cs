@@ -929,6 +929,8 @@ namespace Web.MTransactions {
                 ProgressBox.SetInfo(Page, ProgressBox.eStates.ExecuteScriptAndClose, 1, 1, "", false, false, "RefreshInventoryContent();");
             } else if (result == BFInventory.eAddArticlesToInventoryResult.ArticlesNotFound) {
                 ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("InventoryInsertArticlesProgressBoxArticlesNotFound"), false, false);
+            } else if (result == BFInventory.eAddArticlesToInventoryResult.Error) {
+                ProgressBox.SetInfo(Page, ProgressBox.eStates.Error, -1, -1, Resource.GetString("InventoryInsertError"), false, false);
             }
 
             Session.Remove(SESSION_NAME_INVENTORY_INSERT_ARTICLES_FILTER);
