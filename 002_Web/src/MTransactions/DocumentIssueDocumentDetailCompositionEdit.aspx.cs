@@ -480,7 +480,7 @@ namespace Web.MTransactions
                 // When the component's article differs from the one being edited, its own
                 // sub-components are cleared and reloaded for the new quantity; otherwise only
                 // their parent quantity is refreshed.
-                if (component.editingDocumentDetailComponent.ArticleID != ArticleID)
+                if (component.editingDocumentDetailComponent.ArticleComponentID != ArticleID)
                 {
                     component.editingDocumentDetailComponent.DocumentDetailCompositionComponents.Clear();
                     // The quantity handed down is the component quantity times the parent total
