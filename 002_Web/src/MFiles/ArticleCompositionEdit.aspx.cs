@@ -2,6 +2,7 @@ namespace Web.MFiles
 {
     using BusinessFunctions;
     using System;
+    using System.Collections.Generic;
     using System.Linq;
     using Web;
     using WebUserControls;
@@ -593,12 +594,17 @@ namespace Web.MFiles
         /// <summary>
         /// Walks the saved compositions of SelectedArticleID depth-first and returns true if
         /// MainArticleID appears anywhere below it. Only rows whose article is a
-        /// composition are followed, so regular articles end the descent. There
-        /// is no visited set, so a composition cycle that does not pass through MainArticleID keeps
-        /// recursing.
+        /// composition are followed, so regular articles end the descent. An article already
+        /// walked is not walked again, so a stored composition cycle that does not pass through
+        /// MainArticleID ends the descent too.
         /// </summary>
-        private bool IsArticleIDInArticleComposition(int MainArticleID, int SelectedArticleID)
+        private bool IsArticleIDInArticleComposition(int MainArticleID, int SelectedArticleID, HashSet<int> WalkedArticleIDs = null)
         {
+            WalkedArticleIDs = WalkedArticleIDs ?? new HashSet<int>();
+            if (!WalkedArticleIDs.Add(SelectedArticleID))
+            {
+                return false;
+            }
             foreach (var articlecomposition in CompanyDatabase.ArticleCompositions.Where(ac => ac.ArticleID == SelectedArticleID))
             {
                 if (articlecomposition.Article.ArticleType == (byte)eArticleType.Composition)
@@ -607,7 +613,7 @@ namespace Web.MFiles
                     {
                         return true;
                     }
-                    else if (IsArticleIDInArticleComposition(MainArticleID, articlecomposition.ArticleComponentID))
+                    else if (IsArticleIDInArticleComposition(MainArticleID, articlecomposition.ArticleComponentID, WalkedArticleIDs))
                     {
                         return true;
                     }

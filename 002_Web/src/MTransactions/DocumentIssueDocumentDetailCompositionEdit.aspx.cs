@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Web.UI;
@@ -560,11 +561,16 @@ namespace Web.MTransactions
 
         /// <summary>
         /// Walks compositions that contain the selected article, recursing through nested
-        /// compositions, and returns true as soon as the main article is found; there is no visited
-        /// set, so the check relies on stored compositions having no cycle.
+        /// compositions, and returns true as soon as the main article is found; an article already
+        /// walked is not walked again, so a stored composition cycle ends the descent.
         /// </summary>
-        private bool IsArticleIDInArticleComposition(int MainArticleID, int SelectedArticleID)
+        private bool IsArticleIDInArticleComposition(int MainArticleID, int SelectedArticleID, HashSet<int> WalkedArticleIDs = null)
         {
+            WalkedArticleIDs = WalkedArticleIDs ?? new HashSet<int>();
+            if (!WalkedArticleIDs.Add(SelectedArticleID))
+            {
+                return false;
+            }
             // Verificar se o artigo seleciondo está na lista de artigos de alguma composição Detalhadda
             foreach (var objArticleComposition in this.CompanyDatabase.ArticleCompositions.Where(ac => ac.ArticleID == SelectedArticleID))
             {
@@ -575,7 +581,7 @@ namespace Web.MTransactions
                         return true;
                     }
 
-                    if (this.IsArticleIDInArticleComposition(MainArticleID, objArticleComposition.ArticleComponentID))
+                    if (this.IsArticleIDInArticleComposition(MainArticleID, objArticleComposition.ArticleComponentID, WalkedArticleIDs))
                     {
                         return true;
                     }
