@@ -347,9 +347,11 @@ namespace Web.MFiles
                 #region calculate alternative unit values
                 var unitValue = 1m;
                 var useXYZQuantity = false;
-                // An empty or non-numeric unit selection makes Convert.ToInt32 throw, so a unit
-                // must be selected before values are recalculated.
-                var unit = this.CompanyDatabase.Units.Where(u => u.ID == Convert.ToInt32(this.ddlUnit.SelectedValue));
+                // An empty unit selection leaves the unit ID at 0, which matches no unit, so the
+                // values are recalculated as for a plain unit of absolute value 1.
+                var unitID = 0;
+                int.TryParse(this.ddlUnit.SelectedValue, out unitID);
+                var unit = this.CompanyDatabase.Units.Where(u => u.ID == unitID);
                 if (unit.Any())
                 {
                     unitValue = (decimal)unit.First().AbsoluteValue;
@@ -501,14 +503,17 @@ namespace Web.MFiles
             }
 
             DorneTia.Unit unit = null;
-            var customizedUnit = this.CompanyDatabase.Units.Where(u => u.ID == Convert.ToInt32(this.ddlUnit.SelectedValue));
+            var unitID = 0;
+            int.TryParse(this.ddlUnit.SelectedValue, out unitID);
+            var customizedUnit = this.CompanyDatabase.Units.Where(u => u.ID == unitID);
             if (customizedUnit.Any())
             {
                 unit = customizedUnit.First();
             }
             else
             {
-                // This covers a unit ID that no longer exists in the database.
+                // This covers an empty unit selection and a unit ID that no longer exists in the
+                // database.
                 this.wucMessagePanel1.ShowMessage(wucMessagePanel.eIcon.Error, Resource.GetString("MessageTitleAttention"), Resource.GetString("ArticleCompositionEditInvalidUnit"), false);
                 return;
             }
