@@ -1380,10 +1380,11 @@ namespace Web.MFiles
                 if (Session["ServiceZoneTableList"] != null)
                 {
                     tablesList = (List<ServiceZoneTable>)Session["ServiceZoneTableList"];
-                    // On edit the stored tables are deleted and submitted before the session list
-                    // is inserted again, so the saved set is exactly the edited list; in a clone
+                    // On edit, and whenever the tables are shared by all zones, the stored tables
+                    // are deleted and submitted before the session list is inserted again, so the
+                    // saved set is exactly the edited list; in a clone of a zone's own tables
                     // nothing of the source is deleted.
-                    if (PageOperation == ePageOperation.Edit)
+                    if (PageOperation == ePageOperation.Edit || serviceZoneIDForQuery == null)
                     {
                         if (serviceZoneIDForQuery != null)
                             CompanyDatabase.ServiceZoneTables.DeleteAllOnSubmit(CompanyDatabase.ServiceZoneTables.Where(szt => szt.ServiceZoneID == serviceZoneIDForQuery));
