@@ -349,9 +349,7 @@ namespace Web.MFiles
                 var useXYZQuantity = false;
                 // An empty unit selection leaves the unit ID at 0, which matches no unit, so the
                 // values are recalculated as for a plain unit of absolute value 1.
-                var unitID = 0;
-                int.TryParse(this.ddlUnit.SelectedValue, out unitID);
-                var unit = this.CompanyDatabase.Units.Where(u => u.ID == unitID);
+                var unit = this.CompanyDatabase.Units.Where(u => u.ID == WebUIBaseDefinitions.ConvertToInt(this.ddlUnit.SelectedValue));
                 if (unit.Any())
                 {
                     unitValue = (decimal)unit.First().AbsoluteValue;
@@ -503,9 +501,7 @@ namespace Web.MFiles
             }
 
             DorneTia.Unit unit = null;
-            var unitID = 0;
-            int.TryParse(this.ddlUnit.SelectedValue, out unitID);
-            var customizedUnit = this.CompanyDatabase.Units.Where(u => u.ID == unitID);
+            var customizedUnit = this.CompanyDatabase.Units.Where(u => u.ID == WebUIBaseDefinitions.ConvertToInt(this.ddlUnit.SelectedValue));
             if (customizedUnit.Any())
             {
                 unit = customizedUnit.First();
